@@ -1,0 +1,45 @@
+using System;
+using System.Collections;
+using System.Collections.Concurrent;
+using System.Diagnostics.CodeAnalysis;
+
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Reflection;
+
+using UtilFs;
+using UtilFs.Collections;
+using Collections = UtilFs.Collections;
+
+namespace Da
+{
+    /// <summary>
+    /// <para> Da types </para>
+    /// </summary>
+
+    public static partial class Types
+    {
+        public static Tuple<int, int, int> version { get; } = DaCs.Types.version;
+
+        [Serializable]
+        public sealed partial class ConnectionStrings : IEquatable<ConnectionStrings>, IStructuralEquatable, IComparable<ConnectionStrings>, IComparable, IStructuralComparable
+        {
+            public string main { get; }
+            public string cache { get; }
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(ConnectionStrings))]
+            public ConnectionStrings(string main, string cache) { this.main = main; this.cache = cache; }
+
+            public override string ToString() => $"{{ main = \"{main}\"\n  cache = \"{cache}\" }}";
+        }
+
+        public static FileEncoding[] encodings { get; } = DaCs.Types.encodings;
+
+        public static FSharpValueOption<int> tryGetEncodingIdxByCodePage(int codePage) =>
+          UtilFs.Option.toValueOption(ArrayModule.TryFindIndex(FSharpFunc<FileEncoding, bool>.FromConverter(encoding => encoding.codePage == codePage), encodings));
+
+        public static FSharpValueOption<int> tryGetEncodingIdxByName(string name) =>
+          UtilFs.Option.toValueOption(ArrayModule.TryFindIndex(FSharpFunc<FileEncoding, bool>.FromConverter(encoding => encoding.name == name), encodings));
+    }
+
+}

@@ -1,0 +1,373 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using System.Collections.Concurrent;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using System.Windows;
+using System.Windows.Media;
+using System.Windows.Threading;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using Da.Shared;
+using Da.Views.Framework;
+
+using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
+using static Microsoft.FSharp.Core.LanguagePrimitives;
+
+namespace Da
+{
+    public static partial class Program
+    {
+        [Serializable]
+        internal sealed class ip : FSharpFunc<Exception, Msg>
+        {
+            internal ip()
+            {
+            }
+
+            public override Msg Invoke(Exception Item)
+                => Msg.NewErrorOccurred(Item);
+
+            internal static readonly ip cfx = new ip();
+        }
+
+        [Serializable]
+        internal sealed class iq : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        {
+            public Types.ApplicationContext appCtx;
+            public Model model;
+
+            internal iq(Types.ApplicationContext appCtx, Model model)
+            {
+                this.appCtx = appCtx;
+                this.model = model;
+            }
+
+            public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
+            {
+                //Warn the user if the selected directory already contains project overview files, which will be overwritten
+                FSharpValueOption<string> exportPrefix =
+                    dataset.dxw.etv.UseExportPrefix ? FSharpValueOption<string>.NewValueSome(dataset.dxw.etv.ExportPrefix) : FSharpValueOption<string>.ValueNone;
+
+                if (dataset.dxw.etv.IsInConsolidatedMode)
+                {
+                    var proceed = !File.Exists(dataset.dxw.etv.ConsolidatedPath) || MessageBox.Show("That output path already exists. Overwrite?",
+                                            "Warning", MessageBoxButton.OKCancel, MessageBoxImage.Warning) == MessageBoxResult.OK;
+
+                    if (!proceed)
+                        return Tuple.Create(model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+                }
+                else
+                {
+                    //A check to see if any of the contents of the export directory needs to be overwritten by the export procedure
+                    var filesOverwritable = Da.Report.Export.Main.getNumberOfFilesToOverwriteInSeparatedMode(dataset.dxw, exportPrefix, dataset.dxw.etv.SeparatedDirectory);
+
+                    if (filesOverwritable.IsNone)
+                    {
+                        dataset.dxw.etv.SetResult(Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>>.NewComplete(
+                            FSharpValueOption<Da.Report.Core.ExportError>.NewValueSome(Da.Report.Core.ExportError.DirectoryOverwriteScanFailed)));
+
+                        return Tuple.Create(model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+                    }
+
+                    var numberOfFilesOverwritable = filesOverwritable.Value;
+
+                    if (numberOfFilesOverwritable > 0)
+                    {
+                        var proceed = MessageBox.Show($"That directory contains { numberOfFilesOverwritable } file(s) that will be overwritten by this export. Proceed?",
+                                                "Warning", MessageBoxButton.OKCancel, MessageBoxImage.Warning) == MessageBoxResult.OK;
+
+                        if (!proceed)
+                            return Tuple.Create(model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+                    }
+                }
+
+
+                dataset.dxw.etv.StartExport();
+
+                IProgress<int> ipr = new Progress<int>(new ij(dataset).Invoke);
+                var dis = Dispatcher.CurrentDispatcher;
+                var dpi = VisualTreeHelper.GetDpi(Application.Current.MainWindow);
+
+                var ss = Task.Run(new Func<Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>>>(
+                    new il(appCtx, model, dataset, exportPrefix, ipr, dis, dpi).Invoke));
+
+                return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model,
+                    Elmish.Cmd.OfAsync.either<Microsoft.FSharp.Core.Unit, Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>>, Msg>(
+                        new im(ss), null, io.cfw, ip.cfx));
+            }
+        }
+
+        [Serializable]
+        internal sealed class ir : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        {
+            public Model model;
+            public Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>> result;
+
+            internal ir(Model model, Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>> result)
+            {
+                this.model = model;
+                this.result = result;
+            }
+
+            public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
+            {
+                dataset.dxw.etv.StopExport(result);
+
+                if (result is Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>>._Canceled)
+                {
+                }
+                else
+                {
+                    var outcome = ((Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>>.Complete)result).item;
+
+                    if (outcome.Tag == 0 && dataset.dxw.etv.AutoOpen)
+                    {
+                        if (dataset.dxw.etv.IsInConsolidatedMode)
+                        {
+                            shellExecute(dataset.dxw.etv.ConsolidatedPath);
+                        }
+                        else
+                        {
+                            try
+                            {
+                                var exportPrefix = dataset.dxw.etv.UseExportPrefix ?
+                                    FSharpValueOption<string>.NewValueSome(dataset.dxw.etv.ExportPrefix) : FSharpValueOption<string>.ValueNone;
+                                var path = Path.Combine(dataset.dxw.etv.SeparatedDirectory, Da.Report.Export.Main.projectOverviewFileName(exportPrefix, dataset.dxw.etv.EnableMacros));
+
+                                shellExecute(path);
+                            }
+                            catch (Exception)
+                            { }
+                        }
+                    }
+                }
+
+                return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model,
+                    FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+            }
+        }
+
+        [Serializable]
+        internal sealed class it : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        {
+            public Model model;
+
+            internal it(Model model)
+            {
+                this.model = model;
+            }
+
+            public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
+            {
+                dataset.dxw.etv.ClearResult();
+
+                return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(
+                    new Model(model.treeProjs, model.procExecs, model.timeFocus, ModalDisplay.NoModal, model.dataset, model.program, model.programArgs, model.actualParsedArgs, model.appCtx,
+                        model.etv, model.loadGeomWorker, model.activityListWorker, model.loadActProgWorker, model.loadActUDFsWorker, model.loadBaselineWorker,
+                        model.calcDelaysWorker, model.calc2DataDatesWorker, model.auxWorker1, model.auxWorker2, model.auxWorker3, model.auxWorker4),
+                    FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+            }
+        }
+
+        [Serializable]
+        internal sealed class iu : FSharpFunc<Trees.ActivityGeometry, int>
+        {
+            internal iu()
+            {
+            }
+
+            public override int Invoke(Trees.ActivityGeometry geom)
+                => geom.y;
+
+            internal static readonly iu cfy = new iu();
+        }
+
+        [Serializable]
+        internal sealed class iv : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        {
+            public Model model;
+            public FSharpValueOption<int> rowId;
+
+            internal iv(Model model, FSharpValueOption<int> rowId)
+            {
+                this.model = model;
+                this.rowId = rowId;
+            }
+
+            public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
+            {
+                var tipn = dataset.dxu.dwu;
+
+                if (tipn.IsNone)
+                    return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model,
+                        FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+                else
+                    return Program.highlightActivity(model, rowId, dataset, tipn, null);
+            }
+        }
+
+        [Serializable]
+        internal sealed class iw : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        {
+            public Model model;
+
+            internal iw(Model model)
+            {
+                this.model = model;
+            }
+
+            public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
+            {
+                var tipn = dataset.dxu.dwu;
+
+                if (tipn.IsNone)
+                    return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model,
+                        FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+                else
+                    return Program.recenterTimeline(model, dataset, tipn, null);
+            }
+        }
+
+        [Serializable]
+        internal sealed class ix : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        {
+            public Model model;
+
+            internal ix(Model model)
+            {
+                this.model = model;
+            }
+
+            public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
+            {
+                var tipn = dataset.dxu.dwu;
+
+                if (tipn.IsNone)
+                    return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model,
+                        FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+                else
+                    return Program.expandActivityTimeline(model, dataset, tipn, null);
+            }
+        }
+
+        [Serializable]
+        internal sealed class iy : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        {
+            public Model model;
+            public Da.Shared.SelectedActivityDetailsSubView subView;
+
+            internal iy(Model model, Da.Shared.SelectedActivityDetailsSubView subView)
+            {
+                this.model = model;
+                this.subView = subView;
+            }
+
+            public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
+            {
+                var tipn = dataset.dxu.dwu;
+
+                if (tipn.IsNone)
+                    return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model,
+                        FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+                else
+                    return Program.showActivityDetails(model, subView, dataset, tipn, null);
+            }
+        }
+
+        [Serializable]
+        internal sealed class iz : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        {
+            public Model model;
+            public bool @lock;
+
+            internal iz(Model model, bool @lock)
+            {
+                this.model = model;
+                this.@lock = @lock;
+            }
+
+            public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
+            {
+                var x = Gantt.setLockFilterSortGroup(dataset.dxt, dataset.dxu.dwv, @lock, dataset.dxy);
+
+                return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(
+                    new Model(model.treeProjs, model.procExecs, model.timeFocus, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(
+                        new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, x, dataset.dxz, dataset.dya)),
+                        model.program, model.programArgs, model.actualParsedArgs, model.appCtx, model.etv, model.loadGeomWorker, model.activityListWorker, model.loadActProgWorker,
+                        model.loadActUDFsWorker, model.loadBaselineWorker, model.calcDelaysWorker, model.calc2DataDatesWorker, model.auxWorker1, model.auxWorker2, model.auxWorker3, model.auxWorker4),
+                    FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+            }
+        }
+
+        [Serializable]
+        internal sealed class ja : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        {
+            public Types.ApplicationContext appCtx;
+            public Model model;
+            public Da.Shared.ActivitySortField field;
+
+            internal ja(Types.ApplicationContext appCtx, Model model, Da.Shared.ActivitySortField field)
+            {
+                this.appCtx = appCtx;
+                this.model = model;
+                this.field = field;
+            }
+
+            public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
+            {
+                var gvs = Gantt.setSortField(appCtx.gdo, dataset.dxp, dataset.dxt, dataset.dxu.dwv, field, dataset.dxy);
+
+                return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(
+                    new Model(model.treeProjs, model.procExecs, model.timeFocus, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(
+                        new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, gvs, dataset.dxz, dataset.dya)),
+                        model.program, model.programArgs, model.actualParsedArgs, model.appCtx, model.etv, model.loadGeomWorker, model.activityListWorker, model.loadActProgWorker,
+                        model.loadActUDFsWorker, model.loadBaselineWorker, model.calcDelaysWorker, model.calc2DataDatesWorker, model.auxWorker1, model.auxWorker2, model.auxWorker3, model.auxWorker4),
+                    FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+            }
+        }
+
+        [Serializable]
+        internal sealed class jb : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        {
+            public Types.ApplicationContext appCtx;
+            public Model model;
+            public bool isAscending;
+
+            internal jb(Types.ApplicationContext appCtx, Model model, bool isAscending)
+            {
+                this.appCtx = appCtx;
+                this.model = model;
+                this.isAscending = isAscending;
+            }
+
+            public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
+            {
+                var gvs = Gantt.setSortFieldIsAscending(appCtx.gdo, dataset.dxp, dataset.dxt, dataset.dxu.dwv, isAscending, dataset.dxy);
+
+                return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(
+                    new Model(model.treeProjs, model.procExecs, model.timeFocus, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(
+                        new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, gvs, dataset.dxz, dataset.dya)),
+                        model.program, model.programArgs, model.actualParsedArgs, model.appCtx, model.etv, model.loadGeomWorker, model.activityListWorker, model.loadActProgWorker,
+                        model.loadActUDFsWorker, model.loadBaselineWorker, model.calcDelaysWorker, model.calc2DataDatesWorker, model.auxWorker1, model.auxWorker2, model.auxWorker3, model.auxWorker4),
+                    FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+            }
+        }
+
+        [Serializable]
+        internal sealed partial class jc : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        {
+            public Types.ApplicationContext appCtx;
+            public Model model;
+            public bool isGrouped;
+
+            internal jc(Types.ApplicationContext appCtx, Model model, bool isGrouped)
+            {
+                this.appCtx = appCtx;
+                this.model = model;
+                this.isGrouped = isGrouped;
+            }
+        }
+    }
+}

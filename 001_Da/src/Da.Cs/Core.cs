@@ -1,0 +1,328 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+
+namespace Da.Report {
+  public static partial class Core {
+
+    internal static bool drivingPathInfoEquals(Core.DrivingPathInfo @this, Core.DrivingPathInfo obj, IEqualityComparer comp, Unit unitVar) {
+      FSharpValueOption<int> left = @this.erz;
+      FSharpValueOption<int> right = obj.erz;
+      if (left.Equals((object) right, comp)) {
+        left = @this.esa;
+        right = obj.esa;
+        if (left.Equals((object) right, comp))
+          return @this.esb == obj.esb && @this.esc == obj.esc && @this.esd == obj.esd && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Core.DrivingPathActInfo[]>(comp, @this.ese, obj.ese) && @this.esf == obj.esf && @this.esg == obj.esg;
+      }
+      return false;
+    }
+
+    internal static void buildPath(Dictionary<int, List<int>> pathsSuccs, Dictionary<int, Core.NumPaths> numPaths, int actId, int pathIdx, List<int> path) {
+      while (true) {
+        path.Add(actId);
+        List<int> succs = pathsSuccs[actId];
+        if (succs.Count == 0)
+          return;
+        int remaining = pathIdx;
+        bool searching = true;
+        int index = 0;
+        while (index < succs.Count && searching) {
+          Core.NumPaths succPaths = numPaths[succs[index]];
+          if (succPaths.Tag != 1) {
+            int count = succPaths.Item;
+            if (remaining >= count) {
+              remaining -= count;
+              ++index;
+            } else
+              searching = false;
+          } else
+            searching = false;
+        }
+        if (searching)
+          throw new Exception("that pathIdx does not exist");
+        actId = succs[index];
+        pathIdx = remaining;
+      }
+    }
+
+    internal static bgi<string, string>[] describePath(Types.UnifiedNetwork network, DelayCalculation.CachedScheduleInputsAndOutputs inputsAndOutputs, Dictionary<int, List<int>> pathsSuccs, Dictionary<int, Core.NumPaths> numPaths, List<int> path, List<bgi<string, string>> pathStrings, int actId, int pathIdx) {
+      path.Clear();
+      Core.buildPath(pathsSuccs, numPaths, actId, pathIdx, path);
+      pathStrings.Clear();
+      foreach (int act in path)
+        pathStrings.Add(new bgi<string, string>(network.gft.rawArrayUnsafe[act], network.gfv.rawArrayUnsafe[inputsAndOutputs.inputs.activityNames.rawArrayUnsafe[act]]));
+      return pathStrings.ToArray();
+    }
+
+    internal static Simulation.PostprocessedDrivingPathsInterval[] appendRevisionIntervals(
+      Simulation.DiffSimulation simulation,
+      Simulation.PostprocessedDrivingPathsInterval[] raw,
+      int afterRevisionsIdx,
+      Unit unitVar)
+    {
+      Simulation.PostprocessedDrivingPathsInterval last = raw[raw.Length - 1];
+      Simulation.PostprocessedDrivingPathsInterval truncatedLast = new Simulation.PostprocessedDrivingPathsInterval(last.ftn, last.fto, FSharpValueOption<int>.NewValueSome(simulation.fuz - 1), last.ftq, last.ftr, last.fts, last.ftt);
+      Simulation.PostprocessedDrivingPathsInterval revisionsInterval = new Simulation.PostprocessedDrivingPathsInterval(last.ftn, FSharpValueOption<int>.NewValueSome(simulation.fuz), FSharpValueOption<int>.NewValueSome(simulation.fuz), simulation.fuk.fwn.ggr, simulation.fuk.fwn.ggr, true, true);
+      Simulation.PostprocessedDrivingPathsInterval afterRevisionsInterval = new Simulation.PostprocessedDrivingPathsInterval(last.ftn, FSharpValueOption<int>.NewValueSome(afterRevisionsIdx), FSharpValueOption<int>.NewValueSome(afterRevisionsIdx), simulation.fuk.fwn.ggr, simulation.fuk.fwn.ggr, true, true);
+      int headCount = Math.Max(raw.Length - 1, 0);
+      Simulation.PostprocessedDrivingPathsInterval[] head = new Simulation.PostprocessedDrivingPathsInterval[headCount];
+      Array.Copy(raw, head, headCount);
+      return ArrayModule.Append<Simulation.PostprocessedDrivingPathsInterval>(head, new Simulation.PostprocessedDrivingPathsInterval[]
+      {
+        truncatedLast,
+        revisionsInterval,
+        afterRevisionsInterval
+      });
+    }
+
+    internal static Simulation.PostprocessedDrivingPathsInterval[] appendAfterRevisionsInterval(
+      Simulation.DiffSimulation simulation,
+      Simulation.PostprocessedDrivingPathsInterval[] raw,
+      int afterRevisionsIdx,
+      Unit unitVar)
+    {
+      Simulation.PostprocessedDrivingPathsInterval last = raw[raw.Length - 1];
+      Simulation.PostprocessedDrivingPathsInterval truncatedLast = new Simulation.PostprocessedDrivingPathsInterval(last.ftn, last.fto, FSharpValueOption<int>.NewValueSome(simulation.fuz), last.ftq, last.ftr, last.fts, last.ftt);
+      Simulation.PostprocessedDrivingPathsInterval afterRevisionsInterval = new Simulation.PostprocessedDrivingPathsInterval(last.ftn, FSharpValueOption<int>.NewValueSome(afterRevisionsIdx), FSharpValueOption<int>.NewValueSome(afterRevisionsIdx), simulation.fuk.fwn.ggr, simulation.fuk.fwn.ggr, true, true);
+      int headCount = Math.Max(raw.Length - 1, 0);
+      Simulation.PostprocessedDrivingPathsInterval[] head = new Simulation.PostprocessedDrivingPathsInterval[headCount];
+      Array.Copy(raw, head, headCount);
+      return ArrayModule.Append<Simulation.PostprocessedDrivingPathsInterval>(head, new Simulation.PostprocessedDrivingPathsInterval[]
+      {
+        truncatedLast,
+        afterRevisionsInterval
+      });
+    }
+
+    internal static Simulation.PostprocessedDrivingPathsInterval[] splitRevisionInterval(
+      Simulation.DiffSimulation simulation,
+      Simulation.PostprocessedDrivingPathsInterval[] raw,
+      Unit unitVar)
+    {
+      Simulation.PostprocessedDrivingPathsInterval secondLast = raw[raw.Length - 2];
+      Simulation.PostprocessedDrivingPathsInterval truncatedSecondLast = new Simulation.PostprocessedDrivingPathsInterval(secondLast.ftn, secondLast.fto, FSharpValueOption<int>.NewValueSome(simulation.fuz - 1), secondLast.ftq, secondLast.ftr, secondLast.fts, secondLast.ftt);
+      Simulation.PostprocessedDrivingPathsInterval revisionsInterval = new Simulation.PostprocessedDrivingPathsInterval(secondLast.ftn, FSharpValueOption<int>.NewValueSome(simulation.fuz), FSharpValueOption<int>.NewValueSome(simulation.fuz), simulation.fuk.fwn.ggr, simulation.fuk.fwn.ggr, true, true);
+      int headCount = Math.Max(raw.Length - 2, 0);
+      Simulation.PostprocessedDrivingPathsInterval[] head = new Simulation.PostprocessedDrivingPathsInterval[headCount];
+      Array.Copy(raw, head, headCount);
+      return ArrayModule.Append<Simulation.PostprocessedDrivingPathsInterval>(head, new Simulation.PostprocessedDrivingPathsInterval[]
+      {
+        truncatedSecondLast,
+        revisionsInterval,
+        raw[raw.Length - 1]
+      });
+    }
+
+    internal static void collectUniqueIds<T>(T[] ids1, T[] ids2, HashSet<T> uniqueTo1) {
+      UtilFs.Collections.__n7409ebe990114def53f57d73<T>(uniqueTo1, ids1);
+      for (int index = 0; index < ids2.Length; ++index)
+        uniqueTo1.Remove(ids2[index]);
+    }
+
+    internal static int[] sortPathsByBeforeOrdering(UtilFs.Collections.TypedIndexArray<int> beforeOrdering, int[] paths) {
+      return ArrayModule.SortBy<int, int>(new Core.bfa(beforeOrdering), paths);
+    }
+
+    /// <summary>
+    /// Returns the sum of remaining durations for the span, the sum of retained logic impacts for the span, and the maxAtComplete sum for the span.
+    /// </summary>
+    [CompilationArgumentCounts(new int[] {1, 1, 1, 1})]
+    public static bgj<long, long, long> sumSpanDurations<T>(Drarotro.Scheduling.ScheduleInputs<T> inputs, ValueTuple<int, int> range, UtilFsCandidates.TypedIndexSpan<int> maxAtCompleteBuf, UtilFsCandidates.TypedIndexSpan<bool> actInclusion) {
+      int last = range.Item2;
+      int first = range.Item1;
+      UtilFs.Collections.TypedIndexArray<Drarotro.Scheduling.ActivityInputs> activities = inputs.activities;
+      UtilFs.Collections.TypedIndexArray<Drarotro.Scheduling.Calendars.ProcessedCalendar> calendars = inputs.calendars;
+      long remainingSum = 0L;
+      long retainedSum = 0L;
+      long maxAtCompleteSum = 0L;
+      for (int actIdx = first; actIdx <= last; ++actIdx) {
+        if (actInclusion.gin[actIdx]) {
+          Drarotro.Scheduling.ActivityInputs act = activities.rawArrayUnsafe[actIdx];
+          int prevMaxAtComplete = maxAtCompleteBuf.gin[actIdx];
+          int amount;
+          if ((act.exists_activityConstraint & int.MinValue) != 0) {
+            remainingSum += act.rd;
+            Drarotro.Scheduling.Calendars.ProcessedCalendar calendar = calendars.rawArrayUnsafe[act.calendarId];
+            int actualWork;
+            if (act.actualFinishR < int.MaxValue)
+              actualWork = calendar.GetWorkingMinutesBetween(Math.Min(inputs.dataDate, act.actualStartR), Math.Min(inputs.dataDate, act.actualFinishR));
+            else if (act.actualStartR < int.MaxValue)
+              actualWork = calendar.GetWorkingMinutesBetween(Math.Min(inputs.dataDate, act.actualStartR), inputs.dataDate);
+            else
+              actualWork = 0;
+            maxAtCompleteBuf.gin[actIdx] = Math.Max(actualWork + act.rd, prevMaxAtComplete);
+            if (act.actualFinishR < int.MaxValue)
+              amount = 0;
+            else {
+              int retained = Math.Max(prevMaxAtComplete - actualWork, act.rd);
+              retainedSum += retained;
+              amount = retained;
+            }
+          } else
+            amount = prevMaxAtComplete;
+          maxAtCompleteSum += amount;
+        }
+      }
+      return new bgj<long, long, long>(remainingSum, retainedSum, maxAtCompleteSum);
+    }
+
+    [CompilationArgumentCounts(new int[] {1, 1, 1, 1})]
+    public static void traverseActsForTarget(DelayCalculation.PartitionedDataset partitioned, FSharpValueOption<int> targetActivityId, Types.ScheduleSnapshot snapshot, [InlineIfLambda] FSharpFunc<int, Unit> g) {
+      if (targetActivityId.IsNone) {
+        int actCount = partitioned.eyk.exd.gfy.gfl;
+        for (int index = 0; index < actCount; ++index)
+          g.Invoke(index);
+      } else
+        new Core.bfc(partitioned, targetActivityId, snapshot, g).Invoke(null);
+    }
+
+    internal static Da.Shared.TextFragment[] periodLabel(DateTime baseDate, int idx, Customization.CustomizedDiff diff) {
+      DateTime dateTime1 = baseDate.AddMinutes((double) diff.fwm.ggr);
+      DateTime dateTime2 = baseDate.AddMinutes((double) diff.fwn.ggr);
+      return new Da.Shared.TextFragment[5]
+      {
+        new Da.Shared.TextFragment(dateTime1.ToString("d MMM "), Da.Shared.TextFragmentEmphasis.Italic),
+        new Da.Shared.TextFragment(dateTime1.ToString("\\'yy"), Da.Shared.TextFragmentEmphasis.Regular),
+        new Da.Shared.TextFragment(" to ", Da.Shared.TextFragmentEmphasis.Italic),
+        new Da.Shared.TextFragment(dateTime2.ToString("d MMM "), Da.Shared.TextFragmentEmphasis.Italic),
+        new Da.Shared.TextFragment(dateTime2.ToString("\\'yy"), Da.Shared.TextFragmentEmphasis.Regular)
+      };
+    }
+
+    internal static string discrepancyMessage(
+      DelayCalculation.PartitionedDataset partitioned,
+      DateTime baseDate,
+      FSharpValueOption<string> targetActivityIdString,
+      int idx,
+      Simulation.DiffSimulation sim,
+      TargetFinishStats targetFinishStats,
+      int cumStart,
+      int cumFinish,
+      int impactUnaccountedFor,
+      FSharpValueOption<int> xerCumStart,
+      FSharpValueOption<int> xerCumFinish,
+      bool startMatchesPrevFinish,
+      bool startDatesMatch,
+      bool finishDatesMatch,
+      bool netAgreesWithDates,
+      Unit unitVar) {
+      StringBuilder stringBuilder = new StringBuilder();
+      if (!startMatchesPrevFinish) {
+        int prevFinish = partitioned.eyg.eyd.rawArrayUnsafe[idx - 1].fvh;
+        DateTime dateTime1 = baseDate.AddMinutes((double) prevFinish);
+        DateTime dateTime2 = baseDate.AddMinutes((double) cumStart);
+        stringBuilder.AppendLine($"The calculated target finish date at the end of the previous period ({dateTime1.ToString()}) does not match the calculated target finish date at the start of the current period ({dateTime2.ToString()}).").AppendLine();
+      }
+      if (!startDatesMatch) {
+        DateTime calculated = baseDate.AddMinutes((double) cumStart);
+        if (targetActivityIdString.IsNone) {
+          DateTime xerDate = baseDate.AddMinutes((double) xerCumStart.Value);
+          stringBuilder.Append($"Calculated project finish date at period start is {calculated.ToString()}, which does not match xer date of {xerDate.ToString()}. ");
+        } else {
+          string str = targetActivityIdString.Value;
+          DateTime xerDate = baseDate.AddMinutes((double) xerCumStart.Value);
+          stringBuilder.Append($"Calculated target finish date at period start is {calculated.ToString()}, which does not match xer date for activity '{str}' of {xerDate.ToString()}. ");
+        }
+        stringBuilder.AppendLine("Please verify that the .xer file (" + sim.fuk.fwm.ggp.gdq + ") has up-to-date dates (i.e. the schedule was recalculated before exporting).").AppendLine();
+      }
+      if (!finishDatesMatch) {
+        DateTime calculated = baseDate.AddMinutes((double) cumFinish);
+        if (targetActivityIdString.IsNone) {
+          DateTime xerDate = baseDate.AddMinutes((double) xerCumFinish.Value);
+          stringBuilder.Append($"Calculated project finish date at period finish is {calculated.ToString()}, which does not match xer date of {xerDate.ToString()}. ");
+        } else {
+          string str = targetActivityIdString.Value;
+          DateTime xerDate = baseDate.AddMinutes((double) xerCumFinish.Value);
+          stringBuilder.Append($"Calculated target finish date at period finish is {calculated.ToString()}, which does not match xer date for activity '{str}' of {xerDate.ToString()}. ");
+        }
+        stringBuilder.AppendLine("Please verify that the .xer file (" + sim.fuk.fwn.ggp.gdq + ") has up-to-date dates (i.e. the schedule was recalculated before exporting).").AppendLine();
+      }
+      if (!netAgreesWithDates || impactUnaccountedFor > 0) {
+        if (!netAgreesWithDates) {
+          string netDays = (targetFinishStats.bvx / 1440d).ToString("0.#");
+          string deltaDays = ((cumFinish - cumStart) / 1440d).ToString("0.#");
+          stringBuilder.AppendLine($"The calculated net impact to the target finish date ({netDays} days) does not match the actual delta of that date from period start to period finish ({deltaDays} days).").AppendLine();
+        } else if (impactUnaccountedFor > 0) {
+          stringBuilder.AppendLine("There are " + (impactUnaccountedFor / 1440d).ToString("0.#") + " days of impact in this period that have not been assigned a cause).").AppendLine();
+        }
+      }
+      if (!netAgreesWithDates || impactUnaccountedFor > 0)
+        stringBuilder.Append("Please contact Belrovel.");
+      else
+        stringBuilder.Append("Please contact Belrovel if the source of the problem is not apparent.");
+      return stringBuilder.ToString();
+    }
+
+    internal static void sumTargetRemainingDuration(
+      DelayCalculation.PartitionedDataset partitioned,
+      FSharpValueOption<int> targetActivityId,
+      Types.ScheduleSnapshot snap,
+      UtilFs.Collections.TypedIndexArray<bool> actExists,
+      UtilFs.Collections.TypedIndexArray<int> actRemDur,
+      FSharpRef<long> totalRemDur,
+      Unit unitVar) {
+      int waypoint = targetActivityId.Value;
+      HashSet<int> visited = new HashSet<int>();
+      Stack<int> stack = new Stack<int>();
+      if (snap.ggw.rawArrayUnsafe[waypoint])
+        stack.Push(waypoint);
+      UtilFs.Collections.TypedIndexArray<bool> included = snap.ghm;
+      UtilFs.Collections.TypedIndexArray<Types.RelsHandle> relsByAct = partitioned.eyk.exd.gfy.gfr;
+      Span<Types.UnifiedRel> rels = partitioned.eyk.exd.gfy.gfo.rawArrayUnsafe.AsSpan<Types.UnifiedRel>();
+      while (stack.Count > 0) {
+        int actIdx = stack.Pop();
+        if (actExists.rawArrayUnsafe[actIdx])
+          totalRemDur.contents += (long) actRemDur.rawArrayUnsafe[actIdx];
+        Types.RelsHandle relsHandle = relsByAct.rawArrayUnsafe[actIdx];
+        Span<Types.UnifiedRel> actRels = rels.Slice(relsHandle.gff, relsHandle.gfg);
+        for (int index = 0; index < actRels.Length; ++index) {
+          Types.UnifiedRel unifiedRel = actRels[index];
+          if (included.rawArrayUnsafe[unifiedRel.gfh] && visited.Add(unifiedRel.gfi))
+            stack.Push(unifiedRel.gfi);
+        }
+      }
+    }
+
+    internal static void sumTargetProgressChanges(
+      DelayCalculation.PartitionedDataset partitioned,
+      FSharpValueOption<int> targetActivityId,
+      Types.ScheduleSnapshot periodStartSnapshot,
+      DelayCalculation.CachedScheduleInputsAndOutputs halfStepInputsOutputs,
+      HashSet<int> periodStartTraversedActivities,
+      FSharpRef<long> progressIncreases,
+      FSharpRef<long> progressDecreases,
+      Unit unitVar) {
+      int waypoint = targetActivityId.Value;
+      HashSet<int> visited = new HashSet<int>();
+      Stack<int> stack = new Stack<int>();
+      if (periodStartSnapshot.ggw.rawArrayUnsafe[waypoint])
+        stack.Push(waypoint);
+      UtilFs.Collections.TypedIndexArray<bool> included = periodStartSnapshot.ghm;
+      UtilFs.Collections.TypedIndexArray<Types.RelsHandle> relsByAct = partitioned.eyk.exd.gfy.gfr;
+      Span<Types.UnifiedRel> rels = partitioned.eyk.exd.gfy.gfo.rawArrayUnsafe.AsSpan<Types.UnifiedRel>();
+      while (stack.Count > 0) {
+        int actIdx = stack.Pop();
+        if (periodStartSnapshot.ggw.rawArrayUnsafe[actIdx]) {
+          periodStartTraversedActivities.Add(actIdx);
+          Drarotro.Scheduling.ActivityInputs activityInputs = halfStepInputsOutputs.inputs.activities.rawArrayUnsafe[actIdx];
+          long startRemaining = (long) periodStartSnapshot.ghc.rawArrayUnsafe[actIdx];
+          long rd = (long) activityInputs.rd;
+          if (startRemaining < rd)
+            progressIncreases.contents += rd - startRemaining;
+          else if (startRemaining > rd)
+            progressDecreases.contents += startRemaining - rd;
+        }
+        Types.RelsHandle relsHandle = relsByAct.rawArrayUnsafe[actIdx];
+        Span<Types.UnifiedRel> actRels = rels.Slice(relsHandle.gff, relsHandle.gfg);
+        for (int index = 0; index < actRels.Length; ++index) {
+          Types.UnifiedRel unifiedRel = actRels[index];
+          if (included.rawArrayUnsafe[unifiedRel.gfh] && visited.Add(unifiedRel.gfi))
+            stack.Push(unifiedRel.gfi);
+        }
+      }
+    }
+  }
+}

@@ -1,0 +1,461 @@
+using FSharp.Control.Tasks;
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using Da.Shared;
+using static UtilFs.General;
+using static UtilFs.Collections.Array;
+
+namespace Da
+{
+    public static partial class DatasetManagement
+    {
+        internal static OpenedFolder addFolderPath(FSharpRef<int> nextNodeId, FSharpRef<int> folderNodeId, OpenedFolder folder, string normalizedPath, IReadOnlyList<int> sepIndices, int startSepNum)
+        {
+            if (startSepNum < sepIndices.Count - 1) {
+                var startName = sepIndices[startSepNum] + 1;
+                var span = normalizedPath.AsSpan();
+                var name = span.Slice(startName, sepIndices[startSepNum + 1] - startName);
+                var mbIndex = tryFindIndexOfFolderWithDisplayPath(name, folder.childNodes);
+                if (mbIndex != null) {
+                    var index = mbIndex.Value;
+                    var child = (OpenedFolder)folder.childNodes[index];
+                    var newChild = addFolderPath(nextNodeId, folderNodeId, child, normalizedPath, sepIndices, startSepNum + 1);
+                    if (FSharpFunc<OpenedFolder, OpenedFolder>.InvokeFast(isSameObject<OpenedFolder>(), child, newChild)) {
+                        return folder;
+                    }
+                    else {
+                        var newChildren = ArrayModule.Copy(folder.childNodes);
+                        newChildren[index] = newChild;
+                        return new OpenedFolder(folder.id, folder.path, folder.displayName, newChildren);
+                    }
+                }
+                else {
+                    var sepNum = sepIndices[sepIndices.Count - 1];
+                    var path = normalizedPath.Substring(sepNum + 1, normalizedPath.Length - sepNum - 1);
+                    var id = nextNodeId.contents;
+                    nextNodeId.contents += 1;
+                    var newChild = new OpenedFolder(id, normalizedPath, path, new IOpenedDatasetNode[0]);
+                    folderNodeId.contents = newChild.id;
+                    var newNode = buildFolderChain(nextNodeId, normalizedPath, sepIndices, startSepNum, newChild);
+                    return new OpenedFolder(folder.id, folder.path, folder.displayName, insertIntoOrderedArray<IOpenedDatasetNode>(compareNodes, newNode, folder.childNodes));
+                }
+            }
+            else {
+                var startName_1 = sepIndices[startSepNum] + 1;
+                var span_1 = normalizedPath.AsSpan();
+                var name_1 = span_1.Slice(startName_1, normalizedPath.Length - startName_1 - 1);
+                var mbIndex_1 = tryPickFolderWithDisplayPath(name_1, folder.childNodes);
+                if (mbIndex_1 != null) {
+                    folderNodeId.contents = folder.id;
+                    return folder;
+                }
+                else {
+                    var id_1 = nextNodeId.contents;
+                    nextNodeId.contents += 1;
+                    var nameStr = name_1.ToString();
+                    var newNode_2 = new OpenedFolder(id_1, normalizedPath, nameStr, new IOpenedDatasetNode[0]);
+                    folderNodeId.contents = newNode_2.id;
+                    var newChildren = insertIntoOrderedArray<IOpenedDatasetNode>(compareNodes, newNode_2, folder.childNodes);
+                    return new OpenedFolder(folder.id, folder.path, folder.displayName, newChildren);
+                }
+            }
+        }
+
+        internal static FSharpFunc<IOpenedDatasetNode[], Tuple<int, IOpenedDatasetNode[]>> makeMoveNodes(HashSet<int> movedNodeIds, List<int> sepIndicesBuffer, FSharpRef<int> nextNodeId, string path)
+        {
+            return FuncConvert.FromFunc<IOpenedDatasetNode[], Tuple<int, IOpenedDatasetNode[]>>(
+                nodes => moveNodes(movedNodeIds, sepIndicesBuffer, nextNodeId, path, nodes));
+        }
+
+        internal static Task<string[]> findFilesAsync(string path)
+        {
+            return Task.Run<string[]>(() => findFiles(path));
+        }
+
+        public static Task<OpenProjectModel> addFilesAndFolders((string, PathType)[] paths, OpenProjectModel projectModel)
+        {
+            return TaskBuilder.run<OpenProjectModel>(
+                FuncConvert.FromFunc<Unit, TaskBuilder.Step<OpenProjectModel>>(_ => addFilesAndFoldersStep(paths, projectModel)));
+        }
+
+        internal static void collectRemovedIds(HashSet<int> removedIds, IOpenedDatasetNode node)
+        {
+            if (node is OpenedFolder) {
+                var folder = (OpenedFolder)node;
+                removedIds.Add(folder.id);
+                var childNodes = folder.childNodes;
+                for (var i = 0; i < childNodes.Length; i++) {
+                    collectRemovedIds(removedIds, childNodes[i]);
+                }
+            }
+            else if (node is OpenedXerFile) {
+                var xer = (OpenedXerFile)node;
+                removedIds.Add(xer.id);
+                var snapshots = xer.snapshots;
+                for (var i = 0; i < snapshots.Length; i++) {
+                    removedIds.Add(snapshots[i].id);
+                }
+            }
+            else {
+                throw new Exception("impossible");
+            }
+        }
+
+        public static OpenProjectModel removeNode(int id, OpenProjectModel projectModel)
+        {
+            var removedIds = new HashSet<int>();
+            IOpenedDatasetNode[] newChildren;
+            var mbIndex = ArrayModule.TryFindIndex<IOpenedDatasetNode>(
+                FuncConvert.FromFunc<IOpenedDatasetNode, bool>(node => node.id == id), projectModel.childNodes);
+            if (mbIndex != null) {
+                var index = mbIndex.Value;
+                collectRemovedIds(removedIds, projectModel.childNodes[index]);
+                newChildren = removeAt<IOpenedDatasetNode>(index, projectModel.childNodes);
+            }
+            else {
+                newChildren = choosev<IOpenedDatasetNode, IOpenedDatasetNode>(
+                    FuncConvert.FromFunc<IOpenedDatasetNode, FSharpValueOption<IOpenedDatasetNode>>(node => tryRemoveNode(id, removedIds, node)),
+                    projectModel.childNodes);
+            }
+            var inactiveIds = SetModule.Filter<int>(FuncConvert.FromFunc<int, bool>(nodeId => !(removedIds.Contains(nodeId))), projectModel.inactiveNodeIds);
+            var conversions = MapModule.Filter<int, Tuple<string, string>>(FuncConvert.FromFunc<int, Tuple<string, string>, bool>((key, _) => {
+                return !(removedIds.Contains(key));
+            }), projectModel.rdaConversionTimes);
+            var loads = MapModule.Filter<int, Tuple<string, string>>(FuncConvert.FromFunc<int, Tuple<string, string>, bool>((key, _) => {
+                return !(removedIds.Contains(key));
+            }), projectModel.lastSuccessfulLoadTimes);
+            var newStats = getNodeStats(newChildren, inactiveIds, conversions, loads);
+            return new OpenProjectModel(
+            projectModel.databaseMetadata, newChildren, inactiveIds, projectModel.dataVersion, projectModel.sortAscendingOnStartDate, conversions, loads, projectModel.clickedWhileSorting, !projectModel.clickedWhileSorting ? newStats.lastModifiedTime : projectModel.lastClickedModifyTime, projectModel.queuedPathsToCreate, projectModel.queuedPathsToBeginLoad, projectModel.queuedPathsForConversion, newStats, projectModel.queuedPathsToRefresh, projectModel.queuedFoldersToRefresh, projectModel.queuedSnapshotsToBeginLoad, projectModel.queuedEditFormulas, projectModel.shouldOpenDialogToImport, projectModel.moveNodeFile, projectModel.shouldRefreshAllVisibleSnapshots, projectModel.shouldReloadTreeView, projectModel.shouldMvvmReinit, projectModel.newFileId, projectModel.shouldCalcSuccessors, projectModel.queuedSnapshotsToSetLastReviewTime, projectModel.queuedSnapshotsToSetNotesAndKeywords);
+        }
+
+        internal static void collectSnapshotIds(List<int> snapshots, IOpenedDatasetNode node)
+        {
+            if (node is OpenedFolder) {
+                var folder = (OpenedFolder)node;
+                var arr = folder.childNodes;
+                for (var i = 0; i < arr.Length; i++) {
+                    collectSnapshotIds(snapshots, arr[i]);
+                }
+            }
+            else if (node is OpenedXerFile) {
+                var xer = (OpenedXerFile)node;
+                var arr = xer.snapshots;
+                for (var i = 0; i < arr.Length; i++) {
+                    snapshots.Add(arr[i].id);
+                }
+            }
+            else {
+                throw new Exception("impossible");
+            }
+        }
+
+        public static OpenProjectModel setAllSnapshotsAreActive(
+        bool areActive, OpenProjectModel projectModel)
+        {
+            var snapshotIds = new List<int>();
+            var arr = projectModel.childNodes;
+            for (var i = 0; i < arr.Length; i++) {
+                collectSnapshotIds(snapshotIds, arr[i]);
+            }
+            var inactiveIds = areActive ? SetModule.Empty<int>() : new FSharpSet<int>(snapshotIds);
+            var newStats = getNodeStats(projectModel.childNodes, inactiveIds, projectModel.rdaConversionTimes, projectModel.lastSuccessfulLoadTimes);
+            return new OpenProjectModel(
+            projectModel.databaseMetadata, projectModel.childNodes, inactiveIds, projectModel.dataVersion, projectModel.sortAscendingOnStartDate, projectModel.rdaConversionTimes, projectModel.lastSuccessfulLoadTimes, projectModel.clickedWhileSorting, !projectModel.clickedWhileSorting ? newStats.lastModifiedTime : projectModel.lastClickedModifyTime, projectModel.queuedPathsToCreate, projectModel.queuedPathsToBeginLoad, projectModel.queuedPathsForConversion, newStats, projectModel.queuedPathsToRefresh, projectModel.queuedFoldersToRefresh, projectModel.queuedSnapshotsToBeginLoad, projectModel.queuedEditFormulas, projectModel.shouldOpenDialogToImport, projectModel.moveNodeFile, projectModel.shouldRefreshAllVisibleSnapshots, projectModel.shouldReloadTreeView, projectModel.shouldMvvmReinit, projectModel.newFileId, projectModel.shouldCalcSuccessors, projectModel.queuedSnapshotsToSetLastReviewTime, projectModel.queuedSnapshotsToSetNotesAndKeywords);
+        }
+
+        internal static void collectXersToRefresh(List<Tuple<int, string>> xersToRefresh, IOpenedDatasetNode node)
+        {
+            if (node is OpenedFolder) {
+                var folder = (OpenedFolder)node;
+                var arr = folder.childNodes;
+                for (var i = 0; i < arr.Length; i++) {
+                    collectXersToRefresh(xersToRefresh, arr[i]);
+                }
+            }
+            else if (node is OpenedXerFile) {
+                var xer = (OpenedXerFile)node;
+                xersToRefresh.Add(new Tuple<int, string>(xer.id, xer.path));
+            }
+            else {
+                throw new Exception("impossible");
+            }
+        }
+
+        public static Task<OpenProjectModel> refreshAllXers(OpenProjectModel projectModel)
+        {
+            return TaskBuilder.run<OpenProjectModel>(
+                FuncConvert.FromFunc<Unit, TaskBuilder.Step<OpenProjectModel>>(_ => refreshAllXersStep(projectModel)));
+        }
+
+        internal static void collectSnapshotsToLoad(OpenProjectModel projectModel, List<DelayCalculation.SnapshotToLoad> output, IOpenedDatasetNode node)
+        {
+            if (node is OpenedFolder) {
+                var folder = (OpenedFolder)node;
+                if (projectModel.inactiveNodeIds.Contains(folder.id)) {
+                    return;
+                }
+                else {
+                    var arr = folder.childNodes;
+                    for (var i = 0; i < arr.Length; i++) {
+                        collectSnapshotsToLoad(projectModel, output, arr[i]);
+                    }
+                }
+            }
+            else if (node is OpenedXerFile) {
+                var xer = (OpenedXerFile)node;
+                if (projectModel.inactiveNodeIds.Contains(xer.id)) {
+                    return;
+                }
+                else {
+                    var arr = xer.snapshots;
+                    for (var i = 0; i < arr.Length; i++) {
+                        var snapshot = arr[i];
+                        if (!projectModel.inactiveNodeIds.Contains(snapshot.id)) {
+                            output.Add(
+                            new DelayCalculation.SnapshotToLoad(xer.id, snapshot.id, snapshot.displayName, snapshot.rdaConversionTime.IsSome));
+                        }
+                    }
+                }
+            }
+            else {
+                throw new Exception("impossible");
+            }
+        }
+
+        public static DelayCalculation.SnapshotToLoad[] getSnapshotsToLoad(
+        OpenProjectModel projectModel)
+        {
+            var output = new List<DelayCalculation.SnapshotToLoad>();
+            var arr = projectModel.childNodes;
+            for (var i = 0; i < arr.Length; i++) {
+                collectSnapshotsToLoad(projectModel, output, arr[i]);
+            }
+            return output.ToArray();
+        }
+
+        internal static void collectActiveFilePaths(OpenProjectModel projectModel, List<string> output, IOpenedDatasetNode node)
+        {
+            if (node is OpenedFolder) {
+                var folder = (OpenedFolder)node;
+                if (projectModel.inactiveNodeIds.Contains(folder.id)) {
+                    return;
+                }
+                else {
+                    var arr = folder.childNodes;
+                    for (var i = 0; i < arr.Length; i++) {
+                        collectActiveFilePaths(projectModel, output, arr[i]);
+                    }
+                }
+            }
+            else if (node is OpenedXerFile) {
+                var xer = (OpenedXerFile)node;
+                if (projectModel.inactiveNodeIds.Contains(xer.id)) {
+                    return;
+                }
+                else {
+                    output.Add(xer.path);
+                }
+            }
+            else {
+                throw new Exception("impossible");
+            }
+        }
+
+        public static string[] getActiveFilePaths(OpenProjectModel projectModel)
+        {
+            var output = new List<string>();
+            var arr = projectModel.childNodes;
+            for (var i = 0; i < arr.Length; i++) {
+                collectActiveFilePaths(projectModel, output, arr[i]);
+            }
+            return output.ToArray();
+        }
+
+        public static Task<OpenProjectModel> mergeDataErrors(Tuple<DelayCalculation.SnapshotToLoad, DelayCalculation.LoadFailure>[] snapshotErrors, OpenProjectModel projectModel)
+        {
+            return TaskBuilder.run<OpenProjectModel>(
+                FuncConvert.FromFunc<Unit, TaskBuilder.Step<OpenProjectModel>>(_ => mergeDataErrorsStep(snapshotErrors, projectModel)));
+        }
+
+        internal static IOpenedDatasetNode withRdaConversionTime(HashSet<int> snapshotNodeIds, FSharpValueOption<DateTime> rdaConversionTime, IOpenedDatasetNode node)
+        {
+            if (node is OpenedFolder) {
+                var folder = (OpenedFolder)node;
+                var array = folder.childNodes;
+                if (array == null) {
+                    throw new ArgumentNullException("array");
+                }
+                else {
+                    var destinationArray = new IOpenedDatasetNode[array.Length];
+                    for (var i = 0; i < destinationArray.Length; i++) {
+                        destinationArray[i] = withRdaConversionTime(snapshotNodeIds, rdaConversionTime, array[i]);
+                    }
+                    return new OpenedFolder(folder.id, folder.path, folder.displayName, destinationArray);
+                }
+            }
+            else if (node is OpenedXerFile) {
+                var xer = (OpenedXerFile)node;
+                var arr = xer.snapshots;
+                if (arr == null) {
+                    throw new ArgumentNullException("array");
+                }
+                else {
+                    var flag = false;
+                    var j = 0;
+                    while (!flag && j < arr.Length) {
+                        var snap = arr[j];
+                        flag = snapshotNodeIds.Contains(snap.id);
+                        j = j + 1;
+                    }
+                    if (flag) {
+                        var arr_1 = xer.snapshots;
+                        if (arr_1 == null) {
+                            throw new ArgumentNullException("array");
+                        }
+                        else {
+                            var destinationArray_1 = new OpenedSnapshot[arr_1.Length];
+                            for (var i = 0; i < destinationArray_1.Length; i++) {
+                                var value = arr_1[i];
+                                destinationArray_1[i] = snapshotNodeIds.Contains(value.id) ? new OpenedSnapshot(value.id, value.displayName, value.lastSuccessfulLoadTime, rdaConversionTime) : value;
+                            }
+                            return new OpenedXerFile(xer.id, xer.path, xer.displayName, destinationArray_1);
+                        }
+                    }
+                    else {
+                        return xer;
+                    }
+                }
+            }
+            else {
+                throw new Exception("impossible");
+            }
+        }
+
+        public static OpenProjectModel setRdaConversionTimes(
+        HashSet<int> snapshotNodeIds, FSharpValueOption<DateTime> rdaConversionTime, OpenProjectModel projectModel)
+        {
+            var arr = projectModel.childNodes;
+            if (arr == null) {
+                throw new ArgumentNullException("array");
+            }
+            else {
+                var destinationArray = new IOpenedDatasetNode[arr.Length];
+                for (var i = 0; i < destinationArray.Length; i++) {
+                    destinationArray[i] = withRdaConversionTime(snapshotNodeIds, rdaConversionTime, arr[i]);
+                }
+                return new OpenProjectModel(
+                projectModel.databaseMetadata, destinationArray, projectModel.inactiveNodeIds, projectModel.dataVersion, projectModel.sortAscendingOnStartDate, projectModel.rdaConversionTimes, projectModel.lastSuccessfulLoadTimes, projectModel.clickedWhileSorting, projectModel.lastClickedModifyTime, projectModel.queuedPathsToCreate, projectModel.queuedPathsToBeginLoad, projectModel.queuedPathsForConversion, projectModel.nodeStats, projectModel.queuedPathsToRefresh, projectModel.queuedFoldersToRefresh, projectModel.queuedSnapshotsToBeginLoad, projectModel.queuedEditFormulas, projectModel.shouldOpenDialogToImport, projectModel.moveNodeFile, projectModel.shouldRefreshAllVisibleSnapshots, projectModel.shouldReloadTreeView, projectModel.shouldMvvmReinit, projectModel.newFileId, projectModel.shouldCalcSuccessors, projectModel.queuedSnapshotsToSetLastReviewTime, projectModel.queuedSnapshotsToSetNotesAndKeywords);
+            }
+        }
+
+        internal static IOpenedDatasetNode withLastSuccessfulLoadTime(HashSet<int> snapshotNodeIds, FSharpValueOption<DateTime> lastSuccessfulLoadTime, IOpenedDatasetNode node)
+        {
+            if (node is OpenedFolder) {
+                var folder = (OpenedFolder)node;
+                var array = folder.childNodes;
+                if (array == null) {
+                    throw new ArgumentNullException("array");
+                }
+                else {
+                    var destinationArray = new IOpenedDatasetNode[array.Length];
+                    for (var i = 0; i < destinationArray.Length; i++) {
+                        destinationArray[i] = withLastSuccessfulLoadTime(snapshotNodeIds, lastSuccessfulLoadTime, array[i]);
+                    }
+                    return new OpenedFolder(folder.id, folder.path, folder.displayName, destinationArray);
+                }
+            }
+            else if (node is OpenedXerFile) {
+                var xer = (OpenedXerFile)node;
+                var arr = xer.snapshots;
+                if (arr == null) {
+                    throw new ArgumentNullException("array");
+                }
+                else {
+                    var flag = false;
+                    var j = 0;
+                    while (!flag && j < arr.Length) {
+                        var snap = arr[j];
+                        flag = snapshotNodeIds.Contains(snap.id);
+                        j = j + 1;
+                    }
+                    if (flag) {
+                        var arr_1 = xer.snapshots;
+                        if (arr_1 == null) {
+                            throw new ArgumentNullException("array");
+                        }
+                        else {
+                            var destinationArray_1 = new OpenedSnapshot[arr_1.Length];
+                            for (var i = 0; i < destinationArray_1.Length; i++) {
+                                var value = arr_1[i];
+                                destinationArray_1[i] = snapshotNodeIds.Contains(value.id) ? new OpenedSnapshot(value.id, value.displayName, lastSuccessfulLoadTime, value.rdaConversionTime) : value;
+                            }
+                            return new OpenedXerFile(xer.id, xer.path, xer.displayName, destinationArray_1);
+                        }
+                    }
+                    else {
+                        return xer;
+                    }
+                }
+            }
+            else {
+                throw new Exception("impossible");
+            }
+        }
+
+        public static OpenProjectModel setLastSuccessfulLoadTimes(HashSet<int> snapshotNodeIds, FSharpValueOption<DateTime> lastSuccessfulLoadTime,
+        OpenProjectModel projectModel)
+        {
+            var arr = projectModel.childNodes;
+            if (arr == null) {
+                throw new ArgumentNullException("array");
+            }
+            else {
+                var destinationArray = new IOpenedDatasetNode[arr.Length];
+                for (var i = 0; i < destinationArray.Length; i++) {
+                    destinationArray[i] = withLastSuccessfulLoadTime(snapshotNodeIds, lastSuccessfulLoadTime, arr[i]);
+                }
+                return new OpenProjectModel(
+                projectModel.databaseMetadata, destinationArray, projectModel.inactiveNodeIds, projectModel.dataVersion, projectModel.sortAscendingOnStartDate, projectModel.rdaConversionTimes, projectModel.lastSuccessfulLoadTimes, projectModel.clickedWhileSorting, projectModel.lastClickedModifyTime, projectModel.queuedPathsToCreate, projectModel.queuedPathsToBeginLoad, projectModel.queuedPathsForConversion, projectModel.nodeStats, projectModel.queuedPathsToRefresh, projectModel.queuedFoldersToRefresh, projectModel.queuedSnapshotsToBeginLoad, projectModel.queuedEditFormulas, projectModel.shouldOpenDialogToImport, projectModel.moveNodeFile, projectModel.shouldRefreshAllVisibleSnapshots, projectModel.shouldReloadTreeView, projectModel.shouldMvvmReinit, projectModel.newFileId, projectModel.shouldCalcSuccessors, projectModel.queuedSnapshotsToSetLastReviewTime, projectModel.queuedSnapshotsToSetNotesAndKeywords);
+            }
+        }
+
+        internal static void collectSnapshotsWithNoSuccessfulLoad(List<OpenedSnapshot> output, IOpenedDatasetNode node)
+        {
+            if (node is OpenedFolder) {
+                var folder = (OpenedFolder)node;
+                var arr = folder.childNodes;
+                for (var i = 0; i < arr.Length; i++) {
+                    collectSnapshotsWithNoSuccessfulLoad(output, arr[i]);
+                }
+            }
+            else if (node is OpenedXerFile) {
+                var xer = (OpenedXerFile)node;
+                var arr = xer.snapshots;
+                for (var i = 0; i < arr.Length; i++) {
+                    var snapshot = arr[i];
+                    if (snapshot.lastSuccessfulLoadTime.IsNone) {
+                        output.Add(snapshot);
+                    }
+                }
+            }
+            else {
+                throw new Exception("impossible");
+            }
+        }
+
+        public static List<OpenedSnapshot> getSnapshotsWithNoSuccessfulLoad(
+        OpenProjectModel projectModel)
+        {
+            var output = new List<OpenedSnapshot>();
+            var arr = projectModel.childNodes;
+            for (var i = 0; i < arr.Length; i++) {
+                collectSnapshotsWithNoSuccessfulLoad(output, arr[i]);
+            }
+            return output;
+        }
+    }
+}

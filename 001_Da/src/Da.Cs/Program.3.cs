@@ -1,0 +1,277 @@
+using Annotations;
+using Annotations.Repo;
+using DelayCalculation;
+using Elmish;
+using Elmish.WPF;
+using FSharp.Control.Tasks;
+using Gantt;
+using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Reflection;
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Da.Shared;
+using Helpers;
+using Types;
+using static Da.Cs.IOControler;
+using static DelayCalculation.RBD82;
+using static Simulation.Simulation;
+using MsgCmd = Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Da.Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>;
+
+namespace Da
+{
+    public static partial class Program
+    {
+        private static Model withEditedDataset(Model model, ModalDisplay modalDisplay, Annotations.DatasetModel<GanttViewState> dataset) =>
+            new Model(
+                model.Title,
+                model.PaneStates,
+                model.GanttColumns,
+                modalDisplay,
+                FSharpValueOption<Annotations.DatasetModel<GanttViewState>>.NewValueSome(dataset),
+                model.DatasetRepository,
+                model.RootView,
+                model.Activities,
+                model.SelectedActivity,
+                model.SearchText,
+                model.ActivityFilter,
+                model.ZoomLevel,
+                model.StatusMessage,
+                model.ExportState,
+                model.WeightSelection,
+                model.RecentDatasets,
+                model.ShowNearCriticalOnly,
+                model.LastError,
+                model.CancellationManager,
+                model.ProgressMessage,
+                model.Logger);
+
+        private static Annotations.DatasetModel<GanttViewState> withSettings(Annotations.DatasetModel<GanttViewState> dataset, SimulationSettings settings) =>
+            new Annotations.DatasetModel<GanttViewState>(
+                dataset.Id,
+                dataset.Name,
+                settings,
+                dataset.Schedule,
+                dataset.Analysis,
+                dataset.Commitments,
+                dataset.Scenarios,
+                dataset.ViewState,
+                dataset.Baseline,
+                dataset.Created,
+                dataset.LastModified,
+                dataset.SourcePath);
+
+        /// <summary>
+        /// Restores the near-critical threshold that was used by the last analysis of the dataset.
+        /// </summary>
+        public static Tuple<Model, MsgCmd> update_restoreNearCriticalMax(Model model, Annotations.DatasetModel<GanttViewState> dataset)
+        {
+            var restoredNearCriticalThreshold =
+                dataset.Analysis.Results.Parameters.NearCriticalMaxMinutes / 60.0;
+
+            var settings = dataset.Settings;
+
+            var restoredDataset =
+                withSettings(
+                    dataset,
+                    new SimulationSettings(
+                        settings.NumberOfSimulationRuns,
+                        settings.BaseRandomnessSeed,
+                        false,
+                        restoredNearCriticalThreshold,
+                        settings.NonStochasticBufferDefinitionMethod,
+                        settings.BufferStatTimeMethod,
+                        settings.SimulationDataOutputSettings,
+                        settings.SimulationDataOutputSettingsVM));
+
+            return Tuple.Create(
+                withEditedDataset(model, model.ModalDisplay, restoredDataset),
+                MsgCmd.Empty);
+        }
+
+        /// <summary>
+        /// Logic to execute a <see cref="Msg.NearCriticalEditCompleted"/> message.
+        /// </summary>
+        public static Tuple<Model, MsgCmd> update_nearcriticalEditCompleted(ApplicationContext appCtx, Model model, Annotations.DatasetModel<GanttViewState> dataset)
+        {
+            var originalNearCriticalMaxMinutes =
+                (int)Math.Ceiling(dataset.Settings.NearCriticalThreshold * 60.0);
+
+            var nearCriticalMaxMinutes = originalNearCriticalMaxMinutes < 0
+                                        ? 0
+                                        : originalNearCriticalMaxMinutes;
+
+            var newNearCriticalThreshold =
+                (double)nearCriticalMaxMinutes / 60.0;
+
+            var settings = dataset.Settings;
+
+            var newDataset =
+               withSettings(
+                   dataset,
+                   new SimulationSettings(
+                       settings.NumberOfSimulationRuns,
+                       settings.BaseRandomnessSeed,
+                       false,
+                       newNearCriticalThreshold,
+                       settings.NonStochasticBufferDefinitionMethod,
+                       settings.BufferStatTimeMethod,
+                       settings.SimulationDataOutputSettings,
+                       settings.SimulationDataOutputSettingsVM));
+
+            // If the near-critical max hasn't changed, we don't need to run the simulation again.
+
+            if (nearCriticalMaxMinutes == dataset.Analysis.Results.Parameters.NearCriticalMaxMinutes)
+            {
+                return Tuple.Create(
+                    withEditedDataset(model, model.ModalDisplay, newDataset),
+                    MsgCmd.Empty);
+            }
+
+            else
+            {
+                return Tuple.Create(
+                    withEditedDataset(model, ModalDisplay.CalculationProgress, newDataset),
+
+                    Elmish.Cmd.OfAsync.either<Unit, Cancellable<PartitionedDataset>, Msg>(
+
+                        FuncConvert.FromFunc<Unit, FSharpAsync<Cancellable<PartitionedDataset>>>(_arg4 =>
+                            taskToAsync(ioHandler(appCtx, model, dataset, nearCriticalMaxMinutes))),
+
+                        null,
+
+                        FuncConvert.FromFunc<Cancellable<PartitionedDataset>, Msg>(partitioned =>
+                        {
+                            if (partitioned.IsCanceled)
+                                return Msg
+                                    .NewCancelDatasetProcessing(RestorationStep.RestoreNearCriticalMax);
+                            else
+                                return Msg
+                                    .NewReanalysisCompletedAfterNearCriticalEdit(((Cancellable<PartitionedDataset>.Complete)partitioned).Item);
+                        }),
+
+                        FuncConvert.FromFunc<Exception, Msg>(exn =>
+                            Msg
+                                .NewErrorOccurred(exn))
+                    ));
+            }
+        }
+
+        /// <summary>
+        /// Clears the near-critical threshold and submits the edit.
+        /// </summary>
+        public static Tuple<Model, MsgCmd> update_clearNearCriticalThreshold(Model model, Annotations.DatasetModel<GanttViewState> dataset)
+        {
+            var settings = dataset.Settings;
+
+            var clearedDataset =
+                withSettings(
+                    dataset,
+                    new SimulationSettings(
+                        settings.NumberOfSimulationRuns,
+                        settings.BaseRandomnessSeed,
+                        settings.UseProgressBasedPriorities,
+                        0.0,
+                        settings.NonStochasticBufferDefinitionMethod,
+                        settings.BufferStatTimeMethod,
+                        settings.SimulationDataOutputSettings,
+                        settings.SimulationDataOutputSettingsVM));
+
+            return Tuple.Create(
+                withEditedDataset(model, model.ModalDisplay, clearedDataset),
+                Elmish.Cmd.OfFunc.result<Msg>(Msg.SubmitNearCriticalEdit));
+        }
+
+        /// <summary>
+        /// Opens the analysis options with a fresh view model of the dataset's simulation settings.
+        /// </summary>
+        public static Tuple<Model, MsgCmd> update_openAnalysisOptions(ApplicationContext appCtx, Model model, Annotations.DatasetModel<GanttViewState> dataset)
+        {
+            var settings = dataset.Settings;
+
+            var newSettings =
+                new SimulationSettings(
+                    settings.NumberOfSimulationRuns,
+                    settings.BaseRandomnessSeed,
+                    settings.UseProgressBasedPriorities,
+                    settings.NearCriticalThreshold,
+                    settings.NonStochasticBufferDefinitionMethod,
+                    settings.BufferStatTimeMethod,
+                    settings.SimulationDataOutputSettings,
+                    new SimulationSettingsVM(
+                        appCtx.Options,
+                        dataset.Settings.NonStochasticBufferDefinitionMethod,
+                        dataset.Settings.BufferStatTimeMethod,
+                        dataset.Settings.SimulationDataOutputSettings));
+
+            return Tuple.Create(
+                withEditedDataset(model, ModalDisplay.AnalysisOptions, withSettings(dataset, newSettings)),
+                MsgCmd.Empty);
+        }
+
+        /// <summary>
+        /// Re-runs the analysis of a dataset with a new near-critical maximum, reporting progress to the model.
+        /// </summary>
+        public static Task<Cancellable<DelayCalculation.PartitionedDataset>> ioHandler(
+            ApplicationContext appCtx,
+            Model model,
+            Annotations.DatasetModel<GanttViewState> dataset,
+            int nearCriticalMaxMinutes)
+        {
+            void updateProgressProperties(DelayCalculation.CalculationProgress progress) =>
+                model.ProgressMessage.UpdateProperties(progress);
+
+            var progress = new System.Progress<DelayCalculation.CalculationProgress>(updateProgressProperties);
+
+            var ganttStoppingTask = model.RootView.WaitForGanttToStopProcessing();
+
+            return Task.Run(() =>
+                reanalyseWithNearCriticalMax(appCtx, model, dataset, nearCriticalMaxMinutes, progress, ganttStoppingTask));
+        }
+
+        public static async Task<Cancellable<DelayCalculation.PartitionedDataset>> reanalyseWithNearCriticalMax(
+            ApplicationContext appCtx,
+            Model model,
+            Annotations.DatasetModel<GanttViewState> dataset,
+            int nearCriticalMaxMinutes,
+            System.IProgress<DelayCalculation.CalculationProgress> progress,
+            Task ganttStoppingTask)
+        {
+            using (var cancellationSession = model.CancellationManager.StartCancellationSession())
+            {
+                var simParams =
+                    new Simulation.SimulationParameters(
+                        dataset.Analysis.Results.Parameters.NumberOfRuns,
+                        nearCriticalMaxMinutes,
+                        dataset.Settings.NonStochasticBufferDefinitionMethod,
+                        dataset.Settings.BufferStatTimeMethod,
+                        dataset.Settings.SimulationDataOutputSettings);
+
+                var partitionScheme = dataset.Analysis.Timeline.partitionScheme;
+
+                await ganttStoppingTask.ConfigureAwait(false);
+
+                return await loadAnalysisResults(appCtx, model, dataset, simParams, progress, cancellationSession, partitionScheme);
+            }
+        }
+
+        public static async Task<Cancellable<DelayCalculation.PartitionedDataset>> analyseDataset(
+            ApplicationContext appCtx,
+            Model model,
+            Annotations.DatasetModel<GanttViewState> dataset,
+            Simulation.SimulationParameters simParams,
+            System.IProgress<DelayCalculation.CalculationProgress> progress,
+            Task ganttStoppingTask)
+        {
+            using (var cancellationSession = model.CancellationManager.StartCancellationSession())
+            {
+                var partitionScheme = dataset.Analysis.Timeline.partitionScheme;
+
+                await ganttStoppingTask.ConfigureAwait(false);
+
+                return await loadAnalysisResults(appCtx, model, dataset, simParams, progress, cancellationSession, partitionScheme);
+            }
+        }
+    }
+}

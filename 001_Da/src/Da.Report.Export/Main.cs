@@ -1,0 +1,409 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+using System.Windows.Shapes;
+using System.Windows.Threading;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Core.OptimizedClosures;
+using OfficeOpenXml;
+using Core = Da.Report.Export.Core;
+using DelayCalculation;
+using Da.Views;
+
+namespace Da.Report.Export;
+
+#nullable enable
+public static partial class Main
+{
+    [Serializable]
+    internal sealed class awq
+        : FSharpFunc<Core.WorkbookPaths, FSharpValueOption<string>, int, bool, Stack<GanttControlGeometry.ComputeTileGeometryArgs>, FSharpFunc<Stream, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<ExcelWorksheet, Unit>>>>>
+    {
+        public Dispatcher dispatcher;
+
+        public PartitionedDataset partitioned;
+
+        public ScheduleInputsOutputsCache inputsOutputsCache;
+
+        public DpiScale dpiScale;
+
+        public Core.ReportData reportData;
+
+        public bool includeIntermediateLPs;
+
+        public CancellationToken token;
+
+        [DebuggerNonUserCode]
+        internal awq(Dispatcher dispatcher, PartitionedDataset partitioned, ScheduleInputsOutputsCache inputsOutputsCache, DpiScale dpiScale, Core.ReportData reportData, bool includeIntermediateLPs, CancellationToken token)
+        {
+            this.dispatcher = dispatcher;
+            this.partitioned = partitioned;
+            this.inputsOutputsCache = inputsOutputsCache;
+            this.dpiScale = dpiScale;
+            this.reportData = reportData;
+            this.includeIntermediateLPs = includeIntermediateLPs;
+            this.token = token;
+        }
+
+        [DebuggerNonUserCode]
+        public override FSharpFunc<Stream, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<ExcelWorksheet, Unit>>>> Invoke(Core.WorkbookPaths workbookPaths, FSharpValueOption<string> firstRevTableLabel, int maxNumPaths, bool alignVertically, Stack<GanttControlGeometry.ComputeTileGeometryArgs> computeTileGeometryArgsPool)
+        {
+            return new awr(dispatcher, partitioned, inputsOutputsCache, dpiScale, reportData, includeIntermediateLPs, token, this, workbookPaths, firstRevTableLabel, maxNumPaths, alignVertically, computeTileGeometryArgsPool);
+        }
+    }
+
+    [Serializable]
+    internal sealed class awr
+        : FSharpFunc<Stream, Stream, Core.PeriodData, ExcelWorksheet, Unit>
+    {
+        public Dispatcher dispatcher;
+
+        public PartitionedDataset partitioned;
+
+        public ScheduleInputsOutputsCache inputsOutputsCache;
+
+        public DpiScale dpiScale;
+
+        public Core.ReportData reportData;
+
+        public bool includeIntermediateLPs;
+
+        public CancellationToken token;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public awq parent;
+
+        public Core.WorkbookPaths workbookPaths;
+
+        public FSharpValueOption<string> firstRevTableLabel;
+
+        public int maxNumPaths;
+
+        public bool alignVertically;
+
+        public Stack<GanttControlGeometry.ComputeTileGeometryArgs> computeTileGeometryArgsPool;
+
+        [DebuggerNonUserCode]
+        internal awr(Dispatcher dispatcher, PartitionedDataset partitioned, ScheduleInputsOutputsCache inputsOutputsCache, DpiScale dpiScale, Core.ReportData reportData, bool includeIntermediateLPs, CancellationToken token, awq parentClosure, Core.WorkbookPaths workbookPaths, FSharpValueOption<string> firstRevTableLabel, int maxNumPaths, bool alignVertically, Stack<GanttControlGeometry.ComputeTileGeometryArgs> computeTileGeometryArgsPool)
+        {
+            this.dispatcher = dispatcher;
+            this.partitioned = partitioned;
+            this.inputsOutputsCache = inputsOutputsCache;
+            this.dpiScale = dpiScale;
+            this.reportData = reportData;
+            this.includeIntermediateLPs = includeIntermediateLPs;
+            this.token = token;
+            parent = parentClosure;
+            this.workbookPaths = workbookPaths;
+            this.firstRevTableLabel = firstRevTableLabel;
+            this.maxNumPaths = maxNumPaths;
+            this.alignVertically = alignVertically;
+            this.computeTileGeometryArgsPool = computeTileGeometryArgsPool;
+        }
+    }
+
+    [CompilationMapping(SourceConstructFlags.Closure)]
+    [Serializable]
+    internal sealed class awu
+    {
+        public bool showNearCritical;
+
+        public MemoryStream stream;
+
+        public awu(bool showNearCritical, MemoryStream stream)
+        {
+            this.showNearCritical = showNearCritical;
+            this.stream = stream;
+        }
+
+        internal Unit Invoke()
+        {
+            double showNearCriticalValue = showNearCritical ? 1.0 : 0.0;
+            TaskCompletionNotifier<double> dataContext = new TaskCompletionNotifier<double>(showNearCriticalValue);
+            ReportControlPeriodTableLegend reportControlPeriodTableLegend = new ReportControlPeriodTableLegend();
+            FrameworkElement frameworkElement = (FrameworkElement)reportControlPeriodTableLegend;
+            frameworkElement.DataContext = dataContext;
+            UIElement element = (UIElement)frameworkElement;
+            element.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
+            element.Arrange(new Rect(element.DesiredSize));
+            element.UpdateLayout();
+            RenderTargetBitmap bitmap = new RenderTargetBitmap((int)System.Math.Ceiling(frameworkElement.ActualWidth), (int)System.Math.Ceiling(frameworkElement.ActualHeight), 96.0, 96.0, PixelFormats.Pbgra32);
+            bitmap.Render(element);
+            BitmapEncoder encoder = new PngBitmapEncoder();
+            encoder.Frames.Add(BitmapFrame.Create(bitmap));
+            encoder.Save(stream);
+            return null;
+        }
+    }
+
+    [CompilationMapping(SourceConstructFlags.Closure)]
+    [Serializable]
+    internal static class aws
+    {
+        internal static (MemoryStream plusStream, MemoryStream crossStream) Invoke()
+        {
+            Grid plusGrid = new Grid();
+            plusGrid.Children.Add((UIElement)new Ellipse
+            {
+                Width = 18.0,
+                Height = 18.0,
+                Fill = Brushes.Green
+            });
+            plusGrid.Children.Add((UIElement)new Line
+            {
+                X1 = 4.0,
+                Y1 = 9.0,
+                X2 = 14.0,
+                Y2 = 9.0,
+                Stroke = Brushes.White,
+                StrokeThickness = 2.0
+            });
+            plusGrid.Children.Add((UIElement)new Line
+            {
+                X1 = 9.0,
+                Y1 = 4.0,
+                X2 = 9.0,
+                Y2 = 14.0,
+                Stroke = Brushes.White,
+                StrokeThickness = 2.0
+            });
+            ((UIElement)plusGrid).Measure(new Size(18.0, 18.0));
+            ((UIElement)plusGrid).Arrange(new Rect(new Size(18.0, 18.0)));
+            ((UIElement)plusGrid).UpdateLayout();
+            RenderTargetBitmap plusBitmap = new RenderTargetBitmap(18, 18, 96.0, 96.0, PixelFormats.Pbgra32);
+            plusBitmap.Render((Visual)plusGrid);
+            PngBitmapEncoder plusEncoder = new PngBitmapEncoder();
+            plusEncoder.Frames.Add(BitmapFrame.Create(plusBitmap));
+            MemoryStream plusStream = new MemoryStream();
+            plusEncoder.Save(plusStream);
+            Grid crossGrid = new Grid();
+            crossGrid.Children.Add((UIElement)new Ellipse
+            {
+                Width = 18.0,
+                Height = 18.0,
+                Fill = Brushes.Red
+            });
+            crossGrid.Children.Add((UIElement)new Line
+            {
+                X1 = 5.0,
+                Y1 = 5.0,
+                X2 = 13.0,
+                Y2 = 13.0,
+                Stroke = Brushes.White,
+                StrokeThickness = 2.0
+            });
+            crossGrid.Children.Add((UIElement)new Line
+            {
+                X1 = 5.0,
+                Y1 = 13.0,
+                X2 = 13.0,
+                Y2 = 5.0,
+                Stroke = Brushes.White,
+                StrokeThickness = 2.0
+            });
+            ((UIElement)crossGrid).Measure(new Size(18.0, 18.0));
+            ((UIElement)crossGrid).Arrange(new Rect(new Size(18.0, 18.0)));
+            ((UIElement)crossGrid).UpdateLayout();
+            RenderTargetBitmap crossBitmap = new RenderTargetBitmap(18, 18, 96.0, 96.0, PixelFormats.Pbgra32);
+            crossBitmap.Render((Visual)crossGrid);
+            PngBitmapEncoder crossEncoder = new PngBitmapEncoder();
+            crossEncoder.Frames.Add(BitmapFrame.Create(crossBitmap));
+            MemoryStream crossStream = new MemoryStream();
+            crossEncoder.Save(crossStream);
+            return (plusStream: plusStream, crossStream: crossStream);
+        }
+    }
+
+    [CompilationMapping(SourceConstructFlags.Closure)]
+    [Serializable]
+    internal sealed class awv
+        : Core.WorkbookPaths
+    {
+        public string path;
+
+        public string fileName;
+
+        string Core.WorkbookPaths.GetOverviewPath(Core.WorkbookPathType pathType)
+        {
+            if (pathType.Tag != 0)
+            {
+                return path;
+            }
+            return fileName;
+        }
+
+        string Core.WorkbookPaths.GetPeriodPath(Core.WorkbookPathType pathType, Core.PeriodData _arg1)
+        {
+            if (pathType.Tag != 0)
+            {
+                return path;
+            }
+            return fileName;
+        }
+
+        string Core.WorkbookPaths.GetProgressTablesLegendPath(Core.WorkbookPathType pathType)
+        {
+            if (pathType.Tag != 0)
+            {
+                return path;
+            }
+            return fileName;
+        }
+    }
+
+    [Serializable]
+    internal sealed class aww : FSharpFunc<string, ExcelWorksheet>
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public ExcelWorksheets objectArg;
+
+        [DebuggerNonUserCode]
+        internal aww(ExcelWorksheets objectArg)
+        {
+            this.objectArg = objectArg;
+        }
+
+        public override ExcelWorksheet Invoke(string Name)
+        {
+            return objectArg.Add(Name);
+        }
+    }
+
+    [Serializable]
+    internal sealed class awx : FSharpFunc<ExcelWorksheet, Unit>
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public FSharpFunc<ExcelWorksheet, Unit> inner;
+
+        [DebuggerNonUserCode]
+        internal awx(FSharpFunc<ExcelWorksheet, Unit> inner)
+        {
+            this.inner = inner;
+        }
+
+        public override Unit Invoke(ExcelWorksheet worksheet)
+        {
+            return inner.Invoke(worksheet);
+        }
+    }
+
+    [Serializable]
+    internal sealed class awy : FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>> inner;
+
+        [DebuggerNonUserCode]
+        internal awy(FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>> inner)
+        {
+            this.inner = inner;
+        }
+
+        public override FSharpFunc<ExcelWorksheet, Unit> Invoke(Revisions.PrecomputedMetadata metadata)
+        {
+            FSharpFunc<ExcelWorksheet, Unit> arg = inner.Invoke(metadata);
+            return new awx(arg);
+        }
+    }
+
+    [Serializable]
+    internal sealed class awz : FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>> inner;
+
+        [DebuggerNonUserCode]
+        internal awz(FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>> inner)
+        {
+            this.inner = inner;
+        }
+
+        public override FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>> Invoke(Core.PeriodData periodData)
+        {
+            FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>> arg = inner.Invoke(periodData);
+            return new awy(arg);
+        }
+    }
+
+    [Serializable]
+    internal sealed class axa : FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>> inner;
+
+        [DebuggerNonUserCode]
+        internal axa(FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>> inner)
+        {
+            this.inner = inner;
+        }
+
+        public override FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>> Invoke(MemoryStream stream)
+        {
+            FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>> arg = inner.Invoke(stream);
+            return new awz(arg);
+        }
+    }
+
+    [Serializable]
+    internal sealed class axb : FSharpFunc<FSharpValueOption<string>, FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>> inner;
+
+        [DebuggerNonUserCode]
+        internal axb(FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>> inner)
+        {
+            this.inner = inner;
+        }
+
+        public override FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>> Invoke(FSharpValueOption<string> firstRevTableLabel)
+        {
+            FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>> arg = inner.Invoke(firstRevTableLabel);
+            return new axa(arg);
+        }
+    }
+
+    [Serializable]
+    internal sealed class axc : FSharpFunc<Core.WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>>
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public FSharpFunc<Core.WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>> inner;
+
+        [DebuggerNonUserCode]
+        internal axc(FSharpFunc<Core.WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>> inner)
+        {
+            this.inner = inner;
+        }
+
+        public override FSharpFunc<FSharpValueOption<string>, FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>> Invoke(Core.WorkbookPaths workbookPaths)
+        {
+            FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>> arg = inner.Invoke(workbookPaths);
+            return new axb(arg);
+        }
+    }
+
+    [Serializable]
+    internal sealed partial class axd : FSharpFunc<CancellationToken, FSharpFunc<Core.WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>>>
+    {
+        public Dispatcher dispatcher;
+
+        public PartitionedDataset partitioned;
+
+        public ScheduleInputsOutputsCache inputsOutputsCache;
+
+        public Core.ReportData reportData;
+
+        public bool enableMacros;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public ExportMode mode;
+
+        public double barScalar;
+    }
+}

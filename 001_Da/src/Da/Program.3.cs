@@ -1,0 +1,104 @@
+using System;
+using Microsoft.FSharp.Collections;
+using Elmish.WPF;
+
+namespace Da
+{
+    public static partial class Program
+    {
+        public static FSharpList<Binding<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, Program.Msg>> revisionSortKeyBindings<A, B>()
+        {
+            return ListModule.OfArray(new[]
+            {
+                Binding.oneWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, string[], Program.Msg>(NetworkRevisedKeysGetter<A, B>.Instance).Invoke("NetworkRevisedKeys"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(NetworkRevised1IndexGetter<A, B>.Instance, NetworkRevised1IndexSetter<A, B>.Instance, null).Invoke("NetworkRevised1Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(NetworkRevised1IsAscendingGetter<A, B>.Instance, NetworkRevised1IsAscendingSetter<A, B>.Instance, null).Invoke("NetworkRevised1IsAscending"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(NetworkRevised2IndexGetter<A, B>.Instance, NetworkRevised2IndexSetter<A, B>.Instance, null).Invoke("NetworkRevised2Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(NetworkRevised2IsAscendingGetter<A, B>.Instance, NetworkRevised2IsAscendingSetter<A, B>.Instance, null).Invoke("NetworkRevised2IsAscending"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(NetworkRevised3IndexGetter<A, B>.Instance, NetworkRevised3IndexSetter<A, B>.Instance, null).Invoke("NetworkRevised3Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(NetworkRevised3IsAscendingGetter<A, B>.Instance, NetworkRevised3IsAscendingSetter<A, B>.Instance, null).Invoke("NetworkRevised3IsAscending"),
+
+                Binding.oneWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, string[], Program.Msg>(CalendarDefinitionRevisedKeysGetter<A, B>.Instance).Invoke("CalendarDefinitionRevisedKeys"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(CalendarDefinitionRevised1IndexGetter<A, B>.Instance, CalendarDefinitionRevised1IndexSetter<A, B>.Instance, null).Invoke("CalendarDefinitionRevised1Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(CalendarDefinitionRevised1IsAscendingGetter<A, B>.Instance, CalendarDefinitionRevised1IsAscendingSetter<A, B>.Instance, null).Invoke("CalendarDefinitionRevised1IsAscending"),
+
+                Binding.oneWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, string[], Program.Msg>(CalendarAssignmentRevisedKeysGetter<A, B>.Instance).Invoke("CalendarAssignmentRevisedKeys"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(CalendarAssignmentRevised1IndexGetter<A, B>.Instance, CalendarAssignmentRevised1IndexSetter<A, B>.Instance, null).Invoke("CalendarAssignmentRevised1Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(CalendarAssignmentRevised1IsAscendingGetter<A, B>.Instance, CalendarAssignmentRevised1IsAscendingSetter<A, B>.Instance, null).Invoke("CalendarAssignmentRevised1IsAscending"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(CalendarAssignmentRevised2IndexGetter<A, B>.Instance, CalendarAssignmentRevised2IndexSetter<A, B>.Instance, null).Invoke("CalendarAssignmentRevised2Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(CalendarAssignmentRevised2IsAscendingGetter<A, B>.Instance, CalendarAssignmentRevised2IsAscendingSetter<A, B>.Instance, null).Invoke("CalendarAssignmentRevised2IsAscending"),
+
+                Binding.oneWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, string[], Program.Msg>(ActivityTypeRevisedKeysGetter<A, B>.Instance).Invoke("ActivityTypeRevisedKeys"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(ActivityTypeRevised1IndexGetter<A, B>.Instance, ActivityTypeRevised1IndexSetter<A, B>.Instance, null).Invoke("ActivityTypeRevised1Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(ActivityTypeRevised1IsAscendingGetter<A, B>.Instance, ActivityTypeRevised1IsAscendingSetter<A, B>.Instance, null).Invoke("ActivityTypeRevised1IsAscending"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(ActivityTypeRevised2IndexGetter<A, B>.Instance, ActivityTypeRevised2IndexSetter<A, B>.Instance, null).Invoke("ActivityTypeRevised2Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(ActivityTypeRevised2IsAscendingGetter<A, B>.Instance, ActivityTypeRevised2IsAscendingSetter<A, B>.Instance, null).Invoke("ActivityTypeRevised2IsAscending"),
+
+                Binding.oneWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, string[], Program.Msg>(ConstraintRevisedKeysGetter<A, B>.Instance).Invoke("ConstraintRevisedKeys"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(ConstraintRevised1IndexGetter<A, B>.Instance, ConstraintRevised1IndexSetter<A, B>.Instance, null).Invoke("ConstraintRevised1Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(ConstraintRevised1IsAscendingGetter<A, B>.Instance, ConstraintRevised1IsAscendingSetter<A, B>.Instance, null).Invoke("ConstraintRevised1IsAscending"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(ConstraintRevised2IndexGetter<A, B>.Instance, ConstraintRevised2IndexSetter<A, B>.Instance, null).Invoke("ConstraintRevised2Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(ConstraintRevised2IsAscendingGetter<A, B>.Instance, ConstraintRevised2IsAscendingSetter<A, B>.Instance, null).Invoke("ConstraintRevised2IsAscending"),
+
+                Binding.oneWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, string[], Program.Msg>(ActualStartRevisedKeysGetter<A, B>.Instance).Invoke("ActualStartRevisedKeys"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(ActualStartRevised1IndexGetter<A, B>.Instance, ActualStartRevised1IndexSetter<A, B>.Instance, null).Invoke("ActualStartRevised1Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(ActualStartRevised1IsAscendingGetter<A, B>.Instance, ActualStartRevised1IsAscendingSetter<A, B>.Instance, null).Invoke("ActualStartRevised1IsAscending"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(ActualStartRevised2IndexGetter<A, B>.Instance, ActualStartRevised2IndexSetter<A, B>.Instance, null).Invoke("ActualStartRevised2Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(ActualStartRevised2IsAscendingGetter<A, B>.Instance, ActualStartRevised2IsAscendingSetter<A, B>.Instance, null).Invoke("ActualStartRevised2IsAscending"),
+
+                Binding.oneWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, string[], Program.Msg>(ActualFinishRevisedKeysGetter<A, B>.Instance).Invoke("ActualFinishRevisedKeys"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(ActualFinishRevised1IndexGetter<A, B>.Instance, ActualFinishRevised1IndexSetter<A, B>.Instance, null).Invoke("ActualFinishRevised1Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(ActualFinishRevised1IsAscendingGetter<A, B>.Instance, ActualFinishRevised1IsAscendingSetter<A, B>.Instance, null).Invoke("ActualFinishRevised1IsAscending"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(ActualFinishRevised2IndexGetter<A, B>.Instance, ActualFinishRevised2IndexSetter<A, B>.Instance, null).Invoke("ActualFinishRevised2Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(ActualFinishRevised2IsAscendingGetter<A, B>.Instance, ActualFinishRevised2IsAscendingSetter<A, B>.Instance, null).Invoke("ActualFinishRevised2IsAscending"),
+
+                Binding.oneWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, string[], Program.Msg>(ForecastDurationChangedKeysGetter<A, B>.Instance).Invoke("ForecastDurationChangedKeys"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(ForecastDurationChanged1IndexGetter<A, B>.Instance, ForecastDurationChanged1IndexSetter<A, B>.Instance, null).Invoke("ForecastDurationChanged1Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(ForecastDurationChanged1IsAscendingGetter<A, B>.Instance, ForecastDurationChanged1IsAscendingSetter<A, B>.Instance, null).Invoke("ForecastDurationChanged1IsAscending"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(ForecastDurationChanged2IndexGetter<A, B>.Instance, ForecastDurationChanged2IndexSetter<A, B>.Instance, null).Invoke("ForecastDurationChanged2Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(ForecastDurationChanged2IsAscendingGetter<A, B>.Instance, ForecastDurationChanged2IsAscendingSetter<A, B>.Instance, null).Invoke("ForecastDurationChanged2IsAscending"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(ForecastDurationChanged3IndexGetter<A, B>.Instance, ForecastDurationChanged3IndexSetter<A, B>.Instance, null).Invoke("ForecastDurationChanged3Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(ForecastDurationChanged3IsAscendingGetter<A, B>.Instance, ForecastDurationChanged3IsAscendingSetter<A, B>.Instance, null).Invoke("ForecastDurationChanged3IsAscending"),
+
+                Binding.oneWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, string[], Program.Msg>(SuspedResumeRevisedKeysGetter<A, B>.Instance).Invoke("SuspedResumeRevisedKeys"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(SuspedResumeRevised1IndexGetter<A, B>.Instance, SuspedResumeRevised1IndexSetter<A, B>.Instance, null).Invoke("SuspedResumeRevised1Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(SuspedResumeRevised1IsAscendingGetter<A, B>.Instance, SuspedResumeRevised1IsAscendingSetter<A, B>.Instance, null).Invoke("SuspedResumeRevised1IsAscending"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(SuspedResumeRevised2IndexGetter<A, B>.Instance, SuspedResumeRevised2IndexSetter<A, B>.Instance, null).Invoke("SuspedResumeRevised2Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(SuspedResumeRevised2IsAscendingGetter<A, B>.Instance, SuspedResumeRevised2IsAscendingSetter<A, B>.Instance, null).Invoke("SuspedResumeRevised2IsAscending"),
+
+                Binding.oneWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, string[], Program.Msg>(ExternalEarlyStartRevisedKeysGetter<A, B>.Instance).Invoke("ExternalEarlyStartRevisedKeys"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(ExternalEarlyStartRevised1IndexGetter<A, B>.Instance, ExternalEarlyStartRevised1IndexSetter<A, B>.Instance, null).Invoke("ExternalEarlyStartRevised1Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(ExternalEarlyStartRevised1IsAscendingGetter<A, B>.Instance, ExternalEarlyStartRevised1IsAscendingSetter<A, B>.Instance, null).Invoke("ExternalEarlyStartRevised1IsAscending"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(ExternalEarlyStartRevised2IndexGetter<A, B>.Instance, ExternalEarlyStartRevised2IndexSetter<A, B>.Instance, null).Invoke("ExternalEarlyStartRevised2Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(ExternalEarlyStartRevised2IsAscendingGetter<A, B>.Instance, ExternalEarlyStartRevised2IsAscendingSetter<A, B>.Instance, null).Invoke("ExternalEarlyStartRevised2IsAscending"),
+
+                Binding.oneWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, Da.Shared.RevisionKey[], Program.Msg>(ExternalPredModifiedKeysGetter<A, B>.Instance).Invoke("ExternalPredModifiedKeys"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(ExternalPredModified1IndexGetter<A, B>.Instance, ExternalPredModified1IndexSetter<A, B>.Instance, null).Invoke("ExternalPredModified1Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(ExternalPredModified1IsAscendingGetter<A, B>.Instance, ExternalPredModified1IsAscendingSetter<A, B>.Instance, null).Invoke("ExternalPredModified1IsAscending"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(ExternalPredModified2IndexGetter<A, B>.Instance, ExternalPredModified2IndexSetter<A, B>.Instance, null).Invoke("ExternalPredModified2Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(ExternalPredModified2IsAscendingGetter<A, B>.Instance, ExternalPredModified2IsAscendingSetter<A, B>.Instance, null).Invoke("ExternalPredModified2IsAscending"),
+
+                Binding.oneWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, string[], Program.Msg>(WbsAssignmentRevisedKeysGetter<A, B>.Instance).Invoke("WbsAssignmentRevisedKeys"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(WbsAssignmentRevised1IndexGetter<A, B>.Instance, WbsAssignmentRevised1IndexSetter<A, B>.Instance, null).Invoke("WbsAssignmentRevised1Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(WbsAssignmentRevised1IsAscendingGetter<A, B>.Instance, WbsAssignmentRevised1IsAscendingSetter<A, B>.Instance, null).Invoke("WbsAssignmentRevised1IsAscending"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(WbsAssignmentRevised2IndexGetter<A, B>.Instance, WbsAssignmentRevised2IndexSetter<A, B>.Instance, null).Invoke("WbsAssignmentRevised2Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(WbsAssignmentRevised2IsAscendingGetter<A, B>.Instance, WbsAssignmentRevised2IsAscendingSetter<A, B>.Instance, null).Invoke("WbsAssignmentRevised2IsAscending"),
+
+                Binding.oneWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, string[], Program.Msg>(ActivityNameChangedKeysGetter<A, B>.Instance).Invoke("ActivityNameChangedKeys"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(ActivityNameChanged1IndexGetter<A, B>.Instance, ActivityNameChanged1IndexSetter<A, B>.Instance, null).Invoke("ActivityNameChanged1Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(ActivityNameChanged1IsAscendingGetter<A, B>.Instance, ActivityNameChanged1IsAscendingSetter<A, B>.Instance, null).Invoke("ActivityNameChanged1IsAscending"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(ActivityNameChanged2IndexGetter<A, B>.Instance, ActivityNameChanged2IndexSetter<A, B>.Instance, null).Invoke("ActivityNameChanged2Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(ActivityNameChanged2IsAscendingGetter<A, B>.Instance, ActivityNameChanged2IsAscendingSetter<A, B>.Instance, null).Invoke("ActivityNameChanged2IsAscending"),
+
+                Binding.oneWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, string[], Program.Msg>(LagChangedKeysGetter<A, B>.Instance).Invoke("LagChangedKeys"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(LagChanged1IndexGetter<A, B>.Instance, LagChanged1IndexSetter<A, B>.Instance, null).Invoke("LagChanged1Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(LagChanged1IsAscendingGetter<A, B>.Instance, LagChanged1IsAscendingSetter<A, B>.Instance, null).Invoke("LagChanged1IsAscending"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(LagChanged2IndexGetter<A, B>.Instance, LagChanged2IndexSetter<A, B>.Instance, null).Invoke("LagChanged2Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(LagChanged2IsAscendingGetter<A, B>.Instance, LagChanged2IsAscendingSetter<A, B>.Instance, null).Invoke("LagChanged2IsAscending"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, int, Program.Msg>(LagChanged3IndexGetter<A, B>.Instance, LagChanged3IndexSetter<A, B>.Instance, null).Invoke("LagChanged3Index"),
+                Binding.twoWay<Tuple<Tuple<A, B>, TimelineModule.RevisionSortKeys>, bool, Program.Msg>(LagChanged3IsAscendingGetter<A, B>.Instance, LagChanged3IsAscendingSetter<A, B>.Instance, null).Invoke("LagChanged3IsAscending"),
+            });
+        }
+    }
+
+}

@@ -1,0 +1,288 @@
+using System;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Control;
+
+namespace Da {
+    public static partial class Program {
+        internal sealed partial class SetIsGroupedByWbs : Microsoft.FSharp.Core.FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>> {
+            public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
+                Gantt.GanttViewState a = Gantt.setIsGroupedByWbs(appCtx.gdo, dataset.dxp, dataset.dxt, dataset.dxu.dwv, isGrouped, dataset.dxy);
+                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, a, dataset.dxz, dataset.dya)), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+            }
+        }
+
+        [System.Serializable]
+        internal sealed class SetIsFilteringEnabled : Microsoft.FSharp.Core.FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>> {
+            public Types.ApplicationContext appCtx;
+            public Program.Model model;
+            public bool isEnabled;
+
+            [System.Diagnostics.DebuggerNonUserCode()]
+            internal SetIsFilteringEnabled(Types.ApplicationContext appCtx, Program.Model model, bool isEnabled) {
+                this.appCtx = appCtx;
+                this.model = model;
+                this.isEnabled = isEnabled;
+            }
+
+            public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
+                Gantt.GanttViewState a = Gantt.setIsFilteringEnabled(appCtx.gdo, dataset.dxp, dataset.dxt, dataset.dxu.dwv, isEnabled, dataset.dxy);
+                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, a, dataset.dxz, dataset.dya)), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+            }
+        }
+
+        [System.Serializable]
+        internal sealed class SetMustMatchAllFilters : Microsoft.FSharp.Core.FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>> {
+            public Types.ApplicationContext appCtx;
+            public Program.Model model;
+            public bool mustMatchAllFilters;
+
+            [System.Diagnostics.DebuggerNonUserCode()]
+            internal SetMustMatchAllFilters(Types.ApplicationContext appCtx, Program.Model model, bool mustMatchAllFilters) {
+                this.appCtx = appCtx;
+                this.model = model;
+                this.mustMatchAllFilters = mustMatchAllFilters;
+            }
+
+            public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
+                Gantt.GanttViewState a = Gantt.setMustMatchAllFilters(appCtx.gdo, dataset.dxp, dataset.dxt, dataset.dxu.dwv, mustMatchAllFilters, dataset.dxy);
+                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, a, dataset.dxz, dataset.dya)), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+            }
+        }
+
+        [System.Serializable]
+        internal sealed class SetFilterIsActive : Microsoft.FSharp.Core.FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>> {
+            public Types.ApplicationContext appCtx;
+            public Program.Model model;
+            public bool isActive;
+            public Gantt.BuiltInActivityFilter filter;
+
+            [System.Diagnostics.DebuggerNonUserCode()]
+            internal SetFilterIsActive(Types.ApplicationContext appCtx, Program.Model model, bool isActive, Gantt.BuiltInActivityFilter filter) {
+                this.appCtx = appCtx;
+                this.model = model;
+                this.isActive = isActive;
+                this.filter = filter;
+            }
+
+            public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
+                Gantt.GanttViewState a = Gantt.setFilterIsActive(appCtx.gdo, dataset.dxp, dataset.dxt, dataset.dxu.dwv, filter, isActive, dataset.dxy);
+                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, a, dataset.dxz, dataset.dya)), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+            }
+        }
+
+        [System.Serializable]
+        internal sealed class SetShowExceptionLines : Microsoft.FSharp.Core.FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>> {
+            public Types.ApplicationContext appCtx;
+            public Program.Model model;
+            public bool show;
+
+            [System.Diagnostics.DebuggerNonUserCode()]
+            internal SetShowExceptionLines(Types.ApplicationContext appCtx, Program.Model model, bool show) {
+                this.appCtx = appCtx;
+                this.model = model;
+                this.show = show;
+            }
+
+            public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
+                Gantt.GanttViewState a = Gantt.setShowExceptionLines(appCtx.gdo, dataset.dxp, show, dataset.dxy);
+                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, a, dataset.dxz, dataset.dya)), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+            }
+        }
+
+        [System.Serializable]
+        internal sealed class DatasetModelUpdate : Microsoft.FSharp.Core.FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>> {
+            public Program.Model model;
+
+            [System.Diagnostics.DebuggerNonUserCode()]
+            internal DatasetModelUpdate(Program.Model model) {
+                this.model = model;
+            }
+        }
+
+        [System.Serializable]
+        internal sealed class GanttExpandAll : Microsoft.FSharp.Core.FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>> {
+            public Program.Model model;
+
+            [System.Diagnostics.DebuggerNonUserCode()]
+            internal GanttExpandAll(Program.Model model) {
+                this.model = model;
+            }
+
+            public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
+                Program.ModalDisplay a = model.cdf;
+                Program.ModalDisplay b = Program.ModalDisplay.NoModal;
+
+                if (a.Equals(b, LanguagePrimitives.GenericEqualityComparer)) {
+                    model.cdh.ExpandAll(true);
+                }
+
+                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+            }
+        }
+
+        [System.Serializable]
+        internal sealed class GanttCollapseAll : Microsoft.FSharp.Core.FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>> {
+            public Program.Model model;
+
+            [System.Diagnostics.DebuggerNonUserCode()]
+            internal GanttCollapseAll(Program.Model model) {
+                this.model = model;
+            }
+
+            public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
+                Program.ModalDisplay a = model.cdf;
+                Program.ModalDisplay b = Program.ModalDisplay.NoModal;
+
+                if (a.Equals(b, LanguagePrimitives.GenericEqualityComparer)) {
+                    model.cdh.CollapseAll(true);
+                }
+
+                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+            }
+        }
+
+        [System.Serializable]
+        internal sealed class ShowGanttExport : Microsoft.FSharp.Core.FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>> {
+            public Program.Model model;
+
+            [System.Diagnostics.DebuggerNonUserCode()]
+            internal ShowGanttExport(Program.Model model) {
+                this.model = model;
+            }
+
+            public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
+                TimelineEventPtr selectedEvent = dataset.dxu.dwv;
+                Gantt.ExportVM exportVM = dataset.dxy.ddw;
+                System.DateTime planStart = dataset.dxs.gfx;
+                exportVM.SelectedNodeDataDate = planStart.AddMinutes(selectedEvent.bzs).ToString("dd-MMM-yy");
+
+                UtilFs.Collections.TypedIndexArray<PeriodTimelineEventNodes> nodesByPeriod = dataset.dxt.eyl.timelineEventNodesByPeriod;
+                UtilFs.Collections.TypedIndexArray<TimelineNode> periodNodes = nodesByPeriod.rawArrayUnsafe[selectedEvent.bzq].bzh;
+                TimelineNodeType nodeType = periodNodes.rawArrayUnsafe[selectedEvent.bzr].bzd;
+
+                bool isSelectedNodeFromProgress = false;
+                if (nodeType.Tag == TimelineNodeType.Tags.Progress) {
+                    isSelectedNodeFromProgress = true;
+                } else if (nodeType.Tag == TimelineNodeType.Tags.EngineEvent) {
+                    EngineEventProps engineEvent = ((TimelineNodeType.EngineEvent)nodeType).item;
+                    UtilFs.Collections.TypedIndexArray<Simulation.DiffSimulation> simulations = dataset.dxt.eyg.eyd;
+                    UtilFs.Collections.TypedIndexArray<Simulation.SimulationEvent> events = simulations.rawArrayUnsafe[selectedEvent.bzq].fun;
+                    Simulation.SimulationEventDetail eventDetail = events.rawArrayUnsafe[engineEvent.bxf.bvq].ftc;
+
+                    if (eventDetail.Tag == Simulation.SimulationEventDetail.Tags.ForwardPassModeChangedTo) {
+                        Simulation.SimulationEventDetail.ForwardPassModeChangedTo modeChanged = (Simulation.SimulationEventDetail.ForwardPassModeChangedTo)eventDetail;
+                        isSelectedNodeFromProgress = modeChanged.item.Tag == SimulationTodoList.SimulationTodoListForwardPassMode.Tags.Reporting;
+                    }
+                }
+
+                dataset.dxy.ddw.IsSelectedNodeFromProgress = isSelectedNodeFromProgress;
+                dataset.dxy.ddw.SelectedNodePeriodNumber = selectedEvent.bzq + 1;
+                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.cdc, model.cdd, model.cde, Program.ModalDisplay.GanttExport, model.cdg, model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+            }
+        }
+
+        [System.Serializable, System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto), System.Runtime.CompilerServices.SpecialName, Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
+        internal sealed class SetExportPercentComplete {
+            public Annotations.DatasetModel<Gantt.GanttViewState> dataset;
+
+            public SetExportPercentComplete(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
+                this.dataset = dataset;
+            }
+
+            internal void Invoke(int percent) {
+                {
+                    var _progress = percent;
+                    dataset.dxy.ddw.PercentComplete = _progress;
+                }
+            }
+        }
+
+        [System.Serializable]
+        internal sealed class ReportExportProgress : Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit> {
+            public System.IProgress<int> progress;
+
+            [System.Diagnostics.DebuggerNonUserCode()]
+            internal ReportExportProgress(System.IProgress<int> progress) {
+                this.progress = progress;
+            }
+
+            public override Microsoft.FSharp.Core.Unit Invoke(int percent) {
+                {
+                    var _progress = percent;
+                    progress.Report(_progress);
+                    return null;
+                }
+            }
+        }
+
+        [System.Serializable, System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto), System.Runtime.CompilerServices.SpecialName, Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
+        internal sealed class RunGanttExport {
+            public Types.ApplicationContext appCtx;
+            public Program.Model model;
+            public Annotations.DatasetModel<Gantt.GanttViewState> dataset;
+            public System.IProgress<int> progress;
+
+            public RunGanttExport(Types.ApplicationContext appCtx, Program.Model model,
+                      Annotations.DatasetModel<Gantt.GanttViewState> dataset, System.IProgress<int> progress) {
+                this.appCtx = appCtx;
+                this.model = model;
+                this.dataset = dataset;
+                this.progress = progress;
+            }
+        }
+
+        [System.Serializable]
+        internal sealed class AwaitGanttExport : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Types.Cancellable<Microsoft.FSharp.Core.FSharpValueOption<Gantt.ExportError>>>> {
+            public System.Threading.Tasks.Task<Types.Cancellable<Microsoft.FSharp.Core.FSharpValueOption<Gantt.ExportError>>> task;
+
+            [System.Diagnostics.DebuggerNonUserCode()]
+            internal AwaitGanttExport(System.Threading.Tasks.Task<Types.Cancellable<Microsoft.FSharp.Core.FSharpValueOption<Gantt.ExportError>>> task) {
+                this.task = task;
+            }
+
+            public override Microsoft.FSharp.Control.FSharpAsync<Types.Cancellable<Microsoft.FSharp.Core.FSharpValueOption<Gantt.ExportError>>> Invoke(Microsoft.FSharp.Core.Unit x) {
+                return Program.cbh(task);
+            }
+        }
+
+        [System.Serializable]
+        internal sealed class ToGanttExportCompleteMsg : Microsoft.FSharp.Core.FSharpFunc<Types.Cancellable<Microsoft.FSharp.Core.FSharpValueOption<Gantt.ExportError>>, Program.Msg> {
+            [System.Diagnostics.DebuggerNonUserCode()]
+            internal ToGanttExportCompleteMsg() {
+            }
+
+            public override Program.Msg
+                Invoke(Types.Cancellable<Microsoft.FSharp.Core.FSharpValueOption<Gantt.ExportError>> Item) {
+                return Program.Msg.NewOnGanttExportComplete(Item);
+            }
+
+            internal static readonly Program.ToGanttExportCompleteMsg Instance = new Program.ToGanttExportCompleteMsg();
+        }
+
+        [System.Serializable]
+        internal sealed class ToErrorOccurredMsg : Microsoft.FSharp.Core.FSharpFunc<System.Exception, Program.Msg> {
+            [System.Diagnostics.DebuggerNonUserCode()]
+            internal ToErrorOccurredMsg() {
+            }
+
+            public override Program.Msg Invoke(System.Exception Item) {
+                return Program.Msg.NewErrorOccurred(Item);
+            }
+
+            internal static readonly Program.ToErrorOccurredMsg Instance = new Program.ToErrorOccurredMsg();
+        }
+
+        [System.Serializable]
+        internal sealed partial class DatasetContextUpdate : Microsoft.FSharp.Core.FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>> {
+            public Types.ApplicationContext appCtx;
+            public Program.Model model;
+
+            [System.Diagnostics.DebuggerNonUserCode()]
+            internal DatasetContextUpdate(Types.ApplicationContext appCtx, Program.Model model) {
+                this.appCtx = appCtx;
+                this.model = model;
+            }
+        }
+    }
+}

@@ -1,0 +1,260 @@
+using Da.Shared;
+using Microsoft.FSharp.Core;
+using Drarotro;
+using Drarotro.Scheduling;
+using System;
+using System.Collections.Generic;
+using System.Windows;
+
+namespace Da
+{
+  public static partial class TimelineDetails
+  {
+
+    internal static ITimelineNodeDetails getSuspendResumeRevisedDetails(Annotations.ScheduleElementViews views, Guid annotationSetId, NetworkRenderInputs rendering, DateTime baseDate, double calloutBarScalar, FSharpValueOption<Dictionary<int, Trees.ActivityGeometry>> activityGeometryLookup, int calloutId, AnnotatedSyntheticEvent matchValue, Unit unitVar)
+    {
+      AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged annotatedSuspendResumeChanged = (AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged)matchValue;
+      bpd<int, int, SuspendResumeChangedEvent> props = annotatedSuspendResumeChanged.item;
+      TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.dwn.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.bsn)), default(IconMode), default(RelationshipType));
+      string item;
+      FSharpValueOption<string> fsharpValueOption1;
+      if (props.@event.bso.Equals((object)props.@event.bsq, LanguagePrimitives.GenericEqualityComparer))
+      {
+        fsharpValueOption1 = FSharpValueOption<string>.ValueNone;
+      }
+      else
+      {
+        string oldSuspend = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.atm(baseDate), props.@event.bso));
+        string newSuspend = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.atn(baseDate), props.@event.bsq));
+        FSharpFunc<string, FSharpFunc<string, string>> suspendFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("Suspend: %s → %s"));
+        fsharpValueOption1 = FSharpValueOption<string>.NewValueSome(FSharpFunc<string, string>.InvokeFast<string>(suspendFormat, oldSuspend, newSuspend));
+      }
+      FSharpValueOption<string> fsharpValueOption2;
+      if (props.@event.bsp.Equals((object)props.@event.bsr, LanguagePrimitives.GenericEqualityComparer))
+      {
+        fsharpValueOption2 = FSharpValueOption<string>.ValueNone;
+      }
+      else
+      {
+        string oldResume = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.atq(baseDate), props.@event.bsp));
+        string newResume = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.atr(baseDate), props.@event.bsr));
+        FSharpFunc<string, FSharpFunc<string, string>> resumeFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("Resume: %s → %s"));
+        fsharpValueOption2 = FSharpValueOption<string>.NewValueSome(FSharpFunc<string, string>.InvokeFast<string>(resumeFormat, oldResume, newResume));
+      }
+      FSharpValueOption<string> fsharpValueOption3 = fsharpValueOption2;
+      if (fsharpValueOption1.Tag == 0)
+      {
+        if (fsharpValueOption3.Tag != 1)
+          throw new Exception("impossible");
+        item = fsharpValueOption3.Item;
+      }
+      else if (fsharpValueOption3.Tag == 1)
+      {
+        item = fsharpValueOption1.Item + ", " + fsharpValueOption3.Item;
+      }
+      else
+      {
+        item = fsharpValueOption1.Item;
+      }
+      string str = item;
+      TimelineDetails.NetworkRevisionDetailActivityDataContext activityContext = dataContext;
+      DateTime? nullable3 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.atu(baseDate), props.@event.bso));
+      DateTime? nullable4 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.atv(baseDate), props.@event.bsq));
+      DateTime? nullable5 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.atw(baseDate), props.@event.bsp));
+      DateTime? nullable6 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.atx(baseDate), props.@event.bsr));
+      GeometryCalloutData simpleActivityCalloutData;
+      if (activityGeometryLookup.Tag == 0)
+      {
+        simpleActivityCalloutData = GeometryCalloutDataModule.empty;
+      }
+      else
+      {
+        Dictionary<int, Trees.ActivityGeometry> dictionary = activityGeometryLookup.Item;
+        simpleActivityCalloutData = TimelineDetails.getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, dictionary[annotatedSuspendResumeChanged.item.@event.bsn].gay, calloutBarScalar, activityContext.dua, str);
+      }
+      return new SuspendResumeRevisedDetails((object)activityContext, nullable3, nullable4, nullable5, nullable6, simpleActivityCalloutData);
+    }
+
+    internal static ITimelineNodeDetails getExternalPredecessorModifiedDetails(Annotations.ScheduleElementViews views, DelayCalculation.PartitionedDataset partitioned, Guid annotationSetId, NetworkRenderInputs rendering, DateTime baseDate, double calloutBarScalar, FSharpValueOption<Dictionary<int, Trees.ActivityGeometry>> activityGeometryLookup, int calloutId, AnnotatedSyntheticEvent matchValue, Unit unitVar)
+    {
+      AnnotatedSyntheticEvent.AnnotatedActivityExternalPredecessorModified predecessorModified = (AnnotatedSyntheticEvent.AnnotatedActivityExternalPredecessorModified)matchValue;
+      bpd<int, int, ActivityExternalPredecessorModifiedEvent> props = predecessorModified.item;
+      TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.dwn.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.bth)), default(IconMode), default(RelationshipType));
+      ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string> valueTuple;
+      if (props.@event.bti is ExternalRelationshipChange.ExternalRelRemoved)
+      {
+        ExternalRelationshipDetails removedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, ((ExternalRelationshipChange.ExternalRelRemoved)props.@event.bti).item);
+        valueTuple = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string>(removedDetails, null, "External Predecessor Removed");
+      }
+      else if (props.@event.bti is ExternalRelationshipChange.ExternalRelModified)
+      {
+        bpg<Types.ExternalRelationshipWithDrivingDate, Types.ExternalRelationshipWithDrivingDate> bpgVar = ((ExternalRelationshipChange.ExternalRelModified)props.@event.bti).item;
+        valueTuple = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string>(TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, bpgVar.before), TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, bpgVar.after), "External Predecessor Modified");
+      }
+      else
+      {
+        ExternalRelationshipDetails addedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, ((ExternalRelationshipChange.ExternalRelAdded)props.@event.bti).item);
+        valueTuple = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string>(null, addedDetails, "External Predecessor Added");
+      }
+      ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string> tuple1 = valueTuple;
+      string notes = tuple1.Item3;
+      ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails> tuple2;
+      if (props.@event.bti is ExternalRelationshipChange.ExternalRelRemoved)
+      {
+        ExternalRelationshipDetails removedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, ((ExternalRelationshipChange.ExternalRelRemoved)props.@event.bti).item);
+        tuple2 = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails>(removedDetails, null);
+      }
+      else if (props.@event.bti is ExternalRelationshipChange.ExternalRelModified)
+      {
+        bpg<Types.ExternalRelationshipWithDrivingDate, Types.ExternalRelationshipWithDrivingDate> bpgVar = ((ExternalRelationshipChange.ExternalRelModified)props.@event.bti).item;
+        tuple2 = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails>(TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, bpgVar.before), TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, bpgVar.after));
+      }
+      else
+      {
+        ExternalRelationshipDetails addedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, ((ExternalRelationshipChange.ExternalRelAdded)props.@event.bti).item);
+        tuple2 = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails>(null, addedDetails);
+      }
+      ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails> tuple3 = tuple2;
+      ExternalRelationshipDetails before = tuple3.Item1;
+      ExternalRelationshipDetails after = tuple3.Item2;
+      TimelineDetails.NetworkRevisionDetailActivityDataContext activityContext = dataContext;
+      ExternalRelationshipDetails externalRelationshipDetails1 = before;
+      ExternalRelationshipDetails externalRelationshipDetails2 = after;
+      DateTime? nullable1 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.auo(baseDate), props.@event.btj));
+      DateTime? nullable2 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.aup(baseDate), props.@event.btk));
+      bool isExternal = props.@event.btl;
+      GeometryCalloutData simpleActivityCalloutData;
+      if (activityGeometryLookup.Tag == 0)
+      {
+        simpleActivityCalloutData = GeometryCalloutDataModule.empty;
+      }
+      else
+      {
+        Dictionary<int, Trees.ActivityGeometry> dictionary = activityGeometryLookup.Item;
+        simpleActivityCalloutData = TimelineDetails.getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, dictionary[predecessorModified.item.@event.bth].gay, calloutBarScalar, activityContext.dua, notes);
+      }
+      return new ExternalPredecessorModifiedDetails((object)activityContext, externalRelationshipDetails1, externalRelationshipDetails2, nullable1, nullable2, isExternal, simpleActivityCalloutData);
+    }
+
+    internal static ITimelineNodeDetails getWbsAssignmentRevisedDetails(Annotations.ScheduleElementViews views, DelayCalculation.PartitionedDataset partitioned, Guid annotationSetId, NetworkRenderInputs rendering, Customization.CustomizedDiff diff, double calloutBarScalar, FSharpValueOption<Dictionary<int, Trees.ActivityGeometry>> activityGeometryLookup, int calloutId, AnnotatedSyntheticEvent matchValue, Unit unitVar)
+    {
+      AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged wbsNodeChanged = (AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged)matchValue;
+      bpd<int, int, ActivityWbsNodeChangedEvent> props = wbsNodeChanged.item;
+      TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.dwn.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.bss)), default(IconMode), default(RelationshipType));
+      Types.UnifiedWbsNode unifiedWbsNode1 = partitioned.eyk.exd.gga.gfb.rawArrayUnsafe[props.@event.bst];
+      UtilFs.Collections.TypedIndexArray<Types.UnifiedWbsNode> typedIndexArray = partitioned.eyk.exd.gga.gfb;
+      int index = props.@event.bsu;
+      Types.UnifiedWbsNode unifiedWbsNode2 = typedIndexArray.rawArrayUnsafe[index];
+      UtilFs.Collections.TypedIndexArray<string> gfe1 = partitioned.eyk.exd.gga.gfe;
+      UtilFs.Collections.TypedIndexArray<int> ggu1 = diff.fwm.ggu;
+      index = (int)unifiedWbsNode1.geu;
+      int index1 = ggu1.rawArrayUnsafe[index];
+      string name1 = gfe1.rawArrayUnsafe[index1];
+      UtilFs.Collections.TypedIndexArray<string> gfe2 = partitioned.eyk.exd.gga.gfe;
+      UtilFs.Collections.TypedIndexArray<int> ggu2 = diff.fwn.ggu;
+      index = (int)unifiedWbsNode2.geu;
+      int index2 = ggu2.rawArrayUnsafe[index];
+      string name2 = gfe2.rawArrayUnsafe[index2];
+      string str = "WBS: " + name1 + " → " + name2;
+      TimelineDetails.NetworkRevisionDetailActivityDataContext activityContext = dataContext;
+      string code1 = unifiedWbsNode1.gew;
+      UtilFs.Collections.TypedIndexArray<string> gfe3 = partitioned.eyk.exd.gga.gfe;
+      UtilFs.Collections.TypedIndexArray<int> ggu3 = diff.fwm.ggu;
+      index = (int)unifiedWbsNode1.geu;
+      int index3 = ggu3.rawArrayUnsafe[index];
+      string name3 = gfe3.rawArrayUnsafe[index3];
+      string code2 = unifiedWbsNode2.gew;
+      UtilFs.Collections.TypedIndexArray<string> gfe4 = partitioned.eyk.exd.gga.gfe;
+      UtilFs.Collections.TypedIndexArray<int> ggu4 = diff.fwn.ggu;
+      index = (int)unifiedWbsNode2.geu;
+      int index4 = ggu4.rawArrayUnsafe[index];
+      string name4 = gfe4.rawArrayUnsafe[index4];
+      GeometryCalloutData simpleActivityCalloutData;
+      if (activityGeometryLookup.Tag == 0)
+      {
+        simpleActivityCalloutData = GeometryCalloutDataModule.empty;
+      }
+      else
+      {
+        Dictionary<int, Trees.ActivityGeometry> dictionary = activityGeometryLookup.Item;
+        simpleActivityCalloutData = TimelineDetails.getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, dictionary[wbsNodeChanged.item.@event.bss].gay, calloutBarScalar, activityContext.dua, str);
+      }
+      return new WbsAssignmentRevisedDetails((object)activityContext, code1, name3, code2, name4, simpleActivityCalloutData);
+    }
+
+    internal static GeometryCalloutData getLagCalloutData(Guid annotationSetId, NetworkRenderInputs rendering, TimelineNode node, double calloutBarScalar, FSharpValueOption<ScheduleStructure.VisualStructure> visualStructure, bpd<int, int, LagChangedEvent> props, RelationshipType relType, TimelineDetails.NetworkRevisionDetailActivityDataContext predView, TimelineDetails.NetworkRevisionDetailActivityDataContext succView, double beforeLagHours, double beforeLagWorkDays, double afterLagHours, double afterLagWorkDays, Unit unitVar)
+    {
+      ScheduleStructure.VisualStructure visualStructure1 = visualStructure.Item;
+      Dictionary<int, Trees.RelationshipGeometry> relationshipGeometryLookup = visualStructure1.fzb.gbd;
+      Trees.RelationshipGeometry relationshipGeometry1 = relationshipGeometryLookup[props.@event.btp];
+      Trees.RelationshipGeometry relationshipGeometry2 = relationshipGeometry1;
+      int num;
+      ValueTuple<int, GeometryType, Point> valueTuple;
+      if (relationshipGeometry2 is Trees.RelationshipGeometry.TreeEdge)
+      {
+        num = ((Trees.RelationshipGeometry.TreeEdge)relationshipGeometry1)._treeEdgeId;
+        valueTuple = new ValueTuple<int, GeometryType, Point>(num, GeometryType.Edge, TimelineDetails.getEdgeAnnotationPosition(rendering.EdgeStaticData[num]));
+      }
+      else if (relationshipGeometry2 is Trees.RelationshipGeometry.NonTreeEdge)
+      {
+        num = ((Trees.RelationshipGeometry.NonTreeEdge)relationshipGeometry1)._nonTreeEdgeId;
+        valueTuple = new ValueTuple<int, GeometryType, Point>(num, GeometryType.Edge, TimelineDetails.getEdgeAnnotationPosition(rendering.EdgeStaticData[num]));
+      }
+      else
+      {
+        num = ((Trees.RelationshipGeometry.Collapsed)relationshipGeometry1)._nodeId;
+        valueTuple = new ValueTuple<int, GeometryType, Point>(num, GeometryType.Node, rendering.VertexData[num].center);
+      }
+      ValueTuple<int, GeometryType, Point> valueTuple1 = valueTuple;
+      Point position = valueTuple1.Item3;
+      int annotationId = valueTuple1.Item1;
+      GeometryType annotationType = valueTuple1.Item2;
+      string formattedIndices = PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, Tuple<string, string, string, string>>("Lag: %P() wd (%P() h) → %P() wd (%P() h)", new object[4]{ (object)(beforeLagWorkDays.ToString("0.#")), (object)(beforeLagHours.ToString("0.#")), (object)(afterLagWorkDays.ToString("0.#")), (object)(afterLagHours.ToString("0.#")) }, (Type[])null));
+      FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>> codeFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>>, Unit, string, string, Tuple<string, string, string>>("%s ⮞ %s ⮞ %s"));
+      string codes = FSharpFunc<string, string>.InvokeFast<string, string>(codeFormat, predView.dua.code, Helpers.printRelTypeAbbrev(relType), succView.dua.code);
+      FSharpFunc<string, FSharpFunc<string, string>> nameFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("%s ⮞ %s"));
+      GeometrySubannotation subannotation = new GeometrySubannotation(codes, FSharpFunc<string, string>.InvokeFast<string>(nameFormat, predView.dua.name, succView.dua.name), default(GeometrySubannotationIcon), new GeometrySubannotationItem[1]
+      {
+        new GeometrySubannotationItem(formattedIndices, GeometrySubannotationMeasurement.NewContribution(0))
+      });
+      GeometryAnnotation annotation = new GeometryAnnotation(annotationId, annotationType, position, new GeometrySubannotation[1]
+      {
+        subannotation
+      });
+      return new GeometryCalloutData(rendering.Id, annotationSetId, node.bzc, calloutBarScalar, new GeometryAnnotation[1]
+      {
+        annotation
+      });
+    }
+
+    internal static ITimelineNodeDetails getLagRevisedDetails(Annotations.ScheduleElementViews views, DelayCalculation.PartitionedDataset partitioned, Guid annotationSetId, NetworkRenderInputs rendering, ScheduleInputs<Types.UnifiedCalendarVersion> inputs, TimelineNode node, double calloutBarScalar, FSharpValueOption<ScheduleStructure.VisualStructure> visualStructure, AnnotatedSyntheticEvent matchValue, Unit unitVar)
+    {
+      AnnotatedSyntheticEvent.AnnotatedLagChanged annotatedLagChanged = (AnnotatedSyntheticEvent.AnnotatedLagChanged)matchValue;
+      bpd<int, int, LagChangedEvent> props = annotatedLagChanged.item;
+      TimeConversionFactors conversionFactors = inputs.calendars.rawArrayUnsafe[inputs.activities.rawArrayUnsafe[props.@event.btq].calendarId].SourceCalendar.ConversionFactors;
+      RelationshipType relType = partitioned.eyk.exd.gfy.gfn.rawArrayUnsafe[props.@event.btp].gfk;
+      TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext1 = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.dwn.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.btq)), default(IconMode), default(RelationshipType));
+      Types.GlobalActivityView activityView = views.dwn.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.btr));
+      IconMode iconMode = IconMode.Successor;
+      Types.UnifiedRel unifiedRel = partitioned.eyk.exd.gfy.gfn.rawArrayUnsafe[props.@event.btp];
+      TimelineDetails.NetworkRevisionDetailActivityDataContext activityContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(activityView, iconMode, unifiedRel.gfk);
+      double beforeLagHours = (double)props.@event.bts / 60.0;
+      double beforeLagWorkDays = (double)props.@event.bts / ((double)conversionFactors.HoursPerDay * 60.0);
+      double afterLagHours = (double)props.@event.btt / 60.0;
+      double afterLagWorkDays = (double)props.@event.btt / ((double)conversionFactors.HoursPerDay * 60.0);
+      GeometryCalloutData geometryCalloutData;
+      if (visualStructure.Tag == 0)
+      {
+        geometryCalloutData = GeometryCalloutDataModule.empty;
+      }
+      else
+      {
+        TimelineDetails.NetworkRevisionDetailActivityDataContext predView = dataContext1;
+        TimelineDetails.NetworkRevisionDetailActivityDataContext succView = activityContext;
+        geometryCalloutData = TimelineDetails.getLagCalloutData(annotationSetId, rendering, node, calloutBarScalar, visualStructure, props, relType, predView, succView, beforeLagHours, beforeLagWorkDays, afterLagHours, afterLagWorkDays, null);
+      }
+      GeometryCalloutData calloutData = geometryCalloutData;
+      return new LagRevisedDetails(beforeLagHours, beforeLagWorkDays, afterLagHours, afterLagWorkDays, (object)dataContext1, (object)activityContext, calloutData);
+    }
+  }
+}

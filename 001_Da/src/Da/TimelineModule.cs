@@ -1,0 +1,776 @@
+namespace Da;
+
+using Controls;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+public static partial class TimelineModule
+{
+    public static TargetFinishStats getTargetFinishStats(TimelineNode node)
+    {
+        while (true)
+        {
+            var t = node.Type;
+            switch (t.Tag)
+            {
+                case 0:
+                    {
+                        var item = ((TimelineNodeType.TimelinePeriod)t).item;
+                        return item.targetFinishStats;
+                    }
+                case 1:
+                    {
+                        var item = ((TimelineNodeType.TimelineInstant)t).item;
+                        return item.creationTargetFinishStats;
+                    }
+                case 2:
+                    {
+                        var item = ((TimelineNodeType.ProgressInterval)t).item;
+                        return item.targetFinishStats;
+                    }
+                case 3:
+                    {
+                        var item = ((TimelineNodeType.ScheduleRevisedEvent)t).item;
+                        return item.creationTargetFinishStats;
+                    }
+                case 4:
+                    {
+                        var item = ((TimelineNodeType.EngineEvent)t).item;
+                        return item.creationTargetFinishStats;
+                    }
+                case 5:
+                    {
+                        var item = ((TimelineNodeType.ImproperProgressActualsEvent)t).item;
+                        return item.creationTargetFinishStats;
+                    }
+                case 6:
+                    {
+                        var item = ((TimelineNodeType.DurationAdjustmentsEvent)t).item;
+                        return item.creationTargetFinishStats;
+                    }
+                case 7:
+                case 8:
+                case 9:
+                case 10:
+                case 11:
+                    // parentの方の処理を繰り返す
+                    var x = node.Parent;
+                    if (x.Tag == 1)
+                    {
+                        node = x.Item;
+                        break;
+                    }
+                    else
+                        throw new Exception("impossible");
+                default:
+                    throw new Exception("impossible");
+            }
+        }
+    }
+
+    public static bool containsInstantInclusive(int instant, TimelineNode node)
+    {
+        while (true)
+        {
+            var t = node.Type;
+            switch (t.Tag)
+            {
+                case 0:
+                    {
+                        var item = ((TimelineNodeType.TimelinePeriod)t).item;
+                        var x = item.partition;
+                        if (x.eventIndex <= instant)
+                            return instant <= x.nextEventIndex;
+                        else
+                            return false;
+                    }
+                case 1:
+                    {
+                        var item = ((TimelineNodeType.TimelineInstant)t).item;
+                        return item.instant == instant;
+                    }
+                case 2:
+                    {
+                        var item = ((TimelineNodeType.ProgressInterval)t).item;
+                        var x = item.partition;
+                        if (x.eventIndex <= instant)
+                            return instant <= x.nextEventIndex;
+                        else
+                            return false;
+                    }
+                case 3:
+                    {
+                        var item = ((TimelineNodeType.ScheduleRevisedEvent)t).item;
+                        var x = item.partition;
+                        if (x.eventIndex <= instant)
+                            return instant <= x.nextEventIndex;
+                        else
+                            return false;
+                    }
+                case 4:
+                    {
+                        var item = ((TimelineNodeType.EngineEvent)t).item;
+                        var x = item.partition;
+                        if (x.eventIndex <= instant)
+                            return instant <= x.nextEventIndex;
+                        else
+                            return false;
+                    }
+                case 5:
+                    {
+                        var item = ((TimelineNodeType.ImproperProgressActualsEvent)t).item;
+                        var x = item.partition;
+                        if (x.eventIndex <= instant)
+                            return instant <= x.nextEventIndex;
+                        else
+                            return false;
+                    }
+                case 6:
+                    {
+                        var item = ((TimelineNodeType.DurationAdjustmentsEvent)t).item;
+                        var x = item.partition;
+                        if (x.eventIndex <= instant)
+                            return instant <= x.nextEventIndex;
+                        else
+                            return false;
+                    }
+                case 7:
+                case 8:
+                case 9:
+                case 10:
+                case 11:
+                    // parentの方の処理を繰り返す
+                    var p = node.Parent;
+                    if (p.Tag == 1)
+                    {
+                        node = p.Item;
+                        break;
+                    }
+                    else
+                        throw new Exception("impossible");
+                default:
+                    throw new Exception("impossible");
+            }
+        }
+    }
+
+    public static bool containsInstantExclusive(int instant, TimelineNode node)
+    {
+        while (true)
+        {
+            var t = node.Type;
+            switch (t.Tag)
+            {
+                case 0:
+                    {
+                        var item = ((TimelineNodeType.TimelinePeriod)t).item;
+                        var x = item.partition;
+                        if (x.eventIndex < instant)
+                            return instant < x.nextEventIndex;
+                        else
+                            return false;
+                    }
+                case 1:
+                    return false;
+                case 2:
+                    {
+                        var item = ((TimelineNodeType.ProgressInterval)t).item;
+                        var x = item.partition;
+                        if (x.eventIndex < instant)
+                            return instant < x.nextEventIndex;
+                        else
+                            return false;
+                    }
+                case 3:
+                    {
+                        var item = ((TimelineNodeType.ScheduleRevisedEvent)t).item;
+                        var x = item.partition;
+                        if (x.eventIndex < instant)
+                            return instant < x.nextEventIndex;
+                        else
+                            return false;
+                    }
+                case 4:
+                    {
+                        var item = ((TimelineNodeType.EngineEvent)t).item;
+                        var x = item.partition;
+                        if (x.eventIndex < instant)
+                            return instant < x.nextEventIndex;
+                        else
+                            return false;
+                    }
+                case 5:
+                    {
+                        var item = ((TimelineNodeType.ImproperProgressActualsEvent)t).item;
+                        var x = item.partition;
+                        if (x.eventIndex < instant)
+                            return instant < x.nextEventIndex;
+                        else
+                            return false;
+                    }
+                case 6:
+                    {
+                        var item = ((TimelineNodeType.DurationAdjustmentsEvent)t).item;
+                        var x = item.partition;
+                        if (x.eventIndex < instant)
+                            return instant < x.nextEventIndex;
+                        else
+                            return false;
+                    }
+                case 7:
+                case 8:
+                case 9:
+                case 10:
+                case 11:
+                    {
+                        var p = node.Parent;
+                        if (p.Tag == 1)
+                        {
+                            node = p.Item;
+                            break;
+                        }
+                        else
+                            throw new Exception("impossible");
+                    }
+                default:
+                    throw new Exception("impossible");
+            }
+        }
+    }
+
+    public static int getStartInstant(TimelineNode node)
+    {
+        while (true)
+        {
+            var t = node.Type;
+            switch (t.Tag)
+            {
+                case 0:
+                    {
+                        var item = ((TimelineNodeType.TimelinePeriod)t).item;
+                        return item.partition.eventIndex;
+                    }
+                case 1:
+                    {
+                        var item = ((TimelineNodeType.TimelineInstant)t).item;
+                        return item.instant;
+                    }
+                case 2:
+                    {
+                        var item = ((TimelineNodeType.ProgressInterval)t).item;
+                        return item.partition.eventIndex;
+                    }
+                case 3:
+                    {
+                        var item = ((TimelineNodeType.ScheduleRevisedEvent)t).item;
+                        return item.partition.eventIndex;
+                    }
+                case 4:
+                    {
+                        var item = ((TimelineNodeType.EngineEvent)t).item;
+                        return item.partition.eventIndex;
+                    }
+                case 5:
+                    {
+                        var item = ((TimelineNodeType.ImproperProgressActualsEvent)t).item;
+                        return item.partition.eventIndex;
+                    }
+                case 6:
+                    {
+                        var item = ((TimelineNodeType.DurationAdjustmentsEvent)t).item;
+                        return item.partition.eventIndex;
+                    }
+                case 7:
+                case 8:
+                case 9:
+                case 10:
+                case 11:
+                    {
+                        var p = node.Parent;
+                        if (p.Tag == 1)
+                        {
+                            node = p.Item;
+                            break;
+                        }
+                        else
+                            throw new Exception("impossible");
+                    }
+                default:
+                    throw new Exception("impossible");
+            }
+        }
+    }
+
+    public static int getFinishInstant(TimelineNode node)
+    {
+        while (true)
+        {
+            var t = node.Type;
+            switch (t.Tag)
+            {
+                case 0:
+                    {
+                        var item = ((TimelineNodeType.TimelinePeriod)t).item;
+                        return item.partition.nextEventIndex;
+                    }
+                case 1:
+                    {
+                        var item = ((TimelineNodeType.TimelineInstant)t).item;
+                        return item.instant;
+                    }
+                case 2:
+                    {
+                        var item = ((TimelineNodeType.ProgressInterval)t).item;
+                        return item.partition.nextEventIndex;
+                    }
+                case 3:
+                    {
+                        var item = ((TimelineNodeType.ScheduleRevisedEvent)t).item;
+                        return item.partition.nextEventIndex;
+                    }
+                case 4:
+                    {
+                        var item = ((TimelineNodeType.EngineEvent)t).item;
+                        return item.partition.nextEventIndex;
+                    }
+                case 5:
+                    {
+                        var item = ((TimelineNodeType.ImproperProgressActualsEvent)t).item;
+                        return item.partition.nextEventIndex;
+                    }
+                case 6:
+                    {
+                        var item = ((TimelineNodeType.DurationAdjustmentsEvent)t).item;
+                        return item.partition.nextEventIndex;
+                    }
+                case 7:
+                case 8:
+                case 9:
+                case 10:
+                case 11:
+                    {
+                        var p = node.Parent;
+                        if (p.Tag == 1)
+                        {
+                            node = p.Item;
+                            break;
+                        }
+                        else
+                            throw new Exception("impossible");
+                    }
+                default:
+                    throw new Exception("impossible");
+            }
+        }
+    }
+
+    public static int getLength(TimelineNode node)
+    {
+        while (true)
+        {
+            var t = node.Type;
+            switch (t.Tag)
+            {
+                case 0:
+                    {
+                        var item = ((TimelineNodeType.TimelinePeriod)t).item;
+                        var partition = item.partition;
+                        return (partition.nextEventIndex - partition.eventIndex);
+                    }
+                case 1:
+                    return 0;
+                case 2:
+                    {
+                        var item = ((TimelineNodeType.ProgressInterval)t).item;
+                        var partition = item.partition;
+                        return (partition.nextEventIndex - partition.eventIndex);
+                    }
+                case 3:
+                    {
+                        var item = ((TimelineNodeType.ScheduleRevisedEvent)t).item;
+                        var partition = item.partition;
+                        return (partition.nextEventIndex - partition.eventIndex);
+                    }
+                case 4:
+                    {
+                        var item = ((TimelineNodeType.EngineEvent)t).item;
+                        var partition = item.partition;
+                        return (partition.nextEventIndex - partition.eventIndex);
+                    }
+                case 5:
+                    {
+                        var item = ((TimelineNodeType.ImproperProgressActualsEvent)t).item;
+                        var partition = item.partition;
+                        return (partition.nextEventIndex - partition.eventIndex);
+                    }
+                case 6:
+                    {
+                        var item = ((TimelineNodeType.DurationAdjustmentsEvent)t).item;
+                        var partition = item.partition;
+                        return (partition.nextEventIndex - partition.eventIndex);
+                    }
+                case 7:
+                case 8:
+                case 9:
+                case 10:
+                case 11:
+                    {
+                        var p = node.Parent;
+                        if (p.Tag == 1)
+                        {
+                            node = p.Item;
+                            break;
+                        }
+                        else
+                            throw new Exception("impossible");
+                    }
+                default:
+                    throw new Exception("impossible");
+            }
+        }
+    }
+
+    internal static List<TimelineNode> progressEventNodesBuf { get; } = new List<TimelineNode>();
+
+    internal static void fip(int instant, TimelineNode[] firstPeriodNodes, int low, int high)
+    {
+        while (true)
+        {
+            if (low > high)
+                throw new Exception("not found");
+            var mid = (low + high) / 2;
+            var node = firstPeriodNodes[mid];
+            if (containsInstantInclusive(instant, node))
+            {
+                for (int i = mid - 2; i <= mid + 2; ++i)
+                {
+                    var x = UtilFs.Collections.Array.tryItemv(i, firstPeriodNodes);
+                    var found = Microsoft.FSharp.Core.ValueOption.Filter<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(candidate => containsInstantInclusive(instant, candidate)), x);
+                    if (found.Tag == 0)
+                        continue;
+                    progressEventNodesBuf.Add(found.Item);
+                }
+                return;
+            }
+            if (instant < getStartInstant(node))
+            {
+                var start = instant;
+                var nodes = firstPeriodNodes;
+                var finish = low;
+                high = mid - 1;
+                low = finish;
+                firstPeriodNodes = nodes;
+                instant = start;
+                continue;
+            }
+            var start_ = instant;
+            var nodes_ = firstPeriodNodes;
+            var finish_ = high;
+            high = finish_;
+            low = (mid + 1);
+            firstPeriodNodes = nodes_;
+            instant = start_;
+            continue;
+        }
+    }
+
+    public static TimelineNode[] getProgressIntervalNodesIntersectingInstant(int instant, Timeline timeline)
+    {
+        var periodIndex = Microsoft.FSharp.Collections.ArrayModule.TryFindIndex<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(root => containsInstantInclusive(instant, root)), timeline.periodRoots.rawArrayUnsafe);
+        if (periodIndex != null)
+        {
+            var i = periodIndex.Value;
+            progressEventNodesBuf.Clear();
+            var periodRoot = timeline.periodRoots.rawArrayUnsafe[i];
+            var firstPeriodNodes = timeline.timelineEventNodesByPeriod.rawArrayUnsafe[i].firstPeriodNodes;
+            if (instant == getFinishInstant(periodRoot))
+            {
+                for (int j = firstPeriodNodes.Length - 2; j < firstPeriodNodes.Length; ++j)
+                {
+                    var x = UtilFs.Collections.Array.tryItemv(j, firstPeriodNodes);
+                    var found = Microsoft.FSharp.Core.ValueOption.Filter<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(candidate => containsInstantInclusive(instant, candidate)), x);
+                    if (found.Tag == 0)
+                        continue;
+                    progressEventNodesBuf.Add(found.Item);
+                }
+                if (i < timeline.periodRoots.rawArrayUnsafe.Length - 1)
+                {
+                    var firstPeriodNodes_ = timeline.timelineEventNodesByPeriod.rawArrayUnsafe[i + 1].firstPeriodNodes;
+                    for (int k = 0; k < 2; ++k)
+                    {
+                        var x = UtilFs.Collections.Array.tryItemv(k, firstPeriodNodes_);
+                        var found = Microsoft.FSharp.Core.ValueOption.Filter<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(candidate => containsInstantInclusive(instant, candidate)), x);
+                        if (found.Tag == 0)
+                            continue;
+                        progressEventNodesBuf.Add(found.Item);
+                    }
+                }
+            }
+            else
+            {
+                var _end = firstPeriodNodes.Length - 1;
+                var _start = 0;
+                fip(instant, firstPeriodNodes, _start, _end);
+            }
+            return progressEventNodesBuf.ToArray();
+        }
+        throw new Exception("instant does not appear in timeline");
+    }
+
+    public static Microsoft.FSharp.Core.FSharpValueOption<TimelineNode> getScheduleRevisedEventNodeWithSyntheticBatchId(int periodId, int batchId, Timeline timeline)
+    {
+        return UtilFs.Collections.Array.tryFindv(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node =>
+        {
+            Microsoft.FSharp.Core.FSharpValueOption<int> match_element = node.tryGetSyntheticBatchId();
+            if (match_element.Tag == 1)
+                return match_element.Value == batchId;
+            return false;
+        }), timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodId].scheduleRevisedEvents);
+    }
+
+    public static Microsoft.FSharp.Core.FSharpValueOption<TimelineNode> getFirstScheduleRevisedEventNodeAtInstant(int instant, Timeline timeline)
+    {
+        var periodIndex = Microsoft.FSharp.Collections.ArrayModule.TryFindIndex<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(root => containsInstantInclusive(instant, root)), timeline.periodRoots.rawArrayUnsafe);
+        if (periodIndex != null)
+        {
+            var i = periodIndex.Value;
+            Microsoft.FSharp.Core.FSharpOption<TimelineNode> matchInPeriod = Microsoft.FSharp.Collections.SeqModule.TryFind<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node =>
+            {
+                if ((TimelineModule.getStartInstant(node) == instant) && (TimelineModule.getFinishInstant(node) > instant))
+                    return true;
+                return false;
+            }), timeline.periodRoots.rawArrayUnsafe[i].Children);
+            Microsoft.FSharp.Core.FSharpOption<TimelineNode> matchInNextPeriod;
+            if ((i + 1) < timeline.periodRoots.rawArrayUnsafe.Length)
+            {
+                var x = timeline.periodRoots;
+                var i_ = i + 1;
+                var x_ = x.rawArrayUnsafe[i_].Children;
+                matchInNextPeriod = Microsoft.FSharp.Collections.SeqModule.TryFind<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node =>
+                {
+                    if ((TimelineModule.getStartInstant(node) == instant) && (TimelineModule.getFinishInstant(node) == instant))
+                        return true;
+                    return false;
+                }), x_);
+            }
+            else
+                matchInNextPeriod = null;
+            return UtilFs.Option.toValueOption<TimelineNode>(UtilFs.Option.orElse<TimelineNode>(matchInNextPeriod, matchInPeriod));
+        }
+        throw (new System.Exception("instant does not appear in timeline"));
+    }
+
+    public static Microsoft.FSharp.Core.FSharpValueOption<TimelineNode> getLastScheduleRevisedEventNodeAtInstant(int instant, Timeline timeline)
+    {
+        var periodIndex = Microsoft.FSharp.Collections.ArrayModule.TryFindIndexBack<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(root => containsInstantInclusive(instant, root)), timeline.periodRoots.rawArrayUnsafe);
+        if (periodIndex != null)
+        {
+            var i = periodIndex.Value;
+            Microsoft.FSharp.Core.FSharpOption<TimelineNode> matchInPeriod = Microsoft.FSharp.Collections.SeqModule.TryFindBack<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node =>
+            {
+                if ((TimelineModule.getStartInstant(node) == instant) && (TimelineModule.getFinishInstant(node) == instant))
+                    return true;
+                return false;
+            }), timeline.periodRoots.rawArrayUnsafe[i].Children);
+            Microsoft.FSharp.Core.FSharpOption<TimelineNode> matchInPrevPeriod;
+            if ((i - 1) >= 0)
+            {
+                var x = timeline.periodRoots;
+                var i_ = i - 1;
+                var x_ = x.rawArrayUnsafe[i_].Children;
+                matchInPrevPeriod = Microsoft.FSharp.Collections.SeqModule.TryFindBack<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node =>
+                {
+                    if ((TimelineModule.getStartInstant(node) < instant) && (TimelineModule.getFinishInstant(node) == instant))
+                        return true;
+                    return false;
+                }), x_);
+            }
+            else
+                matchInPrevPeriod = null;
+            return UtilFs.Option.toValueOption<TimelineNode>(UtilFs.Option.orElse<TimelineNode>(matchInPrevPeriod, matchInPeriod));
+        }
+        throw (new System.Exception("instant does not appear in timeline"));
+    }
+
+    public static Microsoft.FSharp.Core.FSharpValueOption<TimelineNode> getScheduleRevisionNodeWithKindAndTarget(AnnotatedSyntheticEvent revision, TimelineNode node)
+    {
+        var nodeType = node.Type;
+        TimelineNodeType.ScheduleRevision revisionType;
+        ScheduleRevisionProps props;
+        if (nodeType.Tag == 11)
+        {
+            revisionType = (TimelineNodeType.ScheduleRevision)nodeType;
+            props = revisionType.item;
+            if (AnnotatedSyntheticEventModule.haveSameKindAndTarget(props.data, revision))
+                return Microsoft.FSharp.Core.FSharpValueOption<TimelineNode>.NewValueSome(node);
+            return Microsoft.FSharp.Core.FSharpValueOption<TimelineNode>.ValueNone;
+        }
+        else
+        {
+            var x = node.Children;
+            return UtilFs.Collections.Seq.tryPickv(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, Microsoft.FSharp.Core.FSharpValueOption<TimelineNode>>.FromConverter(child => getScheduleRevisionNodeWithKindAndTarget(revision, child)), x);
+        }
+    }
+
+    public static Microsoft.FSharp.Core.FSharpValueOption<TimelineNode> getScheduleRevisionGroupNodeOfKind(SyntheticEventKind kind, TimelineNode revisionRootNode)
+    {
+        return UtilFs.Option.toValueOption<TimelineNode>(Microsoft.FSharp.Collections.SeqModule.TryFind<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node => node.Type.IsScheduleRevisionGroupOfKind(kind)), revisionRootNode.Children));
+    }
+
+    public static IEnumerable<TimelineNode> iterateNodesDepthFirst(TimelineNode node) =>
+        Enumerable.Concat(Enumerable.Repeat(node, 1), node.Children.SelectMany(iterateNodesDepthFirst));
+
+    public static TimelineNode bubbleUpCollapsed(Timeline timeline, TimelineNode node)
+    {
+        var u = node;
+        while (timeline.listBox.HasCollapsedAncestor(u.Key))
+        {
+            var x = u.Parent;
+            u = x.Item;
+        }
+        return u;
+    }
+
+    internal static IEnumerable<TimelineNode> fiq(bool includeExpandedParents, SuperListBoxController listBox, TimelineNode node)
+    {
+        foreach (var child in node.Children)
+        {
+            var expanded = listBox.IsExpanded(child.Key) && child.Children.Count > 0;
+            if (includeExpandedParents || !expanded)
+                yield return child;
+            if (expanded)
+            {
+                foreach (var descendant in fiq(includeExpandedParents, listBox, child))
+                    yield return descendant;
+            }
+        }
+    }
+
+    internal static IEnumerable<TimelineNode> fir(Timeline timeline, bool limitToCurrentPeriod, bool includeExpandedParents, int currentPeriod, SuperListBoxController listBox, bool includeSelf, TimelineNode node)
+    {
+        var current = node;
+        var period = currentPeriod;
+        var emit = includeSelf;
+        while (true)
+        {
+            if (emit)
+            {
+                var expanded = listBox.IsExpanded(current.Key) && current.Children.Count > 0;
+                if (includeExpandedParents || !expanded)
+                    yield return current;
+                if (expanded)
+                {
+                    foreach (var descendant in fiq(includeExpandedParents, listBox, current))
+                        yield return descendant;
+                }
+            }
+            var parent = current.Parent;
+            if (parent.Tag == 0)
+            {
+                period = period + 1;
+                if (limitToCurrentPeriod || period >= timeline.periodRoots.rawArrayUnsafe.Length)
+                    yield break;
+                current = timeline.periodRoots.rawArrayUnsafe[period];
+                emit = true;
+            }
+            else
+            {
+                var siblings = parent.Item.Children;
+                var index = 0;
+                while (index < siblings.Count && !ReferenceEquals(siblings[index], current))
+                    ++index;
+                if (index + 1 < siblings.Count)
+                {
+                    current = siblings[index + 1];
+                    emit = true;
+                }
+                else
+                {
+                    current = parent.Item;
+                    emit = false;
+                }
+            }
+        }
+    }
+
+    public static IEnumerable<TimelineNode> traverseExpandedFrontierForward(Timeline timeline, bool limitToCurrentPeriod, bool includeExpandedParents, TimelineNode current) => fir(timeline, limitToCurrentPeriod, includeExpandedParents, getPeriodId(current), timeline.listBox, true, current);
+
+    internal static IEnumerable<TimelineNode> fis(SuperListBoxController listBox, TimelineNode node)
+    {
+        var children = node.Children;
+        for (var i = children.Count - 1; i >= 0; --i)
+        {
+            var child = children[i];
+            if (listBox.IsExpanded(child.Key))
+            {
+                foreach (var descendant in fis(listBox, child))
+                    yield return descendant;
+            }
+            yield return child;
+        }
+    }
+
+    internal static IEnumerable<TimelineNode> fit(Timeline timeline, SuperListBoxController listBox, TimelineNode node)
+    {
+        var current = node;
+        while (true)
+        {
+            var parent = current.Parent;
+            if (parent.Tag == 0)
+            {
+                var period = getPeriodId(current);
+                if (period <= 0)
+                    yield break;
+                current = timeline.periodRoots.rawArrayUnsafe[period - 1];
+                if (listBox.IsExpanded(current.Key))
+                {
+                    foreach (var descendant in fis(listBox, current))
+                        yield return descendant;
+                }
+                yield return current;
+            }
+            else
+            {
+                var siblings = parent.Item.Children;
+                var index = 0;
+                while (index < siblings.Count && !ReferenceEquals(siblings[index], current))
+                    ++index;
+                for (var i = index - 1; i >= 0; --i)
+                {
+                    var sibling = siblings[i];
+                    if (listBox.IsExpanded(sibling.Key))
+                    {
+                        foreach (var descendant in fis(listBox, sibling))
+                            yield return descendant;
+                    }
+                    yield return sibling;
+                }
+                current = parent.Item;
+                yield return current;
+            }
+        }
+    }
+
+    internal static IEnumerable<TimelineNode> traverseExpandedFrontierBackward(Timeline timeline, TimelineNode current)
+    {
+        var listBox = timeline.listBox;
+        yield return current;
+        foreach (var node in fit(timeline, listBox, current))
+            yield return node;
+    }
+
+    public static Microsoft.FSharp.Core.FSharpValueOption<TimelineNode> tryGetFirstVisibleSelectableNode(Timeline timeline) => UtilFs.Collections.Seq.tryHeadv<TimelineNode>(Microsoft.FSharp.Collections.SeqModule.Filter<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node => isSelectable(node) && timeline.listBox.IsFullyVisible(node.Key)), traverseExpandedFrontierForward(timeline, false, false, timeline.periodRoots.rawArrayUnsafe[0])));
+
+    public static TimelineNode[] tryGetPrevVisibleSelectableNodes(int n, TimelineNodePtr current)
+    {
+        var node = current.Node;
+        return Microsoft.FSharp.Collections.SeqModule.ToArray<TimelineNode>(Microsoft.FSharp.Collections.SeqModule.Truncate<TimelineNode>(n, Microsoft.FSharp.Collections.SeqModule.Filter<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node_ => isSelectable(node_) && current.Timeline.listBox.IsFullyVisible(node_.Key) && (node_ != node)), traverseExpandedFrontierBackward(current.Timeline, node))));
+    }
+
+    public static TimelineNode[] tryGetNextVisibleSelectableNodes(int n, TimelineNodePtr current)
+    {
+        var node = current.Node;
+        return Microsoft.FSharp.Collections.SeqModule.ToArray<TimelineNode>(Microsoft.FSharp.Collections.SeqModule.Truncate<TimelineNode>(n, Microsoft.FSharp.Collections.SeqModule.Filter<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node_ => isSelectable(node_) && current.Timeline.listBox.IsFullyVisible(node_.Key) && (node_ != node)), traverseExpandedFrontierForward(current.Timeline, false, false, node))));
+    }
+}

@@ -1,0 +1,620 @@
+using System;
+using System.Diagnostics;
+using System.Windows;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Control;
+namespace Da
+{
+  public static partial class Program 
+  {
+    internal sealed partial class aaz : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Collections.FSharpList<Elmish.WPF.Binding<System.Tuple<Program.Model,DatasetManagement.OpenProjectModel>,DatasetManagement.Msg>>>
+    {
+      public override Microsoft.FSharp.Collections.FSharpList<Elmish.WPF.Binding<System.Tuple<Program.Model,DatasetManagement.OpenProjectModel>,DatasetManagement.Msg>> Invoke(Microsoft.FSharp.Core.Unit a)
+      {
+        return DatasetManagement.bindings<Program.Model>();
+      }
+
+      internal static readonly aaz ctm = new aaz();
+    }
+
+    [System.Serializable]
+    internal sealed class aba : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Da.Views.OpenProjectWindow>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal aba()
+      {
+        
+      }
+
+      public override Da.Views.OpenProjectWindow Invoke(Microsoft.FSharp.Core.Unit unitVar0)
+      {
+        var win = new Da.Views.OpenProjectWindow();
+        win.Owner = Application.Current.MainWindow;
+        return win;
+      }
+
+      internal static readonly aba ctn = new aba();
+    }
+
+    [System.Serializable]
+    internal sealed class abb : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abb()
+      {
+        
+      }
+
+      public override bool Invoke(Program.Model m)
+      {
+        return m.cdf.Equals(Program.ModalDisplay.NoModal, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer) && m.cds.Tag == 0;
+      }
+
+      internal static readonly abb cto = new abb();
+    }
+
+    [System.Serializable]
+    internal sealed class abc : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Controls.SuperListBoxController>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abc()
+      {
+        
+      }
+
+      public override Controls.SuperListBoxController Invoke(Program.Model m)
+      {
+        return m.cdo;
+      }
+
+      internal static readonly abc ctp = new abc();
+    }
+
+    [System.Serializable]
+    internal sealed class abd : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Controls.SuperListBoxController>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abd()
+      {
+        
+      }
+
+      public override Controls.SuperListBoxController Invoke(Program.Model m)
+      {
+        return m.cdp;
+      }
+
+      internal static readonly abd ctq = new abd();
+    }
+
+    [System.Serializable]
+    internal sealed class abe : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abe()
+      {
+        
+      }
+
+      public override bool Invoke(Program.Model m)
+      {
+        return m.cdg.Tag == 1;
+      }
+
+      internal static readonly abe ctr = new abe();
+    }
+
+    [System.Serializable]
+    internal sealed class abf : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abf()
+      {
+        
+      }
+
+      public override Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>> Invoke(Program.Model m)
+      {
+        return m.cdg;
+      }
+
+      internal static readonly abf ctt = new abf();
+    }
+
+    [System.Serializable]
+    internal sealed class abg : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Collections.FSharpList<Elmish.WPF.Binding<System.Tuple<Program.Model,Annotations.DatasetModel<Gantt.GanttViewState>>,Program.Msg>>>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abg()
+      {
+        
+      }
+
+      public override Microsoft.FSharp.Collections.FSharpList<Elmish.WPF.Binding<System.Tuple<Program.Model,Annotations.DatasetModel<Gantt.GanttViewState>>,Program.Msg>> Invoke(Microsoft.FSharp.Core.Unit a)
+      {
+        return Program.datasetBindings();
+      }
+
+      internal static readonly abg ctu = new abg();
+    }
+
+    [System.Serializable]
+    internal sealed class abh : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abh()
+      {
+        
+      }
+
+      public override bool Invoke(Program.Model m)
+      {
+        return !m.cdf.Equals(Program.ModalDisplay.NoModal, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+      }
+
+      internal static readonly abh ctv = new abh();
+    }
+
+    [System.Serializable]
+    internal sealed class abi : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abi()
+      {
+        
+      }
+
+      public override bool Invoke(Program.Model m)
+      {
+        switch (m.cdf.Tag)
+        {
+          case 0:
+          case 3:
+          case 4:
+          case 5:
+            return false;
+
+          default:
+            return true;
+        }
+      }
+
+      internal static readonly abi ctw = new abi();
+    }
+
+    [System.Serializable]
+    internal sealed class abj : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Microsoft.FSharp.Core.FSharpValueOption<string>>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abj()
+      {
+        
+      }
+
+      public override Microsoft.FSharp.Core.FSharpValueOption<string> Invoke(Program.Model m)
+      {
+        var matchValue = m.cdf;
+        if (matchValue.Tag == 1)
+        {
+          var str = ((Program.ModalDisplay.SimpleMessage)matchValue).item;
+          return Microsoft.FSharp.Core.FSharpValueOption<string>.NewValueSome(str);
+        }
+        else
+        {
+          return Microsoft.FSharp.Core.FSharpValueOption<string>.ValueNone;
+        }
+      }
+
+      internal static readonly abj ctx = new abj();
+    }
+
+    [System.Serializable]
+    internal sealed class abk : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Microsoft.FSharp.Core.FSharpValueOption<Program.CalculationProgressVM>>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abk()
+      {
+        
+      }
+
+      public override Microsoft.FSharp.Core.FSharpValueOption<Program.CalculationProgressVM> Invoke(Program.Model m)
+      {
+        if (m.cdf.Tag == 2)
+        {
+          return Microsoft.FSharp.Core.FSharpValueOption<Program.CalculationProgressVM>.NewValueSome(m.cdv);
+        }
+        else
+        {
+          return Microsoft.FSharp.Core.FSharpValueOption<Program.CalculationProgressVM>.ValueNone;
+        }
+      }
+
+      internal static readonly abk cty = new abk();
+    }
+
+    [System.Serializable]
+    internal sealed class abl : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abl()
+      {
+        
+      }
+
+      public override bool Invoke(Program.Model m)
+      {
+        return m.cdf.Equals(Program.ModalDisplay.ReportExport, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+      }
+
+      internal static readonly abl ctz = new abl();
+    }
+
+    [System.Serializable]
+    internal sealed class abm : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abm()
+      {
+        
+      }
+
+      public override bool Invoke(Program.Model m)
+      {
+        return m.cdf.Equals(Program.ModalDisplay.GanttExport, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+      }
+
+      internal static readonly abm cua = new abm();
+    }
+
+    [System.Serializable]
+    internal sealed class abn : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abn()
+      {
+        
+      }
+
+      public override bool Invoke(Program.Model m)
+      {
+        return m.cdf.Equals(Program.ModalDisplay.AnalysisOptions, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+      }
+
+      internal static readonly abn cub = new abn();
+    }
+
+    [System.Serializable]
+    internal sealed class abo : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Program.Msg>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abo()
+      {
+        
+      }
+
+      public override Program.Msg Invoke(Program.Model m)
+      {
+        m.cdu.TryCancelCurrentSession();
+        return Program.Msg.NoOp;
+      }
+
+      internal static readonly abo cuc = new abo();
+    }
+
+    [System.Serializable]
+    internal sealed class abp : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abp()
+      {
+        
+      }
+
+      public override bool Invoke(Program.Model m)
+      {
+        return m.cdf.Equals(Program.ModalDisplay.NoModal, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer) && m.cds.Tag == 0;
+      }
+
+      internal static readonly abp cud = new abp();
+    }
+
+    [System.Serializable]
+    internal sealed class abq : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Program.Msg>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abq()
+      {
+        
+      }
+
+      public override Program.Msg Invoke(Program.Model m)
+      {
+        return Program.Msg.ChangeReportingSetting;
+      }
+
+      internal static readonly abq cue = new abq();
+    }
+
+    [System.Serializable]
+    internal sealed class abr : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Program.Msg>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abr()
+      {
+        
+      }
+
+      public override Program.Msg Invoke(Program.Model m)
+      {
+        return Program.Msg.FlushLogs;
+      }
+
+      internal static readonly abr cuf = new abr();
+    }
+
+    [System.Serializable]
+    internal sealed class abs : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Program.Msg>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abs()
+      {
+        
+      }
+
+      public override Program.Msg Invoke(Program.Model m)
+      {
+        if(m.cdt)
+          return Program.Msg.NoOp;
+        else
+          return Program.Msg.Exit;
+      }
+
+      internal static readonly abs cug = new abs();
+    }
+
+    [System.Serializable]
+    internal sealed class abt : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abt()
+      {
+        
+      }
+
+      public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit> dispatch)
+      {
+        Microsoft.FSharp.Control.CommonExtensions.AddToObservable<Program.Msg>(Program.externalMsgDispatched.Publish, dispatch);
+        return null;
+      }
+
+      internal static readonly abt cuh = new abt();
+    }
+
+    [System.Serializable]
+    internal sealed class abu : Microsoft.FSharp.Core.FSharpFunc<Tuple<string, Exception>,Microsoft.FSharp.Core.Unit>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abu()
+      {
+        
+      }
+
+      public override Microsoft.FSharp.Core.Unit Invoke(Tuple<string, Exception> tupledArg)
+      {
+        string msg = tupledArg.Item1;
+        var exn = tupledArg.Item2;
+        MessageBox.Show(Microsoft.FSharp.Core.PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string,Unit,string,string,Exception>("An error ocurred; please contact Belrovel:\n\n%P()",new object[] { exn },null)));
+
+        if (!Debugger.IsAttached)
+          Framework.Log.Error(exn, "elmish loop error: {msg}", msg);
+        return null;
+      }
+
+      internal static readonly abu cui = new abu();
+    }
+
+    [System.Serializable]
+    internal sealed class abv : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit>>>
+    {
+      public Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit> subToExternalMsgs;
+
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abv(Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit> subToExternalMsgs)
+      {
+        this.subToExternalMsgs = subToExternalMsgs;
+      }
+
+      public override Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit>> Invoke(Program.Model m)
+      {
+        return Microsoft.FSharp.Collections.ListModule.OfArray<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit>>(new Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit>[]{this.subToExternalMsgs});
+      }
+    }
+
+    [System.Serializable]
+    internal sealed class abw : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit>>>>
+    {
+      public Da.Types.ApplicationContext appCtx;
+
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abw(Da.Types.ApplicationContext appCtx)
+      {
+        this.appCtx = appCtx;
+      }
+
+      public override Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit>>> Invoke(Microsoft.FSharp.Core.Unit a)
+      {
+        return Program.init<Microsoft.FSharp.Core.Unit>(this.appCtx,(Microsoft.FSharp.Core.Unit)a);
+      }
+    }
+
+    [System.Serializable]
+    internal sealed class abx : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Program.Msg,Program.Model, Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit>>>>
+    {
+      public Da.Types.ApplicationContext appCtx;
+
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal abx(Da.Types.ApplicationContext appCtx)
+      {
+        this.appCtx = appCtx;
+      }
+
+      public override Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit>>> Invoke(Program.Msg msg,Program.Model model)
+      {
+        return Program.update(this.appCtx,msg,model);
+      }
+    }
+
+    [System.Serializable]
+    internal sealed class aby : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Collections.FSharpList<Elmish.WPF.Binding<Program.Model,Program.Msg>>>
+    {
+      [System.Diagnostics.DebuggerNonUserCode]
+      internal aby()
+      {
+        
+      }
+
+      public override Microsoft.FSharp.Collections.FSharpList<Elmish.WPF.Binding<Program.Model,Program.Msg>> Invoke(Microsoft.FSharp.Core.Unit a)
+      {
+        return Program.bindings<Microsoft.FSharp.Core.Unit>(a);
+      }
+
+      internal static readonly aby cuj = new aby();
+    }
+
+  }
+}
+
+namespace h.u
+{
+  internal static class Program
+  {
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly FSharpEvent<Da.Program.Msg> cuk = new FSharpEvent<Da.Program.Msg>();
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly Da.Shared.AnnotationPage cul = new Da.Shared.AnnotationPage(new int[] { });
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly Da.Shared.ElementHandle cum = new Da.Shared.ElementHandle(0, 0);
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly Da.Shared.LabelsMode[] cun = new Da.Shared.LabelsMode[]{Da.Shared.LabelsMode.NoLabel, Da.Shared.LabelsMode.ActCodeOnly, Da.Shared.LabelsMode.ActCodeAndName};
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly Da.Shared.ColorsMode[] cuo = new Da.Shared.ColorsMode[]{Da.Shared.ColorsMode.NoColors, Da.Shared.ColorsMode.WbsColors, Da.Shared.ColorsMode.CalendarColors, Da.Shared.ColorsMode.ConstraintColors, Da.Shared.ColorsMode.StartDateColors, Da.Shared.ColorsMode.FinishDateColors};
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly Da.Shared.TimelinePartitionScheme[] cup = new Da.Shared.TimelinePartitionScheme[]{Da.Shared.TimelinePartitionScheme.Compressed, Da.Shared.TimelinePartitionScheme.Daily, Da.Shared.TimelinePartitionScheme.Weekly};
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly Da.Shared.RevisionKey[] cuq = new Da.Shared.RevisionKey[]{Da.Shared.RevisionKey.FloatBefore, Da.Shared.RevisionKey.FloatAfter, Da.Shared.RevisionKey.NumAddedActivities, Da.Shared.RevisionKey.NumRemovedActivities, Da.Shared.RevisionKey.NumAddedRelationships, Da.Shared.RevisionKey.NumRemovedRelationships};
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly string[] cur;
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly Da.Shared.RevisionKey[] cus = Da.Program.networkRevisedKeys;
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly string[] cut;
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly Da.Shared.RevisionKey[] cuu = new Da.Shared.RevisionKey[]{Da.Shared.RevisionKey.NumActivitiesOnCalendarAfter};
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly string[] cuv;
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly Da.Shared.RevisionKey[] cuw = Da.Program.calendarDefinitionRevisedKeys;
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly string[] cux;
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly Da.Shared.RevisionKey[] cuy = new Da.Shared.RevisionKey[]{Da.Shared.RevisionKey.FloatBefore, Da.Shared.RevisionKey.FloatAfter, Da.Shared.RevisionKey.Delta, Da.Shared.RevisionKey.DeltaAbsValue, Da.Shared.RevisionKey.ActivityId};
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly string[] cuz;
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly Da.Shared.RevisionKey[] cva = Da.Program.forecastDurationChangedKeys;
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly string[] cvb;
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly Da.Shared.RevisionKey[] cvc = new Da.Shared.RevisionKey[]{Da.Shared.RevisionKey.FloatBefore, Da.Shared.RevisionKey.FloatAfter, Da.Shared.RevisionKey.ActivityId};
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly string[] cvd;
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly Da.Shared.RevisionKey[] cve = Da.Program.activityBeforeAfterFloatKeys;
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly string[] cvf;
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly Da.Shared.RevisionKey[] cvg = new Da.Shared.RevisionKey[]{Da.Shared.RevisionKey.FloatBefore, Da.Shared.RevisionKey.FloatAfter, Da.Shared.RevisionKey.Delta, Da.Shared.RevisionKey.DeltaAbsValue};
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly string[] cvh;
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly Da.Shared.RevisionKey[] cvi = Da.Program.lagChangedKeys;
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly string[] cvj;
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static readonly Da.Shared.AnnotationPage cvk = new Da.Shared.AnnotationPage(new int[] { });
+
+      [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+      internal static int cvl;
+
+      static Program()
+      {
+        if (Da.Program.git == null)
+          throw new System.ArgumentNullException("array");
+        int i;
+        cut = new string[Da.Program.git.Length];
+
+        for (i = 0; i < Da.Program.giu.Length; i = 1 + i)
+          Da.Program.giu[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.git[i]);
+        cur = Da.Program.giu;
+        if (Da.Program.giv == null)
+          throw new System.ArgumentNullException("array");
+        cux = new string[Da.Program.giv.Length];
+        i = 0;
+
+        for (; i < Da.Program.giw.Length; i = 1 + i)
+          Da.Program.giw[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.giv[i]);
+        cuv = Da.Program.giw;
+        if (Da.Program.gix == null)
+          throw new System.ArgumentNullException("array");
+        cvb = new string[Da.Program.gix.Length];
+        i = 0;
+
+        for (; i < Da.Program.giy.Length; i = 1 + i)
+          Da.Program.giy[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.gix[i]);
+        cuz = Da.Program.giy;
+        if (Da.Program.giz == null)
+          throw new System.ArgumentNullException("array");
+        cvf = new string[Da.Program.giz.Length];
+        i = 0;
+
+        for (; i < Da.Program.gja.Length; i = 1 + i)
+          Da.Program.gja[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.giz[i]);
+        cvd = Da.Program.gja;
+        if (Da.Program.gjb == null)
+          throw new System.ArgumentNullException("array");
+        cvj = new string[Da.Program.gjb.Length];
+        i = 0;
+
+        for (; i < Da.Program.gjc.Length; i = 1 + i)
+          Da.Program.gjc[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.gjb[i]);
+        cvh = Da.Program.gjc;
+      }
+  }
+}

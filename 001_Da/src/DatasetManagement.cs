@@ -1,0 +1,312 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace Da;
+
+using Elmish;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Commands = Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Da.DatasetManagement.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>;
+using UpdateResult = System.Tuple<Da.DatasetManagement.OpenProjectModel, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Da.DatasetManagement.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>;
+
+public static partial class DatasetManagement {
+    public static UpdateResult update(Types.ApplicationContext appCtx, FSharpFunc<Msg, Unit> dispatch, Msg msg, OpenProjectModel model) {
+        if (model.IsBusy && !isBusyMsg(msg)) {
+          return new UpdateResult(model, Commands.Empty);
+        } else if (msg.IsInit){
+          nextDatasetId = 0;
+          saveStoredDatasetDebouncer.ClearIdle();
+          saveDatasetDebouncer.ClearIdle();
+          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, FSharpOption<string>.Some("Loading analysis sets..."), model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Cmd.OfAsync.either(loadStoredDatasetsAsync(appCtx, model), null, storedDatasetsLoadedMsg, loadStoredDatasetsFailedMsg));
+        } else if (msg.IsInitDebounced){
+          return initDebounced(msg, model, null);
+        } else if (msg.IsCloseDialog){
+          FSharpValueOption<XerCatalog.ExportXerCatalogVM> xerCatalogExport = model.XerCatalogExport;
+          bool canCloseXerCatalog;
+          if (xerCatalogExport.IsSome) {
+            canCloseXerCatalog = xerCatalogExport.Item.TryClose();
+          } else {
+            canCloseXerCatalog = true;
+          }
+          if (!canCloseXerCatalog) {
+            return new UpdateResult(model, Commands.Empty);
+          }
+          FSharpValueOption<ScheduleMergeVM> scheduleMerge = model.ScheduleMerge;
+          bool canCloseScheduleMerge;
+          if (scheduleMerge.IsSome) {
+            canCloseScheduleMerge = scheduleMerge.Item.TryClose();
+          } else {
+            canCloseScheduleMerge = true;
+          }
+          if (!canCloseScheduleMerge) {
+            return new UpdateResult(model, Commands.Empty);
+          }
+          loadDatasetsDebouncer.Cancel();
+          openStoredDatasetDebouncer.Cancel();
+          Task savingStoredDatasets = saveStoredDatasetDebouncer.Processing;
+          Task savingDatasets = saveDatasetDebouncer.Processing;
+          if (savingStoredDatasets.IsCompleted && savingDatasets.IsCompleted) {
+            return new UpdateResult(model, Cmd.OfFunc.result<Msg>(Msg.NewExternal(ExternalMsg.CloseDialog)));
+          } else {
+            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, true, model.LoadPending, FSharpOption<string>.Some("Saving analysis sets..."), model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Cmd.OfAsync.either(waitForSavesAsync(savingStoredDatasets, savingDatasets), null, savesCompletedMsg, savesFailedMsg));
+          }
+        } else if (msg.IsPickFiles){
+          return new UpdateResult(model, Cmd.OfAsync.either(pickFilesAsync, null, filesPickedMsg, pickFilesFailedMsg));
+        } else if (msg.IsPickFolder){
+          return new UpdateResult(model, Cmd.OfAsync.either(pickFolderAsync, null, folderPickedMsg, pickFolderFailedMsg));
+        } else if (msg.IsBrowseForFolder){
+          return browseForFolder(msg, model, null);
+        } else if (msg.IsBrowseForFolderCompleted){
+          Msg.BrowseForFolderCompleted browsed = (Msg.BrowseForFolderCompleted)msg;
+          FSharpOption<string> folder = browsed.item;
+          if (folder != null) {
+            string path = folder.Value;
+            (string, PathType)[] paths = new (string, PathType)[]{ (path, PathType.Unknown) };
+            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, FSharpOption<string>.Some("Processing folder..."), model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Cmd.OfAsync.either(processFolderAsync(model, paths), null, folderProcessedMsg, processFolderFailedMsg));
+          } else {
+            return new UpdateResult(model, Commands.Empty);
+          }
+        } else if (msg.IsDropFiles){
+          Msg.DropFiles dropped = (Msg.DropFiles)msg;
+          string[] files = dropped.item;
+          if (files == null) {
+            throw new ArgumentNullException("array");
+          }
+          (string, PathType)[] paths = new (string, PathType)[files.Length];
+          for (int idx = 0; idx < paths.Length; idx++) {
+            paths[idx] = (files[idx], PathType.Unknown);
+          }
+          Commands cmd = Cmd.OfAsync.either(processDroppedPathsAsync(model, paths), null, droppedPathsProcessedMsg, processDroppedPathsFailedMsg);
+          string status = $"Processing {paths.Length} file(s)/folder(s)...";
+          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, FSharpOption<string>.Some(status), model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), cmd);
+        } else if (msg.IsRemoveNode){
+          Msg.RemoveNode remove = (Msg.RemoveNode)msg;
+          int nodeId = remove.item;
+          OpenProjectModel updated = removeNode(nodeId, model);
+          saveDatasetIfNeeded(updated);
+          return new UpdateResult(updated, Commands.Empty);
+        } else if (msg.IsSetSnapshotIsActive){
+          Msg.SetSnapshotIsActive setSnapshot = (Msg.SetSnapshotIsActive)msg;
+          bool isActive = setSnapshot.item2;
+          int snapshotId = setSnapshot.item1;
+          OpenProjectModel updated = setSnapshotIsActive(snapshotId, isActive, model);
+          saveDatasetIfNeeded(updated);
+          return new UpdateResult(updated, Commands.Empty);
+        } else if (msg.IsSetAllSnapshotsAreActive){
+          Msg.SetAllSnapshotsAreActive setAll = (Msg.SetAllSnapshotsAreActive)msg;
+          bool isActive = setAll.item;
+          OpenProjectModel updated = setAllSnapshotsAreActive(isActive, model);
+          saveDatasetIfNeeded(updated);
+          return new UpdateResult(updated, Commands.Empty);
+        } else if (msg.IsSetNodeIsActive){
+          Msg.SetNodeIsActive setNode = (Msg.SetNodeIsActive)msg;
+          bool isActive = setNode.item2;
+          int nodeId = setNode.item1;
+          OpenProjectModel updated = setNodeIsActive(nodeId, isActive, model);
+          saveDatasetIfNeeded(updated);
+          return new UpdateResult(updated, Commands.Empty);
+        } else if (msg.IsClearSelection){
+          openStoredDatasetDebouncer.Cancel();
+          return new UpdateResult(clearDataset(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, false, "", model.IsBusy, model.LoadPending, null, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.DefaultEncodingIdx, model.DefaultEncodingIdx)), Commands.Empty);
+        } else if (msg.IsOpenStoredDataset){
+          Msg.OpenStoredDataset open = (Msg.OpenStoredDataset)msg;
+          int datasetId = open._id;
+          int index = ArrayModule.FindIndex<StoredDataset>(hasDatasetId(datasetId), model.StoredDatasets);
+          Commands cmd = Cmd.OfAsync.either(openStoredDatasetAsync(model, index), null, storedDatasetOpenedMsg, openStoredDatasetFailedMsg);
+          FSharpOption<string> status = FSharpOption<string>.Some("Opening dataset...");
+          FSharpOption<int> selected = FSharpOption<int>.Some(index);
+          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.StoredDatasets[index].Name, model.IsBusy, false, status, model.Warnings, model.StoredDatasets, selected, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), cmd);
+        } else if (msg.IsRequestLoadDataset){
+          if (model.SelectedDatasetIdx != null) {
+            if (model.BusyMessage != null) {
+              return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, true, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+            } else {
+              return new UpdateResult(model, Cmd.OfFunc.result<Msg>(Msg.LoadDataset));
+            }
+          } else {
+            return new UpdateResult(model, Commands.Empty);
+          }
+        } else if (msg.IsRemoveStoredDataset){
+          Msg.RemoveStoredDataset remove = (Msg.RemoveStoredDataset)msg;
+          int index = remove.item;
+          StoredDataset dataset = model.StoredDatasets[index];
+          string question = $"Are you sure you want to remove the '{dataset.Name}' analysis set, including all settings and customizations?";
+          System.Windows.MessageBoxResult answer = System.Windows.MessageBox.Show(question, "Remove Analysis Set", System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.Exclamation);
+          if (answer == System.Windows.MessageBoxResult.OK) {
+            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, true, model.LoadPending, FSharpOption<string>.Some("Removing dataset..."), model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Cmd.OfAsync.either(removeStoredDatasetAsync(appCtx, model, index), null, storedDatasetRemovedMsg, removeStoredDatasetFailedMsg));
+          } else {
+            return new UpdateResult(model, Commands.Empty);
+          }
+        } else if (msg.IsRemoveStoredDatasetCompleted){
+          Msg.RemoveStoredDatasetCompleted removed = (Msg.RemoveStoredDatasetCompleted)msg;
+          int index = removed.item;
+          StoredDataset dataset = model.StoredDatasets[index];
+          StoredDataset[] remaining = removeAt<StoredDataset>(index, model.StoredDatasets);
+          model.StoredDatasetsView.UpdateStoredDatasets(remaining);
+          model.DatasetViews.Remove(dataset.Uid);
+          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, false, model.LoadPending, null, model.Warnings, remaining, null, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+        } else if (msg.IsUpdateAnalysisSetName){
+          Msg.UpdateAnalysisSetName rename = (Msg.UpdateAnalysisSetName)msg;
+          string name = rename.item;
+          FSharpOption<int> selected = model.SelectedDatasetIdx;
+          if (selected != null) {
+            int index = selected.Value;
+            StoredDataset current = model.StoredDatasets[index];
+            StoredDataset dataset = new StoredDataset(current.Id, current.Uid, current.Paths, current.EncodingIdx, name, current.Settings, current.Customizations, current.Created, current.Modified);
+            saveStoredDatasetDebouncer.TryExecute(token => saveStoredDatasetAsync(dataset, token), dataset.Id);
+            StoredDataset[] datasets = (StoredDataset[])model.StoredDatasets.Clone();
+            datasets[index] = dataset;
+            model.StoredDatasetsView.UpdateStoredDatasets(datasets);
+            model.DatasetViews.UpdateDataContext(dataset.Uid, dataset);
+            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, name, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, datasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+          } else {
+            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, true, name, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+          }
+        } else if (msg.IsUpdateAnalysisSetEncodingIdx){
+          Msg.UpdateAnalysisSetEncodingIdx setEncoding = (Msg.UpdateAnalysisSetEncodingIdx)msg;
+          int encodingIdx = setEncoding.item;
+          FSharpValueOption<XerCatalog.ExportXerCatalogVM> xerCatalogExport = model.XerCatalogExport;
+          FSharpValueOption<ScheduleMergeVM> scheduleMerge = model.ScheduleMerge;
+          if (xerCatalogExport.IsSome) {
+            if (scheduleMerge.IsSome) {
+              throw new Exception("impossible");
+            }
+            XerCatalog.ExportXerCatalogVM exportVm = xerCatalogExport.Item;
+            exportVm.EncodingIdx = encodingIdx;
+            int codePage = Types.encodings[encodingIdx].Encoding.CodePage;
+            Database.tryWriteGlobalSetting(model.Database, XerCatalogEncodingCodePageSetting, codePage.ToString());
+            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, encodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+          } else if (scheduleMerge.IsSome){
+            ScheduleMergeVM mergeVm = scheduleMerge.Item;
+            mergeVm.EncodingIdx = encodingIdx;
+            int codePage = Types.encodings[encodingIdx].Encoding.CodePage;
+            Database.tryWriteGlobalSetting(model.Database, ScheduleMergeEncodingCodePageSetting, codePage.ToString());
+            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, encodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+          } else {
+            FSharpOption<int> selected = model.SelectedDatasetIdx;
+            OpenProjectModel current;
+            if (selected != null) {
+              int index = selected.Value;
+              StoredDataset stored = model.StoredDatasets[index];
+              StoredDataset dataset = new StoredDataset(stored.Id, stored.Uid, stored.Paths, encodingIdx, stored.Name, stored.Settings, stored.Customizations, stored.Created, stored.Modified);
+              saveStoredDatasetDebouncer.TryExecute(token => saveStoredDatasetAsync(dataset, token), dataset.Id);
+              StoredDataset[] datasets = (StoredDataset[])model.StoredDatasets.Clone();
+              datasets[index] = dataset;
+              model.StoredDatasetsView.UpdateStoredDatasets(datasets);
+              model.DatasetViews.UpdateDataContext(dataset.Uid, dataset);
+              current = new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, datasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx);
+            } else {
+              current = model;
+            }
+            OpenProjectModel refreshing = new OpenProjectModel(current.Database, current.ProjectId, current.ProjectName, current.Nodes, current.ShouldAlignActivities, current.CustomDelays, current.CustomDelayDataList, current.IsNameEdited, current.AnalysisSetName, current.IsBusy, current.LoadPending, FSharpOption<string>.Some("Refreshing file(s)..."), current.Warnings, current.StoredDatasets, current.SelectedDatasetIdx, current.DatasetViews, current.StoredDatasetsView, current.PendingDataset, current.PendingLoadItems, current.PendingProcessItems, current.XerCatalogExport, current.XerCatalogEncodingIdx, current.ScheduleMerge, current.ScheduleMergeEncodingIdx, encodingIdx, current.DefaultEncodingIdx);
+            return new UpdateResult(refreshing, Cmd.OfAsync.either(refreshFilesAsync(refreshing), null, filesRefreshedMsg, refreshFilesFailedMsg));
+          }
+        } else if (msg.IsFetchCustomDelayDataList){
+          return fetchCustomDelayDataList(model, null);
+        } else if (msg.IsLoadDataset){
+          DelayCalculation.SnapshotToLoad[] snapshots = getSnapshotsToLoad(model);
+          Commands cmd = Helpers.Cmd.OfTaskResult<DelayCalculation.LoadedDataset, DelayCalculation.LoadFailureInfo, Msg>(loadSnapshotsTask(appCtx, snapshots), datasetLoadedMsg, datasetLoadFailedMsg, loadDatasetErrorMsg);
+          string status = $"Loading {snapshots.Length} snapshot(s)...";
+          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, true, model.LoadPending, FSharpOption<string>.Some(status), model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), cmd);
+        } else if (msg.IsLoadDatasetSucceeded){
+          Msg.LoadDatasetSucceeded succeeded = (Msg.LoadDatasetSucceeded)msg;
+          DelayCalculation.LoadedDataset loaded = succeeded.item;
+          return new UpdateResult(model, Cmd.OfAsync.either(prepareLoadedDatasetAsync(appCtx, model, loaded), null, loadedDatasetPreparedMsg, prepareLoadedDatasetFailedMsg));
+        } else if (msg.IsLoadDatasetFailed){
+          Msg.LoadDatasetFailed failed = (Msg.LoadDatasetFailed)msg;
+          DelayCalculation.LoadFailureInfo failure = failed.item;
+          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, false, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Cmd.OfAsync.either(reportLoadFailureAsync(model, failure), null, loadFailureReportedMsg, reportLoadFailureFailedMsg));
+        } else if (msg.IsFetchCustomDelaysCompleted){
+          return fetchCustomDelaysCompleted(msg, model, null);
+        } else if (msg.IsSetShouldAlignActivities){
+          Msg.SetShouldAlignActivities setAlign = (Msg.SetShouldAlignActivities)msg;
+          bool shouldAlign = setAlign._shouldAlign;
+          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, shouldAlign, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+        } else if (msg.IsCancelLoadDataset){
+          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, FSharpValueOption<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset>>.ValueNone, FSharpValueOption<Controls.SuperListBoxItem[]>.ValueNone, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+        } else if (msg.IsNewDatasetLoaded){
+          FSharpValueOption<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset>> pending = model.PendingDataset;
+          if (pending.IsSome) {
+            return newDatasetLoaded(model, pending, null);
+          }
+          throw new Exception("impossible");
+        } else if (msg.IsStoredDatasetsChanged){
+          return storedDatasetsChanged(msg, model, null);
+        } else if (msg.IsProcessAnalysisSetData){
+          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, FSharpValueOption<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset>>.ValueNone, model.PendingLoadItems, FSharpValueOption<Controls.SuperListBoxItem[]>.ValueNone, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+        } else if (msg.IsFinishedProcessingAnalysisSetData){
+          FSharpValueOption<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset>> pending = model.PendingDataset;
+          if (pending.IsSome) {
+            Tuple<StoredDataset, string, DelayCalculation.LoadedDataset> processed = pending.Item;
+            DelayCalculation.LoadedDataset loaded = processed.Item3;
+            HashSet<int> convertedIds = new HashSet<int>(SeqModule.Map<ValueTuple<int, int>, int>(convertedSnapshotId(loaded), loaded.ConvertedSnapshots));
+            return new UpdateResult(setRdaConversionTimes(convertedIds, FSharpValueOption<DateTime>.NewValueSome(DateTime.UtcNow), model), Cmd.OfFunc.result<Msg>(Msg.NewExternal(ExternalMsg.NewDatasetLoaded(processed.Item1, processed.Item2, processed.Item3))));
+          }
+          throw new Exception("impossible");
+        } else if (msg.IsExportXerCatalog){
+          XerCatalog.ExportXerCatalogVM exportVm = new XerCatalog.ExportXerCatalogVM(model.XerCatalogEncodingIdx);
+          exportVm.CloseRequested += xerCatalogCloseRequested(dispatch);
+          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, FSharpValueOption<XerCatalog.ExportXerCatalogVM>.NewValueSome(exportVm), model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+        } else if (msg.IsCancelExportXerCatalog){
+          FSharpValueOption<XerCatalog.ExportXerCatalogVM> xerCatalogExport = model.XerCatalogExport;
+          bool canExit;
+          if (xerCatalogExport.IsSome) {
+            canExit = xerCatalogExport.Item.TryExit();
+          } else {
+            canExit = true;
+          }
+          if (canExit) {
+            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, FSharpValueOption<XerCatalog.ExportXerCatalogVM>.ValueNone, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+          } else {
+            return new UpdateResult(model, Commands.Empty);
+          }
+        } else if (msg.IsMergeSchedules){
+          ScheduleMergeVM mergeVm = new ScheduleMergeVM(model.ScheduleMergeEncodingIdx);
+          mergeVm.CloseRequested += scheduleMergeCloseRequested(dispatch);
+          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, FSharpValueOption<ScheduleMergeVM>.NewValueSome(mergeVm), model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+        } else if (msg.IsCancelMergeSchedule){
+          FSharpValueOption<ScheduleMergeVM> scheduleMerge = model.ScheduleMerge;
+          bool canExit;
+          if (scheduleMerge.IsSome) {
+            canExit = scheduleMerge.Item.TryExit();
+          } else {
+            canExit = true;
+          }
+          if (canExit) {
+            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, FSharpValueOption<ScheduleMergeVM>.ValueNone, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+          } else {
+            return new UpdateResult(model, Commands.Empty);
+          }
+        } else if (msg.IsRefreshFiles){
+          string[] activePaths = getActiveFilePaths(model);
+          if (activePaths.Length > 0) {
+            return refreshFiles(model, activePaths, null);
+          } else {
+            return new UpdateResult(model, Commands.Empty);
+          }
+        } else if (msg.IsRefreshFilesSucceeded){
+          return refreshFilesSucceeded(msg, model, null);
+        } else if (msg.IsOperationCompleted){
+          Msg.OperationCompleted completed = (Msg.OperationCompleted)msg;
+          OpenProjectModel result = completed.item1;
+          bool saveDatasetFiles = completed._saveDatasetFiles;
+          if (saveDatasetFiles) {
+            saveDatasetIfNeeded(result);
+          }
+          if (result.BusyMessage != null) {
+            return new UpdateResult(new OpenProjectModel(result.Database, result.ProjectId, result.ProjectName, result.Nodes, result.ShouldAlignActivities, result.CustomDelays, result.CustomDelayDataList, result.IsNameEdited, result.AnalysisSetName, false, result.LoadPending, null, result.Warnings, result.StoredDatasets, result.SelectedDatasetIdx, result.DatasetViews, result.StoredDatasetsView, result.PendingDataset, result.PendingLoadItems, result.PendingProcessItems, result.XerCatalogExport, result.XerCatalogEncodingIdx, result.ScheduleMerge, result.ScheduleMergeEncodingIdx, result.AnalysisSetEncodingIdx, result.DefaultEncodingIdx), Commands.Empty);
+          } else {
+            return new UpdateResult(result, Commands.Empty);
+          }
+        } else if (msg.IsForceCompletedOperation){
+          return forceCompletedOperation(msg, model, null);
+        } else if (msg.IsNoOp){
+          throw new Exception("should never handled by this update function");
+        } else if (msg.IsExternal){
+          return new UpdateResult(model, Commands.Empty);
+        } else {
+          throw new MatchFailureException("C:\\src\\Schedule_Analysis\\delays\\Da\\DatasetManagement.fs", 2237, 10);
+        }
+      }
+}

@@ -1,0 +1,649 @@
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Control;
+using System;
+using System.Collections.Generic;
+using Tuple = System.Tuple;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
+using System.Diagnostics;
+using ClosedXML.Excel;
+using System.Diagnostics.CodeAnalysis;
+using Da.Shared;
+
+namespace Da
+{
+    public static partial class DelayCalculation
+    {
+        internal partial struct SnapshotFacet : IEquatable<SnapshotFacet>, System.Collections.IStructuralEquatable, IComparable<SnapshotFacet>, IComparable, System.Collections.IStructuralComparable
+        {
+            [DebuggerNonUserCode]
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal static SnapshotFacet WbsNodeExistence
+            {
+                [CompilationMapping(SourceConstructFlags.UnionCase, 11)]
+                [DebuggerNonUserCode]
+                get { return new SnapshotFacet(11); }
+            }
+
+
+            [DebuggerNonUserCode]
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal bool IsWbsNodeExistence
+            {
+                [DebuggerNonUserCode]
+                get { return _tag == 11; }
+            }
+
+            [DebuggerNonUserCode]
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal static SnapshotFacet WbsNodeName
+            {
+                [CompilationMapping(SourceConstructFlags.UnionCase, 12)]
+                [DebuggerNonUserCode]
+                get { return new SnapshotFacet(12); }
+            }
+
+            [DebuggerNonUserCode]
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal bool IsWbsNodeName
+            {
+                [DebuggerNonUserCode]
+                get { return _tag == 12; }
+            }
+
+            [DebuggerNonUserCode]
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal static SnapshotFacet RelExistence
+            {
+                [CompilationMapping(SourceConstructFlags.UnionCase, 13)]
+                [DebuggerNonUserCode]
+                get { return new SnapshotFacet(13); }
+            }
+
+            [DebuggerNonUserCode]
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal bool IsRelExistence
+            {
+                [DebuggerNonUserCode]
+                get { return _tag == 13; }
+            }
+            [DebuggerNonUserCode]
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal static SnapshotFacet RelLag
+            {
+                [CompilationMapping(SourceConstructFlags.UnionCase, 14)]
+                [DebuggerNonUserCode]
+                get { return new SnapshotFacet(14); }
+            }
+
+            [DebuggerNonUserCode]
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal bool IsRelLag
+            {
+                [DebuggerNonUserCode]
+                get { return _tag == 14; }
+            }
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(SnapshotFacet))]
+            [DebuggerNonUserCode]
+            internal SnapshotFacet(int _tag)
+            {
+                this._tag = _tag;
+            }
+
+            [DebuggerNonUserCode]
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal int Tag
+            {
+                [DebuggerNonUserCode]
+                get { return _tag; }
+            }
+
+            [SpecialName]
+            [DebuggerNonUserCode]
+            internal object __DebugDisplay()
+            {
+                return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<SnapshotFacet, string>>(new PrintfFormat<FSharpFunc<SnapshotFacet, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
+            }
+
+            public override string ToString()
+            {
+                return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<SnapshotFacet, string>>(new PrintfFormat<FSharpFunc<SnapshotFacet, string>, Unit, string, string, SnapshotFacet>("%+A")).Invoke(this);
+            }
+
+            public int CompareTo(SnapshotFacet obj)
+            {
+                return _tag - obj._tag;
+            }
+
+            public int CompareTo(object obj)
+            {
+                return CompareTo((SnapshotFacet)obj);
+            }
+
+            public int CompareTo(object obj, System.Collections.IComparer comp)
+            {
+                return _tag - ((SnapshotFacet)obj)._tag;
+            }
+
+            public int GetHashCode(System.Collections.IEqualityComparer comp)
+            {
+                return _tag;
+            }
+
+            public override int GetHashCode()
+            {
+                return GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+            }
+
+            internal bool Equals(SnapshotFacet obj, System.Collections.IEqualityComparer comp)
+            {
+                return _tag == obj._tag;
+            }
+
+            public bool Equals(object obj, System.Collections.IEqualityComparer comp)
+            {
+                if (obj is SnapshotFacet)
+                {
+                    SnapshotFacet obj2 = (SnapshotFacet)obj;
+                    return Equals(obj2, comp);
+                }
+
+                return false;
+            }
+
+            public bool Equals(SnapshotFacet obj)
+            {
+                return _tag == obj._tag;
+            }
+
+            public override bool Equals(object obj)
+            {
+                if (obj is SnapshotFacet)
+                {
+                    return Equals((SnapshotFacet)obj);
+                }
+
+                return false;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bir : FSharpFunc<WbsNodeNameChangedEvent, Unit>
+        {
+            public List<SyntheticEvent> defaultBatchEvents;
+
+            [DebuggerNonUserCode]
+            internal bir(List<SyntheticEvent> defaultBatchEvents)
+            {
+                this.defaultBatchEvents = defaultBatchEvents;
+            }
+
+            public override Unit Invoke(WbsNodeNameChangedEvent evt)
+            {
+                defaultBatchEvents.Add(SyntheticEvent.NewWbsNodeNameChanged(evt));
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bis : FSharpFunc<WbsNodeNameChangedEvent, bool>
+        {
+            public Types.UnifiedSchedule<Drarotro.Scheduling.Calendars.ProcessedCalendar> unifiedSchedule;
+            public bool isInMergeMode;
+
+            [DebuggerNonUserCode]
+            internal bis(Types.UnifiedSchedule<Drarotro.Scheduling.Calendars.ProcessedCalendar> unifiedSchedule, bool isInMergeMode)
+            {
+                this.unifiedSchedule = unifiedSchedule;
+                this.isInMergeMode = isInMergeMode;
+            }
+
+            public override bool Invoke(WbsNodeNameChangedEvent evt)
+            {
+                return !isInMergeMode || unifiedSchedule.wbsStructure.unifiedWbsNodes.rawArrayUnsafe[evt.oldWbsGroupIndex].revCount > 1;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bit : FSharpFunc<WbsNodeNameChangedEvent, bool>
+        {
+            public Types.UnifiedSchedule<Drarotro.Scheduling.Calendars.ProcessedCalendar> unifiedSchedule;
+
+            [DebuggerNonUserCode]
+            internal bit(Types.UnifiedSchedule<Drarotro.Scheduling.Calendars.ProcessedCalendar> unifiedSchedule)
+            {
+                this.unifiedSchedule = unifiedSchedule;
+            }
+
+            public override bool Invoke(WbsNodeNameChangedEvent evt)
+            {
+                return evt.oldWbsGroupIndex != unifiedSchedule.wbsStructure.startEndWbsNodeIndices.projectNodeIndex;
+            }
+        }
+
+        [Serializable]
+        internal sealed class biu : FSharpFunc<int, Unit>
+        {
+            public List<ValueTuple<int, bool>> actExistenceChanges;
+
+            [DebuggerNonUserCode]
+            internal biu(List<ValueTuple<int, bool>> actExistenceChanges)
+            {
+                this.actExistenceChanges = actExistenceChanges;
+            }
+
+            public override Unit Invoke(int actId)
+            {
+                actExistenceChanges.Add(new ValueTuple<int, bool>(actId, true));
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class biv : FSharpFunc<int, Unit>
+        {
+            public List<ValueTuple<int, bool>> actExistenceChanges;
+
+            [DebuggerNonUserCode]
+            internal biv(List<ValueTuple<int, bool>> actExistenceChanges)
+            {
+                this.actExistenceChanges = actExistenceChanges;
+            }
+
+            public override Unit Invoke(int actId)
+            {
+                actExistenceChanges.Add(new ValueTuple<int, bool>(actId, false));
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class biw : FSharpFunc<int, Unit>
+        {
+            public List<ValueTuple<int, bool>> relExistenceChanges;
+
+            [DebuggerNonUserCode]
+            internal biw(List<ValueTuple<int, bool>> relExistenceChanges)
+            {
+                this.relExistenceChanges = relExistenceChanges;
+            }
+
+            public override Unit Invoke(int relId)
+            {
+                relExistenceChanges.Add(new ValueTuple<int, bool>(relId, true));
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bix : FSharpFunc<int, Unit>
+        {
+            public List<ValueTuple<int, bool>> relExistenceChanges;
+
+            [DebuggerNonUserCode]
+            internal bix(List<ValueTuple<int, bool>> relExistenceChanges)
+            {
+                this.relExistenceChanges = relExistenceChanges;
+            }
+
+            public override Unit Invoke(int relId)
+            {
+                relExistenceChanges.Add(new ValueTuple<int, bool>(relId, false));
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class biy : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<bool>>
+        {
+            [DebuggerNonUserCode]
+            internal biy()
+            {
+            }
+
+            public override UtilFs.Collections.TypedIndexArray<bool> Invoke(Types.ScheduleSnapshot snapshot)
+            {
+                return snapshot.actExistences;
+            }
+
+            internal static readonly biy ezt = new DelayCalculation.biy();
+        }
+
+        [Serializable]
+        internal sealed class biz : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
+        {
+            [DebuggerNonUserCode]
+            internal biz()
+            {
+            }
+
+            public override UtilFs.Collections.TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
+            {
+                return snapshot.relProperties;
+            }
+
+            internal static readonly biz ezu = new DelayCalculation.biz();
+        }
+
+        [Serializable]
+        internal sealed class bja : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<Types.UnifiedCalendarVersion>>
+        {
+            [DebuggerNonUserCode]
+            internal bja()
+            {
+            }
+
+            public override UtilFs.Collections.TypedIndexArray<Types.UnifiedCalendarVersion> Invoke(Types.ScheduleSnapshot snapshot)
+            {
+                return snapshot.actCalIds;
+            }
+
+            internal static readonly bja ezv = new DelayCalculation.bja();
+        }
+
+        [Serializable]
+        internal sealed class bjb : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<bool>>
+        {
+            [DebuggerNonUserCode]
+            internal bjb()
+            {
+            }
+
+            public override UtilFs.Collections.TypedIndexArray<bool> Invoke(Types.ScheduleSnapshot snapshot)
+            {
+                return snapshot.wbsNodeExistences;
+            }
+
+            internal static readonly bjb ezw = new DelayCalculation.bjb();
+        }
+
+        [Serializable]
+        internal sealed class bjc : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
+        {
+            [DebuggerNonUserCode]
+            internal bjc()
+            {
+            }
+
+            public override UtilFs.Collections.TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
+            {
+                return snapshot.wbsNodeNames;
+            }
+
+            internal static readonly bjc ezx = new DelayCalculation.bjc();
+        }
+
+        [Serializable]
+        internal sealed class bjd : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<Drarotro.ActivityType>>
+        {
+            [DebuggerNonUserCode]
+            internal bjd()
+            {
+            }
+
+            public override UtilFs.Collections.TypedIndexArray<Drarotro.ActivityType> Invoke(Types.ScheduleSnapshot snapshot)
+            {
+                return snapshot.actTypes;
+            }
+
+            internal static readonly bjd ezy = new DelayCalculation.bjd();
+        }
+
+        [Serializable]
+        internal sealed class bje : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<Drarotro.ActivityConstraint>>
+        {
+            [DebuggerNonUserCode]
+            internal bje()
+            {
+            }
+
+            public override UtilFs.Collections.TypedIndexArray<Drarotro.ActivityConstraint> Invoke(Types.ScheduleSnapshot snapshot)
+            {
+                return snapshot.actConstraints;
+            }
+
+            internal static readonly bje ezz = new DelayCalculation.bje();
+        }
+
+        [Serializable]
+        internal sealed class bjf : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
+        {
+            [DebuggerNonUserCode]
+            internal bjf()
+            {
+            }
+
+            public override UtilFs.Collections.TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
+            {
+                return snapshot.actStartDates;
+            }
+
+            internal static readonly bjf faa = new DelayCalculation.bjf();
+        }
+
+        [Serializable]
+        internal sealed class bjg : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
+        {
+            [DebuggerNonUserCode]
+            internal bjg()
+            {
+            }
+
+            public override UtilFs.Collections.TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
+            {
+                return snapshot.actFinishDates;
+            }
+
+            internal static readonly bjg fab = new DelayCalculation.bjg();
+        }
+
+        [Serializable]
+        internal sealed class bjh : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
+        {
+            [DebuggerNonUserCode]
+            internal bjh()
+            {
+            }
+
+            public override UtilFs.Collections.TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
+            {
+                return snapshot.wbsDates;
+            }
+
+            internal static readonly bjh fac = new DelayCalculation.bjh();
+        }
+
+        [Serializable]
+        internal sealed class bji : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
+        {
+            [DebuggerNonUserCode]
+            internal bji()
+            {
+            }
+
+            public override UtilFs.Collections.TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
+            {
+                return snapshot.wbsCategoryOIDs;
+            }
+
+            internal static readonly bji fad = new DelayCalculation.bji();
+        }
+
+        [Serializable]
+        internal sealed class bjj : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
+        {
+            [DebuggerNonUserCode]
+            internal bjj()
+            {
+            }
+
+            public override UtilFs.Collections.TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
+            {
+                return snapshot.wbsCategoryNameMarks;
+            }
+
+            internal static readonly bjj fae = new DelayCalculation.bjj();
+        }
+
+        [Serializable]
+        internal sealed class bjk : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<bool>>
+        {
+            [DebuggerNonUserCode]
+            internal bjk()
+            {
+            }
+
+            public override UtilFs.Collections.TypedIndexArray<bool> Invoke(Types.ScheduleSnapshot snapshot)
+            {
+                return snapshot.actualDatas;
+            }
+
+            internal static readonly bjk faf = new DelayCalculation.bjk();
+        }
+
+        [Serializable]
+        internal sealed class bjl : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
+        {
+            [DebuggerNonUserCode]
+            internal bjl()
+            {
+            }
+
+            public override UtilFs.Collections.TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
+            {
+                return snapshot.siblingAlignment;
+            }
+
+            internal static readonly bjl fag = new DelayCalculation.bjl();
+        }
+
+        [Serializable]
+        internal sealed class bjm : FSharpFunc<ActualStartImproperlyChangedEvent, int>
+        {
+            [DebuggerNonUserCode]
+            internal bjm()
+            {
+            }
+
+            public override int Invoke(ActualStartImproperlyChangedEvent evt)
+            {
+                return evt.actId;
+            }
+
+            internal static readonly bjm fah = new DelayCalculation.bjm();
+        }
+
+        [Serializable]
+        internal sealed class bjn : FSharpFunc<ActualFinishImproperlyChangedEvent, int>
+        {
+            [DebuggerNonUserCode]
+            internal bjn()
+            {
+            }
+
+            public override int Invoke(ActualFinishImproperlyChangedEvent evt)
+            {
+                return evt.actId;
+            }
+
+            internal static readonly bjn fai = new DelayCalculation.bjn();
+        }
+
+        [Serializable]
+        internal sealed class bjo : FSharpFunc<Customization.CustomizedDiff, Customization.CustomizedDiff>
+        {
+            public StructureAnalyzedDataset dataset;
+
+            [DebuggerNonUserCode]
+            internal bjo(StructureAnalyzedDataset dataset)
+            {
+                this.dataset = dataset;
+            }
+
+            public override Customization.CustomizedDiff Invoke(Customization.CustomizedDiff diff)
+            {
+                List<int> actsWithChange = new List<int>();
+                Types.ScheduleSnapshot snapshot = dataset.scheduleSet.snapshots.rawArrayUnsafe[diff.OriginalSchedule.scheduleGen];
+                int lastIndex = snapshot.actFinishDates.rawArrayUnsafe.Length - 1;
+                for (int index = 0; index <= lastIndex; index++)
+                {
+                    if (snapshot.actFinishDates.rawArrayUnsafe[index] < int.MaxValue
+                        && snapshot.wbsDates.rawArrayUnsafe[index] == int.MaxValue)
+                    {
+                        actsWithChange.Add(index);
+                    }
+                }
+                return new Customization.CustomizedDiff(
+                    diff.WbsNodeHotspot,
+                    diff.OriginalSchedule,
+                    diff.CurSchedule,
+                    diff.structure,
+                    diff.actualStartEvents,
+                    diff.actualFinishEvents,
+                    diff.actualDataBreaksAtStart,
+                    diff.actualDataBreaksAtFinish,
+                    diff.actualStartBreaks,
+                    diff.actualFinishBreaks,
+                    actsWithChange.ToArray(),
+                    diff.usedActCalIds,
+                    diff.existenceChanges,
+                    diff.relChanges);
+            }
+        }
+
+        [Serializable]
+        internal sealed class bjp : FSharpFunc<int, int>
+        {
+            public ScheduleStructure.StructureCloneSet structure;
+
+            [DebuggerNonUserCode]
+            internal bjp(ScheduleStructure.StructureCloneSet structure)
+            {
+                this.structure = structure;
+            }
+
+            public override int Invoke(int id)
+            {
+                return structure.wbsGroups.rawArrayUnsafe[id];
+            }
+        }
+
+        [Serializable]
+        internal sealed class bjq : FSharpFunc<int, int>
+        {
+            public ScheduleStructure.StructureCloneSet structure;
+
+            [DebuggerNonUserCode]
+            internal bjq(ScheduleStructure.StructureCloneSet structure)
+            {
+                this.structure = structure;
+            }
+
+            public override int Invoke(int id)
+            {
+                return structure.wbsGroups.rawArrayUnsafe[id];
+            }
+        }
+
+        [Serializable]
+        [CompilationMapping(SourceConstructFlags.RecordType)]
+        public sealed partial class WbsOutputs : IEquatable<WbsOutputs>, System.Collections.IStructuralEquatable
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal UtilFs.Collections.TypedIndexArray<int> ChildrenStartInWorkdays;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal UtilFs.Collections.TypedIndexArray<int> ChildrenFinishInWorkdays;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal UtilFs.Collections.TypedIndexArray<int> ChildrenStartInWorkdaysCurrent;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal UtilFs.Collections.TypedIndexArray<int> ChildrenFinishInWorkdaysCurrent;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal UtilFs.Collections.TypedIndexArray<List<CriticalInterval>> CriticalIntervalLists;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal List<CriticalInterval> ProjectCriticalIntervals;
+        }
+    }
+}

@@ -1,0 +1,315 @@
+using System;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using Controls;
+using Da.Shared;
+using Da.Report.Core;
+using Drarotro.Scheduling;
+
+namespace Da;
+
+public static partial class Program {
+    static readonly AnnotationPage emptyAnnotationPageValue =
+        new AnnotationPage(Array.Empty<Annotation>(), new AnnotationPageDiff(Array.Empty<int>(), Array.Empty<int>()));
+
+    public static AnnotationPage emptyAnnotationPage
+        => emptyAnnotationPageValue;
+
+    internal static Msg selectActivityFromScreenOnGantt(
+        Model m,
+        Annotations.DatasetModel<Gantt.GanttViewState> d,
+        ActivateActivityCommandOptions options,
+        FSharpValueOption<int> matchValue,
+        Unit unitVar
+        ) {
+        int activityID = matchValue.Item;
+
+        switch (m.mEnv.Tag) {
+            case MEnv.Tags.Scripting:
+                return Msg.NewSetActivityToFind(
+                    FSharpValueOption<ElementHandle>.NewValueSome(
+                        d.dataset.schedule.GetActivityElementHandle(FSharpValueOption<int>.NewValueSome(activityID))
+                        ),
+                    true
+                    );
+            case MEnv.Tags.Command:
+                return Msg.NewGoToGanttActivity(FSharpValueOption<int>.NewValueSome(activityID), options.focusBehavior);
+        }
+
+        var matchValue2 = m.mDataset;
+
+        if (matchValue2 is not { IsSome: true }) {
+            return Msg.NoOp;
+        }
+
+        var xopt = matchValue2.Item;
+        var section = xopt.mReport.sections.rawArrayUnsafe[xopt.mReport.currentSectionIndex];
+
+        if (section is not LoadedReportSection.Period periodSection) {
+            return Msg.NoOp;
+        }
+
+        var periodIndex = periodSection.Item;
+
+        var periodRoot = xopt.mReportPeriods.timeline.periodRoots.rawArrayUnsafe[periodIndex];
+        var r = xopt.mReportPeriods.snapshots.diffedSnapshotsByPeriod.rawArrayUnsafe[periodIndex];
+        var projectedInstant = r.drarotro.finishInstant;
+
+        return Msg.NewCompoundMsg(
+            FSharpList<Msg>.Cons(
+                Msg.NewSelectScreen(Screen.Gantt),
+                FSharpList<Msg>.Cons(
+                    Msg.NewSelectTimelineNode(
+                        FSharpValueOption<ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+                            new ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
+                                FSharpValueOption<int>.NewValueSome(projectedInstant),
+                                false,
+                                periodRoot.id,
+                                SuperListBoxSelectionOffsetMode.Center
+                                )
+                            )
+                        ),
+                    FSharpList<Msg>.Cons(
+                        Msg.NewGoToGanttActivity(FSharpValueOption<int>.NewValueSome(activityID), options.focusBehavior),
+                        FSharpList<Msg>.Empty
+                        )
+                    )
+                )
+            );
+    }
+
+    internal static Msg selectProjectFinishOnGantt(
+        ForwardPassMode mode,
+        FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>> matchValue,
+        Unit unitVar
+        ) {
+        var xopt = matchValue.Item;
+        var section = xopt.mReport.sections.rawArrayUnsafe[xopt.mReport.currentSectionIndex];
+
+        if (section is not LoadedReportSection.Period periodSection) {
+            return Msg.NoOp;
+        }
+
+        var periodIndex = periodSection.Item;
+
+        var nodes = xopt.mReportPeriods.timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodIndex].topLevelNodes;
+
+        var matchIndex = Array.FindIndex(nodes, x =>
+            x.type.Tag == TimelineNodeType.Tags.ProjectFinish
+            && mode.Tag == ForwardPassMode.Tags.DaStatic);
+
+        if (matchIndex < 0) {
+            return Msg.NoOp;
+        }
+
+        var r1 = nodes[matchIndex];
+
+        var r2 = xopt.mReportPeriods.snapshots.diffedSnapshotsByPeriod.rawArrayUnsafe[periodIndex];
+
+        var r3 =
+            mode.Tag == ForwardPassMode.Tags.DaStatic
+            ? r2.daStatic.finishInstant
+            : r2.drarotro.finishInstant;
+
+        return Msg.NewCompoundMsg(
+            FSharpList<Msg>.Cons(
+                Msg.NewSelectScreen(Screen.Gantt),
+                FSharpList<Msg>.Cons(
+                    Msg.NewSelectTimelineNode(
+                        FSharpValueOption<ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+                            new ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
+                                FSharpValueOption<int>.NewValueSome(r3),
+                                true,
+                                r1.id,
+                                SuperListBoxSelectionOffsetMode.Center
+                                )
+                            )
+                        ),
+                    FSharpList<Msg>.Empty
+                    )
+                )
+            );
+    }
+
+    internal static Msg selectPeriodStartOnGantt(object param, Model m, Unit unitVar) {
+        var sectionIndex = (int)param;
+        var matchValue = m.mDataset;
+
+        if (matchValue is not { IsSome: true }) {
+            return Msg.NoOp;
+        }
+
+        var xopt = matchValue.Item;
+        var section = xopt.mReport.sections.rawArrayUnsafe[sectionIndex];
+
+        if (section is not LoadedReportSection.Period periodSection) {
+            return Msg.NoOp;
+        }
+
+        var periodIndex = periodSection.Item;
+
+        var nodes = xopt.mReportPeriods.timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodIndex].timelineEventNodes;
+
+        if (nodes.Length == 0) {
+            return Msg.NoOp;
+        }
+
+        var matchValue2 = nodes[0];
+        var matchValue3 = matchValue2.type;
+
+        if (matchValue3 is TimelineNodeType.ScheduleRevisedEvent scheduleRevisedEvent) {
+            var props = scheduleRevisedEvent.Item;
+
+            return Msg.NewCompoundMsg(
+                FSharpList<Msg>.Cons(
+                    Msg.NewSelectScreen(Screen.Gantt),
+                    FSharpList<Msg>.Cons(
+                        Msg.NewSelectTimelineNode(
+                            FSharpValueOption<ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+                                new ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
+                                    FSharpValueOption<int>.NewValueSome(props.revision.dataDateInstant),
+                                    true,
+                                    matchValue2.id,
+                                    SuperListBoxSelectionOffsetMode.Top
+                                    )
+                                )
+                            ),
+                        FSharpList<Msg>.Empty
+                        )
+                    )
+                );
+        }
+        else {
+            throw new Exception("impossible");
+        }
+    }
+
+    internal static Msg setCurrentInstant(object param, Annotations.DatasetModel<Gantt.GanttViewState> d, Unit unitVar) {
+        var setCurrentInstantParameter = (SetCurrentInstantParameter)param;
+        TimelineNode node;
+        int limitedInstant;
+
+        var matchValue = d.view.currentInstant;
+
+        if (setCurrentInstantParameter.restrictedToCurrentInterval && matchValue.IsSome) {
+            var oldNode = matchValue.Item.Node;
+
+            var newInstant =
+                Math.Min(
+                    Math.Max(
+                        setCurrentInstantParameter.instant,
+                        TimelineModule.getStartInstant(oldNode)),
+                    TimelineModule.getFinishInstant(oldNode));
+
+            (node, limitedInstant) = (oldNode, newInstant);
+        } else {
+            (node, limitedInstant) = (getNodeFromCurrentInstant<Gantt.GanttViewState>(d, setCurrentInstantParameter.instant), setCurrentInstantParameter.instant);
+        }
+
+        var currentInstant = d.view.currentInstant;
+
+        if (currentInstant.IsSome) {
+            var xopt = currentInstant.Item;
+
+            if (xopt.nodeID == node.id && xopt.instant == limitedInstant) {
+                return Msg.NoOp;
+            }
+        }
+
+        return Msg.NewSelectTimelineNode(
+            FSharpValueOption<ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+                new ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
+                    FSharpValueOption<int>.NewValueSome(limitedInstant),
+                    false,
+                    node.id,
+                    SuperListBoxSelectionOffsetMode.KeepOffset
+                    )
+                )
+            );
+    }
+
+    internal static Msg moveCurrentInstant(
+        object param,
+        Model m,
+        Annotations.DatasetModel<Gantt.GanttViewState> d,
+        Unit unitVar
+        ) {
+        var moveCurrentInstantParameter = (MoveCurrentInstantParameter)param;
+        TimelineNode node;
+        int limitedInstant;
+
+        var t = (moveCurrentInstantParameter.goBackward, moveCurrentInstantParameter.unit);
+        DateTime x;
+
+        if (t.Item1) {
+            switch (t.Item2) {
+                case MoveCurrentInstantUnit.Day:
+                    x = d.view.mostRecentInstantAsDateTime.AddDays(-1.0);
+                    break;
+                case MoveCurrentInstantUnit.Hour:
+                    x = d.view.mostRecentInstantAsDateTime.AddHours(-1.0);
+                    break;
+                case MoveCurrentInstantUnit.Minute:
+                    x = d.view.mostRecentInstantAsDateTime.AddMinutes(-1.0);
+                    break;
+                default:
+                    throw new Exception("impossible");
+            }
+        }
+        else {
+            switch (t.Item2) {
+                case MoveCurrentInstantUnit.Day:
+                    x = d.view.mostRecentInstantAsDateTime.AddDays(1.0);
+                    break;
+                case MoveCurrentInstantUnit.Hour:
+                    x = d.view.mostRecentInstantAsDateTime.AddHours(1.0);
+                    break;
+                case MoveCurrentInstantUnit.Minute:
+                    x = d.view.mostRecentInstantAsDateTime.AddMinutes(1.0);
+                    break;
+                default:
+                    throw new Exception("impossible");
+            }
+        }
+
+        var dateTime = x;
+        var instant = Calendars.dateTimeToMinForPotentialNegative(d.schedulingOptions.instantCalendar, dateTime);
+
+        var andClampedBounds = m.mGanttRunnerOutput.SessionParams.Value.currentInstantBounds;
+        var start = andClampedBounds.Start;
+        var andClampedInstant = Math.Min((int)andClampedBounds.Finish, instant);
+        var num = Math.Max((int)start, andClampedInstant);
+
+        var matchValue2 = d.view.currentInstant;
+
+        if (moveCurrentInstantParameter.restrictedToCurrentInterval && matchValue2.IsSome) {
+            var oldNode = matchValue2.Item.Node;
+            var newInstant = Math.Min(Math.Max(num, TimelineModule.getStartInstant(oldNode)), TimelineModule.getFinishInstant(oldNode));
+            (node, limitedInstant) = (oldNode, newInstant);
+        }
+        else {
+            (node, limitedInstant) = (getNodeFromCurrentInstant<Gantt.GanttViewState>(d, num), num);
+        }
+
+        var matchValue3 = d.view.currentInstant;
+
+        if (matchValue3.IsSome) {
+            var xopt = matchValue3.Item;
+
+            if (xopt.nodeID == node.id && xopt.instant == limitedInstant) {
+                return Msg.NoOp;
+            }
+        }
+
+        return Msg.NewSelectTimelineNode(
+            FSharpValueOption<ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+                new ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
+                    FSharpValueOption<int>.NewValueSome(limitedInstant),
+                    false,
+                    node.id,
+                    SuperListBoxSelectionOffsetMode.KeepOffset
+                    )
+                )
+            );
+    }
+}

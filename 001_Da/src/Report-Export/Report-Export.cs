@@ -1,0 +1,296 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
+using System.Windows.Threading;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Core.CompilerServices;
+using Microsoft.FSharp.Collections;
+using OfficeOpenXml;
+using OfficeOpenXml.Drawing;
+using OfficeOpenXml.Style;
+using Color = System.Drawing.Color;
+using Unit = Microsoft.FSharp.Core.Unit;
+namespace Da.Report.Export;
+
+using static Core;
+using DelayCalculation;
+using Revisions;
+using Drarotro.Scheduling.Engine;
+
+public static partial class Main
+{
+  internal static void dzx(PartitionedDataset partitioned, CancellationToken token, ExcelWorksheet ws)
+  {
+    var row = new FSharpRef<int>(3);
+    var col = new FSharpRef<int>(2);
+    var labelBackground = Color.FromArgb(224, 224, 224);
+    string target;
+    if (partitioned.eyg.eyc.fuf is BackwardPassTarget.Activity starting)
+    {
+      target = "Activity \"" + partitioned.eyk.exd.gfy.gft.rawArrayUnsafe[starting.Item] + "\"";
+    }
+    else
+    {
+      target = "Project Finish";
+    }
+    
+    dzw(ws, labelBackground, row, col, "Analysis Target", target);
+    if (partitioned.eyg.eyc.fug > 0)
+    {
+      var threshold = PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, double>("%0.1f%P() hrs", new object[]
+      {
+        ((double)partitioned.eyg.eyc.fug / 60.0)
+      }, null));
+      dzw(ws, labelBackground, row, col, "Near-Critical Threshold", threshold);
+    }
+    
+    var remainingDurations = partitioned.eyg.eyc.fuh.IsAllChanges ? "All RD changes" : partitioned.eyg.eyc.fuh.IsDecreasesOnly ? "RD decreases only" : "RD decreases only, but capped to working time";
+    dzw(ws, labelBackground, row, col, "Half Step: Remaining Durations", remainingDurations);
+    string actualDates;
+    if (!partitioned.eyg.eyc.fui)
+    {
+      actualDates = "\"Regular\" actual date changes only";
+    }
+    else
+    {
+      actualDates = "All actual date changes";
+    }
+    
+    dzw(ws, labelBackground, row, col, "Half Step: Actual Dates", actualDates);
+    string deletedActivities;
+    if (partitioned.eyg.eyc.fuj)
+    {
+      deletedActivities = "Create synthetic actuals";
+    }
+    else
+    {
+      deletedActivities = "Do not create synthetic actuals";
+    }
+    
+    dzw(ws, labelBackground, row, col, "Half Step: Deleted Activities", deletedActivities);
+    var settingColumn = ws.Column(col.contents++);
+    settingColumn.Style.Indent = 1;
+    settingColumn.AutoFit();
+    var settingWidth = settingColumn.Width + 5.0;
+    settingColumn.Width = Math.Min(Math.Max(settingWidth, Math.Round(100.0 / 7.0, 2)), Math.Round(700.0 / 7.0, 2));
+    var selectionColumn = ws.Column(col.contents++);
+    selectionColumn.Style.Indent = 1;
+    selectionColumn.AutoFit();
+    var selectionWidth = selectionColumn.Width + 5.0;
+    selectionColumn.Width = Math.Min(Math.Max(selectionWidth, Math.Round(100.0 / 7.0, 2)), Math.Round(700.0 / 7.0, 2));
+    col.contents = 2;
+    ws.SetValue(2, col.contents++, "Setting");
+    ws.SetValue(2, col.contents++, "Selection");
+    var header = ws.Cells[2, 2, 2, col.contents - 1];
+    header.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
+    header.Style.VerticalAlignment = ExcelVerticalAlignment.Center;
+    header.Style.Fill.PatternType = ExcelFillStyle.Solid;
+    header.Style.Fill.BackgroundColor.SetColor(Color.FromArgb(224, 224, 224));
+    header.Style.Border.Left.Style = ExcelBorderStyle.Medium;
+    header.Style.Border.Left.Color.SetColor(Color.White);
+    header.Style.Border.Top.Style = ExcelBorderStyle.Medium;
+    header.Style.Border.Top.Color.SetColor(Color.White);
+    header.Style.Border.Right.Style = ExcelBorderStyle.Medium;
+    header.Style.Border.Right.Color.SetColor(Color.White);
+    header.Style.Border.Bottom.Style = ExcelBorderStyle.Medium;
+    header.Style.Border.Bottom.Color.SetColor(Color.White);
+    ws.Row(2).Height = 22.0;
+    ws.View.ShowGridLines = false;
+  }
+
+  internal static FSharpFunc<ExcelRange, Unit> ead(bool setHorizontalAlignment, Color background)
+  {
+    return new Main.avw(setHorizontalAlignment, background);
+  }
+
+  internal static void eae<a>(PeriodData period, TextMeasurer textMeasurer, List<ValueTuple<bool, ExcelShape>> sidebarLinks, ExcelWorksheet ws, string text, a linkLabel, bool isCurrentSheet)
+  {
+    var excelShape = ws.Drawings.AddShape(PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, int>("sidebarLink%P()", new object[]
+    {
+      sidebarLinks.Count
+    }, null)), eShapeStyle.Rect);
+    excelShape.EditAs = eEditAs.Absolute;
+    excelShape.Border.Fill.Style = eFillStyle.NoFill;
+    excelShape.Fill.Style = eFillStyle.SolidFill;
+    excelShape.Fill.Color = Color.White;
+    excelShape.Fill.Transparancy = 100;
+    excelShape.Font.Fill.Color = Color.FromArgb(0, 0, 0);
+    var excelParagraph = excelShape.RichText.Add(text, false);
+    excelShape.Hyperlink = new ExcelHyperLink(PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, Tuple<int, a>>("'P%P() - %P()'!A1", new object[]
+    {
+      period.esp,
+      linkLabel
+    }, null)), "");
+    if (!isCurrentSheet) excelParagraph.UnderLine = eUnderLineType.Single;
+    excelShape.SetSize(TextRenderer.MeasureText(text, textMeasurer.font).Width + 30, 16);
+    sidebarLinks.Add(new ValueTuple<bool, ExcelShape>(isCurrentSheet, excelShape));
+  }
+
+  internal static FSharpFunc<WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<PeriodData, FSharpFunc<PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>> eag(Dispatcher dispatcher, PartitionedDataset partitioned, ScheduleInputsOutputsCache inputsOutputsCache, ReportData reportData, bool enableMacros, ExportMode mode, double barScalar, CancellationToken token)
+  {
+    return new Main.awa(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token);
+  }
+
+  internal static FSharpFunc<WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<PeriodData, FSharpFunc<PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>> eah(Dispatcher dispatcher, PartitionedDataset partitioned, ScheduleInputsOutputsCache inputsOutputsCache, ReportData reportData, bool enableMacros, ExportMode mode, double barScalar, CancellationToken token)
+  {
+    return new Main.awc(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token);
+  }
+
+  internal static ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<azg<string, int, int, string, int>>> eaj(int maxNumPaths, PeriodData period, Unit unitVar)
+  {
+    var shownBefore = maxNumPaths / 2;
+    var hiddenCount = period.etm.Length - maxNumPaths;
+    var lastBefore = period.etm[shownBefore - 1];
+    var firstAfter = period.etm[shownBefore + hiddenCount];
+    var afterShared = new HashSet<int>();
+    Main.eai(SeqModule.Map<DrivingPathActInfo, int>(Main.awe.ebq, firstAfter.ese), SeqModule.Map<DrivingPathActInfo, int>(Main.awf.ebr, lastBefore.ese), afterShared);
+    var beforeShared = new HashSet<int>();
+    Main.eai(SeqModule.Map<DrivingPathActInfo, int>(Main.awg.ebs, lastBefore.ese), SeqModule.Map<DrivingPathActInfo, int>(Main.awh.ebt, firstAfter.ese), beforeShared);
+    var before = new DrivingPathInfo(lastBefore.erw, lastBefore.erx, lastBefore.ery, lastBefore.erz, lastBefore.esa, lastBefore.esb, lastBefore.esc, lastBefore.esd,
+      Array.ConvertAll(lastBefore.ese, act => new DrivingPathActInfo(act.ert, act.eru, beforeShared.Contains(act.ert))),
+      lastBefore.esf, lastBefore.esg);
+    var after = new DrivingPathInfo(firstAfter.erw, firstAfter.erx, firstAfter.ery, firstAfter.erz, firstAfter.esa, firstAfter.esb, firstAfter.esc, firstAfter.esd,
+      Array.ConvertAll(firstAfter.ese, act => new DrivingPathActInfo(act.ert, afterShared.Contains(act.ert), act.erv)),
+      firstAfter.esf, firstAfter.esg);
+    var collector = default(ArrayCollector<DrivingPathInfo>);
+    collector.AddMany(SeqModule.Take<DrivingPathInfo>(shownBefore, period.etm));
+    var paths = collector.AddManyAndClose(SeqModule.Skip<DrivingPathInfo>(shownBefore + hiddenCount, period.etm));
+    paths[shownBefore - 1] = before;
+    paths[shownBefore] = after;
+    var firstHidden = period.etm[shownBefore];
+    var lastHidden = period.etm[shownBefore + hiddenCount - 1];
+    var hiddenPathSpan = new azg<string, int, int, string, int>(lastHidden.erw, lastHidden.esc, hiddenCount, firstHidden.erw, firstHidden.esb);
+    return new ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<azg<string, int, int, string, int>>>(paths, FSharpValueOption<int>.NewValueSome(shownBefore), FSharpValueOption<azg<string, int, int, string, int>>.NewValueSome(hiddenPathSpan));
+  }
+
+  internal static ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<azg<string, int, int, string, int>>> eal(PeriodData period, Unit unitVar)
+  {
+    var first = period.etm[0];
+    var secondToLast = period.etm[period.etm.Length - 2];
+    var secondToLastShared = new HashSet<int>();
+    Main.eak(SeqModule.Map<DrivingPathActInfo, int>(Main.awi.ebu, secondToLast.ese), SeqModule.Map<DrivingPathActInfo, int>(Main.awj.ebv, first.ese), secondToLastShared);
+    var firstShared = new HashSet<int>();
+    Main.eak(SeqModule.Map<DrivingPathActInfo, int>(Main.awk.ebw, first.ese), SeqModule.Map<DrivingPathActInfo, int>(Main.awl.ebx, secondToLast.ese), firstShared);
+    var firstPath = new DrivingPathInfo(first.erw, first.erx, first.ery, first.erz, first.esa, first.esb, first.esc, first.esd,
+      Array.ConvertAll(first.ese, act => new DrivingPathActInfo(act.ert, act.eru, firstShared.Contains(act.ert))),
+      first.esf, first.esg);
+    var secondToLastPath = new DrivingPathInfo(secondToLast.erw, secondToLast.erx, secondToLast.ery, secondToLast.erz, secondToLast.esa, secondToLast.esb, secondToLast.esc, secondToLast.esd,
+      Array.ConvertAll(secondToLast.ese, act => new DrivingPathActInfo(act.ert, secondToLastShared.Contains(act.ert), act.erv)),
+      secondToLast.esf, secondToLast.esg);
+    var paths = new DrivingPathInfo[]
+    {
+      firstPath,
+      secondToLastPath,
+      period.etm[period.etm.Length - 1]
+    };
+    return new ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<azg<string, int, int, string, int>>>(paths, FSharpValueOption<int>.ValueNone, FSharpValueOption<azg<string, int, int, string, int>>.ValueNone);
+  }
+
+  internal static int eam(DrivingPathInfo[] drivingPaths, Dictionary<int, int>[] pathActIndexLookups, List<int>[] actYCoordinateLookups, int pathIdx, int minYCoord, int actId)
+  {
+    var acts = drivingPaths[pathIdx].ese;
+    var actIndexLookup = pathActIndexLookups[pathIdx];
+    var yCoords = actYCoordinateLookups[pathIdx];
+    var actIndex = actIndexLookup[actId];
+    var nextYCoord = yCoords.Count == 0 ? 0 : yCoords[yCoords.Count - 1] + 1;
+    if (pathIdx == pathActIndexLookups.Length - 1)
+    {
+      if (actIndex < yCoords.Count)
+      {
+        return minYCoord;
+      }
+      
+      for (var i = yCoords.Count; i < actIndex; i++)
+      {
+        yCoords.Add(nextYCoord);
+        nextYCoord++;
+      }
+      
+      yCoords.Add(Math.Max(nextYCoord, minYCoord));
+      return yCoords[actIndex];
+    }
+    
+    var nextPathIdx = pathIdx + 1;
+    var nextActIndexLookup = pathActIndexLookups[nextPathIdx];
+    for (var i = yCoords.Count; i < actIndex; i++)
+    {
+      var precedingActId = acts[i].ert;
+      if (nextActIndexLookup.ContainsKey(precedingActId))
+      {
+        var yCoord = Main.eam(drivingPaths, pathActIndexLookups, actYCoordinateLookups, nextPathIdx, nextYCoord, precedingActId);
+        yCoords.Add(yCoord);
+        nextYCoord = yCoord + 1;
+      }
+      else
+      {
+        yCoords.Add(nextYCoord);
+        nextYCoord++;
+      }
+    }
+    
+    var actYCoord = Math.Max(nextYCoord, minYCoord);
+    if (nextActIndexLookup.ContainsKey(actId))
+    {
+      yCoords.Add(Main.eam(drivingPaths, pathActIndexLookups, actYCoordinateLookups, nextPathIdx, actYCoord, actId));
+    }
+    else
+    {
+      yCoords.Add(actYCoord);
+    }
+    
+    return yCoords[actIndex];
+  }
+
+  internal static ValueTuple<double, double> ean(double startXIS, double finishXIS, double startMarginXRS, double finishMarginXRS)
+  {
+    ValueTuple<double, double> range;
+    if (startXIS == finishXIS)
+    {
+      if (startXIS >= 1.0)
+      {
+        range = new ValueTuple<double, double>(startXIS - 1.0, finishXIS + 1.0);
+      }
+      else
+      {
+        range = new ValueTuple<double, double>(0.0, 2.0);
+      }
+    }
+    else if (startXIS > finishXIS)
+    {
+      range = new ValueTuple<double, double>(0.0, 2.0);
+    }
+    else
+    {
+      range = new ValueTuple<double, double>(startXIS, finishXIS);
+    }
+    
+    var start = range.Item1;
+    var finish = range.Item2;
+    var scaledFinish = Math.Max(1.0, finish);
+    var span = start - scaledFinish;
+    var usableWidth = 300 - finishMarginXRS;
+    var offset = (usableWidth * start - startMarginXRS * scaledFinish) / span;
+    return new ValueTuple<double, double>((usableWidth - offset) / scaledFinish, offset);
+  }
+
+  internal static void eap(ExcelWorksheet ws, TextMeasurer textMeasurer, List<ValueTuple<bool, ExcelShape>> sidebarLinks, string text, int firstCol, int lastCol)
+  {
+    var excelShape = ws.Drawings.AddShape(PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, int>("lpLink%P()", new object[]
+    {
+      sidebarLinks.Count
+    }, null)), eShapeStyle.Rect);
+    excelShape.EditAs = eEditAs.Absolute;
+    excelShape.Border.Fill.Style = eFillStyle.NoFill;
+    excelShape.Fill.Style = eFillStyle.SolidFill;
+    excelShape.Fill.Color = Color.White;
+    excelShape.Fill.Transparancy = 100;
+    excelShape.Font.UnderLine = eUnderLineType.Single;
+    excelShape.Font.Fill.Color = Color.FromArgb(0, 0, 0);
+    excelShape.Text = text;
+    excelShape.Hyperlink = new ExcelHyperLink(Core.colNumberToLabel(firstCol) + "1:" + Core.colNumberToLabel(lastCol) + "1", "");
+    excelShape.SetSize(TextRenderer.MeasureText(text, textMeasurer.font).Width + 15, 16);
+    sidebarLinks.Add(new ValueTuple<bool, ExcelShape>(false, excelShape));
+  }
+}

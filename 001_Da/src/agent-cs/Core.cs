@@ -1,0 +1,512 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Diagnostics;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using Da.Shared;
+
+using System.Threading.Channels;
+using System.Buffers;
+using UtilFs.Collections;
+using Np = Newtonsoft.Json;
+
+namespace Da.Report
+{
+    public static partial class Core
+    {
+        #region Nested Functions & Types
+
+        internal sealed partial class bfc : FSharpFunc<Unit, Unit>
+        {
+            [DebuggerNonUserCode]
+            internal bfc(DelayCalculation.PartitionedDataset partitioned, FSharpValueOption<int> targetActivityId, Types.ScheduleSnapshot snapshot, FSharpFunc<int, Unit> g)
+            {
+                this.partitioned = partitioned;
+                this.targetActivityId = targetActivityId;
+                this.snapshot = snapshot;
+                this.g = g;
+            }
+
+            public override Microsoft.FSharp.Core.Unit Invoke(Unit unitVar)
+            {
+                var targetLocalId = this.targetActivityId.Value;
+
+                var visited = new HashSet<int>();
+                var stack = new Stack<int>();
+                var ets = this.snapshot.ggw;
+                if (ets.rawArrayUnsafe[targetLocalId])
+                    stack.Push(targetLocalId);
+
+                ets = this.snapshot.ghm;
+                var scheduleRelArray = this.partitioned.eyk.exd.gfy.gfr;
+                var rels = this.partitioned.eyk.exd.gfy.gfo.rawArrayUnsafe.AsSpan();
+
+                while (stack.Count > 0)
+                {
+                    var x = stack.Pop();
+                    g.Invoke(x);
+
+                    var xr = scheduleRelArray.rawArrayUnsafe[x];
+
+                    var xrs = rels.Slice(xr.gff, xr.gfg);
+
+                    for (var i = 0; i < xrs.Length; ++i)
+                    {
+                        ref var rel = ref xrs[i];
+                        var succ = rel;
+                        var n = succ.gfh;
+                        var isScheduled = ets.rawArrayUnsafe[n];
+
+                        if (isScheduled && visited.Add(succ.gfi))
+                            stack.Push(succ.gfi);
+                    }
+                }
+
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bfd : OptimizedClosures.FSharpFunc<int, Customization.CustomizedDiff, TextFragment[]>
+        {
+            public DateTime baseDate;
+
+            [DebuggerNonUserCode]
+            internal bfd(DateTime baseDate)
+            {
+                this.baseDate = baseDate;
+            }
+
+            public override TextFragment[] Invoke(int i, Customization.CustomizedDiff t)
+            {
+                return Core.epp(baseDate, checked(i * 1), t);
+            }
+        }
+
+        [Serializable]
+        internal sealed class bfe : FSharpFunc<int, DateTime>
+        {
+            public DateTime baseDate;
+
+            [DebuggerNonUserCode]
+            internal bfe(DateTime baseDate)
+            {
+                this.baseDate = baseDate;
+            }
+
+            public override DateTime Invoke(int min)
+            {
+                return baseDate.AddMinutes(checked((double)min));
+            }
+        }
+
+        [Serializable]
+        internal sealed class bff : FSharpFunc<int, DateTime>
+        {
+            public DateTime baseDate;
+
+            [DebuggerNonUserCode]
+            internal bff(DateTime baseDate)
+            {
+                this.baseDate = baseDate;
+            }
+
+            public override DateTime Invoke(int min)
+            {
+                return baseDate.AddMinutes(checked((double)min));
+            }
+        }
+
+        [Serializable]
+        internal sealed class bfg : FSharpFunc<Types.ScheduleSnapshot, FSharpValueOption<XerDateValidationError>>
+        {
+            public DelayCalculation.ScheduleInputsOutputsCache scheduleCache;
+            public DelayCalculation.PartitionedDataset partitioned;
+            public System.DateTime baseDate;
+            public FSharpValueOption<int> targetActivityId;
+
+            [DebuggerNonUserCode]
+            internal bfg(DelayCalculation.ScheduleInputsOutputsCache scheduleCache, DelayCalculation.PartitionedDataset partitioned, System.DateTime baseDate, Microsoft.FSharp.Core.FSharpValueOption<int> targetActivityId)
+            {
+                this.scheduleCache = scheduleCache;
+                this.partitioned = partitioned;
+                this.baseDate = baseDate;
+                this.targetActivityId = targetActivityId;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bfh : OptimizedClosures.FSharpFunc<int, Simulation.DiffSimulation, PeriodValidationErrors>
+        {
+            public DelayCalculation.PartitionedDataset partitioned;
+            public System.DateTime baseDate;
+            public UtilFs.Collections.TypedIndexArray<FSharpValueOption<XerDateValidationError>> scheduleDateValidationErrors;
+
+            [DebuggerNonUserCode]
+            internal bfh(DelayCalculation.PartitionedDataset partitioned, System.DateTime baseDate, UtilFs.Collections.TypedIndexArray<Microsoft.FSharp.Core.FSharpValueOption<Core.XerDateValidationError>> scheduleDateValidationErrors)
+            {
+                this.partitioned = partitioned;
+                this.baseDate = baseDate;
+                this.scheduleDateValidationErrors = scheduleDateValidationErrors;
+            }
+
+            public override PeriodValidationErrors Invoke(int idx, Simulation.DiffSimulation sim)
+            {
+                var tuple = (scheduleDateValidationErrors.rawArrayUnsafe[sim.fuk.fwm.ggo], scheduleDateValidationErrors.rawArrayUnsafe[sim.fuk.fwn.ggo]);
+
+                var leftSnapEndError = tuple.Item1;
+                var rightSnapEndError = tuple.Item2;
+
+                FSharpValueOption<DateAligmentValidationError> currentValidation;
+                
+                if (idx == partitioned.eyg.eyd.rawArrayUnsafe.Length - 1
+                    || sim.fvh == partitioned.eyg.eyd.rawArrayUnsafe[idx + 1].fvf)
+                {
+                    currentValidation = FSharpValueOption<DateAligmentValidationError>.ValueNone;
+                }
+                else
+                {
+                    var first = baseDate.AddMinutes(sim.fvh);
+                    var second = baseDate.AddMinutes(partitioned.eyg.eyd.rawArrayUnsafe[idx + 1].fvf);
+                    currentValidation = FSharpValueOption<DateAligmentValidationError>.NewValueSome(new DateAligmentValidationError(first, second));
+                }
+
+                var periodStats = partitioned.eyl.periodRoots.rawArrayUnsafe[sim.fuk.fwl].bzd switch
+                {
+                    TimelineNodeType.TimelinePeriod tp => tp.item.bwh,
+                    _ => throw new Exception("impossible")
+                };
+
+                var impactDatesErr = sim.fva - sim.fvf != periodStats.bvt - periodStats.bvv
+                    ? FSharpValueOption<ImpactValidationError>.NewValueSome(
+                        new ImpactValidationError(
+                            baseDate.AddMinutes(sim.fvf),
+                            baseDate.AddMinutes(sim.fva),
+                            periodStats.bvt - periodStats.bvv))
+                    : FSharpValueOption<ImpactValidationError>.ValueNone;
+
+                var varianceDatesErr = sim.fvh - sim.fva != periodStats.bvu - periodStats.bvw
+                    ? FSharpValueOption<ImpactValidationError>.NewValueSome(
+                        new ImpactValidationError(
+                            baseDate.AddMinutes(sim.fva),
+                            baseDate.AddMinutes(sim.fvh),
+                            periodStats.bvu - periodStats.bvw))
+                    : FSharpValueOption<ImpactValidationError>.ValueNone;
+
+                var intervalErr = sim.fvh - sim.fvf != periodStats.bvx
+                    ? FSharpValueOption<ImpactValidationError>.NewValueSome(
+                        new ImpactValidationError(
+                            baseDate.AddMinutes(sim.fvf),
+                            baseDate.AddMinutes(sim.fvh),
+                            periodStats.bvx))
+                    : FSharpValueOption<ImpactValidationError>.ValueNone;
+
+
+                var startDateValidationErr = leftSnapEndError;
+                var dateValidationErr = rightSnapEndError;
+                var projAlignmentErr = currentValidation;
+                var evts = sim.fun.rawArrayUnsafe;
+                var numIntervalDaysDeviatedOrPostponed = 0;
+                var max = checked(evts.Length - 1);
+                for (var i = 0; i <= max; ++i)
+                {
+                    var ii = checked(numIntervalDaysDeviatedOrPostponed + (evts[i].ftc switch
+                    {
+                        Simulation.SimulationEventDetail.StartJumps startJumps => startJumps.item.Any(x => !x.isPartialDriver)
+                            ? 0
+                            : Math.Abs(evts[i].ftb),
+
+                        Simulation.SimulationEventDetail.FinishJumps finishJumps => finishJumps.item.Any(x => !x.isPartialDriver)
+                            ? 0
+                            : Math.Abs(evts[i].ftb),
+
+                        Simulation.SimulationEventDetail.Recovery recovery => recovery
+                            .item.fsf.Any(x => x.hasImpact) || recovery
+                            .item.fsg.Any(x => x.hasImpact)
+                                ? 0
+                                : Math.Abs(evts[i].ftb),
+
+                        Simulation.SimulationEventDetail.Interval actIntervals => evts[i].ftb
+                            switch
+                        {
+                            > 0 => actIntervals.item.Any(x =>
+                                x.criticality.Equals(Simulation.Criticality.Critical)
+                                &&
+                                (x.status == Simulation.IntervalStatus.Stalling ||
+                                x.status == Simulation.IntervalStatus.Postponing))
+                                    ? 0
+                                    : Math.Abs(evts[i].ftb),
+
+                            < 0 => Math.Abs(evts[i].ftb),
+
+                            _ => 0
+                        },
+
+                        Simulation.SimulationEventDetail.IrregularActuals irregularActuals =>
+                            irregularActuals.item.fsq.Any(x => x.fsk) ||
+                            irregularActuals.item.fsr.Any(x => x.fso)
+                                ? 0
+                                : Math.Abs(evts[i].ftb),
+
+                        Simulation.SimulationEventDetail.DurationAdjustments adjustments =>
+                            adjustments.item.Any(x => x.fsx)
+                                ? 0
+                                : Math.Abs(evts[i].ftb),
+
+                        _ => 0
+                    }));
+
+                    numIntervalDaysDeviatedOrPostponed = ii;
+
+                }
+
+                return new PeriodValidationErrors(
+                    impactDatesErr,
+                    varianceDatesErr,
+                    intervalErr,
+                    startDateValidationErr,
+                    dateValidationErr,
+                    projAlignmentErr,
+                    numIntervalDaysDeviatedOrPostponed);
+            }
+        }
+
+        [Serializable]
+        internal sealed class bfi : FSharpFunc<int, int>
+        {
+            public int baseTargetFinish;
+
+            [DebuggerNonUserCode]
+            internal bfi(int baseTargetFinish)
+            {
+                this.baseTargetFinish = baseTargetFinish;
+            }
+
+            public override int Invoke(int dt)
+            {
+                return dt - this.baseTargetFinish;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bfj : FSharpFunc<int, int>
+        {
+            public int baseTargetFinish;
+
+            [DebuggerNonUserCode]
+            internal bfj(int baseTargetFinish)
+            {
+                this.baseTargetFinish = baseTargetFinish;
+            }
+
+            public override int Invoke(int dt)
+            {
+                return dt - this.baseTargetFinish;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bfk : OptimizedClosures.FSharpFunc<int, Simulation.DiffSimulation, ProjectFinishIntervalValues>
+        {
+            public DelayCalculation.PartitionedDataset partitioned;
+            public System.DateTime baseDate;
+            public FSharpValueOption<string> targetActivityIdString;
+            public FSharpValueOption<int> targetActivityId;
+            public UtilFs.Collections.TypedIndexArray<TextFragment[]> periodFragments;
+            public UtilFs.Collections.TypedIndexArray<Core.PeriodValidationErrors> periodValidationErrors;
+            public int baseTargetFinish;
+
+            [DebuggerNonUserCode]
+            internal bfk(DelayCalculation.PartitionedDataset partitioned, DateTime baseDate, Microsoft.FSharp.Core.FSharpValueOption<string> targetActivityIdString, Microsoft.FSharp.Core.FSharpValueOption<int> targetActivityId, UtilFs.Collections.TypedIndexArray<Da.Shared.TextFragment[]> periodFragments, UtilFs.Collections.TypedIndexArray<Core.PeriodValidationErrors> periodValidationErrors, int baseTargetFinish)
+            {
+                this.partitioned = partitioned;
+                this.baseDate = baseDate;
+                this.targetActivityIdString = targetActivityIdString;
+                this.targetActivityId = targetActivityId;
+                this.periodFragments = periodFragments;
+                this.periodValidationErrors = periodValidationErrors;
+                this.baseTargetFinish = baseTargetFinish;
+            }
+
+            public override ProjectFinishIntervalValues Invoke(int idx, Simulation.DiffSimulation sim)
+            {
+                var periodStats = this.partitioned.eyl.periodRoots.rawArrayUnsafe[sim.fuk.fwl].bzd switch
+                {
+                    TimelineNodeType.TimelinePeriod tp => tp.item.bwh,
+                    _ => throw new Exception("impossible")
+                };
+
+                var tfl = sim.fvf;
+                var tfr = sim.fvh;
+
+                var errorCount = this.periodValidationErrors.rawArrayUnsafe[idx].eqn;
+
+                FSharpValueOption<int> leftTargetFinish;
+                if (this.targetActivityId.IsNone)
+                    leftTargetFinish = sim.fuk.fwm.ggs;
+                else
+                {
+                    var tflt = sim.fuk.fwm.ghy.rawArrayUnsafe[this.targetActivityId.Item];
+
+                    leftTargetFinish = tflt == int.MinValue
+                    ? FSharpValueOption<int>.ValueNone
+                    : FSharpValueOption<int>.NewValueSome(tflt);
+                }
+
+                FSharpValueOption<int> rightTargetFinish;
+                if (this.targetActivityId.IsNone)
+                    rightTargetFinish = sim.fuk.fwn.ggs;
+                else
+                {
+                    var tfrt = sim.fuk.fwn.ghy.rawArrayUnsafe[this.targetActivityId.Item];
+
+                    rightTargetFinish = tfrt == int.MinValue
+                    ? FSharpValueOption<int>.ValueNone
+                    : FSharpValueOption<int>.NewValueSome(tfrt);
+                }
+
+                var flag1 = idx == 0 || this.partitioned.eyg.eyd.rawArrayUnsafe[idx - 1].fvh == sim.fvf;
+
+                var flag3 = leftTargetFinish.IsNone || leftTargetFinish.Equals(FSharpValueOption<int>.NewValueSome(tfl));
+
+                var flag5 = rightTargetFinish.IsNone || rightTargetFinish.Equals(FSharpValueOption<int>.NewValueSome(tfr));
+
+                var flag6 = tfr - tfl == periodStats.bvx;
+
+                var relayActivity = flag1 && flag3 && flag5 && flag6 && errorCount == 0
+                    ? null
+                    : Core.epq(this.partitioned, this.baseDate, this.targetActivityIdString, idx, sim, periodStats, tfl, tfr, errorCount, leftTargetFinish, rightTargetFinish, flag1, flag3, flag5, flag6, null);
+
+                var frags = this.periodFragments.rawArrayUnsafe[sim.fuk.fwl];
+                var periodIdx = idx + 1;
+                var leftFinishVal = sim.fuk.fwm.ggr;
+                var rightFinishVal = sim.fuk.fwn.ggr;
+                var finishLabel = Microsoft.FSharp.Core.ValueOption.ToNullable(Microsoft.FSharp.Core.ValueOption.Map(
+                    new bfi(this.baseTargetFinish), leftTargetFinish));
+                var ss = Microsoft.FSharp.Core.ValueOption.ToNullable(Microsoft.FSharp.Core.ValueOption.Map(
+                    new bfj(this.baseTargetFinish), rightTargetFinish));
+                var delta = new CurDeltaBreakdown(periodStats.bvt, periodStats.bvu);
+                var variance = new CurDeltaBreakdown(periodStats.bvv, periodStats.bvw);
+                var bw = periodStats.bvx;
+
+                bool hasError;
+                if (!flag6)
+                    hasError = true;
+                else
+                    hasError = errorCount > 0;
+
+                return new ProjectFinishIntervalValues(
+                    frags,
+                    periodIdx,
+                    leftFinishVal,
+                    rightFinishVal,
+                    tfl - this.baseTargetFinish,
+                    tfr - this.baseTargetFinish,
+                    finishLabel,
+                    ss,
+                    delta,
+                    variance,
+                    bw,
+                    relayActivity,
+                    hasError);
+            }
+        }
+
+        [Serializable]
+        internal sealed class bfl : FSharpFunc<Types.ScheduleSnapshot, long>
+        {
+            public DelayCalculation.PartitionedDataset partitioned;
+            public FSharpValueOption<int> targetActivityId;
+
+            [DebuggerNonUserCode]
+            internal bfl(DelayCalculation.PartitionedDataset partitioned, Microsoft.FSharp.Core.FSharpValueOption<int> targetActivityId)
+            {
+                this.partitioned = partitioned;
+                this.targetActivityId = targetActivityId;
+            }
+
+            public override long Invoke(Types.ScheduleSnapshot snap)
+            {
+                var sum = new FSharpRef<long>(0L);
+
+                var ets = snap.ggw;
+                var ed = snap.ghc;
+
+                if (targetActivityId.IsNone)
+                {
+                    var max = this.partitioned.eyk.exd.gfy.gfl;
+
+                    for (var i = 0; i < max; ++i)
+                    {
+                        var ii = checked(i * 1);
+                        if (ets.rawArrayUnsafe[ii])
+                        {
+                            long ed1 = ed.rawArrayUnsafe[ii];
+                            sum.contents = sum.contents + ed1;
+                        }
+                    }
+                }
+                else
+                    Core.epr(partitioned, targetActivityId, snap, ets, ed, sum, null);
+
+                return sum.contents;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bfm : OptimizedClosures.FSharpFunc<int, Simulation.DiffSimulation, ProjectRemDurIntervalValues>
+        {
+            public DelayCalculation.ScheduleInputsOutputsCache scheduleCache;
+            public DelayCalculation.PartitionedDataset partitioned;
+            public FSharpValueOption<int> targetActivityId;
+            public UtilFs.Collections.TypedIndexArray<Da.Shared.TextFragment[]> periodFragments;
+            public UtilFs.Collections.TypedIndexArray<long> snapshotTotalRemDurations;
+
+            [DebuggerNonUserCode]
+            internal bfm(DelayCalculation.ScheduleInputsOutputsCache scheduleCache, DelayCalculation.PartitionedDataset partitioned, Microsoft.FSharp.Core.FSharpValueOption<int> targetActivityId, UtilFs.Collections.TypedIndexArray<Da.Shared.TextFragment[]> periodFragments, UtilFs.Collections.TypedIndexArray<long> snapshotTotalRemDurations)
+            {
+                this.scheduleCache = scheduleCache;
+                this.partitioned = partitioned;
+                this.targetActivityId = targetActivityId;
+                this.periodFragments = periodFragments;
+                this.snapshotTotalRemDurations = snapshotTotalRemDurations;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bfn : FSharpFunc<FSharpValueOption<XerDateValidationError>, bool>
+        {
+            [DebuggerNonUserCode]
+            internal bfn()
+            {
+            }
+
+            public override bool Invoke(Microsoft.FSharp.Core.FSharpValueOption<Core.XerDateValidationError> error)
+            {
+                return error.Tag == 1;
+            }
+
+            internal static readonly Core.bfn etx = new Core.bfn();
+        }
+
+        [Serializable]
+        internal sealed class bfo : FSharpFunc<PeriodValidationErrors, bool>
+        {
+            [DebuggerNonUserCode]
+            internal bfo()
+            {
+            }
+            public override bool Invoke(Core.PeriodValidationErrors error)
+            {
+                return error.HasPeriodError;
+            }
+
+            internal static readonly Core.bfo ety = new Core.bfo();
+        }
+
+        #endregion
+    }
+}

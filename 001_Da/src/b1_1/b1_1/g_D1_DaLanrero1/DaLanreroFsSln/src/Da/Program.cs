@@ -1,0 +1,315 @@
+using System;
+using System.Collections.Generic;
+using Elmish;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+
+namespace Da;
+
+public static partial class Program
+{
+  internal sealed partial class jr : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  {
+    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset)
+    {
+      FSharpValueOption<int> numberOfExportFilesToOverwrite = Gantt.getNumberOfExportFilesToOverwrite(dataset.dxt, dataset.dxu.dwv, dataset.dxy.ddw);
+      bool flag;
+      if (numberOfExportFilesToOverwrite.IsNone)
+      {
+        dataset.dxy.ddw.SetResult(global::Types.Cancellable<FSharpValueOption<Gantt.ExportError>>.NewComplete(FSharpValueOption<Gantt.ExportError>.NewValueSome(Gantt.ExportError.DirectoryOverwriteScanFailed)));
+        flag = false;
+      }
+      else if (numberOfExportFilesToOverwrite.Value > 0)
+      {
+        flag = System.Windows.MessageBox.Show(PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, int>("That directory contains %P() file(s) that will be overwritten by this export. Proceed?", new object[1]
+        {
+          (object) numberOfExportFilesToOverwrite.Value
+        }, null)), "Warning", System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.Exclamation) == System.Windows.MessageBoxResult.OK;
+      }
+      else
+        flag = true;
+      if (!flag)
+        return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
+      dataset.dxy.ddw.StartExport();
+      IProgress<int> progress = (IProgress<int>) new Progress<int>(new Action<int>(new global::Da.Program.jl(dataset).Invoke));
+      var result1 = System.Threading.Tasks.Task.Run(new Func<global::Types.Cancellable<FSharpValueOption<Gantt.ExportError>>>(new global::Da.Program.jn(appCtx, model, dataset, progress).Invoke));
+      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(model, Cmd.OfAsync.either<Unit, global::Types.Cancellable<FSharpValueOption<Gantt.ExportError>>, global::Da.Program.Msg>(new global::Da.Program.jo(result1), (Unit) null, (FSharpFunc<global::Types.Cancellable<FSharpValueOption<Gantt.ExportError>>, global::Da.Program.Msg>) global::Da.Program.jp.cfz, (FSharpFunc<Exception, global::Da.Program.Msg>) global::Da.Program.jq.cga));
+    }
+  }
+
+  [global::System.Serializable]
+  internal sealed class js : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  {
+    public global::Da.Program.Model model;
+    public global::Types.Cancellable<FSharpValueOption<Gantt.ExportError>> result;
+
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal js(global::Da.Program.Model model, global::Types.Cancellable<FSharpValueOption<Gantt.ExportError>> result)
+    {
+      this.model = model;
+      this.result = result;
+    }
+
+    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset)
+    {
+      dataset.dxy.ddw.StopExport(this.result);
+      global::Types.Cancellable<FSharpValueOption<Gantt.ExportError>> result = this.result;
+      if (result is global::Types.Cancellable<FSharpValueOption<Gantt.ExportError>>.Complete complete)
+      {
+        FSharpValueOption<Gantt.ExportError> item = complete.item;
+        if (item.IsNone && dataset.dxy.ddw.AutoOpen)
+        {
+          try
+          {
+            System.Diagnostics.ProcessStartInfo processStartInfo = new System.Diagnostics.ProcessStartInfo("explorer.exe", "\"" + dataset.dxy.ddw.ExportDirectory + "\"");
+            processStartInfo.UseShellExecute = true;
+            global::System.Diagnostics.Process process = global::System.Diagnostics.Process.Start(processStartInfo);
+            if (process != null)
+              process.Dispose();
+          }
+          catch (global::System.Exception)
+          {
+          }
+        }
+      }
+      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(this.model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
+    }
+  }
+
+  [global::System.Serializable]
+  internal sealed class jt : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  {
+    public global::Da.Program.Model model;
+
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal jt(global::Da.Program.Model model)
+    {
+      this.model = model;
+    }
+
+    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset)
+    {
+      dataset.dxy.ddw.ClearResult();
+      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.cdc, this.model.cdd, this.model.cde, global::Da.Program.ModalDisplay.NoModal, this.model.cdg, this.model.cdh, this.model.cdi, this.model.cdj, this.model.cdk, this.model.cdl, this.model.cdm, this.model.cdn, this.model.cdo, this.model.cdp, this.model.cdq, this.model.cdr, this.model.cds, this.model.cdt, this.model.cdu, this.model.cdv, this.model.cdw), FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
+    }
+  }
+
+  [global::System.Serializable]
+  internal sealed class ju : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  {
+    public global::Da.Program.Model model;
+    public global::Da.Shared.LabelsMode mode;
+
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal ju(global::Da.Program.Model model, global::Da.Shared.LabelsMode mode)
+    {
+      this.model = model;
+      this.mode = mode;
+    }
+  }
+
+  [global::System.Serializable]
+  internal sealed class jv : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  {
+    public global::Da.Program.Model model;
+    public bool isExpanded;
+
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal jv(global::Da.Program.Model model, bool isExpanded)
+    {
+      this.model = model;
+      this.isExpanded = isExpanded;
+    }
+
+    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset)
+    {
+      global::Annotations.NetworkViewState networkViewState1 = dataset.dxx;
+      global::Annotations.NetworkViewState networkViewState2 = new global::Annotations.NetworkViewState(this.isExpanded, networkViewState1.dvy, networkViewState1.dvz, networkViewState1.dwa, networkViewState1.dwb, networkViewState1.dwc, networkViewState1.dwd);
+      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.cdc, this.model.cdd, this.model.cde, this.model.cdf, FSharpValueOption<global::Annotations.DatasetModel<global::Gantt.GanttViewState>>.NewValueSome(new global::Annotations.DatasetModel<global::Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, networkViewState2, dataset.dxy, dataset.dxz, dataset.dya)), this.model.cdh, this.model.cdi, this.model.cdj, this.model.cdk, this.model.cdl, this.model.cdm, this.model.cdn, this.model.cdo, this.model.cdp, this.model.cdq, this.model.cdr, this.model.cds, this.model.cdt, this.model.cdu, this.model.cdv, this.model.cdw), FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
+    }
+  }
+
+  [global::System.Serializable]
+  internal sealed class jw : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  {
+    public global::Da.Program.Model model;
+    public global::Da.Shared.ColorsMode mode;
+
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal jw(global::Da.Program.Model model, global::Da.Shared.ColorsMode mode)
+    {
+      this.model = model;
+      this.mode = mode;
+    }
+  }
+
+  [global::System.Serializable]
+  internal sealed class jx : FSharpFunc<TimelineNodePtr, abz<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>>
+  {
+    internal static readonly global::Da.Program.jx cgb = new global::Da.Program.jx();
+
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal jx()
+    {
+    }
+
+    public override abz<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode> Invoke(TimelineNodePtr nodePtr)
+    {
+      return new abz<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.NewValueSome(nodePtr.bzo), false, nodePtr.bzn, Controls.SuperListBoxSelectionOffsetMode.UseStoredOffset);
+    }
+  }
+
+  [global::System.Serializable]
+  internal sealed class jy : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  {
+    public global::Da.Program.Model model;
+    public global::Da.Shared.TimelinePartitionScheme scheme;
+
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal jy(global::Da.Program.Model model, global::Da.Shared.TimelinePartitionScheme scheme)
+    {
+      this.model = model;
+      this.scheme = scheme;
+    }
+
+    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset)
+    {
+      DelayCalculation.PartitionedDataset partitionedDataset1 = DelayCalculation.partitionDataset(System.Threading.CancellationToken.None, this.model.cdo, this.scheme, dataset.dxt.eyg);
+      TimelineNode timelineNode = partitionedDataset1.eyl.periodRoots.rawArrayUnsafe[0];
+      TimelineEventPtr eventPtr = TimelineModule.convertToEventPtr(new TimelineNodePtr(partitionedDataset1.eyl, timelineNode.bzc, TimelineModule.getStartInstant(timelineNode)));
+      global::Annotations.TimelineState timelineState1 = dataset.dxu;
+      global::Annotations.TimelineState timelineState2 = new global::Annotations.TimelineState(FSharpValueOption<TimelineNodePtr>.ValueNone, eventPtr, timelineState1.dww, timelineState1.dwx, timelineState1.dwy, timelineState1.dwz);
+      global::Annotations.NetworkViewState networkViewState1 = dataset.dxx;
+      bool isExpanded = networkViewState1.dvx;
+      global::Da.Shared.ColorsMode colorsMode = networkViewState1.dvy;
+      global::Da.Shared.LabelsMode labelsMode = networkViewState1.dvz;
+      global::Annotations.AnnotationState oldAnnotationState = dataset.dxx.dwa;
+      global::Annotations.AnnotationState annotationState = new global::Annotations.AnnotationState(oldAnnotationState.dvs, Guid.NewGuid(), oldAnnotationState.dvu, oldAnnotationState.dvv, oldAnnotationState.dvw);
+      global::Annotations.NetworkViewState networkViewState2 = new global::Annotations.NetworkViewState(isExpanded, colorsMode, labelsMode, annotationState, networkViewState1.dwb, networkViewState1.dwc, networkViewState1.dwd);
+      global::Annotations.DatasetModel<global::Gantt.GanttViewState> datasetModel = new global::Annotations.DatasetModel<global::Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, partitionedDataset1, timelineState2, dataset.dxv, dataset.dxw, networkViewState2, dataset.dxy, dataset.dxz, dataset.dya);
+      dataset.dxx.dwa.dvw.Clear();
+      bnu<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase, bool>>, HashSet<int>, HashSet<ValueTuple<int, SyntheticEventKind>>, HashSet<int>> choice = TimelineModule.getCollapsedNodes(dataset.dxt.eyl);
+      this.model.cdo.StoreCurrentSelectionOffset();
+      this.model.cdo.Clear();
+      TimelineModule.addToListBox(this.model.cdo, TimelineModule.IsCollapsedChoice.NewNodesInSetsAreCollapsed(choice), timelineState1.dwy, partitionedDataset1.eyl);
+      FSharpValueOption<TimelineNodePtr> correspondingNodeInNewTimeline = global::Da.Program.getCorrespondingNodeInNewTimeline<global::Gantt.GanttViewState>(dataset, partitionedDataset1);
+      FSharpValueOption<abz<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> valueOption = ValueOption.Map<TimelineNodePtr, abz<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>>(global::Da.Program.jx.cgb, correspondingNodeInNewTimeline);
+      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.cdc, this.model.cdd, this.model.cde, this.model.cdf, FSharpValueOption<global::Annotations.DatasetModel<global::Gantt.GanttViewState>>.NewValueSome(datasetModel), this.model.cdh, this.model.cdi, this.model.cdj, this.model.cdk, this.model.cdl, this.model.cdm, this.model.cdn, this.model.cdo, this.model.cdp, this.model.cdq, this.model.cdr, this.model.cds, this.model.cdt, this.model.cdu, this.model.cdv, this.model.cdw), Cmd.OfFunc.result<global::Da.Program.Msg>(global::Da.Program.Msg.NewSelectTimelineNode(valueOption)));
+    }
+  }
+
+  [global::System.Serializable]
+  internal sealed class jz : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  {
+    public global::Types.ApplicationContext appCtx;
+    public global::Da.Program.Model model;
+    public bool show;
+
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal jz(global::Types.ApplicationContext appCtx, global::Da.Program.Model model, bool show)
+    {
+      this.appCtx = appCtx;
+      this.model = model;
+      this.show = show;
+    }
+
+    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset)
+    {
+      global::Annotations.DatasetModel<global::Gantt.GanttViewState> datasetModel;
+      switch (this.model.cdq.Tag)
+      {
+        case 2:
+          global::Annotations.AnnotationState annotationState1 = dataset.dxx.dwa;
+          global::Annotations.AnnotationState annotationState2 = new global::Annotations.AnnotationState(this.show, annotationState1.dvt, annotationState1.dvu, annotationState1.dvv, annotationState1.dvw);
+          global::Annotations.NetworkViewState networkViewState = dataset.dxx;
+          global::Annotations.NetworkViewState networkViewState1 = new global::Annotations.NetworkViewState(networkViewState.dvx, networkViewState.dvy, networkViewState.dvz, annotationState2, networkViewState.dwb, networkViewState.dwc, networkViewState.dwd);
+          datasetModel = new global::Annotations.DatasetModel<global::Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, networkViewState1, dataset.dxy, dataset.dxz, dataset.dya);
+          break;
+        case 3:
+          datasetModel = new global::Annotations.DatasetModel<global::Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, Gantt.setShowAnnotations(this.appCtx.gdo, dataset.dxp, this.show, dataset.dxy), dataset.dxz, dataset.dya);
+          break;
+        default:
+          datasetModel = dataset;
+          break;
+      }
+      global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset2 = datasetModel;
+      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.cdc, this.model.cdd, this.model.cde, this.model.cdf, FSharpValueOption<global::Annotations.DatasetModel<global::Gantt.GanttViewState>>.NewValueSome(dataset2), this.model.cdh, this.model.cdi, this.model.cdj, this.model.cdk, this.model.cdl, this.model.cdm, this.model.cdn, this.model.cdo, this.model.cdp, this.model.cdq, this.model.cdr, this.model.cds, this.model.cdt, this.model.cdu, this.model.cdv, this.model.cdw), FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
+    }
+  }
+
+  [global::System.Serializable]
+  internal sealed class ka : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  {
+    public global::Da.Program.Model model;
+    public bool isExpanded;
+    public int id;
+
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal ka(global::Da.Program.Model model, bool isExpanded, int id)
+    {
+      this.model = model;
+      this.isExpanded = isExpanded;
+      this.id = id;
+    }
+
+    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset)
+    {
+      WbsTrees.WbsNodeView wbsNodeView = WbsTrees.setIsExpanded(this.id, this.isExpanded, dataset.dxz.dws);
+      global::Annotations.ScheduleElementViews scheduleElementViews1 = dataset.dxz;
+      global::Annotations.ScheduleElementViews scheduleElementViews2 = new global::Annotations.ScheduleElementViews(scheduleElementViews1.dwn, scheduleElementViews1.dwo, scheduleElementViews1.dwp, scheduleElementViews1.dwq, scheduleElementViews1.dwr, wbsNodeView, scheduleElementViews1.dwt);
+      global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset1 = new global::Annotations.DatasetModel<global::Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, dataset.dxy, scheduleElementViews2, dataset.dya);
+      global::Da.Shared.ColorsMode colorsMode = dataset.dxx.dvy;
+      if (colorsMode.Equals(global::Da.Shared.ColorsMode.WbsColors, LanguagePrimitives.GenericEqualityComparer))
+        global::Da.Program.cbi(dataset, (FSharpOption<DelayCalculation.PartitionedDataset>) null);
+      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.cdc, this.model.cdd, this.model.cde, this.model.cdf, FSharpValueOption<global::Annotations.DatasetModel<global::Gantt.GanttViewState>>.NewValueSome(dataset1), this.model.cdh, this.model.cdi, this.model.cdj, this.model.cdk, this.model.cdl, this.model.cdm, this.model.cdn, this.model.cdo, this.model.cdp, this.model.cdq, this.model.cdr, this.model.cds, this.model.cdt, this.model.cdu, this.model.cdv, this.model.cdw), FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
+    }
+  }
+
+  [global::System.Serializable]
+  internal sealed class kb : FSharpFunc<Trees.ActivityGeometry, int>
+  {
+    internal static readonly global::Da.Program.kb cgc = new global::Da.Program.kb();
+
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal kb()
+    {
+    }
+
+    public override int Invoke(Trees.ActivityGeometry geom)
+    {
+      return geom.gay;
+    }
+  }
+
+  [global::System.Serializable]
+  internal sealed class kc : FSharpFunc<int, int>
+  {
+    internal static readonly global::Da.Program.kc cgd = new global::Da.Program.kc();
+
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal kc()
+    {
+    }
+
+    public override int Invoke(int value)
+    {
+      return value;
+    }
+  }
+
+  [global::System.Serializable]
+  internal sealed partial class kd : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  {
+    public global::Da.Program.Model model;
+    public bool openSearchAutomatically;
+    public bool isActive;
+
+    [global::System.Diagnostics.DebuggerNonUserCode]
+    internal kd(global::Da.Program.Model model, bool openSearchAutomatically, bool isActive)
+    {
+      this.model = model;
+      this.openSearchAutomatically = openSearchAutomatically;
+      this.isActive = isActive;
+    }
+  }
+}

@@ -1,0 +1,333 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using System.Linq;
+using Microsoft.FSharp.Core;
+using Da.Shared;
+using Drarotro;
+using Drarotro.Scheduling;
+using static Annotations;
+using static Controls;
+using static Customization;
+using static DelayCalculation;
+using static Helpers;
+using static ScheduleStructure;
+using static Simulation;
+using static Trees;
+using static Types;
+
+namespace Da
+{
+    public static partial class TimelineDetails
+    {
+        internal static ITimelineNodeDetails getScheduleRevisionDetails(ScheduleInputsOutputsCache scheduleCache, ScheduleElementViews views, PartitionedDataset partitioned, Guid annotationSetId, NetworkRenderInputs rendering, DateTime baseDate, ScheduleInputs<UnifiedCalendarVersion> inputs, TimelineNode node, int periodNum, CustomizedDiff diff, DiffSimulation simulation, DateTime beforeDate, DateTime afterDate, double calloutBarScalar, FSharpValueOption<VisualStructure> visualStructure, FSharpValueOption<Dictionary<int, ActivityGeometry>> activityGeometryLookup, int calloutId, TimelineNodeType nodeType)
+        {
+            var props = ((TimelineNodeType.ScheduleRevision)nodeType).item;
+            var incomingLinkEvent = props.incomingLinkEvent;
+            switch (incomingLinkEvent)
+            {
+                case AnnotatedSyntheticEvent.AnnotatedUnifiedCalendarChanged _:
+                    return getUnifiedCalendarRevisedDetails(views, partitioned, props, incomingLinkEvent);
+                case AnnotatedSyntheticEvent.AnnotatedWorkingTimeRevision _:
+                    return getWorkingTimeRevisedDetails(views, partitioned, inputs, incomingLinkEvent);
+                case AnnotatedSyntheticEvent.AnnotatedDurationVariableSetChanged _:
+                    return getDurationVariableSetRevisedDetails(views, partitioned, annotationSetId, rendering, diff, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
+                case AnnotatedSyntheticEvent.AnnotatedActivityTypeChanged activityTypeChanged:
+                {
+                    var change = activityTypeChanged.item.@event;
+                    var vm = new NetworkRevisionDetailActivityDataContext(views.network.GetActivityView(FSharpValueOption<int>.NewValueSome(change.activityId)), IconMode.None, Drarotro.RelationshipType.FinishToStart);
+                    var old = getActivityTypeLabel(change.oldType);
+                    var @new = getActivityTypeLabel(change.newType);
+                    var label = $"Activity Type: {old} → {@new}";
+                    var activityCallout = activityGeometryLookup.IsSome
+                        ? getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[change.activityId].box, calloutBarScalar, vm.activityView, label)
+                        : GeometryCalloutDataModule.empty;
+                    return new ActivityTypeRevisedDetails(vm, old, @new, activityCallout);
+                }
+                case AnnotatedSyntheticEvent.AnnotatedConstraintChanged constraintChanged:
+                {
+                    var change = constraintChanged.item.@event;
+                    var vm = new NetworkRevisionDetailActivityDataContext(views.network.GetActivityView(FSharpValueOption<int>.NewValueSome(change.activityId)), IconMode.None, Drarotro.RelationshipType.FinishToStart);
+                    var label = $"Constraint: {printConstraintAbbrev(change.oldConstraint)} → {printConstraintAbbrev(change.newConstraint)}";
+                    var activityCallout = activityGeometryLookup.IsSome
+                        ? getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[change.activityId].box, calloutBarScalar, vm.activityView, label)
+                        : GeometryCalloutDataModule.empty;
+                    return new ConstraintRevisedDetails(vm,
+                        !change.oldConstraint.Equals(ActivityConstraint.AsSoonAsPossible), printConstraint(change.oldConstraint),
+                        !change.newConstraint.Equals(ActivityConstraint.AsSoonAsPossible), printConstraint(change.newConstraint),
+                        activityCallout);
+                }
+                case AnnotatedSyntheticEvent.AnnotatedActivityCreatedOrDeleted _:
+                    return getActivityCreatedOrDeletedDetails(scheduleCache, views, partitioned, annotationSetId, rendering, baseDate, diff, simulation, beforeDate, afterDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
+                case AnnotatedSyntheticEvent.AnnotatedCalendarComponentCreatedOrDeleted _:
+                    return getCalendarComponentCreatedOrDeletedDetails(views, annotationSetId, rendering, baseDate, beforeDate, afterDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
+                case AnnotatedSyntheticEvent.AnnotatedActivitySuccessorOrPredecessorLinkChanged _:
+                    return getLinkChangedDetails(views, annotationSetId, rendering, inputs, periodNum, diff, beforeDate, afterDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
+                case AnnotatedSyntheticEvent.AnnotatedProjectRelationshipChanged _:
+                    return getProjectRelationshipRevisedDetails(views, annotationSetId, rendering, baseDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
+                case AnnotatedSyntheticEvent.AnnotatedActivitySuccessorOrPredecessorRedirected _:
+                    return getLinkRedirectedDetails(views, partitioned, annotationSetId, rendering, diff, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
+                case AnnotatedSyntheticEvent.AnnotatedActivityNameChanged activityNameChanged:
+                {
+                    var change = activityNameChanged.item.@event;
+                    var vm = new NetworkRevisionDetailActivityDataContext(views.network.GetActivityView(FSharpValueOption<int>.NewValueSome(change.activityId)), IconMode.None, Drarotro.RelationshipType.FinishToStart);
+                    var texts = partitioned.treesAndTables.unified.texts.textsById;
+                    var old = "Name: " + texts.rawArrayUnsafe[change.oldName] + " → " + texts.rawArrayUnsafe[change.newName];
+                    var activityCallout = activityGeometryLookup.IsSome
+                        ? getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[change.activityId].box, calloutBarScalar, vm.activityView, old)
+                        : GeometryCalloutDataModule.empty;
+                    return new ActivityNameRevisedDetails(vm, texts.rawArrayUnsafe[change.oldName], texts.rawArrayUnsafe[change.newName], activityCallout);
+                }
+                case AnnotatedSyntheticEvent.AnnotatedRetainedLogicRelationshipChanged _:
+                    return getRetainedLogicRevisedDetails(views, annotationSetId, rendering, baseDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
+                case AnnotatedSyntheticEvent.AnnotatedOpenEndRelationshipChanged _:
+                    return getOpenEndRelationshipRevisedDetails(views, partitioned, annotationSetId, rendering, baseDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
+                case AnnotatedSyntheticEvent.AnnotatedProjectNodeChanged _:
+                    return getProjectNodeRevisedDetails(views, partitioned, annotationSetId, rendering, inputs, node, calloutBarScalar, visualStructure, incomingLinkEvent);
+                case AnnotatedSyntheticEvent.AnnotatedWbsNodeAddedOrRemoved wbsNodeAddedOrRemovedEvent:
+                {
+                    var wbsNodeAddedOrRemoved = wbsNodeAddedOrRemovedEvent.item;
+                    var wbs = partitioned.treesAndTables.unified.wbs;
+                    var snapshot = wbsNodeAddedOrRemoved.isAdded ? diff.scheduleAfter : diff.scheduleBefore;
+                    return new WbsNodeAddedOrRemovedDetails(wbs.wbsNodes.rawArrayUnsafe[wbsNodeAddedOrRemoved.inputDataIndex].wbsName, wbs.names.rawArrayUnsafe[snapshot.wbsNameIds.rawArrayUnsafe[wbsNodeAddedOrRemoved.inputDataIndex]], wbsNodeAddedOrRemoved.isAdded);
+                }
+                case AnnotatedSyntheticEvent.AnnotatedWbsNodeNameChanged wbsNodeNameChangedEvent:
+                {
+                    var wbsNodeNameChanged = wbsNodeNameChangedEvent.item;
+                    var wbs = partitioned.treesAndTables.unified.wbs;
+                    return new WbsNodeNameRevisedDetails(wbs.wbsNodes.rawArrayUnsafe[wbsNodeNameChanged.inputDataIndex].wbsName, wbs.names.rawArrayUnsafe[wbsNodeNameChanged.oldName], wbs.names.rawArrayUnsafe[wbsNodeNameChanged.newName]);
+                }
+                case AnnotatedSyntheticEvent.AnnotatedAreExternalRelationshipsActiveChanged areExternalRelationshipsActiveChanged:
+                {
+                    var areExternalRelationshipsActiveChangedEvent = areExternalRelationshipsActiveChanged.item;
+                    var items = new List<SuperListBoxItem>();
+                    foreach (var incomingExternalEarlyStartDate in diff.scheduleAfter.externalEarlyStartDates)
+                    {
+                        var activityView = views.network.GetActivityView(FSharpValueOption<int>.NewValueSome(incomingExternalEarlyStartDate.Key));
+                        var incomingExternalEarlyStartDateDataContext = new AreExternalRelationshipsActiveChanged_ExternalEarlyStartDateDataContext<DateTime?, bool, GlobalActivityView>(baseDate.AddMinutes(incomingExternalEarlyStartDate.Value.Date), !areExternalRelationshipsActiveChangedEvent.areActive, activityView);
+                        items.Add(new SuperListBoxItem(items.Count, incomingExternalEarlyStartDateDataContext, -1, 0, false, false, false, false, false));
+                    }
+                    return new IgnoreExternalsOptionRevisedDetails(!areExternalRelationshipsActiveChangedEvent.areActive, items.ToArray());
+                }
+                case AnnotatedSyntheticEvent.AnnotatedStartToStartLagModeChanged startToStartLagModeChanged:
+                {
+                    var startToStartLagModeChangedEvent = startToStartLagModeChanged.item;
+                    return new StartToStartLagModeRevisedRevisedDetails(startToStartLagModeChangedEvent.wasDefined, startToStartLagModeChangedEvent.isDefined);
+                }
+                case AnnotatedSyntheticEvent.AnnotatedProgressedSchedulingModeChanged progressedSchedulingModeChanged:
+                {
+                    var progressedSchedulingModeChangedEvent = progressedSchedulingModeChanged.item;
+                    return new ProgressedSchedulingModeRevisedRevisedDetails(progressedSchedulingModeChangedEvent.wasDefined, progressedSchedulingModeChangedEvent.isDefined);
+                }
+                default:
+                    return getCalendarExceptionRevisedDetails(views, partitioned, props, incomingLinkEvent);
+            }
+        }
+
+        public static ITimelineNodeDetails getForNode(ScheduleInputsOutputsCache scheduleCache, ScheduleElementViews views, PartitionedDataset partitioned, CachedScheduleInputsAndOutputs inputsOutputs, Guid annotationSetId, NetworkRenderInputs rendering, TimelineNodePtr nodePtr)
+        {
+            var schedule = partitioned.treesAndTables.unified.projectStart;
+            var inputs = inputsOutputs.inputs;
+            var node = nodePtr.Node;
+            var periodId = TimelineModule.getPeriodId(node);
+            var periodNum = TimelineModule.getPeriodNumber(node);
+            var diff = partitioned.periods.diffs.rawArrayUnsafe[periodId];
+            var simulation = partitioned.simulation.simulations.rawArrayUnsafe[periodId];
+            var beforeDate = diff.scheduleBefore.data.dataDate;
+            var afterDate = diff.scheduleAfter.data.dataDate;
+            var isNotExtendable = partitioned.simulation.plan.backwardPassTarget.Equals(Drarotro.Scheduling.Engine.BackwardPassTarget.ProjectFinish);
+            var calloutBarScalar = nodePtr.Content.maxPushPullSize == 0 ? 1.0 : 1.0 / nodePtr.Content.maxPushPullSize;
+            var visualStructure = partitioned.simulation.structure.cache.steps.rawArrayUnsafe[inputs.structure].visualStructure;
+
+            var activityGeometryLookup = ValueOption.Map(ActivityGeometryLookup.dup, visualStructure);
+            var calloutId = node.id;
+            var nodeType = node.nodeType;
+            switch (nodeType)
+            {
+                case TimelineNodeType.TimelineInstant timelineInstant:
+                {
+                    var props = timelineInstant.item;
+                    if (props.position == diff.scheduleBefore.dataDatePosition)
+                    {
+                        return new PeriodBeginInstantDetails(periodNum, beforeDate, diff.scheduleBefore.data.statusDate, diff.scheduleBefore.activities.Length, diff.scheduleBefore.relationships.Length);
+                    }
+                    if (props.position == diff.scheduleAfter.dataDatePosition)
+                    {
+                        return new HalfStepInstantDetails(periodNum, afterDate);
+                    }
+                    return TimelineNodeDetailsModule.stayNormal;
+                }
+                case TimelineNodeType.ActivityEvent _:
+                    return getActivityEventDetails(views, partitioned, annotationSetId, rendering, schedule, periodId, diff, simulation, isNotExtendable, calloutBarScalar, activityGeometryLookup, calloutId, nodeType);
+                case TimelineNodeType.PeriodRange _:
+                    return getPeriodRangeDetails(partitioned, schedule, node, periodNum, diff, simulation, beforeDate, afterDate, isNotExtendable, nodeType);
+                case TimelineNodeType.EngineEvent engineEvent:
+                {
+                    var props = engineEvent.item;
+                    var simulationEvent = simulation.simulationEvents.rawArrayUnsafe[props.eventEnd.eventsIndex].details;
+                    if (simulationEvent is SimulationEventDetail.ForwardPassModeChangedTo forwardPassModeChangedTo)
+                    {
+                        var forwardPassMode = forwardPassModeChangedTo.item;
+                        return new ForwardPassModeChangedDetails(forwardPassMode.Equals(ForwardPassMode.P6), props.finishStats.slipWidth / (24.0 * 60.0), isNotExtendable, props.eventLastStart);
+                    }
+                    return TimelineNodeDetailsModule.stayNormal;
+                }
+                case TimelineNodeType.ImproperProgressActualsEvent improperProgressActualsEvent:
+                {
+                    var props = improperProgressActualsEvent.item;
+                    return new ImproperProgressActualsEventDetails(periodNum, props.phase.Equals(IrregularActualsPhase.PastActuals), isNotExtendable, schedule.AddMinutes(props.target.targetFinish), props.target.slipWidth / (24.0 * 60.0), schedule.AddMinutes(props.target.targetFinish + props.target.slipWidth), props.slipWidth, props.members);
+                }
+                case TimelineNodeType.DurationAdjustmentsEvent durationAdjustmentsEvent:
+                {
+                    var props = durationAdjustmentsEvent.item;
+                    return new DurationAdjustmentsEventDetails(periodNum, isNotExtendable, schedule.AddMinutes(props.target.targetFinish), props.target.slipWidth / (24.0 * 60.0), schedule.AddMinutes(props.target.targetFinish + props.target.slipWidth), props.spread, props.sourceOfDrag);
+                }
+                case TimelineNodeType.ImproperProgressActualsGroup improperProgressActualsGroup:
+                {
+                    var props = improperProgressActualsGroup.item;
+                    return new ImproperProgressActualsGroupDetails(periodNum, props.phase.Equals(IrregularActualsPhase.PastActuals), props.pastFinish, props.pastSlip);
+                }
+                case TimelineNodeType.ProgressIntervalLine1 _:
+                    return getProgressIntervalLine1Details(views, annotationSetId, rendering, schedule, node, calloutBarScalar, activityGeometryLookup, calloutId, nodeType);
+                case TimelineNodeType.ProgressIntervalLine2 _:
+                    return getProgressIntervalLine2Details(views, annotationSetId, rendering, inputs, calloutBarScalar, activityGeometryLookup, calloutId, nodeType);
+                case TimelineNodeType.PeriodSummary _:
+                    return getPeriodSummaryDetails(node, periodNum, diff, nodeType);
+                case TimelineNodeType.ScheduleRevision _:
+                    return getScheduleRevisionDetails(scheduleCache, views, partitioned, annotationSetId, rendering, schedule, inputs, node, periodNum, diff, simulation, beforeDate, afterDate, calloutBarScalar, visualStructure, activityGeometryLookup, calloutId, nodeType);
+                default:
+                {
+                    var props = ((TimelineNodeType.TimelinePeriod)nodeType).item;
+                    var iterationCount = simulation.simulationSteps.Sum(step => step.Item2.eventArrays.Length);
+                    return new TimelinePeriodDetails(periodNum, beforeDate, afterDate, diff.scheduleBefore.data.statusDate, diff.scheduleAfter.data.statusDate, isNotExtendable,
+                        schedule.AddMinutes(simulation.beforeWorkingTimeRange),
+                        (props.stats.earlyFinish - props.stats.earlyStart) / (24.0 * 60.0),
+                        schedule.AddMinutes(simulation.beforeWorkingTimeRange + props.stats.earlyFinish - props.stats.earlyStart),
+                        (props.stats.lateFinish - props.stats.lateStart) / (24.0 * 60.0),
+                        schedule.AddMinutes(simulation.afterWorkingTimeRange),
+                        props.stats.slipWidth / (24.0 * 60.0),
+                        iterationCount, props.hasOnesidedActuals);
+                }
+            }
+        }
+
+        [Serializable]
+        [CompilationMapping(SourceConstructFlags.RecordType)]
+        public sealed class ProgressIntervalLine1DataContext : IEquatable<ProgressIntervalLine1DataContext>, IStructuralEquatable
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly GlobalActivityView _activityView;
+ 
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly Da.Shared.PushPullSummary _pushPullSummary;
+ 
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly bool _showSummary;
+ 
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
+            public GlobalActivityView activityView
+            {
+                [DebuggerNonUserCode] get => _activityView;
+            }
+
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
+            public Da.Shared.PushPullSummary pushPullSummary
+            {
+                [DebuggerNonUserCode] get => _pushPullSummary;
+            }
+
+            [CompilationMapping(SourceConstructFlags.Field, 2)]
+            public bool showSummary
+            {
+                [DebuggerNonUserCode] get => _showSummary;
+            }
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(ProgressIntervalLine1DataContext))]
+            public ProgressIntervalLine1DataContext(GlobalActivityView activityView, Da.Shared.PushPullSummary pushPullSummary, bool showSummary)
+            {
+                this._activityView = activityView;
+                this._pushPullSummary = pushPullSummary;
+                this._showSummary = showSummary;
+            }
+
+            public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ProgressIntervalLine1DataContext, string>>(new PrintfFormat<FSharpFunc<ProgressIntervalLine1DataContext, string>, Unit, string, string, ProgressIntervalLine1DataContext>("%+A")).Invoke(this);
+            public int GetHashCode(IEqualityComparer comp)
+            {
+                var hash = 0;
+                hash = -1640531527 + ((_showSummary ? 1 : 0) + ((hash << 6) + (hash >> 2)));
+                hash = -1640531527 + (_pushPullSummary.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+                hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activityView) + ((hash << 6) + (hash >> 2)));
+                return hash;
+            }
+            public sealed override int GetHashCode() => GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+            public bool Equals(ProgressIntervalLine1DataContext obj, IEqualityComparer comp)
+            {
+                return this is ProgressIntervalLine1DataContext _this
+                    ? obj is ProgressIntervalLine1DataContext _obj
+                        ? LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, _this.activityView, _obj.activityView)
+                            ? _this.pushPullSummary.Equals(_obj.pushPullSummary, comp)
+                                ? _this.showSummary == _obj.showSummary
+                                : false
+                            : false
+                        : false
+                    : ! (obj is ProgressIntervalLine1DataContext);
+            }
+            public bool Equals(object obj, IEqualityComparer comp) => this.Equals(obj as ProgressIntervalLine1DataContext, comp);
+            public bool Equals(ProgressIntervalLine1DataContext obj)
+            {
+                return this is ProgressIntervalLine1DataContext _this
+                    ? obj is ProgressIntervalLine1DataContext _obj
+                        ? LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(_this.activityView, _obj.activityView)
+                            ? _this.pushPullSummary.Equals(_obj.pushPullSummary)
+                                ? _this.showSummary == _obj.showSummary
+                                : false
+                            : false
+                        : false
+                    : ! (obj is ProgressIntervalLine1DataContext);
+            }
+            public sealed override bool Equals(object obj) => this.Equals(obj as ProgressIntervalLine1DataContext);
+        }
+
+        [Serializable]
+        [CompilationMapping(SourceConstructFlags.RecordType)]
+        public sealed partial class NetworkRevisionDetailActivityDataContext : IEquatable<NetworkRevisionDetailActivityDataContext>, IStructuralEquatable
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly GlobalActivityView _activityView;
+ 
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly Da.Shared.IconMode _iconMode;
+ 
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly Drarotro.RelationshipType _successorType;
+ 
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
+            public GlobalActivityView activityView
+            {
+                [DebuggerNonUserCode] get => _activityView;
+            }
+
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
+            public Da.Shared.IconMode iconMode
+            {
+                [DebuggerNonUserCode] get => _iconMode;
+            }
+
+            [CompilationMapping(SourceConstructFlags.Field, 2)]
+            public Drarotro.RelationshipType successorType
+            {
+                [DebuggerNonUserCode] get => _successorType;
+            }
+
+            [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(NetworkRevisionDetailActivityDataContext))]
+            public NetworkRevisionDetailActivityDataContext(GlobalActivityView activityView, Da.Shared.IconMode iconMode, Drarotro.RelationshipType successorType)
+            {
+                _activityView = activityView;
+                _iconMode = iconMode;
+                _successorType = successorType;
+            }
+        }
+    }
+}
