@@ -477,7 +477,7 @@ namespace Drarotro.Scheduling
           currIdx = currIdx - 1;
         }
 
-        if (currMin <= 0) return currDay.AddMinutes((double)(relevantShifts[currIdx + 1].start + currMin));
+        if (currMin <= 0) return currDay.AddMinutes((double)(relevantShifts[currIdx + 1].start - currMin));
 
         if (isThereAnException) remExceptions = remExceptions.Slice(0, remExceptions.Length - 1);
         currDay = currDay.AddDays(-1.0);
@@ -491,7 +491,7 @@ namespace Drarotro.Scheduling
       Span<CalendarException> relevantExceptions = endIdx >= 0
         ? new Span<CalendarException>(calendar.exceptions).Slice(0, endIdx + 1)
         : Span<CalendarException>.Empty;
-      if (dateTime == dateTime.Date) return getStartBackwardInternal(relevantExceptions, calendar.workShifts, dateTime, numMinutes);
+      if (dateTime == dateTime.Date) return getStartBackwardInternal(relevantExceptions, calendar.workShifts, dateTime.AddDays(-1.0), numMinutes);
 
       bool isThereAnException = relevantExceptions.Length > 0 && relevantExceptions[relevantExceptions.Length - 1].date == dateTime.Date;
       WorkShift[] dayOfShifts = isThereAnException
@@ -508,7 +508,7 @@ namespace Drarotro.Scheduling
         i = i - 1;
       }
 
-      if (relevantMinutes <= 0) return dateTime.Date.AddMinutes((double)(dayOfShifts[i + 1].start + relevantMinutes));
+      if (relevantMinutes <= 0) return dateTime.Date.AddMinutes((double)(dayOfShifts[i + 1].start - relevantMinutes));
 
       Span<CalendarException> yesterdayExceptions = isThereAnException
         ? relevantExceptions.Slice(0, relevantExceptions.Length - 1)
@@ -533,7 +533,7 @@ namespace Drarotro.Scheduling
           currIdx = currIdx - 1;
         }
 
-        if (currMin < 0) return currDay.AddMinutes((double)(relevantShifts[currIdx + 1].start + currMin));
+        if (currMin < 0) return currDay.AddMinutes((double)(relevantShifts[currIdx + 1].start - currMin));
 
         if (isThereAnException) remExceptions = remExceptions.Slice(0, remExceptions.Length - 1);
         currDay = currDay.AddDays(-1.0);
@@ -547,7 +547,7 @@ namespace Drarotro.Scheduling
       Span<CalendarException> relevantExceptions = endIdx >= 0
         ? new Span<CalendarException>(calendar.exceptions).Slice(0, endIdx + 1)
         : Span<CalendarException>.Empty;
-      if (dateTime == dateTime.Date) return getStartBackwardInternal(relevantExceptions, calendar.workShifts, dateTime, numMinutes);
+      if (dateTime == dateTime.Date) return getFinishBackwardInternal(relevantExceptions, calendar.workShifts, dateTime.AddDays(-1.0), numMinutes);
 
       bool isThereAnException = relevantExceptions.Length > 0 && relevantExceptions[relevantExceptions.Length - 1].date == dateTime.Date;
       WorkShift[] dayOfShifts = isThereAnException
@@ -564,12 +564,12 @@ namespace Drarotro.Scheduling
         i = i - 1;
       }
 
-      if (relevantMinutes < 0) return dateTime.Date.AddMinutes((double)(dayOfShifts[i + 1].start + relevantMinutes));
+      if (relevantMinutes < 0) return dateTime.Date.AddMinutes((double)(dayOfShifts[i + 1].start - relevantMinutes));
 
       Span<CalendarException> yesterdayExceptions = isThereAnException
         ? relevantExceptions.Slice(0, relevantExceptions.Length - 1)
         : relevantExceptions;
-      return getStartBackwardInternal(yesterdayExceptions, calendar.workShifts, dateTime.Date.AddDays(-1.0), relevantMinutes);
+      return getFinishBackwardInternal(yesterdayExceptions, calendar.workShifts, dateTime.Date.AddDays(-1.0), relevantMinutes);
     }
 
     /// <summary>
