@@ -15,7 +15,7 @@ using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 namespace Drarotro.Scheduling;
 
 [CompilationMapping(SourceConstructFlags.Module)]
-public static class CalculationScheduleModule {
+public static partial class CalculationScheduleModule {
     internal static void addActivityInputs(Schedule schedule, DateTime baseDate, int[] actScheduleIdToInputsId, int[] actInputsIdToScheduleId, TypedIndexArray<ActivityInputs> activities, TypedIndexArray<ActivityConstraint> activityConstraints, Dictionary<int,(int,int)> activitySuspendResume, List<int> topoSortedAlapActivityIds, int dataDate, FSharpRef<int> nextActInputsId, FSharpRef<int> nextPredRelOffset, FSharpRef<int> nextSuccRelOffset, Activity act) {
         var actIndex = nextActInputsId.contents;
         ++nextActInputsId.contents;
@@ -32,7 +32,7 @@ public static class CalculationScheduleModule {
                 var allActivities = schedule.Activities;
                 var relActId = relationship.PredActId;
                 var activity = allActivities.rawArrayUnsafe[relActId];
-                if (activity.ActivityType is not ActivityType.LOEActivity and not ActivityType.HammockActivity) {
+                if (activity.ActivityType is not ActivityType.LevelOfEffort and not ActivityType.WBSSummary) {
                     ++count;
                 }
             }
@@ -51,7 +51,7 @@ public static class CalculationScheduleModule {
                 var allActivities = schedule.Activities;
                 var relActId = relationship.SuccActId;
                 var activity = allActivities.rawArrayUnsafe[relActId];
-                if (activity.ActivityType is not ActivityType.LOEActivity and not ActivityType.HammockActivity) {
+                if (activity.ActivityType is not ActivityType.LevelOfEffort and not ActivityType.WBSSummary) {
                     ++count;
                 }
             }
@@ -77,7 +77,7 @@ public static class CalculationScheduleModule {
         activityConstraints.rawArrayUnsafe[actIndex] = act.ActivityConstraint;
         var suspendResume = act.SuspendResume;
         if (suspendResume.Item1.IsSome || suspendResume.Item2.IsSome) {
-            inputs.hasSuspension_hasExternalEarlyStart_isConstrained_wasStartedInFuture_wasFinishedInFuture_stableOnFinishMinutes = (byte)(inputs.hasSuspension_hasExternalEarlyStart_isConstrained_wasStartedInFuture_wasFinishedInFuture_stableOnFinishMinutes | 1u);
+            activities.rawArrayUnsafe[actIndex].hasSuspension_hasExternalEarlyStart_isConstrained_wasStartedInFuture_wasFinishedInFuture_stableOnFinishMinutes = (byte)(inputs.hasSuspension_hasExternalEarlyStart_isConstrained_wasStartedInFuture_wasFinishedInFuture_stableOnFinishMinutes | 1u);
             var suspendDate = suspendResume.Item1;
             var resumeDate = suspendResume.Item2;
             activitySuspendResume.Add(actIndex, (suspendDate.IsNone ? int.MinValue : (Calendars.dateTimeToMin(baseDate, suspendDate.Value) * 1), resumeDate.IsNone ? int.MinValue : (Calendars.dateTimeToMin(baseDate, resumeDate.Value) * 1)));

@@ -1,6 +1,6 @@
 using Microsoft.FSharp.Core;
 using Drarotro;
-using Drarotro.Scheduling.Calendars;
+using static Drarotro.Scheduling.Calendars;
 using System;
 using System.Collections.Generic;
 using UtilFs.Collections;
@@ -52,7 +52,7 @@ namespace Drarotro.Scheduling {
                     (processBackwardImpulse, processForwardImpulse) = (true, false);
                     break;
                 case Impulse.Forward:
-                    impulseData.dy.Clear();
+                    impulseData.pseudoShiftingALAPActsOutput.Clear();
                     (processBackwardImpulse, processForwardImpulse) = (false, true);
                     break;
                 default:
@@ -60,12 +60,12 @@ namespace Drarotro.Scheduling {
             }
 
             // data about subsequent balancing
-            Dictionary<int, int> actIdxToStartAsLateAsPossible = impulseData.du;
-            var actIsBalanceable = impulseData.dv;
-            var actIsRemFinishBalanceable = impulseData.dw;
-            var actShiftingStatuses = impulseData.dx;
-            HashSet<int> actIdxsWithPositiveFreeFloat = impulseData.dy;
-            List<StableOnFinishMinuteSwitchback> stableOnFinishMinuteSwitchbacksProduced = impulseData.dz;
+            Dictionary<int, int> actIdxToStartAsLateAsPossible = impulseData.actMinRemainingBeforeStall;
+            var actIsBalanceable = impulseData.eligibleForFinishImpulseOutput;
+            var actIsRemFinishBalanceable = impulseData.actIsBeingPushedOutput;
+            var actShiftingStatuses = impulseData.actIsShiftingOutput;
+            HashSet<int> actIdxsWithPositiveFreeFloat = impulseData.pseudoShiftingALAPActsOutput;
+            List<StableOnFinishMinuteSwitchback> stableOnFinishMinuteSwitchbacksProduced = impulseData.stableOnFinishMinuteSwitchbacks;
 
             var minUntilNextPotentialIsShiftingChange = int.MaxValue;
             var minUntilNextStartJump = int.MaxValue;
@@ -87,7 +87,7 @@ namespace Drarotro.Scheduling {
                 var actRp = act.rd;
                 var actFlags = act.hasSuspension_hasExternalEarlyStart_isConstrained_wasStartedInFuture_wasFinishedInFuture_stableOnFinishMinutes;
                 var isFinLockActRemShifted = processBackwardImpulse
-                                             && (actShiftingStatuses.rawArrayUnsafe[act.id].dp & remDurShiftedForwardMask) != 0;
+                                             && (actShiftingStatuses.rawArrayUnsafe[act.id].payload & remDurShiftedForwardMask) != 0;
 
                 var hasActualStart = act.actualStartR < int.MaxValue;
                 var hasActualFinish = act.actualFinishR < int.MaxValue;
@@ -111,10 +111,10 @@ namespace Drarotro.Scheduling {
                     remDates = (milestoneDate, milestoneDate);
                 }
                 else if (shiftedEarliestFinish >= 0) {
-                    remDates = dk(inputDataDate, act, cal, actRp, isFinLockActRemShifted, shiftedEarliestStart, shiftedEarliestFinish, null);
+                    remDates = computePreconstrainedTaskRemDatesSDA(inputDataDate, act, shiftedEarliestStart, shiftedEarliestFinish, cal, actRp, isFinLockActRemShifted, null);
                 }
                 else {
-                    remDates = dl<T>(schedule, inputDataDate, act, cal, actRp, isFinLockActRemShifted, shiftedEarliestStart, null);
+                    remDates = new EarlyDatesClosure<T>(schedule, inputDataDate, shiftedEarliestStart, act, cal, actRp, isFinLockActRemShifted).Invoke(null);
                 }
 
                 (int, int) startAtConstraint(int cstrDate) {
@@ -136,28 +136,28 @@ namespace Drarotro.Scheduling {
 
                 var (actSchedEarlyStart, actSchedEarlyFinish) = remDates;
                 if ((actFlags & flagIsConstrained) != 0) {
-                    var isMandatory = cstrType == ActivityConstraintType.MandatoryStart || cstrType == ActivityConstraintType.MandatoryFinish;
+                    var isMandatory = cstrType == ActivityConstraintType.MS || cstrType == ActivityConstraintType.MF;
                     if (!hasActualStart || isMandatory) {
                         var cstrDate = (act.exists_activityConstraint & int.MaxValue) >> 3;
                         switch (cstrType) {
-                            case ActivityConstraintType.MandatoryStart:
+                            case ActivityConstraintType.MS:
                                 (actSchedEarlyStart, actSchedEarlyFinish) = startAtConstraint(cstrDate);
                                 break;
-                            case ActivityConstraintType.MandatoryFinish:
+                            case ActivityConstraintType.MF:
                                 if (actType == Drarotro.ActivityType.FinishMilestone) {
                                     var p = cal.ShiftToNextStartOrFinish(Math.Max(cstrDate, inputDataDate));
                                     (actSchedEarlyStart, actSchedEarlyFinish) = (p, p);
                                 }
                                 else {
-                                    (actSchedEarlyStart, actSchedEarlyFinish) = dm(inputDataDate, act, cal, actRp, isFinLockActRemShifted, cstrDate, null);
+                                    (actSchedEarlyStart, actSchedEarlyFinish) = new DatesToFinishClosure(inputDataDate, act, cal, actRp, isFinLockActRemShifted, cstrDate).Invoke(null);
                                 }
                                 break;
-                            case ActivityConstraintType.StartOnOrAfter:
+                            case ActivityConstraintType.SOOA:
                                 if (cstrDate > actSchedEarlyStart) {
                                     (actSchedEarlyStart, actSchedEarlyFinish) = startAtConstraint(cstrDate);
                                 }
                                 break;
-                            case ActivityConstraintType.FinishOnOrAfter: {
+                            case ActivityConstraintType.FOOA: {
                                 var cstrWorkingFinish = cal.ToWorkingTime(cstrDate);
                                 int cstrStart;
                                 if (actType == Drarotro.ActivityType.FinishMilestone) {
@@ -202,7 +202,7 @@ namespace Drarotro.Scheduling {
 
                     var checkPredecessors = !hasActualFinish
                                             && ((actFlags & flagIsConstrained) == 0
-                                                || (cstrType != ActivityConstraintType.MandatoryStart && cstrType != ActivityConstraintType.MandatoryFinish));
+                                                || (cstrType != ActivityConstraintType.MS && cstrType != ActivityConstraintType.MF));
 
                     var startsOnDataDate = actSchedEarlyStart == inputDataDate && isBalancingCandidate;
                     var snapRemStartToDataDate = startsOnDataDate;
@@ -217,7 +217,7 @@ namespace Drarotro.Scheduling {
                             if ((relBits & relExistsIgnoredMask) != int.MinValue) {
                                 continue;
                             }
-                            if ((actShiftingStatuses.rawArrayUnsafe[rel.relatedId].dp & remDurShiftedForwardMask) == 0) {
+                            if ((actShiftingStatuses.rawArrayUnsafe[rel.relatedId].payload & remDurShiftedForwardMask) == 0) {
                                 continue;
                             }
                             var relIdx = relBits & relIndexMask;
@@ -290,7 +290,7 @@ namespace Drarotro.Scheduling {
                                 if ((relBits & relExistsIgnoredMask) != int.MinValue) {
                                     continue;
                                 }
-                                if ((actShiftingStatuses.rawArrayUnsafe[rel.relatedId].dp & remDurShiftedForwardMask) == 0) {
+                                if ((actShiftingStatuses.rawArrayUnsafe[rel.relatedId].payload & remDurShiftedForwardMask) == 0) {
                                     continue;
                                 }
                                 var relType = (relBits >> 25) & 3;
@@ -375,11 +375,11 @@ namespace Drarotro.Scheduling {
                 actEarlyStarts.rawArrayUnsafe[act.id] = actSchedEarlyStart;
                 actEarlyFinishes.rawArrayUnsafe[act.id] = actSchedEarlyFinish;
                 if (hasActualFinish) {
-                    actStatuses.rawArrayUnsafe[act.id] = ActivityStatus.Completed;
+                    actStatuses.rawArrayUnsafe[act.id] = ActivityStatus.Complete;
                     maxLate = Math.Max(maxLate, act.actualFinishR);
                 }
                 else {
-                    actStatuses.rawArrayUnsafe[act.id] = hasActualStart ? ActivityStatus.InProgress : ActivityStatus.NotStarted;
+                    actStatuses.rawArrayUnsafe[act.id] = hasActualStart ? ActivityStatus.InProgress : ActivityStatus.Unstarted;
                     maxEarly = Math.Max(maxEarly, actSchedEarlyFinish);
                 }
             }

@@ -1,7 +1,6 @@
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
-using Microsoft.FSharp.Data.UnitSystems.SI.UnitSymbols;
 using System;
 using System.Collections;
 using System.Diagnostics;
@@ -12,7 +11,7 @@ using System.Runtime.InteropServices;
 
 namespace Drarotro.Scheduling {
   [CompilationMapping(SourceConstructFlags.Module)]
-  public static class EngineHelpers
+  public static partial class EngineHelpers
   {
     [Serializable]
     [CompilationMapping(SourceConstructFlags.Exception)]
@@ -41,7 +40,7 @@ namespace Drarotro.Scheduling {
       {
         get
         {
-          return PrintfModule.PrintFormatToString<FSharpFunc<EngineHelpers.CycleDetectedExn, string>>(new PrintfFormat<FSharpFunc<EngineHelpers.CycleDetectedExn, string>, Unit, string, string, EngineHelpers.CycleDetectedExn>("%+A")).Invoke(this);
+          return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<EngineHelpers.CycleDetectedExn, string>>(new PrintfFormat<FSharpFunc<EngineHelpers.CycleDetectedExn, string>, Unit, string, string, EngineHelpers.CycleDetectedExn>("%+A")).Invoke(this);
         }
       }
       public int GetHashCode(IEqualityComparer comp)
@@ -170,11 +169,11 @@ namespace Drarotro.Scheduling {
       [SpecialName]
       internal object __DebugDisplay()
       {
-        return PrintfModule.PrintFormatToString<FSharpFunc<EngineHelpers.VisitState, string>>(new PrintfFormat<FSharpFunc<EngineHelpers.VisitState, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<EngineHelpers.VisitState, string>>(new PrintfFormat<FSharpFunc<EngineHelpers.VisitState, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
       }
       public override string ToString()
       {
-        return PrintfModule.PrintFormatToString<FSharpFunc<EngineHelpers.VisitState, string>>(new PrintfFormat<FSharpFunc<EngineHelpers.VisitState, string>, Unit, string, string, EngineHelpers.VisitState>("%+A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<EngineHelpers.VisitState, string>>(new PrintfFormat<FSharpFunc<EngineHelpers.VisitState, string>, Unit, string, string, EngineHelpers.VisitState>("%+A")).Invoke(this);
       }
       public int CompareTo(EngineHelpers.VisitState obj)
       {

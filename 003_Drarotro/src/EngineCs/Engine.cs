@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Microsoft.FSharp.Core;
-using Drarotro.Scheduling.Calendars;
+using static Drarotro.Scheduling.Calendars;
 using UtilFs.Collections;
 
 namespace Drarotro.Scheduling;
@@ -42,10 +42,10 @@ public static partial class Engine
                 RelationshipType predRelType = (RelationshipType)((packed >> 25) & 3);
                 RelationshipType predRelTypeForActivityType = (relatedActivityType, predRelType) switch
                 {
-                    (ActivityType.Milestone_Start, RelationshipType.FS) => RelationshipType.SS,
-                    (ActivityType.Milestone_Start, RelationshipType.FF) => RelationshipType.SF,
-                    (ActivityType.Milestone_Finish, RelationshipType.SS) => RelationshipType.FS,
-                    (ActivityType.Milestone_Finish, RelationshipType.SF) => RelationshipType.FF,
+                    (ActivityType.StartMilestone, RelationshipType.FS) => RelationshipType.SS,
+                    (ActivityType.StartMilestone, RelationshipType.FF) => RelationshipType.SF,
+                    (ActivityType.FinishMilestone, RelationshipType.SS) => RelationshipType.FS,
+                    (ActivityType.FinishMilestone, RelationshipType.SF) => RelationshipType.FF,
                     _ => predRelType,
                 };
 
@@ -164,12 +164,12 @@ public static partial class Engine
 
         Boolean hasRetainedPred = hasStartPred || hasFinishPred;
         actRetainedAncestorFlags.rawArrayUnsafe[activity.id] = new ActivityRetainedAncestorFlags(
-            (Byte)((hasRetainedPred ? 2 : 0) | (hasRetainedPred ? 1 : 0)));
+            (Byte)((hasStartPred ? 2 : 0) | (hasRetainedPred ? 1 : 0)));
 
         (Int32 earlyStartMinutesInt, Int32 earlyFinishMinutesInt) = (ActivityType)(activity.predsOffset_activityType & activityTypeMask) switch
         {
-            ActivityType.Milestone_Start => (Math.Max(earlyStartMinutes, earlyFinishMinutes), Int32.MinValue),
-            ActivityType.Milestone_Finish => (Int32.MinValue, Math.Max(earlyStartMinutes, earlyFinishMinutes)),
+            ActivityType.StartMilestone => (Math.Max(earlyStartMinutes, earlyFinishMinutes), Int32.MinValue),
+            ActivityType.FinishMilestone => (Int32.MinValue, Math.Max(earlyStartMinutes, earlyFinishMinutes)),
             _ => (earlyStartMinutes, earlyFinishMinutes)
         };
         output.actLogicalEarlyStarts.rawArrayUnsafe[activity.id] = earlyStartMinutesInt;
@@ -213,10 +213,10 @@ public static partial class Engine
                 RelationshipType predRelType = (RelationshipType)((packed >> 25) & 3);
                 RelationshipType predRelTypeForActivityType = (relatedActivityType, predRelType) switch
                 {
-                    (ActivityType.Milestone_Start, RelationshipType.FS) => RelationshipType.SS,
-                    (ActivityType.Milestone_Start, RelationshipType.FF) => RelationshipType.SF,
-                    (ActivityType.Milestone_Finish, RelationshipType.SS) => RelationshipType.FS,
-                    (ActivityType.Milestone_Finish, RelationshipType.SF) => RelationshipType.FF,
+                    (ActivityType.StartMilestone, RelationshipType.FS) => RelationshipType.SS,
+                    (ActivityType.StartMilestone, RelationshipType.FF) => RelationshipType.SF,
+                    (ActivityType.FinishMilestone, RelationshipType.SS) => RelationshipType.FS,
+                    (ActivityType.FinishMilestone, RelationshipType.SF) => RelationshipType.FF,
                     _ => predRelType,
                 };
 
@@ -231,9 +231,9 @@ public static partial class Engine
                         ProcessedCalendar relatedCalendar = schedule.calendars.rawArrayUnsafe[relatedAncestor.calendarId];
                         drivingDate = impulse switch
                         {
-                            Impulse.ActFinish when (actImpulse.rawArrayUnsafe[relatedAncestorId].dp & shiftedByDataDateMask) != 0 =>
+                            Impulse.ActFinish when (actImpulse.rawArrayUnsafe[relatedAncestorId].payload & shiftedByDataDateMask) != 0 =>
                                 applyLagWithFinishEndpoint(remEarlyFinish, lag, relatedCalendar),
-                            Impulse.ActStart when (actImpulse.rawArrayUnsafe[relatedAncestorId].dp & shiftedByDataDateMask) != 0 =>
+                            Impulse.ActStart when (actImpulse.rawArrayUnsafe[relatedAncestorId].payload & shiftedByDataDateMask) != 0 =>
                                 applyLagWithStartEndpoint(remEarlyFinish, lag, relatedCalendar),
                             _ => applyLag(remEarlyFinish, lag, relatedCalendar)
                         };
@@ -271,9 +271,9 @@ public static partial class Engine
                         ProcessedCalendar relatedCalendar = schedule.calendars.rawArrayUnsafe[relatedAncestor.calendarId];
                         drivingDate = impulse switch
                         {
-                            Impulse.ActFinish when (actImpulse.rawArrayUnsafe[relatedAncestorId].dp & shiftedByDataDateMask) != 0 =>
+                            Impulse.ActFinish when (actImpulse.rawArrayUnsafe[relatedAncestorId].payload & shiftedByDataDateMask) != 0 =>
                                 applyLagWithFinishEndpoint(remEarlyStart, lag, relatedCalendar),
-                            Impulse.ActStart when (actImpulse.rawArrayUnsafe[relatedAncestorId].dp & shiftedByDataDateMask) != 0 =>
+                            Impulse.ActStart when (actImpulse.rawArrayUnsafe[relatedAncestorId].payload & shiftedByDataDateMask) != 0 =>
                                 applyLagWithStartEndpoint(remEarlyStart, lag, relatedCalendar),
                             _ => applyLag(remEarlyStart, lag, relatedCalendar)
                         };
@@ -322,8 +322,8 @@ public static partial class Engine
         actRetainedAncestorFlags.rawArrayUnsafe[activity.id] = retainedLogicFlagsEmpty;
         (Int32 earlyStartMinutesInt, Int32 earlyFinishMinutesInt) = (ActivityType)(activity.predsOffset_activityType & activityTypeMask) switch
         {
-            ActivityType.Milestone_Start => (Math.Max(earlyStartMinutes, earlyFinishMinutes), Int32.MinValue),
-            ActivityType.Milestone_Finish => (Int32.MinValue, Math.Max(earlyStartMinutes, earlyFinishMinutes)),
+            ActivityType.StartMilestone => (Math.Max(earlyStartMinutes, earlyFinishMinutes), Int32.MinValue),
+            ActivityType.FinishMilestone => (Int32.MinValue, Math.Max(earlyStartMinutes, earlyFinishMinutes)),
             _ => (earlyStartMinutes, earlyFinishMinutes)
         };
         output.actLogicalEarlyStarts.rawArrayUnsafe[activity.id] = earlyStartMinutesInt;

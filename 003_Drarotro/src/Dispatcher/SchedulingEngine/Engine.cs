@@ -1,5 +1,5 @@
 using System;
-using Drarotro.Scheduling.Calendars;
+using static Drarotro.Scheduling.Calendars;
 using UtilFs.Collections;
 using System.Collections.Generic;
 using Microsoft.FSharp.Core;
@@ -58,7 +58,7 @@ namespace Drarotro.Scheduling
                 }
             }
             else
-                return computeRegularActivityLateDates(activity, calendar, logicalStart, logicalFinish, null);
+                return computeDatesFromLogicalDates(activity, calendar, logicalStart, logicalFinish, null);
         }
 
         internal static ValueTuple<InstantWithStability, InstantWithStability> computeActivityLateDates(ActivityInputs activity, ProcessedCalendar calendar, ValueTuple<InstantWithStability, InstantWithStability> logicalLateDates)

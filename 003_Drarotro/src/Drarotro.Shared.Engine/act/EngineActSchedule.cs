@@ -9,10 +9,10 @@ namespace Drarotro.Scheduling;
 
 public static partial class Engine
 {
-    internal sealed partial class LogicalDatesClosure : FSharpFunc<Unit, ValueTuple<int, int>>
+    internal sealed partial class RemainingDatesClosure : FSharpFunc<Unit, ValueTuple<int, int>>
     {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal LogicalDatesClosure(int dataDate, int logicalStart, int logicalFinish, ActivityInputs activity, Calendars.ProcessedCalendar calendar, int remDuration, Dictionary<int, int> trueRemFinishesForActivitiesAffectedByP6Bug)
+        internal RemainingDatesClosure(int dataDate, int logicalStart, int logicalFinish, ActivityInputs activity, Calendars.ProcessedCalendar calendar, int remDuration, Dictionary<int, int> trueRemFinishesForActivitiesAffectedByP6Bug)
         {
             this.dataDate = dataDate;
             this.logicalStart = logicalStart;
@@ -35,7 +35,7 @@ public static partial class Engine
                     int num4 = ((logicalStart < logicalFinish) ? logicalFinish : logicalStart);
                     return new ValueTuple<int, int>((num4 < num2) ? num2 : num4, (num4 < num3) ? num3 : num4);
                 }
-                return new t(dataDate, logicalStart, logicalFinish, activity, calendar, remDuration, trueRemFinishesForActivitiesAffectedByP6Bug).Invoke((Unit)null);
+                return new AnalysisRemainingDatesClosure(dataDate, logicalStart, logicalFinish, activity, calendar, remDuration, trueRemFinishesForActivitiesAffectedByP6Bug).Invoke((Unit)null);
             }
             if (activity.actualFinishR < int.MaxValue)
             {

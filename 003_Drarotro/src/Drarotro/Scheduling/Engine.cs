@@ -213,7 +213,7 @@ public static partial class Engine
 
     public static void clearForwardPassOutput(ForwardPassOutput output)
     {
-        output.inputDataDate = 0L;
+        output.inputDataDate = 0;
         output.actStatuses.rawArrayUnsafe.AsSpan().Fill(default(ActivityStatus));
         output.actRetainedAncestorFlags.rawArrayUnsafe.AsSpan().Fill(default(ActivityRetainedAncestorFlags));
         output.relDrivingDates.rawArrayUnsafe.AsSpan().Fill(0);
@@ -223,13 +223,13 @@ public static partial class Engine
         output.actLogicalEarlyStarts.rawArrayUnsafe.AsSpan().Fill(0);
         output.actLogicalEarlyFinishes.rawArrayUnsafe.AsSpan().Fill(0);
         output.trueRemFinishesForActivitiesAffectedByP6Bug.Clear();
-        output.projectFinish = 0L;
-        output.postALAPProjectFinish = 0L;
+        output.projectFinish = 0;
+        output.postALAPProjectFinish = 0;
     }
 
     public static void clearBackwardPassOutput(BackwardPassOutput output)
     {
-        output.inputDataDate = 0L;
+        output.inputDataDate = 0;
         output.actStartTotalFloats.rawArrayUnsafe.AsSpan().Fill(0);
         output.actFinishTotalFloats.rawArrayUnsafe.AsSpan().Fill(0);
         output.actRemLateStarts.rawArrayUnsafe.AsSpan().Fill(default(InstantWithStability));

@@ -12,13 +12,13 @@ namespace Drarotro.Scheduling
       return lag != 0 && relExists
         ? relType switch
         {
-          Drarotro.RelationshipType.FinishToFinish or Drarotro.RelationshipType.FinishToStart =>
+          Drarotro.RelationshipType.FF or Drarotro.RelationshipType.FS =>
             predActualFinish < int.MaxValue && succIsFinished
               ? 0
               : predActualFinish > dataDate
                 ? lag
                 : Math.Max(lag - predCalendar.GetWorkingMinutesBetween(predActualFinish, dataDate), 0),
-          Drarotro.RelationshipType.StartToFinish or Drarotro.RelationshipType.StartToStart =>
+          Drarotro.RelationshipType.SF or Drarotro.RelationshipType.SS =>
             predActualStart < int.MaxValue && succIsFinished
               ? 0
               : predActualStart > dataDate
@@ -45,7 +45,7 @@ namespace Drarotro.Scheduling
       ActivityInputs predActivity = schedule.activities.rawArrayUnsafe[predId];
       Calendars.ProcessedCalendar predCalendar = schedule.calendars.rawArrayUnsafe[predActivity.calendarId];
       RelationshipType relType = (RelationshipType)((predRelationship.exists_ignored_hasLag_unused_isFinal_relType_id >> 25) & 3);
-      if (relType == RelationshipType.FinishToStart)
+      if (relType == RelationshipType.FS)
       {
         if (activity.actualFinishR < int.MaxValue && predActivity.actualFinishR < int.MaxValue)
         {
@@ -101,13 +101,13 @@ namespace Drarotro.Scheduling
         {
           switch (relType)
           {
-            case RelationshipType.FinishToStart:
+            case RelationshipType.FS:
             {
-              return RelationshipType.StartToStart;
+              return RelationshipType.SS;
             }
-            case RelationshipType.FinishToFinish:
+            case RelationshipType.FF:
             {
-              return RelationshipType.StartToFinish;
+              return RelationshipType.SF;
             }
             default:
             {
@@ -119,13 +119,13 @@ namespace Drarotro.Scheduling
         {
           switch (relType)
           {
-            case RelationshipType.StartToStart:
+            case RelationshipType.SS:
             {
-              return RelationshipType.FinishToStart;
+              return RelationshipType.FS;
             }
-            case RelationshipType.StartToFinish:
+            case RelationshipType.SF:
             {
-              return RelationshipType.FinishToFinish;
+              return RelationshipType.FF;
             }
             default:
             {
@@ -170,7 +170,7 @@ namespace Drarotro.Scheduling
           int drivingDate;
           bool isActive;
           int remainingLag;
-          if (relType == RelationshipType.FinishToStart || relType == RelationshipType.FinishToFinish)
+          if (relType == RelationshipType.FS || relType == RelationshipType.FF)
           {
             int predFinish = output.actRemEarlyFinishes.rawArrayUnsafe[relatedId];
             if (hasLag)
@@ -239,8 +239,8 @@ namespace Drarotro.Scheduling
           schedule.remLags.rawArrayUnsafe[relId] = remainingLag;
           switch (relType)
           {
-            case RelationshipType.FinishToStart:
-            case RelationshipType.StartToStart:
+            case RelationshipType.FS:
+            case RelationshipType.SS:
             {
               num = ((num >= drivingDate) ? num : drivingDate);
               break;

@@ -40,7 +40,7 @@ namespace Drarotro.Scheduling
                     forward_recordForward = false;
                     break;
                 case Impulse.Forward:
-                    impulseData.wasInPotentialShiftingChain.Clear();
+                    impulseData.pseudoShiftingALAPActsOutput.Clear();
                     forward_noBack = false;
                     forward_recordForward = true;
                     break;
@@ -48,11 +48,11 @@ namespace Drarotro.Scheduling
                     throw new Exception("impossible");
             }
 
-            var actOldTF = impulseData.actOldTF;
-            var inPotentialShiftingChain = impulseData.inPotentialShiftingChain;
-            var inPotentialShiftingChainBeforeDataDate = impulseData.inPotentialShiftingChainBeforeDataDate;
-            var actShiftingStatuses = impulseData.actShiftingStatus;
-            var wasInPotentialShiftingChain = impulseData.wasInPotentialShiftingChain;
+            var actOldTF = impulseData.actMinRemainingBeforeStall;
+            var inPotentialShiftingChain = impulseData.eligibleForFinishImpulseOutput;
+            var inPotentialShiftingChainBeforeDataDate = impulseData.actIsBeingPushedOutput;
+            var actShiftingStatuses = impulseData.actIsShiftingOutput;
+            var wasInPotentialShiftingChain = impulseData.pseudoShiftingALAPActsOutput;
             var stableOnFinishMinuteSwitchbacks = impulseData.stableOnFinishMinuteSwitchbacks;
             int pos_minUntilNextPotentialIsShiftingChange = int.MaxValue;
             int pos_minUntilNextStartJump = int.MaxValue;
@@ -79,7 +79,7 @@ namespace Drarotro.Scheduling
                     var act_cal = schedule.calendars.rawArrayUnsafe[act.calendarId];
                     var act_rd = act.rd;
                     var act_flags = act.hasSuspension_hasExternalEarlyStart_isConstrained_wasStartedInFuture_wasFinishedInFuture_stableOnFinishMinutes;
-                    var act_alignToFinish = forward_noBack && (actShiftingStatuses.rawArrayUnsafe[act.id].flags & 6) != 0;
+                    var act_alignToFinish = forward_noBack && (actShiftingStatuses.rawArrayUnsafe[act.id].payload & 6) != 0;
 
                     int start_tf;
                     int finish_tf;
@@ -116,17 +116,17 @@ namespace Drarotro.Scheduling
                         }
                         else
                         {
-                            (start_tf, finish_tf) = forwardPassSDARetainedLogicBase(dataDate, act, act_start, act_finish, act_cal, act_rd, act_alignToFinish, null);
+                            (start_tf, finish_tf) = computePreconstrainedTaskRemDatesSDA(dataDate, act, act_start, act_finish, act_cal, act_rd, act_alignToFinish, null);
                         }
                     }
                     else
                     {
-                        (start_tf, finish_tf) = forwardPassSDARetainedLogicBaseHeadless(schedule, dataDate, act, act_start, act_cal, act_rd, act_alignToFinish, null);
+                        (start_tf, finish_tf) = new EarlyDatesClosure<a>(schedule, dataDate, act_start, act, act_cal, act_rd, act_alignToFinish).Invoke(null);
                     }
 
                     if ((act_flags & 4) != 0)
                     {
-                        bool is_mandatory = act_constraint_type == ActivityConstraintType.MandatoryStartAndFinish || act_constraint_type == ActivityConstraintType.MandatoryStart;
+                        bool is_mandatory = act_constraint_type == ActivityConstraintType.MS || act_constraint_type == ActivityConstraintType.MF;
 
                         if (act.actualStartR == int.MaxValue || is_mandatory)
                         {
@@ -137,7 +137,7 @@ namespace Drarotro.Scheduling
 
                             switch (act_constraint_type)
                             {
-                                case ActivityConstraintType.MandatoryStartAndFinish:
+                                case ActivityConstraintType.MS:
                                     {
                                         var cons_start = act_cons_date < dataDate ? dataDate : act_cons_date;
                                         var cons_start_wt = act_cal.ToWorkingTime(cons_start);
@@ -150,7 +150,7 @@ namespace Drarotro.Scheduling
                                         finish_c = start_c < cons_finish ? cons_finish : start_c;
                                         break;
                                     }
-                                case ActivityConstraintType.MandatoryStart:
+                                case ActivityConstraintType.MF:
                                     {
                                         if (act_type == Drarotro.ActivityType.FinishMilestone)
                                         {
@@ -160,11 +160,11 @@ namespace Drarotro.Scheduling
                                         }
                                         else
                                         {
-                                            (start_c, finish_c) = forwardPassStartMandatoryStart(dataDate, act, act_cal, act_rd, act_alignToFinish, act_cons_date, null);
+                                            (start_c, finish_c) = new DatesToFinishClosure(dataDate, act, act_cal, act_rd, act_alignToFinish, act_cons_date).Invoke(null);
                                         }
                                         break;
                                     }
-                                case ActivityConstraintType.PrimaryConstraint:
+                                case ActivityConstraintType.SOOA:
                                     {
                                         if (act_cons_date > start_tf)
                                         {
@@ -185,7 +185,7 @@ namespace Drarotro.Scheduling
                                         }
                                         break;
                                     }
-                                case ActivityConstraintType.SecondaryConstraint:
+                                case ActivityConstraintType.FOOA:
                                     {
                                         var cons_finish_wt = act_cal.ToWorkingTime(act_cons_date);
                                         int cons_start;
@@ -262,7 +262,7 @@ namespace Drarotro.Scheduling
                             : act.actualStartR != int.MaxValue ? actOldTF[act.id] == 0
                             : true;
 
-                        bool act_followsLogic = (act_flags & 4) == 0 || !(act_constraint_type == ActivityConstraintType.MandatoryStartAndFinish || act_constraint_type == ActivityConstraintType.MandatoryStart);
+                        bool act_followsLogic = (act_flags & 4) == 0 || !(act_constraint_type == ActivityConstraintType.MS || act_constraint_type == ActivityConstraintType.MF);
 
                         bool startsAtDataDate = start_tf == dataDate && act_canShift;
                         bool potentiallyShiftingAtDataDate = startsAtDataDate;
@@ -298,8 +298,8 @@ namespace Drarotro.Scheduling
 
                                 switch (predRelType)
                                 {
-                                    case Drarotro.RelationshipType.FinishStart:
-                                        if ((predStatus.flags & 2) == 0)
+                                    case Drarotro.RelationshipType.FS:
+                                        if ((predStatus.payload & 2) == 0)
                                         {
                                             isShifting = false;
                                             shift = int.MaxValue;
@@ -331,7 +331,7 @@ namespace Drarotro.Scheduling
                                         }
                                         break;
 
-                                    case Drarotro.RelationshipType.StartStart:
+                                    case Drarotro.RelationshipType.SS:
                                         if (schedule.ignoreRetainedLogicForStartToStart && predAct.actualStartR != int.MaxValue)
                                         {
                                             isShifting = false;
@@ -340,7 +340,7 @@ namespace Drarotro.Scheduling
                                         }
                                         else if (predAct.actualStartR != int.MaxValue)
                                         {
-                                            if ((predStatus.flags & 1) != 0)
+                                            if ((predStatus.payload & 1) != 0)
                                             {
                                                 var pred_start = actLogicalEarlyStarts.rawArrayUnsafe[rel.relatedId];
                                                 var rel_lag = remLags.rawArrayUnsafe[rel_id];
@@ -365,7 +365,7 @@ namespace Drarotro.Scheduling
                                                 logical_start_shift = int.MaxValue;
                                             }
                                         }
-                                        else if ((predStatus.flags & 4) != 0)
+                                        else if ((predStatus.payload & 4) != 0)
                                         {
                                             isShifting = true;
                                             shift = pred_cal.GetWorkingMinutesBetweenForPotentialNegativeStart(drivingDate, start_tf);
@@ -379,9 +379,9 @@ namespace Drarotro.Scheduling
                                         }
                                         break;
 
-                                    case Drarotro.RelationshipType.FinishFinish:
+                                    case Drarotro.RelationshipType.FF:
                                         logical_start_shift = int.MaxValue;
-                                        if ((predStatus.flags & 2) == 0)
+                                        if ((predStatus.payload & 2) == 0)
                                         {
                                             isShifting = false;
                                             shift = int.MaxValue;
@@ -413,7 +413,7 @@ namespace Drarotro.Scheduling
                                         logical_start_shift = int.MaxValue;
                                         if (predAct.actualStartR != int.MaxValue)
                                         {
-                                            if ((predStatus.flags & 1) != 0)
+                                            if ((predStatus.payload & 1) != 0)
                                             {
                                                 var pred_start = actLogicalEarlyStarts.rawArrayUnsafe[rel.relatedId];
                                                 var rel_lag = remLags.rawArrayUnsafe[rel_id];
@@ -435,7 +435,7 @@ namespace Drarotro.Scheduling
                                                 shift = int.MaxValue;
                                             }
                                         }
-                                        else if ((predStatus.flags & 4) != 0)
+                                        else if ((predStatus.payload & 4) != 0)
                                         {
                                             isShifting = true;
                                             shift = pred_cal.GetWorkingMinutesBetweenForPotentialNegativeStart(drivingDate, finish_tf);
@@ -468,8 +468,8 @@ namespace Drarotro.Scheduling
 
                                 switch (predRelType)
                                 {
-                                    case Drarotro.RelationshipType.FinishStart:
-                                    case Drarotro.RelationshipType.StartStart:
+                                    case Drarotro.RelationshipType.FS:
+                                    case Drarotro.RelationshipType.SS:
                                         min_start_shift = min_start_shift < shift ? min_start_shift : shift;
                                         min_logical_start_shift = min_logical_start_shift < logical_start_shift ? min_logical_start_shift : logical_start_shift;
                                         break;
@@ -538,7 +538,7 @@ namespace Drarotro.Scheduling
                                     var predType = (Drarotro.ActivityType)(predAct.predsOffset_activityType & 7);
                                     var predRelType = effectiveRelationshipType(predType, (Drarotro.RelationshipType)(rel_flags >> 25 & 3));
 
-                                    bool drivesStart = predRelType == Drarotro.RelationshipType.FinishStart || predRelType == Drarotro.RelationshipType.StartStart;
+                                    bool drivesStart = predRelType == Drarotro.RelationshipType.FS || predRelType == Drarotro.RelationshipType.SS;
 
                                     if (drivesStart ? !recomputeStart : !recomputeFinish)
                                         continue;
@@ -551,9 +551,9 @@ namespace Drarotro.Scheduling
 
                                     int shift;
 
-                                    if (predRelType == Drarotro.RelationshipType.FinishStart || predRelType == Drarotro.RelationshipType.FinishFinish)
+                                    if (predRelType == Drarotro.RelationshipType.FS || predRelType == Drarotro.RelationshipType.FF)
                                     {
-                                        if ((predStatus.flags & 2) == 0)
+                                        if ((predStatus.payload & 2) == 0)
                                         {
                                             shift = int.MaxValue;
                                         }
@@ -579,9 +579,9 @@ namespace Drarotro.Scheduling
                                     {
                                         if (predAct.actualStartR != int.MaxValue)
                                         {
-                                            bool retainedLogicApplies = predRelType == Drarotro.RelationshipType.StartStart ? !schedule.ignoreRetainedLogicForStartToStart : true;
+                                            bool retainedLogicApplies = predRelType == Drarotro.RelationshipType.SS ? !schedule.ignoreRetainedLogicForStartToStart : true;
 
-                                            if ((predStatus.flags & 1) != 0 && retainedLogicApplies)
+                                            if ((predStatus.payload & 1) != 0 && retainedLogicApplies)
                                             {
                                                 var pred_start = actLogicalEarlyStarts.rawArrayUnsafe[rel.relatedId];
                                                 var rel_lag = remLags.rawArrayUnsafe[rel_id];
@@ -595,7 +595,7 @@ namespace Drarotro.Scheduling
                                                 shift = int.MaxValue;
                                             }
                                         }
-                                        else if ((predStatus.flags & 4) != 0)
+                                        else if ((predStatus.payload & 4) != 0)
                                         {
                                             shift = pred_cal.GetWorkingMinutesBetweenForPotentialNegativeStart(drivingDate, target);
                                         }
@@ -724,7 +724,7 @@ namespace Drarotro.Scheduling
                     }
                     else
                     {
-                        actStatuses.rawArrayUnsafe[act.id] = act.actualStartR == int.MaxValue ? ActivityStatus.NotStarted : ActivityStatus.InProgress;
+                        actStatuses.rawArrayUnsafe[act.id] = act.actualStartR == int.MaxValue ? ActivityStatus.Unstarted : ActivityStatus.InProgress;
 
                         if (maxRemainingFinish < finish_tf)
                             maxRemainingFinish = finish_tf;
@@ -750,17 +750,17 @@ namespace Drarotro.Scheduling
             {
                 if (predType == Drarotro.ActivityType.StartMilestone)
                 {
-                    if (relType == Drarotro.RelationshipType.FinishStart)
-                        return Drarotro.RelationshipType.StartStart;
-                    if (relType == Drarotro.RelationshipType.FinishFinish)
-                        return Drarotro.RelationshipType.StartFinish;
+                    if (relType == Drarotro.RelationshipType.FS)
+                        return Drarotro.RelationshipType.SS;
+                    if (relType == Drarotro.RelationshipType.FF)
+                        return Drarotro.RelationshipType.SF;
                 }
                 else if (predType == Drarotro.ActivityType.FinishMilestone)
                 {
-                    if (relType == Drarotro.RelationshipType.StartStart)
-                        return Drarotro.RelationshipType.FinishStart;
-                    if (relType == Drarotro.RelationshipType.StartFinish)
-                        return Drarotro.RelationshipType.FinishFinish;
+                    if (relType == Drarotro.RelationshipType.SS)
+                        return Drarotro.RelationshipType.FS;
+                    if (relType == Drarotro.RelationshipType.SF)
+                        return Drarotro.RelationshipType.FF;
                 }
 
                 return relType;

@@ -16,7 +16,7 @@ namespace Drarotro.Scheduling {
         do {
           UtilFs.Collections.TypedIndexArray<ActivityInputs> activities = schedule.activities;
           ActivityInputs activity = activities.rawArrayUnsafe[schedule.topoSortedActivityIds[index]];
-          if ((ActivityConstraintType)(activity.exists_activityConstraint & 7) == ActivityConstraintType.AsLateAsPossible && !(activity.actualStartR < int.MaxValue)) {
+          if ((ActivityConstraintType)(activity.exists_activityConstraint & 7) == ActivityConstraintType.ALAP && !(activity.actualStartR < int.MaxValue)) {
             UtilFs.Collections.TypedIndexArray<Calendars.ProcessedCalendar> calendars = schedule.calendars;
             Calendars.ProcessedCalendar calendar = calendars.rawArrayUnsafe[activity.calendarId];
             int startDrivenFloat = int.MaxValue;
@@ -29,8 +29,8 @@ namespace Drarotro.Scheduling {
               if ((relationship.exists_ignored_hasLag_unused_isFinal_relType_id & -1073741824) == int.MinValue) {
                 int successorDate;
                 switch (relType) {
-                  case Drarotro.RelationshipType.FinishToStart:
-                  case Drarotro.RelationshipType.StartToStart:
+                  case Drarotro.RelationshipType.FS:
+                  case Drarotro.RelationshipType.SS:
                     successorDate = actRemEarlyStarts.rawArrayUnsafe[relationship.relatedId];
                     break;
                   default:
@@ -38,8 +38,8 @@ namespace Drarotro.Scheduling {
                     break;
                 }
                 switch (relType) {
-                  case Drarotro.RelationshipType.FinishToStart:
-                  case Drarotro.RelationshipType.FinishToFinish: {
+                  case Drarotro.RelationshipType.FS:
+                  case Drarotro.RelationshipType.FF: {
                       int gap = calendar.GetWorkingMinutesBetweenForPotentialNegativeStart(relDrivingDates.rawArrayUnsafe[relationship.exists_ignored_hasLag_unused_isFinal_relType_id & 33554431], successorDate);
                       finishDrivenFloat = (finishDrivenFloat < gap) ? finishDrivenFloat : gap;
                       break;
@@ -113,7 +113,7 @@ namespace Drarotro.Scheduling {
         }
         return new ValueTuple<int, int>(milestoneDate, milestoneDate);
       }
-      FSharpFunc<Unit, ValueTuple<int, int>> computeDates = new P6PreconstrainedRemDatesClosure(dataDate, logicalStart, logicalFinish, activity, calendar, remDuration, trueRemFinishesForActivitiesAffectedByP6Bug);
+      FSharpFunc<Unit, ValueTuple<int, int>> computeDates = new RemainingDatesClosure(dataDate, logicalStart, logicalFinish, activity, calendar, remDuration, trueRemFinishesForActivitiesAffectedByP6Bug);
       return computeDates.Invoke(null);
     }
 
@@ -140,17 +140,17 @@ namespace Drarotro.Scheduling {
           int remFinish = (latestLogicalDate < actualFinish) ? actualFinish : latestLogicalDate;
           return new ValueTuple<int, int>(remStart, remFinish);
         }
-        computeDates = new SDAPreconstrainedRemDatesClosure(dataDate, logicalStart, logicalFinish, activity, calendar, remDuration, hasBackwardImpulse);
+        computeDates = new LateDatesClosure(dataDate, logicalStart, logicalFinish, activity, calendar, remDuration, hasBackwardImpulse);
         return computeDates.Invoke(null);
       }
-      computeDates = new SDAUnboundedRemDatesClosure<a>(schedule, dataDate, logicalStart, activity, calendar, remDuration, hasBackwardImpulse);
+      computeDates = new EarlyDatesClosure<a>(schedule, dataDate, logicalStart, activity, calendar, remDuration, hasBackwardImpulse);
       return computeDates.Invoke(null);
     }
 
     [CompilationArgumentCounts(new int[] { 1, 1, 1, 1, 1, 1, 1, 1, 1 })]
     public static ValueTuple<int, int> forwardPassComputeConstrainedRemDatesRetainedLogic(int dataDate, ActivityInputs activity, Drarotro.ActivityType activityType, ActivityConstraintType constraintType, Calendars.ProcessedCalendar calendar, int remDuration, int remStart, int remFinish, bool hasBackwardImpulse) {
       switch (constraintType) {
-        case ActivityConstraintType.MandatoryStart: {
+        case ActivityConstraintType.MS: {
             int constraintDate = (activity.exists_activityConstraint & int.MaxValue) >> 3;
             int startDate = (constraintDate < dataDate) ? dataDate : constraintDate;
             int startWorkingTime = calendar.ToWorkingTime(startDate);
@@ -159,16 +159,16 @@ namespace Drarotro.Scheduling {
             int constrainedFinish = (constrainedStart < durationFinish) ? durationFinish : constrainedStart;
             return new ValueTuple<int, int>(constrainedStart, constrainedFinish);
           }
-        case ActivityConstraintType.MandatoryFinish: {
+        case ActivityConstraintType.MF: {
             int constraintDate = (activity.exists_activityConstraint & int.MaxValue) >> 3;
             if (activityType == Drarotro.ActivityType.FinishMilestone) {
               int milestoneDate = calendar.ShiftToNextStartOrFinish((constraintDate < dataDate) ? dataDate : constraintDate);
               return new ValueTuple<int, int>(milestoneDate, milestoneDate);
             }
-            FSharpFunc<Unit, ValueTuple<int, int>> computeDates = new MandatoryFinishRemDatesClosure(dataDate, activity, calendar, remDuration, hasBackwardImpulse, constraintDate);
+            FSharpFunc<Unit, ValueTuple<int, int>> computeDates = new DatesToFinishClosure(dataDate, activity, calendar, remDuration, hasBackwardImpulse, constraintDate);
             return computeDates.Invoke(null);
           }
-        case ActivityConstraintType.StartOnOrAfter: {
+        case ActivityConstraintType.SOOA: {
             int constraintDate = (activity.exists_activityConstraint & int.MaxValue) >> 3;
             if (constraintDate > remStart) {
               int startDate = (constraintDate < dataDate) ? dataDate : constraintDate;
@@ -180,7 +180,7 @@ namespace Drarotro.Scheduling {
             }
             return new ValueTuple<int, int>(remStart, remFinish);
           }
-        case ActivityConstraintType.FinishOnOrAfter: {
+        case ActivityConstraintType.FOOA: {
             int constraintDate = (activity.exists_activityConstraint & int.MaxValue) >> 3;
             int finishWorkingTime = calendar.ToWorkingTime(constraintDate);
             int constrainedStart;
@@ -286,13 +286,13 @@ namespace Drarotro.Scheduling {
               remFinish = milestoneDate;
             }
             else {
-              ValueTuple<int, int> taskDates = computeForwardPassTaskRemDatesP6(dataDate, trueRemFinishesForActivitiesAffectedByP6Bug, activity, calendar, remDuration, remStart, remFinish, null);
+              ValueTuple<int, int> taskDates = forwardPassComputePreconstrainedRemDatesP6(dataDate, remStart, remFinish, activity, activityType, calendar, remDuration, trueRemFinishesForActivitiesAffectedByP6Bug);
               remStart = taskDates.Item1;
               remFinish = taskDates.Item2;
             }
             if ((activity.hasSuspension_hasExternalEarlyStart_isConstrained_wasStartedInFuture_wasFinishedInFuture_stableOnFinishMinutes & 4) != 0 && !(activity.actualStartR < int.MaxValue)) {
               switch ((ActivityConstraintType)(activity.exists_activityConstraint & 7)) {
-                case ActivityConstraintType.MandatoryStart: {
+                case ActivityConstraintType.MS: {
                     int constraintDate = (activity.exists_activityConstraint & int.MaxValue) >> 3;
                     int startDate = (constraintDate < dataDate) ? dataDate : constraintDate;
                     int startWorkingTime = calendar.ToWorkingTime(startDate);
@@ -302,7 +302,7 @@ namespace Drarotro.Scheduling {
                     remFinish = (constrainedStart < durationFinish) ? durationFinish : constrainedStart;
                     break;
                   }
-                case ActivityConstraintType.MandatoryFinish: {
+                case ActivityConstraintType.MF: {
                     int constraintDate = (activity.exists_activityConstraint & int.MaxValue) >> 3;
                     if (activityType == Drarotro.ActivityType.FinishMilestone) {
                       int milestoneDate = calendar.ShiftToNextStartOrFinish((constraintDate < dataDate) ? dataDate : constraintDate);
@@ -310,13 +310,13 @@ namespace Drarotro.Scheduling {
                       remFinish = milestoneDate;
                     }
                     else {
-                      ValueTuple<int, int> constrainedDates = computeMandatoryFinishRemDatesP6(dataDate, activity, calendar, remDuration, constraintDate, null);
+                      ValueTuple<int, int> constrainedDates = new DatesToFinishClosure(dataDate, activity, calendar, remDuration, false, constraintDate).Invoke(null);
                       remStart = constrainedDates.Item1;
                       remFinish = constrainedDates.Item2;
                     }
                     break;
                   }
-                case ActivityConstraintType.StartOnOrAfter: {
+                case ActivityConstraintType.SOOA: {
                     int constraintDate = (activity.exists_activityConstraint & int.MaxValue) >> 3;
                     if (constraintDate > remStart) {
                       int startDate = (constraintDate < dataDate) ? dataDate : constraintDate;
@@ -328,7 +328,7 @@ namespace Drarotro.Scheduling {
                     }
                     break;
                   }
-                case ActivityConstraintType.FinishOnOrAfter: {
+                case ActivityConstraintType.FOOA: {
                     int constraintDate = (activity.exists_activityConstraint & int.MaxValue) >> 3;
                     int finishWorkingTime = calendar.ToWorkingTime(constraintDate);
                     int constrainedStart;
@@ -354,11 +354,11 @@ namespace Drarotro.Scheduling {
             actRemEarlyStarts.rawArrayUnsafe[activity.id] = remStart;
             actRemEarlyFinishes.rawArrayUnsafe[activity.id] = remFinish;
             if (activity.actualFinishR < int.MaxValue) {
-              actStatuses.rawArrayUnsafe[activity.id] = ActivityStatus.Done;
+              actStatuses.rawArrayUnsafe[activity.id] = ActivityStatus.Complete;
               doneProjectFinish = (doneProjectFinish < activity.actualFinishR) ? activity.actualFinishR : doneProjectFinish;
             }
             else {
-              actStatuses.rawArrayUnsafe[activity.id] = (activity.actualStartR < int.MaxValue) ? ActivityStatus.InProgress : ActivityStatus.NotStarted;
+              actStatuses.rawArrayUnsafe[activity.id] = (activity.actualStartR < int.MaxValue) ? ActivityStatus.InProgress : ActivityStatus.Unstarted;
               openProjectFinish = (openProjectFinish < remFinish) ? remFinish : openProjectFinish;
             }
           }

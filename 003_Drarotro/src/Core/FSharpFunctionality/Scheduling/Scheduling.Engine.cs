@@ -42,7 +42,7 @@ namespace Drarotro.Scheduling
           var successorId = relationship.relatedId;
           var successorActivity = schedule.activities.rawArrayUnsafe[successorId];
           var succActivityConstraintType = (ActivityConstraintType)(successorActivity.exists_activityConstraint & 7);
-          if (succActivityConstraintType == ActivityConstraintType.MandatoryStart || succActivityConstraintType == ActivityConstraintType.MandatoryFinish)
+          if (succActivityConstraintType == ActivityConstraintType.MS || succActivityConstraintType == ActivityConstraintType.MF)
           {
             relTotalFloat.rawArrayUnsafe[idx] = int.MaxValue;
             relIsDriving.rawArrayUnsafe[idx] = false;
@@ -56,18 +56,18 @@ namespace Drarotro.Scheduling
             switch (predActType)
             {
               case global::Drarotro.ActivityType.StartMilestone:
-                if (relType == global::Drarotro.RelationshipType.FinishToStart)
-                  relType2 = global::Drarotro.RelationshipType.StartToStart;
-                else if (relType == global::Drarotro.RelationshipType.FinishToFinish)
-                  relType2 = global::Drarotro.RelationshipType.StartToFinish;
+                if (relType == global::Drarotro.RelationshipType.FS)
+                  relType2 = global::Drarotro.RelationshipType.SS;
+                else if (relType == global::Drarotro.RelationshipType.FF)
+                  relType2 = global::Drarotro.RelationshipType.SF;
                 else
                   relType2 = relType;
                 break;
               case global::Drarotro.ActivityType.FinishMilestone:
-                if (relType == global::Drarotro.RelationshipType.StartToStart)
-                  relType2 = global::Drarotro.RelationshipType.FinishToStart;
-                else if (relType == global::Drarotro.RelationshipType.StartToFinish)
-                  relType2 = global::Drarotro.RelationshipType.FinishToFinish;
+                if (relType == global::Drarotro.RelationshipType.SS)
+                  relType2 = global::Drarotro.RelationshipType.FS;
+                else if (relType == global::Drarotro.RelationshipType.SF)
+                  relType2 = global::Drarotro.RelationshipType.FF;
                 else
                   relType2 = relType;
                 break;
@@ -80,8 +80,8 @@ namespace Drarotro.Scheduling
             ValueTuple<int, InstantWithStability, int> matchValue;
             switch (relType2)
             {
-              case global::Drarotro.RelationshipType.FinishToStart:
-              case global::Drarotro.RelationshipType.StartToStart:
+              case global::Drarotro.RelationshipType.FS:
+              case global::Drarotro.RelationshipType.SS:
               {
                 var succMinRemEarlyStart = remEarlyStarts.rawArrayUnsafe[successorId];
                 var succCriticalEarlyDate = succActIsCritical
@@ -161,8 +161,8 @@ namespace Drarotro.Scheduling
               relDrivingDate, succEarlyDate) <= 0;
             switch (relType2)
             {
-              case global::Drarotro.RelationshipType.FinishToStart:
-              case global::Drarotro.RelationshipType.FinishToFinish:
+              case global::Drarotro.RelationshipType.FS:
+              case global::Drarotro.RelationshipType.FF:
               {
                 InstantWithStability logicLateFinish = ptrLogLateFinish;
                 ptrLogLateFinish = LanguagePrimitives.HashCompare.GenericLessThanIntrinsic<InstantWithStability>(logicLateFinish, lagAdjustedLateDate)
@@ -179,7 +179,7 @@ namespace Drarotro.Scheduling
                 relTotalFloat.rawArrayUnsafe[idx] = relFloat;
                 break;
               }
-              case global::Drarotro.RelationshipType.StartToStart when schedule.ignoreRetainedLogicForStartToStart && activity.actualStartR < int.MaxValue:
+              case global::Drarotro.RelationshipType.SS when schedule.ignoreRetainedLogicForStartToStart && activity.actualStartR < int.MaxValue:
                 relTotalFloat.rawArrayUnsafe[idx] = int.MaxValue;
                 break;
               default:
@@ -212,7 +212,7 @@ namespace Drarotro.Scheduling
       }
       backwardOutput.actLogicalLateStarts.rawArrayUnsafe[activity.id] = ptrLogLateStart;
 
-      if ((ActivityConstraintType)(activity.exists_activityConstraint & 7) == ActivityConstraintType.AsLateAsPossible
+      if ((ActivityConstraintType)(activity.exists_activityConstraint & 7) == ActivityConstraintType.ALAP
         && !(activity.actualStartR < int.MaxValue))
       {
         var projectFinishRShift = predActCalendar.GetWorkingMinutesBetween(
@@ -221,7 +221,7 @@ namespace Drarotro.Scheduling
         var minToShift = logicShift < projectFinishRShift ? logicShift : projectFinishRShift;
         if (minToShift > 0)
         {
-          da(forwardOutput, activity, remEarlyStarts, remEarlyFinishes, predActCalendar, minToShift, null);
+          forwardPassShiftActivityOpenendingly(false, emptyActIdsSet, forwardOutput, activity, remEarlyStarts, remEarlyFinishes, predActCalendar, minToShift, null);
         }
       }
       var actRemEarlyStart = remEarlyStarts.rawArrayUnsafe[activity.id];

@@ -1,4 +1,4 @@
-using Calendars;
+using static Drarotro.Scheduling.Calendars;
 using Microsoft.FSharp.Core;
 using System;
 using UtilFs.Collections;
@@ -22,7 +22,7 @@ namespace Drarotro.Scheduling
 
             bool isShifting(int predId, int date, ProcessedCalendar calendar, int statusMask, bool requireFinishEndpoint)
             {
-                if ((actImpulse.rawArrayUnsafe[predId].dp & statusMask) == 0)
+                if ((actImpulse.rawArrayUnsafe[predId].payload & statusMask) == 0)
                 {
                     return false;
                 }

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using Microsoft.FSharp.Core;
+
+namespace UtilFs
+{
+    public static class General
+    {
+        public static FSharpValueOption<T> VSome<T>(T value) => FSharpValueOption<T>.NewValueSome(value);
+
+        public static FSharpValueOption<T> VNone<T>() => FSharpValueOption<T>.ValueNone;
+
+        /// <summary>The value of <paramref name="key"/> in <paramref name="dictionary"/>, if it holds the key.</summary>
+        public static FSharpValueOption<V> __neced109b72586d28fcac4bd5<K, V>(Dictionary<K, V> dictionary, K key) =>
+            dictionary.TryGetValue(key, out V value) ? FSharpValueOption<V>.NewValueSome(value) : FSharpValueOption<V>.ValueNone;
+    }
+}
