@@ -18,7 +18,7 @@ using System.Collections.Specialized;
 
 namespace Controls;
 
-public class SuperListBox:Panel
+public partial class SuperListBox:Panel
 {
     private class DebugBorder:Border
     {

@@ -87,10 +87,10 @@ namespace Controls
                 parentId: -1,
                 templateId: templateId,
                 isSelectable: isSelectable,
-                isExpanded: true,
-                isExpandableButtonVisible: false,
-                isExpandableMuted: false,
-                isFiltered: false);
+                isCollapsed: false,
+                isFilteredOut: false,
+                isHighlightable: true,
+                isHighlighted: false);
         }
 
         private void clearSelection()
