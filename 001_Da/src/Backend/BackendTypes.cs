@@ -19,7 +19,7 @@ namespace Da
 
     public static partial class Types
     {
-        public static Tuple<int, int, int> version { get; } = DaCs.Types.version;
+        public static Tuple<int, int, int> version { get; } = Defaults.Types.defaultSettings;
 
         [Serializable]
         public sealed partial class ConnectionStrings : IEquatable<ConnectionStrings>, IStructuralEquatable, IComparable<ConnectionStrings>, IComparable, IStructuralComparable
@@ -33,10 +33,10 @@ namespace Da
             public override string ToString() => $"{{ main = \"{main}\"\n  cache = \"{cache}\" }}";
         }
 
-        public static FileEncoding[] encodings { get; } = DaCs.Types.encodings;
+        public static FileEncoding[] encodings { get; } = Defaults.Types.fileEncodings;
 
         public static FSharpValueOption<int> tryGetEncodingIdxByCodePage(int codePage) =>
-          UtilFs.Option.toValueOption(ArrayModule.TryFindIndex(FSharpFunc<FileEncoding, bool>.FromConverter(encoding => encoding.codePage == codePage), encodings));
+          UtilFs.Option.toValueOption(ArrayModule.TryFindIndex(FSharpFunc<FileEncoding, bool>.FromConverter(encoding => encoding.encoding.CodePage == codePage), encodings));
 
         public static FSharpValueOption<int> tryGetEncodingIdxByName(string name) =>
           UtilFs.Option.toValueOption(ArrayModule.TryFindIndex(FSharpFunc<FileEncoding, bool>.FromConverter(encoding => encoding.name == name), encodings));

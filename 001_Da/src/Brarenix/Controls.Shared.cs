@@ -19,19 +19,19 @@ namespace Da
             public int GetHashCode(IEqualityComparer comp)
             {
                 int hash = 0;
-                hash = -1640531527 + (gia.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
-                hash = -1640531527 + (ghz.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+                hash = -1640531527 + (_color.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+                hash = -1640531527 + (_calendar.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
                 return hash;
             }
             public sealed override int GetHashCode() => GetHashCode(LanguagePrimitives.GenericEqualityComparer);
             public bool Equals(CalendarView obj, IEqualityComparer comp)
-                => ((this is not null) ? (obj is not null ? ghz.Equals(obj.ghz, comp) : false) : !(obj is not null)) &&
-                gia.Equals((object)obj.gia, comp);
+                => ((this is not null) ? (obj is not null ? _calendar.Equals(obj._calendar, comp) : false) : !(obj is not null)) &&
+                _color.Equals((object)obj._color, comp);
             public bool Equals(object obj, IEqualityComparer comp) => ((obj is CalendarView w) ? this.Equals(w, comp) : false);
 
             public bool Equals(CalendarView obj)
-                => ((this is not null) ? (obj is not null ? ghz.Equals(obj.ghz) : false) : !(obj is not null)) &&
-                gia.Equals(obj.gia);
+                => ((this is not null) ? (obj is not null ? _calendar.Equals(obj._calendar) : false) : !(obj is not null)) &&
+                _color.Equals(obj._color);
             public sealed override bool Equals(object obj) => obj is CalendarView w && this.Equals(w);
         }
 

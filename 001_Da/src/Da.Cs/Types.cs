@@ -26,7 +26,7 @@ namespace Da
                 {
                     int cmp;
 
-                    cmp = string.CompareOrdinal(this.gdg, obj.gdg);
+                    cmp = string.CompareOrdinal(this.main, obj.main);
 
                     if (cmp < 0)
                     {
@@ -38,7 +38,7 @@ namespace Da
                     }
                     else
                     {
-                        return string.CompareOrdinal(this.gdh, obj.gdh);
+                        return string.CompareOrdinal(this.cache, obj.cache);
                     }
                 }
                 else
@@ -61,7 +61,7 @@ namespace Da
                 {
                     int cmp;
 
-                    cmp = string.CompareOrdinal(this.gdg, obj1.gdg);
+                    cmp = string.CompareOrdinal(this.main, obj1.main);
 
                     if (cmp < 0)
                     {
@@ -73,7 +73,7 @@ namespace Da
                     }
                     else
                     {
-                        return string.CompareOrdinal(this.gdh, obj1.gdh);
+                        return string.CompareOrdinal(this.cache, obj1.cache);
                     }
                 }
                 else
@@ -88,9 +88,9 @@ namespace Da
                 {
                     int h = 0;
 
-                    h = (-1640531527 + (((gdh != null) ? gdh.GetHashCode() : 0) + ((h << 6) + (h >> 2))));
+                    h = (-1640531527 + (((cache != null) ? cache.GetHashCode() : 0) + ((h << 6) + (h >> 2))));
 
-                    h = (-1640531527 + (((gdg != null) ? gdg.GetHashCode() : 0) + ((h << 6) + (h >> 2))));
+                    h = (-1640531527 + (((main != null) ? main.GetHashCode() : 0) + ((h << 6) + (h >> 2))));
 
                     return h;
                 }
@@ -108,9 +108,9 @@ namespace Da
                 {
                     ConnectionStrings obj1 = (ConnectionStrings)obj;
 
-                    if (string.Equals(this.gdg, obj1.gdg))
+                    if (string.Equals(this.main, obj1.main))
                     {
-                        return string.Equals(this.gdh, obj1.gdh);
+                        return string.Equals(this.cache, obj1.cache);
                     }
                     else
                     {
@@ -135,9 +135,9 @@ namespace Da
                 {
                     ConnectionStrings obj1 = (ConnectionStrings)obj;
 
-                    if (string.Equals(this.gdg, obj1.gdg))
+                    if (string.Equals(this.main, obj1.main))
                     {
-                        return string.Equals(this.gdh, obj1.gdh);
+                        return string.Equals(this.cache, obj1.cache);
                     }
                     else
                     {

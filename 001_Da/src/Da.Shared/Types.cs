@@ -43,7 +43,7 @@ namespace Da
                 {
                     if (obj != null)
                     {
-                        if (gdp == obj.gdp ? string.Equals(gdq, obj.gdq) ? global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::System.Text.Encoding>(gdr, obj.gdr) ? string.Equals(gds, obj.gds) ? string.Equals(gdt, obj.gdt) ? global::Da.Types.gck(this, obj, null) : false : false : false : false : false)
+                        if (_xerId == obj._xerId ? string.Equals(_containingFile, obj._containingFile) ? global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::System.Text.Encoding>(_fileEncoding, obj._fileEncoding) ? string.Equals(_projectId, obj._projectId) ? string.Equals(_projectName, obj._projectName) ? global::Da.Types.gck(this, obj, null) : false : false : false : false : false)
                         {
                             return true;
                         }

@@ -34,14 +34,14 @@ namespace Da
                     {
                         Drarotro.ActivityType.StartMilestone => relType switch
                         {
-                            Drarotro.RelationshipType.FinishToStart => Drarotro.RelationshipType.StartToStart,
-                            Drarotro.RelationshipType.FinishToFinish => Drarotro.RelationshipType.StartToFinish,
+                            Drarotro.RelationshipType.FS => Drarotro.RelationshipType.SS,
+                            Drarotro.RelationshipType.FF => Drarotro.RelationshipType.SF,
                             _ => relType,
                         },
                         Drarotro.ActivityType.FinishMilestone => relType switch
                         {
-                            Drarotro.RelationshipType.StartToStart => Drarotro.RelationshipType.FinishToStart,
-                            Drarotro.RelationshipType.StartToFinish => Drarotro.RelationshipType.FinishToFinish,
+                            Drarotro.RelationshipType.SS => Drarotro.RelationshipType.FS,
+                            Drarotro.RelationshipType.SF => Drarotro.RelationshipType.FF,
                             _ => relType,
                         },
                         _ => relType,
@@ -52,10 +52,10 @@ namespace Da
 
                     return normalizedRelType switch
                     {
-                        Drarotro.RelationshipType.FinishToStart => driveFinish && succActIsWeaklyCritical ? Shared.LinkStyle.Red : Shared.LinkStyle.Yellow,
-                        Drarotro.RelationshipType.StartToStart => driveStart && succActIsWeaklyCritical ? Shared.LinkStyle.Red : Shared.LinkStyle.Yellow,
-                        Drarotro.RelationshipType.FinishToFinish => driveFinish && succActIsWeaklyCritical ? Shared.LinkStyle.Red : Shared.LinkStyle.Yellow,
-                        Drarotro.RelationshipType.StartToFinish => driveStart && succActIsWeaklyCritical ? Shared.LinkStyle.Red : Shared.LinkStyle.Yellow,
+                        Drarotro.RelationshipType.FS => driveFinish && succActIsWeaklyCritical ? Shared.LinkStyle.Red : Shared.LinkStyle.Yellow,
+                        Drarotro.RelationshipType.SS => driveStart && succActIsWeaklyCritical ? Shared.LinkStyle.Red : Shared.LinkStyle.Yellow,
+                        Drarotro.RelationshipType.FF => driveFinish && succActIsWeaklyCritical ? Shared.LinkStyle.Red : Shared.LinkStyle.Yellow,
+                        Drarotro.RelationshipType.SF => driveStart && succActIsWeaklyCritical ? Shared.LinkStyle.Red : Shared.LinkStyle.Yellow,
                         _ => Shared.LinkStyle.Yellow,
                     };
                 };
@@ -114,10 +114,10 @@ namespace Da
 
         public static string printRelTypeAbbrev(Drarotro.RelationshipType relType) => relType switch
         {
-            Drarotro.RelationshipType.StartToStart => "SS",
-            Drarotro.RelationshipType.FinishToFinish => "FF",
-            Drarotro.RelationshipType.StartToFinish => "SF",
-            Drarotro.RelationshipType.FinishToStart => "FS",
+            Drarotro.RelationshipType.SS => "SS",
+            Drarotro.RelationshipType.FF => "FF",
+            Drarotro.RelationshipType.SF => "SF",
+            Drarotro.RelationshipType.FS => "FS",
             _ => throw new Exception("impossible"),
         };
 
@@ -211,7 +211,7 @@ namespace Da
             Drarotro.ActivityType.StartMilestone => "Start Milestone",
             Drarotro.ActivityType.FinishMilestone => "Finish Milestone",
             Drarotro.ActivityType.LevelOfEffort => "Level of Effort",
-            Drarotro.ActivityType.WbsSummary => "WBS Summary",
+            Drarotro.ActivityType.WBSSummary => "WBS Summary",
             _ => "Unknown",
         };
 
@@ -238,13 +238,13 @@ namespace Da
             public static ReadOnlySpan<Types.UnifiedRel> getPredecessors(Types.UnifiedNetwork network, int activity)
             {
                 var handle = network.predecessorHandles.rawArrayUnsafe[activity];
-                return new ReadOnlySpan<Types.UnifiedRel>(network.predecessorRels.rawArrayUnsafe, handle.start, handle.length);
+                return new ReadOnlySpan<Types.UnifiedRel>(network.predecessorRels.rawArrayUnsafe, handle.offset, handle.count);
             }
 
             public static ReadOnlySpan<Types.UnifiedRel> getSuccessors(Types.UnifiedNetwork network, int activity)
             {
                 var handle = network.successorHandles.rawArrayUnsafe[activity];
-                return new ReadOnlySpan<Types.UnifiedRel>(network.successorRels, handle.start, handle.length);
+                return new ReadOnlySpan<Types.UnifiedRel>(network.successorRels, handle.offset, handle.count);
             }
         }
 

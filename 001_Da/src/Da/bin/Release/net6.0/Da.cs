@@ -54,43 +54,43 @@ namespace Da
                     if (this != null)
                     {
                         int num = 0;
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghy) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghx) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghw) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghv) + (num << 6) + (num >> 2);
-                        num = -1640531527 + (int)ghu + (num << 6) + (num >> 2);
-                        num = -1640531527 + (int)ght + (num << 6) + (num >> 2);
-                        num = -1640531527 + (ghs ? 1 : 0) + (num << 6) + (num >> 2);
-                        num = -1640531527 + (ghr ? 1 : 0) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghq) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghp) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, gho) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghn) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghm) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghl) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghk) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghj) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghi) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghh) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghg) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghf) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghe) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghd) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghc) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ghb) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, gha) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ggz) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ggy) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ggx) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ggw) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ggv) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ggu) + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ggt) + (num << 6) + (num >> 2);
-                        num = -1640531527 + ggs.GetHashCode(comp) + (num << 6) + (num >> 2);
-                        num = -1640531527 + ggr + (num << 6) + (num >> 2);
-                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ggq) + (num << 6) + (num >> 2);
-                        num = -1640531527 + ggp.GetHashCode(comp) + (num << 6) + (num >> 2);
-                        num = -1640531527 + ggo + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activityXerFinishes) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activityXerIds) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _alignedActivities) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _migratedResourceDependentActivities) + (num << 6) + (num >> 2);
+                        num = -1640531527 + (int)_progressedSchedulingMode + (num << 6) + (num >> 2);
+                        num = -1640531527 + (int)_startToStartLagMode + (num << 6) + (num >> 2);
+                        num = -1640531527 + (_useExpectedFinishes ? 1 : 0) + (num << 6) + (num >> 2);
+                        num = -1640531527 + (_ignoreExternalRelationships ? 1 : 0) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _externalProjects) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _externalActivitySuccessors) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _externalActivityPredecessors) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _relationshipLag) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _relationshipExists) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _alapActivities) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activityExplicitExternalEarlyStarts) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activityExternalEarlyStarts) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activitySuspendResume) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activityName) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activityWbsNode) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activityActualFinish) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activityActualStart) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activityPhysicalPercentComplete) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activityRemainingDuration) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activityOriginalDuration) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activityCalculationConstraint) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activityConstraint) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activityType) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activityCalendarId) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activityExists) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _calendarVersion) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _wbsNodeName) + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _wbsNodeExists) + (num << 6) + (num >> 2);
+                        num = -1640531527 + _xerProjectFinish.GetHashCode(comp) + (num << 6) + (num >> 2);
+                        num = -1640531527 + _dataDate + (num << 6) + (num >> 2);
+                        num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _snapshotId) + (num << 6) + (num >> 2);
+                        num = -1640531527 + _xerProject.GetHashCode(comp) + (num << 6) + (num >> 2);
+                        num = -1640531527 + _projectId + (num << 6) + (num >> 2);
                         return num;
                     }
                     return 0;
@@ -108,16 +108,16 @@ namespace Da
                 {
                     if (obj != null)
                     {
-                        if (ggo == obj.ggo)
+                        if (_projectId == obj._projectId)
                         {
-                            ProjectInfoSDA a = ggp;
-                            ProjectInfoSDA b = obj.ggp;
+                            ProjectInfoSDA a = _xerProject;
+                            ProjectInfoSDA b = obj._xerProject;
 
                             if (a.Equals(b, comp))
                             {
-                                if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, ggq, obj.ggq))
+                                if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, _snapshotId, obj._snapshotId))
                                 {
-                                    if (ggr == obj.ggr)
+                                    if (_dataDate == obj._dataDate)
                                     {
                                         return gdc(this, obj, comp, null);
                                     }
@@ -156,23 +156,23 @@ namespace Da
                 {
                     if (obj != null)
                     {
-                        if (ggo == obj.ggo)
+                        if (_projectId == obj._projectId)
                         {
-                            if (ggp.Equals(obj.ggp))
+                            if (_xerProject.Equals(obj._xerProject))
                             {
-                                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(ggq, obj.ggq))
+                                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(_snapshotId, obj._snapshotId))
                                 {
-                                    if (ggr == obj.ggr)
+                                    if (_dataDate == obj._dataDate)
                                     {
-                                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(ggs, obj.ggs))
+                                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(_xerProjectFinish, obj._xerProjectFinish))
                                         {
-                                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(ggt, obj.ggt))
+                                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(_wbsNodeExists, obj._wbsNodeExists))
                                             {
-                                                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(ggu, obj.ggu))
+                                                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(_wbsNodeName, obj._wbsNodeName))
                                                 {
-                                                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(ggv, obj.ggv))
+                                                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(_calendarVersion, obj._calendarVersion))
                                                     {
-                                                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(ggw, obj.ggw))
+                                                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(_activityExists, obj._activityExists))
                                                         {
                                                             return gdf(this, obj, null);
                                                         }
