@@ -20,7 +20,7 @@ public static partial class XerCatalogParser
         internal int _succProj;
 
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal global::Drarotro.XerCatalogParser.RelationshipType _relType;
+        internal global::Drarotro.RelationshipType _relType;
 
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         internal global::Microsoft.FSharp.Core.FSharpValueOption<global::System.DateTime> _relEarlyFinish;
@@ -69,7 +69,7 @@ public static partial class XerCatalogParser
         }
 
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4)]
-        public global::Drarotro.XerCatalogParser.RelationshipType relType
+        public global::Drarotro.RelationshipType relType
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             get
@@ -99,7 +99,7 @@ public static partial class XerCatalogParser
         }
 
         [global::System.Diagnostics.CodeAnalysis.DynamicDependency(global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(global::Drarotro.XerCatalogParser.ExternalRel))]
-        public ExternalRel(int predId, int predProj, int succId, int succProj, global::Drarotro.XerCatalogParser.RelationshipType relType, global::Microsoft.FSharp.Core.FSharpValueOption<global::System.DateTime> relEarlyFinish, global::Microsoft.FSharp.Core.FSharpValueOption<global::System.DateTime> relLateStart)
+        public ExternalRel(int predId, int predProj, int succId, int succProj, global::Drarotro.RelationshipType relType, global::Microsoft.FSharp.Core.FSharpValueOption<global::System.DateTime> relEarlyFinish, global::Microsoft.FSharp.Core.FSharpValueOption<global::System.DateTime> relLateStart)
         {
             this._predId = predId;
             this._predProj = predProj;
@@ -149,7 +149,7 @@ public static partial class XerCatalogParser
                                     {
                                         if (num2 <= 0)
                                         {
-                                            return XerCatalogParser.fm(this, obj, null);
+                                            return XerCatalogParser.compareExternalRelFields(global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, this, obj, 0, null);
                                         }
 
                                         return num;
@@ -230,7 +230,7 @@ public static partial class XerCatalogParser
                     return x;
                 }
 
-                return XerCatalogParser.fn(comp, this, externalRel, x, null);
+                return XerCatalogParser.compareExternalRelFields(comp, this, externalRel, x, null);
             }
 
             if (obj is not null)

@@ -486,8 +486,8 @@ namespace Drarotro {
 			}
 
 			int num;
-			int externalActivityId = @this.ii;
-			int externalActivityId2 = objTemp.ii;
+			int externalActivityId = @this._succProj;
+			int externalActivityId2 = objTemp._succProj;
 			num = ((externalActivityId > externalActivityId2) ? 1 : 0) - ((externalActivityId < externalActivityId2) ? 1 : 0);
 			if (num < 0) {
 				return num;
@@ -497,8 +497,8 @@ namespace Drarotro {
 				return num;
 			}
 
-			RelationshipType ij = @this.ij;
-			RelationshipType ij2 = objTemp.ij;
+			RelationshipType ij = @this._relType;
+			RelationshipType ij2 = objTemp._relType;
 			externalActivityId = ((ij > ij2) ? 1 : 0) - ((ij < ij2) ? 1 : 0);
 			if (externalActivityId < 0) {
 				return externalActivityId;
@@ -508,8 +508,8 @@ namespace Drarotro {
 				return externalActivityId;
 			}
 
-			FSharpValueOption<DateTime> ik = @this.ik;
-			FSharpValueOption<DateTime> ik2 = objTemp.ik;
+			FSharpValueOption<DateTime> ik = @this._relEarlyFinish;
+			FSharpValueOption<DateTime> ik2 = objTemp._relEarlyFinish;
 			externalActivityId2 = ik.CompareTo(ik2, comp);
 			if (externalActivityId2 < 0) {
 				return externalActivityId2;
@@ -519,8 +519,8 @@ namespace Drarotro {
 				return externalActivityId2;
 			}
 
-			ik = @this.il;
-			ik2 = objTemp.il;
+			ik = @this._relLateStart;
+			ik2 = objTemp._relLateStart;
 			return ik.CompareTo(ik2, comp);
 		}
 

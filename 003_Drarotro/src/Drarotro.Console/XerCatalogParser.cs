@@ -14,29 +14,29 @@ public static partial class XerCatalogParser
         public int CompareTo(CatalogExternalRelationship obj)
         {
             int num = 0;
-            num = Operators.Compare<int>(this.gr, obj.gr);
+            num = Operators.Compare<int>(this._actIdIndex, obj._actIdIndex);
             if (num < 0)
                 return num;
             else if (num > 0)
                 return num;
-            num = Operators.Compare<int>(this.gs, obj.gs);
+            num = Operators.Compare<int>(this._relatedActIdIndex, obj._relatedActIdIndex);
             if (num < 0)
                 return num;
             else if (num > 0)
                 return num;
-            num = Operators.Compare<int>((int)this.gt, (int)obj.gt);
+            num = Operators.Compare<int>((int)this._relType, (int)obj._relType);
             if (num < 0)
                 return num;
             else if (num > 0)
                 return num;
-            FSharpValueOption<DateTime> own = this.gu;
-            num = own.CompareTo((object)obj.gu, LanguagePrimitives.GenericComparer);
+            FSharpValueOption<DateTime> own = this._relEarlyFinish;
+            num = own.CompareTo((object)obj._relEarlyFinish, LanguagePrimitives.GenericComparer);
             if (num < 0)
                 return num;
             else if (num > 0)
                 return num;
-            own = this.gv;
-            return own.CompareTo((object)obj.gv, LanguagePrimitives.GenericComparer);
+            own = this._relLateStart;
+            return own.CompareTo((object)obj._relLateStart, LanguagePrimitives.GenericComparer);
         }
 
         public int CompareTo(object obj)
@@ -48,41 +48,41 @@ public static partial class XerCatalogParser
         {
             CatalogExternalRelationship catalogExternalRelationship = (CatalogExternalRelationship)obj;
             int num = 0;
-            num = Operators.Compare<int>(this.gr, catalogExternalRelationship.gr);
+            num = Operators.Compare<int>(this._actIdIndex, catalogExternalRelationship._actIdIndex);
             if (num < 0)
                 return num;
             else if (num > 0)
                 return num;
-            num = Operators.Compare<int>(this.gs, catalogExternalRelationship.gs);
+            num = Operators.Compare<int>(this._relatedActIdIndex, catalogExternalRelationship._relatedActIdIndex);
             if (num < 0)
                 return num;
             else if (num > 0)
                 return num;
-            num = Operators.Compare<int>((int)this.gt, (int)catalogExternalRelationship.gt);
+            num = Operators.Compare<int>((int)this._relType, (int)catalogExternalRelationship._relType);
             if (num < 0)
                 return num;
             else if (num > 0)
                 return num;
-            FSharpValueOption<DateTime> own = this.gu;
-            num = own.CompareTo((object)catalogExternalRelationship.gu, comp);
+            FSharpValueOption<DateTime> own = this._relEarlyFinish;
+            num = own.CompareTo((object)catalogExternalRelationship._relEarlyFinish, comp);
             if (num < 0)
                 return num;
             else if (num > 0)
                 return num;
-            own = this.gv;
-            return own.CompareTo((object)catalogExternalRelationship.gv, comp);
+            own = this._relLateStart;
+            return own.CompareTo((object)catalogExternalRelationship._relLateStart, comp);
         }
 
         public int GetHashCode(IEqualityComparer comp)
         {
             var num = 0;
-            FSharpValueOption<DateTime> option = this.gv;
+            FSharpValueOption<DateTime> option = this._relLateStart;
             num = -1640531527 + (option.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-            option = this.gu;
+            option = this._relEarlyFinish;
             num = -1640531527 + (option.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + ((int)this.gt + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (this.gs + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (this.gr + ((num << 6) + (num >> 2)));
+            num = -1640531527 + ((int)this._relType + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (this._relatedActIdIndex + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (this._actIdIndex + ((num << 6) + (num >> 2)));
             return num;
         }
 
@@ -93,15 +93,15 @@ public static partial class XerCatalogParser
 
         public bool Equals(CatalogExternalRelationship obj, IEqualityComparer comp)
         {
-            if (this.gr == obj.gr)
-                if (this.gs == obj.gs)
-                    if (this.gt == obj.gt)
+            if (this._actIdIndex == obj._actIdIndex)
+                if (this._relatedActIdIndex == obj._relatedActIdIndex)
+                    if (this._relType == obj._relType)
                     {
-                        FSharpValueOption<DateTime> own = this.gu;
-                        if (own.Equals((object)obj.gu, comp))
+                        FSharpValueOption<DateTime> own = this._relEarlyFinish;
+                        if (own.Equals((object)obj._relEarlyFinish, comp))
                         {
-                            own = this.gv;
-                            return own.Equals((object)obj.gv, comp);
+                            own = this._relLateStart;
+                            return own.Equals((object)obj._relLateStart, comp);
                         }
                         else
                             return false;
@@ -124,11 +124,11 @@ public static partial class XerCatalogParser
 
         public bool Equals(CatalogExternalRelationship obj)
         {
-            if (this.gr == obj.gr)
-                if (this.gs == obj.gs)
-                    if (this.gt == obj.gt)
-                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpValueOption<DateTime>>(this.gu, obj.gu))
-                            return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpValueOption<DateTime>>(this.gv, obj.gv);
+            if (this._actIdIndex == obj._actIdIndex)
+                if (this._relatedActIdIndex == obj._relatedActIdIndex)
+                    if (this._relType == obj._relType)
+                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpValueOption<DateTime>>(this._relEarlyFinish, obj._relEarlyFinish))
+                            return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpValueOption<DateTime>>(this._relLateStart, obj._relLateStart);
                         else
                             return false;
                     else

@@ -253,7 +253,7 @@ public static partial class XerParser
         return new Output(schedule, new AdvancedFeatureStats(numResourceDependent));
     }
 
-    static Calendar readCalendar(XerTableReader calendars, int row, int index, CalendarMode mode)
+    internal static Calendar readCalendar(XerTableReader calendars, int row, int index, CalendarMode mode)
     {
         string name = calendars.Text(row, "clndr_name");
         WorkShift[][] standardShifts = null;
@@ -280,7 +280,7 @@ public static partial class XerParser
         return new Calendar(index, type, calendars.OptionalInt(row, "base_clndr_id"), calendars.Flag(row, "default_flag"), name, factors, standardShifts, exceptions);
     }
 
-    static ActivityType readActivityType(string taskType) => taskType switch
+    internal static ActivityType readActivityType(string taskType) => taskType switch
     {
         "TT_Rsrc" => ActivityType.ResourceDependent,
         "TT_LOE" => ActivityType.LevelOfEffort,
@@ -297,7 +297,7 @@ public static partial class XerParser
         _ => PercentCompleteType.Duration
     };
 
-    static RelationshipType readRelationshipType(string type) => type switch
+    internal static RelationshipType readRelationshipType(string type) => type switch
     {
         "PR_SS" => RelationshipType.SS,
         "PR_FF" => RelationshipType.FF,

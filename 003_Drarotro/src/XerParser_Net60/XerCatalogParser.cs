@@ -17,9 +17,9 @@ namespace Drarotro
                 return false;
             }
             public bool Equals(ExternalProjectInfo obj) {
-                if (string.Equals(this.fu, obj.fu)) {
-                    if (this.fv == obj.fv) {
-                        return this.fw == obj.fw;
+                if (string.Equals(this._projId, obj._projId)) {
+                    if (this._projIsStub == obj._projIsStub) {
+                        return this._numExternalRelationships == obj._numExternalRelationships;
                     }
                     return false;
                 }
@@ -68,7 +68,7 @@ namespace Drarotro
                 var num = 0;
                 var self = this;
                 num = -1640531527 +
-                    (self._date.GetHashCode(comp) +
+                    (self._date.GetHashCode() +
                     ((num << 6) + (num >> 2)));
                 var num2 = -1640531527;
                 var name = self._nameOrNull;

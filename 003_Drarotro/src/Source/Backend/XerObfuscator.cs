@@ -378,7 +378,7 @@ namespace Drarotro
 			FileStream outputFileStream,
 			ref ReadOnlySpan<byte> currentLine)
 		{
-			ReadOnlySpan<byte> newlineSpan = new ReadOnlySpan<byte>(encoding.GetBytes(Environment.NewLine));
+			ReadOnlySpan<byte> newlineSpan = new ReadOnlySpan<byte>(d.h.XerOutput.CrLf);
 			outputFileStream.Write(currentLine);
 			outputFileStream.Write(newlineSpan);
 			ReadOnlySpan<byte> linePrefix = new ReadOnlySpan<byte>(encoding.GetBytes("%F\t"));
