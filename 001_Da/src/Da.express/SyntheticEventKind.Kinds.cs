@@ -1,10 +1,11 @@
 using System;
+using System.Collections;
 
 namespace Da;
 
 /// <summary>The kind of a synthetic event (a revision found between two schedule updates), by its tag.</summary>
 [Serializable]
-public sealed class SyntheticEventKind : IEquatable<SyntheticEventKind>, IComparable<SyntheticEventKind>, IComparable
+public sealed class SyntheticEventKind : IEquatable<SyntheticEventKind>, IStructuralEquatable, IComparable<SyntheticEventKind>, IComparable, IStructuralComparable
 {
     SyntheticEventKind(int tag) { Tag = tag; }
 
@@ -34,4 +35,7 @@ public sealed class SyntheticEventKind : IEquatable<SyntheticEventKind>, ICompar
     public override int GetHashCode() => Tag;
     public int CompareTo(SyntheticEventKind other) => other == null ? 1 : Tag.CompareTo(other.Tag);
     public int CompareTo(object obj) => CompareTo(obj as SyntheticEventKind);
+    public int CompareTo(object obj, IComparer comp) => CompareTo(obj);
+    public bool Equals(object obj, IEqualityComparer comp) => Equals(obj);
+    public int GetHashCode(IEqualityComparer comp) => Tag;
 }

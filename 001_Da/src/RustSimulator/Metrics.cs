@@ -9,7 +9,7 @@ namespace Da
     /// specific iteration / recording timestamp.
     /// </summary>
     [Serializable]
-    public sealed record TargetFinishStats (int initial, int progressPush, int syntheticPush,
+    public sealed partial record TargetFinishStats (int initial, int progressPush, int syntheticPush,
                                             int progressPull, int syntheticPull, int net)
         : IComparable<TargetFinishStats>, IComparable
     {
@@ -72,7 +72,7 @@ namespace Da
     /// first and last event.
     /// </summary>
     [Serializable]
-    public readonly record struct SimulationEventPartition
+    public readonly partial record struct SimulationEventPartition
         (int start, int finish, int firstIdx, int lastIdx)
         : IComparable<SimulationEventPartition>, IComparable
     {
@@ -104,7 +104,7 @@ namespace Da
     /// Descriptive and tool tip strings for the timeline legend.
     /// </summary>
     [Serializable]
-    public readonly record struct TimelineNodeDescription
+    public readonly partial record struct TimelineNodeDescription
         (Shared.TextFragment[] normalFragments, string normalToolTip,
          Shared.TextFragment[] detailFragments)
         : IComparable<TimelineNodeDescription>, IComparable

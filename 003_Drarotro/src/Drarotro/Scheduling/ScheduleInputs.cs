@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UtilFs.Collections;
 
@@ -69,8 +70,8 @@ public readonly struct ExternalEarlyStartDate
     }
 }
 
-/// <summary>Which forward pass the engine runs: P6's own (0), or SDA's (1).</summary>
-public abstract class ForwardPassMode
+/// <summary>Which forward pass the engine runs: P6's own (0), or SDA's (1). Compares, hashes and equals by its tag.</summary>
+public abstract class ForwardPassMode : IEquatable<ForwardPassMode>, IStructuralEquatable, IComparable, IStructuralComparable
 {
     public static class Tags
     {
@@ -86,6 +87,14 @@ public abstract class ForwardPassMode
 
     public static readonly ForwardPassMode P6 = new Case(Tags.P6);
     public static readonly ForwardPassMode SDA = new Case(Tags.SDA);
+
+    public bool Equals(ForwardPassMode other) => other != null && Tag == other.Tag;
+    public override bool Equals(object obj) => Equals(obj as ForwardPassMode);
+    public bool Equals(object obj, IEqualityComparer comp) => Equals(obj as ForwardPassMode);
+    public override int GetHashCode() => Tag;
+    public int GetHashCode(IEqualityComparer comp) => Tag;
+    public int CompareTo(object obj) => Tag.CompareTo(((ForwardPassMode)obj).Tag);
+    public int CompareTo(object obj, IComparer comp) => CompareTo(obj);
 }
 
 /// <summary>
