@@ -22,7 +22,10 @@ namespace Da.Tests.Drarotro
                 remaining, remaining, 0.0, None, None, actualStart, None, None, None, None, (None, None), None);
 
         /// <summary>A schedule on the 5-day calendar (8h a day) with its data date on Monday 4 March 2024, 08:00.</summary>
-        internal static Schedule MakeSchedule(Activity[] activities, params Relationship[] relationships)
+        internal static Schedule MakeSchedule(Activity[] activities, params Relationship[] relationships) =>
+            MakeSchedule(ProgressedSchedulingMode.RetainedLogic, activities, relationships);
+
+        internal static Schedule MakeSchedule(ProgressedSchedulingMode progressMode, Activity[] activities, params Relationship[] relationships)
         {
             var preds = activities.Select(a => relationships.Where(r => r.SuccActId == a.Id).ToArray()).ToArray();
             var succs = activities.Select(a => relationships.Where(r => r.PredActId == a.Id).ToArray()).ToArray();
@@ -35,7 +38,7 @@ namespace Da.Tests.Drarotro
                 new Dictionary<int, ExternalRelationship[]>(), new Dictionary<int, ExternalRelationship[]>(),
                 new TypedIndexArray<Calendar>(new[] { CalendarsTests.FiveDayCalendar() }), TypedIndexArray<WbsNode>.Empty, 0,
                 TypedIndexArray<ActivityCode>.Empty, new TypedIndexArray<TypedIndexArray<int>>(new TypedIndexArray<int>[activities.Length]),
-                new SchedulingOptions(ProgressedSchedulingMode.RetainedLogic, LagCalendarMode.PredActivity, StartToStartLagMode.EarlyStart, true));
+                new SchedulingOptions(progressMode, LagCalendarMode.PredActivity, StartToStartLagMode.EarlyStart, true));
         }
 
         static DateTime D(int day, int hour) => new DateTime(2024, 3, day, hour, 0, 0);
@@ -89,17 +92,37 @@ namespace Da.Tests.Drarotro
         }
 
         [Fact]
-        public void ALoopOfRelationshipsIsRefused()
+        public void OutOfSequenceProgressWaitsUnderRetainedLogicAndNotUnderProgressOverride()
         {
+            // B started before its predecessor A finished; both are in progress at the data date.
+            DateTime Finish(ProgressedSchedulingMode mode)
+            {
+                var schedule = MakeSchedule(mode, new[] { Act(0, "A", 2 * Day, actualStart: Some(D(1, 8))), Act(1, "B", Day, actualStart: Some(D(1, 13))) },
+                    new Relationship(0, 0, 1, RelationshipType.FS, 0));
+                return CalculationScheduleModule.Create(schedule).ResultValue.Calculate().FinishDates.rawArrayUnsafe[1];
+            }
+
+            Assert.Equal(D(6, 17), Finish(ProgressedSchedulingMode.RetainedLogic));
+            Assert.Equal(D(4, 17), Finish(ProgressedSchedulingMode.ProgressOverride));
+        }
+
+        [Fact]
+        public void SchedulesThatCannotBeCalculatedAreRefused()
+        {
+            // A loop of relationships
             var schedule = MakeSchedule(new[] { Act(0, "A", Day), Act(1, "B", Day), Act(2, "C", Day) },
                 new Relationship(0, 0, 1, RelationshipType.FS, 0),
                 new Relationship(1, 1, 2, RelationshipType.FS, 0),
                 new Relationship(2, 2, 1, RelationshipType.SS, 0));
-
             var created = CalculationScheduleModule.Create(schedule);
             Assert.True(created.IsError);
             var cycle = Assert.IsType<CalculationScheduleModule.CreationError.CycleDetected>(created.ErrorValue);
             Assert.Equal(new[] { "B", "C" }, cycle.Item.Select(a => a.Code).ToArray());
+
+            // A schedule read without its calendars' work weeks
+            var options = new XerParser.Options(XerParser.CalculatedFieldsToParse.NoCalculatedFields, true, XerParser.CalendarMode.NoCalendarData);
+            var parsed = XerParser.ParseSchedule(System.Threading.CancellationToken.None, FSharpValueOption<System.Text.Encoding>.ValueNone, options, XerParserTests.Project("P1"));
+            Assert.True(CalculationScheduleModule.Create(parsed.ResultValue.Schedule).ErrorValue.IsScheduleParsedWithoutFullCalendarDataMode);
         }
     }
 }
