@@ -28,7 +28,11 @@ namespace Da
 
             public int CompareTo(object obj) => CompareTo(obj, LanguagePrimitives.GenericComparer);
 
-            public int GetHashCode(IEqualityComparer comp) => -1640531527 + (drivingDate + ((relationship.GetHashCode(comp) << 6) + (relationship.GetHashCode(comp) >> 2)));
+            public int GetHashCode(IEqualityComparer comp)
+            {
+                int hash = relationship.GetHashCode(comp);
+                return -1640531527 + (drivingDate + ((hash << 6) + (hash >> 2)));
+            }
 
             public override int GetHashCode() => GetHashCode(LanguagePrimitives.GenericEqualityComparer);
 

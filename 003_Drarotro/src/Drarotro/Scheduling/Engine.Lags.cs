@@ -52,15 +52,8 @@ public static partial class Engine
     /// The SDA backward pass of one activity under retained logic: the late dates and floats as under P6's retained logic;
     /// an as-late-as-possible activity that the pass shifts is recorded as pseudo-shifting on a forward impulse.
     /// </summary>
-    internal static void backwardPassProcessActivitySDARetainedLogic<T>(FSharpValueOption<int> targetActivity, ScheduleInputs<T> schedule, ScheduleCalculationBuffers buffers, bool isForwardImpulse, HashSet<int> pseudoShiftingALAPActsOutput, ForwardPassOutput forwardOutput, BackwardPassOutput output, ActivityInputs activity)
-    {
-        int remStartBefore = forwardOutput.actRemEarlyStarts.rawArrayUnsafe[activity.id];
-        backwardPassProcessActivityP6RetainedLogic(targetActivity, schedule, forwardOutput, output, activity);
-        if (isForwardImpulse && forwardOutput.actRemEarlyStarts.rawArrayUnsafe[activity.id] != remStartBefore)
-        {
-            pseudoShiftingALAPActsOutput.Add(activity.id);
-        }
-    }
+    internal static void backwardPassProcessActivitySDARetainedLogic<T>(FSharpValueOption<int> targetActivity, ScheduleInputs<T> schedule, ScheduleCalculationBuffers buffers, bool isForwardImpulse, HashSet<int> pseudoShiftingALAPActsOutput, ForwardPassOutput forwardOutput, BackwardPassOutput output, ActivityInputs activity) =>
+        backwardPassProcessActivityProgressOverride(targetActivity, schedule, isForwardImpulse, pseudoShiftingALAPActsOutput, forwardOutput, output, activity);
 
     /// <summary>The backward pass of one activity under progress override; the late dates come from the successors as under retained logic.</summary>
     internal static void backwardPassProcessActivityProgressOverride<T>(FSharpValueOption<int> targetActivity, ScheduleInputs<T> schedule, bool isFinishImpulse, HashSet<int> pseudoShiftingALAPActsOutput, ForwardPassOutput forwardOutput, BackwardPassOutput output, ActivityInputs activity)

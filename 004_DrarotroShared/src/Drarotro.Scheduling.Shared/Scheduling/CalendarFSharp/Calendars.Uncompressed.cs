@@ -80,6 +80,11 @@ namespace Drarotro.Scheduling
         ? domainLength + (int)(getStartForward(calendar, domainEnd, 0) - domainEnd).TotalMinutes
         : int.MaxValue;
 
+      // Where a working period ends: within the domain, or beyond it when it runs up to the domain's end
+      long endOfWorkingPeriod(int finish, Span<CalendarException> later) => finish < domainLength
+        ? finish
+        : (long)domainLength + getNextNonworkingPeriodOffset(later, calendar.workShifts, domainEnd, false);
+
       int workedSoFar = 0;
       int position = 0;
       for (int i = 0; i <= periods.Count; i++)
@@ -94,9 +99,7 @@ namespace Drarotro.Scheduling
           int nextStart = isLast ? nextStartAfterDomain : start;
           long nextFinish = isLast
             ? (long)domainLength + getNextNonworkingPeriodOffset(laterExceptions, calendar.workShifts, domainEnd, true)
-            : periods[i].finish < domainLength
-              ? periods[i].finish
-              : (long)domainLength + getNextNonworkingPeriodOffset(laterExceptions, calendar.workShifts, domainEnd, false);
+            : endOfWorkingPeriod(periods[i].finish, laterExceptions);
           fillSubarray(toWorkingTime, position, start - position, workedSoFar);
           fillSubarray(shiftTargets, position, start - position, nextStart);
           for (int m = position; m < start; m++)
@@ -109,9 +112,7 @@ namespace Drarotro.Scheduling
 
         // The working period [start, finish)
         int finish = periods[i].finish;
-        long periodEnd = finish < domainLength
-          ? finish
-          : (long)domainLength + getNextNonworkingPeriodOffset(laterExceptions, calendar.workShifts, domainEnd, false);
+        long periodEnd = endOfWorkingPeriod(finish, laterExceptions);
         fillIncreasingSubarray(toWorkingTime, start, finish - start, workedSoFar);
         fillIncreasingSubarray(toRealTimeStart, workedSoFar, finish - start, start);
         fillIncreasingSubarray(shiftTargets, start, finish - start, start);
