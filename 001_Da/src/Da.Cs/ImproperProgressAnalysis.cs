@@ -2,7 +2,7 @@ namespace Da;
 using System;
 using System.Collections;
 using Microsoft.FSharp.Core;
-using Simulation;
+using static Da.Simulation;
 
 /// <summary>
 /// Improper progress actuals group props.

@@ -131,4 +131,113 @@ namespace Da.Shared
         WbsNodeNameChanged,
         SchedulingOptionChanged
     }
+
+    /// <summary>What the x axis of the cumulative curve chart shows.</summary>
+    public enum CurCumChartXAxisMode
+    {
+        NoLabels,
+        PeriodLabels,
+        DateTicks
+    }
+
+    /// <summary>How the cumulative curve chart draws its series.</summary>
+    public enum CurCumChartSeriesMode
+    {
+        Simple,
+        Sawtooth
+    }
+
+    /// <summary>The field the Gantt sorts its activities by.</summary>
+    [Serializable]
+    public sealed class ActivitySortField : IEquatable<ActivitySortField>, IStructuralEquatable
+    {
+        public static class Tags
+        {
+            public const int ActivityId = 0;
+            public const int TopoOrdinal = 1;
+            public const int RemainingEarlyStart = 2;
+            public const int RemainingEarlyFinish = 3;
+        }
+
+        ActivitySortField(int tag) { Tag = tag; }
+
+        public int Tag { get; }
+
+        public static ActivitySortField ActivityId { get; } = new(Tags.ActivityId);
+        public static ActivitySortField TopoOrdinal { get; } = new(Tags.TopoOrdinal);
+        public static ActivitySortField RemainingEarlyStart { get; } = new(Tags.RemainingEarlyStart);
+        public static ActivitySortField RemainingEarlyFinish { get; } = new(Tags.RemainingEarlyFinish);
+
+        public bool IsActivityId => Tag == Tags.ActivityId;
+        public bool IsTopoOrdinal => Tag == Tags.TopoOrdinal;
+        public bool IsRemainingEarlyStart => Tag == Tags.RemainingEarlyStart;
+        public bool IsRemainingEarlyFinish => Tag == Tags.RemainingEarlyFinish;
+
+        public bool Equals(ActivitySortField other) => other is not null && Tag == other.Tag;
+
+        public override bool Equals(object obj) => Equals(obj as ActivitySortField);
+
+        public bool Equals(object obj, IEqualityComparer comp) => Equals(obj as ActivitySortField);
+
+        public override int GetHashCode() => Tag;
+
+        public int GetHashCode(IEqualityComparer comp) => Tag;
+    }
+
+    /// <summary>The kinds of column the Gantt table can show.</summary>
+    public enum GanttColumnKind
+    {
+        Pie,
+        Dot,
+        OrdinalText,
+        Id,
+        Name,
+        Early,
+        Late,
+        TotalFloat,
+        FreeFloat,
+        DurationBar
+    }
+
+    /// <summary>A column of the Gantt table: its kind, its width (none = the default width) and whether it is removed.</summary>
+    [Serializable]
+    public sealed class GanttColumn : IEquatable<GanttColumn>
+    {
+        public readonly GanttColumnKind kind;
+        public readonly double? width;
+        public readonly bool isRemoved;
+
+        public GanttColumn(GanttColumnKind kind, double? width, bool isRemoved)
+        {
+            this.kind = kind;
+            this.width = width;
+            this.isRemoved = isRemoved;
+        }
+
+        public bool Equals(GanttColumn other) => other is not null && kind == other.kind && width == other.width && isRemoved == other.isRemoved;
+
+        public override bool Equals(object obj) => Equals(obj as GanttColumn);
+
+        public override int GetHashCode() => HashCode.Combine(kind, width, isRemoved);
+    }
+
+    /// <summary>A screen pane's state: its length when not collapsed (none = the default length) and whether it is collapsed.</summary>
+    [Serializable]
+    public sealed class ScreenPaneState : IEquatable<ScreenPaneState>
+    {
+        public readonly double? uncollapsedLength;
+        public readonly bool isCollapsed;
+
+        public ScreenPaneState(double? uncollapsedLength, bool isCollapsed)
+        {
+            this.uncollapsedLength = uncollapsedLength;
+            this.isCollapsed = isCollapsed;
+        }
+
+        public bool Equals(ScreenPaneState other) => other is not null && uncollapsedLength == other.uncollapsedLength && isCollapsed == other.isCollapsed;
+
+        public override bool Equals(object obj) => Equals(obj as ScreenPaneState);
+
+        public override int GetHashCode() => HashCode.Combine(uncollapsedLength, isCollapsed);
+    }
 }

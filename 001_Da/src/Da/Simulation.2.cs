@@ -9,7 +9,7 @@ public static partial class Simulation
 {
     public abstract partial class SimulationEventDetail : IEquatable<SimulationEventDetail>, IStructuralEquatable, IComparable<SimulationEventDetail>, IComparable, IStructuralComparable
     {
-        internal partial class boh
+        internal partial class IrregularActualsDebugTypeProxy
         {
             public Simulation.IrregularActuals Item
             {

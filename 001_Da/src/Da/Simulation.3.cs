@@ -17,17 +17,17 @@ namespace Da
 
         public readonly partial struct DrivingPathsInterval : IEquatable<DrivingPathsInterval>, IStructuralEquatable, IComparable<DrivingPathsInterval>, IComparable, IStructuralComparable
         {
-            public FSharpValueOption<int> firstEventIdx => ftl;
+            public FSharpValueOption<int> firstEventIdx => start;
 
-            public FSharpValueOption<int> lastEventIdx => ftm;
+            public FSharpValueOption<int> lastEventIdx => finish;
 
             [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(DrivingPathsInterval))]
             public DrivingPathsInterval(int paths, FSharpValueOption<int> firstEventIdx, FSharpValueOption<int> lastEventIdx)
                 : this()
             {
-                ftk = paths;
-                ftl = firstEventIdx;
-                ftm = lastEventIdx;
+                this.paths = paths;
+                start = firstEventIdx;
+                finish = lastEventIdx;
             }
 
             public override string ToString()
@@ -53,25 +53,25 @@ namespace Da
 
             private int CompareTo(DrivingPathsInterval other, IComparer comp)
             {
-                int result = ftk.CompareTo(other.ftk);
+                int result = paths.CompareTo(other.paths);
                 if (result != 0)
                 {
                     return result;
                 }
-                result = ftl.CompareTo((object)other.ftl, comp);
+                result = start.CompareTo((object)other.start, comp);
                 if (result != 0)
                 {
                     return result;
                 }
-                return ftm.CompareTo((object)other.ftm, comp);
+                return finish.CompareTo((object)other.finish, comp);
             }
 
             public int GetHashCode(IEqualityComparer comp)
             {
                 int hash = 0;
-                hash = CombineHash(hash, ftm.GetHashCode(comp));
-                hash = CombineHash(hash, ftl.GetHashCode(comp));
-                hash = CombineHash(hash, ftk);
+                hash = CombineHash(hash, finish.GetHashCode(comp));
+                hash = CombineHash(hash, start.GetHashCode(comp));
+                hash = CombineHash(hash, paths);
                 return hash;
             }
 
@@ -82,9 +82,9 @@ namespace Da
 
             public bool Equals(DrivingPathsInterval obj, IEqualityComparer comp)
             {
-                return ftk == obj.ftk
-                    && ftl.Equals((object)obj.ftl, comp)
-                    && ftm.Equals((object)obj.ftm, comp);
+                return paths == obj.paths
+                    && start.Equals((object)obj.start, comp)
+                    && finish.Equals((object)obj.finish, comp);
             }
 
             public bool Equals(object obj, IEqualityComparer comp)
@@ -94,9 +94,9 @@ namespace Da
 
             public bool Equals(DrivingPathsInterval obj)
             {
-                return ftk == obj.ftk
-                    && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(ftl, obj.ftl)
-                    && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(ftm, obj.ftm);
+                return paths == obj.paths
+                    && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(start, obj.start)
+                    && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(finish, obj.finish);
             }
 
             public override bool Equals(object obj)

@@ -10,8 +10,11 @@ public static partial class Simulation
 {
     public partial struct Criticality : IEquatable<Criticality>, IStructuralEquatable, IComparable<Criticality>, IComparable, IStructuralComparable
     {
+        internal readonly int _tag;
         internal Criticality(int _tag) { this._tag = _tag; }
         public int Tag { get => _tag; }
+        public static Criticality Critical => new (0);
+        public static Criticality NearCritical => new (1);
         public bool IsNearCritical => Tag == 1;
         public static Criticality NonCritical => new (2);
         public bool IsNonCritical => Tag == 2;
@@ -169,6 +172,15 @@ public static partial class Simulation
         public bool Equals(FinishJump obj) => (activityId == obj.activityId) && (isPostponement == obj.isPostponement) && (isPartialDriver == obj.isPartialDriver);
 
         public override bool Equals(object obj) => obj is FinishJump objTC ? Equals(objTC) : false;
+    }
+
+    /// <summary>What an activity did over a simulation interval (written: missing from the first commit).</summary>
+    public enum IntervalStatus
+    {
+        Postponing,
+        Stalling,
+        ExecutingNormally,
+        ExecutingOutOfSequence
     }
 
     [Serializable]

@@ -382,7 +382,7 @@ namespace Da
       }
 
       [Serializable]
-      [DebuggerTypeProxy(typeof(DurationAdjustmentsDebugTypeProxy))]
+      [DebuggerTypeProxy(typeof(boi))]
       [DebuggerDisplay("{__DebugDisplay(),nq}")]
       [SpecialName]
       public class DurationAdjustments : SimulationEventDetail

@@ -1,6 +1,6 @@
 namespace Da {
 [Microsoft.FSharp.Core.CompilationMappingAttribute((Microsoft.FSharp.Core.SourceConstructFlags)7)]
-public static class Serialization
+public static partial class Serialization
 {
     [Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] { 1, 1 })]
     public static void fdl(System.IO.BinaryWriter @this, Microsoft.FSharp.Core.FSharpValueOption<System.DateTime> value)

@@ -14,7 +14,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
 /// database module provides necessary functions to interact with SQLite databases.
-public static class Database
+public static partial class Database
 {
     /// runs database migrations on the main and caching databases, and creates them if they don't exist
     public static FSharpResult<Unit, Exception>
@@ -22,18 +22,18 @@ public static class Database
     {
         var sw = Stopwatch.StartNew();
 
-        var mainUpgrader = DeployChanges.To.SQLiteDatabase(metadata.connectionStrings.main)
+        var mainUpgrader = DeployChanges.To.SqliteDatabase(metadata.connStrings.main)
             .WithScripts(Main.migrations)
             .WithTransactionPerScript()
             .LogToConsole().Build();
 
         var mainMigration = mainUpgrader.PerformUpgrade();
 
-        using (var conn = new SqliteConnection(metadata.connectionStrings.cache)) {
+        using (var conn = new SqliteConnection(metadata.connStrings.cache)) {
             conn.ExecuteScalar<string>("PRAGMA journal_mode=WAL;");
         }
 
-        var cacheUpgrader = DeployChanges.To.SQLiteDatabase(metadata.connectionStrings.cache)
+        var cacheUpgrader = DeployChanges.To.SqliteDatabase(metadata.connStrings.cache)
             .WithScripts(Cache.migrations)
             .WithTransactionPerScript()
             .LogToConsole().Build();

@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Microsoft.FSharp.Core;
 using Drarotro.Scheduling;
-using Drarotro.Scheduling.Engine;
+using static Drarotro.Scheduling.Engine;
 using UtilFs.Collections;
 
 namespace Da

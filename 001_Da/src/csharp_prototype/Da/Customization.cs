@@ -235,7 +235,7 @@ namespace Da
             internal readonly Types.ScheduleSnapshot afterField;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ScheduleStructure.bps beforeStructureField;
+            internal readonly ScheduleStructure.TreeifiedScheduleWithVisual beforeStructureField;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal readonly ActivityStartedEvent[] actualStartsField;
@@ -298,7 +298,7 @@ namespace Da
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 3)]
-            public ScheduleStructure.bps beforeStructure
+            public ScheduleStructure.TreeifiedScheduleWithVisual beforeStructure
             {
                 [DebuggerNonUserCode]
                 get
@@ -408,7 +408,7 @@ namespace Da
             }
 
             [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(CustomizedDiff))]
-            public CustomizedDiff(int id, Types.ScheduleSnapshot before, Types.ScheduleSnapshot after, ScheduleStructure.bps beforeStructure, ActivityStartedEvent[] actualStarts, ActivityFinishedEvent[] actualFinishes, ActivityIrregularStartEvent[] irregularPastActualStarts, ActivityIrregularFinishEvent[] irregularPastActualFinishes, ActivityIrregularStartEvent[] irregularFutureActualStarts, ActivityIrregularFinishEvent[] irregularFutureActualFinishes, int[] inProgressActsAtPeriodStart, SyntheticBatch[] syntheticBatches, HashSet<int> actsWithActualStartRevisions, HashSet<int> actsWithActualFinishRevisions)
+            public CustomizedDiff(int id, Types.ScheduleSnapshot before, Types.ScheduleSnapshot after, ScheduleStructure.TreeifiedScheduleWithVisual beforeStructure, ActivityStartedEvent[] actualStarts, ActivityFinishedEvent[] actualFinishes, ActivityIrregularStartEvent[] irregularPastActualStarts, ActivityIrregularFinishEvent[] irregularPastActualFinishes, ActivityIrregularStartEvent[] irregularFutureActualStarts, ActivityIrregularFinishEvent[] irregularFutureActualFinishes, int[] inProgressActsAtPeriodStart, SyntheticBatch[] syntheticBatches, HashSet<int> actsWithActualStartRevisions, HashSet<int> actsWithActualFinishRevisions)
             {
                 this.idField = id;
                 this.beforeField = before;

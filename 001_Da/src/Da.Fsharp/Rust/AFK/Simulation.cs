@@ -3,7 +3,7 @@ using System.Collections;
 using Da;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Drarotro.Extensions.Activities;
+
 
 namespace Da
 {
@@ -13,19 +13,19 @@ namespace Da
         public sealed partial class IrregularActualFinish: IEquatable<IrregularActualFinish>, IStructuralEquatable,
             IComparable<IrregularActualFinish>, IComparable, IStructuralComparable
         {
-            public ActivityIrregularFinishEvent finishEvent => fsl;
-            public int beforeFloat => fsm;
-            public int afterFloat => fsn;
-            public bool hasImpact => fso;
+            public ActivityIrregularFinishEvent finishEvent => finishEventField;
+            public int beforeFloat => beforeFloatField;
+            public int afterFloat => afterFloatField;
+            public bool hasImpact => hasImpactField;
 
             [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(IrregularActualFinish))]
             public IrregularActualFinish(ActivityIrregularFinishEvent finishEvent, int beforeFloat, int afterFloat,
                 bool hasImpact)
             {
-                fsl = finishEvent;
-                fsm = beforeFloat;
-                fsn = afterFloat;
-                fso = hasImpact;
+                finishEventField = finishEvent;
+                beforeFloatField = beforeFloat;
+                afterFloatField = afterFloat;
+                hasImpactField = hasImpact;
             }
 
             public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<IrregularActualFinish, string>, Unit, string, string, IrregularActualFinish>("%+A")).Invoke(this);

@@ -104,7 +104,7 @@ namespace Da
 
                     // Activity single change
                     AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged r
-                        => r.item.@event.afterDuration - r.item.@event.beforeDuration,
+                        => r.item.@event.afterRemDur - r.item.@event.beforeRemDur,
 
                     // Rel
                     AnnotatedSyntheticEvent.AnnotatedLagChanged r
@@ -166,7 +166,7 @@ namespace Da
             {
                 return revision switch
                 {
-                    AnnotatedSyntheticEvent.AnnotatedWbsNodeAddedOrRemoved r => r.item.wasDeleted,
+                    AnnotatedSyntheticEvent.AnnotatedWbsNodeAddedOrRemoved r => !r.item.isAdded,
 
                     _ => default
                 };

@@ -1,8 +1,8 @@
 using System;
 using Microsoft.FSharp.Core;
 using Drarotro.Scheduling;
-using Drarotro.Scheduling.Engine;
-using ScheduleStructure;
+using static Drarotro.Scheduling.Engine;
+using static Da.ScheduleStructure;
 using UtilFs.Collections;
 
 namespace Da {
@@ -31,6 +31,8 @@ public static partial class Simulation
         public TypedIndexArray<int> beforeFinishFloat;
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public Types.UnifiedNetwork network;
+
+        public override int Invoke(StructureChangeBatch batch) => getBatchMinBeforeActivityFloat(network, beforeStartFloat, beforeFinishFloat, batch);
     }
 }
 }

@@ -9,6 +9,8 @@ public static partial class Simulation
     internal sealed partial class IndexedEventSelector : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<int, SimulationEvent[], SimulationEvent>
     {
         internal static readonly IndexedEventSelector Instance = new IndexedEventSelector();
+
+        public override SimulationEvent Invoke(int idx, SimulationEvent[] group) => new boq().Invoke(idx, group);
     }
 
     [Serializable]

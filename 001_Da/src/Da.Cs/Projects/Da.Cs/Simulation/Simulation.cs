@@ -48,8 +48,8 @@ namespace Da
                 Simulation.OutOfBandDurationConsumptionInstant[] outOfBandConsumptionInstants,
                 StableOnFinishMinuteSwitchback[] oosSwitchbackInstants)
             {
-                this.diff = diff;
-                this.parameters = parameters;
+                this._diff = diff;
+                this._parameters = parameters;
                 this.relationshipRemLag = relationshipRemLag;
                 this.events = events;
                 this.firstGoEventIdx = firstGoEventIdx;
@@ -277,7 +277,7 @@ namespace Da
             }
             public override bool Invoke(Simulation.SimulationEvent evt)
             {
-                Simulation.SimulationEventDetail detail = evt.ftc;
+                Simulation.SimulationEventDetail detail = evt.detail;
                 switch (detail.Tag)
                 {
                     case 4:
@@ -460,8 +460,8 @@ namespace Da
             {
                 Simulation.SimulationEvent first = tupledArg.Item1;
                 Simulation.SimulationEvent second = tupledArg.Item2;
-                Simulation.SimulationEventDetail firstDetail = first.ftc;
-                Simulation.SimulationEventDetail secondDetail = second.ftc;
+                Simulation.SimulationEventDetail firstDetail = first.detail;
+                Simulation.SimulationEventDetail secondDetail = second.detail;
                 bool detailsMatch = false;
                 switch (firstDetail.Tag)
                 {
@@ -543,9 +543,9 @@ namespace Da
                         }
                         break;
                 }
-                if (detailsMatch && first.fsz == second.fsz && first.fta == second.fta)
+                if (detailsMatch && first.start == second.start && first.finish == second.finish)
                 {
-                    return first.ftb == second.ftb;
+                    return first.targetFinishDelta == second.targetFinishDelta;
                 }
                 return false;
             }
@@ -564,14 +564,14 @@ namespace Da
                 if (group.Length == 1)
                 {
                     evt = group[0];
-                    return new Simulation.SimulationEvent(idx, evt.fsz, evt.fta, evt.ftb, evt.ftc);
+                    return new Simulation.SimulationEvent(idx, evt.start, evt.finish, evt.targetFinishDelta, evt.detail);
                 }
                 int total = 0;
                 for (int i = 0; i < group.Length; ++i)
                 {
-                    total = checked(total + group[i].ftb);
+                    total = checked(total + group[i].targetFinishDelta);
                 }
-                return new Simulation.SimulationEvent(idx, group[0].fsz, group[group.Length - 1].fta, total, group[0].ftc);
+                return new Simulation.SimulationEvent(idx, group[0].start, group[group.Length - 1].finish, total, group[0].detail);
             }
         }
 

@@ -397,7 +397,7 @@ public static class ScheduleStructure
 		{
 			foreach (var relIdx in fragnet.externalPredRelationships)
 			{
-				var rel = network.relArray.rawArrayUnsafe[relIdx];
+				var rel = network.gfn.rawArrayUnsafe[relIdx];
 				var endpointActIdx = getPredEndpoint(rel);
 				floatMin = System.Math.Min(
 					floatMin, System.Math.Min(
@@ -407,7 +407,7 @@ public static class ScheduleStructure
 
 			foreach (var relIdx in fragnet.externalSuccRelationships)
 			{
-				var rel = network.relArray.rawArrayUnsafe[relIdx];
+				var rel = network.gfn.rawArrayUnsafe[relIdx];
 				var endpointActIdx = getSuccEndpoint(rel);
 				floatMin = System.Math.Min(
 					floatMin, System.Math.Min(
@@ -418,22 +418,22 @@ public static class ScheduleStructure
 
 		foreach (var relIdx in batch.addedSingleRelationships)
 		{
-			var rel = network.relArray.rawArrayUnsafe[relIdx];
+			var rel = network.gfn.rawArrayUnsafe[relIdx];
 			floatMin = System.Math.Min(
 				floatMin, System.Math.Min(
-					beforeStartFloats.rawArrayUnsafe[rel.gfi],
-					beforeFinishFloats.rawArrayUnsafe[rel.gfi]));
+					beforeStartFloats.rawArrayUnsafe[rel.predActId],
+					beforeFinishFloats.rawArrayUnsafe[rel.predActId]));
 			floatMin = System.Math.Min(
 				floatMin, System.Math.Min(
-					beforeStartFloats.rawArrayUnsafe[rel.gfj],
-					beforeFinishFloats.rawArrayUnsafe[rel.gfj]));
+					beforeStartFloats.rawArrayUnsafe[rel.succActId],
+					beforeFinishFloats.rawArrayUnsafe[rel.succActId]));
 		}
 
 		foreach (var fragnet in batch.removedFragnets)
 		{
 			foreach (var relIdx in fragnet.externalPredRelationships)
 			{
-				var rel = network.relArray.rawArrayUnsafe[relIdx];
+				var rel = network.gfn.rawArrayUnsafe[relIdx];
 				var endpointActIdx = getPredEndpoint(rel);
 				floatMin = System.Math.Min(
 					floatMin, System.Math.Min(
@@ -443,7 +443,7 @@ public static class ScheduleStructure
 
 			foreach (var relIdx in fragnet.externalSuccRelationships)
 			{
-				var rel = network.relArray.rawArrayUnsafe[relIdx];
+				var rel = network.gfn.rawArrayUnsafe[relIdx];
 				var endpointActIdx = getSuccEndpoint(rel);
 				floatMin = System.Math.Min(
 					floatMin, System.Math.Min(
@@ -462,15 +462,15 @@ public static class ScheduleStructure
 
 		foreach (var relIdx in batch.removedSingleRelationships)
 		{
-			var rel = network.relArray.rawArrayUnsafe[relIdx];
+			var rel = network.gfn.rawArrayUnsafe[relIdx];
 			floatMin = System.Math.Min(
 				floatMin, System.Math.Min(
-					beforeStartFloats.rawArrayUnsafe[rel.gfi],
-					beforeFinishFloats.rawArrayUnsafe[rel.gfi]));
+					beforeStartFloats.rawArrayUnsafe[rel.predActId],
+					beforeFinishFloats.rawArrayUnsafe[rel.predActId]));
 			floatMin = System.Math.Min(
 				floatMin, System.Math.Min(
-					beforeStartFloats.rawArrayUnsafe[rel.gfj],
-					beforeFinishFloats.rawArrayUnsafe[rel.gfj]));
+					beforeStartFloats.rawArrayUnsafe[rel.succActId],
+					beforeFinishFloats.rawArrayUnsafe[rel.succActId]));
 		}
 
 		return floatMin;
@@ -490,7 +490,7 @@ public static class ScheduleStructure
 		{
 			foreach (var relIdx in fragnet.externalPredRelationships)
 			{
-				var rel = network.relArray.rawArrayUnsafe[relIdx];
+				var rel = network.gfn.rawArrayUnsafe[relIdx];
 				var endpointActIdx = getPredEndpoint(rel);
 				floatMin = System.Math.Min(
 					floatMin,
@@ -501,7 +501,7 @@ public static class ScheduleStructure
 
 			foreach (var relIdx in fragnet.externalSuccRelationships)
 			{
-				var rel = network.relArray.rawArrayUnsafe[relIdx];
+				var rel = network.gfn.rawArrayUnsafe[relIdx];
 				var endpointActIdx = getSuccEndpoint(rel);
 				floatMin = System.Math.Min(
 					floatMin, System.Math.Min(
@@ -520,21 +520,21 @@ public static class ScheduleStructure
 
 		foreach (var relIdx in batch.addedSingleRelationships)
 		{
-			var rel = network.relArray.rawArrayUnsafe[relIdx];
+			var rel = network.gfn.rawArrayUnsafe[relIdx];
 			floatMin = System.Math.Min(
 				floatMin, System.Math.Min(
-					afterStartFloats.rawArrayUnsafe[rel.gfi], afterFinishFloats.rawArrayUnsafe[rel.gfi]));
+					afterStartFloats.rawArrayUnsafe[rel.predActId], afterFinishFloats.rawArrayUnsafe[rel.predActId]));
 			floatMin = System.Math.Min(
 				floatMin,
 				System.Math.Min(
-					afterStartFloats.rawArrayUnsafe[rel.gfj], afterFinishFloats.rawArrayUnsafe[rel.gfj]));
+					afterStartFloats.rawArrayUnsafe[rel.succActId], afterFinishFloats.rawArrayUnsafe[rel.succActId]));
 		}
 
 		foreach (var fragnet in batch.removedFragnets)
 		{
 			foreach (var relIdx in fragnet.externalPredRelationships)
 			{
-				var rel = network.relArray.rawArrayUnsafe[relIdx];
+				var rel = network.gfn.rawArrayUnsafe[relIdx];
 				var endpointActIdx = getPredEndpoint(rel);
 				floatMin = System.Math.Min(
 					floatMin, System.Math.Min(
@@ -544,7 +544,7 @@ public static class ScheduleStructure
 
 			foreach (var relIdx in fragnet.externalSuccRelationships)
 			{
-				var rel = network.relArray.rawArrayUnsafe[relIdx];
+				var rel = network.gfn.rawArrayUnsafe[relIdx];
 				var endpointActIdx = getSuccEndpoint(rel);
 				floatMin = System.Math.Min(
 					floatMin, System.Math.Min(
@@ -555,25 +555,25 @@ public static class ScheduleStructure
 
 		foreach (var relIdx in batch.removedSingleRelationships)
 		{
-			var rel = network.relArray.rawArrayUnsafe[relIdx];
+			var rel = network.gfn.rawArrayUnsafe[relIdx];
 			floatMin = System.Math.Min(
 				floatMin,
 				System.Math.Min(
-					afterStartFloats.rawArrayUnsafe[rel.gfi],
-					afterFinishFloats.rawArrayUnsafe[rel.gfi]));
+					afterStartFloats.rawArrayUnsafe[rel.predActId],
+					afterFinishFloats.rawArrayUnsafe[rel.predActId]));
 			floatMin = System.Math.Min(
 				floatMin,
 				System.Math.Min(
-					afterStartFloats.rawArrayUnsafe[rel.gfj],
-					afterFinishFloats.rawArrayUnsafe[rel.gfj]));
+					afterStartFloats.rawArrayUnsafe[rel.succActId],
+					afterFinishFloats.rawArrayUnsafe[rel.succActId]));
 		}
 
 		return floatMin;
 	}
 
-	internal static int getPredEndpoint(Types.UnifiedRel rel) => rel.gfi;
+	internal static int getPredEndpoint(Types.UnifiedRel rel) => rel.predActId;
 
-	internal static int getSuccEndpoint(Types.UnifiedRel rel) => rel.gfj;
+	internal static int getSuccEndpoint(Types.UnifiedRel rel) => rel.succActId;
 
 	[System.Serializable]
 	[CompilationMapping(SourceConstructFlags.SumType)]

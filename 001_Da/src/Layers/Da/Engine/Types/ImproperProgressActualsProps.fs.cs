@@ -6,7 +6,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
-using Simulation;
+using static Da.Simulation;
 
 namespace Da
 {
