@@ -41,12 +41,9 @@ namespace Da
             return result != 0 ? result : compareFloatsAndImpact(x.beforeFloat, x.afterFloat, x.hasImpact, y.beforeFloat, y.afterFloat, y.hasImpact);
         }
 
-        /// the order after inputBatch, whose comparison gave result (not negative)
-        internal static int CompareScheduleRevisionBatchRest(ScheduleRevisionBatch x, ScheduleRevisionBatch y, int result, Unit unitVar)
+        static int compareAfterInputBatch(IComparer comp, ScheduleRevisionBatch x, ScheduleRevisionBatch y)
         {
-            if (result > 0) return result;
-            IComparer comp = LanguagePrimitives.GenericComparer;
-            result = GenericComparisonWithComparerIntrinsic(comp, x.generatedSyntheticEvents, y.generatedSyntheticEvents);
+            int result = GenericComparisonWithComparerIntrinsic(comp, x.generatedSyntheticEvents, y.generatedSyntheticEvents);
             if (result != 0) return result;
             result = GenericComparisonWithComparerIntrinsic(comp, x.annotatedEvents, y.annotatedEvents);
             if (result != 0) return result;
@@ -54,16 +51,14 @@ namespace Da
             return result != 0 ? result : x.targetFinishPull.CompareTo(y.targetFinishPull);
         }
 
+        /// the order after inputBatch, whose comparison gave result (not negative)
+        internal static int CompareScheduleRevisionBatchRest(ScheduleRevisionBatch x, ScheduleRevisionBatch y, int result, Unit unitVar) =>
+            result > 0 ? result : compareAfterInputBatch(LanguagePrimitives.GenericComparer, x, y);
+
         internal static int CompareScheduleRevisionBatchWith(IComparer comp, ScheduleRevisionBatch x, ScheduleRevisionBatch y, Unit unitVar)
         {
             int result = GenericComparisonWithComparerIntrinsic(comp, x.inputBatch, y.inputBatch);
-            if (result != 0) return result;
-            result = GenericComparisonWithComparerIntrinsic(comp, x.generatedSyntheticEvents, y.generatedSyntheticEvents);
-            if (result != 0) return result;
-            result = GenericComparisonWithComparerIntrinsic(comp, x.annotatedEvents, y.annotatedEvents);
-            if (result != 0) return result;
-            result = x.targetFinishPush.CompareTo(y.targetFinishPush);
-            return result != 0 ? result : x.targetFinishPull.CompareTo(y.targetFinishPull);
+            return result != 0 ? result : compareAfterInputBatch(comp, x, y);
         }
 
         /// whether the second recovery holds the same out-of-band progress and early actuals as the first, in any order
