@@ -21,14 +21,14 @@ namespace Da
                 {
                     int num = 0;
                     num = -1640531527
-                        + (GenericHashWithComparerIntrinsic(comp, ehg) + (num << 6) + (num >> 2));
+                        + (GenericHashWithComparerIntrinsic(comp, _reportPath) + (num << 6) + (num >> 2));
                     num = -1640531527
-                        + (GenericHashWithComparerIntrinsic(comp, ehf) + (num << 6) + (num >> 2));
+                        + (GenericHashWithComparerIntrinsic(comp, _catalogsWithFailures) + (num << 6) + (num >> 2));
                     num = -1640531527
-                        + (GenericHashWithComparerIntrinsic(comp, ehe) + (num << 6) + (num >> 2));
-                    num = -1640531527 + (GenericHashWithComparerIntrinsic(comp, ehd) + (num << 6) + (num >> 2));
-                    num = -1640531527 + (GenericHashWithComparerIntrinsic(comp, ehc) + (num << 6) + (num >> 2));
-                    return -1640531527 + (GenericHashWithComparerIntrinsic(comp, ehb) + (num << 6) + (num >> 2));
+                        + (GenericHashWithComparerIntrinsic(comp, _parseFailures) + (num << 6) + (num >> 2));
+                    num = -1640531527 + (GenericHashWithComparerIntrinsic(comp, _errors) + (num << 6) + (num >> 2));
+                    num = -1640531527 + (GenericHashWithComparerIntrinsic(comp, _lineages) + (num << 6) + (num >> 2));
+                    return -1640531527 + (GenericHashWithComparerIntrinsic(comp, _projectsByDataDate) + (num << 6) + (num >> 2));
                 }
                 return 0;
             }
@@ -41,12 +41,12 @@ namespace Da
                 {
                     if (obj != null)
                     {
-                        return GenericEqualityWithComparerIntrinsic(comp, ehb, obj.ehb)
-                            && GenericEqualityWithComparerIntrinsic(comp, ehc, obj.ehc)
-                            && GenericEqualityWithComparerIntrinsic(comp, ehd, obj.ehd)
-                            && GenericEqualityWithComparerIntrinsic(comp, ehe, obj.ehe)
-                            && GenericEqualityWithComparerIntrinsic(comp, ehf, obj.ehf)
-                            && GenericEqualityWithComparerIntrinsic(comp, ehg, obj.ehg);
+                        return GenericEqualityWithComparerIntrinsic(comp, _projectsByDataDate, obj._projectsByDataDate)
+                            && GenericEqualityWithComparerIntrinsic(comp, _lineages, obj._lineages)
+                            && GenericEqualityWithComparerIntrinsic(comp, _errors, obj._errors)
+                            && GenericEqualityWithComparerIntrinsic(comp, _parseFailures, obj._parseFailures)
+                            && GenericEqualityWithComparerIntrinsic(comp, _catalogsWithFailures, obj._catalogsWithFailures)
+                            && GenericEqualityWithComparerIntrinsic(comp, _reportPath, obj._reportPath);
                     }
                     return false;
                 }
@@ -69,12 +69,12 @@ namespace Da
                 {
                     if (obj != null)
                     {
-                        return GenericEqualityERIntrinsic(ehb, obj.ehb)
-                            && GenericEqualityERIntrinsic(ehc, obj.ehc)
-                            && GenericEqualityERIntrinsic(ehd, obj.ehd)
-                            && GenericEqualityERIntrinsic(ehe, obj.ehe)
-                            && GenericEqualityERIntrinsic(ehf, obj.ehf)
-                            && GenericEqualityERIntrinsic(ehg, obj.ehg);
+                        return GenericEqualityERIntrinsic(_projectsByDataDate, obj._projectsByDataDate)
+                            && GenericEqualityERIntrinsic(_lineages, obj._lineages)
+                            && GenericEqualityERIntrinsic(_errors, obj._errors)
+                            && GenericEqualityERIntrinsic(_parseFailures, obj._parseFailures)
+                            && GenericEqualityERIntrinsic(_catalogsWithFailures, obj._catalogsWithFailures)
+                            && GenericEqualityERIntrinsic(_reportPath, obj._reportPath);
                     }
                     return false;
                 }

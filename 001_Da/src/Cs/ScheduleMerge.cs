@@ -129,7 +129,7 @@ namespace Da {
             int num6 = num4 - num5;
             if (num6 < 0)
               return num6;
-            return num6 > 0 ? num6 : ScheduleMerge.efl(this, obj, null);
+            return num6 > 0 ? num6 : ScheduleMerge.compareProjLookupKeyTail(this, obj, null);
           }
           return 1;
         }
@@ -167,7 +167,7 @@ namespace Da {
             int num6 = num4 - num5;
             if (num6 < 0)
               return num6;
-            return num6 > 0 ? num6 : ScheduleMerge.efm(this, obj1, null);
+            return num6 > 0 ? num6 : ScheduleMerge.compareProjLookupKeyTail(this, obj1, null);
           }
           return 1;
         }
@@ -177,7 +177,7 @@ namespace Da {
 
       public int GetHashCode(IEqualityComparer comp) {
         if (this != null)
-          return ScheduleMerge.efn(comp, this, null);
+          return ScheduleMerge.hashProjLookupKey(comp, this, null);
         else
           return 0;
       }
@@ -300,7 +300,7 @@ namespace Da {
             int num3 = num1 - num2;
             if (num3 < 0)
               return num3;
-            return num3 > 0 ? num3 : ScheduleMerge.efo(this, obj, null);
+            return num3 > 0 ? num3 : ScheduleMerge.comparePredLookupKeyTail(this, obj, null);
           }
           return 1;
         }
@@ -329,7 +329,7 @@ namespace Da {
             int num3 = num1 - num2;
             if (num3 < 0)
               return num3;
-            return num3 > 0 ? num3 : ScheduleMerge.efp(this, obj1, null);
+            return num3 > 0 ? num3 : ScheduleMerge.comparePredLookupKeyTail(this, obj1, null);
           }
           return 1;
         }
@@ -489,7 +489,7 @@ namespace Da {
             int num4 = lineageId1 > lineageId2 ? 1 : 0;
             int num5 = lineageId1 < lineageId2 ? 1 : 0;
             int num6 = num4 - num5;
-            return num6 < 0 ? num6 : ScheduleMerge.efq(this, obj, num6, null);
+            return num6 < 0 ? num6 : ScheduleMerge.compareWbsLookupKeyTail(this, obj, num6, null);
           }
           return 1;
         }
@@ -520,7 +520,7 @@ namespace Da {
               return num3;
             if (num3 > 0)
               return num3;
-            return ScheduleMerge.efr(this, obj1, null);
+            return ScheduleMerge.compareWbsLookupKeyTail(this, obj1, 0, null);
           }
           return 1;
         }
@@ -530,7 +530,7 @@ namespace Da {
 
       public int GetHashCode(IEqualityComparer comp) {
         if (this != null)
-          return ScheduleMerge.efs(this, null);
+          return ScheduleMerge.hashWbsLookupKey(this, null);
         else
           return 0;
       }

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
 using System.Text;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
@@ -40,14 +44,14 @@ public static partial class ScheduleMerge
         Tuple<FSharpValueOption<TaskLookupKey>, FSharpValueOption<TaskLookupKey>> getMappedTaskRelationshipValues(
             Dictionary<TaskLookupKey, TaskLookupKey> taskDict, PredLookupKey predKey)
     {
-        var successorTaskId = predKey.taskId;
-        var predecessorTaskId = predKey.taskPredId;
-        var projectId = predKey.projId;
-        var projectPredId = predKey.projPredId;
+        var successorTaskId = predKey.succId;
+        var predecessorTaskId = predKey.predId;
+        var projectId = predKey.succProj;
+        var projectPredId = predKey.predProj;
 
         return new Tuple<FSharpValueOption<TaskLookupKey>, FSharpValueOption<TaskLookupKey>>(
-            UtilFs.General.GetValueOrNone((IReadOnlyDictionary<TaskLookupKey, TaskLookupKey>)taskDict,
-                new TaskLookupKey(projectId, successorTaskId)), UtilFs.General.GetValueOrNone(
+            getValueOrNone((IReadOnlyDictionary<TaskLookupKey, TaskLookupKey>)taskDict,
+                new TaskLookupKey(projectId, successorTaskId)), getValueOrNone(
                 (IReadOnlyDictionary<TaskLookupKey, TaskLookupKey>)taskDict,
                 new TaskLookupKey(projectPredId, predecessorTaskId)));
     }
@@ -202,10 +206,10 @@ public static partial class ScheduleMerge
         foreach (var (valueTuple, newTaskRecord) in taskRecords)
         {
             var oldTaskId = valueTuple.taskId;
-            var clear = $"[M{valueTuple.val.ToString()}] " + valueTuple.clearTaskCode;
+            var clear = $"[M{valueTuple.lineageId.ToString()}] " + valueTuple.taskCode;
             var oldClndrId = valueTuple.clndrId;
-            var projDisc = valueTuple.projId;
-            var projNum = valueTuple.projNum;
+            var projDisc = valueTuple.path;
+            var projNum = valueTuple.projectId;
 
             var calReorderKey = new CalendarLookupKey(projDisc, oldClndrId);
 
@@ -334,10 +338,10 @@ public static partial class ScheduleMerge
         {
             var currentCalendar = tuple.Item2;
             var obj = tuple.Item1;
-            var calendarProject = obj.projId;
+            var calendarProject = obj.path;
             var calendarObjectDataStrNum = obj.clndrId;
-            var calendarStr = obj.calendarStr;
-            var CAname = obj.CAname;
+            var calendarStr = obj.calName;
+            var CAname = obj.clndrType;
 
             var ReorderKeyAdd = new CalendarLookupKey(calendarProject, calendarObjectDataStrNum);
             if (string.Equals(CAname, "CA_Base"))
@@ -373,12 +377,12 @@ public static partial class ScheduleMerge
         foreach (var result in filesWithIssue)
         {
             var f1 = ", ";
-            var fieldList = result.fieldNames;
+            var fieldList = result.mismatchType;
             var newMessage =
                 StringModule.Concat(f1, SeqModule.Map(
                     FuncConvert.FromFunc<FieldMismatchType, string>(field => field.ToString()), fieldList));
 
-            issuesList.Add(new mergeIssues(result.fileName, Severity.Inform, issueType.Table,
+            issuesList.Add(new mergeIssues(result.path, Severity.Inform, issueType.Table,
                 (tableName + " table, " + newMessage)));
         }
 
@@ -398,12 +402,12 @@ public static partial class ScheduleMerge
         for (var i = 0; i < ar2.Length; i++)
         {
             var issue = issues[i];
-            var value = FSharpOption<string>.Some(issue.fileName);
-            var value2 = FSharpOption<string>.Some(issue.fileLocation);
-            var fieldNames = issue.fieldNames;
+            var value = FSharpOption<string>.Some(issue.path);
+            var value2 = FSharpOption<string>.Some(issue.tableName);
+            var fieldNames = issue.mismatchType;
             ar2[i] = new FileErrorCollection(value, null, value2,
                 new List<MergeError>(SeqModule.Map(
-                    FuncConvert.FromFunc<FieldMismatchType, MergeError>(fString => inform.printerFunc(fString)),
+                    FuncConvert.FromFunc<FieldMismatchType, MergeError>(fString => new MergeError(fString.ToString(), inform, null)),
                     fieldNames)));
         }
 
@@ -424,8 +428,8 @@ public static partial class ScheduleMerge
             var f = ", ";
             var newMessage =
                 StringModule.Concat(f, SeqModule.Map(
-                    FuncConvert.FromFunc<FieldMismatchType, string>(field => field.ToString()), result.fieldNames));
-            ar2[i] = new mergeIssues(result.fileName, Severity.Fatal, issueType.Table,
+                    FuncConvert.FromFunc<FieldMismatchType, string>(field => field.ToString()), result.mismatchType));
+            ar2[i] = new mergeIssues(result.path, Severity.Fatal, issueType.Table,
                 (tableName + " table, " + newMessage));
         }
 
@@ -435,7 +439,7 @@ public static partial class ScheduleMerge
     public static bool isMismatchFound(List<TableFieldComparisonResult> result)
     {
         return SeqModule.Length(SeqModule.Filter(
-            FuncConvert.FromFunc<TableFieldComparisonResult, bool>(y => y.structMatch is false), result)) > 0;
+            FuncConvert.FromFunc<TableFieldComparisonResult, bool>(y => y.mismatchType.Count > 0), result)) > 0;
     }
 
     public static FSharpOption<List<Tuple<a, string>>> checkFieldForDifferences<a>(string fld, string[] fldNames,
@@ -476,10 +480,10 @@ public static partial class ScheduleMerge
     {
         var consolidatedErrorColleciton = new List<FileErrorCollection>(SeqModule.Map(
             FuncConvert.FromFunc<Tuple<Tuple<FSharpOption<string>, FSharpOption<string>>, IEnumerable<FileErrorCollection>>, FileErrorCollection>(
-                eng => eng.Item2.First()),
+                eng => SeqModule.Head(eng.Item2)),
             SeqModule.GroupBy(FuncConvert.FromFunc<FileErrorCollection, Tuple<FSharpOption<string>, FSharpOption<string>>>(enh => new Tuple
                     < FSharpOption < string >,
-                    FSharpOption < string >> (enh.inputFileName, enh.fileLocation)),
+                    FSharpOption < string >> (enh.FilePath, enh.TableName)),
                 (System.Collections.Generic.IEnumerable<FileErrorCollection>)collections)));
 
 

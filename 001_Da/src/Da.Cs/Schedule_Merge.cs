@@ -33,19 +33,19 @@ namespace Da
 
                 if (obj != null)
                 {
-                    if (string.Equals(eiz, obj.eiz))
+                    if (string.Equals(_path, obj._path))
                     {
-                        if (eja == obj.eja)
+                        if (_projId == obj._projId)
                         {
-                            if (ejb == obj.ejb)
+                            if (_lineageId == obj._lineageId)
                             {
-                                if (ejc == obj.ejc)
+                                if (_origWbsId == obj._origWbsId)
                                 {
-                                    if (string.Equals(ejd, obj.ejd))
+                                    if (string.Equals(_shortName, obj._shortName))
                                     {
-                                        if (string.Equals(eje, obj.eje))
+                                        if (string.Equals(_wbsName, obj._wbsName))
                                         {
-                                            return ejf == obj.ejf;
+                                            return _parentId == obj._parentId;
                                         }
 
                                         return false;
@@ -240,7 +240,7 @@ namespace Da
                         return result5;
                     }
 
-                    return ScheduleMerge.eft(this, (TaskLookupFullKey)obj, num2, null);
+                    return ScheduleMerge.compareTaskLookupFullKey(this, (TaskLookupFullKey)obj, num2, null);
                 }
 
                 return 1;
@@ -299,7 +299,7 @@ namespace Da
                         return result5;
                     }
 
-                    return ScheduleMerge.efu(this, other, num2, null);
+                    return ScheduleMerge.compareTaskLookupFullKeyWithComparer(this, other, num2, null);
                 }
 
                 return 1;
@@ -312,7 +312,7 @@ namespace Da
                     return 0;
                 }
 
-                return ScheduleMerge.efv(this, null);
+                return ScheduleMerge.hashTaskLookupFullKey(this, null);
             }
 
             public sealed override int GetHashCode()

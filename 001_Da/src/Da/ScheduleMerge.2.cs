@@ -5,8 +5,8 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Drarotro.XerCatalogParser;
-using Drarotro.XerParsingHelpers;
+using static Drarotro.XerCatalogParser;
+using static Drarotro.XerParsingHelpers;
 namespace Da;
 
 public static partial class ScheduleMerge
@@ -159,25 +159,25 @@ public static partial class ScheduleMerge
     public sealed partial class CalendarFullLookupKey : IEquatable<CalendarFullLookupKey>, IStructuralEquatable, IComparable<CalendarFullLookupKey>, IComparable, IStructuralComparable
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal string @pathValue;
+        internal string _path;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal int @calendarId;
+        internal int _clndrId;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal string @endDate;
+        internal string _calName;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal string @startDate;
+        internal string _projectId;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal string @date;
+        internal string _baseClndr;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal FSharpValueOption<DateTime> @projectDataDate;
+        internal FSharpValueOption<DateTime> _lastChange;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal string @projId;
+        internal string _clndrType;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
         public string path
@@ -185,7 +185,7 @@ public static partial class ScheduleMerge
             [DebuggerNonUserCode]
             get
             {
-                return this.@pathValue;
+                return this._path;
             }
         }
     }
@@ -301,7 +301,7 @@ public static partial class ScheduleMerge
             }
             else
             {
-                return string.Equals(ehk, obj.ehk) ? ehl == obj.ehl ? DateTime.Equals(ehm, obj.ehm) : false : false;
+                return string.Equals(_path, obj._path) ? _xerId == obj._xerId ? DateTime.Equals(_dataDate, obj._dataDate) : false : false;
             }
         }
 
@@ -391,7 +391,7 @@ public static partial class ScheduleMerge
             var plannedStart = obj.HasValidDateTime
                 ? FSharpValueOption<DateTime>.NewValueSome(proj.PlannedStart.DateTime)
                 : FSharpValueOption<DateTime>.ValueNone;
-            return new Project(idx, proj, dataDate.DateTime, plannedStart, activityIdxs, activityNames, false, FSharpValueOption<beq<Project, double>>.ValueNone);
+            return new Project(idx, proj, dataDate.DateTime, plannedStart, activityIdxs, activityNames, false, FSharpValueOption<ScoredLink<Project, double>>.ValueNone);
         }
         internal static readonly ToProject @this = new ToProject();
     }
@@ -445,7 +445,7 @@ public static partial class ScheduleMerge
 
         public override DateTime Invoke(Project proj)
         {
-            return proj.egs;
+            return proj.DataDate;
         }
         internal static readonly ProjectDateKey @this = new ProjectDateKey();
     }
@@ -478,7 +478,7 @@ public static partial class ScheduleMerge
 
         internal void Invoke(int index)
         {
-            efg(poolBuckets, i, bucket, totalSkippedBuckets, probeSuccesses, prunes, index);
+            probeBucket(poolBuckets, i, bucket, totalSkippedBuckets, probeSuccesses, prunes, index);
         }
     }
     [Serializable]
@@ -489,7 +489,7 @@ public static partial class ScheduleMerge
 
         public override ValueTuple<DateTime, double> Invoke(Project p)
         {
-            return new ValueTuple<DateTime, double>(p.egs, p.SuccessorSimilarity);
+            return new ValueTuple<DateTime, double>(p.DataDate, p.SuccessorSimilarity);
         }
         internal static readonly DateAndSuccessorSimilarity @this = new DateAndSuccessorSimilarity();
     }

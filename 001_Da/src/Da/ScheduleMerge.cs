@@ -33,21 +33,21 @@ public static partial class ScheduleMerge
         currentRow += 2;
         // add the summary text
         string info;
-        if (report.ekg.Tag == 1)
+        if (report.InputMode.Tag == 1)
         {
             info = string.Format("The input directory \"{0}\" contained {1} sub-folders representing {2} different sub-projects. When merging, each resulting schedule contains a snapshot from each of these sub-projects:",
-                report.eki, convertNumToStr(report.ekf.Length), convertNumToStr(report.ekf.Length));
+                report.ContainingFolder, convertNumToStr(report.SubProjectInfos.Length), convertNumToStr(report.SubProjectInfos.Length));
         }
         else
         {
             var total = 0;
-            foreach (var subProject in report.ekf)
+            foreach (var subProject in report.SubProjectInfos)
                 total += subProject.ekd.Length;
-            var items = ListModule.Collect(FSharpFunc<MergedProjectInfo, FSharpList<ConstituentEntry>>.FromConverter(k => k.enm),
-                ListModule.Collect(FSharpFunc<OutputMergedXer, FSharpList<MergedProjectInfo>>.FromConverter(k => k.enn), report.eke));
-            var xerCount = ListModule.Distinct(ListModule.Map(FSharpFunc<ConstituentEntry, string>.FromConverter(k => k.enl), items)).Length;
+            var items = ListModule.Collect(FSharpFunc<MergedProjectInfo, FSharpList<ConstituentEntry>>.FromConverter(k => k.Constituents),
+                ListModule.Collect(FSharpFunc<OutputMergedXer, FSharpList<MergedProjectInfo>>.FromConverter(k => k.ProjectSnapshots), report.MergedProjectInfos));
+            var xerCount = ListModule.Distinct(ListModule.Map(FSharpFunc<ConstituentEntry, string>.FromConverter(k => k.XERPath), items)).Length;
             info = string.Format("The input directory \"{0}\" contained {1} sub-project snapshots (distributed in {2} .xer files). Analysis of activity names suggested that these snapshots belong to {3} different sub-projects. When merging, each resulting schedule contains a snapshot from each of these sub-projects:",
-                report.eki, convertNumToStr(total), xerCount, convertNumToStr(report.ekf.Length));
+                report.ContainingFolder, convertNumToStr(total), xerCount, convertNumToStr(report.SubProjectInfos.Length));
         }
 
         int infoRow = currentRow;
@@ -68,7 +68,7 @@ public static partial class ScheduleMerge
             FSharpList<Cell>.Empty)))))));
 
         // add each sub-project snapshot input
-        foreach (var lineage in report.ekf)
+        foreach (var lineage in report.SubProjectInfos)
         {
             // sub-project name in the first column
             currentCol = 2;
@@ -80,10 +80,10 @@ public static partial class ScheduleMerge
             {
                 currentCol = 3;
                 var row15 = sheetData.AppendChild(mkRow(currentRow,
-                    FSharpList<Cell>.Cons(strCell($"{getCellRef(currentRow, currentCol++)}", 0, item.ejy),
-                    FSharpList<Cell>.Cons(strCell($"{getCellRef(currentRow, currentCol++)}", 0, item.ejz),
-                    FSharpList<Cell>.Cons(strCell($"{getCellRef(currentRow, currentCol++)}", 0, item.eka),
-                    FSharpList<Cell>.Cons(dateCell($"{getCellRef(currentRow++, currentCol)}", 8, item.ekb),
+                    FSharpList<Cell>.Cons(strCell($"{getCellRef(currentRow, currentCol++)}", 0, item.xerPath),
+                    FSharpList<Cell>.Cons(strCell($"{getCellRef(currentRow, currentCol++)}", 0, item.projectId),
+                    FSharpList<Cell>.Cons(strCell($"{getCellRef(currentRow, currentCol++)}", 0, item.projectName),
+                    FSharpList<Cell>.Cons(dateCell($"{getCellRef(currentRow++, currentCol)}", 8, item.dataDate),
                     FSharpList<Cell>.Empty))))));
             }
         }
@@ -190,9 +190,9 @@ public static partial class ScheduleMerge
                         var item = value.Item1;
 
                         // retrieve proj name
-                        string projName = projectNameLookup.TryGetValue(new ProjNameLookupKey(item.eig, item.eih), out string name) ? name : item.eih.ToString();
+                        string projName = projectNameLookup.TryGetValue(new ProjNameLookupKey(item.path, item.projectId), out string name) ? name : item.projectId.ToString();
 
-                        results.Add(new MergeError($"{projName},{item.eig},{s}", nullFormat, null));
+                        results.Add(new MergeError($"{projName},{item.path},{s}", nullFormat, null));
                     }
                 }
 
@@ -236,9 +236,9 @@ public static partial class ScheduleMerge
                         var item = value.Item1;
 
                         // retrieve proj name
-                        string projName = projectNameLookup.TryGetValue(new ProjNameLookupKey(item.eil, item.eim), out string name) ? name : item.eim.ToString();
+                        string projName = projectNameLookup.TryGetValue(new ProjNameLookupKey(item.path, item.projectId), out string name) ? name : item.projectId.ToString();
 
-                        results.Add(new MergeError($"{projName},{item.eil},{s}", nullFormat, null));
+                        results.Add(new MergeError($"{projName},{item.path},{s}", nullFormat, null));
                     }
                 }
             }
@@ -249,11 +249,11 @@ public static partial class ScheduleMerge
     public static Tuple<string, string> getProjectNames(CancellationToken token, string path, int id
         , List<Tuple<WbsLookupKey, string>> wbsRecords, List<Tuple<ProjLookupKey, string>> projectRecords)
     {
-        var projId = SeqModule.Filter(FSharpFunc<Tuple<ProjLookupKey, string>, bool>.FromConverter(k => path == k.Item1.ejv && $"{id}" == k.Item1.ejw), projectRecords);
+        var projId = SeqModule.Filter(FSharpFunc<Tuple<ProjLookupKey, string>, bool>.FromConverter(k => path == k.Item1.path && $"{id}" == $"{k.Item1.projectId}"), projectRecords);
         var projIdVal = SeqModule.Map(FSharpFunc<Tuple<ProjLookupKey, string>, string>.FromConverter(k => k.Item2), projId);
         var projName = SeqModule.Head(projIdVal);
 
-        var projWbs = SeqModule.Filter(FSharpFunc<Tuple<WbsLookupKey, string>, bool>.FromConverter(k => id == k.Item1.ejx && projName == k.Item2), wbsRecords);
+        var projWbs = SeqModule.Filter(FSharpFunc<Tuple<WbsLookupKey, string>, bool>.FromConverter(k => id == k.Item1.projId && projName == k.Item2), wbsRecords);
         var projWbsVal = SeqModule.Map(FSharpFunc<Tuple<WbsLookupKey, string>, string>.FromConverter(k => k.Item2), projWbs);
         var projTitle = SeqModule.Head(projWbsVal);
 
@@ -307,7 +307,7 @@ public static partial class ScheduleMerge
             if (lineages.IsError)
                 throw new Exception(lineages.ErrorValue);
 
-            return egm(lineages, null);
+            return toMergeLineageTables(lineages.ResultValue);
         }
         catch (Exception e)
         {

@@ -553,7 +553,7 @@ namespace Da
                     {
                         int c;
                         System.Collections.IComparer compArg = LanguagePrimitives.GenericComparer;
-                        c = string.CompareOrdinal(ejs, obj.ejs);
+                        c = string.CompareOrdinal(_projectId, obj._projectId);
                         if (c < 0)
                         {
                             return c; /* -1 */
@@ -567,7 +567,7 @@ namespace Da
                             else
                             {
                                 compArg = LanguagePrimitives.GenericComparer;
-                                int c_1 = string.CompareOrdinal(ejt, obj.ejt);
+                                int c_1 = string.CompareOrdinal(_projectName, obj._projectName);
                                 if (c_1 < 0)
                                 {
                                     return c_1; /* -1 */
@@ -581,7 +581,7 @@ namespace Da
                                     else
                                     {
                                         compArg = LanguagePrimitives.GenericComparer;
-                                        int c_2 = DateTime.Compare(eju, obj.eju);
+                                        int c_2 = DateTime.Compare(_dataDate, obj._dataDate);
                                         if (c_2 < 0)
                                         {
                                             return c_2; /* -1 */
@@ -595,7 +595,7 @@ namespace Da
                                             else
                                             {
                                                 compArg = LanguagePrimitives.GenericComparer;
-                                                return ejv.CompareTo((object)(obj.ejv), compArg);
+                                                return _constituents.CompareTo((object)(obj._constituents), compArg);
                                             }
                                         }
                                     }
@@ -633,7 +633,7 @@ namespace Da
                 {
                     if ((MergedProjectInfo)obj != null)
                     {
-                        int c = string.CompareOrdinal(ejs, other.ejs);
+                        int c = string.CompareOrdinal(_projectId, other._projectId);
                         if (c < 0)
                         {
                             return c; /* -1 */
@@ -646,7 +646,7 @@ namespace Da
                             }
                             else
                             {
-                                int c_1 = string.CompareOrdinal(ejt, other.ejt);
+                                int c_1 = string.CompareOrdinal(_projectName, other._projectName);
                                 if (c_1 < 0)
                                 {
                                     return c_1; /* -1 */
@@ -659,7 +659,7 @@ namespace Da
                                     }
                                     else
                                     {
-                                        int c_2 = DateTime.Compare(eju, other.eju);
+                                        int c_2 = DateTime.Compare(_dataDate, other._dataDate);
                                         if (c_2 < 0)
                                         {
                                             return c_2; /* -1 */
@@ -672,7 +672,7 @@ namespace Da
                                             }
                                             else
                                             {
-                                                return ejv.CompareTo((object)(other.ejv), comp);
+                                                return _constituents.CompareTo((object)(other._constituents), comp);
                                             }
                                         }
                                     }
@@ -703,10 +703,10 @@ namespace Da
                 if (this != null)
                 {
                     int acc = 0;
-                    acc = (-1640531527 + (ejv.GetHashCode(comp))) + ((acc << 6) + (acc >> 2));
-                    acc = (-1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, eju)) + ((acc << 6) + (acc >> 2));
-                    acc = (-1640531527 + ((ejt!=null)? (((object)ejt).GetHashCode()) : 0)) + ((acc << 6) + (acc >> 2));
-                    acc = (-1640531527 + ((ejs!=null)? (((object)ejs).GetHashCode()) : 0)) + ((acc << 6) + (acc >> 2));
+                    acc = (-1640531527 + (_constituents.GetHashCode(comp))) + ((acc << 6) + (acc >> 2));
+                    acc = (-1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, _dataDate)) + ((acc << 6) + (acc >> 2));
+                    acc = (-1640531527 + ((_projectName!=null)? (((object)_projectName).GetHashCode()) : 0)) + ((acc << 6) + (acc >> 2));
+                    acc = (-1640531527 + ((_projectId!=null)? (((object)_projectId).GetHashCode()) : 0)) + ((acc << 6) + (acc >> 2));
                     return acc;
                 }
                 else
@@ -726,13 +726,13 @@ namespace Da
                 {
                     if (obj != null)
                     {
-                        if (string.Equals(ejs, obj.ejs))
+                        if (string.Equals(_projectId, obj._projectId))
                         {
-                            if (string.Equals(ejt, obj.ejt))
+                            if (string.Equals(_projectName, obj._projectName))
                             {
-                                if (DateTime.Equals(eju, obj.eju))
+                                if (DateTime.Equals(_dataDate, obj._dataDate))
                                 {
-                                    return ejv.Equals((object)(obj.ejv), comp);
+                                    return _constituents.Equals((object)(obj._constituents), comp);
                                 }
                                 else
                                 {
@@ -779,13 +779,13 @@ namespace Da
                 {
                     if (obj != null)
                     {
-                        if (string.Equals(ejs, obj.ejs))
+                        if (string.Equals(_projectId, obj._projectId))
                         {
-                            if (string.Equals(ejt, obj.ejt))
+                            if (string.Equals(_projectName, obj._projectName))
                             {
-                                if (DateTime.Equals(eju, obj.eju))
+                                if (DateTime.Equals(_dataDate, obj._dataDate))
                                 {
-                                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<ConstituentEntry>>(ejv, obj.ejv);
+                                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<ConstituentEntry>>(_constituents, obj._constituents);
                                 }
                                 else
                                 {

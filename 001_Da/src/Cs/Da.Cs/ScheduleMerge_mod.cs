@@ -52,7 +52,7 @@ public static partial class ScheduleMerge {
                 ws.Cells[i, rowOffset++].Value = Path.GetFileNameWithoutExtension(proj.CatalogProject.ContainingFile);
                 ws.Cells[i, rowOffset++].Value = proj.NamesSortedByName.Length;
                 ws.Cells[i, rowOffset++].Value = proj.CatalogProject.ProjectId;
-                ws.Cells[i, rowOffset++].Value = ValueOption.getOrElse("", proj.CatalogProject.ProjectName);
+                ws.Cells[i, rowOffset++].Value = (proj.CatalogProject.ProjectName.IsSome ? proj.CatalogProject.ProjectName.Value : "");
                 ws.Cells[i, rowOffset++].Value = proj.CatalogProject.PlannedStart.HasValidDateTime ? proj.CatalogProject.PlannedStart.DateTime : (DateTime?)null;
                 ws.Cells[i, rowOffset++].Value = proj.ParentLink is var fsopt && fsopt.IsSome ? fsopt.Value.project.ProjectID : (Int32?)null;
                 ws.Cells[i, rowOffset++].Value = proj.ParentLink is var fsopt2 && fsopt2.IsSome ? fsopt2.Value.similarity : (Double?)null;

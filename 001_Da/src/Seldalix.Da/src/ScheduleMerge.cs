@@ -27,7 +27,7 @@ namespace Da
 
         public static bool isRequiredFieldPresent(string f, TableFieldComparisonResult r)
         {
-            return Array.Exists(r.requiredFields, x => string.Equals(f, x));
+            return Array.Exists(r.columns, x => string.Equals(f, x));
         }
 
         public static FSharpResult<mergedSchedule, FileErrorCollection[]> consolidateTables(
@@ -51,7 +51,7 @@ namespace Da
                 {
                     if (!isRequiredFieldPresent(requiredProjectField, t))
                     {
-                        t.emptyFields.Add(FieldMismatchType.NewMissingFields(requiredProjectField));
+                        t.mismatchType.Add(FieldMismatchType.NewMissingFields(requiredProjectField));
                     }
                 }
             }
@@ -72,7 +72,7 @@ namespace Da
                 {
                     if (!isRequiredFieldPresent(requiredScheduleOption, t))
                     {
-                        t.emptyFields.Add(FieldMismatchType.NewMissingFields(requiredScheduleOption));
+                        t.mismatchType.Add(FieldMismatchType.NewMissingFields(requiredScheduleOption));
                     }
                 }
             }
@@ -99,7 +99,7 @@ namespace Da
             {
                 var resultTable = resultTables[i];
                 var emptyFileErrs = resultTable
-                    .Where(t => !t.types.IsEmpty)
+                    .Where(t => t.mismatchType.Count > 0)
                     .ToArray();
                 if (emptyFileErrs.Length > 0)
                 {
@@ -198,16 +198,16 @@ namespace Da
             sheetData.AppendChild(mkRow(row, ListModule.OfArray(new[] { strCell(cellRef, 1, "Merge Results") })));
             row = row + 2;
             int cnt = 0;
-            foreach (var i in report.subProjects)
+            foreach (var i in report.SubProjectInfos)
             {
-                cnt = checked(cnt + i.resources.Length);
+                cnt = checked(cnt + i.ekd.Length);
             }
             string sourceProjectsNumStr = convertNumToStr(cnt);
-            int distinctDataDatesCnt = report.xers.SelectMany(x => x.projects).Select(y => y.dataDate).Distinct().Count();
+            int distinctDataDatesCnt = report.MergedProjectInfos.SelectMany(x => x.ProjectSnapshots).Select(y => y.DataDate).Distinct().Count();
             string dataDateCountStr = convertNumToStr(distinctDataDatesCnt);
-            int outputFileCnt = report.subProjects.Length;
+            int outputFileCnt = report.SubProjectInfos.Length;
             string outputFileCntStr = convertNumToStr(outputFileCnt);
-            string packagedIn = report.merge.IsKeepXerFileSeparated
+            string packagedIn = report.OutputMode.IsByDataDate
                 ? dataDateCountStr + " .xer files."
                 : "a single .xer file.";
             string datesExpl = string.Format(
@@ -231,33 +231,33 @@ namespace Da
             col = 2;
             row = row + 1;
             int xerCol = col;
-            foreach (var x in report.xers)
+            foreach (var x in report.MergedProjectInfos)
             {
                 col = xerCol;
                 sheetData.AppendChild(mkRow(row, ListModule.OfArray(new[] { strCell(getCellRef(row, col), 6, x.xerPath) })));
                 col = col + 1;
                 row = row + 1;
                 int projectCol = col;
-                foreach (var p in x.projects)
+                foreach (var p in x.ProjectSnapshots)
                 {
                     col = projectCol;
                     sheetData.AppendChild(mkRow(row, ListModule.OfArray(new[]
                     {
-                        strCell(getCellRef(row, col), 6, p.projId),
-                        strCell(getCellRef(row, col + 1), 6, p.projName),
-                        dateCell(getCellRef(row, col + 2), 8, p.dataDate)
+                        strCell(getCellRef(row, col), 6, p.ProjectId),
+                        strCell(getCellRef(row, col + 1), 6, p.ProjectName),
+                        dateCell(getCellRef(row, col + 2), 8, p.DataDate)
                     })));
                     row = row + 1;
                     col = col + 3;
                     int resourceCol = col;
-                    foreach (var r in p.resources)
+                    foreach (var r in p.Constituents)
                     {
                         col = resourceCol;
                         sheetData.AppendChild(mkRow(row, ListModule.OfArray(new[]
                         {
-                            strCell(getCellRef(row, col), 0, r.rsrcId),
-                            strCell(getCellRef(row, col + 1), 0, r.rsrcName),
-                            strCell(getCellRef(row, col + 2), 0, r.rsrcShortName)
+                            strCell(getCellRef(row, col), 0, r.OriginalProjectId),
+                            strCell(getCellRef(row, col + 1), 0, r.OriginalProjectName),
+                            strCell(getCellRef(row, col + 2), 0, r.XERPath)
                         })));
                         row = row + 1;
                         col = col + 3;

@@ -16,7 +16,7 @@ namespace Da
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.ehy;
+                    return this._clndrId;
                 }
             }
 
@@ -26,7 +26,7 @@ namespace Da
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.ehz;
+                    return this._calName;
                 }
             }
 
@@ -36,7 +36,7 @@ namespace Da
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.eia;
+                    return this._projectId;
                 }
             }
 
@@ -46,7 +46,7 @@ namespace Da
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.eib;
+                    return this._baseClndr;
                 }
             }
 
@@ -56,7 +56,7 @@ namespace Da
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.eic;
+                    return this._lastChange;
                 }
             }
 
@@ -66,20 +66,20 @@ namespace Da
                 [DebuggerNonUserCode]
                 get
                 {
-                    return this.eid;
+                    return this._clndrType;
                 }
             }
 
             [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(CalendarFullLookupKey))]
             public CalendarFullLookupKey(string path, int clndrId, string calName, string projectId, string baseClndr, FSharpValueOption<DateTime> lastChange, string clndrType)
             {
-                this.ehx = path;
-                this.ehy = clndrId;
-                this.ehz = calName;
-                this.eia = projectId;
-                this.eib = baseClndr;
-                this.eic = lastChange;
-                this.eid = clndrType;
+                this._path = path;
+                this._clndrId = clndrId;
+                this._calName = calName;
+                this._projectId = projectId;
+                this._baseClndr = baseClndr;
+                this._lastChange = lastChange;
+                this._clndrType = clndrType;
             }
 
             public override string ToString()
@@ -94,16 +94,16 @@ namespace Da
                     if (obj != null)
                     {
                         int num;
-                        num = string.CompareOrdinal(this.ehx, obj.ehx);
+                        num = string.CompareOrdinal(this._path, obj._path);
                         if (num < 0) return num;
                         else if (num > 0) return num;
                         int itemCompareTo;
-                        int num1 = this.ehy;
-                        int num2 = obj.ehy;
+                        int num1 = this._clndrId;
+                        int num2 = obj._clndrId;
                         itemCompareTo = (num1 > num2 ? 1 : 0) - (num1 < num2 ? 1 : 0);
                         if (itemCompareTo < 0) return itemCompareTo;
                         else if (itemCompareTo > 0) return itemCompareTo;
-                        return ScheduleMerge.efi(this, obj, null);
+                        return ScheduleMerge.compareCalendarFullLookupKeyTail(this, obj);
                     }
                     else return 1;
                 }
@@ -122,16 +122,16 @@ namespace Da
                 {
                     if (calendarFullLookupKey != null)
                     {
-                        int itemCompareTo = string.CompareOrdinal(this.ehx, calendarFullLookupKey.ehx);
+                        int itemCompareTo = string.CompareOrdinal(this._path, calendarFullLookupKey._path);
                         if (itemCompareTo < 0) return itemCompareTo;
                         else if (itemCompareTo > 0) return itemCompareTo;
                         int num1;
-                        int num2 = this.ehy;
-                        int num3 = calendarFullLookupKey.ehy;
+                        int num2 = this._clndrId;
+                        int num3 = calendarFullLookupKey._clndrId;
                         num1 = (num2 > num3 ? 1 : 0) - (num2 < num3 ? 1 : 0);
                         if (num1 < 0) return num1;
                         else if (num1 > 0) return num1;
-                        return ScheduleMerge.efj(comp, this, calendarFullLookupKey, null);
+                        return ScheduleMerge.compareCalendarFullLookupKeyTail(this, calendarFullLookupKey);
                     }
                     else return 1;
                 }
@@ -142,7 +142,7 @@ namespace Da
             {
                 if (this != null)
                 {
-                    return ScheduleMerge.efk(comp, this, null);
+                    return ScheduleMerge.hashCalendarFullLookupKey(comp, this);
                 }
                 else return 0;
             }
@@ -162,32 +162,32 @@ namespace Da
                         string gen1_;
                         int num1;
                         int num2;
-                        gen0_ = this.ehx;
-                        gen1_ = obj.ehx;
+                        gen0_ = this._path;
+                        gen1_ = obj._path;
                         if (string.Equals(gen0_, gen1_))
                         {
-                            num1 = this.ehy;
-                            num2 = obj.ehy;
+                            num1 = this._clndrId;
+                            num2 = obj._clndrId;
                             if (num1 == num2)
                             {
-                                gen1_ = this.ehz;
-                                gen0_ = obj.ehz;
+                                gen1_ = this._calName;
+                                gen0_ = obj._calName;
                                 if (string.Equals(gen1_, gen0_))
                                 {
-                                    gen0_ = this.eia;
-                                    gen1_ = obj.eia;
+                                    gen0_ = this._projectId;
+                                    gen1_ = obj._projectId;
                                     if (string.Equals(gen0_, gen1_))
                                     {
-                                        gen1_ = this.eib;
-                                        gen0_ = obj.eib;
+                                        gen1_ = this._baseClndr;
+                                        gen0_ = obj._baseClndr;
                                         if (string.Equals(gen1_, gen0_))
                                         {
-                                            FSharpValueOption<DateTime> gen2_ = this.eic;
-                                            FSharpValueOption<DateTime> gen4_ = obj.eic;
+                                            FSharpValueOption<DateTime> gen2_ = this._lastChange;
+                                            FSharpValueOption<DateTime> gen4_ = obj._lastChange;
                                             if (gen2_.Equals((object) gen4_, comp))
                                             {
-                                                gen0_ = this.eid;
-                                                gen1_ = obj.eid;
+                                                gen0_ = this._clndrType;
+                                                gen1_ = obj._clndrType;
                                                 return string.Equals(gen0_, gen1_);
                                             }
                                         }
@@ -217,19 +217,19 @@ namespace Da
                 {
                     if (obj != null)
                     {
-                        if (string.Equals(this.ehx, obj.ehx))
+                        if (string.Equals(this._path, obj._path))
                         {
-                            if (this.ehy == obj.ehy)
+                            if (this._clndrId == obj._clndrId)
                             {
-                                if (string.Equals(this.ehz, obj.ehz))
+                                if (string.Equals(this._calName, obj._calName))
                                 {
-                                    if (string.Equals(this.eia, obj.eia))
+                                    if (string.Equals(this._projectId, obj._projectId))
                                     {
-                                        if (string.Equals(this.eib, obj.eib))
+                                        if (string.Equals(this._baseClndr, obj._baseClndr))
                                         {
-                                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(this.eic, obj.eic))
+                                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(this._lastChange, obj._lastChange))
                                             {
-                                                return string.Equals(this.eid, obj.eid);
+                                                return string.Equals(this._clndrType, obj._clndrType);
                                             }
                                         }
                                     }

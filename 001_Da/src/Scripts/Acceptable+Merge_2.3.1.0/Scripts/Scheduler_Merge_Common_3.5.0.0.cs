@@ -14,7 +14,7 @@ namespace Da
     {
       get
       {
-        return h.u.ScheduleMerge.eoc;
+        return Da.StartupCode.ScheduleMerge.FileErrors;
       }
     }
 
@@ -63,18 +63,18 @@ namespace Da
       }
 
       int hash = 0;
-      hash = combine(hash, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<ScheduleMerge.FileErrorCollection[]>(comp, @this.elt));
-      hash = combine(hash, tableHash(@this.els));
-      hash = combine(hash, tableHash(@this.elr));
-      hash = combine(hash, tableHash(@this.elq));
-      hash = combine(hash, tableHash(@this.elp));
-      hash = combine(hash, tableHash(@this.elo));
-      hash = combine(hash, tableHash(@this.eln));
-      hash = combine(hash, @this.elm.GetHashCode(comp));
-      hash = combine(hash, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, @this.ell));
-      hash = combine(hash, @this.elk);
-      hash = combine(hash, stringHash(@this.elj));
-      hash = combine(hash, stringHash(@this.eli));
+      hash = combine(hash, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<ScheduleMerge.FileErrorCollection[]>(comp, @this._errors));
+      hash = combine(hash, tableHash(@this._wbs));
+      hash = combine(hash, tableHash(@this._preds));
+      hash = combine(hash, tableHash(@this._calendars));
+      hash = combine(hash, tableHash(@this._tasks));
+      hash = combine(hash, tableHash(@this._schedopRec));
+      hash = combine(hash, tableHash(@this._projects));
+      hash = combine(hash, @this._constituents.GetHashCode(comp));
+      hash = combine(hash, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, @this._dataDate));
+      hash = combine(hash, @this._projectId);
+      hash = combine(hash, stringHash(@this._projectShortNameString));
+      hash = combine(hash, stringHash(@this._projectIdString));
       return hash;
     }
 
@@ -85,13 +85,13 @@ namespace Da
         return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<List<Tuple<K, string>>>(comp, x.Item1, y.Item1) && string.Equals(x.Item2, y.Item2);
       }
 
-      if (!tableEquals(@this.elq, obj.elq))
+      if (!tableEquals(@this._calendars, obj._calendars))
         return false;
-      if (!tableEquals(@this.elr, obj.elr))
+      if (!tableEquals(@this._preds, obj._preds))
         return false;
-      if (!tableEquals(@this.els, obj.els))
+      if (!tableEquals(@this._wbs, obj._wbs))
         return false;
-      return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<ScheduleMerge.FileErrorCollection[]>(comp, @this.elt, obj.elt);
+      return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<ScheduleMerge.FileErrorCollection[]>(comp, @this._errors, obj._errors);
     }
 
     internal static bool equalsMergedSchedule(ScheduleMerge.mergedSchedule @this, ScheduleMerge.mergedSchedule obj, IEqualityComparer comp, Unit unitVar)
@@ -101,11 +101,11 @@ namespace Da
         return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<List<Tuple<K, string>>>(comp, x.Item1, y.Item1) && string.Equals(x.Item2, y.Item2);
       }
 
-      if (!tableEquals(@this.eln, obj.eln))
+      if (!tableEquals(@this._projects, obj._projects))
         return false;
-      if (!tableEquals(@this.elo, obj.elo))
+      if (!tableEquals(@this._schedopRec, obj._schedopRec))
         return false;
-      if (!tableEquals(@this.elp, obj.elp))
+      if (!tableEquals(@this._tasks, obj._tasks))
         return false;
       return ScheduleMerge.equalsMergedScheduleTables(@this, obj, comp, null);
     }
@@ -114,7 +114,7 @@ namespace Da
     {
       get
       {
-        return h.u.ScheduleMerge.eod;
+        return Da.StartupCode.ScheduleMerge.NewLineBytes;
       }
     }
 
@@ -122,7 +122,7 @@ namespace Da
     {
       get
       {
-        return h.u.ScheduleMerge.eoe;
+        return Da.StartupCode.ScheduleMerge.OptionDisplayNames;
       }
     }
 
@@ -130,7 +130,7 @@ namespace Da
     {
       get
       {
-        return h.u.ScheduleMerge.eof;
+        return Da.StartupCode.ScheduleMerge.ProjectNameLookup;
       }
     }
 
@@ -211,7 +211,7 @@ namespace Da
 
     public static string createFieldLineFromCompareResult(List<ScheduleMerge.TableFieldComparisonResult> compareResult)
     {
-      string[] fieldsComprehension = SeqModule.Head<ScheduleMerge.TableFieldComparisonResult>((IEnumerable<ScheduleMerge.TableFieldComparisonResult>) compareResult.ToArray<ScheduleMerge.TableFieldComparisonResult>()).fieldsComprehension;
+      string[] fieldsComprehension = SeqModule.Head<ScheduleMerge.TableFieldComparisonResult>((IEnumerable<ScheduleMerge.TableFieldComparisonResult>) compareResult.ToArray<ScheduleMerge.TableFieldComparisonResult>()).columns;
       return "%F\t" + string.Join("\t", (IEnumerable<string>) fieldsComprehension);
     }
 
@@ -223,25 +223,25 @@ namespace Da
     internal static int hashWbsLookupKey(ScheduleMerge.WbsLookupKey @this, Unit unitVar)
     {
       int num1 = 0;
-      int num2 = -1640531527 + (@this.ejf + ((num1 << 6) + (num1 >> 2)));
-      string str1 = @this.eje;
+      int num2 = -1640531527 + (@this._parentId + ((num1 << 6) + (num1 >> 2)));
+      string str1 = @this._wbsName;
       int num3;
       if (str1 == null)
         num3 = 0;
       else
         num3 = str1.GetHashCode();
       int num4 = -1640531527 + (num3 + ((num2 << 6) + (num2 >> 2)));
-      string str2 = @this.ejd;
+      string str2 = @this._shortName;
       int num5;
       if (str2 == null)
         num5 = 0;
       else
         num5 = ((object) str2).GetHashCode();
       int num6 = -1640531527 + (num5 + ((num4 << 6) + (num4 >> 2)));
-      int num7 = -1640531527 + (@this.ejc + ((num6 << 6) + (num6 >> 2)));
-      int num8 = -1640531527 + (@this.ejb + ((num7 << 6) + (num7 >> 2)));
-      int num9 = -1640531527 + (@this.eja + ((num8 << 6) + (num8 >> 2)));
-      string str3 = @this.eiz;
+      int num7 = -1640531527 + (@this._origWbsId + ((num6 << 6) + (num6 >> 2)));
+      int num8 = -1640531527 + (@this._lineageId + ((num7 << 6) + (num7 >> 2)));
+      int num9 = -1640531527 + (@this._projId + ((num8 << 6) + (num8 >> 2)));
+      string str3 = @this._path;
       int num10;
       if (str3 == null)
         num10 = 0;
@@ -254,8 +254,8 @@ namespace Da
     {
       if (n > 0)
         return n;
-      int num1 = @this.ejj;
-      int ejj1 = obj.ejj;
+      int num1 = @this._wbsId;
+      int ejj1 = obj._wbsId;
       int num2 = num1 > ejj1 ? 1 : 0;
       int num3 = num1 < ejj1 ? 1 : 0;
       int num4 = num2 - num3;
@@ -263,8 +263,8 @@ namespace Da
         return num4;
       if (num4 > 0)
         return num4;
-      int ejj2 = @this.ejk;
-      int ejj3 = obj.ejk;
+      int ejj2 = @this._lineageId;
+      int ejj3 = obj._lineageId;
       int num5 = ejj2 > ejj3 ? 1 : 0;
       int num6 = ejj2 < ejj3 ? 1 : 0;
       int num7 = num5 - num6;
@@ -272,17 +272,17 @@ namespace Da
         return num7;
       if (num7 > 0)
         return num7;
-      string ejl1 = @this.ejl;
-      string ejl2 = obj.ejl;
+      string ejl1 = @this._taskCode;
+      string ejl2 = obj._taskCode;
       int num8 = string.CompareOrdinal(ejl1, ejl2);
       if (num8 < 0)
         return num8;
       if (num8 > 0)
         return num8;
-      int num9 = @this.ejm;
-      int ejm = obj.ejm;
-      int num10 = num9 > ejm ? 1 : 0;
-      int num11 = num9 < ejm ? 1 : 0;
+      int num9 = @this._clndrId;
+      int _clndrId = obj._clndrId;
+      int num10 = num9 > _clndrId ? 1 : 0;
+      int num11 = num9 < _clndrId ? 1 : 0;
       return num10 - num11;
     }
 
@@ -290,8 +290,8 @@ namespace Da
     {
       if (n > 0)
         return n;
-      int num1 = @this.ejj;
-      int ejj1 = objTemp.ejj;
+      int num1 = @this._wbsId;
+      int ejj1 = objTemp._wbsId;
       int num2 = num1 > ejj1 ? 1 : 0;
       int num3 = num1 < ejj1 ? 1 : 0;
       int num4 = num2 - num3;
@@ -299,8 +299,8 @@ namespace Da
         return num4;
       if (num4 > 0)
         return num4;
-      int ejj2 = @this.ejk;
-      int ejj3 = objTemp.ejk;
+      int ejj2 = @this._lineageId;
+      int ejj3 = objTemp._lineageId;
       int num5 = ejj2 > ejj3 ? 1 : 0;
       int num6 = ejj2 < ejj3 ? 1 : 0;
       int num7 = num5 - num6;
@@ -308,36 +308,36 @@ namespace Da
         return num7;
       if (num7 > 0)
         return num7;
-      string ejl1 = @this.ejl;
-      string ejl2 = objTemp.ejl;
+      string ejl1 = @this._taskCode;
+      string ejl2 = objTemp._taskCode;
       int num8 = string.CompareOrdinal(ejl1, ejl2);
       if (num8 < 0)
         return num8;
       if (num8 > 0)
         return num8;
-      int num9 = @this.ejm;
-      int ejm = objTemp.ejm;
-      int num10 = num9 > ejm ? 1 : 0;
-      int num11 = num9 < ejm ? 1 : 0;
+      int num9 = @this._clndrId;
+      int _clndrId = objTemp._clndrId;
+      int num10 = num9 > _clndrId ? 1 : 0;
+      int num11 = num9 < _clndrId ? 1 : 0;
       return num10 - num11;
     }
 
     internal static int hashTaskLookupFullKey(ScheduleMerge.TaskLookupFullKey @this, Unit unitVar)
     {
       int num1 = 0;
-      int num2 = -1640531527 + (@this.ejm + ((num1 << 6) + (num1 >> 2)));
-      string str1 = @this.ejl;
+      int num2 = -1640531527 + (@this._clndrId + ((num1 << 6) + (num1 >> 2)));
+      string str1 = @this._taskCode;
       int num3;
       if (str1 == null)
         num3 = 0;
       else
         num3 = str1.GetHashCode();
       int num4 = -1640531527 + (num3 + ((num2 << 6) + (num2 >> 2)));
-      int num5 = -1640531527 + (@this.ejk + ((num4 << 6) + (num4 >> 2)));
-      int num6 = -1640531527 + (@this.ejj + ((num5 << 6) + (num5 >> 2)));
-      int num7 = -1640531527 + (@this.eji + ((num6 << 6) + (num6 >> 2)));
-      int num8 = -1640531527 + (@this.ejh + ((num7 << 6) + (num7 >> 2)));
-      string str2 = @this.ejg;
+      int num5 = -1640531527 + (@this._lineageId + ((num4 << 6) + (num4 >> 2)));
+      int num6 = -1640531527 + (@this._wbsId + ((num5 << 6) + (num5 >> 2)));
+      int num7 = -1640531527 + (@this._taskId + ((num6 << 6) + (num6 >> 2)));
+      int num8 = -1640531527 + (@this._projectId + ((num7 << 6) + (num7 >> 2)));
+      string str2 = @this._path;
       int num9;
       if (str2 == null)
         num9 = 0;

@@ -11,7 +11,7 @@ namespace Da
     {
         internal static bool IsFatal(MergeError er)
         {
-            return er.ErrorType.Severity.Equals(Severity.Fatal, LanguagePrimitives.GenericEqualityComparer);
+            return er.Format.Severity.Equals(Severity.Fatal, LanguagePrimitives.GenericEqualityComparer);
         }
 
         internal static bool HasFatalError(FileErrorCollection e)
@@ -28,7 +28,7 @@ namespace Da
 
         internal static bool HasTablesUsed(MergeError er)
         {
-            return er.TablesUsed != null;
+            return er.TableValuesOption != null;
         }
 
         internal static bool HasTableValueError(FileErrorCollection e)
@@ -50,12 +50,12 @@ namespace Da
 
         internal static string ConstituentName(ConstituentEntry s)
         {
-            return s.Name;
+            return s.XERPath;
         }
 
         internal static FSharpList<ConstituentEntry> Constituents(mergedSchedule ms)
         {
-            return ms.Constituents;
+            return ms.constituents;
         }
 
         internal static ProjLookupKey ProjKey(Tuple<ProjLookupKey, string> entry)
@@ -65,30 +65,30 @@ namespace Da
 
         internal static string ProjShortName(Tuple<ProjLookupKey, string> entry)
         {
-            return entry.Item1.ShortName;
+            return entry.Item1.shortName;
         }
 
         internal static bool ProjMatches(string path, int id, Tuple<ProjLookupKey, string> entry)
         {
             ProjLookupKey key = entry.Item1;
-            if (key.ProjectId == id)
+            if (key.projectId == id)
             {
-                return string.Equals(key.FilePath, path);
+                return string.Equals(key.path, path);
             }
             return false;
         }
 
         internal static string WbsShortName(Tuple<WbsLookupKey, string> entry)
         {
-            return entry.Item1.ShortName;
+            return entry.Item1.shortName;
         }
 
         internal static bool WbsMatches(int id, string projShortName, Tuple<WbsLookupKey, string> entry)
         {
             WbsLookupKey key = entry.Item1;
-            if (string.Equals(projShortName, key.ProjectShortName))
+            if (string.Equals(projShortName, key.shortName))
             {
-                return key.WbsId == id;
+                return key.origWbsId == id;
             }
             return false;
         }
@@ -104,12 +104,12 @@ namespace Da
         {
             foreach (Tuple<FSharpOption<string>, mergedSchedule> output in mergedScheduleOutput)
             {
-                foreach (Tuple<ProjLookupKey, string> entry in output.Item2.ProjectLookup.Item1)
+                foreach (Tuple<ProjLookupKey, string> entry in output.Item2.projects.Item1)
                 {
                     ProjLookupKey key = entry.Item1;
-                    if (key.ProjectId == id && string.Equals(key.FilePath, path))
+                    if (key.projectId == id && string.Equals(key.path, path))
                     {
-                        return FSharpOption<string>.Some(key.ShortName);
+                        return FSharpOption<string>.Some(key.shortName);
                     }
                 }
             }
@@ -120,12 +120,12 @@ namespace Da
         {
             foreach (Tuple<FSharpOption<string>, mergedSchedule> output in mergedScheduleOutput)
             {
-                foreach (Tuple<WbsLookupKey, string> entry in output.Item2.WbsLookup.Item1)
+                foreach (Tuple<WbsLookupKey, string> entry in output.Item2.wbs.Item1)
                 {
                     WbsLookupKey key = entry.Item1;
-                    if (key.WbsId == id && string.Equals(key.FilePath, path) && string.Equals(key.ProjectShortName, projShortName))
+                    if (key.origWbsId == id && string.Equals(key.path, path) && string.Equals(key.shortName, projShortName))
                     {
-                        return FSharpOption<string>.Some(key.ShortName);
+                        return FSharpOption<string>.Some(key.shortName);
                     }
                 }
             }
@@ -134,9 +134,9 @@ namespace Da
 
         internal static FSharpOption<SubProjectEntry> FindSubProject(List<Tuple<FSharpOption<string>, mergedSchedule>> mergedScheduleOutput, MergeLineage l)
         {
-            string path = l.FilePath;
-            int id = l.Id;
-            DateTime date = l.Date;
+            string path = l.path;
+            int id = l.xerId;
+            DateTime date = l.dataDate;
             FSharpOption<string> projShortName = TryFindProjShortName(mergedScheduleOutput, path, id);
             if (projShortName == null)
             {
