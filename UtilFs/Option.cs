@@ -7,4 +7,9 @@ namespace UtilFs
         public static FSharpValueOption<T> toValueOption<T>(FSharpOption<T> option) =>
             option == null ? FSharpValueOption<T>.ValueNone : FSharpValueOption<T>.NewValueSome(option.Value);
     }
+
+    public static class ValueOption
+    {
+        public static T getOrElse<T>(T defaultValue, FSharpValueOption<T> option) => option.IsSome ? option.Value : defaultValue;
+    }
 }

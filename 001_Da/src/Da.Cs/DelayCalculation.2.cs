@@ -1,6 +1,6 @@
 using Drarotro;
 using Drarotro.Scheduling;
-using Drarotro.Scheduling.Calendars;
+using static Drarotro.Scheduling.Calendars;
 using System;
 using System.Collections.Generic;
 
@@ -12,9 +12,9 @@ namespace Da
         {
             public bool Equals(WbsOutputsCacheEntry obj)
             {
-                return fav.Equals(obj.fav) &&
-                       object.Equals(faw, obj.faw) &&
-                       fax == obj.fax;
+                return _key.Equals(obj._key) &&
+                       object.Equals(_wbsOutputs, obj._wbsOutputs) &&
+                       _numReaders == obj._numReaders;
             }
 
             public override bool Equals(object obj)
@@ -82,8 +82,8 @@ namespace Da
 
             internal ScheduleInputs<Types.UnifiedCalendarVersion> createInputsAtSimPtr(CustomizedDataset dataset, Simulation.SimulationPtr simPtr)
             {
-                ScheduleInputs<Types.UnifiedCalendarVersion> inputs = createScheduleInputs(dataset, simPtr.fwc.fuk.fwl);
-                Simulation.playBackSimulation(unifiedSchedule, dataset.exu, dataset.exr.exo, simPtr, inputs);
+                ScheduleInputs<Types.UnifiedCalendarVersion> inputs = createScheduleInputs(dataset, simPtr.fwc.diff.id);
+                Simulation.playBackSimulation(unifiedSchedule, dataset.snapshots, dataset.analyzed.structuresByProject, simPtr, inputs);
                 return inputs;
             }
 
@@ -92,8 +92,8 @@ namespace Da
 
             internal ScheduleInputs<Types.UnifiedCalendarVersion> setInputsToSimPtr(CustomizedDataset dataset, Simulation.SimulationPtr simPtr, ScheduleInputs<Types.UnifiedCalendarVersion> inputs)
             {
-                rewindScheduleInputs<Types.UnifiedCalendarVersion>(dataset, simPtr.fwc.fuk.fwl, inputs);
-                Simulation.playBackSimulation(unifiedSchedule, dataset.exu, dataset.exr.exo, simPtr, inputs);
+                rewindScheduleInputs<Types.UnifiedCalendarVersion>(dataset, simPtr.fwc.diff.id, inputs);
+                Simulation.playBackSimulation(unifiedSchedule, dataset.snapshots, dataset.analyzed.structuresByProject, simPtr, inputs);
                 return inputs;
             }
 
@@ -105,7 +105,7 @@ namespace Da
 
             internal ScheduleCalculationOutputs updateOutputs<a>(Simulation.DiffSimulation simulation, ScheduleInputs<a> inputs, ScheduleCalculationOutputs outputs)
             {
-                Engine.schedule<a>(simulation.ful.fuf, inputs, outputs.buffers, outputs.forwardPass, outputs.backwardPass);
+                Engine.schedule<a>(simulation.parameters.target, inputs, outputs.buffers, outputs.forwardPass, outputs.backwardPass);
                 return outputs;
             }
 
@@ -113,7 +113,7 @@ namespace Da
             {
                 Types.UnifiedNetwork unifiedNetwork = this.unifiedSchedule.gfy;
                 ScheduleCalculationOutputs outputs = DelayCalculation.createScheduleOutputs(unifiedNetwork.gfl, unifiedNetwork.gfm);
-                Engine.schedule<a>(simulation.ful.fuf, inputs, outputs.buffers, outputs.forwardPass, outputs.backwardPass);
+                Engine.schedule<a>(simulation.parameters.target, inputs, outputs.buffers, outputs.forwardPass, outputs.backwardPass);
                 return outputs;
             }
 

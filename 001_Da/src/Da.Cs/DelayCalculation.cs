@@ -24,7 +24,7 @@ namespace Da
         [Serializable]
         internal sealed class SnapshotDateOf : FSharpFunc<SnapshotEntry<Guid, SnapshotToLoad>, DateTime>
         {
-            public override DateTime Invoke(SnapshotEntry<Guid, SnapshotToLoad> s) => s.snapshot.Project.SnapshotDate;
+            public override DateTime Invoke(SnapshotEntry<Guid, SnapshotToLoad> s) => s.snapshot.Project.DataDate;
 
             internal static readonly SnapshotDateOf Instance = new SnapshotDateOf();
         }
@@ -55,14 +55,14 @@ namespace Da
                         ) {
                 var sw0 = Stopwatch.StartNew();
                 var projectInfo = Helpers.convertToProjectInfo(s.snapshot.Project);
-                var optCachedOutput = Database.tryReadCachedParsedSchedule(appCtx.dataConn, projectInfo, s.cacheId);
+                var optCachedOutput = Database.tryReadCachedParsedSchedule(appCtx.database, projectInfo, s.cacheId);
                 sw0.Stop();
                 long t0;
                 lock (totalParsedRead) { t0 = totalParsedRead.contents += sw0.ElapsedMilliseconds; }
 
                 var xerParsedOutput = optCachedOutput.IsSome
                     ? FSharpResult<Drarotro.XerParser.Output, Drarotro.XerParser.ParseScheduleError>.NewOk(optCachedOutput.Value)
-                    : Drarotro.XerParser.ParseSchedule(token, FSharpValueOption<Encoding>.NewValueSome(s.snapshot.Project.ExportedFromEncoding), parseOptions, projectInfo);
+                    : Drarotro.XerParser.ParseSchedule(token, FSharpValueOption<Encoding>.NewValueSome(s.snapshot.Project.FileEncoding), parseOptions, projectInfo);
 
 
 
@@ -226,7 +226,7 @@ namespace Da
             }
 
             public override DateTime Invoke(ValueTuple<int, ParsedEntry<bool, Drarotro.XerParser.Output>> indexed) {
-                var projects = sortedSnapshots[indexed.Item1].snapshot.Project.ExternalProjects;
+                var projects = sortedSnapshots[indexed.Item1].snapshot.Project.AllFileProjects;
 
                 var result = DateTime.MaxValue;
                 foreach (var kv in indexed.Item2.output.Schedule.ActivitiesWithExternalPredecessors) {
@@ -234,12 +234,12 @@ namespace Da
                     for (var j = 0; j < kv.Value.Length; ++j) {
                         var rel = relationships[j];
 
-                        if (rel.relEarlyFinish.IsSome) {
-                            var val = rel.relEarlyFinish.Value;
+                        if (rel.EarlyFinish.IsSome) {
+                            var val = rel.EarlyFinish.Value;
                             result = result < val ? result : val;
                         }
 
-                        var externalProject = projects[rel.externalProjectId];
+                        var externalProject = projects[rel.ExternalProjectId];
                         var val2 = UtilFs.ValueOption.getOrElse(DateTime.MaxValue, externalProject.DataDate);
                         result = result < val2 ? result : val2;
                     }
@@ -337,7 +337,7 @@ namespace Da
             public override
             Tuple<ValueTuple<string, Drarotro.CalendarType>, int> Invoke(
                 KeyValuePair<ValueTuple<string, Drarotro.CalendarType>, Types.UnifiedCalendar> kvp) =>
-                new Tuple<ValueTuple<string, Drarotro.CalendarType>, int>(kvp.Key, kvp.Value.ActivityCount);
+                new Tuple<ValueTuple<string, Drarotro.CalendarType>, int>(kvp.Key, kvp.Value.id);
 
             internal static readonly CalendarActivityCount Instance = new CalendarActivityCount();
         }
@@ -371,7 +371,7 @@ namespace Da
             internal static int Invoke(ValueTuple<DelayCalculation.UnificationActivity, Drarotro.RelationshipType> first, ValueTuple<DelayCalculation.UnificationActivity, Drarotro.RelationshipType> second) {
                 var a = first.Item1;
                 var b = second.Item1;
-                var num = a.OriginalStartDate.CompareTo(b.OriginalStartDate);
+                var num = a.earliestActualFinish.CompareTo(b.earliestActualFinish);
                 return -num;
             }
         }

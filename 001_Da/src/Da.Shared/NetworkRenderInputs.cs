@@ -13,15 +13,33 @@ namespace Da.Shared
         SurrogatedOnly
     }
 
+    /// <summary>
+    /// Where a vertex is drawn. It converts to the WPF point the view uses; it is not one itself, so that the analysis
+    /// that lays out the network does not need WPF.
+    /// </summary>
+    public readonly struct NetworkPoint
+    {
+        public readonly double X;
+        public readonly double Y;
+
+        public NetworkPoint(double x, double y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public static implicit operator Point(NetworkPoint p) => new Point(p.X, p.Y);
+    }
+
     /// <summary>One vertex of the drawn network: where it is, how it is drawn, its label and its colour set.</summary>
     public sealed class VertexData
     {
-        public Point center;
+        public NetworkPoint center;
         public VertexStyle style;
         public string label;
         public int colorSetId;
 
-        public VertexData(Point center, VertexStyle style)
+        public VertexData(NetworkPoint center, VertexStyle style)
         {
             this.center = center;
             this.style = style;

@@ -240,4 +240,92 @@ namespace Da.Shared
 
         public override int GetHashCode() => HashCode.Combine(uncollapsedLength, isCollapsed);
     }
+
+    /// An interval of minutes in which a WBS node or the project is on the driving path.
+    public readonly struct CriticalInterval
+    {
+        public readonly int Start;
+        public readonly int Finish;
+
+        public CriticalInterval(int start, int finish)
+        {
+            Start = start;
+            Finish = finish;
+        }
+    }
+
+    /// How the timeline divides the dataset's periods.
+    public enum TimelinePartitionScheme
+    {
+        Compressed,
+        Daily,
+        Weekly
+    }
+
+    /// Whether a movement of the project finish pushes it later or pulls it earlier.
+    public enum PushPullType
+    {
+        Push,
+        Pull
+    }
+
+    /// The intervals and instants over which a timeline sub-event pushed or pulled the project finish.
+    public sealed class PushPullSequence
+    {
+        public readonly (Controls.CoordinateInterval, PushPullType)[] intervals;
+        public readonly (double, PushPullType)[] points;
+
+        public PushPullSequence((Controls.CoordinateInterval, PushPullType)[] intervals, (double, PushPullType)[] points)
+        {
+            this.intervals = intervals;
+            this.points = points;
+        }
+    }
+
+    /// A stretch of working time of a calendar, in minutes from the dataset's base date.
+    public readonly struct CalendarWorkingInterval
+    {
+        public readonly int Start;
+        public readonly int Finish;
+
+        public CalendarWorkingInterval(int start, int finish)
+        {
+            Start = start;
+            Finish = finish;
+        }
+    }
+
+    /// A stretch of minutes in which an activity was postponed, stalled or progressed out of sequence.
+    public readonly struct ActivityTimelineInterval
+    {
+        public readonly int Start;
+        public readonly int Finish;
+        public readonly Da.TimelineSubEventType Type;
+
+        public ActivityTimelineInterval(int start, int finish, Da.TimelineSubEventType type)
+        {
+            Start = start;
+            Finish = finish;
+            Type = type;
+        }
+    }
+
+    /// The minute at which an activity started or finished early.
+    public readonly struct ActivityTimelineInstant
+    {
+        public readonly int Instant;
+        public readonly Da.TimelineSubEventType Type;
+
+        public ActivityTimelineInstant(int instant, Da.TimelineSubEventType type)
+        {
+            Instant = instant;
+            Type = type;
+        }
+    }
+
+    public static class PushPullSummaryModule
+    {
+        /// No push and no pull.
+        public static readonly PushPullSummary empty = new PushPullSummary(0.0, 0.0, 0.0, "");
+    }
 }

@@ -155,10 +155,10 @@ namespace Da
             internal DelayCalculation.UnifiedDataset _unified;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal UtilFs.Collections.TypedIndexArray<ScheduleStructure.bps>  _structures;
+            internal UtilFs.Collections.TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual>  _structures;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal UtilFs.Collections.TypedIndexArray<ScheduleStructure.bps>  _structuresByProject;
+            internal UtilFs.Collections.TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual>  _structuresByProject;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal TimeSpan _time;
@@ -178,13 +178,13 @@ namespace Da
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 2)]
-            public UtilFs.Collections.TypedIndexArray<ScheduleStructure.bps> structures
+            public UtilFs.Collections.TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual> structures
             {
                 [DebuggerNonUserCode]
                 get => this._structures;
             }
             [CompilationMapping(SourceConstructFlags.Field, 3)]
-            public UtilFs.Collections.TypedIndexArray<ScheduleStructure.bps> structuresByProject
+            public UtilFs.Collections.TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual> structuresByProject
             {
                 [DebuggerNonUserCode]
                 get => this._structuresByProject;
@@ -197,7 +197,7 @@ namespace Da
             }
 
             [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(DelayCalculation.StructureAnalyzedDataset))]
-            public StructureAnalyzedDataset(DelayCalculation.DiffedDataset diffed, DelayCalculation.UnifiedDataset unified, UtilFs.Collections.TypedIndexArray<ScheduleStructure.bps> structures, UtilFs.Collections.TypedIndexArray<ScheduleStructure.bps> structuresByProject, TimeSpan time)
+            public StructureAnalyzedDataset(DelayCalculation.DiffedDataset diffed, DelayCalculation.UnifiedDataset unified, UtilFs.Collections.TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual> structures, UtilFs.Collections.TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual> structuresByProject, TimeSpan time)
             {
                 this._diffed = diffed;
                 this._unified = unified;
@@ -211,8 +211,8 @@ namespace Da
                 {
                     int num = 0;
                     num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<TimeSpan>(comp, this._time) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<ScheduleStructure.bps>>(comp, this._structuresByProject) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<ScheduleStructure.bps>>(comp, this._structures) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual>>(comp, this._structuresByProject) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual>>(comp, this._structures) + ((num << 6) + (num >> 2)));
                     num = -1640531527 + (this._unified.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                     num = -1640531527 + (this._diffed.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                     return num;
@@ -232,7 +232,7 @@ namespace Da
                         {
                             DelayCalculation.UnifiedDataset thisUnified = this._unified;
                             DelayCalculation.UnifiedDataset otherUnified = obj._unified;
-                            return (thisUnified.Equals(otherUnified, comp) ? LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<ScheduleStructure.bps>>(comp, this._structures, obj._structures) ? LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<ScheduleStructure.bps>>(comp, this._structuresByProject, obj._structuresByProject) ? LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<TimeSpan>(comp, this._time, obj._time) : false : false : false);
+                            return (thisUnified.Equals(otherUnified, comp) ? LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual>>(comp, this._structures, obj._structures) ? LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual>>(comp, this._structuresByProject, obj._structuresByProject) ? LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<TimeSpan>(comp, this._time, obj._time) : false : false : false);
                         }
 
                         return false;
@@ -263,7 +263,7 @@ namespace Da
                     {
                         if (this._diffed.Equals(obj._diffed))
                         {
-                            return this._unified.Equals(obj._unified) ? LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<ScheduleStructure.bps>>(this._structures, obj._structures) ? LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<ScheduleStructure.bps>>(this._structuresByProject, obj._structuresByProject) ? LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<TimeSpan>(this._time, obj._time) : false : false : false;
+                            return this._unified.Equals(obj._unified) ? LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual>>(this._structures, obj._structures) ? LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual>>(this._structuresByProject, obj._structuresByProject) ? LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<TimeSpan>(this._time, obj._time) : false : false : false;
                         }
 
                         return false;
@@ -305,7 +305,7 @@ namespace Da
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                 internal UtilFs.Collections.TypedIndexArray<Types.ScheduleSnapshot>  _snapshots;
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-                internal UtilFs.Collections.TypedIndexArray<ScheduleStructure.bps>  _structuresByProject;
+                internal UtilFs.Collections.TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual>  _structuresByProject;
                  [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                  internal UtilFs.Collections.TypedIndexArray<Customization.CustomizedDiff>  _diffs;
                     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -337,7 +337,7 @@ namespace Da
     get => this._snapshots;
 }
             [CompilationMapping(SourceConstructFlags.Field, 4)]
-            public UtilFs.Collections.TypedIndexArray<ScheduleStructure.bps> structuresByProject
+            public UtilFs.Collections.TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual> structuresByProject
             {
                 [DebuggerNonUserCode]
                 get => this._structuresByProject;
@@ -354,7 +354,7 @@ namespace Da
             }
 
             [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(DelayCalculation.CustomizedDataset))]
-            public CustomizedDataset(DelayCalculation.StructureAnalyzedDataset analyzed, DelayCalculation.DiffedDataset diffed, DelayCalculation.UnifiedDataset unified, UtilFs.Collections.TypedIndexArray<Types.ScheduleSnapshot> snapshots, UtilFs.Collections.TypedIndexArray<ScheduleStructure.bps> structuresByProject, UtilFs.Collections.TypedIndexArray<Customization.CustomizedDiff> diffs, TimeSpan time)
+            public CustomizedDataset(DelayCalculation.StructureAnalyzedDataset analyzed, DelayCalculation.DiffedDataset diffed, DelayCalculation.UnifiedDataset unified, UtilFs.Collections.TypedIndexArray<Types.ScheduleSnapshot> snapshots, UtilFs.Collections.TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual> structuresByProject, UtilFs.Collections.TypedIndexArray<Customization.CustomizedDiff> diffs, TimeSpan time)
             {
                 this._analyzed = analyzed;
                 this._diffed = diffed;

@@ -8,7 +8,7 @@ using Microsoft.FSharp.Core;
 using static Microsoft.FSharp.Core.LanguagePrimitives.HashCompare;
 
 [CompilationMapping(SourceConstructFlags.Module)]
-public static class Trees
+public static partial class Trees
 {
 	/** One activity of a simple chain, with the relationship that leads into it (none for the first). */
 	[System.Serializable]

@@ -38,7 +38,7 @@ namespace Da
                         int dailyWorkingMin = keyValuePair.Value;
                         if (dailyWorkingMin > 0)
                         {
-                            Drarotro.Scheduling.ActivityInputs activityInputs = scheduleInputs.activities.rawArrayUnsafe[keyValuePair.Key];
+                            ref Drarotro.Scheduling.ActivityInputs activityInputs = ref scheduleInputs.activities.rawArrayUnsafe[keyValuePair.Key];
                             var outOfSequenceProgressOpt = UtilFs.General.__neced109b72586d28fcac4bd5(actDailyOutOfSequenceProgress, keyValuePair.Key);
                             int outOfSequenceProgress;
                             if (outOfSequenceProgressOpt.IsSome)
@@ -58,7 +58,7 @@ namespace Da
                                 if (outOfSequenceProgress > 0)
                                 {
                                     var reducedDuration = activityInputs.rd - outOfSequenceProgress;
-                                    var minRemainingDuration = diff.fwn.ghc.rawArrayUnsafe[keyValuePair.Key];
+                                    var minRemainingDuration = diff.after.activityRemainingDuration.rawArrayUnsafe[keyValuePair.Key];
                                     if (reducedDuration < minRemainingDuration)
                                     {
                                         newRemainingDuration = minRemainingDuration;
@@ -75,17 +75,17 @@ namespace Da
                             }
                             else
                             {
-                                var cumulativeWorkingMin = progressInfo.fvy + dailyWorkingMin;
-                                var consumedDuration = progressInfo.fvw * cumulativeWorkingMin;
+                                var cumulativeWorkingMin = progressInfo.cumulativeWorkingMin + dailyWorkingMin;
+                                var consumedDuration = progressInfo.progressRatio * cumulativeWorkingMin;
                                 progressInfo.cumulativeWorkingMin = cumulativeWorkingMin;
-                                var minRemainingDuration = diff.fwn.ghc.rawArrayUnsafe[keyValuePair.Key];
-                                if (intervalFinish >= progressInfo.fvz)
+                                var minRemainingDuration = diff.after.activityRemainingDuration.rawArrayUnsafe[keyValuePair.Key];
+                                if (intervalFinish >= progressInfo.lastWorkingFinishMin)
                                 {
                                     newRemainingDuration = minRemainingDuration;
                                 }
                                 else
                                 {
-                                    var projectedDuration = (int)Math.Round(progressInfo.fvx - consumedDuration);
+                                    var projectedDuration = (int)Math.Round(progressInfo.startingRemDur - consumedDuration);
                                     if (projectedDuration < minRemainingDuration)
                                     {
                                         newRemainingDuration = minRemainingDuration;
@@ -126,9 +126,9 @@ namespace Da
 
             if (hasStartsOrFinishes || hasOutOfBandProgress)
             {
-                Drarotro.Scheduling.Engine.schedule<Types.UnifiedCalendarVersion>(parameters.fuf, scheduleInputs, engineBuffers, forwardPassOutput,
+                Drarotro.Scheduling.Engine.schedule<Types.UnifiedCalendarVersion>(parameters.target, scheduleInputs, engineBuffers, forwardPassOutput,
                     backwardPassOutputB.contents);
-                frm(maxProjectFinish, forwardPassOutput);
+                UpdateMaxProjectFinish(maxProjectFinish, forwardPassOutput);
                 var targetFinish = getTargetFinish.Invoke(forwardPassOutput);
                 earlyActuals.Clear();
                 outOfBandProgresses.Clear();
@@ -253,10 +253,10 @@ namespace Da
                         }
 
                         var interval = createDrivingPathsInterval(currDrivingPaths.contents,
-                            currDrivingPathsFirstEvtIdx.contents, simulationEvent.fsy - 1);
+                            currDrivingPathsFirstEvtIdx.contents, simulationEvent.idx - 1);
                         drivingPathsSequence.Add(interval);
                         currDrivingPaths.contents = drivingPathsId;
-                        currDrivingPathsFirstEvtIdx.contents = simulationEvent.fsy;
+                        currDrivingPathsFirstEvtIdx.contents = simulationEvent.idx;
                     }
                 }
 
@@ -289,7 +289,7 @@ namespace Da
                     while (activityEnumerator.MoveNext())
                     {
                         int key = activityEnumerator.Current;
-                        if (!actMinRemainingBeforeStall.Remove(key) && !diff.fwx.Contains(key))
+                        if (!actMinRemainingBeforeStall.Remove(key) && !diff.actsWithActualStartRevisions.Contains(key))
                         {
                             throw new Exception("finishing act wasn't in actMinRemainingBeforeStall");
                         }

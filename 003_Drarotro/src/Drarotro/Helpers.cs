@@ -178,6 +178,16 @@ public static class Helpers
         internal Dictionary<TKey, int> dictionary;
         internal int counter;
 
+        /// <summary>An empty dictionary whose first key gets <paramref name="firstValue"/>, the next one more, and so on.</summary>
+        public AutoIncrementDictionary(int firstValue)
+        {
+            this.firstValue = firstValue;
+            dictionary = new Dictionary<TKey, int>();
+            counter = firstValue;
+        }
+
+        public AutoIncrementDictionary() : this(0) { }
+
         public int GetOrIncrement(TKey key)
         {
             if (dictionary.TryGetValue(key, out int value))

@@ -89,12 +89,12 @@ namespace Da
         public Shared.PushPullSummary PushPullSummary
             => _nodeType switch
             {
-                TimelineNodeType.TimelinePeriod x => x.item.summary,
-                TimelineNodeType.ProgressInterval x => x.item.summary,
-                TimelineNodeType.ScheduleRevisedEvent x => x.item.summary,
+                TimelineNodeType.TimelinePeriod x => x.item.pushPullSummary,
+                TimelineNodeType.ProgressInterval x => x.item.pushPullSummary,
+                TimelineNodeType.ScheduleRevisedEvent x => x.item.pushPullSummary,
                 TimelineNodeType.EngineEvent x => x.item.pushPullSummary,
-                TimelineNodeType.ImproperProgressActualsEvent x => x.item.summary,
-                TimelineNodeType.DurationAdjustmentsEvent x => x.item.summary,
+                TimelineNodeType.ImproperProgressActualsEvent x => x.item.pushPullSummary,
+                TimelineNodeType.DurationAdjustmentsEvent x => x.item.pushPullSummary,
                 _ => Shared.PushPullSummaryModule.empty
             };
         public bool Equals(TimelineNode? obj)

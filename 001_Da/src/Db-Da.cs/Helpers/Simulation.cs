@@ -97,9 +97,9 @@ public static partial class Simulation
             numSamples.contents++;
 
             Array.Copy(forwardPassOutput.actRemEarlyStarts.rawArrayUnsafe, actRemStartsCopy, actRemStartsCopy.Length);
-            scheduleWithImpulse(Impulse.ForwardPassFinish,
+            scheduleWithImpulse(Impulse.Forward,
                                 impulseData,
-                                parameters.scheduleSettings,
+                                parameters.target,
                                 scheduleInputs,
                                 engineBuffers,
                                 forwardPassOutput,
@@ -150,7 +150,7 @@ public static partial class Simulation
                     }
                     switch (actStatuses.rawArrayUnsafe[(int)actIdx])
                     {
-                        case ActivityStatus.NotStarted:
+                        case ActivityStatus.Unstarted:
                             bool isFree = backwardPassOutputA.contents.actStartTotalFloats.rawArrayUnsafe[(int)actIdx] <= 0;
                             bool hasDrivingOutgoingRels = backwardPassOutputA.contents.actFinishTotalFloats.rawArrayUnsafe[(int)actIdx] <= 0;
                             if (isFree || hasDrivingOutgoingRels)
@@ -291,12 +291,12 @@ public static partial class Simulation
 
             // actDelayEventStart
             int nextActStart = upcomingActualStarts.Count > 0
-                                ? upcomingActualStarts.Peek().timeAndIndex & int.MaxValue
+                                ? upcomingActualStarts.Peek().word & int.MaxValue
                                 : int.MaxValue;
 
             // actDelayEventStart
             int nextActFinish = upcomingActualFinishes.Count > 0
-                                ? upcomingActualFinishes.Peek().timeAndIndex & int.MaxValue
+                                ? upcomingActualFinishes.Peek().word & int.MaxValue
                                 : int.MaxValue;
 
             // actFinishEventStart
@@ -336,13 +336,13 @@ public static partial class Simulation
                 {
                     int totalFloat = Math.Min(backwardPassOutputA.contents.actStartTotalFloats.rawArrayUnsafe[actIdx],
                                               backwardPassOutputA.contents.actFinishTotalFloats.rawArrayUnsafe[actIdx]);
-                    int floatLeft = totalFloat > parameters.nearCriticalThreshold ? totalFloat - parameters.nearCriticalThreshold : totalFloat;
+                    int floatLeft = totalFloat > parameters.nearCriticalMax ? totalFloat - parameters.nearCriticalMax : totalFloat;
                     minFloatLeft = Math.Min(minFloatLeft, floatLeft);
                 }
                 foreach (ActivityIndex actIdx in stallingActivities)
                 {
                     int totalFloat = backwardPassOutputA.contents.actFinishTotalFloats.rawArrayUnsafe[actIdx];
-                    int floatLeft = totalFloat > parameters.nearCriticalThreshold ? totalFloat - parameters.nearCriticalThreshold : totalFloat;
+                    int floatLeft = totalFloat > parameters.nearCriticalMax ? totalFloat - parameters.nearCriticalMax : totalFloat;
                     minFloatLeft = Math.Min(minFloatLeft, floatLeft);
                 }
                 int candidate = unchecked(intervalStart + minFloatLeft);
@@ -385,7 +385,7 @@ public static partial class Simulation
 
                     foreach (ActivityIndex nextAct in normallyExecutingActivities)
                     {
-                        ActivityInputs act = scheduleInputs.activities.rawArrayUnsafe[(int)nextAct];
+                        ref ActivityInputs act = ref scheduleInputs.activities.rawArrayUnsafe[(int)nextAct];
                         var calId = act.calendarId;
 
                         int durationAvailable = workingMinInIntervalByCalId.rawArrayUnsafe[(int)calId];
@@ -452,13 +452,13 @@ public static partial class Simulation
 
                 startingActivities.Clear();
                 finishingActivities.Clear();
-                while (upcomingActualStarts.Count > 0 && (upcomingActualStarts.Peek().timeAndIndex & int.MaxValue) == impulseEvtStart)
+                while (upcomingActualStarts.Count > 0 && (upcomingActualStarts.Peek().word & int.MaxValue) == impulseEvtStart)
                 {
-                    startingActivities.Add(upcomingActualStarts.Dequeue().idx);
+                    startingActivities.Add(upcomingActualStarts.Dequeue().actId);
                 }
-                while (upcomingActualFinishes.Count > 0 && (upcomingActualFinishes.Peek().timeAndIndex & int.MaxValue) == impulseEvtStart)
+                while (upcomingActualFinishes.Count > 0 && (upcomingActualFinishes.Peek().word & int.MaxValue) == impulseEvtStart)
                 {
-                    finishingActivities.Add(upcomingActualFinishes.Dequeue().idx);
+                    finishingActivities.Add(upcomingActualFinishes.Dequeue().actId);
                 }
 
                 if (impulseEvtStart == potentialFinish)
@@ -467,7 +467,7 @@ public static partial class Simulation
                     {
                         actIsShifting.rawArrayUnsafe[(int)actIdx] = new ActShiftingStatus(true, true, (actIsShifting.rawArrayUnsafe[(int)actIdx].payload & 1) != 0);
                     }
-                    forwardPassWithImpulse(Impulse.BackwardPassStart,
+                    forwardPassWithImpulse(Impulse.Backward,
                                            impulseData,
                                            scheduleInputs,
                                            engineBuffers,
@@ -478,14 +478,14 @@ public static partial class Simulation
                         if (activeActivities.Contains(actIdx)
                             && forwardPassOutput.actRemEarlyFinishes.rawArrayUnsafe[(int)actIdx] == impulseEvtStart)
                         {
-                            var act = scheduleInputs.activities.rawArrayUnsafe[(int)actIdx];
+                            ref var act = ref scheduleInputs.activities.rawArrayUnsafe[(int)actIdx];
                             act.hasSuspension_hasExternalEarlyStart_isConstrained_wasStartedInFuture_wasFinishedInFuture_stableOnFinishMinutes |= (byte)0x20;
                         }
                     }
-                    backwardPass(parameters.scheduleSettings,
+                    backwardPass(parameters.target,
                                  scheduleInputs,
                                  engineBuffers,
-                                 Impulse.BackwardPassStart,
+                                 Impulse.Backward,
                                  impulseData,
                                  forwardPassOutput,
                                  backwardPassOutputB.contents);
@@ -493,7 +493,7 @@ public static partial class Simulation
                 }
                 else
                 {
-                    schedule(parameters.scheduleSettings, scheduleInputs, engineBuffers, forwardPassOutput, backwardPassOutputB.contents);
+                    schedule(parameters.target, scheduleInputs, engineBuffers, forwardPassOutput, backwardPassOutputB.contents);
                 }
                 UpdateMaxProjectFinish(maxProjectFinish, forwardPassOutput);
 
@@ -512,7 +512,7 @@ public static partial class Simulation
                                              IntervalStatus.Postponing,
                                              criticality == 0
                                              ? Criticality.Critical
-                                             : criticality <= parameters.nearCriticalThreshold
+                                             : criticality <= parameters.nearCriticalMax
                                                ? Criticality.NearCritical
                                                : Criticality.NonCritical));
                 }
@@ -525,7 +525,7 @@ public static partial class Simulation
                                              IntervalStatus.Stalling,
                                              criticality == 0
                                              ? Criticality.Critical
-                                             : criticality <= parameters.nearCriticalThreshold
+                                             : criticality <= parameters.nearCriticalMax
                                                ? Criticality.NearCritical
                                                : Criticality.NonCritical));
                 }
@@ -540,7 +540,7 @@ public static partial class Simulation
                                              IntervalStatus.ExecutingNormally,
                                              criticality == 0
                                              ? Criticality.Critical
-                                             : criticality <= parameters.nearCriticalThreshold
+                                             : criticality <= parameters.nearCriticalMax
                                                ? Criticality.NearCritical
                                                : Criticality.NonCritical));
                 }
@@ -577,9 +577,9 @@ public static partial class Simulation
                     drivingPathsSequence.Add(
                         createDrivingPathsInterval(currDrivingPaths.contents,
                                                    currDrivingPathsFirstEvtIdx.contents,
-                                                   el.id - 1));
+                                                   el.idx - 1));
                     currDrivingPaths.contents = newDrivingPathsId;
-                    currDrivingPathsFirstEvtIdx.contents = el.id;
+                    currDrivingPathsFirstEvtIdx.contents = el.idx;
                 }
             }
 
@@ -616,7 +616,7 @@ public static partial class Simulation
                     {
                         activitiesIgnoringStartJump.Add(actIdx);
 
-                        var act = scheduleInputs.activities.rawArrayUnsafe[(int)actIdx];
+                        ref var act = ref scheduleInputs.activities.rawArrayUnsafe[(int)actIdx];
                         if (act.actualStartR >= Instant.MaxValue)
                         {
                             act.actualStartR = impulseEvtStart;
@@ -628,7 +628,7 @@ public static partial class Simulation
                     }
                 }
 
-                schedule(parameters.scheduleSettings, scheduleInputs, engineBuffers, forwardPassOutput, backwardPassOutputB.contents);
+                schedule(parameters.target, scheduleInputs, engineBuffers, forwardPassOutput, backwardPassOutputB.contents);
                 UpdateMaxProjectFinish(maxProjectFinish, forwardPassOutput);
 
                 targetFinish = getTargetFinish.Invoke(forwardPassOutput);
@@ -743,7 +743,7 @@ public static partial class Simulation
                 currTargetFinish.contents = targetFinish;
             }
 
-            ProcessIntervalEnd(
+            frp(
                 parameters, diff, events, periodFinish, scheduleInputs, engineBuffers, forwardPassOutput,
                 normalFinishesByAct, actMinRemainingBeforeStall, lastFinishMinInPeriodByCalId,
                 actProgressInfos, actDailyTotalWorkingMin, actDailyOutOfSequenceProgress,

@@ -203,7 +203,7 @@ namespace Da
 
             public override bool Invoke(WbsNodeNameChangedEvent evt)
             {
-                return !isInMergeMode || unifiedSchedule.wbsStructure.unifiedWbsNodes.rawArrayUnsafe[evt.oldWbsGroupIndex].revCount > 1;
+                return !isInMergeMode || unifiedSchedule.wbs.nodes.rawArrayUnsafe[evt.inputDataIndex].depth > 1;
             }
         }
 
@@ -220,7 +220,7 @@ namespace Da
 
             public override bool Invoke(WbsNodeNameChangedEvent evt)
             {
-                return evt.oldWbsGroupIndex != unifiedSchedule.wbsStructure.startEndWbsNodeIndices.projectNodeIndex;
+                return evt.inputDataIndex != unifiedSchedule.wbs.rootNode.id;
             }
         }
 
@@ -306,7 +306,7 @@ namespace Da
 
             public override UtilFs.Collections.TypedIndexArray<bool> Invoke(Types.ScheduleSnapshot snapshot)
             {
-                return snapshot.actExistences;
+                return snapshot.activityExists;
             }
 
             internal static readonly biy ezt = new DelayCalculation.biy();
@@ -322,7 +322,7 @@ namespace Da
 
             public override UtilFs.Collections.TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
             {
-                return snapshot.relProperties;
+                return snapshot.relationshipLag;
             }
 
             internal static readonly biz ezu = new DelayCalculation.biz();
@@ -338,7 +338,7 @@ namespace Da
 
             public override UtilFs.Collections.TypedIndexArray<Types.UnifiedCalendarVersion> Invoke(Types.ScheduleSnapshot snapshot)
             {
-                return snapshot.actCalIds;
+                return snapshot.calendarVersion;
             }
 
             internal static readonly bja ezv = new DelayCalculation.bja();
@@ -354,7 +354,7 @@ namespace Da
 
             public override UtilFs.Collections.TypedIndexArray<bool> Invoke(Types.ScheduleSnapshot snapshot)
             {
-                return snapshot.wbsNodeExistences;
+                return snapshot.wbsNodeExists;
             }
 
             internal static readonly bjb ezw = new DelayCalculation.bjb();
@@ -370,7 +370,7 @@ namespace Da
 
             public override UtilFs.Collections.TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
             {
-                return snapshot.wbsNodeNames;
+                return snapshot.wbsNodeName;
             }
 
             internal static readonly bjc ezx = new DelayCalculation.bjc();
@@ -386,7 +386,7 @@ namespace Da
 
             public override UtilFs.Collections.TypedIndexArray<Drarotro.ActivityType> Invoke(Types.ScheduleSnapshot snapshot)
             {
-                return snapshot.actTypes;
+                return snapshot.activityType;
             }
 
             internal static readonly bjd ezy = new DelayCalculation.bjd();
@@ -402,7 +402,7 @@ namespace Da
 
             public override UtilFs.Collections.TypedIndexArray<Drarotro.ActivityConstraint> Invoke(Types.ScheduleSnapshot snapshot)
             {
-                return snapshot.actConstraints;
+                return snapshot.activityConstraint;
             }
 
             internal static readonly bje ezz = new DelayCalculation.bje();
@@ -418,7 +418,7 @@ namespace Da
 
             public override UtilFs.Collections.TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
             {
-                return snapshot.actStartDates;
+                return snapshot.activityRemainingDuration;
             }
 
             internal static readonly bjf faa = new DelayCalculation.bjf();
@@ -434,7 +434,7 @@ namespace Da
 
             public override UtilFs.Collections.TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
             {
-                return snapshot.actFinishDates;
+                return snapshot.activityActualStart;
             }
 
             internal static readonly bjg fab = new DelayCalculation.bjg();
@@ -450,7 +450,7 @@ namespace Da
 
             public override UtilFs.Collections.TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
             {
-                return snapshot.wbsDates;
+                return snapshot.activityActualFinish;
             }
 
             internal static readonly bjh fac = new DelayCalculation.bjh();
@@ -466,7 +466,7 @@ namespace Da
 
             public override UtilFs.Collections.TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
             {
-                return snapshot.wbsCategoryOIDs;
+                return snapshot.activityWbsNode;
             }
 
             internal static readonly bji fad = new DelayCalculation.bji();
@@ -482,7 +482,7 @@ namespace Da
 
             public override UtilFs.Collections.TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
             {
-                return snapshot.wbsCategoryNameMarks;
+                return snapshot.activityName;
             }
 
             internal static readonly bjj fae = new DelayCalculation.bjj();
@@ -498,7 +498,7 @@ namespace Da
 
             public override UtilFs.Collections.TypedIndexArray<bool> Invoke(Types.ScheduleSnapshot snapshot)
             {
-                return snapshot.actualDatas;
+                return snapshot.relationshipExists;
             }
 
             internal static readonly bjk faf = new DelayCalculation.bjk();
@@ -514,7 +514,7 @@ namespace Da
 
             public override UtilFs.Collections.TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
             {
-                return snapshot.siblingAlignment;
+                return snapshot.activityXerIds;
             }
 
             internal static readonly bjl fag = new DelayCalculation.bjl();
@@ -566,31 +566,31 @@ namespace Da
             public override Customization.CustomizedDiff Invoke(Customization.CustomizedDiff diff)
             {
                 List<int> actsWithChange = new List<int>();
-                Types.ScheduleSnapshot snapshot = dataset.scheduleSet.snapshots.rawArrayUnsafe[diff.OriginalSchedule.scheduleGen];
-                int lastIndex = snapshot.actFinishDates.rawArrayUnsafe.Length - 1;
+                Types.ScheduleSnapshot snapshot = dataset.unified.snapshots.rawArrayUnsafe[diff.before.projectId];
+                int lastIndex = snapshot.activityActualStart.rawArrayUnsafe.Length - 1;
                 for (int index = 0; index <= lastIndex; index++)
                 {
-                    if (snapshot.actFinishDates.rawArrayUnsafe[index] < int.MaxValue
-                        && snapshot.wbsDates.rawArrayUnsafe[index] == int.MaxValue)
+                    if (snapshot.activityActualStart.rawArrayUnsafe[index] < int.MaxValue
+                        && snapshot.activityActualFinish.rawArrayUnsafe[index] == int.MaxValue)
                     {
                         actsWithChange.Add(index);
                     }
                 }
                 return new Customization.CustomizedDiff(
-                    diff.WbsNodeHotspot,
-                    diff.OriginalSchedule,
-                    diff.CurSchedule,
-                    diff.structure,
-                    diff.actualStartEvents,
-                    diff.actualFinishEvents,
-                    diff.actualDataBreaksAtStart,
-                    diff.actualDataBreaksAtFinish,
-                    diff.actualStartBreaks,
-                    diff.actualFinishBreaks,
+                    diff.id,
+                    diff.before,
+                    diff.after,
+                    diff.beforeStructure,
+                    diff.actualStarts,
+                    diff.actualFinishes,
+                    diff.irregularPastActualStarts,
+                    diff.irregularPastActualFinishes,
+                    diff.irregularFutureActualStarts,
+                    diff.irregularFutureActualFinishes,
                     actsWithChange.ToArray(),
-                    diff.usedActCalIds,
-                    diff.existenceChanges,
-                    diff.relChanges);
+                    diff.syntheticBatches,
+                    diff.actsWithActualStartRevisions,
+                    diff.actsWithActualFinishRevisions);
             }
         }
 

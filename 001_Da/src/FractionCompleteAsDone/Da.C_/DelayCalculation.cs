@@ -11,10 +11,10 @@ using Da.Shared;
 using FSharp.Collections.ParallelSeq;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Drarotro.Scheduling.Calendars;
+using static Drarotro.Scheduling.Calendars;
 using static UtilFs.General;
 using Serilog;
-using Types;
+using static Da.Types;
 using UtilFs;
 using UtilFs.Collections;
 
@@ -27,32 +27,32 @@ namespace Da
           TypedIndexArray<int> actWbsNodes,
           UnifiedRel succRel)
         {
-            int index1 = succRel.gfi;
+            int index1 = succRel.predActId;
             int index2 = actWbsNodes.rawArrayUnsafe[index1];
             return WbsTrees.getDeepestCommonAncestor(
                 globalWbsNodes.rawArrayUnsafe[index2],
-                globalWbsNodes.rawArrayUnsafe[actWbsNodes.rawArrayUnsafe[succRel.gfj]]).gey;
+                globalWbsNodes.rawArrayUnsafe[actWbsNodes.rawArrayUnsafe[succRel.succActId]]).gey;
         }
 
         internal static FSharpFunc<IEnumerable<UnifiedRel>, int> ewf(
           TypedIndexArray<UnifiedWbsNode> globalWbsNodes,
           TypedIndexArray<int> actWbsNodes)
         {
-            return new bik(globalWbsNodes, actWbsNodes);
+            return new RelsWbsMeasure(globalWbsNodes, actWbsNodes);
         }
 
         internal static FSharpFunc<int, string> ewg(
           TypedIndexArray<UnifiedWbsNode> globalWbsNodes,
           TypedIndexArray<int> actWbsNodes)
         {
-            return new bin(globalWbsNodes, actWbsNodes);
+            return new WbsNodeNameOfActivity(globalWbsNodes, actWbsNodes);
         }
 
         internal static FSharpFunc<Trees.ChainLink[], string> ewh(
           TypedIndexArray<UnifiedWbsNode> globalWbsNodes,
           TypedIndexArray<int> actWbsNodes)
         {
-            return new bio(globalWbsNodes, actWbsNodes);
+            return new WbsNodeNameOfChain(globalWbsNodes, actWbsNodes);
         }
 
         internal static void ewi(
@@ -75,15 +75,15 @@ namespace Da
             double buf = 80.0;
             Stopwatch stopwatch1 = Stopwatch.StartNew();
             reportPercent.Invoke(0);
-            UnifiedNetwork network = dataset.exi.exd.gfy;
+            UnifiedNetwork network = dataset.unified.exd.gfy;
             Stack<int> succStack = new Stack<int>();
             TypedIndexArray<VisitState> visitStates = new TypedIndexArray<VisitState>(new VisitState[network.gfl]);
-            TypedIndexArray<UnifiedWbsNode> wbsNodes = dataset.exi.exd.gga.gfb;
-            TypedIndexArray<bool> rawArrayUnsafe1 = dataset.exi.exe.rawArrayUnsafe[0].ggw;
+            TypedIndexArray<UnifiedWbsNode> wbsNodes = dataset.unified.exd.gga.nodes;
+            TypedIndexArray<bool> rawArrayUnsafe1 = dataset.unified.exe.rawArrayUnsafe[0].activityExists;
             bool[] dst1 = new bool[rawArrayUnsafe1.rawArrayUnsafe.Length];
             Array.Copy((Array)rawArrayUnsafe1.rawArrayUnsafe, (Array)dst1, dst1.Length);
             TypedIndexArray<bool> gatesOut = new TypedIndexArray<bool>(dst1);
-            TypedIndexArray<bool> rawArrayUnsafe2 = dataset.exi.exe.rawArrayUnsafe[0].ghm;
+            TypedIndexArray<bool> rawArrayUnsafe2 = dataset.unified.exe.rawArrayUnsafe[0].relationshipExists;
             bool[] dst2 = new bool[rawArrayUnsafe2.rawArrayUnsafe.Length];
             Array.Copy((Array)rawArrayUnsafe2.rawArrayUnsafe, (Array)dst2, dst2.Length);
             TypedIndexArray<bool> gatesIn = new TypedIndexArray<bool>(dst2);
@@ -91,7 +91,7 @@ namespace Da
             TypedIndexArray<bool> typedIndexArray2 = new TypedIndexArray<bool>(new bool[gatesIn.rawArrayUnsafe.Length]);
             List<Tuple<int, int[], FSharpValueOption<Trees.TreeifiedSchedule>>> tupleList = new List<Tuple<int, int[], FSharpValueOption<Trees.TreeifiedSchedule>>>();
             int periodId = 0;
-            bool flag1 = dataset.exi.exd.gfy.gfl <= 4000;
+            bool flag1 = dataset.unified.exd.gfy.gfl <= 4000;
             Stopwatch stopwatch2 = new Stopwatch();
             Stopwatch stopwatch3 = new Stopwatch();
             Stopwatch stopwatch4 = new Stopwatch();
@@ -99,20 +99,20 @@ namespace Da
             Stopwatch stopwatch6 = new Stopwatch();
             Stopwatch stopwatch7 = new Stopwatch();
             stopwatch2.Start();
-            int upperBound1 = dataset.exj.rawArrayUnsafe.Length - 1;
+            int upperBound1 = dataset.diffs.rawArrayUnsafe.Length - 1;
             for (int index1 = 0; index1 <= upperBound1; ++index1)
             {
-                reportPercent.Invoke((int)((double)index1 / ((double)dataset.exj.rawArrayUnsafe.Length + 1.0) * 80.0));
-                DiffedSnapshots diffedSnapshots = dataset.exj.rawArrayUnsafe[index1];
+                reportPercent.Invoke((int)((double)index1 / ((double)dataset.diffs.rawArrayUnsafe.Length + 1.0) * 80.0));
+                DiffedSnapshots diffedSnapshots = dataset.diffs.rawArrayUnsafe[index1];
                 token.ThrowIfCancellationRequested();
-                if (diffedSnapshots.buq.Length == 0)
+                if (diffedSnapshots.structureChangeBatches.Length == 0)
                     continue;
                 stopwatch4.Start();
                 Array.Copy((Array)gatesOut.rawArrayUnsafe, (Array)typedIndexArray1.rawArrayUnsafe, gatesOut.rawArrayUnsafe.Length);
                 Array.Copy((Array)gatesIn.rawArrayUnsafe, (Array)typedIndexArray2.rawArrayUnsafe, gatesIn.rawArrayUnsafe.Length);
                 stopwatch4.Stop();
                 stopwatch3.Start();
-                foreach (ScheduleStructure.StructureChangeBatch structureChangeBatch in diffedSnapshots.buq)
+                foreach (ScheduleStructure.StructureChangeBatch structureChangeBatch in diffedSnapshots.structureChangeBatches)
                     ScheduleStructure.applyBatchAdditions(structureChangeBatch, gatesOut, gatesIn);
                 stopwatch3.Stop();
                 stopwatch6.Start();
@@ -125,11 +125,11 @@ namespace Da
                     FSharpValueOption<Trees.TreeifiedSchedule> fsharpValueOption;
                     if (flag1)
                     {
-                        TypedIndexArray<Drarotro.ActivityType> typeOfActivity = dataset.exi.exe.rawArrayUnsafe[periodId].ggy;
-                        TypedIndexArray<int> wbsNodeOfActivity = dataset.exi.exe.rawArrayUnsafe[periodId].ghg;
+                        TypedIndexArray<Drarotro.ActivityType> typeOfActivity = dataset.unified.exe.rawArrayUnsafe[periodId].activityType;
+                        TypedIndexArray<int> wbsNodeOfActivity = dataset.unified.exe.rawArrayUnsafe[periodId].activityWbsNode;
                         stopwatch5.Start();
                         FSharpFunc<IEnumerable<UnifiedRel>, int> func = ewf(wbsNodes, wbsNodeOfActivity);
-                        Trees.TreeifiedSchedule treeifiedSchedule = Trees.fzn(new bil(func), indexesInTopologicalOrder, typedIndexArray1, typedIndexArray2, typeOfActivity, network);
+                        Trees.TreeifiedSchedule treeifiedSchedule = Trees.fzn(new ReadOnlyRelsAdapter1(func), indexesInTopologicalOrder, typedIndexArray1, typedIndexArray2, typeOfActivity, network);
                         stopwatch5.Stop();
                         fsharpValueOption = FSharpValueOption<Trees.TreeifiedSchedule>.NewValueSome(treeifiedSchedule);
                     }
@@ -138,25 +138,25 @@ namespace Da
 
                     tupleList.Add(new Tuple<int, int[], FSharpValueOption<Trees.TreeifiedSchedule>>(periodId, indexesInTopologicalOrder, fsharpValueOption));
                     stopwatch4.Start();
-                    Array.Copy((Array)diffedSnapshots.bup.ggw.rawArrayUnsafe, (Array)gatesOut.rawArrayUnsafe, gatesOut.rawArrayUnsafe.Length);
-                    Array.Copy((Array)diffedSnapshots.bup.ghm.rawArrayUnsafe, (Array)gatesIn.rawArrayUnsafe, gatesIn.rawArrayUnsafe.Length);
+                    Array.Copy((Array)diffedSnapshots.after.activityExists.rawArrayUnsafe, (Array)gatesOut.rawArrayUnsafe, gatesOut.rawArrayUnsafe.Length);
+                    Array.Copy((Array)diffedSnapshots.after.relationshipExists.rawArrayUnsafe, (Array)gatesIn.rawArrayUnsafe, gatesIn.rawArrayUnsafe.Length);
                     stopwatch4.Stop();
-                    periodId = diffedSnapshots.bup.ggo;
+                    periodId = diffedSnapshots.after.projectId;
                 }
                 else
                     stopwatch6.Stop();
             }
             stopwatch2.Stop();
             Log.Verbose("total = {tot}, ba = {ba}, copy = {copy}, treeify = {treeify}, cycle = {cycle}, topo = {topo}", (object)stopwatch2.ElapsedMilliseconds, (object)stopwatch3.ElapsedMilliseconds, (object)stopwatch4.ElapsedMilliseconds, (object)stopwatch5.ElapsedMilliseconds, (object)stopwatch6.ElapsedMilliseconds, (object)stopwatch7.ElapsedMilliseconds);
-            reportPercent.Invoke((int)((double)dataset.exj.rawArrayUnsafe.Length / ((double)dataset.exj.rawArrayUnsafe.Length + 1.0) * 80.0));
+            reportPercent.Invoke((int)((double)dataset.diffs.rawArrayUnsafe.Length / ((double)dataset.diffs.rawArrayUnsafe.Length + 1.0) * 80.0));
             int[] numArray = topologicalSortSchedule(network, succStack, visitStates, gatesOut, gatesIn);
             FSharpValueOption<Trees.TreeifiedSchedule> fsharpValueOption2;
             if (flag1)
             {
-                TypedIndexArray<Drarotro.ActivityType> typeOfActivity = dataset.exi.exe.rawArrayUnsafe[periodId].ggy;
-                TypedIndexArray<int> wbsNodeOfActivity = dataset.exi.exe.rawArrayUnsafe[periodId].ghg;
+                TypedIndexArray<Drarotro.ActivityType> typeOfActivity = dataset.unified.exe.rawArrayUnsafe[periodId].activityType;
+                TypedIndexArray<int> wbsNodeOfActivity = dataset.unified.exe.rawArrayUnsafe[periodId].activityWbsNode;
                 FSharpFunc<IEnumerable<UnifiedRel>, int> func = ewf(wbsNodes, wbsNodeOfActivity);
-                fsharpValueOption2 = FSharpValueOption<Trees.TreeifiedSchedule>.NewValueSome(Trees.fzn(new bim(func), numArray, gatesOut, gatesIn, typeOfActivity, network));
+                fsharpValueOption2 = FSharpValueOption<Trees.TreeifiedSchedule>.NewValueSome(Trees.fzn(new ReadOnlyRelsAdapter2(func), numArray, gatesOut, gatesIn, typeOfActivity, network));
             }
             else
                 fsharpValueOption2 = FSharpValueOption<Trees.TreeifiedSchedule>.ValueNone;
@@ -164,23 +164,23 @@ namespace Da
             tupleList.Add(new Tuple<int, int[], FSharpValueOption<Trees.TreeifiedSchedule>>(periodId, numArray, fsharpValueOption2));
             reportPercent.Invoke((int)buf);
             Dictionary<int, double> percentCompleteByStructure = new Dictionary<int, double>();
-            SeqModule.IterateIndexed(new bip(percentCompleteByStructure), (IEnumerable<Tuple<int, int[], FSharpValueOption<Trees.TreeifiedSchedule>>>)tupleList);
-            TypedIndexArray<ScheduleStructure.bps> rawArrayUnsafe4 = new TypedIndexArray<ScheduleStructure.bps>(SeqModule.ToArray(PSeqModule.mapi(new biq(reportPercent, dataset, network, wbsNodes, percentCompleteByStructure), PSeqModule.withCancellation(token, PSeqModule.ordered((IEnumerable<Tuple<int, int[], FSharpValueOption<Trees.TreeifiedSchedule>>>)tupleList)))));
-            int length = dataset.exi.exe.rawArrayUnsafe.Length;
-            TypedIndexArray<ScheduleStructure.bps> typedIndexArray3 = new TypedIndexArray<ScheduleStructure.bps>(new ScheduleStructure.bps[length]);
+            SeqModule.IterateIndexed(new InitPercentComplete(percentCompleteByStructure), (IEnumerable<Tuple<int, int[], FSharpValueOption<Trees.TreeifiedSchedule>>>)tupleList);
+            TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual> rawArrayUnsafe4 = new TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual>(SeqModule.ToArray(PSeqModule.mapi(new StructurePercentClosure(reportPercent, dataset, network, wbsNodes, percentCompleteByStructure), PSeqModule.withCancellation(token, PSeqModule.ordered((IEnumerable<Tuple<int, int[], FSharpValueOption<Trees.TreeifiedSchedule>>>)tupleList)))));
+            int length = dataset.unified.exe.rawArrayUnsafe.Length;
+            TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual> typedIndexArray3 = new TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual>(new ScheduleStructure.TreeifiedScheduleWithVisual[length]);
             int upperBound2 = rawArrayUnsafe4.rawArrayUnsafe.Length - 2;
             for (int index3 = 0; index3 <= upperBound2; ++index3)
             {
-                ScheduleStructure.bps bps1 = rawArrayUnsafe4.rawArrayUnsafe[index3];
-                int fze2 = rawArrayUnsafe4.rawArrayUnsafe[index3 + 1].fze - 1;
-                for (int fze1 = bps1.fze; fze1 <= fze2; ++fze1)
+                ScheduleStructure.TreeifiedScheduleWithVisual bps1 = rawArrayUnsafe4.rawArrayUnsafe[index3];
+                int fze2 = rawArrayUnsafe4.rawArrayUnsafe[index3 + 1].firstProject - 1;
+                for (int fze1 = bps1.firstProject; fze1 <= fze2; ++fze1)
                     typedIndexArray3.rawArrayUnsafe[fze1] = bps1;
             }
-            ScheduleStructure.bps[] rawArrayUnsafe5 = rawArrayUnsafe4.rawArrayUnsafe;
-            ScheduleStructure.bps bps2 = rawArrayUnsafe5[rawArrayUnsafe5.Length - 1];
-            for (int fze = bps2.fze; fze < typedIndexArray3.rawArrayUnsafe.Length; ++fze)
+            ScheduleStructure.TreeifiedScheduleWithVisual[] rawArrayUnsafe5 = rawArrayUnsafe4.rawArrayUnsafe;
+            ScheduleStructure.TreeifiedScheduleWithVisual bps2 = rawArrayUnsafe5[rawArrayUnsafe5.Length - 1];
+            for (int fze = bps2.firstProject; fze < typedIndexArray3.rawArrayUnsafe.Length; ++fze)
                 typedIndexArray3.rawArrayUnsafe[fze] = bps2;
-            return new StructureAnalyzedDataset(dataset, dataset.exi, rawArrayUnsafe4, typedIndexArray3, stopwatch1.Elapsed);
+            return new StructureAnalyzedDataset(dataset, dataset.unified, rawArrayUnsafe4, typedIndexArray3, stopwatch1.Elapsed);
         }
 
         internal static TypedIndexArray<T> ewj<T>(
@@ -208,16 +208,16 @@ namespace Da
           UnifiedSchedule<ProcessedCalendar> schedule,
           UnifiedCalendarVersion calVersion)
         {
-            return schedule.gfz.ges.rawArrayUnsafe[calVersion.geg];
+            return schedule.gfz.processedCalendars.rawArrayUnsafe[calVersion.processedId];
         }
 
         public static WbsOutputs createWbsOutputs(UnifiedWbs unifiedWbs)
         {
-            TypedIndexArray<int> typedIndexArray1 = new TypedIndexArray<int>(ArrayModule.Create<int>(unifiedWbs.gfb.rawArrayUnsafe.Length, int.MaxValue));
-            TypedIndexArray<int> typedIndexArray2 = new TypedIndexArray<int>(ArrayModule.Create<int>(unifiedWbs.gfb.rawArrayUnsafe.Length, int.MinValue));
-            TypedIndexArray<int> typedIndexArray3 = new TypedIndexArray<int>(ArrayModule.Create<int>(unifiedWbs.gfb.rawArrayUnsafe.Length, int.MaxValue));
-            TypedIndexArray<int> typedIndexArray4 = new TypedIndexArray<int>(ArrayModule.Create<int>(unifiedWbs.gfb.rawArrayUnsafe.Length, int.MinValue));
-            List<CriticalInterval>[] array = new List<CriticalInterval>[unifiedWbs.gfb.rawArrayUnsafe.Length];
+            TypedIndexArray<int> typedIndexArray1 = new TypedIndexArray<int>(ArrayModule.Create<int>(unifiedWbs.nodes.rawArrayUnsafe.Length, int.MaxValue));
+            TypedIndexArray<int> typedIndexArray2 = new TypedIndexArray<int>(ArrayModule.Create<int>(unifiedWbs.nodes.rawArrayUnsafe.Length, int.MinValue));
+            TypedIndexArray<int> typedIndexArray3 = new TypedIndexArray<int>(ArrayModule.Create<int>(unifiedWbs.nodes.rawArrayUnsafe.Length, int.MaxValue));
+            TypedIndexArray<int> typedIndexArray4 = new TypedIndexArray<int>(ArrayModule.Create<int>(unifiedWbs.nodes.rawArrayUnsafe.Length, int.MinValue));
+            List<CriticalInterval>[] array = new List<CriticalInterval>[unifiedWbs.nodes.rawArrayUnsafe.Length];
             for (int index = 0; index < array.Length; ++index)
                 array[index] = new List<CriticalInterval>();
             return new WbsOutputs(typedIndexArray1, typedIndexArray2, typedIndexArray3, typedIndexArray4, new TypedIndexArray<List<CriticalInterval>>(array), new List<CriticalInterval>());
@@ -247,7 +247,7 @@ namespace Da
           double invNumPeriods,
           int periodId)
         {
-            return new bkm(reportPercent, fractionCompleteByPeriod, invNumPeriods, periodId);
+            return new ReportPeriodFraction(reportPercent, fractionCompleteByPeriod, invNumPeriods, periodId);
         }
 
         [Serializable]

@@ -2,19 +2,19 @@ namespace Da
 {
     public static partial class DelayCalculation
     {
-        internal sealed partial class ToScheduleSnapshotClosure :
+        internal sealed partial class ScheduleToSnapshot :
             global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<int,
-                global::System.Tuple<global::Types.ProjectInfoSDA,
+                global::System.Tuple<global::Da.Types.ProjectInfoSDA,
                     global::Drarotro.Schedule>,
-                global::System.Tuple<global::Types.ScheduleSnapshot,
+                global::System.Tuple<global::Da.Types.ScheduleSnapshot,
                     global::UtilFs.Collections.TypedIndexArray<int>>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal ToScheduleSnapshotClosure(DelayCalculation.LoadedDataset dataset,
+            internal ScheduleToSnapshot(DelayCalculation.LoadedDataset dataset,
                 UtilFs.Collections.TypedIndexArray<
-                    global::Types.UnifiedCalendar> globalCalendars,
+                    global::Da.Types.UnifiedCalendar> globalCalendars,
                 UtilFs.Collections.TypedIndexArray<
-                    global::Types.UnifiedCalendarVersion> versions,
+                    global::Da.Types.UnifiedCalendarVersion> versions,
                 global::System.Collections.Generic.Dictionary<
                     global::System.ValueTuple<string,
                         global::Drarotro.CalendarType>, int>
@@ -23,7 +23,7 @@ namespace Da
                     global::UtilFs.Collections.TypedIndexArray<int>>
                     wbsScheduleIdToGlobalIdByProject,
                 global::Drarotro.Helpers.AutoIncrementDictionary<string>
-                    wbsNodeNames, global::Types.UnifiedWbs globalWbs,
+                    wbsNodeNames, global::Da.Types.UnifiedWbs globalWbs,
                 global::Drarotro.Helpers.AutoIncrementDictionary<
                     global::System.ValueTuple<int, string>> activityNames,
                 global::System.Collections.Generic.Dictionary<string, int>
@@ -31,7 +31,7 @@ namespace Da
                 global::System.Collections.Generic.Dictionary<
                     global::System.ValueTuple<int, int, global::Drarotro.RelationshipType>,
                     int> globalRelIdByGlobalActIds,
-                global::Types.UnifiedNetwork network)
+                global::Da.Types.UnifiedNetwork network)
             {
                 this.dataset = dataset;
                 this.globalCalendars = globalCalendars;
@@ -49,10 +49,10 @@ namespace Da
 
             public override
                 global::System.Tuple<
-                    global::Types.ScheduleSnapshot,
+                    global::Da.Types.ScheduleSnapshot,
                     global::UtilFs.Collections.TypedIndexArray<int>>
                 Invoke(int idx,
-                    global::System.Tuple<global::Types.ProjectInfoSDA,
+                    global::System.Tuple<global::Da.Types.ProjectInfoSDA,
                         global::Drarotro.Schedule> tupledArg)
             {
          
@@ -105,8 +105,8 @@ namespace Da
         internal sealed class ExternalRelsWithDrivingDateToArray1 :
             global::Microsoft.FSharp.Core.FSharpFunc<
                 global::System.Collections.Generic.IReadOnlyCollection<
-                    global::Types.ExternalRelationshipWithDrivingDate>,
-                global::Types.ExternalRelationshipWithDrivingDate[]>
+                    global::Da.Types.ExternalRelationshipWithDrivingDate>,
+                global::Da.Types.ExternalRelationshipWithDrivingDate[]>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ExternalRelsWithDrivingDateToArray1()
@@ -114,18 +114,18 @@ namespace Da
              
             }
 
-            public override global::Types.ExternalRelationshipWithDrivingDate[
+            public override global::Da.Types.ExternalRelationshipWithDrivingDate[
                 ] Invoke(
                     global::System.Collections.Generic.IReadOnlyCollection<
-                        global::Types.ExternalRelationshipWithDrivingDate>
+                        global::Da.Types.ExternalRelationshipWithDrivingDate>
                         source)
             {
          
                 return
                     global::Microsoft.FSharp.Collections.SeqModule.ToArray<
-                        global::Types.ExternalRelationshipWithDrivingDate>(
+                        global::Da.Types.ExternalRelationshipWithDrivingDate>(
                         (global::System.Collections.Generic.
-                        IEnumerable<global::Types.
+                        IEnumerable<global::Da.Types.
                         ExternalRelationshipWithDrivingDate>)source);
             }
 
@@ -166,8 +166,8 @@ namespace Da
         internal sealed class ExternalRelsWithDrivingDateToArray2 :
             global::Microsoft.FSharp.Core.FSharpFunc<
                 global::System.Collections.Generic.IReadOnlyCollection<
-                    global::Types.ExternalRelationshipWithDrivingDate>,
-                global::Types.ExternalRelationshipWithDrivingDate[]>
+                    global::Da.Types.ExternalRelationshipWithDrivingDate>,
+                global::Da.Types.ExternalRelationshipWithDrivingDate[]>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ExternalRelsWithDrivingDateToArray2()
@@ -175,18 +175,18 @@ namespace Da
              
             }
 
-            public override global::Types.ExternalRelationshipWithDrivingDate[
+            public override global::Da.Types.ExternalRelationshipWithDrivingDate[
                 ] Invoke(
                     global::System.Collections.Generic.IReadOnlyCollection<
-                        global::Types.ExternalRelationshipWithDrivingDate>
+                        global::Da.Types.ExternalRelationshipWithDrivingDate>
                         source)
             {
          
                 return
                     global::Microsoft.FSharp.Collections.SeqModule.ToArray<
-                        global::Types.ExternalRelationshipWithDrivingDate>(
+                        global::Da.Types.ExternalRelationshipWithDrivingDate>(
                         (global::System.Collections.Generic.
-                        IEnumerable<global::Types.
+                        IEnumerable<global::Da.Types.
                         ExternalRelationshipWithDrivingDate>)source);
             }
 
@@ -226,8 +226,8 @@ namespace Da
         internal sealed class ExternalRelsWithDrivingDateToArray3 :
             global::Microsoft.FSharp.Core.FSharpFunc<
                 global::System.Collections.Generic.IReadOnlyCollection<
-                    global::Types.ExternalRelationshipWithDrivingDate>,
-                global::Types.ExternalRelationshipWithDrivingDate[]>
+                    global::Da.Types.ExternalRelationshipWithDrivingDate>,
+                global::Da.Types.ExternalRelationshipWithDrivingDate[]>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ExternalRelsWithDrivingDateToArray3()
@@ -235,18 +235,18 @@ namespace Da
              
             }
 
-            public override global::Types.ExternalRelationshipWithDrivingDate[
+            public override global::Da.Types.ExternalRelationshipWithDrivingDate[
                 ] Invoke(
                     global::System.Collections.Generic.IReadOnlyCollection<
-                        global::Types.ExternalRelationshipWithDrivingDate>
+                        global::Da.Types.ExternalRelationshipWithDrivingDate>
                         source)
             {
          
                 return
                     global::Microsoft.FSharp.Collections.SeqModule.ToArray<
-                        global::Types.ExternalRelationshipWithDrivingDate>(
+                        global::Da.Types.ExternalRelationshipWithDrivingDate>(
                         (global::System.Collections.Generic.
-                        IEnumerable<global::Types.
+                        IEnumerable<global::Da.Types.
                         ExternalRelationshipWithDrivingDate>)source);
             }
 
@@ -268,7 +268,7 @@ namespace Da
             public override int Invoke(global::Da.ActivityStartedEvent ase)
             {
          
-                return ase.bqu & int.MaxValue;
+                return ase.word & int.MaxValue;
             }
 
             internal static readonly DelayCalculation.ActivityStartedEventActId Instance =
@@ -289,7 +289,7 @@ namespace Da
             public override int Invoke(global::Da.ActivityFinishedEvent afe)
             {
          
-                return afe.bqw & int.MaxValue;
+                return afe.word & int.MaxValue;
             }
 
             internal static readonly DelayCalculation.ActivityFinishedEventActId Instance =
@@ -311,7 +311,7 @@ namespace Da
                 global::Da.WbsNodeAddedOrRemovedEvent props)
             {
          
-                return props.btw;
+                return props.isAdded;
             }
 
             internal static readonly DelayCalculation.WbsNodeEventFlag Instance =
@@ -319,10 +319,10 @@ namespace Da
         }
 
         [global::System.Serializable()]
-        internal sealed class DiffSnapshotsClosure :
+        internal sealed partial class DiffSnapshotsClosure :
             global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<int,
-                global::System.Tuple<global::Types.ScheduleSnapshot,
-                    global::Types.ScheduleSnapshot>,
+                global::System.Tuple<global::Da.Types.ScheduleSnapshot,
+                    global::Da.Types.ScheduleSnapshot>,
                 global::Da.DiffedSnapshots>
         {
             public bool treatIrregularActualsAsProgress;
@@ -339,18 +339,18 @@ namespace Da
         }
 
         [global::System.Serializable()]
-        internal sealed class RelsWbsMeasure :
+        internal sealed partial class RelsWbsMeasure :
             global::Microsoft.FSharp.Core.FSharpFunc<
                 global::System.Collections.Generic.IEnumerable<
-                    global::Types.UnifiedRel>, int>
+                    global::Da.Types.UnifiedRel>, int>
         {
-            public UtilFs.Collections.TypedIndexArray<global::Types.UnifiedWbsNode> globalWbsNodes;
+            public UtilFs.Collections.TypedIndexArray<global::Da.Types.UnifiedWbsNode> globalWbsNodes;
             public UtilFs.Collections.TypedIndexArray<int> actWbsNodes;
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal RelsWbsMeasure(
                 UtilFs.Collections.TypedIndexArray<
-                    global::Types.UnifiedWbsNode> globalWbsNodes,
+                    global::Da.Types.UnifiedWbsNode> globalWbsNodes,
                 UtilFs.Collections.TypedIndexArray<int> actWbsNodes)
             {
                 this.globalWbsNodes = globalWbsNodes;
@@ -362,19 +362,19 @@ namespace Da
         internal sealed class ReadOnlyRelsAdapter1 :
             global::Microsoft.FSharp.Core.FSharpFunc<
                 global::System.Collections.Generic.IReadOnlyList<
-                    global::Types.UnifiedRel>, int>
+                    global::Da.Types.UnifiedRel>, int>
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(
                 global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public
                 global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Generic.IEnumerable<
-                global::Types.UnifiedRel>,
+                global::Da.Types.UnifiedRel>,
                 int> clo1;
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ReadOnlyRelsAdapter1(
                 global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Generic.IEnumerable<
-                    global::Types.UnifiedRel>,
+                    global::Da.Types.UnifiedRel>,
                     int> clo1)
             {
                 this.clo1 = clo1;
@@ -382,11 +382,11 @@ namespace Da
 
             public override int Invoke(
                 global::System.Collections.Generic.IReadOnlyList<
-                    global::Types.UnifiedRel> arg10)
+                    global::Da.Types.UnifiedRel> arg10)
             {
                 return
                     clo1.Invoke(
-                        (global::System.Collections.Generic.IEnumerable<global::Types.
+                        (global::System.Collections.Generic.IEnumerable<global::Da.Types.
                         UnifiedRel>)arg10);
             }
         }
@@ -395,19 +395,19 @@ namespace Da
         internal sealed class ReadOnlyRelsAdapter2 :
             global::Microsoft.FSharp.Core.FSharpFunc<
                 global::System.Collections.Generic.IReadOnlyList<
-                    global::Types.UnifiedRel>, int>
+                    global::Da.Types.UnifiedRel>, int>
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(
                 global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public
                 global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Generic.IEnumerable<
-                global::Types.UnifiedRel>,
+                global::Da.Types.UnifiedRel>,
                 int> clo1;
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ReadOnlyRelsAdapter2(
                 global::Microsoft.FSharp.Core.FSharpFunc<global::System.Collections.Generic.IEnumerable<
-                    global::Types.UnifiedRel>,
+                    global::Da.Types.UnifiedRel>,
                     int> clo1)
             {
                 this.clo1 = clo1;
@@ -415,12 +415,12 @@ namespace Da
 
             public override int Invoke(
                 global::System.Collections.Generic.IReadOnlyList<
-                    global::Types.UnifiedRel> arg10)
+                    global::Da.Types.UnifiedRel> arg10)
             {
          
                 return
                     clo1.Invoke(
-                        (global::System.Collections.Generic.IEnumerable<global::Types.
+                        (global::System.Collections.Generic.IEnumerable<global::Da.Types.
                         UnifiedRel>)arg10);
             }
         }
@@ -429,13 +429,13 @@ namespace Da
         internal sealed class WbsNodeNameOfActivity :
             global::Microsoft.FSharp.Core.FSharpFunc<int, string>
         {
-            public UtilFs.Collections.TypedIndexArray<global::Types.UnifiedWbsNode> globalWbsNodes;
+            public UtilFs.Collections.TypedIndexArray<global::Da.Types.UnifiedWbsNode> globalWbsNodes;
             public UtilFs.Collections.TypedIndexArray<int> actWbsNodes;
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal WbsNodeNameOfActivity(
                 UtilFs.Collections.TypedIndexArray<
-                    global::Types.UnifiedWbsNode> globalWbsNodes,
+                    global::Da.Types.UnifiedWbsNode> globalWbsNodes,
                 UtilFs.Collections.TypedIndexArray<int> actWbsNodes)
             {
                 this.globalWbsNodes = globalWbsNodes;
@@ -457,13 +457,13 @@ namespace Da
             global::Microsoft.FSharp.Core.FSharpFunc<global::Trees.ChainLink[],
                 string>
         {
-            public UtilFs.Collections.TypedIndexArray<global::Types.UnifiedWbsNode> globalWbsNodes;
+            public UtilFs.Collections.TypedIndexArray<global::Da.Types.UnifiedWbsNode> globalWbsNodes;
             public UtilFs.Collections.TypedIndexArray<int> actWbsNodes;
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal WbsNodeNameOfChain(
                 UtilFs.Collections.TypedIndexArray<
-                    global::Types.UnifiedWbsNode> globalWbsNodes,
+                    global::Da.Types.UnifiedWbsNode> globalWbsNodes,
                 UtilFs.Collections.TypedIndexArray<int> actWbsNodes)
             {
                 this.globalWbsNodes = globalWbsNodes;
@@ -474,7 +474,7 @@ namespace Da
                 global::Trees.ChainLink[] chainLinks)
             {
          
-                int idx = chainLinks[0].gad;
+                int idx = chainLinks[0].activityId;
                 int actIdIdx = this.actWbsNodes.rawArrayUnsafe[idx];
                 return
                     this.globalWbsNodes.rawArrayUnsafe[actIdIdx].gew;
@@ -514,18 +514,18 @@ namespace Da
         }
 
         [global::System.Serializable()]
-        internal sealed class StructurePercentClosure :
+        internal sealed partial class StructurePercentClosure :
             global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<int,
                 global::System.Tuple<int, int[],
                     global::Microsoft.FSharp.Core.FSharpValueOption<global::Trees.TreeifiedSchedule>>,
-                global::Da.ScheduleStructure.bps>
+                global::Da.ScheduleStructure.TreeifiedScheduleWithVisual>
         {
             public global::Microsoft.FSharp.Core.FSharpFunc<int, global::Microsoft.FSharp.Core.Unit>
                 reportPercent;
             public DelayCalculation.DiffedDataset dataset;
-            public global::Types.UnifiedNetwork network;
+            public global::Da.Types.UnifiedNetwork network;
             public UtilFs.Collections.TypedIndexArray<
-                global::Types.UnifiedWbsNode> globalWbsNodes;
+                global::Da.Types.UnifiedWbsNode> globalWbsNodes;
 
             public global::System.Collections.Generic.Dictionary<int, double>
                 percentCompleteByStructure;
@@ -535,9 +535,9 @@ namespace Da
                 global::Microsoft.FSharp.Core.FSharpFunc<int, global::Microsoft.FSharp.Core.Unit>
                     reportPercent,
                 DelayCalculation.DiffedDataset dataset,
-                global::Types.UnifiedNetwork network,
+                global::Da.Types.UnifiedNetwork network,
                 UtilFs.Collections.TypedIndexArray<
-                    global::Types.UnifiedWbsNode> globalWbsNodes,
+                    global::Da.Types.UnifiedWbsNode> globalWbsNodes,
                 global::System.Collections.Generic.Dictionary<int, double>
                     percentCompleteByStructure)
             {

@@ -56,4 +56,10 @@ public static partial class Database
     /// writes the dataset's setting, replacing its former value; false if the database could not be written
     public static bool tryWriteDatasetSetting(Types.DatabaseMetadata metadata, Guid datasetId, string name, string value) =>
         tryWriteSetting(metadata, "INSERT INTO dataset_settings(dataset_id, name, value) VALUES(@dataset_id, @name, @value) ON CONFLICT(dataset_id, name) DO UPDATE SET value = excluded.value", new { dataset_id = datasetId.ToString(), name, value });
+
+    /// The parsed schedule of a snapshot kept in the parsed-schedule cache folder under its cache id. No code of the
+    /// program writes that cache (it holds no format for a parsed schedule), so a snapshot is always parsed again.
+    public static FSharpValueOption<Drarotro.XerParser.Output> tryReadCachedParsedSchedule(Types.DatabaseMetadata database,
+        Drarotro.ProjectInfo projectInfo, Guid cacheId) =>
+        FSharpValueOption<Drarotro.XerParser.Output>.ValueNone;
 }

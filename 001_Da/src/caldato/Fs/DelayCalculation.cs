@@ -16,23 +16,23 @@ namespace Da
 
         static bool hasNoWorkingDays(Drarotro.Calendar cal) { return cal.StandardShifts.All(hasNoWorkingDay); }
 
-        static DateTime snapshotDate(DelayCalculation.SnapshotToLoad s) { return s.ewq.gdu; }
+        static DateTime snapshotDate(DelayCalculation.SnapshotToLoad s) { return s.Project.DataDate; }
 
-        static string snapshotName(DelayCalculation.SnapshotToLoad s) { return s.ewq.gdq; }
+        static string snapshotName(DelayCalculation.SnapshotToLoad s) { return s.Project.ProjectId; }
 
         public sealed partial class SimulatedDataset : IEquatable<SimulatedDataset>, IStructuralEquatable
         {
             public bool Equals(DelayCalculation.SimulatedDataset obj,
               IEqualityComparer comp) =>
                 null != obj &&
-                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<DelayCalculation.CustomizedDataset>(comp, exy, obj.exy) &&
-                exz.Equals(obj.exz, comp) && eya.Equals(obj.eya, comp) &&
-                eyb.Equals(obj.eyb, comp) && eyc.Equals(obj.eyc, comp) &&
-                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<Simulation.DiffSimulation>>(comp, eyd,
-                  obj.eyd) &&
-                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<bool>>(comp, eye,
-                  obj.eye) &&
-                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<TimeSpan>(comp, eyf, obj.eyf);
+                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<DelayCalculation.CustomizedDataset>(comp, _customized, obj._customized) &&
+                _analyzed.Equals(obj._analyzed, comp) && _diffed.Equals(obj._diffed, comp) &&
+                _unified.Equals(obj._unified, comp) && _simulationParameters.Equals(obj._simulationParameters, comp) &&
+                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<Simulation.DiffSimulation>>(comp, _simulations,
+                  obj._simulations) &&
+                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<bool>>(comp, _isActInAnyDrivingPath,
+                  obj._isActInAnyDrivingPath) &&
+                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<TimeSpan>(comp, _time, obj._time);
 
             public bool Equals(object obj, IEqualityComparer comp) =>
                 obj is DelayCalculation.SimulatedDataset && Equals((DelayCalculation.SimulatedDataset)obj, comp);
@@ -41,14 +41,14 @@ namespace Da
 
             public bool Equals(DelayCalculation.SimulatedDataset obj) =>
                 null != obj &&
-                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<DelayCalculation.CustomizedDataset>(exy, obj.exy) &&
-                exz.Equals(obj.exz) && eya.Equals(obj.eya) &&
-                eyb.Equals(obj.eyb) && eyc.Equals(obj.eyc) &&
-                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<Simulation.DiffSimulation>>(eyd,
-                  obj.eyd) &&
-                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<bool>>(eye,
-                  obj.eye) &&
-                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<TimeSpan>(eyf, obj.eyf);
+                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<DelayCalculation.CustomizedDataset>(_customized, obj._customized) &&
+                _analyzed.Equals(obj._analyzed) && _diffed.Equals(obj._diffed) &&
+                _unified.Equals(obj._unified) && _simulationParameters.Equals(obj._simulationParameters) &&
+                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<Simulation.DiffSimulation>>(_simulations,
+                  obj._simulations) &&
+                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<bool>>(_isActInAnyDrivingPath,
+                  obj._isActInAnyDrivingPath) &&
+                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<TimeSpan>(_time, obj._time);
 
             public sealed override bool Equals(object obj) =>
                 obj is DelayCalculation.SimulatedDataset && Equals((DelayCalculation.SimulatedDataset)obj);

@@ -11,7 +11,7 @@ using Microsoft.FSharp.Core;
 namespace Da
 {
     [CompilationMapping(SourceConstructFlags.Module)]
-    public static class Customization
+    public static partial class Customization
     {
         [Serializable]
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
@@ -223,7 +223,7 @@ namespace Da
         [Serializable]
         [ReferenceEquality]
         [CompilationMapping(SourceConstructFlags.RecordType)]
-        public sealed class CustomizedDiff
+        public sealed partial class CustomizedDiff
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal readonly int idField;

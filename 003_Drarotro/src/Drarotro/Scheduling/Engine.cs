@@ -93,7 +93,7 @@ public static partial class Engine
     )
     {
         output.inputDataDate = schedule.dataDate;
-        var isFinishImpulse = impulse == Impulse.Finish;
+        var isFinishImpulse = impulse == Impulse.Forward;
         FSharpValueOption<int> targetActivity;
         switch (target)
         {

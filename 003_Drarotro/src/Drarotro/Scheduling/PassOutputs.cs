@@ -118,3 +118,18 @@ public sealed class ScheduleCalculationBuffers
         criticalSetVisitationStack = new Stack<int>();
     }
 }
+
+/// <summary>The outputs of one calculation (both passes) with the working storage that produced them.</summary>
+public sealed class ScheduleCalculationOutputs
+{
+    public ScheduleCalculationBuffers buffers;
+    public ForwardPassOutput forwardPass;
+    public BackwardPassOutput backwardPass;
+
+    public ScheduleCalculationOutputs(int numActivities, int numRelationships)
+    {
+        buffers = new ScheduleCalculationBuffers(numActivities);
+        forwardPass = new ForwardPassOutput(numActivities, numRelationships);
+        backwardPass = new BackwardPassOutput(numActivities, numRelationships);
+    }
+}

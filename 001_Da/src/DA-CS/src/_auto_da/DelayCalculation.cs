@@ -17,7 +17,7 @@ namespace Da
         CacheMode a = this;
         CacheMode b = obj;
 
-        return ((CacheMode)a) == null ? b == null ? 0 : -1 : b == null ? 1 : a._tag - b._tag;
+        return ((CacheMode)a) == null ? b == null ? 0 : -1 : b == null ? 1 : a.tag - b.tag;
       }
 
       public int CompareTo(object obj) {
@@ -31,8 +31,8 @@ namespace Da
         {
           if (((CacheMode) obj) != null)
           {
-            int tag = _tag;
-            int num = a._tag;
+            int tag = this.tag;
+            int num = a.tag;
 
             return tag == num ? 0 : tag - num;
           }
@@ -44,7 +44,7 @@ namespace Da
       }
 
       public int GetHashCode(IEqualityComparer comp) {
-        return ((CacheMode) this) == null ? 0 : _tag;
+        return ((CacheMode) this) == null ? 0 : tag;
       }
 
       public override sealed int GetHashCode() {
@@ -54,7 +54,7 @@ namespace Da
       public bool Equals(CacheMode obj, IEqualityComparer comp) {
         if (((CacheMode) this) != null)
         {
-          return ((CacheMode) obj) != null && _tag == obj._tag;
+          return ((CacheMode) obj) != null && tag == obj.tag;
         }
 
         return ((CacheMode) obj) == null;
@@ -75,7 +75,7 @@ namespace Da
       public bool Equals(CacheMode obj) {
         if (((CacheMode) this) != null)
         {
-          return ((CacheMode) obj) != null && _tag == obj._tag;
+          return ((CacheMode) obj) != null && tag == obj.tag;
         }
 
         return ((CacheMode) obj) == null;

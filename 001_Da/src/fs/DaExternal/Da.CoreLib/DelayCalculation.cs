@@ -18,7 +18,7 @@ namespace Da
                 [System.Diagnostics.DebuggerNonUserCode]
                 get
                 {
-                    return faj;
+                    return ChildrenStartInWorkdays;
                 }
             }
 
@@ -28,7 +28,7 @@ namespace Da
                 [System.Diagnostics.DebuggerNonUserCode]
                 get
                 {
-                    return fak;
+                    return ChildrenFinishInWorkdays;
                 }
             }
 
@@ -38,7 +38,7 @@ namespace Da
                 [System.Diagnostics.DebuggerNonUserCode]
                 get
                 {
-                    return fal;
+                    return ChildrenStartInWorkdaysCurrent;
                 }
             }
 
@@ -48,7 +48,7 @@ namespace Da
                 [System.Diagnostics.DebuggerNonUserCode]
                 get
                 {
-                    return fam;
+                    return ChildrenFinishInWorkdaysCurrent;
                 }
             }
 
@@ -58,7 +58,7 @@ namespace Da
                 [System.Diagnostics.DebuggerNonUserCode]
                 get
                 {
-                    return fan;
+                    return CriticalIntervalLists;
                 }
             }
 
@@ -68,19 +68,19 @@ namespace Da
                 [System.Diagnostics.DebuggerNonUserCode]
                 get
                 {
-                    return fao;
+                    return ProjectCriticalIntervals;
                 }
             }
 
             [System.Diagnostics.CodeAnalysis.DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(WbsOutputs))]
             public WbsOutputs(UtilFs.Collections.TypedIndexArray<int> nodeRemStarts, UtilFs.Collections.TypedIndexArray<int> nodeRemFinishes, UtilFs.Collections.TypedIndexArray<int> nodeActualStarts, UtilFs.Collections.TypedIndexArray<int> nodeActualFinishes, UtilFs.Collections.TypedIndexArray<System.Collections.Generic.List<CriticalInterval>> nodeDrivingPathsBuffers, System.Collections.Generic.List<CriticalInterval> tempDrivingPathsBuffer)
             {
-                faj = nodeRemStarts;
-                fak = nodeRemFinishes;
-                fal = nodeActualStarts;
-                fam = nodeActualFinishes;
-                fan = nodeDrivingPathsBuffers;
-                fao = tempDrivingPathsBuffer;
+                ChildrenStartInWorkdays = nodeRemStarts;
+                ChildrenFinishInWorkdays = nodeRemFinishes;
+                ChildrenStartInWorkdaysCurrent = nodeActualStarts;
+                ChildrenFinishInWorkdaysCurrent = nodeActualFinishes;
+                CriticalIntervalLists = nodeDrivingPathsBuffers;
+                ProjectCriticalIntervals = tempDrivingPathsBuffer;
             }
 
             public override string ToString()
@@ -93,12 +93,12 @@ namespace Da
                 if (this != null)
                 {
                     int a = 0;
-                    a = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<System.Collections.Generic.List<CriticalInterval>>(comp, fao) + ((a << 6) + (a >> 2)));
-                    a = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<System.Collections.Generic.List<CriticalInterval>>>(comp, fan) + ((a << 6) + (a >> 2)));
-                    a = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(comp, fam) + ((a << 6) + (a >> 2)));
-                    a = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(comp, fal) + ((a << 6) + (a >> 2)));
-                    a = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(comp, fak) + ((a << 6) + (a >> 2)));
-                    a = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(comp, faj) + ((a << 6) + (a >> 2)));
+                    a = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<System.Collections.Generic.List<CriticalInterval>>(comp, ProjectCriticalIntervals) + ((a << 6) + (a >> 2)));
+                    a = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<System.Collections.Generic.List<CriticalInterval>>>(comp, CriticalIntervalLists) + ((a << 6) + (a >> 2)));
+                    a = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(comp, ChildrenFinishInWorkdaysCurrent) + ((a << 6) + (a >> 2)));
+                    a = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(comp, ChildrenStartInWorkdaysCurrent) + ((a << 6) + (a >> 2)));
+                    a = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(comp, ChildrenFinishInWorkdays) + ((a << 6) + (a >> 2)));
+                    a = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(comp, ChildrenStartInWorkdays) + ((a << 6) + (a >> 2)));
                     return a;
                 }
                 return 0;
@@ -115,17 +115,17 @@ namespace Da
                 {
                     if (obj != null)
                     {
-                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(comp, faj, obj.faj))
+                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(comp, ChildrenStartInWorkdays, obj.ChildrenStartInWorkdays))
                         {
-                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(comp, fak, obj.fak))
+                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(comp, ChildrenFinishInWorkdays, obj.ChildrenFinishInWorkdays))
                             {
-                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(comp, fal, obj.fal))
+                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(comp, ChildrenStartInWorkdaysCurrent, obj.ChildrenStartInWorkdaysCurrent))
                                 {
-                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(comp, fam, obj.fam))
+                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(comp, ChildrenFinishInWorkdaysCurrent, obj.ChildrenFinishInWorkdaysCurrent))
                                     {
-                                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<System.Collections.Generic.List<CriticalInterval>>>(comp, fan, obj.fan))
+                                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<System.Collections.Generic.List<CriticalInterval>>>(comp, CriticalIntervalLists, obj.CriticalIntervalLists))
                                         {
-                                            return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<System.Collections.Generic.List<CriticalInterval>>(comp, fao, obj.fao);
+                                            return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<System.Collections.Generic.List<CriticalInterval>>(comp, ProjectCriticalIntervals, obj.ProjectCriticalIntervals);
                                         }
                                         return false;
                                     }
@@ -158,17 +158,17 @@ namespace Da
                 {
                     if (obj != null)
                     {
-                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(faj, obj.faj))
+                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(ChildrenStartInWorkdays, obj.ChildrenStartInWorkdays))
                         {
-                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(fak, obj.fak))
+                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(ChildrenFinishInWorkdays, obj.ChildrenFinishInWorkdays))
                             {
-                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(fal, obj.fal))
+                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(ChildrenStartInWorkdaysCurrent, obj.ChildrenStartInWorkdaysCurrent))
                                 {
-                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(fam, obj.fam))
+                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<int>>(ChildrenFinishInWorkdaysCurrent, obj.ChildrenFinishInWorkdaysCurrent))
                                     {
-                                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<System.Collections.Generic.List<CriticalInterval>>>(fan, obj.fan))
+                                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<System.Collections.Generic.List<CriticalInterval>>>(CriticalIntervalLists, obj.CriticalIntervalLists))
                                         {
-                                            return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<System.Collections.Generic.List<CriticalInterval>>(fao, obj.fao);
+                                            return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<System.Collections.Generic.List<CriticalInterval>>(ProjectCriticalIntervals, obj.ProjectCriticalIntervals);
                                         }
                                         return false;
                                     }

@@ -23,7 +23,7 @@ namespace Da
                 int firstGoEventIdx,
                 int numGoEvents,
                 (int, Simulation.ScheduleRevisionBatch)[] scheduleRevisionEvents,
-                UtilFs.Collections.TypedIndexArray<int[]>? drivingPaths,
+                UtilFs.Collections.TypedIndexArray<int[]> drivingPaths,
                 Simulation.DrivingPathsInterval[]? drivingPathsSequence,
                 Simulation.PostprocessedDrivingPathsInterval[]? postprocessedDrivingPathsSequence,
                 HashSet<int> allDrivingPathActivities,
@@ -124,7 +124,7 @@ namespace Da
             /// diff schedule. This makes it unsafe for determining threats by simple comparison with the initial diff
             /// schedule (but these open-end divergences are what we need to show to the user when computing threats).
             /// </summary>
-            public UtilFs.Collections.TypedIndexArray<int[]>? drivingPaths { get; }
+            public UtilFs.Collections.TypedIndexArray<int[]> drivingPaths { get; }
 
 
             /// <summary>

@@ -7,7 +7,7 @@ using static Microsoft.FSharp.Core.LanguagePrimitives.HashCompare;
 
 namespace Da;
 
-public static class ScheduleStructure
+public static partial class ScheduleStructure
 {
 	[System.Serializable]
 	[CompilationMapping(SourceConstructFlags.RecordType)]

@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using Drarotro;
+using Drarotro.Scheduling;
+using UtilFs.Collections;
+
+namespace Da
+{
+    // The engine's inputs and outputs of a unified snapshot, and the WBS roll-up of the outputs: the members the
+    // schedule cache (ScheduleInputsOutputsCache) and the pipeline call, which no chunk of the first commit holds.
+    public static partial class DelayCalculation
+    {
+        const int exists = int.MinValue;
+        const int isFinalRelationship = 1 << 27;
+        const int hasLag = 1 << 29;
+
+        static bool isScheduled(Types.ScheduleSnapshot snapshot, int actId) =>
+            snapshot.activityExists.rawArrayUnsafe[actId]
+            && snapshot.activityType.rawArrayUnsafe[actId] is not ActivityType.LevelOfEffort and not ActivityType.WBSSummary;
+
+        /// The engine's inputs for a snapshot over the unified network: one engine activity per unified activity (those
+        /// the snapshot does not schedule take no part) and one engine relationship per unified relationship.
+        internal static ScheduleInputs<Types.UnifiedCalendarVersion> scheduleInputsOfSnapshot(Types.UnifiedSchedule<Calendars.ProcessedCalendar> unified,
+            Types.ScheduleSnapshot snapshot)
+        {
+            Types.UnifiedNetwork network = unified.revisionData;
+            var inputs = new ScheduleInputs<Types.UnifiedCalendarVersion>
+            {
+                activities = new TypedIndexArray<ActivityInputs>(new ActivityInputs[network.numActivities]),
+                activityConstraints = new TypedIndexArray<ActivityConstraint>(new ActivityConstraint[network.numActivities]),
+                calendars = new TypedIndexArray<Calendars.ProcessedCalendar>(new Calendars.ProcessedCalendar[snapshot.calendarVersion.rawArrayUnsafe.Length]),
+                predecessorRelationships = new TypedIndexArray<RelationshipInputs>(new RelationshipInputs[network.predecessorRels.rawArrayUnsafe.Length]),
+                successorRelationships = new RelationshipInputs[network.successorRels.Length],
+                lags = new TypedIndexArray<int>(new int[network.numRelationships]),
+                remLags = new TypedIndexArray<int>(new int[network.numRelationships]),
+                topoSortedActivityIds = new int[network.numActivities],
+            };
+            fillScheduleInputs(unified, snapshot, inputs);
+            return inputs;
+        }
+
+        /// Sets the inputs to the state of the snapshot, reusing their arrays.
+        internal static void fillScheduleInputs<T>(Types.UnifiedSchedule<Calendars.ProcessedCalendar> unified, Types.ScheduleSnapshot snapshot,
+            ScheduleInputs<T> inputs)
+        {
+            Types.UnifiedNetwork network = unified.revisionData;
+            int dataDate = snapshot.dataDate;
+            for (int calId = 0; calId < inputs.calendars.rawArrayUnsafe.Length; calId++)
+                inputs.calendars.rawArrayUnsafe[calId] =
+                    unified.Definitions.processedCalendars.rawArrayUnsafe[snapshot.calendarVersion.rawArrayUnsafe[calId].processedId];
+            inputs.calendarVersions = (TypedIndexArray<T>)(object)snapshot.calendarVersion;
+
+            for (int actId = 0; actId < network.numActivities; actId++)
+            {
+                int actualStart = snapshot.activityActualStart.rawArrayUnsafe[actId];
+                int actualFinish = snapshot.activityActualFinish.rawArrayUnsafe[actId];
+                Types.RelsHandle preds = network.predecessorHandles.rawArrayUnsafe[actId];
+                Types.RelsHandle succs = network.successorHandles.rawArrayUnsafe[actId];
+                int constraintBits = snapshot.activityCalculationConstraint.rawArrayUnsafe[actId];
+                byte flags = (byte)((snapshot.activitySuspendResume.ContainsKey(actId) ? 1 : 0)
+                    | (snapshot.activityExternalEarlyStarts.ContainsKey(actId) ? 2 : 0)
+                    | ((constraintBits & 7) > 0 ? 4 : 0)
+                    | (actualStart < int.MaxValue && actualStart > dataDate ? 8 : 0)
+                    | (actualFinish < int.MaxValue && actualFinish > dataDate ? 16 : 0));
+                inputs.activities.rawArrayUnsafe[actId] = new ActivityInputs(actId, snapshot.activityCalendarId.rawArrayUnsafe[actId],
+                    ((preds.count == 0 ? -1 : preds.offset) << 3) + (int)snapshot.activityType.rawArrayUnsafe[actId],
+                    succs.count == 0 ? -1 : succs.offset,
+                    (isScheduled(snapshot, actId) ? exists : 0) | constraintBits,
+                    actualFinish < int.MaxValue ? 0 : snapshot.activityRemainingDuration.rawArrayUnsafe[actId],
+                    actualStart, actualFinish, flags);
+                inputs.activityConstraints.rawArrayUnsafe[actId] = snapshot.activityConstraint.rawArrayUnsafe[actId];
+            }
+
+            fillRelationshipRuns(snapshot, network.predecessorRels.rawArrayUnsafe, network.predecessorHandles, true, inputs.predecessorRelationships.rawArrayUnsafe);
+            fillRelationshipRuns(snapshot, network.successorRels, network.successorHandles, false, inputs.successorRelationships);
+            for (int relId = 0; relId < network.numRelationships; relId++)
+            {
+                inputs.lags.rawArrayUnsafe[relId] = snapshot.relationshipLag.rawArrayUnsafe[relId];
+                inputs.remLags.rawArrayUnsafe[relId] = 0;
+            }
+
+            inputs.activeActivityOffset = topologicalOrder(snapshot, network, inputs.topoSortedActivityIds);
+            inputs.dataDate = dataDate;
+            inputs.periodStartDataDate = dataDate;
+            inputs.ignoreRetainedLogicForStartToStart = snapshot.startToStartLagMode == StartToStartLagMode.ActualStart;
+            inputs.useProgressOverride = snapshot.progressedSchedulingMode == ProgressedSchedulingMode.ProgressOverride;
+            inputs.currentForwardPassMode = ForwardPassMode.P6;
+            inputs.activityExternalEarlyStarts = snapshot.ignoreExternalRelationships
+                ? new Dictionary<int, ExternalEarlyStartDate>()
+                : new Dictionary<int, ExternalEarlyStartDate>(snapshot.activityExternalEarlyStarts);
+            inputs.activitySuspendResumeDates = new Dictionary<int, ValueTuple<int, int>>(snapshot.activitySuspendResume);
+        }
+
+        static void fillRelationshipRuns(Types.ScheduleSnapshot snapshot, Types.UnifiedRel[] rels, TypedIndexArray<Types.RelsHandle> handles,
+            bool arePredecessors, RelationshipInputs[] runs)
+        {
+            foreach (Types.RelsHandle handle in handles.rawArrayUnsafe)
+            {
+                for (int i = handle.offset; i < handle.offset + handle.count; i++)
+                {
+                    Types.UnifiedRel rel = rels[i];
+                    int relatedId = arePredecessors ? rel.predActId : rel.succActId;
+                    bool relExists = snapshot.relationshipExists.rawArrayUnsafe[rel.id]
+                        && isScheduled(snapshot, rel.predActId) && isScheduled(snapshot, rel.succActId);
+                    int packed = (relExists ? exists : 0) | (snapshot.relationshipLag.rawArrayUnsafe[rel.id] != 0 ? hasLag : 0)
+                        | ((int)rel.relType << 25) | rel.id | (i == handle.offset + handle.count - 1 ? isFinalRelationship : 0);
+                    runs[i] = new RelationshipInputs(packed, relatedId);
+                }
+            }
+        }
+
+        /// Writes the activities the snapshot does not schedule first, then the others with every predecessor before its
+        /// successors; returns the index of the first scheduled activity.
+        static int topologicalOrder(Types.ScheduleSnapshot snapshot, Types.UnifiedNetwork network, int[] order)
+        {
+            int next = 0;
+            for (int actId = 0; actId < network.numActivities; actId++)
+                if (!isScheduled(snapshot, actId)) order[next++] = actId;
+            int activeOffset = next;
+            var visited = new bool[network.numActivities];
+            var stack = new Stack<(int, int)>();
+            for (int root = 0; root < network.numActivities; root++)
+            {
+                if (visited[root] || !isScheduled(snapshot, root)) continue;
+                visited[root] = true;
+                stack.Push((root, network.predecessorHandles.rawArrayUnsafe[root].offset));
+                while (stack.Count > 0)
+                {
+                    var (actId, relIndex) = stack.Pop();
+                    Types.RelsHandle preds = network.predecessorHandles.rawArrayUnsafe[actId];
+                    if (relIndex >= preds.offset + preds.count)
+                    {
+                        order[next++] = actId;
+                        continue;
+                    }
+                    stack.Push((actId, relIndex + 1));
+                    Types.UnifiedRel rel = network.predecessorRels.rawArrayUnsafe[relIndex];
+                    if (!visited[rel.predActId] && isScheduled(snapshot, rel.predActId) && snapshot.relationshipExists.rawArrayUnsafe[rel.id])
+                    {
+                        visited[rel.predActId] = true;
+                        stack.Push((rel.predActId, network.predecessorHandles.rawArrayUnsafe[rel.predActId].offset));
+                    }
+                }
+            }
+            return activeOffset;
+        }
+
+        /// The inputs at the start of a period: the state of its "before" snapshot.
+        internal static ScheduleInputs<Types.UnifiedCalendarVersion> createScheduleInputs(CustomizedDataset dataset, int periodId) =>
+            scheduleInputsOfSnapshot(dataset.unified.schedule, dataset.diffs.rawArrayUnsafe[periodId].before);
+
+        internal static void rewindScheduleInputs<T>(CustomizedDataset dataset, int periodId, ScheduleInputs<T> inputs) =>
+            fillScheduleInputs(dataset.unified.schedule, dataset.diffs.rawArrayUnsafe[periodId].before, inputs);
+
+        internal static ScheduleCalculationOutputs createScheduleOutputs(int numActivities, int numRelationships) =>
+            new ScheduleCalculationOutputs(numActivities, numRelationships);
+
+        /// Rolls the calculated dates up the WBS: each node's earliest remaining start, latest remaining finish, earliest
+        /// actual start and latest actual finish over the activities below it, and the intervals in which they are
+        /// critical (total float within nearCriticalMax). The inputs do not say which node an activity belongs to, so
+        /// every activity counts toward the root node, the project.
+        internal static void calculateWbsOutputs<a, b>(ScheduleInputs<a> inputs, ScheduleCalculationOutputs outputs, Types.UnifiedWbs unifiedWbs,
+            int nearCriticalMax, WbsOutputs wbsOutputs)
+        {
+            int root = unifiedWbs.rootNode.id;
+            wbsOutputs.ProjectCriticalIntervals.Clear();
+            foreach (List<Da.Shared.CriticalInterval> intervals in wbsOutputs.CriticalIntervalLists.rawArrayUnsafe) intervals.Clear();
+            int remStart = int.MaxValue, remFinish = int.MinValue, actualStart = int.MaxValue, actualFinish = int.MinValue;
+            ForwardPassOutput forward = outputs.forwardPass;
+            for (int i = inputs.activeActivityOffset; i < inputs.topoSortedActivityIds.Length; i++)
+            {
+                int actId = inputs.topoSortedActivityIds[i];
+                ActivityInputs act = inputs.activities.rawArrayUnsafe[actId];
+                int start = forward.actRemEarlyStarts.rawArrayUnsafe[actId];
+                int finish = forward.actRemEarlyFinishes.rawArrayUnsafe[actId];
+                if (act.actualFinishR == int.MaxValue)
+                {
+                    remStart = Math.Min(remStart, start);
+                    remFinish = Math.Max(remFinish, finish);
+                    if (outputs.backwardPass.actFinishTotalFloats.rawArrayUnsafe[actId] <= nearCriticalMax)
+                        wbsOutputs.ProjectCriticalIntervals.Add(new Da.Shared.CriticalInterval(start, finish));
+                }
+                if (act.actualStartR < int.MaxValue) actualStart = Math.Min(actualStart, act.actualStartR);
+                if (act.actualFinishR < int.MaxValue) actualFinish = Math.Max(actualFinish, act.actualFinishR);
+            }
+            wbsOutputs.ProjectCriticalIntervals.Sort(StartComparer.Invoke);
+            wbsOutputs.CriticalIntervalLists.rawArrayUnsafe[root].AddRange(wbsOutputs.ProjectCriticalIntervals);
+            wbsOutputs.ChildrenStartInWorkdays.rawArrayUnsafe[root] = remStart;
+            wbsOutputs.ChildrenFinishInWorkdays.rawArrayUnsafe[root] = remFinish;
+            wbsOutputs.ChildrenStartInWorkdaysCurrent.rawArrayUnsafe[root] = actualStart;
+            wbsOutputs.ChildrenFinishInWorkdaysCurrent.rawArrayUnsafe[root] = actualFinish;
+        }
+
+        public partial class ScheduleInputsOutputsCache
+        {
+            internal void writeDebug() =>
+                Framework.Log.Verbose("schedule cache: {inputs} inputs ({inputsFree} free), {outputs} outputs ({outputsFree} free), {wbs} WBS outputs",
+                    totalInputsInstances(), inputsUnusedPool.Count, totalOutputsInstances(), outputsUnusedPool.Count, totalWbsOutputsInstances());
+        }
+    }
+}

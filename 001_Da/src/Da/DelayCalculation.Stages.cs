@@ -1,0 +1,89 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Drarotro;
+using Drarotro.Scheduling;
+using Microsoft.FSharp.Core;
+using UtilFs.Collections;
+
+namespace Da
+{
+    // The pieces of the DelayCalculation module's types and closures that no chunk of the first commit holds.
+    public static partial class DelayCalculation
+    {
+        public sealed partial class UnifiedDataset
+        {
+            internal readonly Types.UnifiedSchedule<Calendars.ProcessedCalendar> exd;
+            internal readonly TypedIndexArray<Types.ScheduleSnapshot> exe;
+            internal readonly LoadedDataset exf;
+            internal readonly TypedIndexArray<TypedIndexArray<int>> exg;
+            internal readonly TimeSpan exh;
+
+            public UnifiedDataset(Types.UnifiedSchedule<Calendars.ProcessedCalendar> schedule, TypedIndexArray<Types.ScheduleSnapshot> snapshots,
+                LoadedDataset loaded, TypedIndexArray<TypedIndexArray<int>> activityIdsBySnapshot, TimeSpan time)
+            {
+                exd = schedule;
+                exe = snapshots;
+                exf = loaded;
+                exg = activityIdsBySnapshot;
+                exh = time;
+            }
+
+            /// The unified network, WBS and calendars of all snapshots.
+            public Types.UnifiedSchedule<Calendars.ProcessedCalendar> schedule => exd;
+            /// Each snapshot over the unified network, in data-date order.
+            public TypedIndexArray<Types.ScheduleSnapshot> snapshots => exe;
+            public LoadedDataset loaded => exf;
+            /// For each snapshot, the unified id of each of its activities.
+            public TypedIndexArray<TypedIndexArray<int>> activityIdsBySnapshot => exg;
+            public TimeSpan time => exh;
+
+            public bool Equals(UnifiedDataset obj, IEqualityComparer comp) => Equals(obj);
+            public override int GetHashCode() => HashCode.Combine(exd, exe, exf, exg, exh);
+            public int GetHashCode(IEqualityComparer comp) => GetHashCode();
+        }
+
+        public partial class CachedScheduleOutputs
+        {
+            public void Dispose() => onDispose.Invoke(this);
+        }
+
+        public partial class CachedScheduleInputs
+        {
+            public void Dispose() => onDispose.Invoke(this);
+        }
+
+        public partial class CachedScheduleInputsAndOutputs
+        {
+            public void Dispose() => onDispose.Invoke(this);
+        }
+
+        internal sealed partial class ReportPeriodFraction
+        {
+            /// Records this period's fraction done and reports the whole simulation's percentage.
+            public override Unit Invoke(double fraction)
+            {
+                double total;
+                lock (fractionCompleteByPeriod)
+                {
+                    fractionCompleteByPeriod[periodId] = fraction;
+                    total = 0.0;
+                    foreach (var done in fractionCompleteByPeriod.Values) total += done;
+                }
+                reportPercent.Invoke((int)(total * invNumPeriods * 100.0));
+                return null;
+            }
+        }
+
+        internal sealed partial class SnapshotDateDefault
+        {
+            public override DateTime Invoke(ValueTuple<int, ParsedEntry<bool, XerParser.Output>> indexed) =>
+                UtilFs.ValueOption.getOrElse(DateTime.MinValue, indexed.Item2.output.Schedule.ProjectInfo.DataDate);
+        }
+
+        internal sealed partial class DateTimeToMin5
+        {
+            public override int Invoke(DateTime dt) => Calendars.dateTimeToMin(baseDate, dt);
+        }
+    }
+}

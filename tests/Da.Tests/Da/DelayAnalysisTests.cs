@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Drarotro;
+using Microsoft.FSharp.Core;
+using Xunit;
+
+namespace Da.Tests.Da
+{
+    /// The delay analysis of a dataset, through the stages in the order the pipeline runs them.
+    public class DelayAnalysisTests
+    {
+        const string Week =
+            "(0||DaysOfWeek()((0||1()())(0||2()((0||0(s|08:00|f|16:00)())))(0||3()((0||0(s|08:00|f|16:00)())))(0||4()((0||0(s|08:00|f|16:00)())))" +
+            "(0||5()((0||0(s|08:00|f|16:00)())))(0||6()((0||0(s|08:00|f|16:00)())))(0||7()())))";
+
+        /// One project P1 at the data date: the chain A -> B -> C of tasks (code, status, actual start, actual finish,
+        /// remaining hours), each planned for 40 hours, on a 5 x 8 hours calendar.
+        static string Xer(string dataDate, params (string, string, string, string, int)[] tasks)
+        {
+            var lines = new List<string>
+            {
+                "ERMHDR\t19.12\t2024-03-04\tProject\tadmin\tAdmin\tdbxDatabaseNoName\tProject Management\tUSD",
+                "%T\tPROJECT",
+                "%F\tproj_id\tproj_short_name\tclndr_id\tplan_start_date\tscd_end_date\tlast_recalc_date\tsched_retained_logic\tsched_calendar_on_relationship_lag\tsched_outer_depend_type\texport_flag",
+                $"%R\t100\tP1\t1\t2024-03-04 08:00\t2024-03-22 16:00\t{dataDate}\tY\trcal_Predecessor\tSD_Both\tY",
+                "%T\tCALENDAR",
+                "%F\tclndr_id\tdefault_flag\tclndr_name\tproj_id\tbase_clndr_id\tclndr_type\tday_hr_cnt\tweek_hr_cnt\tmonth_hr_cnt\tyear_hr_cnt\tclndr_data",
+                $"%R\t1\tY\tStandard\t\t\tCA_Base\t8\t40\t172\t2000\t(0||CalendarData()({Week}(0||Exceptions()())))",
+                "%T\tPROJWBS",
+                "%F\twbs_id\tproj_id\tseq_num\tproj_node_flag\twbs_short_name\twbs_name\tparent_wbs_id",
+                "%R\t10\t100\t0\tY\tP1\tProject One\t",
+                "%T\tTASK",
+                "%F\ttask_id\tproj_id\twbs_id\tclndr_id\ttask_type\tstatus_code\ttask_code\ttask_name\tcomplete_pct_type\tact_start_date\tact_end_date\tremain_drtn_hr_cnt\ttarget_drtn_hr_cnt",
+            };
+            lines.AddRange(tasks.Select((t, i) => $"%R\t{1001 + i}\t100\t10\t1\tTT_Task\t{t.Item2}\t{t.Item1}\tTask {t.Item1}\tCP_Drtn\t{t.Item3}\t{t.Item4}\t{t.Item5}\t40"));
+            lines.Add("%T\tTASKPRED");
+            lines.Add("%F\ttask_pred_id\ttask_id\tpred_task_id\tproj_id\tpred_proj_id\tpred_type\tlag_hr_cnt");
+            lines.Add("%R\t1\t1002\t1001\t100\t100\tPR_FS\t0");
+            lines.Add("%R\t2\t1003\t1002\t100\t100\tPR_FS\t0");
+            lines.Add("%E");
+            return string.Join("\r\n", lines) + "\r\n";
+        }
+
+        /// Parses each XER text as the load does, and makes the loaded dataset of them.
+        static DelayCalculation.LoadedDataset Load(params string[] xers)
+        {
+            var options = new XerParser.Options(XerParser.CalculatedFieldsToParse.AllCalculatedFields, true, XerParser.CalendarMode.FullCalendarData);
+            var snapshots = new List<DelayCalculation.SnapshotEntry<Guid, DelayCalculation.SnapshotToLoad>>();
+            var results = new List<FSharpResult<DelayCalculation.ParsedEntry<bool, XerParser.Output>, DelayCalculation.LoadFailure>>();
+            foreach (string xer in xers)
+            {
+                string path = Path.GetTempFileName();
+                File.WriteAllText(path, xer);
+                XerFileProjects projects = XerParser.ParseProjectInfos(FSharpValueOption<System.Text.Encoding>.ValueNone, path).ResultValue;
+                ProjectInfo project = projects.normalProjects.Single();
+                XerParser.Output output = XerParser.ParseSchedule(CancellationToken.None, FSharpValueOption<System.Text.Encoding>.ValueNone, options, project).ResultValue;
+                File.Delete(path);
+                var snapshot = new DelayCalculation.SnapshotToLoad(snapshots.Count, Helpers.convertToProjectInfoSDA(projects, project), false);
+                snapshots.Add(new DelayCalculation.SnapshotEntry<Guid, DelayCalculation.SnapshotToLoad>(Guid.NewGuid(), snapshot));
+                results.Add(FSharpResult<DelayCalculation.ParsedEntry<bool, XerParser.Output>, DelayCalculation.LoadFailure>.NewOk(
+                    new DelayCalculation.ParsedEntry<bool, XerParser.Output>(false, output)));
+            }
+            return DelayCalculation.loadedDatasetOf(snapshots.ToArray(), results.ToArray(), TimeSpan.Zero, TimeSpan.Zero, Stopwatch.StartNew()).ResultValue;
+        }
+
+        [Fact]
+        public void AGrowingRemainingDurationDelaysTheProjectInItsPeriodAndProgressAsPlannedDoesNot()
+        {
+            // Week 1 plans A, B and C to finish on Friday 22 March. By week 2, A finished as planned but B needs 7 days
+            // instead of 5; in week 3, B progressed as planned.
+            var loaded = Load(
+                Xer("2024-03-04 08:00", ("A", "TK_NotStart", "", "", 40), ("B", "TK_NotStart", "", "", 40), ("C", "TK_NotStart", "", "", 40)),
+                Xer("2024-03-11 08:00", ("A", "TK_Complete", "2024-03-04 08:00", "2024-03-08 16:00", 0), ("B", "TK_NotStart", "", "", 56), ("C", "TK_NotStart", "", "", 40)),
+                Xer("2024-03-18 08:00", ("A", "TK_Complete", "2024-03-04 08:00", "2024-03-08 16:00", 0), ("B", "TK_Active", "2024-03-11 08:00", "", 16), ("C", "TK_NotStart", "", "", 40)));
+            var token = CancellationToken.None;
+            var noProgress = FuncConvert.FromAction<int>(_ => { });
+            var parameters = new Simulation.SimulationParameters(global::Drarotro.Scheduling.Engine.BackwardPassTarget.ProjectFinish, 0,
+                Simulation.ActivityProgressMode.CappedRDReductions, false, false);
+
+            var unified = DelayCalculation.unifyDataset(token, noProgress, loaded);
+            var diffed = DelayCalculation.diffDataset(token, noProgress, parameters.treatIrregularActualsAsProgress, unified);
+            var analyzed = DelayCalculation.analyzeStructureOfDataset(token, noProgress, diffed);
+            var customized = DelayCalculation.customizeDataset(token, noProgress, analyzed);
+            var simulated = DelayCalculation.simulateDataset(token, noProgress, parameters, customized);
+            var partitioned = DelayCalculation.partitionDataset(token, new global::Controls.SuperListBoxController(), Shared.TimelinePartitionScheme.Weekly, simulated);
+
+            DateTime dateOf(int minute) => unified.schedule.projectStart.AddMinutes(minute);
+            int actB = unified.schedule.revisionData.gfu["B"];
+            Simulation.DiffSimulation growth = partitioned.simulated.simulations.rawArrayUnsafe[0];
+            Simulation.DiffSimulation asPlanned = partitioned.simulated.simulations.rawArrayUnsafe[1];
+
+            Assert.Equal(new DateTime(2024, 3, 22, 16, 0, 0), dateOf(growth.initialTargetFinish));
+            Assert.Equal(new DateTime(2024, 3, 26, 16, 0, 0), dateOf(growth.finalTargetFinish));
+            var delaying = growth.scheduleRevisionEvents.Select(e => e.Item2).Single(batch => batch.targetFinishPush > 0);
+            Assert.Equal(dateOf(growth.finalTargetFinish) - dateOf(growth.targetFinishAfterGo), TimeSpan.FromMinutes(delaying.targetFinishPush));
+            var durationChange = Assert.IsType<SyntheticEvent.ForecastDurationChanged>(Assert.Single(delaying.inputBatch.events));
+            Assert.Equal(actB, durationChange.item.actId);
+
+            Assert.Equal(growth.finalTargetFinish, asPlanned.initialTargetFinish);
+            Assert.Equal(asPlanned.initialTargetFinish, asPlanned.finalTargetFinish);
+            Assert.DoesNotContain(asPlanned.scheduleRevisionEvents, e => e.Item2.targetFinishPush > 0);
+            // B's remaining duration fell by exactly its progress: no duration change to simulate
+            Assert.DoesNotContain(asPlanned.diff.syntheticBatches.SelectMany(batch => batch.events), e => e is SyntheticEvent.ForecastDurationChanged);
+            Assert.Equal(2, partitioned.timeline.periodRoots.rawArrayUnsafe.Length);
+        }
+    }
+}
