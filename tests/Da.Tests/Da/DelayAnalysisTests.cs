@@ -67,11 +67,11 @@ namespace Da.Tests.Da
             return DelayCalculation.loadedDatasetOf(snapshots.ToArray(), results.ToArray(), TimeSpan.Zero, TimeSpan.Zero, Stopwatch.StartNew()).ResultValue;
         }
 
-        [Fact]
-        public void AGrowingRemainingDurationDelaysTheProjectInItsPeriodAndProgressAsPlannedDoesNot()
+        /// The three weekly snapshots of A -> B -> C, analysed through every stage. Week 1 plans A, B and C to finish on
+        /// Friday 22 March. By week 2, A finished as planned but B needs 7 days instead of 5; in week 3, B progressed as
+        /// planned.
+        internal static DelayCalculation.PartitionedDataset AnalyzeThreeWeeks()
         {
-            // Week 1 plans A, B and C to finish on Friday 22 March. By week 2, A finished as planned but B needs 7 days
-            // instead of 5; in week 3, B progressed as planned.
             var loaded = Load(
                 Xer("2024-03-04 08:00", ("A", "TK_NotStart", "", "", 40), ("B", "TK_NotStart", "", "", 40), ("C", "TK_NotStart", "", "", 40)),
                 Xer("2024-03-11 08:00", ("A", "TK_Complete", "2024-03-04 08:00", "2024-03-08 16:00", 0), ("B", "TK_NotStart", "", "", 56), ("C", "TK_NotStart", "", "", 40)),
@@ -86,8 +86,14 @@ namespace Da.Tests.Da
             var analyzed = DelayCalculation.analyzeStructureOfDataset(token, noProgress, diffed);
             var customized = DelayCalculation.customizeDataset(token, noProgress, analyzed);
             var simulated = DelayCalculation.simulateDataset(token, noProgress, parameters, customized);
-            var partitioned = DelayCalculation.partitionDataset(token, new global::Controls.SuperListBoxController(), Shared.TimelinePartitionScheme.Weekly, simulated);
+            return DelayCalculation.partitionDataset(token, new global::Controls.SuperListBoxController(), Shared.TimelinePartitionScheme.Weekly, simulated);
+        }
 
+        [Fact]
+        public void AGrowingRemainingDurationDelaysTheProjectInItsPeriodAndProgressAsPlannedDoesNot()
+        {
+            var partitioned = AnalyzeThreeWeeks();
+            var unified = partitioned.unified;
             DateTime dateOf(int minute) => unified.schedule.projectStart.AddMinutes(minute);
             int actB = unified.schedule.revisionData.gfu["B"];
             Simulation.DiffSimulation growth = partitioned.simulated.simulations.rawArrayUnsafe[0];
