@@ -11,5 +11,6 @@ namespace UtilFs
     public static class ValueOption
     {
         public static T getOrElse<T>(T defaultValue, FSharpValueOption<T> option) => option.IsSome ? option.Value : defaultValue;
+        public static FSharpOption<T> toOption<T>(FSharpValueOption<T> option) => option.IsSome ? FSharpOption<T>.Some(option.Value) : null;
     }
 }

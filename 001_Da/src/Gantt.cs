@@ -165,7 +165,7 @@ namespace Da {
             
             public GanttRowData GetRowData(int rowId) {
                 if (isUsingWbs) {
-                    ActivityOrWbsNode node = wbsUnificationTree.nodes.rawArrayUnsafe[rowId];
+                    ActivityOrWbsNode node = wbsUnificationTree.rowDirectory.rawArrayUnsafe[rowId];
                     if (node.activityIdx != int.MinValue) {
                         return Gantt.GanttRowData.NewActivityRow(node.activityIdx, FSharpValueOption<int>.NewValueSome(node.wbsIdx));
                     } else {
@@ -185,7 +185,7 @@ namespace Da {
             }
             
             public override string Invoke(Types.UnifiedWbsNode n) {
-                return n.name;
+                return n.code;
             }
 
             internal static readonly Gantt.WbsNodeNameGetter Instance = new Gantt.WbsNodeNameGetter();

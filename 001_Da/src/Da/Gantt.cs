@@ -39,17 +39,17 @@ namespace Da
             public override int Invoke(Gantt.ExportError err)
             {
                 Gantt.ExportError exportError = err;
-                if (exportError is { IsFileSaveError: true })
+                if (exportError is { IsCouldNotCreateDirectory: true })
                 {
                     return 1;
                 }
 
-                if (exportError is { IsFileOpenError: true })
+                if (exportError is { IsDirectoryOverwriteScanFailed: true })
                 {
                     return 4;
                 }
 
-                if (exportError is { IsExportIssue: true })
+                if (exportError is { IsUnknown: true })
                 {
                     return 0;
                 }

@@ -87,7 +87,7 @@ namespace Da
 
         private const int PeriodForwardPassModeTag = 1;
 
-        public static ActivitySortField[] orderedSortFields => orderedSortFieldValues;
+        public static ActivitySortField[] orderedSortFields => Da.Internal.Gantt.activityListFields;
 
         // Style of a driving link: critical only when both the successor and the
         // predecessor end that the link attaches to are critical.
@@ -105,16 +105,16 @@ namespace Da
             switch (activities.rawArrayUnsafe[predActId].predsOffset_activityType & ActivityTypeMask)
             {
                 case StartMilestoneType:
-                    if (relType == RelationshipType.FinishToStart)
-                        effectiveType = RelationshipType.StartToStart;
-                    else if (relType == RelationshipType.FinishToFinish)
-                        effectiveType = RelationshipType.StartToFinish;
+                    if (relType == RelationshipType.FS)
+                        effectiveType = RelationshipType.SS;
+                    else if (relType == RelationshipType.FF)
+                        effectiveType = RelationshipType.SF;
                     break;
                 case FinishMilestoneType:
-                    if (relType == RelationshipType.StartToStart)
-                        effectiveType = RelationshipType.FinishToStart;
-                    else if (relType == RelationshipType.StartToFinish)
-                        effectiveType = RelationshipType.FinishToFinish;
+                    if (relType == RelationshipType.SS)
+                        effectiveType = RelationshipType.FS;
+                    else if (relType == RelationshipType.SF)
+                        effectiveType = RelationshipType.FF;
                     break;
             }
 
@@ -125,12 +125,12 @@ namespace Da
             bool predSideIsCritical;
             switch (effectiveType)
             {
-                case RelationshipType.FinishToStart:
-                case RelationshipType.FinishToFinish:
+                case RelationshipType.FS:
+                case RelationshipType.FF:
                     predSideIsCritical = predFinishIsCritical;
                     break;
-                case RelationshipType.StartToStart:
-                case RelationshipType.StartToFinish:
+                case RelationshipType.SS:
+                case RelationshipType.SF:
                     predSideIsCritical = predStartIsCritical;
                     break;
                 default:

@@ -5,7 +5,7 @@ using Controls;
 using Da.Views;
 using Microsoft.FSharp.Core;
 using Drarotro;
-using static DelayCalculation;
+using static Da.DelayCalculation;
 
 namespace Da;
 
@@ -141,36 +141,36 @@ public static partial class Gantt {
                 throw new Exception("can't call this before setting dataset");
             var pds = partitionedDataset.Value;
 
-            var ug = pds.inputsOffsets.inputs.unifiedGraph;
-            var ordinals = pds.stage1Result.structures.rawArrayUnsafe[0].ordinals;
+            var ug = pds.unified.schedule.revisionData;
+            var ordinals = pds.analyzed.structures.rawArrayUnsafe[0].topoSortOrdinals;
             if (isShowingPreds) {
-                var offsetStart = ug.incomingRelationshipsOffsets.rawArrayUnsafe[actId];
+                var offsetStart = ug.predecessorHandles.rawArrayUnsafe[actId];
 
-                foreach(ref var unifiedRel in ug.incomingRelationshipsTable.rawArrayUnsafe.AsSpan().Slice(offsetStart.offsetStart, offsetStart.count)) {
+                foreach(ref var unifiedRel in ug.predecessorRels.rawArrayUnsafe.AsSpan().Slice(offsetStart.offset, offsetStart.count)) {
                     relsSortBuf.Add(unifiedRel);
                 }
-                relsSortBuf.Sort((rel1, rel2) => (ordinals.rawArrayUnsafe[rel1.predActId], rel1.predActId, rel1.type)
-                    .CompareTo((ordinals.rawArrayUnsafe[rel2.predActId], rel2.predActId, rel2.type)));
+                relsSortBuf.Sort((rel1, rel2) => (ordinals.rawArrayUnsafe[rel1.predActId], rel1.predActId, rel1.relType)
+                    .CompareTo((ordinals.rawArrayUnsafe[rel2.predActId], rel2.predActId, rel2.relType)));
                 foreach(var rel in relsSortBuf) {
                     var itemId = actIdGrouper.Add(rel.predActId) 
-                        ? rel.linkId 
-                        : ~rel.linkId;
-                    controllerRowsBuf.Add(new Controls.SuperListBoxItem(itemId, "", GradientBrush: -1, IsIdBracketed:false));
+                        ? rel.id 
+                        : ~rel.id;
+                    controllerRowsBuf.Add(new Controls.SuperListBoxItem(itemId, "", -1, 0, true, false, false, false, false));
                 }
-                controllerRowsBuf.Add(new Controls.SuperListBoxItem(Int32.MinValue, "", GradientBrush: -1, IsIdBracketed:false));
+                controllerRowsBuf.Add(new Controls.SuperListBoxItem(Int32.MinValue, "", -1, 0, true, false, false, false, false));
             } else {
-                controllerRowsBuf.Add(new Controls.SuperListBoxItem(Int32.MinValue, "", GradientBrush: -1, IsIdBracketed:false));
-                var offsetStart = ug.outgoingRelationshipsOffsets.rawArrayUnsafe[actId];
-                foreach(ref var unifiedRel in ug.outgoingRelationshipsTable.AsSpan().Slice(offsetStart.offsetStart, offsetStart.count)) {
+                controllerRowsBuf.Add(new Controls.SuperListBoxItem(Int32.MinValue, "", -1, 0, true, false, false, false, false));
+                var offsetStart = ug.successorHandles.rawArrayUnsafe[actId];
+                foreach(ref var unifiedRel in ug.successorRels.AsSpan().Slice(offsetStart.offset, offsetStart.count)) {
                     relsSortBuf.Add(unifiedRel);
                 }
-                relsSortBuf.Sort((rel1, rel2) => (ordinals.rawArrayUnsafe[rel1.succActId], rel1.succActId, rel1.type)
-                    .CompareTo((ordinals.rawArrayUnsafe[rel2.succActId], rel2.succActId, rel2.type)));
+                relsSortBuf.Sort((rel1, rel2) => (ordinals.rawArrayUnsafe[rel1.succActId], rel1.succActId, rel1.relType)
+                    .CompareTo((ordinals.rawArrayUnsafe[rel2.succActId], rel2.succActId, rel2.relType)));
                 foreach(var rel in relsSortBuf) {
                     var itemId = actIdGrouper.Add(rel.succActId) 
-                        ? rel.linkId
-                        : ~rel.linkId;
-                    controllerRowsBuf.Add(new Controls.SuperListBoxItem(itemId, "", GradientBrush: -1, IsIdBracketed:false));
+                        ? rel.id
+                        : ~rel.id;
+                    controllerRowsBuf.Add(new Controls.SuperListBoxItem(itemId, "", -1, 0, true, false, false, false, false));
                 }
             }
             controller.Rows.Clear();
@@ -183,10 +183,10 @@ public static partial class Gantt {
                 var pds1 = partitionedDataset.Value;
                 var actId = currentActId.Value;
 
-                var wbsUnifierLookup = wbsUnificationTree.unifiedNodesLookup;
+                var wbsUnifierLookup = wbsUnificationTree.activityRowSegments;
 
-                var unifiedWbsNodes = wbsUnificationTree.unifiedNodes;
-                var unifiedRels = pds1.inputsOffsets.inputs.unifiedGraph.relationships;
+                var unifiedWbsNodes = wbsUnificationTree.flattenedActivityRowIds;
+                var unifiedRels = pds1.unified.schedule.revisionData.gfn;
                 intBuffer.Clear();
                 intBuffer2.Clear();
                 // intBuffer2 holds the row ids of the grid
