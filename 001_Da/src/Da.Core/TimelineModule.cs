@@ -11,44 +11,42 @@ using KeyValue = ValueTuple<Key, KeyDir>;
 public static partial class TimelineModule {
     internal static (object, int, bool) scheduleRevisionItemOrder(TimelineNodeType matchValue) {
         var i = ((TimelineNodeType.ScheduleRevision)matchValue).Item;
-        switch (i.Kind.Tag) {
-            case SyntheticEventKind.Tags.NetworkModifyTaskPredecessorLink_Added:
-            case SyntheticEventKind.Tags.NetworkModifyTaskPredecessorLink_AddedWithRemainingDurationChange:
+        switch (AnnotatedSyntheticEventModule.getKind(i.revision).Tag) {
+            case 0: // StructureChanged
+            case 1: // StructureInverted
             default:
                 return (i, 1010, true);
-            case SyntheticEventKind.Tags.WbsActivities_Added:
+            case 2: // CalendarEdited
                 return (i, 810, true);
-            case SyntheticEventKind.Tags.WbsActivities_Removed:
+            case 3: // CalendarReassigned
                 return (i, 670, true);
-            case SyntheticEventKind.Tags.Schedule_ProjectFinishDateChanged:
+            case 4: // ActivityTypeChanged
                 return (i, 670, true);
-            case SyntheticEventKind.Tags.Schedule_ProjectStartDateChanged:
+            case 5: // ConstraintChanged
                 return (i, 670, true);
-            case SyntheticEventKind.Tags.WbsActivities_ScheduleOptionChanged:
+            case 6: // ActualStartImproperlyChanged
                 return (i, 670, true);
-            case SyntheticEventKind.Tags.WbsActivities_ScheduleOptionChangedWithDurationChange:
+            case 8: // ForecastDurationChanged
                 return (i, 710, true);
-            case SyntheticEventKind.Tags.WbsActivities_ScheduleOptionChangedWithOtherPropertyChanges:
+            case 7: // ActualFinishImproperlyChanged
                 return (i, 670, true);
-            case SyntheticEventKind.Tags.NetworkModifyTaskCalendarAssignment:
+            case 9: // SuspendResumeChanged
                 return (i, 670, true);
-            case SyntheticEventKind.Tags.NetworkModifyTaskPreferences:
+            case 10: // ActivityWbsNodeChanged
                 return (i, 670, true);
-            case SyntheticEventKind.Tags.ExternalPredecessor_TaskModified:
+            case 13: // ActivityExternalPredecessorModified
                 return (i, 1130, true);
-            case SyntheticEventKind.Tags.NetworkModifyTaskSuccessorLink_AddedWithRemainingDurationChange:
+            case 11: // ActivityNameChanged
                 return (i, 670, true);
-            case SyntheticEventKind.Tags.NetworkModifyTaskSuccessorLink_Added:
+            case 12: // ActivityExternalEarlyStartChanged
                 return (i, 670, true);
-            case SyntheticEventKind.Tags.NetworkModifyTaskPreferences_TaskForecastEvent:
+            case 14: // LagChanged
                 return (i, 1110, true);
-            case SyntheticEventKind.Tags.ScheduleRevision_MultiValuePropertyChanged:
+            case 16: // WbsNodeNameChanged
                 return (i, 910, true);
-            case SyntheticEventKind.Tags.WbsActivities_DurationsChanged:
+            case 15: // WbsNodeAddedOrRemoved
                 return (i, 915, true);
-            case SyntheticEventKind.Tags.NetworkModifyTaskPredecessorLink_Removed:
-            case SyntheticEventKind.Tags.External_PredecessorConnectionWasRemoved:
-            case SyntheticEventKind.Tags.NetworkModifyTaskSuccessorLink_Removed:
+            case 17: // SchedulingOptionChanged
                 return (i, 903, true);
         }
     }
@@ -57,52 +55,52 @@ public static partial class TimelineModule {
         var i = ((TimelineNodeType.ScheduleRevisionGroup)matchValue).Item;
         int order;
         object headers;
-        switch (i.Kind.Tag) {
-            case SyntheticEventKind.Tags.NetworkModifyTaskPredecessorLink_Added:
-            case SyntheticEventKind.Tags.NetworkModifyTaskPredecessorLink_AddedWithRemainingDurationChange:
+        switch (i.revisionKind.Tag) {
+            case 0: // StructureChanged
+            case 1: // StructureInverted
             default:
                 order = 1000; headers = networkRevisedHeaders; break;
-            case SyntheticEventKind.Tags.WbsActivities_Added:
+            case 2: // CalendarEdited
                 order = 800; headers = ""; break;
-            case SyntheticEventKind.Tags.WbsActivities_Removed:
+            case 3: // CalendarReassigned
                 order = 660; headers = activityFloatBeforeAndAfterHeaders; break;
-            case SyntheticEventKind.Tags.Schedule_ProjectFinishDateChanged:
+            case 4: // ActivityTypeChanged
                 order = 660; headers = activityFloatBeforeAndAfterHeaders; break;
-            case SyntheticEventKind.Tags.Schedule_ProjectStartDateChanged:
+            case 5: // ConstraintChanged
                 order = 660; headers = activityFloatBeforeAndAfterHeaders; break;
-            case SyntheticEventKind.Tags.WbsActivities_ScheduleOptionChanged:
+            case 6: // ActualStartImproperlyChanged
                 order = 660; headers = activityFloatBeforeAndAfterHeaders; break;
-            case SyntheticEventKind.Tags.WbsActivities_ScheduleOptionChangedWithDurationChange:
+            case 8: // ForecastDurationChanged
                 order = 700; headers = forecastDurationChangedHeaders; break;
-            case SyntheticEventKind.Tags.WbsActivities_ScheduleOptionChangedWithOtherPropertyChanges:
+            case 7: // ActualFinishImproperlyChanged
                 order = 660; headers = activityFloatBeforeAndAfterHeaders; break;
-            case SyntheticEventKind.Tags.NetworkModifyTaskCalendarAssignment:
+            case 9: // SuspendResumeChanged
                 order = 660; headers = activityFloatBeforeAndAfterHeaders; break;
-            case SyntheticEventKind.Tags.NetworkModifyTaskPreferences:
+            case 10: // ActivityWbsNodeChanged
                 order = 660; headers = activityFloatBeforeAndAfterHeaders; break;
-            case SyntheticEventKind.Tags.NetworkModifyTaskSuccessorLink_AddedWithRemainingDurationChange:
+            case 11: // ActivityNameChanged
                 order = 660; headers = activityFloatBeforeAndAfterHeaders; break;
-            case SyntheticEventKind.Tags.NetworkModifyTaskSuccessorLink_Added:
+            case 12: // ActivityExternalEarlyStartChanged
                 order = 660; headers = activityFloatBeforeAndAfterHeaders; break;
-            case SyntheticEventKind.Tags.ExternalPredecessor_TaskModified:
+            case 13: // ActivityExternalPredecessorModified
                 order = 1120; headers = externalPredModifiedHeaders; break;
-            case SyntheticEventKind.Tags.NetworkModifyTaskPreferences_TaskForecastEvent:
+            case 14: // LagChanged
                 order = 1100; headers = lagRevisedHeaders; break;
-            case SyntheticEventKind.Tags.WbsActivities_DurationsChanged:
+            case 15: // WbsNodeAddedOrRemoved
                 order = 905;
                 headers = new {
                     timelineNodeTextSchemaString = "wbs node",
                     timelineNodeTextSchemaStringDescriptorTypes = "The WBS ID and (changed) name. Drag the left border of the Timeline pane to increase the amount of visible text."
                 };
                 break;
-            case SyntheticEventKind.Tags.ScheduleRevision_MultiValuePropertyChanged:
+            case 16: // WbsNodeNameChanged
                 order = 900;
                 headers = new {
                     timelineNodeTextSchemaString = "wbs node",
                     timelineNodeTextSchemaStringDescriptorTypes = "The WBS ID and (changed) name. Drag the left border of the Timeline pane to increase the amount of visible text."
                 };
                 break;
-            case SyntheticEventKind.Tags.NetworkModifyTaskPredecessorLink_Removed:
+            case 17: // SchedulingOptionChanged
                 order = 900;
                 headers = new {
                     timelineNodeTextSchemaString = "option",
@@ -110,11 +108,11 @@ public static partial class TimelineModule {
                 };
                 break;
         }
-        addToListBoxBuf.Add(new Controls.SuperListBoxItem(i.Title, headers, node.Id, order, false, false, false, false, false));
+        addToListBoxBuf.Add(new Controls.SuperListBoxItem(i.columnHeaderNodeId, headers, node.id, order, false, false, false, false, false));
     }
 
     internal static List<KeyValue> getOrAddSortKeyArray(RevisionSortKeys sortKeys, Dictionary<SyntheticEventKind, List<KeyValue>> sortKeyArraysByKind, SyntheticEventKind kind) {
-        var x = tryGetValueOfGeneralDictionary(sortKeyArraysByKind, kind);
+        var x = __neced109b72586d28fcac4bd5(sortKeyArraysByKind, kind);
         if (x.IsValueSome) {
             return x.Value;
         }

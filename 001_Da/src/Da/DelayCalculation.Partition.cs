@@ -10,9 +10,10 @@ using Da.Shared;
 namespace Da
 {
     // The last stage of the pipeline, which no chunk of the first commit holds: the timeline of the simulated periods
-    // (TimelineModule's chunks show its shape: Cs/Timeline.cs, the node types, _bin/Da/TimelineModule.cs's partitioning
-    // by scheme, Da/Da/Timeline.cs's target finish stats and improper actuals / duration adjustments nodes), each
-    // activity's timeline intervals and instants, and each calendar version's working intervals.
+    // (TimelineModule's chunks show its shape and do part of the job: _bin/Da/TimelineModule.cs's partitioning by scheme
+    // with the stats of the partitions (bnc), Da/Da/Timeline.cs's target finish stats and improper actuals / duration
+    // adjustments nodes, the push pull summary), each activity's timeline intervals and instants, and each calendar
+    // version's working intervals.
     public static partial class DelayCalculation
     {
         /// Builds the timeline of the simulated periods (partitioned by `scheme`), the activities' timeline intervals and
@@ -34,19 +35,8 @@ namespace Da
             {
                 token.ThrowIfCancellationRequested();
                 Simulation.DiffSimulation sim = sims[periodId];
-                SimulationEventPartition[] partitions = scheme switch
-                {
-                    TimelinePartitionScheme.Daily => partitionSimulationDaily(baseDate, sim),
-                    TimelinePartitionScheme.Weekly => partitionSimulationWeekly(baseDate, sim),
-                    _ => partitionSimulationCompressed(sim),
-                };
-                TargetFinishStats[] stats = new TargetFinishStats[partitions.Length];
-                int targetFinish = sim.initialTargetFinish;
-                for (int i = 0; i < partitions.Length; i++)
-                {
-                    stats[i] = compileTargetFinishStats(sim, targetFinish, partitions[i]);
-                    targetFinish += stats[i].net;
-                }
+                // the period's partitions by scheme and their stats, each from the target finish the ones before left
+                (SimulationEventPartition[] partitions, TargetFinishStats[] stats, _) = new TimelineModule.bnc(scheme, baseDate).Invoke(sim);
                 (periodRoots[periodId], eventNodesByPeriod[periodId]) =
                     makePeriodNodes(unified, baseDate, nodesLookup, periodId, sim, partitions, stats);
                 TargetFinishStats periodStats = ((TimelineNodeType.TimelinePeriod)periodRoots[periodId].nodeType).Item.targetFinishStats;
@@ -104,150 +94,6 @@ namespace Da
                 : (sim.diff.before.dataDate, sim.diff.after.dataDate);
         }
 
-        /// Revisions, forward pass mode changes, irregular actuals and duration adjustments stand alone in the timeline;
-        /// the other events (jumps, recoveries, intervals) are progress.
-        static bool isProgressEvent(Simulation.SimulationEvent evt) => evt.detail.Tag <= 3;
-
-        /// One partition per stand-alone event and one per run of progress events (a run also breaks at the half step).
-        internal static SimulationEventPartition[] partitionSimulationCompressed(Simulation.DiffSimulation sim) =>
-            partitionSimulation(sim, null);
-
-        /// As compressed, with the progress runs cut at midnights.
-        internal static SimulationEventPartition[] partitionSimulationDaily(DateTime baseDate, Simulation.DiffSimulation sim) =>
-            partitionSimulation(sim, instant =>
-            {
-                DateTime date = baseDate.AddMinutes(instant);
-                return (int)(date.Date.AddDays(1) - baseDate).TotalMinutes;
-            });
-
-        /// As compressed, with the progress runs cut at the starts of the weeks (Mondays at midnight).
-        internal static SimulationEventPartition[] partitionSimulationWeekly(DateTime baseDate, Simulation.DiffSimulation sim) =>
-            partitionSimulation(sim, instant =>
-            {
-                DateTime date = baseDate.AddMinutes(instant);
-                int daysToMonday = ((int)DayOfWeek.Monday - (int)date.DayOfWeek + 7) % 7;
-                return (int)(date.Date.AddDays(daysToMonday == 0 ? 7 : daysToMonday) - baseDate).TotalMinutes;
-            });
-
-        /// `nextBoundary` gives the first cut after an instant; none for the compressed scheme.
-        static SimulationEventPartition[] partitionSimulation(Simulation.DiffSimulation sim, Func<int, int> nextBoundary)
-        {
-            Simulation.SimulationEvent[] events = sim.events.rawArrayUnsafe;
-            var partitions = new List<SimulationEventPartition>();
-            int idx = 0;
-            while (idx < events.Length)
-            {
-                if (!isProgressEvent(events[idx]))
-                {
-                    partitions.Add(new SimulationEventPartition(events[idx].start, events[idx].finish, idx, idx));
-                    idx++;
-                    continue;
-                }
-                int last = idx;
-                while (last + 1 < events.Length && isProgressEvent(events[last + 1]) && last + 1 != sim.halfStepIdx)
-                {
-                    last++;
-                }
-                int runStart = events[idx].start;
-                int runFinish = events[last].finish;
-                if (nextBoundary == null || runStart == runFinish)
-                {
-                    partitions.Add(new SimulationEventPartition(runStart, runFinish, idx, last));
-                }
-                else
-                {
-                    int windowStart = runStart;
-                    while (windowStart < runFinish)
-                    {
-                        int windowFinish = Math.Min(nextBoundary(windowStart), runFinish);
-                        bool isLastWindow = windowFinish == runFinish;
-                        int firstIdx = -1;
-                        int lastIdx = -1;
-                        for (int evtIdx = idx; evtIdx <= last; evtIdx++)
-                        {
-                            Simulation.SimulationEvent evt = events[evtIdx];
-                            bool inWindow = evt.start < evt.finish
-                                ? evt.start < windowFinish && evt.finish > windowStart
-                                : evt.start >= windowStart && (evt.start < windowFinish || (isLastWindow && evt.start == windowFinish));
-                            if (inWindow)
-                            {
-                                if (firstIdx < 0) firstIdx = evtIdx;
-                                lastIdx = evtIdx;
-                            }
-                        }
-                        if (firstIdx >= 0)
-                        {
-                            partitions.Add(new SimulationEventPartition(windowStart, windowFinish, firstIdx, lastIdx));
-                        }
-                        windowStart = windowFinish;
-                    }
-                }
-                idx = last + 1;
-            }
-            return partitions.ToArray();
-        }
-
-        /// Pushes and pulls of the target finish over a partition of progress events; an interval event that the partition
-        /// cuts counts for the part of it inside the partition.
-        internal static TargetFinishStats targetFinishStats(Simulation.DiffSimulation simulation, int initialTargetFinish,
-            SimulationEventPartition partition)
-        {
-            Simulation.SimulationEvent[] events = simulation.events.rawArrayUnsafe;
-            int push = 0;
-            int pull = 0;
-            int net = 0;
-            for (int evtIdx = partition.firstIdx; evtIdx <= partition.lastIdx; evtIdx++)
-            {
-                Simulation.SimulationEvent evt = events[evtIdx];
-                int change = evt.targetFinishDelta;
-                if (evt.start < evt.finish && (evt.start < partition.start || evt.finish > partition.finish))
-                {
-                    // the share of the change up to the overlap's finish less the share up to its start, so that the parts of
-                    // an event over consecutive partitions add up to its change
-                    long length = evt.finish - evt.start;
-                    long upToStart = Math.Max(partition.start, evt.start) - evt.start;
-                    long upToFinish = Math.Min(partition.finish, evt.finish) - evt.start;
-                    change = (int)(evt.targetFinishDelta * upToFinish / length - evt.targetFinishDelta * upToStart / length);
-                }
-                if (change >= 0)
-                {
-                    push += change;
-                }
-                else
-                {
-                    pull -= change;
-                }
-                net += change;
-            }
-            return new TargetFinishStats(initialTargetFinish, push, 0, pull, 0, net);
-        }
-
-        /// The stats of a partition, from the target finish at its start: a revision batch's smoothed push and pull are
-        /// synthetic; a stand-alone event's change and a run of progress are progress.
-        internal static TargetFinishStats compileTargetFinishStats(Simulation.DiffSimulation simulation, int initialTargetFinish,
-            SimulationEventPartition partition)
-        {
-            Simulation.SimulationEvent firstEvent = simulation.events.rawArrayUnsafe[partition.firstIdx];
-            switch (firstEvent.detail)
-            {
-                case Simulation.SimulationEventDetail.Revision revision:
-                    Simulation.ScheduleRevisionBatch batch = revision.item;
-                    return new TargetFinishStats(initialTargetFinish, 0, batch.targetFinishPush, 0, Math.Abs(batch.targetFinishPull),
-                        firstEvent.targetFinishDelta);
-                case Simulation.SimulationEventDetail.ForwardPassModeChangedTo:
-                case Simulation.SimulationEventDetail.IrregularActuals:
-                case Simulation.SimulationEventDetail.DurationAdjustments:
-                    return new TargetFinishStats(initialTargetFinish, Math.Max(firstEvent.targetFinishDelta, 0), 0,
-                        Math.Abs(Math.Min(firstEvent.targetFinishDelta, 0)), 0, firstEvent.targetFinishDelta);
-                default:
-                    return targetFinishStats(simulation, initialTargetFinish, partition);
-            }
-        }
-
-        /// The push and pull of the stats in minutes, with the net change in days as the gauge's label.
-        static PushPullSummary toPushPullSummary(TargetFinishStats stats) =>
-            new PushPullSummary(stats.TotalPush, stats.TotalPull, stats.net, (Math.Abs(stats.net) / 1440d).ToString("0.#") + "d");
-
         static TimelineNodeDescription describe(params TextFragment[] fragments) =>
             new TimelineNodeDescription(fragments, null, fragments);
 
@@ -294,6 +140,26 @@ namespace Da
             return node;
         }
 
+        /// Enters the nodes TimelineModule made under ids after the lookup's last (up to `lastId`) in the lookup: each node
+        /// under its id, and a group's (or a duration adjustments event's) column header row under the header's id.
+        static TimelineNode addNodes(List<TimelineNode> nodesLookup, FSharpRef<int> lastId, TimelineNode node)
+        {
+            while (nodesLookup.Count <= lastId.contents)
+            {
+                nodesLookup.Add(null);
+            }
+            foreach (TimelineNode n in TimelineModule.iterateNodesDepthFirst(node))
+            {
+                nodesLookup[n.id] = n;
+                switch (n.nodeType)
+                {
+                    case TimelineNodeType.ImproperProgressActualsGroup group: nodesLookup[group.Item.columnHeaderNodeId] = n; break;
+                    case TimelineNodeType.DurationAdjustmentsEvent adjustments: nodesLookup[adjustments.Item.columnHeaderNodeId] = n; break;
+                }
+            }
+            return node;
+        }
+
         /// Takes the next id for a group's column header row, which the list box shows above the group's children; the
         /// lookup answers it with the group.
         static int addColumnHeaderId(List<TimelineNode> nodesLookup, TimelineNode group)
@@ -324,7 +190,7 @@ namespace Da
             TextFragment[] periodFragments = dateRangeFragments(baseDate, sim.diff.before.dataDate, sim.diff.after.dataDate, "d MMM \\'yy");
             var periodProps = new TimelinePeriodProps(periodId, periodId + 1, baseDate.AddMinutes(sim.diff.before.dataDate),
                 baseDate.AddMinutes(sim.diff.after.dataDate), describe(periodFragments), periodPartition, periodStats,
-                toPushPullSummary(periodStats));
+                TimelineModule.toFullNetworkStats(periodStats));
             var rootChildren = new List<TimelineNode>();
             TimelineNode root = addNode(nodesLookup, TimelineNodeType.NewTimelinePeriod(periodProps), FSharpValueOption<TimelineNode>.ValueNone,
                 0, rootChildren);
@@ -375,7 +241,7 @@ namespace Da
             SimulationEventPartition partition, TargetFinishStats stats)
         {
             Simulation.SimulationEvent firstEvent = sim.events.rawArrayUnsafe[partition.firstIdx];
-            PushPullSummary summary = toPushPullSummary(stats);
+            PushPullSummary summary = TimelineModule.toFullNetworkStats(stats);
             var children = new List<TimelineNode>();
             switch (firstEvent.detail)
             {
@@ -429,11 +295,19 @@ namespace Da
                     return addNode(nodesLookup, TimelineNodeType.NewEngineEvent(props), parent, timelineEventIdx, children);
                 }
                 case Simulation.SimulationEventDetail.IrregularActuals actualsDetail:
-                    return makeImproperProgressActualsEvent(unified, nodesLookup, parent, timelineEventIdx, periodId, sim, partition,
-                        stats, summary, actualsDetail.item);
+                {
+                    var lastId = new FSharpRef<int>(nodesLookup.Count - 1);
+                    return addNodes(nodesLookup, lastId, TimelineModule.makeImproperProgressActualsEvent(unified.schedule,
+                        h.TimelineStatics.EmptyTimelineNodes, lastId, timelineEventIdx, periodId, partition, stats, parent.Item,
+                        timelineEventIdx, sim.diff.before, sim.diff.after, actualsDetail.item));
+                }
                 case Simulation.SimulationEventDetail.DurationAdjustments adjustmentsDetail:
-                    return makeDurationAdjustmentsEvent(unified, nodesLookup, parent, timelineEventIdx, periodId, sim, partition,
-                        stats, summary, adjustmentsDetail.item);
+                {
+                    var lastId = new FSharpRef<int>(nodesLookup.Count - 1);
+                    return addNodes(nodesLookup, lastId, TimelineModule.makeDurationAdjustmentsEvent(unified.schedule,
+                        h.TimelineStatics.EmptyTimelineNodes, lastId, timelineEventIdx, periodId, partition, stats, parent.Item,
+                        timelineEventIdx, sim.diff.before, sim.diff.after, adjustmentsDetail.item));
+                }
                 default:
                 {
                     bool isInstant = partition.start == partition.finish;
@@ -446,93 +320,6 @@ namespace Da
                     return addNode(nodesLookup, TimelineNodeType.NewProgressInterval(props), parent, timelineEventIdx, children);
                 }
             }
-        }
-
-        static string activityCode(UnifiedDataset unified, int actId) => unified.schedule.revisionData.gft.rawArrayUnsafe[actId];
-
-        static string activityName(UnifiedDataset unified, Types.ScheduleSnapshot snapshot, int actId) =>
-            unified.schedule.revisionData.gfv.rawArrayUnsafe[snapshot.activityName.rawArrayUnsafe[actId]];
-
-        /// An irregular actuals event, with a group of its actual starts and one of its actual finishes.
-        static TimelineNode makeImproperProgressActualsEvent(UnifiedDataset unified, List<TimelineNode> nodesLookup,
-            FSharpValueOption<TimelineNode> parent, int timelineEventIdx, int periodId, Simulation.DiffSimulation sim,
-            SimulationEventPartition partition, TargetFinishStats stats, PushPullSummary summary, Simulation.IrregularActuals actuals)
-        {
-            Types.ScheduleSnapshot before = sim.diff.before;
-            int numActuals = actuals.actualStarts.Length + actuals.actualFinishes.Length;
-            string repr = actuals.phase.IsFutureActuals ? "Future" : "Past";
-            var children = new List<TimelineNode>();
-            var props = new ImproperProgressActualsProps(timelineEventIdx, periodId, actuals.phase, numActuals,
-                describe(new TextFragment($"{repr} Actual Date Adjustments", TextFragmentEmphasis.Strong),
-                    new TextFragment($" ({numActuals})", TextFragmentEmphasis.Regular)),
-                partition, stats, summary);
-            TimelineNode node = addNode(nodesLookup, TimelineNodeType.NewImproperProgressActualsEvent(props), parent, timelineEventIdx, children);
-
-            void addGroup(bool isStart, IReadOnlyList<ImproperProgressActualProps> actualProps)
-            {
-                if (actualProps.Count == 0)
-                {
-                    return;
-                }
-                var groupChildren = new List<TimelineNode>();
-                var groupProps = new ImproperProgressActualsGroupProps(nodesLookup.Count + 1, periodId, actuals.phase, isStart,
-                    actualProps.Count,
-                    describe(new TextFragment(isStart ? "Actual Starts" : "Actual Finishes", TextFragmentEmphasis.Strong),
-                        new TextFragment($" ({actualProps.Count})", TextFragmentEmphasis.Regular)));
-                TimelineNode group = addNode(nodesLookup, TimelineNodeType.NewImproperProgressActualsGroup(groupProps),
-                    FSharpValueOption<TimelineNode>.NewValueSome(node), children.Count, groupChildren);
-                addColumnHeaderId(nodesLookup, group);
-                foreach (ImproperProgressActualProps actual in actualProps)
-                {
-                    groupChildren.Add(addNode(nodesLookup, TimelineNodeType.NewImproperProgressActual(actual),
-                        FSharpValueOption<TimelineNode>.NewValueSome(group), groupChildren.Count, new List<TimelineNode>()));
-                }
-                children.Add(group);
-            }
-
-            var starts = new List<ImproperProgressActualProps>();
-            foreach (Simulation.IrregularActualStart start in actuals.actualStarts)
-            {
-                ActivityIrregularStartEvent evt = start.startEvent;
-                starts.Add(new ImproperProgressActualProps(true, evt.actId, evt.beforeActualStart, evt.trueBeforeActualStart,
-                    evt.afterActualStart, activityCode(unified, evt.actId), activityName(unified, before, evt.actId), start.beforeFloat,
-                    start.afterFloat, start.hasImpact));
-            }
-            addGroup(true, starts);
-            var finishes = new List<ImproperProgressActualProps>();
-            foreach (Simulation.IrregularActualFinish finish in actuals.actualFinishes)
-            {
-                ActivityIrregularFinishEvent evt = finish.finishEvent;
-                finishes.Add(new ImproperProgressActualProps(false, evt.actId, evt.beforeActualFinish, evt.trueBeforeActualFinish,
-                    evt.afterActualFinish, activityCode(unified, evt.actId), activityName(unified, before, evt.actId), finish.beforeFloat,
-                    finish.afterFloat, finish.hasImpact));
-            }
-            addGroup(false, finishes);
-            return node;
-        }
-
-        /// A remaining duration adjustments event, with one child per adjusted activity.
-        static TimelineNode makeDurationAdjustmentsEvent(UnifiedDataset unified, List<TimelineNode> nodesLookup,
-            FSharpValueOption<TimelineNode> parent, int timelineEventIdx, int periodId, Simulation.DiffSimulation sim,
-            SimulationEventPartition partition, TargetFinishStats stats, PushPullSummary summary, Simulation.DurationAdjustment[] adjustments)
-        {
-            Types.ScheduleSnapshot before = sim.diff.before;
-            var children = new List<TimelineNode>();
-            var props = new DurationAdjustmentsProps(timelineEventIdx, nodesLookup.Count + 1, periodId, adjustments.Length,
-                describe(new TextFragment("Remaining Duration Adjustments", TextFragmentEmphasis.Strong),
-                    new TextFragment($" ({adjustments.Length})", TextFragmentEmphasis.Regular)),
-                partition, stats, summary);
-            TimelineNode node = addNode(nodesLookup, TimelineNodeType.NewDurationAdjustmentsEvent(props), parent, timelineEventIdx, children);
-            addColumnHeaderId(nodesLookup, node);
-            foreach (Simulation.DurationAdjustment adjustment in adjustments)
-            {
-                var adjustmentProps = new DurationAdjustmentProps(adjustment.actId, adjustment.beforeRemainingDuration,
-                    adjustment.afterRemainingDuration, activityCode(unified, adjustment.actId), activityName(unified, before, adjustment.actId),
-                    adjustment.beforeFloat, adjustment.afterFloat, adjustment.hasImpact);
-                children.Add(addNode(nodesLookup, TimelineNodeType.NewDurationAdjustment(adjustmentProps),
-                    FSharpValueOption<TimelineNode>.NewValueSome(node), children.Count, new List<TimelineNode>()));
-            }
-            return node;
         }
     }
 }

@@ -15,60 +15,61 @@ namespace Da
 
             switch (kind.Tag)
             {
-                case SyntheticEventKind.Tags.UnchangedActivity:
+                case 0: // StructureChanged
+                case 1: // StructureInverted
                     keyArray.Add(sortKeys.fkn);
                     keyArray.Add(sortKeys.fko);
                     keyArray.Add(sortKeys.fkp);
                     break;
-                case SyntheticEventKind.Tags.Addition:
+                case 2: // CalendarEdited
                     keyArray.Add(sortKeys.fkq);
                     break;
-                case SyntheticEventKind.Tags.Deletion:
+                case 3: // CalendarReassigned
                     keyArray.Add(sortKeys.fkr);
                     keyArray.Add(sortKeys.fks);
                     break;
-                case SyntheticEventKind.Tags.ActivityStructure:
+                case 4: // ActivityTypeChanged
                     keyArray.Add(sortKeys.fkt);
                     keyArray.Add(sortKeys.fku);
                     break;
-                case SyntheticEventKind.Tags.Calendar:
+                case 5: // ConstraintChanged
                     keyArray.Add(sortKeys.fkv);
                     keyArray.Add(sortKeys.fkw);
                     break;
-                case SyntheticEventKind.Tags.Type:
+                case 6: // ActualStartImproperlyChanged
                     keyArray.Add(sortKeys.fkx);
                     keyArray.Add(sortKeys.fky);
                     break;
-                case SyntheticEventKind.Tags.Constraint:
+                case 7: // ActualFinishImproperlyChanged
                     keyArray.Add(sortKeys.fkz);
                     keyArray.Add(sortKeys.fla);
                     break;
-                case SyntheticEventKind.Tags.TotalFloat:
+                case 8: // ForecastDurationChanged
                     keyArray.Add(sortKeys.flb);
                     keyArray.Add(sortKeys.flc);
                     keyArray.Add(sortKeys.fle);
                     break;
-                case SyntheticEventKind.Tags.ActualStart:
+                case 9: // SuspendResumeChanged
                     keyArray.Add(sortKeys.flf);
                     keyArray.Add(sortKeys.flg);
                     break;
-                case SyntheticEventKind.Tags.ActualFinish:
+                case 12: // ActivityExternalEarlyStartChanged
                     keyArray.Add(sortKeys.flh);
                     keyArray.Add(sortKeys.fli);
                     break;
-                case SyntheticEventKind.Tags.Duration:
+                case 13: // ActivityExternalPredecessorModified
                     keyArray.Add(sortKeys.flj);
                     keyArray.Add(sortKeys.flk);
                     break;
-                case SyntheticEventKind.Tags.SuspendResume:
+                case 10: // ActivityWbsNodeChanged
                     keyArray.Add(sortKeys.fll);
                     keyArray.Add(sortKeys.flm);
                     break;
-                case SyntheticEventKind.Tags.WbsNode:
+                case 11: // ActivityNameChanged
                     keyArray.Add(sortKeys.fln);
                     keyArray.Add(sortKeys.flo);
                     break;
-                case SyntheticEventKind.Tags.Name:
+                case 14: // LagChanged
                     keyArray.Add(sortKeys.flp);
                     keyArray.Add(sortKeys.flq);
                     keyArray.Add(sortKeys.flr);
@@ -87,7 +88,8 @@ namespace Da
         {
             switch (kind.Tag)
             {
-                case SyntheticEventKind.Tags.UnchangedActivity:
+                case 0: // StructureChanged
+                case 1: // StructureInverted
                     return new RevisionSortKeys(
                         keyArray[0], keyArray[1], keyArray[2], //unchanged activity
                         sortKeys.fkq,
@@ -103,7 +105,7 @@ namespace Da
                         sortKeys.fll, sortKeys.flm,
                         sortKeys.fln, sortKeys.flo,
                         sortKeys.flp, sortKeys.flq, sortKeys.flr);
-                case SyntheticEventKind.Tags.Addition:
+                case 2: // CalendarEdited
                     return new RevisionSortKeys(
                         sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
                         keyArray[0], //additions
@@ -119,7 +121,7 @@ namespace Da
                         sortKeys.fll, sortKeys.flm,
                         sortKeys.fln, sortKeys.flo,
                         sortKeys.flp, sortKeys.flq, sortKeys.flr);
-                case SyntheticEventKind.Tags.Deletion:
+                case 3: // CalendarReassigned
                     return new RevisionSortKeys(
                         sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
                         sortKeys.fkq, //deletions inline
@@ -135,7 +137,7 @@ namespace Da
                         sortKeys.fll, sortKeys.flm,
                         sortKeys.fln, sortKeys.flo,
                         sortKeys.flp, sortKeys.flq, sortKeys.flr);
-                case SyntheticEventKind.Tags.ActivityStructure:
+                case 4: // ActivityTypeChanged
                     return new RevisionSortKeys(
                         sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
                         sortKeys.fkq,
@@ -151,7 +153,7 @@ namespace Da
                         sortKeys.fll, sortKeys.flm,
                         sortKeys.fln, sortKeys.flo,
                         sortKeys.flp, sortKeys.flq, sortKeys.flr);
-                case SyntheticEventKind.Tags.Calendar:
+                case 5: // ConstraintChanged
                     return new RevisionSortKeys(
                         sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
                         sortKeys.fkq,
@@ -167,7 +169,7 @@ namespace Da
                         sortKeys.fll, sortKeys.flm,
                         sortKeys.fln, sortKeys.flo,
                         sortKeys.flp, sortKeys.flq, sortKeys.flr);
-                case SyntheticEventKind.Tags.Type:
+                case 6: // ActualStartImproperlyChanged
                     return new RevisionSortKeys(
                         sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
                         sortKeys.fkq,
@@ -183,7 +185,7 @@ namespace Da
                         sortKeys.fll, sortKeys.flm,
                         sortKeys.fln, sortKeys.flo,
                         sortKeys.flp, sortKeys.flq, sortKeys.flr);
-                case SyntheticEventKind.Tags.Constraint:
+                case 7: // ActualFinishImproperlyChanged
                     return new RevisionSortKeys(
                         sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
                         sortKeys.fkq,
@@ -199,7 +201,7 @@ namespace Da
                         sortKeys.fll, sortKeys.flm,
                         sortKeys.fln, sortKeys.flo,
                         sortKeys.flp, sortKeys.flq, sortKeys.flr);
-                case SyntheticEventKind.Tags.TotalFloat:
+                case 8: // ForecastDurationChanged
                     return new RevisionSortKeys(
                         sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
                         sortKeys.fkq,
@@ -215,7 +217,7 @@ namespace Da
                         sortKeys.fll, sortKeys.flm,
                         sortKeys.fln, sortKeys.flo,
                         sortKeys.flp, sortKeys.flq, sortKeys.flr);
-                case SyntheticEventKind.Tags.ActualStart:
+                case 9: // SuspendResumeChanged
                     return new RevisionSortKeys(
                         sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
                         sortKeys.fkq,
@@ -231,7 +233,7 @@ namespace Da
                         sortKeys.fll, sortKeys.flm,
                         sortKeys.fln, sortKeys.flo,
                         sortKeys.flp, sortKeys.flq, sortKeys.flr);
-                case SyntheticEventKind.Tags.ActualFinish:
+                case 12: // ActivityExternalEarlyStartChanged
                     return new RevisionSortKeys(
                         sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
                         sortKeys.fkq,
@@ -247,7 +249,7 @@ namespace Da
                         sortKeys.fll, sortKeys.flm,
                         sortKeys.fln, sortKeys.flo,
                         sortKeys.flp, sortKeys.flq, sortKeys.flr);
-                case SyntheticEventKind.Tags.Duration:
+                case 13: // ActivityExternalPredecessorModified
                     return new RevisionSortKeys(
                         sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
                         sortKeys.fkq,
@@ -263,7 +265,7 @@ namespace Da
                         sortKeys.fll, sortKeys.flm,
                         sortKeys.fln, sortKeys.flo,
                         sortKeys.flp, sortKeys.flq, sortKeys.flr);
-                case SyntheticEventKind.Tags.SuspendResume:
+                case 10: // ActivityWbsNodeChanged
                     return new RevisionSortKeys(
                         sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
                         sortKeys.fkq,
@@ -279,7 +281,7 @@ namespace Da
                         keyArray[0], keyArray[1],
                         sortKeys.fln, sortKeys.flo,
                         sortKeys.flp, sortKeys.flq, sortKeys.flr);
-                case SyntheticEventKind.Tags.WbsNode:
+                case 11: // ActivityNameChanged
                     return new RevisionSortKeys(
                         sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
                         sortKeys.fkq,
@@ -295,7 +297,7 @@ namespace Da
                         sortKeys.fll, sortKeys.flm,
                         keyArray[0], keyArray[1],
                         sortKeys.flp, sortKeys.flq, sortKeys.flr);
-                case SyntheticEventKind.Tags.Name:
+                case 14: // LagChanged
                     return new RevisionSortKeys(
                         sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
                         sortKeys.fkq,
@@ -321,51 +323,51 @@ namespace Da
             ScheduleRevisionProps revisionProps2,
             Unit unitVar)
         {
-            switch (revisionProps1.bza)
+            switch (revisionProps1.revision)
             {
                 case AnnotatedSyntheticEvent.AnnotatedStructureChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedStructureChanged newEvent
-                        ? oldEvent.item.beforeFloat.CompareTo(newEvent.item.beforeFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedStructureChanged newEvent1
+                        ? oldEvent.item.beforeFloat.CompareTo(newEvent1.item.beforeFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedCalendarReassigned oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedCalendarReassigned newEvent
-                        ? oldEvent.item.beforeFloat.CompareTo(newEvent.item.beforeFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedCalendarReassigned newEvent2
+                        ? oldEvent.item.beforeFloat.CompareTo(newEvent2.item.beforeFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedActivityTypeChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedActivityTypeChanged newEvent
-                        ? oldEvent.item.beforeFloat.CompareTo(newEvent.item.beforeFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedActivityTypeChanged newEvent3
+                        ? oldEvent.item.beforeFloat.CompareTo(newEvent3.item.beforeFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedConstraintChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedConstraintChanged newEvent
-                        ? oldEvent.item.beforeFloat.CompareTo(newEvent.item.beforeFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedConstraintChanged newEvent4
+                        ? oldEvent.item.beforeFloat.CompareTo(newEvent4.item.beforeFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedActualStartImproperlyChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedActualStartImproperlyChanged newEvent
-                        ? oldEvent.item.beforeFloat.CompareTo(newEvent.item.beforeFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedActualStartImproperlyChanged newEvent5
+                        ? oldEvent.item.beforeFloat.CompareTo(newEvent5.item.beforeFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedActualFinishImproperlyChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedActualFinishImproperlyChanged newEvent
-                        ? oldEvent.item.beforeFloat.CompareTo(newEvent.item.beforeFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedActualFinishImproperlyChanged newEvent6
+                        ? oldEvent.item.beforeFloat.CompareTo(newEvent6.item.beforeFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged newEvent
-                        ? oldEvent.item.beforeFloat.CompareTo(newEvent.item.beforeFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged newEvent7
+                        ? oldEvent.item.beforeFloat.CompareTo(newEvent7.item.beforeFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged newEvent
-                        ? oldEvent.item.beforeFloat.CompareTo(newEvent.item.beforeFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged newEvent8
+                        ? oldEvent.item.beforeFloat.CompareTo(newEvent8.item.beforeFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged newEvent
-                        ? oldEvent.item.beforeFloat.CompareTo(newEvent.item.beforeFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged newEvent9
+                        ? oldEvent.item.beforeFloat.CompareTo(newEvent9.item.beforeFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedActivityNameChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedActivityNameChanged newEvent
-                        ? oldEvent.item.beforeFloat.CompareTo(newEvent.item.beforeFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedActivityNameChanged newEvent10
+                        ? oldEvent.item.beforeFloat.CompareTo(newEvent10.item.beforeFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedLagChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedLagChanged newEvent
-                        ? oldEvent.item.beforeFloat.CompareTo(newEvent.item.beforeFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedLagChanged newEvent11
+                        ? oldEvent.item.beforeFloat.CompareTo(newEvent11.item.beforeFloat)
                         : 0;
                 //should not fail, EventFactory should not pass along what is clearly not
                 //being handled in UI->UX
@@ -379,51 +381,51 @@ namespace Da
             ScheduleRevisionProps revisionProps2,
             Unit unitVar)
         {
-            switch (revisionProps1.bza)
+            switch (revisionProps1.revision)
             {
                 case AnnotatedSyntheticEvent.AnnotatedStructureChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedStructureChanged newEvent
-                        ? oldEvent.item.afterFloat.CompareTo(newEvent.item.afterFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedStructureChanged newEvent12
+                        ? oldEvent.item.afterFloat.CompareTo(newEvent12.item.afterFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedCalendarReassigned oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedCalendarReassigned newEvent
-                        ? oldEvent.item.afterFloat.CompareTo(newEvent.item.afterFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedCalendarReassigned newEvent13
+                        ? oldEvent.item.afterFloat.CompareTo(newEvent13.item.afterFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedActivityTypeChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedActivityTypeChanged newEvent
-                        ? oldEvent.item.afterFloat.CompareTo(newEvent.item.afterFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedActivityTypeChanged newEvent14
+                        ? oldEvent.item.afterFloat.CompareTo(newEvent14.item.afterFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedConstraintChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedConstraintChanged newEvent
-                        ? oldEvent.item.afterFloat.CompareTo(newEvent.item.afterFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedConstraintChanged newEvent15
+                        ? oldEvent.item.afterFloat.CompareTo(newEvent15.item.afterFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedActualStartImproperlyChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedActualStartImproperlyChanged newEvent
-                        ? oldEvent.item.afterFloat.CompareTo(newEvent.item.afterFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedActualStartImproperlyChanged newEvent16
+                        ? oldEvent.item.afterFloat.CompareTo(newEvent16.item.afterFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedActualFinishImproperlyChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedActualFinishImproperlyChanged newEvent
-                        ? oldEvent.item.afterFloat.CompareTo(newEvent.item.afterFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedActualFinishImproperlyChanged newEvent17
+                        ? oldEvent.item.afterFloat.CompareTo(newEvent17.item.afterFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged newEvent
-                        ? oldEvent.item.afterFloat.CompareTo(newEvent.item.afterFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged newEvent18
+                        ? oldEvent.item.afterFloat.CompareTo(newEvent18.item.afterFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged newEvent
-                        ? oldEvent.item.afterFloat.CompareTo(newEvent.item.afterFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged newEvent19
+                        ? oldEvent.item.afterFloat.CompareTo(newEvent19.item.afterFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged newEvent
-                        ? oldEvent.item.afterFloat.CompareTo(newEvent.item.afterFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged newEvent20
+                        ? oldEvent.item.afterFloat.CompareTo(newEvent20.item.afterFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedActivityNameChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedActivityNameChanged newEvent
-                        ? oldEvent.item.afterFloat.CompareTo(newEvent.item.afterFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedActivityNameChanged newEvent21
+                        ? oldEvent.item.afterFloat.CompareTo(newEvent21.item.afterFloat)
                         : 0;
                 case AnnotatedSyntheticEvent.AnnotatedLagChanged oldEvent:
-                    return revisionProps2.bza is AnnotatedSyntheticEvent.AnnotatedLagChanged newEvent
-                        ? oldEvent.item.afterFloat.CompareTo(newEvent.item.afterFloat)
+                    return revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedLagChanged newEvent22
+                        ? oldEvent.item.afterFloat.CompareTo(newEvent22.item.afterFloat)
                         : 0;
                 //should not fail, EventFactory should not pass along what is clearly not
                 //being handled in UI->UX

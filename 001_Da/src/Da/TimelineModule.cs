@@ -11,7 +11,7 @@ public static partial class TimelineModule
     {
         while (true)
         {
-            var t = node.Type;
+            var t = node.nodeType;
             switch (t.Tag)
             {
                 case 0:
@@ -22,7 +22,7 @@ public static partial class TimelineModule
                 case 1:
                     {
                         var item = ((TimelineNodeType.TimelineInstant)t).item;
-                        return item.creationTargetFinishStats;
+                        return item.targetFinishStats;
                     }
                 case 2:
                     {
@@ -32,22 +32,22 @@ public static partial class TimelineModule
                 case 3:
                     {
                         var item = ((TimelineNodeType.ScheduleRevisedEvent)t).item;
-                        return item.creationTargetFinishStats;
+                        return item.targetFinishStats;
                     }
                 case 4:
                     {
                         var item = ((TimelineNodeType.EngineEvent)t).item;
-                        return item.creationTargetFinishStats;
+                        return item.targetFinishStats;
                     }
                 case 5:
                     {
                         var item = ((TimelineNodeType.ImproperProgressActualsEvent)t).item;
-                        return item.creationTargetFinishStats;
+                        return item.targetFinishStats;
                     }
                 case 6:
                     {
                         var item = ((TimelineNodeType.DurationAdjustmentsEvent)t).item;
-                        return item.creationTargetFinishStats;
+                        return item.targetFinishStats;
                     }
                 case 7:
                 case 8:
@@ -55,7 +55,7 @@ public static partial class TimelineModule
                 case 10:
                 case 11:
                     // parentの方の処理を繰り返す
-                    var x = node.Parent;
+                    var x = node.parentNode;
                     if (x.Tag == 1)
                     {
                         node = x.Item;
@@ -73,15 +73,15 @@ public static partial class TimelineModule
     {
         while (true)
         {
-            var t = node.Type;
+            var t = node.nodeType;
             switch (t.Tag)
             {
                 case 0:
                     {
                         var item = ((TimelineNodeType.TimelinePeriod)t).item;
-                        var x = item.partition;
-                        if (x.eventIndex <= instant)
-                            return instant <= x.nextEventIndex;
+                        var x = item.simulationPartition;
+                        if (x.start <= instant)
+                            return instant <= x.finish;
                         else
                             return false;
                     }
@@ -93,45 +93,45 @@ public static partial class TimelineModule
                 case 2:
                     {
                         var item = ((TimelineNodeType.ProgressInterval)t).item;
-                        var x = item.partition;
-                        if (x.eventIndex <= instant)
-                            return instant <= x.nextEventIndex;
+                        var x = item.simulationPartition;
+                        if (x.start <= instant)
+                            return instant <= x.finish;
                         else
                             return false;
                     }
                 case 3:
                     {
                         var item = ((TimelineNodeType.ScheduleRevisedEvent)t).item;
-                        var x = item.partition;
-                        if (x.eventIndex <= instant)
-                            return instant <= x.nextEventIndex;
+                        var x = item.simulationPartition;
+                        if (x.start <= instant)
+                            return instant <= x.finish;
                         else
                             return false;
                     }
                 case 4:
                     {
                         var item = ((TimelineNodeType.EngineEvent)t).item;
-                        var x = item.partition;
-                        if (x.eventIndex <= instant)
-                            return instant <= x.nextEventIndex;
+                        var x = item.simulationPartition;
+                        if (x.start <= instant)
+                            return instant <= x.finish;
                         else
                             return false;
                     }
                 case 5:
                     {
                         var item = ((TimelineNodeType.ImproperProgressActualsEvent)t).item;
-                        var x = item.partition;
-                        if (x.eventIndex <= instant)
-                            return instant <= x.nextEventIndex;
+                        var x = item.simulationPartition;
+                        if (x.start <= instant)
+                            return instant <= x.finish;
                         else
                             return false;
                     }
                 case 6:
                     {
                         var item = ((TimelineNodeType.DurationAdjustmentsEvent)t).item;
-                        var x = item.partition;
-                        if (x.eventIndex <= instant)
-                            return instant <= x.nextEventIndex;
+                        var x = item.simulationPartition;
+                        if (x.start <= instant)
+                            return instant <= x.finish;
                         else
                             return false;
                     }
@@ -141,7 +141,7 @@ public static partial class TimelineModule
                 case 10:
                 case 11:
                     // parentの方の処理を繰り返す
-                    var p = node.Parent;
+                    var p = node.parentNode;
                     if (p.Tag == 1)
                     {
                         node = p.Item;
@@ -159,15 +159,15 @@ public static partial class TimelineModule
     {
         while (true)
         {
-            var t = node.Type;
+            var t = node.nodeType;
             switch (t.Tag)
             {
                 case 0:
                     {
                         var item = ((TimelineNodeType.TimelinePeriod)t).item;
-                        var x = item.partition;
-                        if (x.eventIndex < instant)
-                            return instant < x.nextEventIndex;
+                        var x = item.simulationPartition;
+                        if (x.start < instant)
+                            return instant < x.finish;
                         else
                             return false;
                     }
@@ -176,45 +176,45 @@ public static partial class TimelineModule
                 case 2:
                     {
                         var item = ((TimelineNodeType.ProgressInterval)t).item;
-                        var x = item.partition;
-                        if (x.eventIndex < instant)
-                            return instant < x.nextEventIndex;
+                        var x = item.simulationPartition;
+                        if (x.start < instant)
+                            return instant < x.finish;
                         else
                             return false;
                     }
                 case 3:
                     {
                         var item = ((TimelineNodeType.ScheduleRevisedEvent)t).item;
-                        var x = item.partition;
-                        if (x.eventIndex < instant)
-                            return instant < x.nextEventIndex;
+                        var x = item.simulationPartition;
+                        if (x.start < instant)
+                            return instant < x.finish;
                         else
                             return false;
                     }
                 case 4:
                     {
                         var item = ((TimelineNodeType.EngineEvent)t).item;
-                        var x = item.partition;
-                        if (x.eventIndex < instant)
-                            return instant < x.nextEventIndex;
+                        var x = item.simulationPartition;
+                        if (x.start < instant)
+                            return instant < x.finish;
                         else
                             return false;
                     }
                 case 5:
                     {
                         var item = ((TimelineNodeType.ImproperProgressActualsEvent)t).item;
-                        var x = item.partition;
-                        if (x.eventIndex < instant)
-                            return instant < x.nextEventIndex;
+                        var x = item.simulationPartition;
+                        if (x.start < instant)
+                            return instant < x.finish;
                         else
                             return false;
                     }
                 case 6:
                     {
                         var item = ((TimelineNodeType.DurationAdjustmentsEvent)t).item;
-                        var x = item.partition;
-                        if (x.eventIndex < instant)
-                            return instant < x.nextEventIndex;
+                        var x = item.simulationPartition;
+                        if (x.start < instant)
+                            return instant < x.finish;
                         else
                             return false;
                     }
@@ -224,7 +224,7 @@ public static partial class TimelineModule
                 case 10:
                 case 11:
                     {
-                        var p = node.Parent;
+                        var p = node.parentNode;
                         if (p.Tag == 1)
                         {
                             node = p.Item;
@@ -243,13 +243,13 @@ public static partial class TimelineModule
     {
         while (true)
         {
-            var t = node.Type;
+            var t = node.nodeType;
             switch (t.Tag)
             {
                 case 0:
                     {
                         var item = ((TimelineNodeType.TimelinePeriod)t).item;
-                        return item.partition.eventIndex;
+                        return item.simulationPartition.start;
                     }
                 case 1:
                     {
@@ -259,27 +259,27 @@ public static partial class TimelineModule
                 case 2:
                     {
                         var item = ((TimelineNodeType.ProgressInterval)t).item;
-                        return item.partition.eventIndex;
+                        return item.simulationPartition.start;
                     }
                 case 3:
                     {
                         var item = ((TimelineNodeType.ScheduleRevisedEvent)t).item;
-                        return item.partition.eventIndex;
+                        return item.simulationPartition.start;
                     }
                 case 4:
                     {
                         var item = ((TimelineNodeType.EngineEvent)t).item;
-                        return item.partition.eventIndex;
+                        return item.simulationPartition.start;
                     }
                 case 5:
                     {
                         var item = ((TimelineNodeType.ImproperProgressActualsEvent)t).item;
-                        return item.partition.eventIndex;
+                        return item.simulationPartition.start;
                     }
                 case 6:
                     {
                         var item = ((TimelineNodeType.DurationAdjustmentsEvent)t).item;
-                        return item.partition.eventIndex;
+                        return item.simulationPartition.start;
                     }
                 case 7:
                 case 8:
@@ -287,7 +287,7 @@ public static partial class TimelineModule
                 case 10:
                 case 11:
                     {
-                        var p = node.Parent;
+                        var p = node.parentNode;
                         if (p.Tag == 1)
                         {
                             node = p.Item;
@@ -306,13 +306,13 @@ public static partial class TimelineModule
     {
         while (true)
         {
-            var t = node.Type;
+            var t = node.nodeType;
             switch (t.Tag)
             {
                 case 0:
                     {
                         var item = ((TimelineNodeType.TimelinePeriod)t).item;
-                        return item.partition.nextEventIndex;
+                        return item.simulationPartition.finish;
                     }
                 case 1:
                     {
@@ -322,27 +322,27 @@ public static partial class TimelineModule
                 case 2:
                     {
                         var item = ((TimelineNodeType.ProgressInterval)t).item;
-                        return item.partition.nextEventIndex;
+                        return item.simulationPartition.finish;
                     }
                 case 3:
                     {
                         var item = ((TimelineNodeType.ScheduleRevisedEvent)t).item;
-                        return item.partition.nextEventIndex;
+                        return item.simulationPartition.finish;
                     }
                 case 4:
                     {
                         var item = ((TimelineNodeType.EngineEvent)t).item;
-                        return item.partition.nextEventIndex;
+                        return item.simulationPartition.finish;
                     }
                 case 5:
                     {
                         var item = ((TimelineNodeType.ImproperProgressActualsEvent)t).item;
-                        return item.partition.nextEventIndex;
+                        return item.simulationPartition.finish;
                     }
                 case 6:
                     {
                         var item = ((TimelineNodeType.DurationAdjustmentsEvent)t).item;
-                        return item.partition.nextEventIndex;
+                        return item.simulationPartition.finish;
                     }
                 case 7:
                 case 8:
@@ -350,7 +350,7 @@ public static partial class TimelineModule
                 case 10:
                 case 11:
                     {
-                        var p = node.Parent;
+                        var p = node.parentNode;
                         if (p.Tag == 1)
                         {
                             node = p.Item;
@@ -369,46 +369,46 @@ public static partial class TimelineModule
     {
         while (true)
         {
-            var t = node.Type;
+            var t = node.nodeType;
             switch (t.Tag)
             {
                 case 0:
                     {
                         var item = ((TimelineNodeType.TimelinePeriod)t).item;
-                        var partition = item.partition;
-                        return (partition.nextEventIndex - partition.eventIndex);
+                        var partition = item.simulationPartition;
+                        return (partition.finish - partition.start);
                     }
                 case 1:
                     return 0;
                 case 2:
                     {
                         var item = ((TimelineNodeType.ProgressInterval)t).item;
-                        var partition = item.partition;
-                        return (partition.nextEventIndex - partition.eventIndex);
+                        var partition = item.simulationPartition;
+                        return (partition.finish - partition.start);
                     }
                 case 3:
                     {
                         var item = ((TimelineNodeType.ScheduleRevisedEvent)t).item;
-                        var partition = item.partition;
-                        return (partition.nextEventIndex - partition.eventIndex);
+                        var partition = item.simulationPartition;
+                        return (partition.finish - partition.start);
                     }
                 case 4:
                     {
                         var item = ((TimelineNodeType.EngineEvent)t).item;
-                        var partition = item.partition;
-                        return (partition.nextEventIndex - partition.eventIndex);
+                        var partition = item.simulationPartition;
+                        return (partition.finish - partition.start);
                     }
                 case 5:
                     {
                         var item = ((TimelineNodeType.ImproperProgressActualsEvent)t).item;
-                        var partition = item.partition;
-                        return (partition.nextEventIndex - partition.eventIndex);
+                        var partition = item.simulationPartition;
+                        return (partition.finish - partition.start);
                     }
                 case 6:
                     {
                         var item = ((TimelineNodeType.DurationAdjustmentsEvent)t).item;
-                        var partition = item.partition;
-                        return (partition.nextEventIndex - partition.eventIndex);
+                        var partition = item.simulationPartition;
+                        return (partition.finish - partition.start);
                     }
                 case 7:
                 case 8:
@@ -416,7 +416,7 @@ public static partial class TimelineModule
                 case 10:
                 case 11:
                     {
-                        var p = node.Parent;
+                        var p = node.parentNode;
                         if (p.Tag == 1)
                         {
                             node = p.Item;
@@ -445,7 +445,7 @@ public static partial class TimelineModule
             {
                 for (int i = mid - 2; i <= mid + 2; ++i)
                 {
-                    var x = UtilFs.Collections.Array.tryItemv(i, firstPeriodNodes);
+                    var x = UtilFs.Option.toValueOption(Microsoft.FSharp.Collections.ArrayModule.TryItem(i, firstPeriodNodes));
                     var found = Microsoft.FSharp.Core.ValueOption.Filter<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(candidate => containsInstantInclusive(instant, candidate)), x);
                     if (found.Tag == 0)
                         continue;
@@ -483,12 +483,12 @@ public static partial class TimelineModule
             var i = periodIndex.Value;
             progressEventNodesBuf.Clear();
             var periodRoot = timeline.periodRoots.rawArrayUnsafe[i];
-            var firstPeriodNodes = timeline.timelineEventNodesByPeriod.rawArrayUnsafe[i].firstPeriodNodes;
+            var firstPeriodNodes = timeline.timelineEventNodesByPeriod.rawArrayUnsafe[i].progress;
             if (instant == getFinishInstant(periodRoot))
             {
                 for (int j = firstPeriodNodes.Length - 2; j < firstPeriodNodes.Length; ++j)
                 {
-                    var x = UtilFs.Collections.Array.tryItemv(j, firstPeriodNodes);
+                    var x = UtilFs.Option.toValueOption(Microsoft.FSharp.Collections.ArrayModule.TryItem(j, firstPeriodNodes));
                     var found = Microsoft.FSharp.Core.ValueOption.Filter<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(candidate => containsInstantInclusive(instant, candidate)), x);
                     if (found.Tag == 0)
                         continue;
@@ -496,10 +496,10 @@ public static partial class TimelineModule
                 }
                 if (i < timeline.periodRoots.rawArrayUnsafe.Length - 1)
                 {
-                    var firstPeriodNodes_ = timeline.timelineEventNodesByPeriod.rawArrayUnsafe[i + 1].firstPeriodNodes;
+                    var firstPeriodNodes_ = timeline.timelineEventNodesByPeriod.rawArrayUnsafe[i + 1].progress;
                     for (int k = 0; k < 2; ++k)
                     {
-                        var x = UtilFs.Collections.Array.tryItemv(k, firstPeriodNodes_);
+                        var x = UtilFs.Option.toValueOption(Microsoft.FSharp.Collections.ArrayModule.TryItem(k, firstPeriodNodes_));
                         var found = Microsoft.FSharp.Core.ValueOption.Filter<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(candidate => containsInstantInclusive(instant, candidate)), x);
                         if (found.Tag == 0)
                             continue;
@@ -520,13 +520,13 @@ public static partial class TimelineModule
 
     public static Microsoft.FSharp.Core.FSharpValueOption<TimelineNode> getScheduleRevisedEventNodeWithSyntheticBatchId(int periodId, int batchId, Timeline timeline)
     {
-        return UtilFs.Collections.Array.tryFindv(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node =>
+        return UtilFs.Option.toValueOption(Microsoft.FSharp.Collections.ArrayModule.TryFind(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node =>
         {
             Microsoft.FSharp.Core.FSharpValueOption<int> match_element = node.tryGetSyntheticBatchId();
             if (match_element.Tag == 1)
                 return match_element.Value == batchId;
             return false;
-        }), timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodId].scheduleRevisedEvents);
+        }), timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodId].revision));
     }
 
     public static Microsoft.FSharp.Core.FSharpValueOption<TimelineNode> getFirstScheduleRevisedEventNodeAtInstant(int instant, Timeline timeline)
@@ -540,13 +540,13 @@ public static partial class TimelineModule
                 if ((TimelineModule.getStartInstant(node) == instant) && (TimelineModule.getFinishInstant(node) > instant))
                     return true;
                 return false;
-            }), timeline.periodRoots.rawArrayUnsafe[i].Children);
+            }), timeline.periodRoots.rawArrayUnsafe[i].childNodes);
             Microsoft.FSharp.Core.FSharpOption<TimelineNode> matchInNextPeriod;
             if ((i + 1) < timeline.periodRoots.rawArrayUnsafe.Length)
             {
                 var x = timeline.periodRoots;
                 var i_ = i + 1;
-                var x_ = x.rawArrayUnsafe[i_].Children;
+                var x_ = x.rawArrayUnsafe[i_].childNodes;
                 matchInNextPeriod = Microsoft.FSharp.Collections.SeqModule.TryFind<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node =>
                 {
                     if ((TimelineModule.getStartInstant(node) == instant) && (TimelineModule.getFinishInstant(node) == instant))
@@ -556,7 +556,7 @@ public static partial class TimelineModule
             }
             else
                 matchInNextPeriod = null;
-            return UtilFs.Option.toValueOption<TimelineNode>(UtilFs.Option.orElse<TimelineNode>(matchInNextPeriod, matchInPeriod));
+            return UtilFs.Option.toValueOption<TimelineNode>(Microsoft.FSharp.Core.OptionModule.OrElse<TimelineNode>(matchInNextPeriod, matchInPeriod));
         }
         throw (new System.Exception("instant does not appear in timeline"));
     }
@@ -572,13 +572,13 @@ public static partial class TimelineModule
                 if ((TimelineModule.getStartInstant(node) == instant) && (TimelineModule.getFinishInstant(node) == instant))
                     return true;
                 return false;
-            }), timeline.periodRoots.rawArrayUnsafe[i].Children);
+            }), timeline.periodRoots.rawArrayUnsafe[i].childNodes);
             Microsoft.FSharp.Core.FSharpOption<TimelineNode> matchInPrevPeriod;
             if ((i - 1) >= 0)
             {
                 var x = timeline.periodRoots;
                 var i_ = i - 1;
-                var x_ = x.rawArrayUnsafe[i_].Children;
+                var x_ = x.rawArrayUnsafe[i_].childNodes;
                 matchInPrevPeriod = Microsoft.FSharp.Collections.SeqModule.TryFindBack<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node =>
                 {
                     if ((TimelineModule.getStartInstant(node) < instant) && (TimelineModule.getFinishInstant(node) == instant))
@@ -588,45 +588,45 @@ public static partial class TimelineModule
             }
             else
                 matchInPrevPeriod = null;
-            return UtilFs.Option.toValueOption<TimelineNode>(UtilFs.Option.orElse<TimelineNode>(matchInPrevPeriod, matchInPeriod));
+            return UtilFs.Option.toValueOption<TimelineNode>(Microsoft.FSharp.Core.OptionModule.OrElse<TimelineNode>(matchInPrevPeriod, matchInPeriod));
         }
         throw (new System.Exception("instant does not appear in timeline"));
     }
 
     public static Microsoft.FSharp.Core.FSharpValueOption<TimelineNode> getScheduleRevisionNodeWithKindAndTarget(AnnotatedSyntheticEvent revision, TimelineNode node)
     {
-        var nodeType = node.Type;
+        var nodeType = node.nodeType;
         TimelineNodeType.ScheduleRevision revisionType;
         ScheduleRevisionProps props;
         if (nodeType.Tag == 11)
         {
             revisionType = (TimelineNodeType.ScheduleRevision)nodeType;
             props = revisionType.item;
-            if (AnnotatedSyntheticEventModule.haveSameKindAndTarget(props.data, revision))
+            if (AnnotatedSyntheticEventModule.haveSameKindAndTarget(props.revision, revision))
                 return Microsoft.FSharp.Core.FSharpValueOption<TimelineNode>.NewValueSome(node);
             return Microsoft.FSharp.Core.FSharpValueOption<TimelineNode>.ValueNone;
         }
         else
         {
-            var x = node.Children;
+            var x = node.childNodes;
             return UtilFs.Collections.Seq.tryPickv(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, Microsoft.FSharp.Core.FSharpValueOption<TimelineNode>>.FromConverter(child => getScheduleRevisionNodeWithKindAndTarget(revision, child)), x);
         }
     }
 
     public static Microsoft.FSharp.Core.FSharpValueOption<TimelineNode> getScheduleRevisionGroupNodeOfKind(SyntheticEventKind kind, TimelineNode revisionRootNode)
     {
-        return UtilFs.Option.toValueOption<TimelineNode>(Microsoft.FSharp.Collections.SeqModule.TryFind<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node => node.Type.IsScheduleRevisionGroupOfKind(kind)), revisionRootNode.Children));
+        return UtilFs.Option.toValueOption<TimelineNode>(Microsoft.FSharp.Collections.SeqModule.TryFind<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node => node.nodeType.IsScheduleRevisionGroupOfKind(kind)), revisionRootNode.childNodes));
     }
 
     public static IEnumerable<TimelineNode> iterateNodesDepthFirst(TimelineNode node) =>
-        Enumerable.Concat(Enumerable.Repeat(node, 1), node.Children.SelectMany(iterateNodesDepthFirst));
+        Enumerable.Concat(Enumerable.Repeat(node, 1), node.childNodes.SelectMany(iterateNodesDepthFirst));
 
     public static TimelineNode bubbleUpCollapsed(Timeline timeline, TimelineNode node)
     {
         var u = node;
-        while (timeline.listBox.HasCollapsedAncestor(u.Key))
+        while (timeline.listBox.HasCollapsedAncestor(u.id))
         {
-            var x = u.Parent;
+            var x = u.parentNode;
             u = x.Item;
         }
         return u;
@@ -634,9 +634,9 @@ public static partial class TimelineModule
 
     internal static IEnumerable<TimelineNode> fiq(bool includeExpandedParents, SuperListBoxController listBox, TimelineNode node)
     {
-        foreach (var child in node.Children)
+        foreach (var child in node.childNodes)
         {
-            var expanded = listBox.IsExpanded(child.Key) && child.Children.Count > 0;
+            var expanded = listBox.IsExpanded(child.id) && child.childNodes.Count > 0;
             if (includeExpandedParents || !expanded)
                 yield return child;
             if (expanded)
@@ -656,7 +656,7 @@ public static partial class TimelineModule
         {
             if (emit)
             {
-                var expanded = listBox.IsExpanded(current.Key) && current.Children.Count > 0;
+                var expanded = listBox.IsExpanded(current.id) && current.childNodes.Count > 0;
                 if (includeExpandedParents || !expanded)
                     yield return current;
                 if (expanded)
@@ -665,7 +665,7 @@ public static partial class TimelineModule
                         yield return descendant;
                 }
             }
-            var parent = current.Parent;
+            var parent = current.parentNode;
             if (parent.Tag == 0)
             {
                 period = period + 1;
@@ -676,7 +676,7 @@ public static partial class TimelineModule
             }
             else
             {
-                var siblings = parent.Item.Children;
+                var siblings = parent.Item.childNodes;
                 var index = 0;
                 while (index < siblings.Count && !ReferenceEquals(siblings[index], current))
                     ++index;
@@ -698,11 +698,11 @@ public static partial class TimelineModule
 
     internal static IEnumerable<TimelineNode> fis(SuperListBoxController listBox, TimelineNode node)
     {
-        var children = node.Children;
+        var children = node.childNodes;
         for (var i = children.Count - 1; i >= 0; --i)
         {
             var child = children[i];
-            if (listBox.IsExpanded(child.Key))
+            if (listBox.IsExpanded(child.id))
             {
                 foreach (var descendant in fis(listBox, child))
                     yield return descendant;
@@ -716,14 +716,14 @@ public static partial class TimelineModule
         var current = node;
         while (true)
         {
-            var parent = current.Parent;
+            var parent = current.parentNode;
             if (parent.Tag == 0)
             {
                 var period = getPeriodId(current);
                 if (period <= 0)
                     yield break;
                 current = timeline.periodRoots.rawArrayUnsafe[period - 1];
-                if (listBox.IsExpanded(current.Key))
+                if (listBox.IsExpanded(current.id))
                 {
                     foreach (var descendant in fis(listBox, current))
                         yield return descendant;
@@ -732,14 +732,14 @@ public static partial class TimelineModule
             }
             else
             {
-                var siblings = parent.Item.Children;
+                var siblings = parent.Item.childNodes;
                 var index = 0;
                 while (index < siblings.Count && !ReferenceEquals(siblings[index], current))
                     ++index;
                 for (var i = index - 1; i >= 0; --i)
                 {
                     var sibling = siblings[i];
-                    if (listBox.IsExpanded(sibling.Key))
+                    if (listBox.IsExpanded(sibling.id))
                     {
                         foreach (var descendant in fis(listBox, sibling))
                             yield return descendant;
@@ -760,17 +760,17 @@ public static partial class TimelineModule
             yield return node;
     }
 
-    public static Microsoft.FSharp.Core.FSharpValueOption<TimelineNode> tryGetFirstVisibleSelectableNode(Timeline timeline) => UtilFs.Collections.Seq.tryHeadv<TimelineNode>(Microsoft.FSharp.Collections.SeqModule.Filter<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node => isSelectable(node) && timeline.listBox.IsFullyVisible(node.Key)), traverseExpandedFrontierForward(timeline, false, false, timeline.periodRoots.rawArrayUnsafe[0])));
+    public static Microsoft.FSharp.Core.FSharpValueOption<TimelineNode> tryGetFirstVisibleSelectableNode(Timeline timeline) => UtilFs.Collections.Seq.tryHeadv<TimelineNode>(Microsoft.FSharp.Collections.SeqModule.Filter<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node => isSelectable(node) && timeline.listBox.IsFullyVisible(node.id)), traverseExpandedFrontierForward(timeline, false, false, timeline.periodRoots.rawArrayUnsafe[0])));
 
     public static TimelineNode[] tryGetPrevVisibleSelectableNodes(int n, TimelineNodePtr current)
     {
         var node = current.Node;
-        return Microsoft.FSharp.Collections.SeqModule.ToArray<TimelineNode>(Microsoft.FSharp.Collections.SeqModule.Truncate<TimelineNode>(n, Microsoft.FSharp.Collections.SeqModule.Filter<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node_ => isSelectable(node_) && current.Timeline.listBox.IsFullyVisible(node_.Key) && (node_ != node)), traverseExpandedFrontierBackward(current.Timeline, node))));
+        return Microsoft.FSharp.Collections.SeqModule.ToArray<TimelineNode>(Microsoft.FSharp.Collections.SeqModule.Truncate<TimelineNode>(n, Microsoft.FSharp.Collections.SeqModule.Filter<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node_ => isSelectable(node_) && current.timeline.listBox.IsFullyVisible(node_.id) && (node_ != node)), traverseExpandedFrontierBackward(current.timeline, node))));
     }
 
     public static TimelineNode[] tryGetNextVisibleSelectableNodes(int n, TimelineNodePtr current)
     {
         var node = current.Node;
-        return Microsoft.FSharp.Collections.SeqModule.ToArray<TimelineNode>(Microsoft.FSharp.Collections.SeqModule.Truncate<TimelineNode>(n, Microsoft.FSharp.Collections.SeqModule.Filter<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node_ => isSelectable(node_) && current.Timeline.listBox.IsFullyVisible(node_.Key) && (node_ != node)), traverseExpandedFrontierForward(current.Timeline, false, false, node))));
+        return Microsoft.FSharp.Collections.SeqModule.ToArray<TimelineNode>(Microsoft.FSharp.Collections.SeqModule.Truncate<TimelineNode>(n, Microsoft.FSharp.Collections.SeqModule.Filter<TimelineNode>(Microsoft.FSharp.Core.FSharpFunc<TimelineNode, bool>.FromConverter(node_ => isSelectable(node_) && current.timeline.listBox.IsFullyVisible(node_.id) && (node_ != node)), traverseExpandedFrontierForward(current.timeline, false, false, node))));
     }
 }

@@ -10,8 +10,8 @@ namespace Da {
     internal static int compareKeyValues(ScheduleRevisionProps revisionProps1, ScheduleRevisionProps revisionProps2, Da.Shared.RevisionKey key) {
       switch (key.Tag) {
         case 2:
-          var revisionProps1_ = revisionProps1.TargetProps;
-          var revisionProps2_ = revisionProps2.TargetProps;
+          var revisionProps1_ = revisionProps1.targetProps;
+          var revisionProps2_ = revisionProps2.targetProps;
           if (revisionProps1_.Tag == 5 && revisionProps2_.Tag == 5) {
             var structure_change = (RevisionTargetProps.StructureChange)revisionProps2_;
             var structure_change2 = (RevisionTargetProps.StructureChange)revisionProps1_;
@@ -19,8 +19,8 @@ namespace Da {
           }
           return 0;
         case 3:
-          revisionProps1_ = revisionProps1.TargetProps;
-          revisionProps2_ = revisionProps2.TargetProps;
+          revisionProps1_ = revisionProps1.targetProps;
+          revisionProps2_ = revisionProps2.targetProps;
           if (revisionProps1_.Tag == 5 && revisionProps2_.Tag == 5) {
             var structure_change3 = (RevisionTargetProps.StructureChange)revisionProps2_;
             var structure_change4 = (RevisionTargetProps.StructureChange)revisionProps1_;
@@ -28,8 +28,8 @@ namespace Da {
           }
           return 0;
         case 4:
-          revisionProps1_ = revisionProps1.TargetProps;
-          revisionProps2_ = revisionProps2.TargetProps;
+          revisionProps1_ = revisionProps1.targetProps;
+          revisionProps2_ = revisionProps2.targetProps;
           if (revisionProps1_.Tag == 5 && revisionProps2_.Tag == 5) {
             var structure_change5 = (RevisionTargetProps.StructureChange)revisionProps2_;
             var structure_change6 = (RevisionTargetProps.StructureChange)revisionProps1_;
@@ -37,8 +37,8 @@ namespace Da {
           }
           return 0;
         case 5:
-          revisionProps1_ = revisionProps1.TargetProps;
-          revisionProps2_ = revisionProps2.TargetProps;
+          revisionProps1_ = revisionProps1.targetProps;
+          revisionProps2_ = revisionProps2.targetProps;
           if (revisionProps1_.Tag == 5 && revisionProps2_.Tag == 5) {
             var structure_change7 = (RevisionTargetProps.StructureChange)revisionProps2_;
             var structure_change8 = (RevisionTargetProps.StructureChange)revisionProps1_;
@@ -46,19 +46,19 @@ namespace Da {
           }
           return 0;
         case 6: {
-          var synthEvent_ = revisionProps1.AnnotatedEvent;
-          var synthEvent_2 = revisionProps2.AnnotatedEvent;
+          var synthEvent_ = revisionProps1.revision;
+          var synthEvent_2 = revisionProps2.revision;
           switch (synthEvent_.Tag) {
             case 8: {
               if (synthEvent_2.Tag == 8) {
                 var forecastDurationChanged = (AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged)synthEvent_;
                 var forecastDurationChanged2 = (AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged)synthEvent_2;
-                var newDuration = forecastDurationChanged.item.@event.NewDuration;
+                var newDuration = forecastDurationChanged.item.@event.afterRemDur;
                 ForecastDurationChangedEvent @event = forecastDurationChanged.item.@event;
-                var num = newDuration - @event.OldDuration;
-                newDuration = forecastDurationChanged2.item.@event.NewDuration;
+                var num = newDuration - @event.beforeRemDur;
+                newDuration = forecastDurationChanged2.item.@event.afterRemDur;
                 @event = forecastDurationChanged2.item.@event;
-                return num.CompareTo(newDuration - @event.OldDuration);
+                return num.CompareTo(newDuration - @event.beforeRemDur);
               }
               break;
             }
@@ -66,12 +66,12 @@ namespace Da {
               if (synthEvent_2.Tag == 14) {
                 var LagChanged = (AnnotatedSyntheticEvent.AnnotatedLagChanged)synthEvent_;
                 var LagChanged2 = (AnnotatedSyntheticEvent.AnnotatedLagChanged)synthEvent_2;
-                var newLag = LagChanged.item.@event.NewLag;
+                var newLag = LagChanged.item.@event.afterLag;
                 LagChangedEvent @event = LagChanged.item.@event;
-                var num2 = newLag - @event.OldLag;
-                newLag = LagChanged2.item.@event.NewLag;
+                var num2 = newLag - @event.beforeLag;
+                newLag = LagChanged2.item.@event.afterLag;
                 @event = LagChanged2.item.@event;
-                return num2.CompareTo(newLag - @event.OldLag);
+                return num2.CompareTo(newLag - @event.beforeLag);
               }
               break;
             }
@@ -79,17 +79,17 @@ namespace Da {
           return 0;
         }
         case 7: {
-          var synthEvent_ = revisionProps1.AnnotatedEvent;
-          var synthEvent_2 = revisionProps2.AnnotatedEvent;
+          var synthEvent_ = revisionProps1.revision;
+          var synthEvent_2 = revisionProps2.revision;
           switch (synthEvent_.Tag) {
             case 8: {
               if (synthEvent_2.Tag == 8) {
                 var forecastDurationChanged = (AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged)synthEvent_;
                 var forecastDurationChanged2 = (AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged)synthEvent_2;
                 var @event = forecastDurationChanged.item.@event;
-                int num = Math.Abs(@event.NewDuration - @event.OldDuration);
+                int num = Math.Abs(@event.afterRemDur - @event.beforeRemDur);
                 @event = forecastDurationChanged2.item.@event;
-                return num.CompareTo(Math.Abs(@event.NewDuration - @event.OldDuration));
+                return num.CompareTo(Math.Abs(@event.afterRemDur - @event.beforeRemDur));
               }
               break;
             }
@@ -98,9 +98,9 @@ namespace Da {
                 var LagChanged = (AnnotatedSyntheticEvent.AnnotatedLagChanged)synthEvent_;
                 var LagChanged2 = (AnnotatedSyntheticEvent.AnnotatedLagChanged)synthEvent_2;
                 var @event = LagChanged.item.@event;
-                int num2 = Math.Abs(@event.NewLag - @event.OldLag);
+                int num2 = Math.Abs(@event.afterLag - @event.beforeLag);
                 @event = LagChanged2.item.@event;
-                return num2.CompareTo(Math.Abs(@event.NewLag - @event.OldLag));
+                return num2.CompareTo(Math.Abs(@event.afterLag - @event.beforeLag));
               }
               break;
             }
@@ -108,12 +108,12 @@ namespace Da {
           return 0;
         }
         case 8:
-          return compareCustomKeyValues1(revisionProps1, revisionProps2, null);
+          return compareBeforeFloat(revisionProps1, revisionProps2, null);
         case 9:
-          return compareCustomKeyValues2(revisionProps1, revisionProps2, null);
+          return compareAfterFloat(revisionProps1, revisionProps2, null);
         case 10: {
-          var synthEvent2_ = revisionProps1.AnnotatedEvent;
-          var synthEvent2_2 = revisionProps2.AnnotatedEvent;
+          var synthEvent2_ = revisionProps1.revision;
+          var synthEvent2_2 = revisionProps2.revision;
           if (synthEvent2_.Tag == 2) {
             var calEdited = (AnnotatedSyntheticEvent.AnnotatedCalendarEdited)synthEvent2_;
             if (synthEvent2_2.Tag == 2) {
@@ -239,7 +239,7 @@ namespace Da {
     [CompilationMapping(SourceConstructFlags.Value)]
     public static RevisionGroup2ColumnHeaders activityFloatBeforeAndAfterHeaders {
       get {
-        return TimelineInit.Values.ActivityFloatBeforeAndAfterHeaders;
+        return h.TimelineStatics.ActivityFloatColumnHeaders;
       }
     }
     internal static int compareGroup3HeadersGeneric(RevisionGroup3ColumnHeaders @this, RevisionGroup3ColumnHeaders obj, Unit unitVar) {
@@ -372,7 +372,7 @@ namespace Da {
     [CompilationMapping(SourceConstructFlags.Value)]
     public static RevisionGroup3ColumnHeaders forecastDurationChangedHeaders {
       get {
-        return TimelineInit.Values.ForecastDurationChangedHeaders;
+        return h.TimelineStatics.RemainingDurationColumnHeaders;
       }
     }
     internal static int compareGroup6HeadersTailGeneric(RevisionGroup6ColumnHeaders @this, RevisionGroup6ColumnHeaders obj, Unit unitVar) {
@@ -676,25 +676,25 @@ namespace Da {
     [CompilationMapping(SourceConstructFlags.Value)]
     public static RevisionGroup6ColumnHeaders networkRevisedHeaders {
       get {
-        return TimelineInit.Values.NetworkRevisedHeaders;
+        return h.TimelineStatics.NetworkRevisionColumnHeaders;
       }
     }
     [CompilationMapping(SourceConstructFlags.Value)]
     public static RevisionGroup3ColumnHeaders lagRevisedHeaders {
       get {
-        return TimelineInit.Values.LagRevisedHeaders;
+        return h.TimelineStatics.LagColumnHeaders;
       }
     }
     [CompilationMapping(SourceConstructFlags.Value)]
     public static RevisionGroup2ColumnHeaders externalPredModifiedHeaders {
       get {
-        return TimelineInit.Values.ExternalPredModifiedHeaders;
+        return h.TimelineStatics.ExternalSuccessorColumnHeaders;
       }
     }
     [CompilationMapping(SourceConstructFlags.Value)]
     public static List<SuperListBoxItem> addToListBoxBuf {
       get {
-        return TimelineInit.Values.AddToListBoxBuf;
+        return h.TimelineStatics.EmptyListBoxItems;
       }
     }
   }

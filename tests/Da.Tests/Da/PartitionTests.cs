@@ -35,7 +35,7 @@ namespace Da.Tests.Da
                 new SimulationEventPartition(0, 2 * Day, 0, 1),
                 new SimulationEventPartition(2 * Day, 2 * Day, 2, 2),
                 new SimulationEventPartition(2 * Day, 3 * Day, 3, 3),
-            }, DelayCalculation.partitionSimulationCompressed(TwoDaysThenModeChange()));
+            }, TimelineModule.partitionSimulationCompressed(TwoDaysThenModeChange()));
         }
 
         [Fact]
@@ -48,18 +48,20 @@ namespace Da.Tests.Da
                 new SimulationEventPartition(Day, 2 * Day, 0, 1),
                 new SimulationEventPartition(2 * Day, 2 * Day, 2, 2),
                 new SimulationEventPartition(2 * Day, 3 * Day, 3, 3),
-            }, DelayCalculation.partitionSimulationDaily(Monday, sim));
-            Assert.Equal(DelayCalculation.partitionSimulationCompressed(sim), DelayCalculation.partitionSimulationWeekly(Monday, sim));
+            }, TimelineModule.partitionSimulationDaily(Monday, sim));
+            Assert.Equal(TimelineModule.partitionSimulationCompressed(sim), TimelineModule.partitionSimulationWeekly(Monday, sim));
         }
 
         [Fact]
         public void StatsShareACutIntervalAndCountAStandAloneChangeAsProgress()
         {
             DiffSimulation sim = TwoDaysThenModeChange();
-            SimulationEventPartition[] days = DelayCalculation.partitionSimulationDaily(Monday, sim);
-            Assert.Equal(new TargetFinishStats(5, 300, 0, 0, 0, 300), DelayCalculation.compileTargetFinishStats(sim, 5, days[0]));
-            Assert.Equal(new TargetFinishStats(5, 300, 0, 100, 0, 200), DelayCalculation.compileTargetFinishStats(sim, 5, days[1]));
-            Assert.Equal(new TargetFinishStats(5, 50, 0, 0, 0, 50), DelayCalculation.compileTargetFinishStats(sim, 5, days[2]));
+            SimulationEventPartition[] days = TimelineModule.partitionSimulationDaily(Monday, sim);
+            // the first commit's rule (TimelineModule.targetFinishStats): a cut interval counts its overlap with the partition,
+            // with the sign of its change
+            Assert.Equal(new TargetFinishStats(5, Day, 0, 0, 0, Day), TimelineModule.compileTargetFinishStats(sim, 5, days[0]));
+            Assert.Equal(new TargetFinishStats(5, Day, 0, 100, 0, Day - 100), TimelineModule.compileTargetFinishStats(sim, 5, days[1]));
+            Assert.Equal(new TargetFinishStats(5, 50, 0, 0, 0, 50), TimelineModule.compileTargetFinishStats(sim, 5, days[2]));
         }
 
         [Fact]

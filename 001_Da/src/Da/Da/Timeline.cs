@@ -11,50 +11,50 @@ public static partial class TimelineModule {
     public static TimelineEventPtr convertToEventPtr(TimelineNodePtr nodePtr) {
         var node = nodePtr.Node;
         // if node is period, return period's first event
-        if (node.Type is TimelineNodeType.TimelinePeriod period) {
+        if (node.nodeType is TimelineNodeType.TimelinePeriod period) {
             var periodProps = period.Item;
-            var timeline = nodePtr.Timeline;
-            var partitionIdx = nodePtr.PartitionIdx;
-            var periodNodes = timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodProps.PeriodId].TimelineNodes.rawArrayUnsafe;
+            var timeline = nodePtr.timeline;
+            var partitionIdx = nodePtr.dataDate;
+            var periodNodes = timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodProps.periodId].all.rawArrayUnsafe;
             var eventIdx = Array.FindIndex(periodNodes, periodNode => isPartitionEvent(partitionIdx, periodNode));
             if (eventIdx < 0) eventIdx = 0;
-            return new TimelineEventPtr(timeline, periodProps.PeriodId, eventIdx, nodePtr.PartitionIdx);
+            return new TimelineEventPtr(timeline, periodProps.periodId, eventIdx, nodePtr.dataDate);
         }
-        return new TimelineEventPtr(nodePtr.Timeline, getPeriodId(node), getLastEventIdx(node), nodePtr.PartitionIdx);
+        return new TimelineEventPtr(nodePtr.timeline, getPeriodId(node), getLastEventIdx(node), nodePtr.dataDate);
     }
 
     public static Simulation.SimulationPtr convertToSimPtr(TypedIndexArray<Simulation.DiffSimulation> simulations, TimelineEventPtr evtPtr) {
-        var simulation = simulations.rawArrayUnsafe[evtPtr.PeriodId];
-        var periodNodes = evtPtr.Timeline.timelineEventNodesByPeriod.rawArrayUnsafe[evtPtr.PeriodId].TimelineNodes;
-        var nodeType = periodNodes.rawArrayUnsafe[evtPtr.EventIdx].Type;
+        var simulation = simulations.rawArrayUnsafe[evtPtr.period];
+        var periodNodes = evtPtr.timeline.timelineEventNodesByPeriod.rawArrayUnsafe[evtPtr.period].all;
+        var nodeType = periodNodes.rawArrayUnsafe[evtPtr.eventIdx].nodeType;
         FSharpValueOption<int> revEventIdx;
         switch (nodeType) {
             case TimelineNodeType.TimelineInstant instant:
-                revEventIdx = instant.Item.RevEventIdx;
+                revEventIdx = instant.Item.lastSimEvtIdx;
                 break;
             case TimelineNodeType.ProgressInterval interval:
-                revEventIdx = FSharpValueOption<int>.NewValueSome(interval.Item.Partition.StartEventIndex);
+                revEventIdx = FSharpValueOption<int>.NewValueSome(interval.Item.simulationPartition.firstIdx);
                 break;
             case TimelineNodeType.ScheduleRevisedEvent revised:
-                revEventIdx = FSharpValueOption<int>.NewValueSome(revised.Item.Partition.StartEventIndex);
+                revEventIdx = FSharpValueOption<int>.NewValueSome(revised.Item.simulationPartition.firstIdx);
                 break;
             case TimelineNodeType.EngineEvent engine:
-                revEventIdx = FSharpValueOption<int>.NewValueSome(engine.Item.Partition.StartEventIndex);
+                revEventIdx = FSharpValueOption<int>.NewValueSome(engine.Item.simulationPartition.firstIdx);
                 break;
             case TimelineNodeType.ImproperProgressActualsEvent actuals:
-                revEventIdx = FSharpValueOption<int>.NewValueSome(actuals.Item.Partition.StartEventIndex);
+                revEventIdx = FSharpValueOption<int>.NewValueSome(actuals.Item.simulationPartition.firstIdx);
                 break;
             case TimelineNodeType.DurationAdjustmentsEvent adjustments:
-                revEventIdx = FSharpValueOption<int>.NewValueSome(adjustments.Item.Partition.StartEventIndex);
+                revEventIdx = FSharpValueOption<int>.NewValueSome(adjustments.Item.simulationPartition.firstIdx);
                 break;
             default:
                 throw new Exception("impossible");
         }
-        return new Simulation.SimulationPtr(simulation, revEventIdx, evtPtr.PartitionIdx);
+        return new Simulation.SimulationPtr(simulation, revEventIdx, evtPtr.dataDate);
     }
 
     public static SyntheticEventKind[] revisionKindOrder {
-        get { return revisionKindOrderValues; }
+        get { return h.TimelineStatics.SyntheticEventKinds; }
     }
 
     internal static TargetFinishStats targetFinishStats(Simulation.DiffSimulation simulation,
@@ -62,29 +62,29 @@ public static partial class TimelineModule {
                                                         SimulationEventPartition partition) {
         int positive = 0;
         int negative = 0;
-        for (int eventIdx = partition.StartEventIndex; eventIdx <= partition.EndEventIndex; eventIdx++) {
-            var simEvent = simulation.Events.rawArrayUnsafe[eventIdx];
+        for (int eventIdx = partition.firstIdx; eventIdx <= partition.lastIdx; eventIdx++) {
+            var simEvent = simulation.events.rawArrayUnsafe[eventIdx];
             int change;
-            switch (simEvent.Detail.Tag) {
-                case Simulation.SimulationEventDetail.Tags.ProgressDate:
-                case Simulation.SimulationEventDetail.Tags.PeriodEquivalence:
-                case Simulation.SimulationEventDetail.Tags.ImproperProgress: {
-                    change = simEvent.DayLengthChange;
+            switch (simEvent.detail.Tag) {
+                case 0: // StartJumps
+                case 1: // FinishJumps
+                case 2: { // Recovery
+                    change = simEvent.targetFinishDelta;
                     break;
                 }
-                case Simulation.SimulationEventDetail.Tags.ActualDateCorrections: {
-                    var overlapStart = Math.Max(partition.StartDay, simEvent.StartDay);
-                    var overlapEnd = Math.Min(partition.EndDay, simEvent.EndDay);
-                    change = Math.Sign(simEvent.DayLengthChange) * (overlapEnd - overlapStart);
+                case 3: { // Interval
+                    var overlapStart = Math.Max(partition.start, simEvent.start);
+                    var overlapEnd = Math.Min(partition.finish, simEvent.finish);
+                    change = Math.Sign(simEvent.targetFinishDelta) * (overlapEnd - overlapStart);
                     break;
                 }
-                case Simulation.SimulationEventDetail.Tags.Revision:
-                case Simulation.SimulationEventDetail.Tags.EngineCrash:
-                case Simulation.SimulationEventDetail.Tags.DurationAdjustment:
-                case Simulation.SimulationEventDetail.Tags.InitialSchedule:
+                case 4: // Revision
+                case 5: // ForwardPassModeChangedTo
+                case 7: // DurationAdjustments
+                case 6: // IrregularActuals
                     throw new Exception("impossible");
                 default: {
-                    change = simEvent.DayLengthChange;
+                    change = simEvent.targetFinishDelta;
                     break;
                 }
             }
@@ -100,23 +100,23 @@ public static partial class TimelineModule {
     internal static TargetFinishStats compileTargetFinishStats(Simulation.DiffSimulation simulation,
                                                                int initialTargetFinish,
                                                                SimulationEventPartition partition) {
-        var firstEvent = simulation.Events.rawArrayUnsafe[partition.StartEventIndex];
-        var detail = firstEvent.Detail;
+        var firstEvent = simulation.events.rawArrayUnsafe[partition.firstIdx];
+        var detail = firstEvent.detail;
         switch (detail.Tag) {
-            case Simulation.SimulationEventDetail.Tags.Revision: {
+            case 4: { // Revision
                 var batch = ((Simulation.SimulationEventDetail.Revision)detail).Item;
-                return new TargetFinishStats(initialTargetFinish, 0, batch.PositiveSmoothed, 0, batch.NegativeSmoothed, firstEvent.DayLengthChange);
+                return new TargetFinishStats(initialTargetFinish, 0, batch.targetFinishPush, 0, batch.targetFinishPull, firstEvent.targetFinishDelta);
             }
-            case Simulation.SimulationEventDetail.Tags.EngineCrash:
-            case Simulation.SimulationEventDetail.Tags.DurationAdjustment:
-            case Simulation.SimulationEventDetail.Tags.InitialSchedule:
+            case 5: // ForwardPassModeChangedTo
+            case 7: // DurationAdjustments
+            case 6: // IrregularActuals
                 return new TargetFinishStats(
                     initialTargetFinish,
-                    Math.Max(firstEvent.DayLengthChange, 0),
+                    Math.Max(firstEvent.targetFinishDelta, 0),
                     0,
-                    Math.Abs(Math.Min(firstEvent.DayLengthChange, 0)),
+                    Math.Abs(Math.Min(firstEvent.targetFinishDelta, 0)),
                     0,
-                    firstEvent.DayLengthChange);
+                    firstEvent.targetFinishDelta);
             default:
                 return targetFinishStats(simulation, initialTargetFinish, partition);
         }
@@ -137,16 +137,16 @@ public static partial class TimelineModule {
         TPeriodAfter periodAfterSnapshot,
         Simulation.IrregularActuals actuals) {
         var childrenNodes = new List<TimelineNode>();
-        var repr = actuals.Kind.IsFuture ? "Future" : "Past";
+        var repr = actuals.phase.IsFutureActuals ? "Future" : "Past";
         var description = new TextFragment[] {
             new TextFragment($"{repr} Actual Date Adjustments", TextFragmentEmphasis.Strong),
-            new TextFragment($" ({actuals.Starts.Length + actuals.Finishes.Length})", TextFragmentEmphasis.None)
+            new TextFragment($" ({actuals.actualStarts.Length + actuals.actualFinishes.Length})", TextFragmentEmphasis.Regular)
         };
         var improperProgressActualsProps = new ImproperProgressActualsProps(
             timelineEventIdx,
             periodId,
-            actuals.Kind,
-            actuals.Starts.Length + actuals.Finishes.Length,
+            actuals.phase,
+            actuals.actualStarts.Length + actuals.actualFinishes.Length,
             new TimelineNodeDescription(description, null, description),
             partition,
             stats,
@@ -159,11 +159,11 @@ public static partial class TimelineModule {
             siblingIdx,
             childrenNodes);
 
-        if (actuals.Starts.Length > 0) {
+        if (actuals.actualStarts.Length > 0) {
             var startsChildrenNodes = new List<TimelineNode>();
             var startsDescription = new TextFragment[] {
                 new TextFragment("Actual Starts", TextFragmentEmphasis.Strong),
-                new TextFragment($" ({actuals.Starts.Length})", TextFragmentEmphasis.None)
+                new TextFragment($" ({actuals.actualStarts.Length})", TextFragmentEmphasis.Regular)
             };
             timelineNodeId.contents = timelineNodeId.contents + 1;
             var startsGroupId = timelineNodeId.contents;
@@ -171,9 +171,9 @@ public static partial class TimelineModule {
             var startsGroupProps = new ImproperProgressActualsGroupProps(
                 timelineNodeId.contents,
                 periodId,
-                actuals.Kind,
+                actuals.phase,
                 true,
-                actuals.Starts.Length,
+                actuals.actualStarts.Length,
                 new TimelineNodeDescription(startsDescription, null, startsDescription));
             var startsGroupNode = new TimelineNode(
                 startsGroupId,
@@ -181,21 +181,21 @@ public static partial class TimelineModule {
                 FSharpValueOption<TimelineNode>.NewValueSome(thisActualSection),
                 childrenNodes.Count,
                 startsChildrenNodes);
-            foreach (var start in actuals.Starts) {
-                var taskId = start.Ptr.Task;
-                var taskCode = unifiedSchedule.revisionData.CodeCache.rawArrayUnsafe[taskId];
-                var taskName = unifiedSchedule.revisionData.NameCache.rawArrayUnsafe[periodBeforeSnapshot.TaskNameCache.rawArrayUnsafe[taskId]];
+            foreach (var start in actuals.actualStarts) {
+                var taskId = start.startEvent.actId;
+                var taskCode = unifiedSchedule.revisionData.gft.rawArrayUnsafe[taskId];
+                var taskName = unifiedSchedule.revisionData.gfv.rawArrayUnsafe[periodBeforeSnapshot.activityName.rawArrayUnsafe[taskId]];
                 var improperActual = new ImproperProgressActualProps(
                     true,
                     taskId,
-                    start.Ptr.Day,
-                    start.Ptr.Started,
-                    start.Ptr.Finished,
+                    start.startEvent.beforeActualStart,
+                    start.startEvent.trueBeforeActualStart,
+                    start.startEvent.afterActualStart,
                     taskCode,
                     taskName,
-                    start.ActualDate,
-                    start.PreviousPlannedDate,
-                    start.NewPlannedDate);
+                    start.beforeFloat,
+                    start.afterFloat,
+                    start.hasImpact);
                 timelineNodeId.contents = timelineNodeId.contents + 1;
                 startsChildrenNodes.Add(new TimelineNode(
                     timelineNodeId.contents,
@@ -206,11 +206,11 @@ public static partial class TimelineModule {
             }
             childrenNodes.Add(startsGroupNode);
         }
-        if (actuals.Finishes.Length > 0) {
+        if (actuals.actualFinishes.Length > 0) {
             var finishesChildrenNodes = new List<TimelineNode>();
             var finishesDescription = new TextFragment[] {
                 new TextFragment("Actual Finishes", TextFragmentEmphasis.Strong),
-                new TextFragment($" ({actuals.Finishes.Length})", TextFragmentEmphasis.None)
+                new TextFragment($" ({actuals.actualFinishes.Length})", TextFragmentEmphasis.Regular)
             };
             timelineNodeId.contents = timelineNodeId.contents + 1;
             var finishesGroupId = timelineNodeId.contents;
@@ -218,9 +218,9 @@ public static partial class TimelineModule {
             var finishesGroupProps = new ImproperProgressActualsGroupProps(
                 timelineNodeId.contents,
                 periodId,
-                actuals.Kind,
+                actuals.phase,
                 false,
-                actuals.Finishes.Length,
+                actuals.actualFinishes.Length,
                 new TimelineNodeDescription(finishesDescription, null, finishesDescription));
             var finishesGroupNode = new TimelineNode(
                 finishesGroupId,
@@ -228,21 +228,21 @@ public static partial class TimelineModule {
                 FSharpValueOption<TimelineNode>.NewValueSome(thisActualSection),
                 childrenNodes.Count,
                 finishesChildrenNodes);
-            foreach (var finish in actuals.Finishes) {
-                var taskId = finish.Ptr.Task;
-                var taskCode = unifiedSchedule.revisionData.CodeCache.rawArrayUnsafe[taskId];
-                var taskName = unifiedSchedule.revisionData.NameCache.rawArrayUnsafe[periodBeforeSnapshot.TaskNameCache.rawArrayUnsafe[taskId]];
+            foreach (var finish in actuals.actualFinishes) {
+                var taskId = finish.finishEvent.actId;
+                var taskCode = unifiedSchedule.revisionData.gft.rawArrayUnsafe[taskId];
+                var taskName = unifiedSchedule.revisionData.gfv.rawArrayUnsafe[periodBeforeSnapshot.activityName.rawArrayUnsafe[taskId]];
                 var improperActual = new ImproperProgressActualProps(
                     false,
                     taskId,
-                    finish.Ptr.Day,
-                    finish.Ptr.Started,
-                    finish.Ptr.Finished,
+                    finish.finishEvent.beforeActualFinish,
+                    finish.finishEvent.trueBeforeActualFinish,
+                    finish.finishEvent.afterActualFinish,
                     taskCode,
                     taskName,
-                    finish.ActualDate,
-                    finish.PreviousPlannedDate,
-                    finish.NewPlannedDate);
+                    finish.beforeFloat,
+                    finish.afterFloat,
+                    finish.hasImpact);
                 timelineNodeId.contents = timelineNodeId.contents + 1;
                 finishesChildrenNodes.Add(new TimelineNode(
                     timelineNodeId.contents,
@@ -275,7 +275,7 @@ public static partial class TimelineModule {
         var nodeId = timelineNodeId.contents;
         var description = new TextFragment[] {
             new TextFragment("Remaining Duration Adjustments", TextFragmentEmphasis.Strong),
-            new TextFragment($" ({adjustments.Length})", TextFragmentEmphasis.None)
+            new TextFragment($" ({adjustments.Length})", TextFragmentEmphasis.Regular)
         };
         timelineNodeId.contents = timelineNodeId.contents + 1;
         var durationAdjustmentsProps = new DurationAdjustmentsProps(
@@ -295,18 +295,18 @@ public static partial class TimelineModule {
             childrenNodes);
         for (int adjIdx = 0; adjIdx < adjustments.Length; adjIdx++) {
             var adjustment = adjustments[adjIdx];
-            var taskId = adjustment.TaskId;
-            var taskCode = unifiedSchedule.revisionData.CodeCache.rawArrayUnsafe[taskId];
-            var taskName = unifiedSchedule.revisionData.NameCache.rawArrayUnsafe[periodBeforeSnapshot.TaskNameCache.rawArrayUnsafe[taskId]];
+            var taskId = adjustment.actId;
+            var taskCode = unifiedSchedule.revisionData.gft.rawArrayUnsafe[taskId];
+            var taskName = unifiedSchedule.revisionData.gfv.rawArrayUnsafe[periodBeforeSnapshot.activityName.rawArrayUnsafe[taskId]];
             var adjustmentProps = new DurationAdjustmentProps(
                 taskId,
-                adjustment.NewRemainingDuration,
-                adjustment.OldRemainingDuration,
+                adjustment.beforeRemainingDuration,
+                adjustment.afterRemainingDuration,
                 taskCode,
                 taskName,
-                adjustment.HasAdjusted,
-                adjustment.ClampedSetRD,
-                adjustment.ClampedStoredRD);
+                adjustment.beforeFloat,
+                adjustment.afterFloat,
+                adjustment.hasImpact);
             timelineNodeId.contents = timelineNodeId.contents + 1;
             childrenNodes.Add(new TimelineNode(
                 timelineNodeId.contents,
@@ -320,13 +320,13 @@ public static partial class TimelineModule {
 
     public static RevisionKeyDirection getDefaultKeyDirection(RevisionKey key) {
         switch (key.Tag) {
-            case RevisionKey.Tags.FinishEquality:
-            case RevisionKey.Tags.FinishMagnitude:
-            case RevisionKey.Tags.FinishCompliant:
-            case RevisionKey.Tags.FinishOrder:
-            case RevisionKey.Tags.ProgressLocationAfterFinishOfMinute:
-            case RevisionKey.Tags.ProgressLocationAfterFinishOfThirdPrecisionDecimalPlace:
-            case RevisionKey.Tags.ProgressLocationWithinFinishOfThirdPrecisionDecimalPlace:
+            case RevisionKey.Tags.NumAddedActivities:
+            case RevisionKey.Tags.NumRemovedActivities:
+            case RevisionKey.Tags.NumAddedRelationships:
+            case RevisionKey.Tags.NumRemovedRelationships:
+            case RevisionKey.Tags.Delta:
+            case RevisionKey.Tags.DeltaAbsValue:
+            case RevisionKey.Tags.NumActivitiesOnCalendarAfter:
                 return RevisionKeyDirection.Descending;
             default:
                 return RevisionKeyDirection.Ascending;

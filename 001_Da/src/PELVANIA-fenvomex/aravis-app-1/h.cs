@@ -123,8 +123,8 @@ namespace h
 
         internal static int CompareTargetFinishStats(Da.TargetFinishStats @this, Da.TargetFinishStats obj, Microsoft.FSharp.Core.Unit unitVar)
         {
-            int num = @this.bvu;
-            int num2 = obj.bvu;
+            int num = @this.syntheticPush;
+            int num2 = obj.syntheticPush;
             int cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
             if (cmp < 0)
             {
@@ -134,8 +134,8 @@ namespace h
             {
                 return cmp;
             }
-            num = @this.bvv;
-            num2 = obj.bvv;
+            num = @this.progressPull;
+            num2 = obj.progressPull;
             cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
             if (cmp < 0)
             {
@@ -145,8 +145,8 @@ namespace h
             {
                 return cmp;
             }
-            num = @this.bvw;
-            num2 = obj.bvw;
+            num = @this.syntheticPull;
+            num2 = obj.syntheticPull;
             cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
             if (cmp < 0)
             {
@@ -156,15 +156,15 @@ namespace h
             {
                 return cmp;
             }
-            num = @this.bvx;
-            num2 = obj.bvx;
+            num = @this.net;
+            num2 = obj.net;
             return (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
         }
 
         internal static int CompareTargetFinishStatsFields(Da.TargetFinishStats @this, Da.TargetFinishStats objTemp, Microsoft.FSharp.Core.Unit unitVar)
         {
-            int num = @this.bvu;
-            int num2 = objTemp.bvu;
+            int num = @this.syntheticPush;
+            int num2 = objTemp.syntheticPush;
             int cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
             if (cmp < 0)
             {
@@ -174,8 +174,8 @@ namespace h
             {
                 return cmp;
             }
-            num = @this.bvv;
-            num2 = objTemp.bvv;
+            num = @this.progressPull;
+            num2 = objTemp.progressPull;
             cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
             if (cmp < 0)
             {
@@ -185,8 +185,8 @@ namespace h
             {
                 return cmp;
             }
-            num = @this.bvw;
-            num2 = objTemp.bvw;
+            num = @this.syntheticPull;
+            num2 = objTemp.syntheticPull;
             cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
             if (cmp < 0)
             {
@@ -196,8 +196,8 @@ namespace h
             {
                 return cmp;
             }
-            num = @this.bvx;
-            num2 = objTemp.bvx;
+            num = @this.net;
+            num2 = objTemp.net;
             return (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
         }
 
@@ -207,7 +207,7 @@ namespace h
             {
                 return n;
             }
-            int i5 = string.CompareOrdinal(@this.byc, obj.byc);
+            int i5 = string.CompareOrdinal(@this.actName, obj.actName);
             if (i5 < 0)
             {
                 return i5;
@@ -216,8 +216,8 @@ namespace h
             {
                 return i5;
             }
-            int num2 = @this.byd;
-            int num3 = obj.byd;
+            int num2 = @this.beforeFloat;
+            int num3 = obj.beforeFloat;
             int num = (num2 > num3 ? 1 : 0) - (num2 < num3 ? 1 : 0);
             if (num < 0)
             {
@@ -227,8 +227,8 @@ namespace h
             {
                 return num;
             }
-            num2 = @this.bye;
-            num3 = obj.bye;
+            num2 = @this.afterFloat;
+            num3 = obj.afterFloat;
             num = (num2 > num3 ? 1 : 0) - (num2 < num3 ? 1 : 0);
             if (num < 0)
             {
@@ -238,15 +238,15 @@ namespace h
             {
                 return num;
             }
-            bool num5 = @this.byf;
-            bool num6 = obj.byf;
+            bool num5 = @this.hasImpact;
+            bool num6 = obj.hasImpact;
             return (num5 ? 1 : 0) - (num6 ? 1 : 0);
         }
 
         internal static int CompareImproperProgressActualProps(Da.ImproperProgressActualProps @this, Da.ImproperProgressActualProps obj, Microsoft.FSharp.Core.Unit unitVar)
         {
-            int num = @this.bxy;
-            int num2 = obj.bxy;
+            int num = @this.beforeDate;
+            int num2 = obj.beforeDate;
             int cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
             if (cmp < 0)
             {
@@ -256,8 +256,8 @@ namespace h
             {
                 return cmp;
             }
-            num = @this.bxz;
-            num2 = obj.bxz;
+            num = @this.trueBeforeDate;
+            num2 = obj.trueBeforeDate;
             cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
             if (cmp < 0)
             {
@@ -267,8 +267,8 @@ namespace h
             {
                 return cmp;
             }
-            num = @this.bya;
-            num2 = obj.bya;
+            num = @this.afterDate;
+            num2 = obj.afterDate;
             cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
             if (cmp < 0)
             {
@@ -278,7 +278,7 @@ namespace h
             {
                 return cmp;
             }
-            int i5 = string.CompareOrdinal(@this.byb, obj.byb);
+            int i5 = string.CompareOrdinal(@this.actCode, obj.actCode);
             if (i5 < 0)
             {
                 return i5;
@@ -288,7 +288,7 @@ namespace h
 
         internal static int CompareImproperProgressActualPropsTailFields(Da.ImproperProgressActualProps @this, Da.ImproperProgressActualProps objTemp, Microsoft.FSharp.Core.Unit unitVar)
         {
-            int i5 = string.CompareOrdinal(@this.byb, objTemp.byb);
+            int i5 = string.CompareOrdinal(@this.actCode, objTemp.actCode);
             if (i5 < 0)
             {
                 return i5;
@@ -297,7 +297,7 @@ namespace h
             {
                 return i5;
             }
-            i5 = string.CompareOrdinal(@this.byc, objTemp.byc);
+            i5 = string.CompareOrdinal(@this.actName, objTemp.actName);
             if (i5 < 0)
             {
                 return i5;
@@ -306,8 +306,8 @@ namespace h
             {
                 return i5;
             }
-            int num2 = @this.byd;
-            int num3 = objTemp.byd;
+            int num2 = @this.beforeFloat;
+            int num3 = objTemp.beforeFloat;
             int num = (num2 > num3 ? 1 : 0) - (num2 < num3 ? 1 : 0);
             if (num < 0)
             {
@@ -317,8 +317,8 @@ namespace h
             {
                 return num;
             }
-            num2 = @this.bye;
-            num3 = objTemp.bye;
+            num2 = @this.afterFloat;
+            num3 = objTemp.afterFloat;
             num = (num2 > num3 ? 1 : 0) - (num2 < num3 ? 1 : 0);
             if (num < 0)
             {
@@ -328,15 +328,15 @@ namespace h
             {
                 return num;
             }
-            bool num5 = @this.byf;
-            bool num6 = objTemp.byf;
+            bool num5 = @this.hasImpact;
+            bool num6 = objTemp.hasImpact;
             return (num5 ? 1 : 0) - (num6 ? 1 : 0);
         }
 
         internal static int CompareImproperProgressActualPropsFields(Da.ImproperProgressActualProps @this, Da.ImproperProgressActualProps objTemp, Microsoft.FSharp.Core.Unit unitVar)
         {
-            int num = @this.bxx;
-            int num2 = objTemp.bxx;
+            int num = @this.actId;
+            int num2 = objTemp.actId;
             int cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
             if (cmp < 0)
             {
@@ -346,8 +346,8 @@ namespace h
             {
                 return cmp;
             }
-            num = @this.bxy;
-            num2 = objTemp.bxy;
+            num = @this.beforeDate;
+            num2 = objTemp.beforeDate;
             cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
             if (cmp < 0)
             {
@@ -357,8 +357,8 @@ namespace h
             {
                 return cmp;
             }
-            num = @this.bxz;
-            num2 = objTemp.bxz;
+            num = @this.trueBeforeDate;
+            num2 = objTemp.trueBeforeDate;
             cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
             if (cmp < 0)
             {
@@ -368,8 +368,8 @@ namespace h
             {
                 return cmp;
             }
-            num = @this.bya;
-            num2 = objTemp.bya;
+            num = @this.afterDate;
+            num2 = objTemp.afterDate;
             cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
             if (cmp < 0)
             {
@@ -385,41 +385,41 @@ namespace h
         internal static int HashImproperProgressActualProps(Da.ImproperProgressActualProps @this, Microsoft.FSharp.Core.Unit unitVar)
         {
             int n = 0;
-            n = -1640531527 + ((@this.byf ? 1 : 0) + ((n << 6) + (n >> 2)));
-            n = -1640531527 + (@this.bye + ((n << 6) + (n >> 2)));
-            n = -1640531527 + (@this.byd + ((n << 6) + (n >> 2)));
-            string obj = @this.byc;
+            n = -1640531527 + ((@this.hasImpact ? 1 : 0) + ((n << 6) + (n >> 2)));
+            n = -1640531527 + (@this.afterFloat + ((n << 6) + (n >> 2)));
+            n = -1640531527 + (@this.beforeFloat + ((n << 6) + (n >> 2)));
+            string obj = @this.actName;
             int num2 = obj == null ? 0 : obj.GetHashCode();
             n = -1640531527 + (num2 + ((n << 6) + (n >> 2)));
-            obj = @this.byb;
+            obj = @this.actCode;
             int num4 = obj == null ? 0 : obj.GetHashCode();
             n = -1640531527 + (num4 + ((n << 6) + (n >> 2)));
-            n = -1640531527 + (@this.bya + ((n << 6) + (n >> 2)));
-            n = -1640531527 + (@this.bxz + ((n << 6) + (n >> 2)));
-            n = -1640531527 + (@this.bxy + ((n << 6) + (n >> 2)));
-            n = -1640531527 + (@this.bxx + ((n << 6) + (n >> 2)));
-            return -1640531527 + ((@this.bxw ? 1 : 0) + ((n << 6) + (n >> 2)));
+            n = -1640531527 + (@this.afterDate + ((n << 6) + (n >> 2)));
+            n = -1640531527 + (@this.trueBeforeDate + ((n << 6) + (n >> 2)));
+            n = -1640531527 + (@this.beforeDate + ((n << 6) + (n >> 2)));
+            n = -1640531527 + (@this.actId + ((n << 6) + (n >> 2)));
+            return -1640531527 + ((@this.isStart ? 1 : 0) + ((n << 6) + (n >> 2)));
         }
 
         internal static bool EqualsImproperProgressActualPropsFields(Da.ImproperProgressActualProps @this, Da.ImproperProgressActualProps obj, Microsoft.FSharp.Core.Unit unitVar)
         {
-            if (@this.bxx == obj.bxx)
+            if (@this.actId == obj.actId)
             {
-                if (@this.bxy == obj.bxy)
+                if (@this.beforeDate == obj.beforeDate)
                 {
-                    if (@this.bxz == obj.bxz)
+                    if (@this.trueBeforeDate == obj.trueBeforeDate)
                     {
-                        if (@this.bya == obj.bya)
+                        if (@this.afterDate == obj.afterDate)
                         {
-                            if (string.Equals(@this.byb, obj.byb))
+                            if (string.Equals(@this.actCode, obj.actCode))
                             {
-                                if (string.Equals(@this.byc, obj.byc))
+                                if (string.Equals(@this.actName, obj.actName))
                                 {
-                                    if (@this.byd == obj.byd)
+                                    if (@this.beforeFloat == obj.beforeFloat)
                                     {
-                                        if (@this.bye == obj.bye)
+                                        if (@this.afterFloat == obj.afterFloat)
                                         {
-                                            return @this.byf == obj.byf;
+                                            return @this.hasImpact == obj.hasImpact;
                                         }
                                         return false;
                                     }
@@ -440,25 +440,25 @@ namespace h
 
         internal static bool EqualsImproperProgressActualProps(Da.ImproperProgressActualProps @this, Da.ImproperProgressActualProps obj, Microsoft.FSharp.Core.Unit unitVar)
         {
-            if (@this.bxw == obj.bxw)
+            if (@this.isStart == obj.isStart)
             {
-                if (@this.bxx == obj.bxx)
+                if (@this.actId == obj.actId)
                 {
-                    if (@this.bxy == obj.bxy)
+                    if (@this.beforeDate == obj.beforeDate)
                     {
-                        if (@this.bxz == obj.bxz)
+                        if (@this.trueBeforeDate == obj.trueBeforeDate)
                         {
-                            if (@this.bya == obj.bya)
+                            if (@this.afterDate == obj.afterDate)
                             {
-                                if (string.Equals(@this.byb, obj.byb))
+                                if (string.Equals(@this.actCode, obj.actCode))
                                 {
-                                    if (string.Equals(@this.byc, obj.byc))
+                                    if (string.Equals(@this.actName, obj.actName))
                                     {
-                                        if (@this.byd == obj.byd)
+                                        if (@this.beforeFloat == obj.beforeFloat)
                                         {
-                                            if (@this.bye == obj.bye)
+                                            if (@this.afterFloat == obj.afterFloat)
                                             {
-                                                return @this.byf == obj.byf;
+                                                return @this.hasImpact == obj.hasImpact;
                                             }
                                             return false;
                                         }
@@ -485,7 +485,7 @@ namespace h
             {
                 return n;
             }
-            int i5 = string.CompareOrdinal(@this.bys, obj.bys);
+            int i5 = string.CompareOrdinal(@this.actName, obj.actName);
             if (i5 < 0)
             {
                 return i5;
@@ -494,8 +494,8 @@ namespace h
             {
                 return i5;
             }
-            int num2 = @this.byt;
-            int num3 = obj.byt;
+            int num2 = @this.beforeFloat;
+            int num3 = obj.beforeFloat;
             int num = (num2 > num3 ? 1 : 0) - (num2 < num3 ? 1 : 0);
             if (num < 0)
             {
@@ -505,8 +505,8 @@ namespace h
             {
                 return num;
             }
-            num2 = @this.byu;
-            num3 = obj.byu;
+            num2 = @this.afterFloat;
+            num3 = obj.afterFloat;
             num = (num2 > num3 ? 1 : 0) - (num2 < num3 ? 1 : 0);
             if (num < 0)
             {
@@ -516,15 +516,15 @@ namespace h
             {
                 return num;
             }
-            bool num5 = @this.byv;
-            bool num6 = obj.byv;
+            bool num5 = @this.hasImpact;
+            bool num6 = obj.hasImpact;
             return (num5 ? 1 : 0) - (num6 ? 1 : 0);
         }
 
         internal static int CompareDurationAdjustmentProps(Da.DurationAdjustmentProps @this, Da.DurationAdjustmentProps obj, Microsoft.FSharp.Core.Unit unitVar)
         {
-            int num = @this.byo;
-            int num2 = obj.byo;
+            int num = @this.actId;
+            int num2 = obj.actId;
             int cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
             if (cmp < 0)
             {
@@ -534,8 +534,8 @@ namespace h
             {
                 return cmp;
             }
-            num = @this.byp;
-            num2 = obj.byp;
+            num = @this.beforeDuration;
+            num2 = obj.beforeDuration;
             cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
             if (cmp < 0)
             {
@@ -545,8 +545,8 @@ namespace h
             {
                 return cmp;
             }
-            num = @this.byq;
-            num2 = obj.byq;
+            num = @this.afterDuration;
+            num2 = obj.afterDuration;
             cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
             if (cmp < 0)
             {
@@ -556,7 +556,7 @@ namespace h
             {
                 return cmp;
             }
-            int i5 = string.CompareOrdinal(@this.byr, obj.byr);
+            int i5 = string.CompareOrdinal(@this.actCode, obj.actCode);
             if (i5 < 0)
             {
                 return i5;
@@ -566,7 +566,7 @@ namespace h
 
         internal static int CompareDurationAdjustmentPropsTailFields(Da.DurationAdjustmentProps @this, Da.DurationAdjustmentProps objTemp, Microsoft.FSharp.Core.Unit unitVar)
         {
-            int i5 = string.CompareOrdinal(@this.byr, objTemp.byr);
+            int i5 = string.CompareOrdinal(@this.actCode, objTemp.actCode);
             if (i5 < 0)
             {
                 return i5;
@@ -575,7 +575,7 @@ namespace h
             {
                 return i5;
             }
-            i5 = string.CompareOrdinal(@this.bys, objTemp.bys);
+            i5 = string.CompareOrdinal(@this.actName, objTemp.actName);
             if (i5 < 0)
             {
                 return i5;
@@ -584,8 +584,8 @@ namespace h
             {
                 return i5;
             }
-            int num2 = @this.byt;
-            int num3 = objTemp.byt;
+            int num2 = @this.beforeFloat;
+            int num3 = objTemp.beforeFloat;
             int num = (num2 > num3 ? 1 : 0) - (num2 < num3 ? 1 : 0);
             if (num < 0)
             {
@@ -595,8 +595,8 @@ namespace h
             {
                 return num;
             }
-            num2 = @this.byu;
-            num3 = objTemp.byu;
+            num2 = @this.afterFloat;
+            num3 = objTemp.afterFloat;
             num = (num2 > num3 ? 1 : 0) - (num2 < num3 ? 1 : 0);
             if (num < 0)
             {
@@ -606,26 +606,26 @@ namespace h
             {
                 return num;
             }
-            bool num5 = @this.byv;
-            bool num6 = objTemp.byv;
+            bool num5 = @this.hasImpact;
+            bool num6 = objTemp.hasImpact;
             return (num5 ? 1 : 0) - (num6 ? 1 : 0);
         }
 
         internal static int HashDurationAdjustmentProps(Da.DurationAdjustmentProps @this, Microsoft.FSharp.Core.Unit unitVar)
         {
             int n = 0;
-            n = -1640531527 + ((@this.byv ? 1 : 0) + ((n << 6) + (n >> 2)));
-            n = -1640531527 + (@this.byu + ((n << 6) + (n >> 2)));
-            n = -1640531527 + (@this.byt + ((n << 6) + (n >> 2)));
-            string obj = @this.bys;
+            n = -1640531527 + ((@this.hasImpact ? 1 : 0) + ((n << 6) + (n >> 2)));
+            n = -1640531527 + (@this.afterFloat + ((n << 6) + (n >> 2)));
+            n = -1640531527 + (@this.beforeFloat + ((n << 6) + (n >> 2)));
+            string obj = @this.actName;
             int num2 = obj == null ? 0 : obj.GetHashCode();
             n = -1640531527 + (num2 + ((n << 6) + (n >> 2)));
-            obj = @this.byr;
+            obj = @this.actCode;
             int num4 = obj == null ? 0 : obj.GetHashCode();
             n = -1640531527 + (num4 + ((n << 6) + (n >> 2)));
-            n = -1640531527 + (@this.byq + ((n << 6) + (n >> 2)));
-            n = -1640531527 + (@this.byp + ((n << 6) + (n >> 2)));
-            return -1640531527 + (@this.byo + ((n << 6) + (n >> 2)));
+            n = -1640531527 + (@this.afterDuration + ((n << 6) + (n >> 2)));
+            n = -1640531527 + (@this.beforeDuration + ((n << 6) + (n >> 2)));
+            return -1640531527 + (@this.actId + ((n << 6) + (n >> 2)));
         }
 
         internal static int CompareRevisionTargetProps(Da.RevisionTargetProps @this, Da.RevisionTargetProps obj, Microsoft.FSharp.Core.Unit unitVar)
@@ -637,57 +637,57 @@ namespace h
                     {
                         Da.RevisionTargetProps.ActivityWithExternal left = (Da.RevisionTargetProps.ActivityWithExternal)(object)@this;
                         Da.RevisionTargetProps.ActivityWithExternal right = (Da.RevisionTargetProps.ActivityWithExternal)(object)obj;
-                        bnx<string, string, string, string, string, string, string> item = left.item;
-                        bnx<string, string, string, string, string, string, string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<bnx<string, string, string, string, string, string, string>>(gcomp, item, item2);
+                        Da.Fields7<string, string, string, string, string, string, string> item = left.item;
+                        Da.Fields7<string, string, string, string, string, string, string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Da.Fields7<string, string, string, string, string, string, string>>(gcomp, item, item2);
                     }
                 case 2:
                     {
                         Da.RevisionTargetProps.Relationship left = (Da.RevisionTargetProps.Relationship)(object)@this;
                         Da.RevisionTargetProps.Relationship right = (Da.RevisionTargetProps.Relationship)(object)obj;
-                        bny<string, string, string, string, string> item = left.item;
-                        bny<string, string, string, string, string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<bny<string, string, string, string, string>>(gcomp, item, item2);
+                        Da.Fields5<string, string, string, string, string> item = left.item;
+                        Da.Fields5<string, string, string, string, string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Da.Fields5<string, string, string, string, string>>(gcomp, item, item2);
                     }
                 case 3:
                     {
                         Da.RevisionTargetProps.WbsNode left = (Da.RevisionTargetProps.WbsNode)(object)@this;
                         Da.RevisionTargetProps.WbsNode right = (Da.RevisionTargetProps.WbsNode)(object)obj;
-                        bnt<string, string> item = left.item;
-                        bnt<string, string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<bnt<string, string>>(gcomp, item, item2);
+                        Da.Fields2<string, string> item = left.item;
+                        Da.Fields2<string, string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Da.Fields2<string, string>>(gcomp, item, item2);
                     }
                 case 4:
                     {
                         Da.RevisionTargetProps.Calendar left = (Da.RevisionTargetProps.Calendar)(object)@this;
                         Da.RevisionTargetProps.Calendar right = (Da.RevisionTargetProps.Calendar)(object)obj;
-                        bnw<string> item = left.item;
-                        bnw<string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<bnw<string>>(gcomp, item, item2);
+                        Da.Fields1<string> item = left.item;
+                        Da.Fields1<string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Da.Fields1<string>>(gcomp, item, item2);
                     }
                 case 5:
                     {
                         Da.RevisionTargetProps.StructureChange left = (Da.RevisionTargetProps.StructureChange)(object)@this;
                         Da.RevisionTargetProps.StructureChange right = (Da.RevisionTargetProps.StructureChange)(object)obj;
-                        bns<int, int, int, int> item = left.item;
-                        bns<int, int, int, int> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<bns<int, int, int, int>>(gcomp, item, item2);
+                        Da.Fields4<int, int, int, int> item = left.item;
+                        Da.Fields4<int, int, int, int> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Da.Fields4<int, int, int, int>>(gcomp, item, item2);
                     }
                 case 6:
                     {
                         Da.RevisionTargetProps.SchedulingOptions left = (Da.RevisionTargetProps.SchedulingOptions)(object)@this;
                         Da.RevisionTargetProps.SchedulingOptions right = (Da.RevisionTargetProps.SchedulingOptions)(object)obj;
-                        bnw<string> item = left.item;
-                        bnw<string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<bnw<string>>(gcomp, item, item2);
+                        Da.Fields1<string> item = left.item;
+                        Da.Fields1<string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Da.Fields1<string>>(gcomp, item, item2);
                     }
                 default:
                     {
                         Da.RevisionTargetProps.Activity left = (Da.RevisionTargetProps.Activity)(object)@this;
                         Da.RevisionTargetProps.Activity right = (Da.RevisionTargetProps.Activity)(object)obj;
-                        bnt<string, string> item = left.item;
-                        bnt<string, string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<bnt<string, string>>(gcomp, item, item2);
+                        Da.Fields2<string, string> item = left.item;
+                        Da.Fields2<string, string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Da.Fields2<string, string>>(gcomp, item, item2);
                     }
             }
         }
@@ -700,57 +700,57 @@ namespace h
                     {
                         Da.RevisionTargetProps.ActivityWithExternal left = (Da.RevisionTargetProps.ActivityWithExternal)(object)@this;
                         Da.RevisionTargetProps.ActivityWithExternal right = (Da.RevisionTargetProps.ActivityWithExternal)(object)objTemp;
-                        bnx<string, string, string, string, string, string, string> item = left.item;
-                        bnx<string, string, string, string, string, string, string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<bnx<string, string, string, string, string, string, string>>(comp, item, item2);
+                        Da.Fields7<string, string, string, string, string, string, string> item = left.item;
+                        Da.Fields7<string, string, string, string, string, string, string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Da.Fields7<string, string, string, string, string, string, string>>(comp, item, item2);
                     }
                 case 2:
                     {
                         Da.RevisionTargetProps.Relationship left = (Da.RevisionTargetProps.Relationship)(object)@this;
                         Da.RevisionTargetProps.Relationship right = (Da.RevisionTargetProps.Relationship)(object)objTemp;
-                        bny<string, string, string, string, string> item = left.item;
-                        bny<string, string, string, string, string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<bny<string, string, string, string, string>>(comp, item, item2);
+                        Da.Fields5<string, string, string, string, string> item = left.item;
+                        Da.Fields5<string, string, string, string, string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Da.Fields5<string, string, string, string, string>>(comp, item, item2);
                     }
                 case 3:
                     {
                         Da.RevisionTargetProps.WbsNode left = (Da.RevisionTargetProps.WbsNode)(object)@this;
                         Da.RevisionTargetProps.WbsNode right = (Da.RevisionTargetProps.WbsNode)(object)objTemp;
-                        bnt<string, string> item = left.item;
-                        bnt<string, string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<bnt<string, string>>(comp, item, item2);
+                        Da.Fields2<string, string> item = left.item;
+                        Da.Fields2<string, string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Da.Fields2<string, string>>(comp, item, item2);
                     }
                 case 4:
                     {
                         Da.RevisionTargetProps.Calendar left = (Da.RevisionTargetProps.Calendar)(object)@this;
                         Da.RevisionTargetProps.Calendar right = (Da.RevisionTargetProps.Calendar)(object)objTemp;
-                        bnw<string> item = left.item;
-                        bnw<string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<bnw<string>>(comp, item, item2);
+                        Da.Fields1<string> item = left.item;
+                        Da.Fields1<string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Da.Fields1<string>>(comp, item, item2);
                     }
                 case 5:
                     {
                         Da.RevisionTargetProps.StructureChange left = (Da.RevisionTargetProps.StructureChange)(object)@this;
                         Da.RevisionTargetProps.StructureChange right = (Da.RevisionTargetProps.StructureChange)(object)objTemp;
-                        bns<int, int, int, int> item = left.item;
-                        bns<int, int, int, int> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<bns<int, int, int, int>>(comp, item, item2);
+                        Da.Fields4<int, int, int, int> item = left.item;
+                        Da.Fields4<int, int, int, int> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Da.Fields4<int, int, int, int>>(comp, item, item2);
                     }
                 case 6:
                     {
                         Da.RevisionTargetProps.SchedulingOptions left = (Da.RevisionTargetProps.SchedulingOptions)(object)@this;
                         Da.RevisionTargetProps.SchedulingOptions right = (Da.RevisionTargetProps.SchedulingOptions)(object)objTemp;
-                        bnw<string> item = left.item;
-                        bnw<string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<bnw<string>>(comp, item, item2);
+                        Da.Fields1<string> item = left.item;
+                        Da.Fields1<string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Da.Fields1<string>>(comp, item, item2);
                     }
                 default:
                     {
                         Da.RevisionTargetProps.Activity left = (Da.RevisionTargetProps.Activity)(object)@this;
                         Da.RevisionTargetProps.Activity right = (Da.RevisionTargetProps.Activity)(object)objTemp;
-                        bnt<string, string> item = left.item;
-                        bnt<string, string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<bnt<string, string>>(comp, item, item2);
+                        Da.Fields2<string, string> item = left.item;
+                        Da.Fields2<string, string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Da.Fields2<string, string>>(comp, item, item2);
                     }
             }
         }
@@ -764,56 +764,56 @@ namespace h
                     {
                         Da.RevisionTargetProps.ActivityWithExternal target = (Da.RevisionTargetProps.ActivityWithExternal)(object)@this;
                         n = 1;
-                        bnx<string, string, string, string, string, string, string> item = target.item;
-                        n = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<bnx<string, string, string, string, string, string, string>>(comp, item) + ((n << 6) + (n >> 2)));
+                        Da.Fields7<string, string, string, string, string, string, string> item = target.item;
+                        n = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Da.Fields7<string, string, string, string, string, string, string>>(comp, item) + ((n << 6) + (n >> 2)));
                         return n;
                     }
                 case 2:
                     {
                         Da.RevisionTargetProps.Relationship target = (Da.RevisionTargetProps.Relationship)(object)@this;
                         n = 2;
-                        bny<string, string, string, string, string> item = target.item;
-                        n = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<bny<string, string, string, string, string>>(comp, item) + ((n << 6) + (n >> 2)));
+                        Da.Fields5<string, string, string, string, string> item = target.item;
+                        n = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Da.Fields5<string, string, string, string, string>>(comp, item) + ((n << 6) + (n >> 2)));
                         return n;
                     }
                 case 3:
                     {
                         Da.RevisionTargetProps.WbsNode target = (Da.RevisionTargetProps.WbsNode)(object)@this;
                         n = 3;
-                        bnt<string, string> item = target.item;
-                        n = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<bnt<string, string>>(comp, item) + ((n << 6) + (n >> 2)));
+                        Da.Fields2<string, string> item = target.item;
+                        n = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Da.Fields2<string, string>>(comp, item) + ((n << 6) + (n >> 2)));
                         return n;
                     }
                 case 4:
                     {
                         Da.RevisionTargetProps.Calendar target = (Da.RevisionTargetProps.Calendar)(object)@this;
                         n = 4;
-                        bnw<string> item = target.item;
-                        n = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<bnw<string>>(comp, item) + ((n << 6) + (n >> 2)));
+                        Da.Fields1<string> item = target.item;
+                        n = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Da.Fields1<string>>(comp, item) + ((n << 6) + (n >> 2)));
                         return n;
                     }
                 case 5:
                     {
                         Da.RevisionTargetProps.StructureChange target = (Da.RevisionTargetProps.StructureChange)(object)@this;
                         n = 5;
-                        bns<int, int, int, int> item = target.item;
-                        n = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<bns<int, int, int, int>>(comp, item) + ((n << 6) + (n >> 2)));
+                        Da.Fields4<int, int, int, int> item = target.item;
+                        n = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Da.Fields4<int, int, int, int>>(comp, item) + ((n << 6) + (n >> 2)));
                         return n;
                     }
                 case 6:
                     {
                         Da.RevisionTargetProps.SchedulingOptions target = (Da.RevisionTargetProps.SchedulingOptions)(object)@this;
                         n = 6;
-                        bnw<string> item = target.item;
-                        n = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<bnw<string>>(comp, item) + ((n << 6) + (n >> 2)));
+                        Da.Fields1<string> item = target.item;
+                        n = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Da.Fields1<string>>(comp, item) + ((n << 6) + (n >> 2)));
                         return n;
                     }
                 default:
                     {
                         Da.RevisionTargetProps.Activity target = (Da.RevisionTargetProps.Activity)(object)@this;
                         n = 0;
-                        bnt<string, string> item = target.item;
-                        n = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<bnt<string, string>>(comp, item) + ((n << 6) + (n >> 2)));
+                        Da.Fields2<string, string> item = target.item;
+                        n = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Da.Fields2<string, string>>(comp, item) + ((n << 6) + (n >> 2)));
                         return n;
                     }
             }
@@ -827,57 +827,57 @@ namespace h
                     {
                         Da.RevisionTargetProps.ActivityWithExternal left = (Da.RevisionTargetProps.ActivityWithExternal)(object)@this;
                         Da.RevisionTargetProps.ActivityWithExternal right = (Da.RevisionTargetProps.ActivityWithExternal)(object)obj;
-                        bnx<string, string, string, string, string, string, string> item = left.item;
-                        bnx<string, string, string, string, string, string, string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<bnx<string, string, string, string, string, string, string>>(comp, item, item2);
+                        Da.Fields7<string, string, string, string, string, string, string> item = left.item;
+                        Da.Fields7<string, string, string, string, string, string, string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Da.Fields7<string, string, string, string, string, string, string>>(comp, item, item2);
                     }
                 case 2:
                     {
                         Da.RevisionTargetProps.Relationship left = (Da.RevisionTargetProps.Relationship)(object)@this;
                         Da.RevisionTargetProps.Relationship right = (Da.RevisionTargetProps.Relationship)(object)obj;
-                        bny<string, string, string, string, string> item = left.item;
-                        bny<string, string, string, string, string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<bny<string, string, string, string, string>>(comp, item, item2);
+                        Da.Fields5<string, string, string, string, string> item = left.item;
+                        Da.Fields5<string, string, string, string, string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Da.Fields5<string, string, string, string, string>>(comp, item, item2);
                     }
                 case 3:
                     {
                         Da.RevisionTargetProps.WbsNode left = (Da.RevisionTargetProps.WbsNode)(object)@this;
                         Da.RevisionTargetProps.WbsNode right = (Da.RevisionTargetProps.WbsNode)(object)obj;
-                        bnt<string, string> item = left.item;
-                        bnt<string, string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<bnt<string, string>>(comp, item, item2);
+                        Da.Fields2<string, string> item = left.item;
+                        Da.Fields2<string, string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Da.Fields2<string, string>>(comp, item, item2);
                     }
                 case 4:
                     {
                         Da.RevisionTargetProps.Calendar left = (Da.RevisionTargetProps.Calendar)(object)@this;
                         Da.RevisionTargetProps.Calendar right = (Da.RevisionTargetProps.Calendar)(object)obj;
-                        bnw<string> item = left.item;
-                        bnw<string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<bnw<string>>(comp, item, item2);
+                        Da.Fields1<string> item = left.item;
+                        Da.Fields1<string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Da.Fields1<string>>(comp, item, item2);
                     }
                 case 5:
                     {
                         Da.RevisionTargetProps.StructureChange left = (Da.RevisionTargetProps.StructureChange)(object)@this;
                         Da.RevisionTargetProps.StructureChange right = (Da.RevisionTargetProps.StructureChange)(object)obj;
-                        bns<int, int, int, int> item = left.item;
-                        bns<int, int, int, int> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<bns<int, int, int, int>>(comp, item, item2);
+                        Da.Fields4<int, int, int, int> item = left.item;
+                        Da.Fields4<int, int, int, int> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Da.Fields4<int, int, int, int>>(comp, item, item2);
                     }
                 case 6:
                     {
                         Da.RevisionTargetProps.SchedulingOptions left = (Da.RevisionTargetProps.SchedulingOptions)(object)@this;
                         Da.RevisionTargetProps.SchedulingOptions right = (Da.RevisionTargetProps.SchedulingOptions)(object)obj;
-                        bnw<string> item = left.item;
-                        bnw<string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<bnw<string>>(comp, item, item2);
+                        Da.Fields1<string> item = left.item;
+                        Da.Fields1<string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Da.Fields1<string>>(comp, item, item2);
                     }
                 default:
                     {
                         Da.RevisionTargetProps.Activity left = (Da.RevisionTargetProps.Activity)(object)@this;
                         Da.RevisionTargetProps.Activity right = (Da.RevisionTargetProps.Activity)(object)obj;
-                        bnt<string, string> item = left.item;
-                        bnt<string, string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<bnt<string, string>>(comp, item, item2);
+                        Da.Fields2<string, string> item = left.item;
+                        Da.Fields2<string, string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Da.Fields2<string, string>>(comp, item, item2);
                     }
             }
         }
@@ -890,57 +890,57 @@ namespace h
                     {
                         Da.RevisionTargetProps.ActivityWithExternal left = (Da.RevisionTargetProps.ActivityWithExternal)(object)@this;
                         Da.RevisionTargetProps.ActivityWithExternal right = (Da.RevisionTargetProps.ActivityWithExternal)(object)obj;
-                        bnx<string, string, string, string, string, string, string> item = left.item;
-                        bnx<string, string, string, string, string, string, string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<bnx<string, string, string, string, string, string, string>>(item, item2);
+                        Da.Fields7<string, string, string, string, string, string, string> item = left.item;
+                        Da.Fields7<string, string, string, string, string, string, string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Da.Fields7<string, string, string, string, string, string, string>>(item, item2);
                     }
                 case 2:
                     {
                         Da.RevisionTargetProps.Relationship left = (Da.RevisionTargetProps.Relationship)(object)@this;
                         Da.RevisionTargetProps.Relationship right = (Da.RevisionTargetProps.Relationship)(object)obj;
-                        bny<string, string, string, string, string> item = left.item;
-                        bny<string, string, string, string, string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<bny<string, string, string, string, string>>(item, item2);
+                        Da.Fields5<string, string, string, string, string> item = left.item;
+                        Da.Fields5<string, string, string, string, string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Da.Fields5<string, string, string, string, string>>(item, item2);
                     }
                 case 3:
                     {
                         Da.RevisionTargetProps.WbsNode left = (Da.RevisionTargetProps.WbsNode)(object)@this;
                         Da.RevisionTargetProps.WbsNode right = (Da.RevisionTargetProps.WbsNode)(object)obj;
-                        bnt<string, string> item = left.item;
-                        bnt<string, string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<bnt<string, string>>(item, item2);
+                        Da.Fields2<string, string> item = left.item;
+                        Da.Fields2<string, string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Da.Fields2<string, string>>(item, item2);
                     }
                 case 4:
                     {
                         Da.RevisionTargetProps.Calendar left = (Da.RevisionTargetProps.Calendar)(object)@this;
                         Da.RevisionTargetProps.Calendar right = (Da.RevisionTargetProps.Calendar)(object)obj;
-                        bnw<string> item = left.item;
-                        bnw<string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<bnw<string>>(item, item2);
+                        Da.Fields1<string> item = left.item;
+                        Da.Fields1<string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Da.Fields1<string>>(item, item2);
                     }
                 case 5:
                     {
                         Da.RevisionTargetProps.StructureChange left = (Da.RevisionTargetProps.StructureChange)(object)@this;
                         Da.RevisionTargetProps.StructureChange right = (Da.RevisionTargetProps.StructureChange)(object)obj;
-                        bns<int, int, int, int> item = left.item;
-                        bns<int, int, int, int> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<bns<int, int, int, int>>(item, item2);
+                        Da.Fields4<int, int, int, int> item = left.item;
+                        Da.Fields4<int, int, int, int> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Da.Fields4<int, int, int, int>>(item, item2);
                     }
                 case 6:
                     {
                         Da.RevisionTargetProps.SchedulingOptions left = (Da.RevisionTargetProps.SchedulingOptions)(object)@this;
                         Da.RevisionTargetProps.SchedulingOptions right = (Da.RevisionTargetProps.SchedulingOptions)(object)obj;
-                        bnw<string> item = left.item;
-                        bnw<string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<bnw<string>>(item, item2);
+                        Da.Fields1<string> item = left.item;
+                        Da.Fields1<string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Da.Fields1<string>>(item, item2);
                     }
                 default:
                     {
                         Da.RevisionTargetProps.Activity left = (Da.RevisionTargetProps.Activity)(object)@this;
                         Da.RevisionTargetProps.Activity right = (Da.RevisionTargetProps.Activity)(object)obj;
-                        bnt<string, string> item = left.item;
-                        bnt<string, string> item2 = right.item;
-                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<bnt<string, string>>(item, item2);
+                        Da.Fields2<string, string> item = left.item;
+                        Da.Fields2<string, string> item2 = right.item;
+                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Da.Fields2<string, string>>(item, item2);
                     }
             }
         }
@@ -948,55 +948,55 @@ namespace h
         static TimelineStatics()
         {
             EmptyEventPartition = new Da.SimulationEventPartition(System.Int32.MaxValue, System.Int32.MinValue, System.Int32.MaxValue, System.Int32.MinValue);
-            DashSeparator = new Da.Shared.TextFragment(" - ", Da.Shared.TextFragmentEmphasis.Normal);
+            DashSeparator = new Da.Shared.TextFragment(" - ", Da.Shared.TextFragmentEmphasis.Regular);
             NetworkRevisedFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("Network Revised", Da.Shared.TextFragmentEmphasis.Bold) };
-            NetworkRevisedDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gji, null, Da.TimelineModule.gji);
+            NetworkRevisedDescription = new Da.TimelineNodeDescription(NetworkRevisedFragments, null, NetworkRevisedFragments);
             NetworkRevisedWithInversionFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("Network Revised with Inversion", Da.Shared.TextFragmentEmphasis.Bold) };
-            NetworkRevisedWithInversionDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gjj, null, Da.TimelineModule.gjj);
+            NetworkRevisedWithInversionDescription = new Da.TimelineNodeDescription(NetworkRevisedWithInversionFragments, null, NetworkRevisedWithInversionFragments);
             CalendarDefinitionsRevisedFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("Calendar Definitions Revised", Da.Shared.TextFragmentEmphasis.Bold) };
-            CalendarDefinitionsRevisedDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gjk, null, Da.TimelineModule.gjk);
+            CalendarDefinitionsRevisedDescription = new Da.TimelineNodeDescription(CalendarDefinitionsRevisedFragments, null, CalendarDefinitionsRevisedFragments);
             CalendarAssignmentsRevisedFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("Calendar Assignments Revised", Da.Shared.TextFragmentEmphasis.Bold) };
-            CalendarAssignmentsRevisedDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gjl, null, Da.TimelineModule.gjl);
+            CalendarAssignmentsRevisedDescription = new Da.TimelineNodeDescription(CalendarAssignmentsRevisedFragments, null, CalendarAssignmentsRevisedFragments);
             ActivityTypesRevisedFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("Activity Types Revised", Da.Shared.TextFragmentEmphasis.Bold) };
-            ActivityTypesRevisedDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gjm, null, Da.TimelineModule.gjm);
+            ActivityTypesRevisedDescription = new Da.TimelineNodeDescription(ActivityTypesRevisedFragments, null, ActivityTypesRevisedFragments);
             ConstraintsRevisedFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("Constraints Revised", Da.Shared.TextFragmentEmphasis.Bold) };
-            ConstraintsRevisedDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gjn, null, Da.TimelineModule.gjn);
+            ConstraintsRevisedDescription = new Da.TimelineNodeDescription(ConstraintsRevisedFragments, null, ConstraintsRevisedFragments);
             SuspendResumeDatesRevisedFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("Suspend/Resume Dates Revised", Da.Shared.TextFragmentEmphasis.Bold) };
-            SuspendResumeDatesRevisedDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gjo, null, Da.TimelineModule.gjo);
+            SuspendResumeDatesRevisedDescription = new Da.TimelineNodeDescription(SuspendResumeDatesRevisedFragments, null, SuspendResumeDatesRevisedFragments);
             ExternalEarlyStartsUpdatedFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("External Early Starts Updated", Da.Shared.TextFragmentEmphasis.Bold) };
-            ExternalEarlyStartsUpdatedDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gjp, null, Da.TimelineModule.gjp);
+            ExternalEarlyStartsUpdatedDescription = new Da.TimelineNodeDescription(ExternalEarlyStartsUpdatedFragments, null, ExternalEarlyStartsUpdatedFragments);
             ExternalPredecessorsModifiedFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("External Predecessors Modified", Da.Shared.TextFragmentEmphasis.Bold) };
-            ExternalPredecessorsModifiedDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gjq, null, Da.TimelineModule.gjq);
+            ExternalPredecessorsModifiedDescription = new Da.TimelineNodeDescription(ExternalPredecessorsModifiedFragments, null, ExternalPredecessorsModifiedFragments);
             ExternalSuccessorsModifiedFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("External Successors Modified", Da.Shared.TextFragmentEmphasis.Bold) };
-            ExternalSuccessorsModifiedDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gjr, null, Da.TimelineModule.gjr);
+            ExternalSuccessorsModifiedDescription = new Da.TimelineNodeDescription(ExternalSuccessorsModifiedFragments, null, ExternalSuccessorsModifiedFragments);
             ActualStartsOverwrittenFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("Actual Starts Overwritten", Da.Shared.TextFragmentEmphasis.Bold) };
-            ActualStartsOverwrittenDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gjs, null, Da.TimelineModule.gjs);
+            ActualStartsOverwrittenDescription = new Da.TimelineNodeDescription(ActualStartsOverwrittenFragments, null, ActualStartsOverwrittenFragments);
             ActualFinishesOverwrittenFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("Actual Finishes Overwritten", Da.Shared.TextFragmentEmphasis.Bold) };
-            ActualFinishesOverwrittenDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gjt, null, Da.TimelineModule.gjt);
+            ActualFinishesOverwrittenDescription = new Da.TimelineNodeDescription(ActualFinishesOverwrittenFragments, null, ActualFinishesOverwrittenFragments);
             RemainingDurationsRevisedFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("Remaining Durations Revised", Da.Shared.TextFragmentEmphasis.Bold) };
-            RemainingDurationsRevisedDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gju, null, Da.TimelineModule.gju);
+            RemainingDurationsRevisedDescription = new Da.TimelineNodeDescription(RemainingDurationsRevisedFragments, null, RemainingDurationsRevisedFragments);
             WbsAssignmentsRevisedFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("WBS Assignments Revised", Da.Shared.TextFragmentEmphasis.Bold) };
-            WbsAssignmentsRevisedDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gjv, null, Da.TimelineModule.gjv);
+            WbsAssignmentsRevisedDescription = new Da.TimelineNodeDescription(WbsAssignmentsRevisedFragments, null, WbsAssignmentsRevisedFragments);
             ActivitiesRenamedFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("Activities Renamed", Da.Shared.TextFragmentEmphasis.Bold) };
-            ActivitiesRenamedDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gjw, null, Da.TimelineModule.gjw);
+            ActivitiesRenamedDescription = new Da.TimelineNodeDescription(ActivitiesRenamedFragments, null, ActivitiesRenamedFragments);
             LagsRevisedFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("Lags Revised", Da.Shared.TextFragmentEmphasis.Bold) };
-            LagsRevisedDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gjx, null, Da.TimelineModule.gjx);
+            LagsRevisedDescription = new Da.TimelineNodeDescription(LagsRevisedFragments, null, LagsRevisedFragments);
             WbsRevisedFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("WBS Revised", Da.Shared.TextFragmentEmphasis.Bold) };
-            WbsRevisedDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gjy, null, Da.TimelineModule.gjy);
+            WbsRevisedDescription = new Da.TimelineNodeDescription(WbsRevisedFragments, null, WbsRevisedFragments);
             WbsNodesRenamedFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("WBS Nodes Renamed", Da.Shared.TextFragmentEmphasis.Bold) };
-            WbsNodesRenamedDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gjz, null, Da.TimelineModule.gjz);
+            WbsNodesRenamedDescription = new Da.TimelineNodeDescription(WbsNodesRenamedFragments, null, WbsNodesRenamedFragments);
             SchedulingOptionsRevisedFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("Scheduling Options Revised", Da.Shared.TextFragmentEmphasis.Bold) };
-            SchedulingOptionsRevisedDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gka, null, Da.TimelineModule.gka);
+            SchedulingOptionsRevisedDescription = new Da.TimelineNodeDescription(SchedulingOptionsRevisedFragments, null, SchedulingOptionsRevisedFragments);
             PeriodStartFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("Period Start", Da.Shared.TextFragmentEmphasis.Bold) };
-            PeriodStartDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gkb, null, Da.TimelineModule.gkb);
+            PeriodStartDescription = new Da.TimelineNodeDescription(PeriodStartFragments, null, PeriodStartFragments);
             PeriodHalfStepFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("Period Half-Step", Da.Shared.TextFragmentEmphasis.Bold) };
-            PeriodHalfStepDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gkc, null, Da.TimelineModule.gkc);
+            PeriodHalfStepDescription = new Da.TimelineNodeDescription(PeriodHalfStepFragments, null, PeriodHalfStepFragments);
             SchedulingModeP6ToSdaFragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("Scheduling Mode: P6 → SDA", Da.Shared.TextFragmentEmphasis.Bold) };
-            SchedulingModeP6ToSdaDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gkd, null, Da.TimelineModule.gkd);
+            SchedulingModeP6ToSdaDescription = new Da.TimelineNodeDescription(SchedulingModeP6ToSdaFragments, null, SchedulingModeP6ToSdaFragments);
             SchedulingModeSdaToP6Fragments = new Da.Shared.TextFragment[] { new Da.Shared.TextFragment("Scheduling Mode: SDA → P6", Da.Shared.TextFragmentEmphasis.Bold) };
-            SchedulingModeSdaToP6Description = new Da.TimelineNodeDescription(Da.TimelineModule.gke, null, Da.TimelineModule.gke);
+            SchedulingModeSdaToP6Description = new Da.TimelineNodeDescription(SchedulingModeSdaToP6Fragments, null, SchedulingModeSdaToP6Fragments);
             EmptyFragments = System.Array.Empty<Da.Shared.TextFragment>();
-            EmptyDescription = new Da.TimelineNodeDescription(Da.TimelineModule.gkf, null, Da.TimelineModule.gkf);
+            EmptyDescription = new Da.TimelineNodeDescription(EmptyFragments, null, EmptyFragments);
             EmptyTimelineNodes = new System.Collections.Generic.List<Da.TimelineNode>();
             SyntheticEventKinds = new Da.SyntheticEventKind[] { Da.SyntheticEventKind.StructureChangedKind, Da.SyntheticEventKind.StructureInvertedKind, Da.SyntheticEventKind.CalendarEditedKind, Da.SyntheticEventKind.CalendarReassignedKind, Da.SyntheticEventKind.ActivityTypeChangedKind, Da.SyntheticEventKind.ConstraintChangedKind, Da.SyntheticEventKind.ActualStartImproperlyChangedKind, Da.SyntheticEventKind.ActualFinishImproperlyChangedKind, Da.SyntheticEventKind.ForecastDurationChangedKind, Da.SyntheticEventKind.SuspendResumeChangedKind, Da.SyntheticEventKind.ActivityExternalEarlyStartChangedKind, Da.SyntheticEventKind.ActivityExternalPredecessorModifiedKind, Da.SyntheticEventKind.ActivityWbsNodeChangedKind, Da.SyntheticEventKind.ActivityNameChangedKind, Da.SyntheticEventKind.LagChangedKind, Da.SyntheticEventKind.WbsNodeAddedOrRemovedKind, Da.SyntheticEventKind.WbsNodeNameChangedKind, Da.SyntheticEventKind.SchedulingOptionChangedKind };
             ActivityFloatColumnHeaders = new Da.TimelineModule.RevisionGroup2ColumnHeaders("fb", "Float Before: the amount of total float (in rounded hours) that the activity had before schedule revisions were applied", "fa", "Float After: the amount of total float (in rounded hours) that the activity had after schedule revisions were applied");

@@ -20,7 +20,7 @@ namespace Da
       }
       public override bool Invoke(TimelineNode node)
       {
-        return !this.timeline.listBox.GetIsFilteredOut(node.bzc);
+        return !this.timeline.listBox.GetIsFilteredOut(node.id);
       }
     }
 
@@ -37,9 +37,9 @@ namespace Da
       }
       public override bool Invoke(TimelineNode node)
       {
-        if (node.bzc != this.currentNode.bzc)
+        if (node.id != this.currentNode.id)
         {
-          return !this.current.bzm.listBox.GetIsFilteredOut(node.bzc);
+          return !this.current.timeline.listBox.GetIsFilteredOut(node.id);
         }
         return false;
       }
@@ -58,9 +58,9 @@ namespace Da
       }
       public override bool Invoke(TimelineNode node)
       {
-        if (node.bzc != this.currentNode.bzc)
+        if (node.id != this.currentNode.id)
         {
-          return !this.current.bzm.listBox.GetIsFilteredOut(node.bzc);
+          return !this.current.timeline.listBox.GetIsFilteredOut(node.id);
         }
         return false;
       }
@@ -94,7 +94,7 @@ namespace Da
       public override Tuple<TargetFinishStats, int> Invoke(int targetFinish, SimulationEventPartition evt)
       {
         TargetFinishStats stats = TimelineModule.compileTargetFinishStats(this.sim, targetFinish, evt);
-        return new Tuple<TargetFinishStats, int>(stats, targetFinish + stats.bvx);
+        return new Tuple<TargetFinishStats, int>(stats, targetFinish + stats.net);
       }
     }
 
@@ -112,7 +112,7 @@ namespace Da
       public override ValueTuple<SimulationEventPartition[], TargetFinishStats[], Simulation.DiffSimulation> Invoke(Simulation.DiffSimulation sim)
       {
         SimulationEventPartition[] partitions;
-        switch (this.partitionScheme.Tag)
+        switch ((int)this.partitionScheme)
         {
           case 0:
           default:
@@ -131,7 +131,7 @@ namespace Da
               break;
             }
         }
-        return new ValueTuple<SimulationEventPartition[], TargetFinishStats[], Simulation.DiffSimulation>(partitions, ArrayModule.MapFold<SimulationEventPartition, int, TargetFinishStats>((FSharpFunc<int, FSharpFunc<SimulationEventPartition, Tuple<TargetFinishStats, int>>>)new TimelineModule.bnb(sim), sim.fvf, partitions).Item1, sim);
+        return new ValueTuple<SimulationEventPartition[], TargetFinishStats[], Simulation.DiffSimulation>(partitions, ArrayModule.MapFold<SimulationEventPartition, int, TargetFinishStats>((FSharpFunc<int, FSharpFunc<SimulationEventPartition, Tuple<TargetFinishStats, int>>>)new TimelineModule.bnb(sim), sim.initialTargetFinish, partitions).Item1, sim);
       }
     }
 
@@ -145,17 +145,17 @@ namespace Da
       }
       public override int Invoke(TimelineNode node)
       {
-        TimelineNodeType nodeType = node.bzd;
+        TimelineNodeType nodeType = node.nodeType;
         if (nodeType.Tag == 0)
         {
           TimelineNodeType.TimelinePeriod period = (TimelineNodeType.TimelinePeriod)(object)nodeType;
           TimelinePeriodProps props = period.item;
           int firstTotal;
           {
-            TargetFinishStats stats = props.bwh;
-            firstTotal = stats.bvt + stats.bvu;
-            stats = props.bwh;
-            int secondTotal = stats.bvv + stats.bvw;
+            TargetFinishStats stats = props.targetFinishStats;
+            firstTotal = stats.progressPush + stats.syntheticPush;
+            stats = props.targetFinishStats;
+            int secondTotal = stats.progressPull + stats.syntheticPull;
             if (firstTotal < secondTotal)
             {
               return secondTotal;
