@@ -9,13 +9,13 @@ namespace Da.Report {
   public static partial class Core {
 
     internal static bool drivingPathInfoEquals(Core.DrivingPathInfo @this, Core.DrivingPathInfo obj, IEqualityComparer comp, Unit unitVar) {
-      FSharpValueOption<int> left = @this.erz;
-      FSharpValueOption<int> right = obj.erz;
+      FSharpValueOption<int> left = @this.StartActivityId;
+      FSharpValueOption<int> right = obj.StartActivityId;
       if (left.Equals((object) right, comp)) {
-        left = @this.esa;
-        right = obj.esa;
+        left = @this.FinishActivityId;
+        right = obj.FinishActivityId;
         if (left.Equals((object) right, comp))
-          return @this.esb == obj.esb && @this.esc == obj.esc && @this.esd == obj.esd && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Core.DrivingPathActInfo[]>(comp, @this.ese, obj.ese) && @this.esf == obj.esf && @this.esg == obj.esg;
+          return @this.Length == obj.Length && @this.Index == obj.Index && @this.IsDriving == obj.IsDriving && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Core.DrivingPathActInfo[]>(comp, @this.Activities, obj.Activities) && @this.IsFirst == obj.IsFirst && @this.IsLast == obj.IsLast;
       }
       return false;
     }
@@ -48,12 +48,12 @@ namespace Da.Report {
       }
     }
 
-    internal static bgi<string, string>[] describePath(Types.UnifiedNetwork network, DelayCalculation.CachedScheduleInputsAndOutputs inputsAndOutputs, Dictionary<int, List<int>> pathsSuccs, Dictionary<int, Core.NumPaths> numPaths, List<int> path, List<bgi<string, string>> pathStrings, int actId, int pathIdx) {
+    internal static ValueTuple<string, string>[] describePath(Types.UnifiedNetwork network, DelayCalculation.CachedScheduleInputsAndOutputs inputsAndOutputs, Dictionary<int, List<int>> pathsSuccs, Dictionary<int, Core.NumPaths> numPaths, List<int> path, List<ValueTuple<string, string>> pathStrings, int actId, int pathIdx) {
       path.Clear();
       Core.buildPath(pathsSuccs, numPaths, actId, pathIdx, path);
       pathStrings.Clear();
       foreach (int act in path)
-        pathStrings.Add(new bgi<string, string>(network.gft.rawArrayUnsafe[act], network.gfv.rawArrayUnsafe[inputsAndOutputs.inputs.activityNames.rawArrayUnsafe[act]]));
+        pathStrings.Add(new ValueTuple<string, string>(network.gft.rawArrayUnsafe[act], network.gfv.rawArrayUnsafe[network.gfw.rawArrayUnsafe[act]]));
       return pathStrings.ToArray();
     }
 
@@ -64,9 +64,9 @@ namespace Da.Report {
       Unit unitVar)
     {
       Simulation.PostprocessedDrivingPathsInterval last = raw[raw.Length - 1];
-      Simulation.PostprocessedDrivingPathsInterval truncatedLast = new Simulation.PostprocessedDrivingPathsInterval(last.ftn, last.fto, FSharpValueOption<int>.NewValueSome(simulation.fuz - 1), last.ftq, last.ftr, last.fts, last.ftt);
-      Simulation.PostprocessedDrivingPathsInterval revisionsInterval = new Simulation.PostprocessedDrivingPathsInterval(last.ftn, FSharpValueOption<int>.NewValueSome(simulation.fuz), FSharpValueOption<int>.NewValueSome(simulation.fuz), simulation.fuk.fwn.ggr, simulation.fuk.fwn.ggr, true, true);
-      Simulation.PostprocessedDrivingPathsInterval afterRevisionsInterval = new Simulation.PostprocessedDrivingPathsInterval(last.ftn, FSharpValueOption<int>.NewValueSome(afterRevisionsIdx), FSharpValueOption<int>.NewValueSome(afterRevisionsIdx), simulation.fuk.fwn.ggr, simulation.fuk.fwn.ggr, true, true);
+      Simulation.PostprocessedDrivingPathsInterval truncatedLast = new Simulation.PostprocessedDrivingPathsInterval(last.paths, last.firstEventIdx, FSharpValueOption<int>.NewValueSome(simulation.halfStepIdx - 1), last.start, last.finish, last.hasSpecialEvent, last.isPedantic);
+      Simulation.PostprocessedDrivingPathsInterval revisionsInterval = new Simulation.PostprocessedDrivingPathsInterval(last.paths, FSharpValueOption<int>.NewValueSome(simulation.halfStepIdx), FSharpValueOption<int>.NewValueSome(simulation.halfStepIdx), simulation.diff.after.dataDate, simulation.diff.after.dataDate, true, true);
+      Simulation.PostprocessedDrivingPathsInterval afterRevisionsInterval = new Simulation.PostprocessedDrivingPathsInterval(last.paths, FSharpValueOption<int>.NewValueSome(afterRevisionsIdx), FSharpValueOption<int>.NewValueSome(afterRevisionsIdx), simulation.diff.after.dataDate, simulation.diff.after.dataDate, true, true);
       int headCount = Math.Max(raw.Length - 1, 0);
       Simulation.PostprocessedDrivingPathsInterval[] head = new Simulation.PostprocessedDrivingPathsInterval[headCount];
       Array.Copy(raw, head, headCount);
@@ -85,8 +85,8 @@ namespace Da.Report {
       Unit unitVar)
     {
       Simulation.PostprocessedDrivingPathsInterval last = raw[raw.Length - 1];
-      Simulation.PostprocessedDrivingPathsInterval truncatedLast = new Simulation.PostprocessedDrivingPathsInterval(last.ftn, last.fto, FSharpValueOption<int>.NewValueSome(simulation.fuz), last.ftq, last.ftr, last.fts, last.ftt);
-      Simulation.PostprocessedDrivingPathsInterval afterRevisionsInterval = new Simulation.PostprocessedDrivingPathsInterval(last.ftn, FSharpValueOption<int>.NewValueSome(afterRevisionsIdx), FSharpValueOption<int>.NewValueSome(afterRevisionsIdx), simulation.fuk.fwn.ggr, simulation.fuk.fwn.ggr, true, true);
+      Simulation.PostprocessedDrivingPathsInterval truncatedLast = new Simulation.PostprocessedDrivingPathsInterval(last.paths, last.firstEventIdx, FSharpValueOption<int>.NewValueSome(simulation.halfStepIdx), last.start, last.finish, last.hasSpecialEvent, last.isPedantic);
+      Simulation.PostprocessedDrivingPathsInterval afterRevisionsInterval = new Simulation.PostprocessedDrivingPathsInterval(last.paths, FSharpValueOption<int>.NewValueSome(afterRevisionsIdx), FSharpValueOption<int>.NewValueSome(afterRevisionsIdx), simulation.diff.after.dataDate, simulation.diff.after.dataDate, true, true);
       int headCount = Math.Max(raw.Length - 1, 0);
       Simulation.PostprocessedDrivingPathsInterval[] head = new Simulation.PostprocessedDrivingPathsInterval[headCount];
       Array.Copy(raw, head, headCount);
@@ -103,8 +103,8 @@ namespace Da.Report {
       Unit unitVar)
     {
       Simulation.PostprocessedDrivingPathsInterval secondLast = raw[raw.Length - 2];
-      Simulation.PostprocessedDrivingPathsInterval truncatedSecondLast = new Simulation.PostprocessedDrivingPathsInterval(secondLast.ftn, secondLast.fto, FSharpValueOption<int>.NewValueSome(simulation.fuz - 1), secondLast.ftq, secondLast.ftr, secondLast.fts, secondLast.ftt);
-      Simulation.PostprocessedDrivingPathsInterval revisionsInterval = new Simulation.PostprocessedDrivingPathsInterval(secondLast.ftn, FSharpValueOption<int>.NewValueSome(simulation.fuz), FSharpValueOption<int>.NewValueSome(simulation.fuz), simulation.fuk.fwn.ggr, simulation.fuk.fwn.ggr, true, true);
+      Simulation.PostprocessedDrivingPathsInterval truncatedSecondLast = new Simulation.PostprocessedDrivingPathsInterval(secondLast.paths, secondLast.firstEventIdx, FSharpValueOption<int>.NewValueSome(simulation.halfStepIdx - 1), secondLast.start, secondLast.finish, secondLast.hasSpecialEvent, secondLast.isPedantic);
+      Simulation.PostprocessedDrivingPathsInterval revisionsInterval = new Simulation.PostprocessedDrivingPathsInterval(secondLast.paths, FSharpValueOption<int>.NewValueSome(simulation.halfStepIdx), FSharpValueOption<int>.NewValueSome(simulation.halfStepIdx), simulation.diff.after.dataDate, simulation.diff.after.dataDate, true, true);
       int headCount = Math.Max(raw.Length - 2, 0);
       Simulation.PostprocessedDrivingPathsInterval[] head = new Simulation.PostprocessedDrivingPathsInterval[headCount];
       Array.Copy(raw, head, headCount);
@@ -117,20 +117,20 @@ namespace Da.Report {
     }
 
     internal static void collectUniqueIds<T>(T[] ids1, T[] ids2, HashSet<T> uniqueTo1) {
-      UtilFs.Collections.__n7409ebe990114def53f57d73<T>(uniqueTo1, ids1);
+      uniqueTo1.UnionWith(ids1);
       for (int index = 0; index < ids2.Length; ++index)
         uniqueTo1.Remove(ids2[index]);
     }
 
     internal static int[] sortPathsByBeforeOrdering(UtilFs.Collections.TypedIndexArray<int> beforeOrdering, int[] paths) {
-      return ArrayModule.SortBy<int, int>(new Core.bfa(beforeOrdering), paths);
+      return ArrayModule.SortBy<int, int>(new Core.BeforeOrderingKey(beforeOrdering), paths);
     }
 
     /// <summary>
     /// Returns the sum of remaining durations for the span, the sum of retained logic impacts for the span, and the maxAtComplete sum for the span.
     /// </summary>
     [CompilationArgumentCounts(new int[] {1, 1, 1, 1})]
-    public static bgj<long, long, long> sumSpanDurations<T>(Drarotro.Scheduling.ScheduleInputs<T> inputs, ValueTuple<int, int> range, UtilFsCandidates.TypedIndexSpan<int> maxAtCompleteBuf, UtilFsCandidates.TypedIndexSpan<bool> actInclusion) {
+    public static ValueTuple<long, long, long> sumSpanDurations<T>(Drarotro.Scheduling.ScheduleInputs<T> inputs, ValueTuple<int, int> range, UtilFsCandidates.TypedIndexSpan<int> maxAtCompleteBuf, UtilFsCandidates.TypedIndexSpan<bool> actInclusion) {
       int last = range.Item2;
       int first = range.Item1;
       UtilFs.Collections.TypedIndexArray<Drarotro.Scheduling.ActivityInputs> activities = inputs.activities;
@@ -139,9 +139,9 @@ namespace Da.Report {
       long retainedSum = 0L;
       long maxAtCompleteSum = 0L;
       for (int actIdx = first; actIdx <= last; ++actIdx) {
-        if (actInclusion.gin[actIdx]) {
+        if (actInclusion.rawSpanUnsafe[actIdx]) {
           Drarotro.Scheduling.ActivityInputs act = activities.rawArrayUnsafe[actIdx];
-          int prevMaxAtComplete = maxAtCompleteBuf.gin[actIdx];
+          int prevMaxAtComplete = maxAtCompleteBuf.rawSpanUnsafe[actIdx];
           int amount;
           if ((act.exists_activityConstraint & int.MinValue) != 0) {
             remainingSum += act.rd;
@@ -153,7 +153,7 @@ namespace Da.Report {
               actualWork = calendar.GetWorkingMinutesBetween(Math.Min(inputs.dataDate, act.actualStartR), inputs.dataDate);
             else
               actualWork = 0;
-            maxAtCompleteBuf.gin[actIdx] = Math.Max(actualWork + act.rd, prevMaxAtComplete);
+            maxAtCompleteBuf.rawSpanUnsafe[actIdx] = Math.Max(actualWork + act.rd, prevMaxAtComplete);
             if (act.actualFinishR < int.MaxValue)
               amount = 0;
             else {
@@ -166,7 +166,7 @@ namespace Da.Report {
           maxAtCompleteSum += amount;
         }
       }
-      return new bgj<long, long, long>(remainingSum, retainedSum, maxAtCompleteSum);
+      return new ValueTuple<long, long, long>(remainingSum, retainedSum, maxAtCompleteSum);
     }
 
     [CompilationArgumentCounts(new int[] {1, 1, 1, 1})]
@@ -180,8 +180,8 @@ namespace Da.Report {
     }
 
     internal static Da.Shared.TextFragment[] periodLabel(DateTime baseDate, int idx, Customization.CustomizedDiff diff) {
-      DateTime dateTime1 = baseDate.AddMinutes((double) diff.fwm.ggr);
-      DateTime dateTime2 = baseDate.AddMinutes((double) diff.fwn.ggr);
+      DateTime dateTime1 = baseDate.AddMinutes((double) diff.before.dataDate);
+      DateTime dateTime2 = baseDate.AddMinutes((double) diff.after.dataDate);
       return new Da.Shared.TextFragment[5]
       {
         new Da.Shared.TextFragment(dateTime1.ToString("d MMM "), Da.Shared.TextFragmentEmphasis.Italic),
@@ -211,7 +211,7 @@ namespace Da.Report {
       Unit unitVar) {
       StringBuilder stringBuilder = new StringBuilder();
       if (!startMatchesPrevFinish) {
-        int prevFinish = partitioned.eyg.eyd.rawArrayUnsafe[idx - 1].fvh;
+        int prevFinish = partitioned.eyg.simulations.rawArrayUnsafe[idx - 1].finalTargetFinish;
         DateTime dateTime1 = baseDate.AddMinutes((double) prevFinish);
         DateTime dateTime2 = baseDate.AddMinutes((double) cumStart);
         stringBuilder.AppendLine($"The calculated target finish date at the end of the previous period ({dateTime1.ToString()}) does not match the calculated target finish date at the start of the current period ({dateTime2.ToString()}).").AppendLine();
@@ -226,7 +226,7 @@ namespace Da.Report {
           DateTime xerDate = baseDate.AddMinutes((double) xerCumStart.Value);
           stringBuilder.Append($"Calculated target finish date at period start is {calculated.ToString()}, which does not match xer date for activity '{str}' of {xerDate.ToString()}. ");
         }
-        stringBuilder.AppendLine("Please verify that the .xer file (" + sim.fuk.fwm.ggp.gdq + ") has up-to-date dates (i.e. the schedule was recalculated before exporting).").AppendLine();
+        stringBuilder.AppendLine("Please verify that the .xer file (" + sim.diff.before.xerProject.ContainingFile + ") has up-to-date dates (i.e. the schedule was recalculated before exporting).").AppendLine();
       }
       if (!finishDatesMatch) {
         DateTime calculated = baseDate.AddMinutes((double) cumFinish);
@@ -238,11 +238,11 @@ namespace Da.Report {
           DateTime xerDate = baseDate.AddMinutes((double) xerCumFinish.Value);
           stringBuilder.Append($"Calculated target finish date at period finish is {calculated.ToString()}, which does not match xer date for activity '{str}' of {xerDate.ToString()}. ");
         }
-        stringBuilder.AppendLine("Please verify that the .xer file (" + sim.fuk.fwn.ggp.gdq + ") has up-to-date dates (i.e. the schedule was recalculated before exporting).").AppendLine();
+        stringBuilder.AppendLine("Please verify that the .xer file (" + sim.diff.after.xerProject.ContainingFile + ") has up-to-date dates (i.e. the schedule was recalculated before exporting).").AppendLine();
       }
       if (!netAgreesWithDates || impactUnaccountedFor > 0) {
         if (!netAgreesWithDates) {
-          string netDays = (targetFinishStats.bvx / 1440d).ToString("0.#");
+          string netDays = (targetFinishStats.net / 1440d).ToString("0.#");
           string deltaDays = ((cumFinish - cumStart) / 1440d).ToString("0.#");
           stringBuilder.AppendLine($"The calculated net impact to the target finish date ({netDays} days) does not match the actual delta of that date from period start to period finish ({deltaDays} days).").AppendLine();
         } else if (impactUnaccountedFor > 0) {
@@ -267,9 +267,9 @@ namespace Da.Report {
       int waypoint = targetActivityId.Value;
       HashSet<int> visited = new HashSet<int>();
       Stack<int> stack = new Stack<int>();
-      if (snap.ggw.rawArrayUnsafe[waypoint])
+      if (snap.activityExists.rawArrayUnsafe[waypoint])
         stack.Push(waypoint);
-      UtilFs.Collections.TypedIndexArray<bool> included = snap.ghm;
+      UtilFs.Collections.TypedIndexArray<bool> included = snap.relationshipExists;
       UtilFs.Collections.TypedIndexArray<Types.RelsHandle> relsByAct = partitioned.eyk.exd.gfy.gfr;
       Span<Types.UnifiedRel> rels = partitioned.eyk.exd.gfy.gfo.rawArrayUnsafe.AsSpan<Types.UnifiedRel>();
       while (stack.Count > 0) {
@@ -277,11 +277,11 @@ namespace Da.Report {
         if (actExists.rawArrayUnsafe[actIdx])
           totalRemDur.contents += (long) actRemDur.rawArrayUnsafe[actIdx];
         Types.RelsHandle relsHandle = relsByAct.rawArrayUnsafe[actIdx];
-        Span<Types.UnifiedRel> actRels = rels.Slice(relsHandle.gff, relsHandle.gfg);
+        Span<Types.UnifiedRel> actRels = rels.Slice(relsHandle.offset, relsHandle.count);
         for (int index = 0; index < actRels.Length; ++index) {
           Types.UnifiedRel unifiedRel = actRels[index];
-          if (included.rawArrayUnsafe[unifiedRel.gfh] && visited.Add(unifiedRel.gfi))
-            stack.Push(unifiedRel.gfi);
+          if (included.rawArrayUnsafe[unifiedRel.id] && visited.Add(unifiedRel.predActId))
+            stack.Push(unifiedRel.predActId);
         }
       }
     }
@@ -298,17 +298,17 @@ namespace Da.Report {
       int waypoint = targetActivityId.Value;
       HashSet<int> visited = new HashSet<int>();
       Stack<int> stack = new Stack<int>();
-      if (periodStartSnapshot.ggw.rawArrayUnsafe[waypoint])
+      if (periodStartSnapshot.activityExists.rawArrayUnsafe[waypoint])
         stack.Push(waypoint);
-      UtilFs.Collections.TypedIndexArray<bool> included = periodStartSnapshot.ghm;
+      UtilFs.Collections.TypedIndexArray<bool> included = periodStartSnapshot.relationshipExists;
       UtilFs.Collections.TypedIndexArray<Types.RelsHandle> relsByAct = partitioned.eyk.exd.gfy.gfr;
       Span<Types.UnifiedRel> rels = partitioned.eyk.exd.gfy.gfo.rawArrayUnsafe.AsSpan<Types.UnifiedRel>();
       while (stack.Count > 0) {
         int actIdx = stack.Pop();
-        if (periodStartSnapshot.ggw.rawArrayUnsafe[actIdx]) {
+        if (periodStartSnapshot.activityExists.rawArrayUnsafe[actIdx]) {
           periodStartTraversedActivities.Add(actIdx);
           Drarotro.Scheduling.ActivityInputs activityInputs = halfStepInputsOutputs.inputs.activities.rawArrayUnsafe[actIdx];
-          long startRemaining = (long) periodStartSnapshot.ghc.rawArrayUnsafe[actIdx];
+          long startRemaining = (long) periodStartSnapshot.activityRemainingDuration.rawArrayUnsafe[actIdx];
           long rd = (long) activityInputs.rd;
           if (startRemaining < rd)
             progressIncreases.contents += rd - startRemaining;
@@ -316,11 +316,11 @@ namespace Da.Report {
             progressDecreases.contents += startRemaining - rd;
         }
         Types.RelsHandle relsHandle = relsByAct.rawArrayUnsafe[actIdx];
-        Span<Types.UnifiedRel> actRels = rels.Slice(relsHandle.gff, relsHandle.gfg);
+        Span<Types.UnifiedRel> actRels = rels.Slice(relsHandle.offset, relsHandle.count);
         for (int index = 0; index < actRels.Length; ++index) {
           Types.UnifiedRel unifiedRel = actRels[index];
-          if (included.rawArrayUnsafe[unifiedRel.gfh] && visited.Add(unifiedRel.gfi))
-            stack.Push(unifiedRel.gfi);
+          if (included.rawArrayUnsafe[unifiedRel.id] && visited.Add(unifiedRel.predActId))
+            stack.Push(unifiedRel.predActId);
         }
       }
     }

@@ -27,7 +27,7 @@ namespace Da.Report
                 {
                     if (obj != null)
                     {
-                        return string.Equals(this.eqo, obj.eqo) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<TypedIndexArray<Core.PeriodValidationErrors>>(comp, this.eqp, obj.eqp) && this.eqq.Equals((object)obj.eqq, comp) && this.eqr == obj.eqr && this.eqs == obj.eqs && this.eqt.Equals((object)obj.eqt, comp) && Core.eou(this, obj, null);
+                        return string.Equals(this.ProjectName, obj.ProjectName) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<TypedIndexArray<Core.PeriodValidationErrors>>(comp, this.PeriodErrors, obj.PeriodErrors) && this.TargetActivityId.Equals((object)obj.TargetActivityId, comp) && this.FirstPeriodIndex == obj.FirstPeriodIndex && this.LastPeriodIndex == obj.LastPeriodIndex && this.NearCriticalThreshold.Equals((object)obj.NearCriticalThreshold, comp) && Core.projectOverviewDataEqualsRest(this, obj, comp);
                     }
 
                     return false;
@@ -47,15 +47,15 @@ namespace Da.Report
                 return false;
             }
 
-            public bool HasImportNotifications => this.eqx > 0 || this.eqz > 0 || this.erb > 0;
+            public bool HasImportNotifications => this.NumResourceDependentActivities > 0 || this.NumUnalignedActivities > 0 || this.NumXerDateErrors > 0;
 
-            public bool HasResourceDependentButNoUnalignedActivities => this.eqx > 0 && this.eqz == 0;
+            public bool HasResourceDependentButNoUnalignedActivities => this.NumResourceDependentActivities > 0 && this.NumUnalignedActivities == 0;
 
-            public bool HasUnalignedButNoResourceDependentActivities => this.eqz > 0 && this.eqx == 0;
+            public bool HasUnalignedButNoResourceDependentActivities => this.NumUnalignedActivities > 0 && this.NumResourceDependentActivities == 0;
 
-            public bool HasResourceDependentAndUnalignedActivities => this.eqx > 0 && this.eqz > 0;
+            public bool HasResourceDependentAndUnalignedActivities => this.NumResourceDependentActivities > 0 && this.NumUnalignedActivities > 0;
 
-            public bool HasNoResourceDependentOrUnalignedActivities => this.eqx == 0 && this.eqz == 0;
+            public bool HasNoResourceDependentOrUnalignedActivities => this.NumResourceDependentActivities == 0 && this.NumUnalignedActivities == 0;
 
             public bool Equals(Core.ProjectOverviewData obj)
             {
@@ -63,7 +63,7 @@ namespace Da.Report
                 {
                     if (obj != null)
                     {
-                        return string.Equals(this.eqo, obj.eqo) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<TypedIndexArray<Core.PeriodValidationErrors>>(this.eqp, obj.eqp) && this.eqq.Equals(obj.eqq) && this.eqr == obj.eqr && this.eqs == obj.eqs && Core.eov(this, obj, null);
+                        return string.Equals(this.ProjectName, obj.ProjectName) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<TypedIndexArray<Core.PeriodValidationErrors>>(this.PeriodErrors, obj.PeriodErrors) && this.TargetActivityId.Equals(obj.TargetActivityId) && this.FirstPeriodIndex == obj.FirstPeriodIndex && this.LastPeriodIndex == obj.LastPeriodIndex && Core.projectOverviewDataEqualsRest(this, obj, LanguagePrimitives.GenericEqualityERComparer);
                     }
 
                     return false;

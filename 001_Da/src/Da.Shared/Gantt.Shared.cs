@@ -120,19 +120,6 @@ namespace Da.Shared
         }
     }
 
-    /// The dates a timescale spans.
-    public readonly struct TimescaleRange
-    {
-        public readonly System.DateTime start;
-        public readonly System.DateTime finish;
-
-        public TimescaleRange(System.DateTime start, System.DateTime finish)
-        {
-            this.start = start;
-            this.finish = finish;
-        }
-    }
-
     /// The sub-view of the selected activity's details pane.
     public enum SelectedActivityDetailsSubView
     {

@@ -107,7 +107,7 @@ internal static int HashXerDateValidationError(IEqualityComparer comp, XerDateVa
   num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, @this.ActualDate) + ((num << 6) + (num >> 2)));
   num = -1640531527 + (@this.ExpectedDate.GetHashCode(comp) + ((num << 6) + (num >> 2)));
   num = -1640531527 + (@this.PeriodIndex + ((num << 6) + (num >> 2)));
-  num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Quadruple<DateTime, string, string, DateTime>[]>(comp, @this.Activities) + ((num << 6) + (num >> 2)));
+  num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<ValueTuple<DateTime, string, string, DateTime>[]>(comp, @this.Activities) + ((num << 6) + (num >> 2)));
   num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, @this.FileDate) + ((num << 6) + (num >> 2)));
   num = -1640531527 + (@this.DataDate.GetHashCode(comp) + ((num << 6) + (num >> 2)));
   return num;
@@ -117,7 +117,7 @@ internal static bool EqualsXerDateValidationError(XerDateValidationError @this, 
 {
   FSharpValueOption<DateTime> dataDate = @this.DataDate;
   FSharpValueOption<DateTime> dataDate1 = obj.DataDate;
-  return dataDate.Equals((object) dataDate1, comp) && DateTime.Equals(@this.FileDate, obj.FileDate) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Quadruple<DateTime, string, string, DateTime>[]>(comp, @this.Activities, obj.Activities) && @this.PeriodIndex == obj.PeriodIndex && (dataDate = @this.ExpectedDate, dataDate1 = obj.ExpectedDate, dataDate.Equals((object) dataDate1, comp)) && DateTime.Equals(@this.ActualDate, obj.ActualDate) && @this.IsEarly == obj.IsEarly && @this.IsLate == obj.IsLate;
+  return dataDate.Equals((object) dataDate1, comp) && DateTime.Equals(@this.FileDate, obj.FileDate) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<ValueTuple<DateTime, string, string, DateTime>[]>(comp, @this.Activities, obj.Activities) && @this.PeriodIndex == obj.PeriodIndex && @this.ExpectedDate.Equals((object) obj.ExpectedDate, comp) && DateTime.Equals(@this.ActualDate, obj.ActualDate) && @this.IsEarly == obj.IsEarly && @this.IsLate == obj.IsLate;
 }
 
 internal static int ComparePeriodValidationErrors(PeriodValidationErrors @this, PeriodValidationErrors obj, Unit unitVar)
@@ -140,8 +140,8 @@ internal static int ComparePeriodValidationErrors(PeriodValidationErrors @this, 
   num2 = alignmentError.CompareTo((object) alignmentError1, genericComparer);
   if (num2 != 0)
     return num2;
-  int periodIndex = @this.PeriodIndex;
-  int periodIndex1 = obj.PeriodIndex;
+  int periodIndex = @this.UnaccountedImpact;
+  int periodIndex1 = obj.UnaccountedImpact;
   return (periodIndex > periodIndex1 ? 1 : 0) - (periodIndex < periodIndex1 ? 1 : 0);
 }
 
@@ -165,15 +165,15 @@ internal static int ComparePeriodValidationErrorsWith(IComparer comp, PeriodVali
   num2 = alignmentError.CompareTo((object) alignmentError1, comp);
   if (num2 != 0)
     return num2;
-  int periodIndex = @this.PeriodIndex;
-  int periodIndex1 = objTemp.PeriodIndex;
+  int periodIndex = @this.UnaccountedImpact;
+  int periodIndex1 = objTemp.UnaccountedImpact;
   return (periodIndex > periodIndex1 ? 1 : 0) - (periodIndex < periodIndex1 ? 1 : 0);
 }
 
 internal static int HashPeriodValidationErrors(IEqualityComparer comp, PeriodValidationErrors @this, Unit unitVar)
 {
   int num = 0;
-  num = -1640531527 + (@this.PeriodIndex + ((num << 6) + (num >> 2)));
+  num = -1640531527 + (@this.UnaccountedImpact + ((num << 6) + (num >> 2)));
   num = -1640531527 + (@this.AlignmentError.GetHashCode(comp) + ((num << 6) + (num >> 2)));
   num = -1640531527 + (@this.FinishDateError.GetHashCode(comp) + ((num << 6) + (num >> 2)));
   num = -1640531527 + (@this.StartDateError.GetHashCode(comp) + ((num << 6) + (num >> 2)));
@@ -209,7 +209,7 @@ internal static bool EqualsPeriodValidationErrors(PeriodValidationErrors @this, 
               FSharpValueOption<DateAligmentValidationError> alignmentError = @this.AlignmentError;
               FSharpValueOption<DateAligmentValidationError> alignmentError1 = obj.AlignmentError;
               if (alignmentError.Equals((object) alignmentError1, comp))
-                return @this.PeriodIndex == obj.PeriodIndex;
+                return @this.UnaccountedImpact == obj.UnaccountedImpact;
             }
           }
         }
@@ -225,16 +225,16 @@ internal static int HashProjectOverviewData(IEqualityComparer comp, ProjectOverv
   num = -1640531527 + (@this.LastPeriodIndex + ((num << 6) + (num >> 2)));
   num = -1640531527 + (@this.FirstPeriodIndex + ((num << 6) + (num >> 2)));
   num = -1640531527 + (@this.PeriodCount + ((num << 6) + (num >> 2)));
-  num = -1640531527 + (@this.TotalDuration + ((num << 6) + (num >> 2)));
-  num = -1640531527 + (@this.RemainingDuration + ((num << 6) + (num >> 2)));
-  num = -1640531527 + (@this.StartDay + ((num << 6) + (num >> 2)));
-  num = -1640531527 + (@this.FinishDay + ((num << 6) + (num >> 2)));
-  num = -1640531527 + ((int) @this.CalculationMode + ((num << 6) + (num >> 2)));
-  num = -1640531527 + ((int) @this.VersionType + ((num << 6) + (num >> 2)));
+  num = -1640531527 + (@this.NumActivities + ((num << 6) + (num >> 2)));
+  num = -1640531527 + (@this.NumUnalignedActivities + ((num << 6) + (num >> 2)));
+  num = -1640531527 + (@this.NumResourceDependentActivities + ((num << 6) + (num >> 2)));
+  num = -1640531527 + (@this.NumPeriodsWithErrors + ((num << 6) + (num >> 2)));
+  num = -1640531527 + (@this.NumXerDateErrors + ((num << 6) + (num >> 2)));
+  num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, @this.FinishDate) + ((num << 6) + (num >> 2)));
   num = -1640531527 + (@this.TargetActivityId.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-  num = -1640531527 + ((int) @this.Direction + ((num << 6) + (num >> 2)));
-  num = -1640531527 + ((int) @this.OrMode + ((num << 6) + (num >> 2)));
-  num = -1640531527 + (@this.StartActivityId.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+  num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, @this.StartDate) + ((num << 6) + (num >> 2)));
+  num = -1640531527 + ((int) @this.ProjectFinishChartSeriesMode + ((num << 6) + (num >> 2)));
+  num = -1640531527 + (@this.NearCriticalThreshold.GetHashCode(comp) + ((num << 6) + (num >> 2)));
   num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<PeriodValidationErrors>>(comp, @this.PeriodErrors) + ((num << 6) + (num >> 2)));
   string projectName = @this.ProjectName;
   num = -1640531527 + ((projectName == null ? 0 : projectName.GetHashCode()) + ((num << 6) + (num >> 2)));
@@ -246,7 +246,7 @@ internal static int HashProjectOverviewData(IEqualityComparer comp, ProjectOverv
       {
         get
         {
-          return StartupCode.Report.Core.EmptyRange;
+          return Startup.Core.emptyTimescaleRange;
         }
       }
 

@@ -36,11 +36,11 @@ namespace Da.Report
 
                 var visited = new HashSet<int>();
                 var stack = new Stack<int>();
-                var ets = this.snapshot.ggw;
+                var ets = this.snapshot.activityExists;
                 if (ets.rawArrayUnsafe[targetLocalId])
                     stack.Push(targetLocalId);
 
-                ets = this.snapshot.ghm;
+                ets = this.snapshot.relationshipExists;
                 var scheduleRelArray = this.partitioned.eyk.exd.gfy.gfr;
                 var rels = this.partitioned.eyk.exd.gfy.gfo.rawArrayUnsafe.AsSpan();
 
@@ -51,17 +51,17 @@ namespace Da.Report
 
                     var xr = scheduleRelArray.rawArrayUnsafe[x];
 
-                    var xrs = rels.Slice(xr.gff, xr.gfg);
+                    var xrs = rels.Slice(xr.offset, xr.count);
 
                     for (var i = 0; i < xrs.Length; ++i)
                     {
                         ref var rel = ref xrs[i];
                         var succ = rel;
-                        var n = succ.gfh;
+                        var n = succ.id;
                         var isScheduled = ets.rawArrayUnsafe[n];
 
-                        if (isScheduled && visited.Add(succ.gfi))
-                            stack.Push(succ.gfi);
+                        if (isScheduled && visited.Add(succ.predActId))
+                            stack.Push(succ.predActId);
                     }
                 }
 
@@ -82,7 +82,7 @@ namespace Da.Report
 
             public override TextFragment[] Invoke(int i, Customization.CustomizedDiff t)
             {
-                return Core.epp(baseDate, checked(i * 1), t);
+                return Core.periodLabel(baseDate, checked(i * 1), t);
             }
         }
 
@@ -121,7 +121,7 @@ namespace Da.Report
         }
 
         [Serializable]
-        internal sealed class bfg : FSharpFunc<Types.ScheduleSnapshot, FSharpValueOption<XerDateValidationError>>
+        internal sealed partial class bfg : FSharpFunc<Types.ScheduleSnapshot, FSharpValueOption<XerDateValidationError>>
         {
             public DelayCalculation.ScheduleInputsOutputsCache scheduleCache;
             public DelayCalculation.PartitionedDataset partitioned;
@@ -155,81 +155,81 @@ namespace Da.Report
 
             public override PeriodValidationErrors Invoke(int idx, Simulation.DiffSimulation sim)
             {
-                var tuple = (scheduleDateValidationErrors.rawArrayUnsafe[sim.fuk.fwm.ggo], scheduleDateValidationErrors.rawArrayUnsafe[sim.fuk.fwn.ggo]);
+                var tuple = (scheduleDateValidationErrors.rawArrayUnsafe[sim.diff.before.projectId], scheduleDateValidationErrors.rawArrayUnsafe[sim.diff.after.projectId]);
 
                 var leftSnapEndError = tuple.Item1;
                 var rightSnapEndError = tuple.Item2;
 
                 FSharpValueOption<DateAligmentValidationError> currentValidation;
                 
-                if (idx == partitioned.eyg.eyd.rawArrayUnsafe.Length - 1
-                    || sim.fvh == partitioned.eyg.eyd.rawArrayUnsafe[idx + 1].fvf)
+                if (idx == partitioned.eyg.simulations.rawArrayUnsafe.Length - 1
+                    || sim.finalTargetFinish == partitioned.eyg.simulations.rawArrayUnsafe[idx + 1].initialTargetFinish)
                 {
                     currentValidation = FSharpValueOption<DateAligmentValidationError>.ValueNone;
                 }
                 else
                 {
-                    var first = baseDate.AddMinutes(sim.fvh);
-                    var second = baseDate.AddMinutes(partitioned.eyg.eyd.rawArrayUnsafe[idx + 1].fvf);
+                    var first = baseDate.AddMinutes(sim.finalTargetFinish);
+                    var second = baseDate.AddMinutes(partitioned.eyg.simulations.rawArrayUnsafe[idx + 1].initialTargetFinish);
                     currentValidation = FSharpValueOption<DateAligmentValidationError>.NewValueSome(new DateAligmentValidationError(first, second));
                 }
 
-                var periodStats = partitioned.eyl.periodRoots.rawArrayUnsafe[sim.fuk.fwl].bzd switch
+                var periodStats = partitioned.eyl.periodRoots.rawArrayUnsafe[sim.diff.id].nodeType switch
                 {
-                    TimelineNodeType.TimelinePeriod tp => tp.item.bwh,
+                    TimelineNodeType.TimelinePeriod tp => tp.item.targetFinishStats,
                     _ => throw new Exception("impossible")
                 };
 
-                var impactDatesErr = sim.fva - sim.fvf != periodStats.bvt - periodStats.bvv
+                var impactDatesErr = sim.halfStepTargetFinish - sim.initialTargetFinish != periodStats.progressPush - periodStats.progressPull
                     ? FSharpValueOption<ImpactValidationError>.NewValueSome(
                         new ImpactValidationError(
-                            baseDate.AddMinutes(sim.fvf),
-                            baseDate.AddMinutes(sim.fva),
-                            periodStats.bvt - periodStats.bvv))
+                            baseDate.AddMinutes(sim.initialTargetFinish),
+                            baseDate.AddMinutes(sim.halfStepTargetFinish),
+                            periodStats.progressPush - periodStats.progressPull))
                     : FSharpValueOption<ImpactValidationError>.ValueNone;
 
-                var varianceDatesErr = sim.fvh - sim.fva != periodStats.bvu - periodStats.bvw
+                var varianceDatesErr = sim.finalTargetFinish - sim.halfStepTargetFinish != periodStats.syntheticPush - periodStats.syntheticPull
                     ? FSharpValueOption<ImpactValidationError>.NewValueSome(
                         new ImpactValidationError(
-                            baseDate.AddMinutes(sim.fva),
-                            baseDate.AddMinutes(sim.fvh),
-                            periodStats.bvu - periodStats.bvw))
+                            baseDate.AddMinutes(sim.halfStepTargetFinish),
+                            baseDate.AddMinutes(sim.finalTargetFinish),
+                            periodStats.syntheticPush - periodStats.syntheticPull))
                     : FSharpValueOption<ImpactValidationError>.ValueNone;
 
-                var intervalErr = sim.fvh - sim.fvf != periodStats.bvx
+                var intervalErr = sim.finalTargetFinish - sim.initialTargetFinish != periodStats.net
                     ? FSharpValueOption<ImpactValidationError>.NewValueSome(
                         new ImpactValidationError(
-                            baseDate.AddMinutes(sim.fvf),
-                            baseDate.AddMinutes(sim.fvh),
-                            periodStats.bvx))
+                            baseDate.AddMinutes(sim.initialTargetFinish),
+                            baseDate.AddMinutes(sim.finalTargetFinish),
+                            periodStats.net))
                     : FSharpValueOption<ImpactValidationError>.ValueNone;
 
 
                 var startDateValidationErr = leftSnapEndError;
                 var dateValidationErr = rightSnapEndError;
                 var projAlignmentErr = currentValidation;
-                var evts = sim.fun.rawArrayUnsafe;
+                var evts = sim.events.rawArrayUnsafe;
                 var numIntervalDaysDeviatedOrPostponed = 0;
                 var max = checked(evts.Length - 1);
                 for (var i = 0; i <= max; ++i)
                 {
-                    var ii = checked(numIntervalDaysDeviatedOrPostponed + (evts[i].ftc switch
+                    var ii = checked(numIntervalDaysDeviatedOrPostponed + (evts[i].detail switch
                     {
                         Simulation.SimulationEventDetail.StartJumps startJumps => startJumps.item.Any(x => !x.isPartialDriver)
                             ? 0
-                            : Math.Abs(evts[i].ftb),
+                            : Math.Abs(evts[i].targetFinishDelta),
 
                         Simulation.SimulationEventDetail.FinishJumps finishJumps => finishJumps.item.Any(x => !x.isPartialDriver)
                             ? 0
-                            : Math.Abs(evts[i].ftb),
+                            : Math.Abs(evts[i].targetFinishDelta),
 
                         Simulation.SimulationEventDetail.Recovery recovery => recovery
-                            .item.fsf.Any(x => x.hasImpact) || recovery
-                            .item.fsg.Any(x => x.hasImpact)
+                            .item.outOfBandProgress.Any(x => x.hasImpact) || recovery
+                            .item.earlyActuals.Any(x => x.hasImpact)
                                 ? 0
-                                : Math.Abs(evts[i].ftb),
+                                : Math.Abs(evts[i].targetFinishDelta),
 
-                        Simulation.SimulationEventDetail.Interval actIntervals => evts[i].ftb
+                        Simulation.SimulationEventDetail.Interval actIntervals => evts[i].targetFinishDelta
                             switch
                         {
                             > 0 => actIntervals.item.Any(x =>
@@ -238,23 +238,23 @@ namespace Da.Report
                                 (x.status == Simulation.IntervalStatus.Stalling ||
                                 x.status == Simulation.IntervalStatus.Postponing))
                                     ? 0
-                                    : Math.Abs(evts[i].ftb),
+                                    : Math.Abs(evts[i].targetFinishDelta),
 
-                            < 0 => Math.Abs(evts[i].ftb),
+                            < 0 => Math.Abs(evts[i].targetFinishDelta),
 
                             _ => 0
                         },
 
                         Simulation.SimulationEventDetail.IrregularActuals irregularActuals =>
-                            irregularActuals.item.fsq.Any(x => x.fsk) ||
-                            irregularActuals.item.fsr.Any(x => x.fso)
+                            irregularActuals.item.actualStarts.Any(x => x.hasImpact) ||
+                            irregularActuals.item.actualFinishes.Any(x => x.hasImpact)
                                 ? 0
-                                : Math.Abs(evts[i].ftb),
+                                : Math.Abs(evts[i].targetFinishDelta),
 
                         Simulation.SimulationEventDetail.DurationAdjustments adjustments =>
-                            adjustments.item.Any(x => x.fsx)
+                            adjustments.item.Any(x => x.hasImpact)
                                 ? 0
-                                : Math.Abs(evts[i].ftb),
+                                : Math.Abs(evts[i].targetFinishDelta),
 
                         _ => 0
                     }));
@@ -333,23 +333,23 @@ namespace Da.Report
 
             public override ProjectFinishIntervalValues Invoke(int idx, Simulation.DiffSimulation sim)
             {
-                var periodStats = this.partitioned.eyl.periodRoots.rawArrayUnsafe[sim.fuk.fwl].bzd switch
+                var periodStats = this.partitioned.eyl.periodRoots.rawArrayUnsafe[sim.diff.id].nodeType switch
                 {
-                    TimelineNodeType.TimelinePeriod tp => tp.item.bwh,
+                    TimelineNodeType.TimelinePeriod tp => tp.item.targetFinishStats,
                     _ => throw new Exception("impossible")
                 };
 
-                var tfl = sim.fvf;
-                var tfr = sim.fvh;
+                var tfl = sim.initialTargetFinish;
+                var tfr = sim.finalTargetFinish;
 
-                var errorCount = this.periodValidationErrors.rawArrayUnsafe[idx].eqn;
+                var errorCount = this.periodValidationErrors.rawArrayUnsafe[idx].UnaccountedImpact;
 
                 FSharpValueOption<int> leftTargetFinish;
                 if (this.targetActivityId.IsNone)
-                    leftTargetFinish = sim.fuk.fwm.ggs;
+                    leftTargetFinish = sim.diff.before.xerProjectFinish;
                 else
                 {
-                    var tflt = sim.fuk.fwm.ghy.rawArrayUnsafe[this.targetActivityId.Item];
+                    var tflt = sim.diff.before.activityXerFinishes.rawArrayUnsafe[this.targetActivityId.Item];
 
                     leftTargetFinish = tflt == int.MinValue
                     ? FSharpValueOption<int>.ValueNone
@@ -358,39 +358,39 @@ namespace Da.Report
 
                 FSharpValueOption<int> rightTargetFinish;
                 if (this.targetActivityId.IsNone)
-                    rightTargetFinish = sim.fuk.fwn.ggs;
+                    rightTargetFinish = sim.diff.after.xerProjectFinish;
                 else
                 {
-                    var tfrt = sim.fuk.fwn.ghy.rawArrayUnsafe[this.targetActivityId.Item];
+                    var tfrt = sim.diff.after.activityXerFinishes.rawArrayUnsafe[this.targetActivityId.Item];
 
                     rightTargetFinish = tfrt == int.MinValue
                     ? FSharpValueOption<int>.ValueNone
                     : FSharpValueOption<int>.NewValueSome(tfrt);
                 }
 
-                var flag1 = idx == 0 || this.partitioned.eyg.eyd.rawArrayUnsafe[idx - 1].fvh == sim.fvf;
+                var flag1 = idx == 0 || this.partitioned.eyg.simulations.rawArrayUnsafe[idx - 1].finalTargetFinish == sim.initialTargetFinish;
 
                 var flag3 = leftTargetFinish.IsNone || leftTargetFinish.Equals(FSharpValueOption<int>.NewValueSome(tfl));
 
                 var flag5 = rightTargetFinish.IsNone || rightTargetFinish.Equals(FSharpValueOption<int>.NewValueSome(tfr));
 
-                var flag6 = tfr - tfl == periodStats.bvx;
+                var flag6 = tfr - tfl == periodStats.net;
 
                 var relayActivity = flag1 && flag3 && flag5 && flag6 && errorCount == 0
                     ? null
-                    : Core.epq(this.partitioned, this.baseDate, this.targetActivityIdString, idx, sim, periodStats, tfl, tfr, errorCount, leftTargetFinish, rightTargetFinish, flag1, flag3, flag5, flag6, null);
+                    : Core.discrepancyMessage(this.partitioned, this.baseDate, this.targetActivityIdString, idx, sim, periodStats, tfl, tfr, errorCount, leftTargetFinish, rightTargetFinish, flag1, flag3, flag5, flag6, null);
 
-                var frags = this.periodFragments.rawArrayUnsafe[sim.fuk.fwl];
+                var frags = this.periodFragments.rawArrayUnsafe[sim.diff.id];
                 var periodIdx = idx + 1;
-                var leftFinishVal = sim.fuk.fwm.ggr;
-                var rightFinishVal = sim.fuk.fwn.ggr;
+                var leftFinishVal = sim.diff.before.dataDate;
+                var rightFinishVal = sim.diff.after.dataDate;
                 var finishLabel = Microsoft.FSharp.Core.ValueOption.ToNullable(Microsoft.FSharp.Core.ValueOption.Map(
                     new bfi(this.baseTargetFinish), leftTargetFinish));
                 var ss = Microsoft.FSharp.Core.ValueOption.ToNullable(Microsoft.FSharp.Core.ValueOption.Map(
                     new bfj(this.baseTargetFinish), rightTargetFinish));
-                var delta = new CurDeltaBreakdown(periodStats.bvt, periodStats.bvu);
-                var variance = new CurDeltaBreakdown(periodStats.bvv, periodStats.bvw);
-                var bw = periodStats.bvx;
+                var delta = new CurDeltaBreakdown(periodStats.progressPush, periodStats.syntheticPush);
+                var variance = new CurDeltaBreakdown(periodStats.progressPull, periodStats.syntheticPull);
+                var bw = periodStats.net;
 
                 bool hasError;
                 if (!flag6)
@@ -432,8 +432,8 @@ namespace Da.Report
             {
                 var sum = new FSharpRef<long>(0L);
 
-                var ets = snap.ggw;
-                var ed = snap.ghc;
+                var ets = snap.activityExists;
+                var ed = snap.activityRemainingDuration;
 
                 if (targetActivityId.IsNone)
                 {
@@ -450,14 +450,14 @@ namespace Da.Report
                     }
                 }
                 else
-                    Core.epr(partitioned, targetActivityId, snap, ets, ed, sum, null);
+                    Core.sumTargetRemainingDuration(partitioned, targetActivityId, snap, ets, ed, sum, null);
 
                 return sum.contents;
             }
         }
 
         [Serializable]
-        internal sealed class bfm : OptimizedClosures.FSharpFunc<int, Simulation.DiffSimulation, ProjectRemDurIntervalValues>
+        internal sealed partial class bfm : OptimizedClosures.FSharpFunc<int, Simulation.DiffSimulation, ProjectRemDurIntervalValues>
         {
             public DelayCalculation.ScheduleInputsOutputsCache scheduleCache;
             public DelayCalculation.PartitionedDataset partitioned;

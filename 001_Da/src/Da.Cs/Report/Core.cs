@@ -90,7 +90,7 @@ namespace Da.Report
         [global::System.Serializable]
         internal sealed class CreateProgressTableEntry : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ValueTuple<int, global::TimelineAggregation.ActivityProgressStats>, global::Da.Report.Core.ProgressTableEntry>
         {
-            public global::DelayCalculation.PartitionedDataset partitioned;
+            public global::Da.DelayCalculation.PartitionedDataset partitioned;
 
             public global::System.DateTime baseDate;
 
@@ -104,17 +104,17 @@ namespace Da.Report
 
             public global::Da.Report.Core.ReportDataVM vm;
 
-            public global::Customization.CustomizedDiff diff;
+            public global::Da.Customization.CustomizedDiff diff;
 
             public int periodStart;
 
             public int periodFinish;
 
-            public global::SimulationEventPartition fullPeriodPartition;
+            public global::Da.SimulationEventPartition fullPeriodPartition;
 
             public global::UtilFs.Collections.TypedIndexArray<int> actCalendars;
 
-            public global::UtilFs.Collections.TypedIndexArray<global::Types.UnifiedCalendarVersion> calVersions;
+            public global::UtilFs.Collections.TypedIndexArray<global::Da.Types.UnifiedCalendarVersion> calVersions;
 
             public global::System.Collections.Generic.HashSet<int> actsWithImproperStarts;
 
@@ -131,7 +131,7 @@ namespace Da.Report
             public global::UtilFs.Collections.TypedIndexArray<int> beforeNameIds;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal CreateProgressTableEntry(global::DelayCalculation.PartitionedDataset partitioned, global::System.DateTime baseDate, global::Microsoft.FSharp.Core.FSharpValueOption<string> nearCriticalThreshold, global::UtilFs.Collections.TypedIndexArray<string> codes, global::UtilFs.Collections.TypedIndexArray<string> names, global::UtilFs.Collections.TypedIndexArray<global::Drarotro.Scheduling.Calendars.ProcessedCalendar> processedCalendars, global::Da.Report.Core.ReportDataVM vm, global::Customization.CustomizedDiff diff, int periodStart, int periodFinish, global::SimulationEventPartition fullPeriodPartition, global::UtilFs.Collections.TypedIndexArray<int> actCalendars, global::UtilFs.Collections.TypedIndexArray<global::Types.UnifiedCalendarVersion> calVersions, global::System.Collections.Generic.HashSet<int> actsWithImproperStarts, global::System.Collections.Generic.HashSet<int> actsWithImproperFinishes, global::UtilFs.Collections.TypedIndexArray<int> beforeActualStarts, global::UtilFs.Collections.TypedIndexArray<int> beforeActualFinishes, global::UtilFs.Collections.TypedIndexArray<int> afterActualStarts, global::UtilFs.Collections.TypedIndexArray<int> afterActualFinishes, global::UtilFs.Collections.TypedIndexArray<int> beforeNameIds)
+            internal CreateProgressTableEntry(global::Da.DelayCalculation.PartitionedDataset partitioned, global::System.DateTime baseDate, global::Microsoft.FSharp.Core.FSharpValueOption<string> nearCriticalThreshold, global::UtilFs.Collections.TypedIndexArray<string> codes, global::UtilFs.Collections.TypedIndexArray<string> names, global::UtilFs.Collections.TypedIndexArray<global::Drarotro.Scheduling.Calendars.ProcessedCalendar> processedCalendars, global::Da.Report.Core.ReportDataVM vm, global::Da.Customization.CustomizedDiff diff, int periodStart, int periodFinish, global::Da.SimulationEventPartition fullPeriodPartition, global::UtilFs.Collections.TypedIndexArray<int> actCalendars, global::UtilFs.Collections.TypedIndexArray<global::Da.Types.UnifiedCalendarVersion> calVersions, global::System.Collections.Generic.HashSet<int> actsWithImproperStarts, global::System.Collections.Generic.HashSet<int> actsWithImproperFinishes, global::UtilFs.Collections.TypedIndexArray<int> beforeActualStarts, global::UtilFs.Collections.TypedIndexArray<int> beforeActualFinishes, global::UtilFs.Collections.TypedIndexArray<int> afterActualStarts, global::UtilFs.Collections.TypedIndexArray<int> afterActualFinishes, global::UtilFs.Collections.TypedIndexArray<int> beforeNameIds)
             {
                 this.partitioned = partitioned;
                 this.baseDate = baseDate;
@@ -167,25 +167,25 @@ namespace Da.Report
                     ? this.beforeActualFinishes.rawArrayUnsafe[activity]
                     : this.afterActualFinishes.rawArrayUnsafe[activity];
 
-                int windowStart = this.fullPeriodPartition.Offset;
+                int windowStart = this.fullPeriodPartition.start;
                 int windowFinish = this.fullPeriodPartition.finish;
                 int calendarVersionIndex = this.actCalendars.rawArrayUnsafe[activity];
 
                 global::System.ReadOnlyMemory<global::Da.Shared.CalendarWorkingInterval> calendarIntervals =
-                    global::TimelineAggregation.windowCalendarWorkingIntervals(windowStart, windowFinish, this.partitioned.RawDataUnsafe.rawArrayUnsafe[calendarVersionIndex]);
+                    global::TimelineAggregation.windowCalendarWorkingIntervals(windowStart, windowFinish, this.partitioned.calendarWorkingIntervals.rawArrayUnsafe[calendarVersionIndex]);
                 global::System.ReadOnlyMemory<global::Da.Shared.ActivityTimelineInterval> activityIntervals =
-                    global::TimelineAggregation.windowActivityTimelineIntervals(windowStart, windowFinish, this.partitioned.Timelines.ActivityIntervals.rawArrayUnsafe[activity]);
+                    global::TimelineAggregation.windowActivityTimelineIntervals(windowStart, windowFinish, this.partitioned.timelineIntervalsAndInstants.ActivityIntervals.rawArrayUnsafe[activity]);
 
-                bool isFirstDiff = this.diff.startIndex == 0;
-                bool isLastDiff = this.diff.startIndex == this.partitioned.Source.History.rawArrayUnsafe.Length - 1;
+                bool isFirstDiff = this.diff.id == 0;
+                bool isLastDiff = this.diff.id == this.partitioned.customized.diffs.rawArrayUnsafe.Length - 1;
                 global::System.ReadOnlyMemory<global::Da.Shared.ActivityTimelineInstant> activityInstants =
-                    global::TimelineAggregation.windowActivityTimelineInstants(windowStart, isFirstDiff, windowFinish, isLastDiff, this.partitioned.Timelines.ActivityInstants.rawArrayUnsafe[activity]);
+                    global::TimelineAggregation.windowActivityTimelineInstants(windowStart, isFirstDiff, windowFinish, isLastDiff, this.partitioned.timelineIntervalsAndInstants.ActivityInstants.rawArrayUnsafe[activity]);
 
                 global::Da.Shared.ActivityTimelineData activityTimelineData = new global::Da.Shared.ActivityTimelineData(activity, this.baseDate, windowStart, windowFinish, calendarIntervals, activityIntervals, activityInstants, actualStart, actualFinish);
 
-                global::Types.UnifiedCalendarVersion calendarVersion = this.calVersions.rawArrayUnsafe[calendarVersionIndex];
-                global::Drarotro.Scheduling.Calendars.ProcessedCalendar calendar = this.processedCalendars.rawArrayUnsafe[calendarVersion.calIndex];
-                global::Drarotro.TimeConversionFactors timeConversionFactors = calendarVersion.timeConversionFactors;
+                global::Da.Types.UnifiedCalendarVersion calendarVersion = this.calVersions.rawArrayUnsafe[calendarVersionIndex];
+                global::Drarotro.Scheduling.Calendars.ProcessedCalendar calendar = this.processedCalendars.rawArrayUnsafe[calendarVersion.processedId];
+                global::Drarotro.TimeConversionFactors timeConversionFactors = calendarVersion.conversionFactors;
 
                 int workingMinutes;
                 if (actualStart >= this.periodFinish || actualFinish <= this.periodStart)
@@ -219,7 +219,7 @@ namespace Da.Report
             {
                 global::Da.Report.Core.DrivingPathInfo previous = tupledArg.Item1;
                 global::Da.Report.Core.DrivingPathInfo current = tupledArg.Item2;
-                return new global::Da.Shared.ImpactChartDrivingPathsChange(current.isCritical, previous.length, current.length);
+                return new global::Da.Shared.ImpactChartDrivingPathsChange(current.IsDriving, previous.Length, current.Length);
             }
 
             internal static readonly CreateDrivingPathsChange Instance = new CreateDrivingPathsChange();
@@ -235,18 +235,18 @@ namespace Da.Report
 
             public override bool Invoke(global::Da.Report.Core.ProgressTableEntry entry)
             {
-                return entry.durationInDays >= 0.0;
+                return entry.Progress >= 0.0;
             }
 
             internal static readonly HasNonNegativeDuration Instance = new HasNonNegativeDuration();
         }
 
         [global::System.Serializable]
-        internal sealed partial class CreatePeriodData : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<int, global::Customization.CustomizedDiff, global::Da.Report.Core.PeriodData>
+        internal sealed partial class CreatePeriodData : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<int, global::Da.Customization.CustomizedDiff, global::Da.Report.Core.PeriodData>
         {
-            public global::DelayCalculation.ScheduleInputsOutputsCache scheduleCache;
+            public global::Da.DelayCalculation.ScheduleInputsOutputsCache scheduleCache;
 
-            public global::DelayCalculation.PartitionedDataset partitioned;
+            public global::Da.DelayCalculation.PartitionedDataset partitioned;
 
             public global::System.DateTime baseDate;
 
@@ -269,7 +269,7 @@ namespace Da.Report
             public global::System.ReadOnlyMemory<global::Da.Shared.ImpactChartSample> impactChartSamples;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal CreatePeriodData(global::DelayCalculation.ScheduleInputsOutputsCache scheduleCache, global::DelayCalculation.PartitionedDataset partitioned, global::System.DateTime baseDate, global::Microsoft.FSharp.Core.FSharpValueOption<string> targetActivityIdString, global::Microsoft.FSharp.Core.FSharpValueOption<string> nearCriticalThreshold, global::UtilFs.Collections.TypedIndexArray<global::Da.Shared.TextFragment[]> periodFragments, global::UtilFs.Collections.TypedIndexArray<string> codes, global::UtilFs.Collections.TypedIndexArray<string> names, global::UtilFs.Collections.TypedIndexArray<global::Drarotro.Scheduling.Calendars.ProcessedCalendar> processedCalendars, global::Da.Report.Core.ReportDataVM vm, global::UtilFs.Collections.TypedIndexArray<int> periodImpactChartSamplesOffset, global::System.ReadOnlyMemory<global::Da.Shared.ImpactChartSample> impactChartSamples)
+            internal CreatePeriodData(global::Da.DelayCalculation.ScheduleInputsOutputsCache scheduleCache, global::Da.DelayCalculation.PartitionedDataset partitioned, global::System.DateTime baseDate, global::Microsoft.FSharp.Core.FSharpValueOption<string> targetActivityIdString, global::Microsoft.FSharp.Core.FSharpValueOption<string> nearCriticalThreshold, global::UtilFs.Collections.TypedIndexArray<global::Da.Shared.TextFragment[]> periodFragments, global::UtilFs.Collections.TypedIndexArray<string> codes, global::UtilFs.Collections.TypedIndexArray<string> names, global::UtilFs.Collections.TypedIndexArray<global::Drarotro.Scheduling.Calendars.ProcessedCalendar> processedCalendars, global::Da.Report.Core.ReportDataVM vm, global::UtilFs.Collections.TypedIndexArray<int> periodImpactChartSamplesOffset, global::System.ReadOnlyMemory<global::Da.Shared.ImpactChartSample> impactChartSamples)
             {
                 this.scheduleCache = scheduleCache;
                 this.partitioned = partitioned;

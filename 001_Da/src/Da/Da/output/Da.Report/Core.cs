@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using Da.Cs;
 using Da.Shared;
 using Microsoft.FSharp.Core;
 
@@ -78,7 +77,7 @@ public static partial class Core
         [DebuggerNonUserCode]
         internal object __DebugDisplay()
         {
-            return PrintfModule.PrintFormatToString(
+            return ExtraTopLevelOperators.PrintFormatToString(
                 new PrintfFormat<FSharpFunc<LoadedReportSection, string>, Unit, string, string, string>(
                     "%+0.8A")).Invoke(
                 this);
@@ -86,7 +85,7 @@ public static partial class Core
 
         public override string ToString()
         {
-            return PrintfModule.PrintFormatToString(
+            return ExtraTopLevelOperators.PrintFormatToString(
                 new PrintfFormat<FSharpFunc<LoadedReportSection, string>, Unit, string, string, LoadedReportSection>(
                     "%+A")).Invoke(
                 this);
@@ -286,56 +285,11 @@ public static partial class Core
         }
     }
     
-    public sealed partial class PeriodData : IEquatable<PeriodData>, IStructuralEquatable
+    public sealed partial record PeriodData : IEquatable<PeriodData>, IStructuralEquatable
     {
-        [DynamicDependency(
-            DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.PublicFields |
-            DynamicallyAccessedMemberTypes.NonPublicProperties | DynamicallyAccessedMemberTypes.NonPublicFields,
-            typeof(PeriodData))]
-        public PeriodData(int diffId, int reportSectionId, int periodNumber, DateTime periodStart, DateTime periodFinish,
-            TextFragment[] rangeFragments, FSharpValueOption<string> targetActivityId,
-            FSharpValueOption<string> nearCriticalThreshold, PushPullSummary progressPushPullSummary,
-            PushPullSummary revisionPushPullSummary, PushPullSummary netPushPullSummary, double pushPullSummaryScalar,
-            double progressImpactDays, double revisionImpactDays, double netImpactDays, DateTime targetFinishAtStart,
-            DateTime targetFinishAtHalfStep, DateTime targetFinishAtFinish, int numScheduleRevisions,
-            ProgressTableEntry[] progressTableEntries, int[] progressTableActivities,
-            FullProgressTableEntry[] fullProgressTableEntries, bool includesActualAdjustments,
-            bool includesRemDurationIncreases, PeriodSummaryDrivingPaths summaryDrivingPaths,
-            DrivingPathInfo[] drivingPaths, ImpactChartData impactChartData, ReportDataVM vm)
-        {
-            esn = diffId;
-            eso = reportSectionId;
-            esp = periodNumber;
-            esq = periodStart;
-            esr = periodFinish;
-            ess = rangeFragments;
-            est = targetActivityId;
-            esu = nearCriticalThreshold;
-            esv = progressPushPullSummary;
-            esw = revisionPushPullSummary;
-            esx = netPushPullSummary;
-            esy = pushPullSummaryScalar;
-            esz = progressImpactDays;
-            eta = revisionImpactDays;
-            etb = netImpactDays;
-            etc = targetFinishAtStart;
-            etd = targetFinishAtHalfStep;
-            ete = targetFinishAtFinish;
-            etf = numScheduleRevisions;
-            etg = progressTableEntries;
-            eth = progressTableActivities;
-            eti = fullProgressTableEntries;
-            etj = includesActualAdjustments;
-            etk = includesRemDurationIncreases;
-            etl = summaryDrivingPaths;
-            etm = drivingPaths;
-            etn = impactChartData;
-            eto = vm;
-        }
-
         public override string ToString()
         {
-            return PrintfModule.PrintFormatToString(
+            return ExtraTopLevelOperators.PrintFormatToString(
                 new PrintfFormat<FSharpFunc<PeriodData, string>, Unit, string, string, PeriodData>("%+A")).Invoke(
                 this);
         }
@@ -346,48 +300,48 @@ public static partial class Core
             {
                 var num = 0;
                 num = -1640531527 +
-                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, eto) + ((num << 6) + (num >> 2)));
-                num = -1640531527 + (etn.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, vm) + ((num << 6) + (num >> 2)));
+                num = -1640531527 + (impactChartData.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                 num = -1640531527 +
-                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, etm) + ((num << 6) + (num >> 2)));
-                num = -1640531527 + (etl.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-                num = -1640531527 + ((etk ? 1 : 0) + ((num << 6) + (num >> 2)));
-                num = -1640531527 + ((etj ? 1 : 0) + ((num << 6) + (num >> 2)));
+                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, drivingPaths) + ((num << 6) + (num >> 2)));
+                num = -1640531527 + (summaryDrivingPaths.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+                num = -1640531527 + ((includesRemDurationIncreases ? 1 : 0) + ((num << 6) + (num >> 2)));
+                num = -1640531527 + ((includesActualAdjustments ? 1 : 0) + ((num << 6) + (num >> 2)));
                 num = -1640531527 +
-                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, eti) + ((num << 6) + (num >> 2)));
+                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, fullProgressTableEntries) + ((num << 6) + (num >> 2)));
                 num = -1640531527 +
-                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, eth) + ((num << 6) + (num >> 2)));
+                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, progressTableActivities) + ((num << 6) + (num >> 2)));
                 num = -1640531527 +
-                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, etg) + ((num << 6) + (num >> 2)));
-                num = -1640531527 + (etf + ((num << 6) + (num >> 2)));
+                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, progressTableEntries) + ((num << 6) + (num >> 2)));
+                num = -1640531527 + (numScheduleRevisions + ((num << 6) + (num >> 2)));
                 num = -1640531527 +
-                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ete) + ((num << 6) + (num >> 2)));
+                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, targetFinishAtFinish) + ((num << 6) + (num >> 2)));
                 num = -1640531527 +
-                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, etd) + ((num << 6) + (num >> 2)));
+                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, targetFinishAtHalfStep) + ((num << 6) + (num >> 2)));
                 num = -1640531527 +
-                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, etc) + ((num << 6) + (num >> 2)));
+                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, targetFinishAtStart) + ((num << 6) + (num >> 2)));
                 num = -1640531527 +
-                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, etb) + ((num << 6) + (num >> 2)));
+                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, netImpactDays) + ((num << 6) + (num >> 2)));
                 num = -1640531527 +
-                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, eta) + ((num << 6) + (num >> 2)));
+                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, revisionImpactDays) + ((num << 6) + (num >> 2)));
                 num = -1640531527 +
-                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, esz) + ((num << 6) + (num >> 2)));
+                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, progressImpactDays) + ((num << 6) + (num >> 2)));
                 num = -1640531527 +
-                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, esy) + ((num << 6) + (num >> 2)));
-                num = -1640531527 + (esx.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-                num = -1640531527 + (esw.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-                num = -1640531527 + (esv.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-                num = -1640531527 + (esu.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-                num = -1640531527 + (est.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, pushPullSummaryScalar) + ((num << 6) + (num >> 2)));
+                num = -1640531527 + (netPushPullSummary.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+                num = -1640531527 + (revisionPushPullSummary.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+                num = -1640531527 + (progressPushPullSummary.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+                num = -1640531527 + (nearCriticalThreshold.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+                num = -1640531527 + (targetActivityId.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                 num = -1640531527 +
-                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ess) + ((num << 6) + (num >> 2)));
+                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, rangeFragments) + ((num << 6) + (num >> 2)));
                 num = -1640531527 +
-                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, esr) + ((num << 6) + (num >> 2)));
+                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, periodFinish) + ((num << 6) + (num >> 2)));
                 num = -1640531527 +
-                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, esq) + ((num << 6) + (num >> 2)));
-                num = -1640531527 + (esp + ((num << 6) + (num >> 2)));
-                num = -1640531527 + (eso + ((num << 6) + (num >> 2)));
-                return -1640531527 + (esn + ((num << 6) + (num >> 2)));
+                      (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, periodStart) + ((num << 6) + (num >> 2)));
+                num = -1640531527 + (periodNumber + ((num << 6) + (num >> 2)));
+                num = -1640531527 + (reportSectionId + ((num << 6) + (num >> 2)));
+                return -1640531527 + (diffId + ((num << 6) + (num >> 2)));
             }
 
             return 0;
@@ -404,93 +358,93 @@ public static partial class Core
             {
                 if (obj != null)
                 {
-                    if (esn == obj.esn)
+                    if (diffId == obj.diffId)
                     {
-                        if (eso == obj.eso)
+                        if (reportSectionId == obj.reportSectionId)
                         {
-                            if (esp == obj.esp)
+                            if (periodNumber == obj.periodNumber)
                             {
-                                if (DateTime.Equals(esq, obj.esq))
+                                if (DateTime.Equals(periodStart, obj.periodStart))
                                 {
-                                    if (DateTime.Equals(esr, obj.esr))
+                                    if (DateTime.Equals(periodFinish, obj.periodFinish))
                                     {
-                                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, ess,
-                                                obj.ess))
+                                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, rangeFragments,
+                                                obj.rangeFragments))
                                         {
-                                            var fSharpValueOption = est;
-                                            var fSharpValueOption2 = obj.est;
+                                            var fSharpValueOption = targetActivityId;
+                                            var fSharpValueOption2 = obj.targetActivityId;
                                             if (fSharpValueOption.Equals((object)fSharpValueOption2, comp))
                                             {
-                                                fSharpValueOption = esu;
-                                                fSharpValueOption2 = obj.esu;
+                                                fSharpValueOption = nearCriticalThreshold;
+                                                fSharpValueOption2 = obj.nearCriticalThreshold;
                                                 if (fSharpValueOption.Equals((object)fSharpValueOption2, comp))
                                                 {
-                                                    var pushPullSummary = esv;
-                                                    var pushPullSummary2 = obj.esv;
+                                                    var pushPullSummary = progressPushPullSummary;
+                                                    var pushPullSummary2 = obj.progressPushPullSummary;
                                                     if (pushPullSummary.Equals((object)pushPullSummary2, comp))
                                                     {
-                                                        pushPullSummary = esw;
-                                                        pushPullSummary2 = obj.esw;
+                                                        pushPullSummary = revisionPushPullSummary;
+                                                        pushPullSummary2 = obj.revisionPushPullSummary;
                                                         if (pushPullSummary.Equals((object)pushPullSummary2, comp))
                                                         {
-                                                            pushPullSummary = esx;
-                                                            pushPullSummary2 = obj.esx;
+                                                            pushPullSummary = netPushPullSummary;
+                                                            pushPullSummary2 = obj.netPushPullSummary;
                                                             if (pushPullSummary.Equals((object)pushPullSummary2, comp))
                                                             {
-                                                                var num = esy;
-                                                                var num2 = obj.esy;
+                                                                var num = pushPullSummaryScalar;
+                                                                var num2 = obj.pushPullSummaryScalar;
                                                                 if (num == num2)
                                                                 {
-                                                                    num = esz;
-                                                                    num2 = obj.esz;
+                                                                    num = progressImpactDays;
+                                                                    num2 = obj.progressImpactDays;
                                                                     if (num == num2)
                                                                     {
-                                                                        num = eta;
-                                                                        num2 = obj.eta;
+                                                                        num = revisionImpactDays;
+                                                                        num2 = obj.revisionImpactDays;
                                                                         if (num == num2)
                                                                         {
-                                                                            num = etb;
-                                                                            num2 = obj.etb;
+                                                                            num = netImpactDays;
+                                                                            num2 = obj.netImpactDays;
                                                                             if (num == num2)
                                                                             {
-                                                                                if (DateTime.Equals(etc, obj.etc))
+                                                                                if (DateTime.Equals(targetFinishAtStart, obj.targetFinishAtStart))
                                                                                 {
-                                                                                    if (DateTime.Equals(etd, obj.etd))
+                                                                                    if (DateTime.Equals(targetFinishAtHalfStep, obj.targetFinishAtHalfStep))
                                                                                     {
-                                                                                        if (DateTime.Equals(ete, obj.ete))
+                                                                                        if (DateTime.Equals(targetFinishAtFinish, obj.targetFinishAtFinish))
                                                                                         {
-                                                                                            if (etf == obj.etf)
+                                                                                            if (numScheduleRevisions == obj.numScheduleRevisions)
                                                                                             {
                                                                                                 if (LanguagePrimitives
                                                                                                         .HashCompare
                                                                                                         .GenericEqualityWithComparerIntrinsic(
-                                                                                                            comp, etg,
-                                                                                                            obj.etg))
+                                                                                                            comp, progressTableEntries,
+                                                                                                            obj.progressTableEntries))
                                                                                                 {
                                                                                                     if (LanguagePrimitives
                                                                                                             .HashCompare
                                                                                                             .GenericEqualityWithComparerIntrinsic(
                                                                                                                 comp,
-                                                                                                                eth,
-                                                                                                                obj.eth))
+                                                                                                                progressTableActivities,
+                                                                                                                obj.progressTableActivities))
                                                                                                     {
                                                                                                         if (LanguagePrimitives
                                                                                                                 .HashCompare
                                                                                                                 .GenericEqualityWithComparerIntrinsic(
                                                                                                                     comp,
-                                                                                                                    eti,
-                                                                                                                    obj.eti))
+                                                                                                                    fullProgressTableEntries,
+                                                                                                                    obj.fullProgressTableEntries))
                                                                                                         {
-                                                                                                            if (etj ==
-                                                                                                                obj.etj)
+                                                                                                            if (includesActualAdjustments ==
+                                                                                                                obj.includesActualAdjustments)
                                                                                                             {
-                                                                                                                if (etk ==
-                                                                                                                    obj.etk)
+                                                                                                                if (includesRemDurationIncreases ==
+                                                                                                                    obj.includesRemDurationIncreases)
                                                                                                                 {
                                                                                                                     var periodSummaryDrivingPaths =
-                                                                                                                        etl;
+                                                                                                                        summaryDrivingPaths;
                                                                                                                     var periodSummaryDrivingPaths2 =
-                                                                                                                        obj.etl;
+                                                                                                                        obj.summaryDrivingPaths;
                                                                                                                     if (periodSummaryDrivingPaths
                                                                                                                         .Equals(
                                                                                                                             periodSummaryDrivingPaths2,
@@ -500,14 +454,14 @@ public static partial class Core
                                                                                                                                 .HashCompare
                                                                                                                                 .GenericEqualityWithComparerIntrinsic(
                                                                                                                                     comp,
-                                                                                                                                    etm,
-                                                                                                                                    obj.etm))
+                                                                                                                                    drivingPaths,
+                                                                                                                                    obj.drivingPaths))
                                                                                                                         {
-                                                                                                                            var impactChartData =
-                                                                                                                                etn;
+                                                                                                                            var impactChartData1 =
+                                                                                                                                impactChartData;
                                                                                                                             var impactChartData2 =
-                                                                                                                                obj.etn;
-                                                                                                                            if (impactChartData
+                                                                                                                                obj.impactChartData;
+                                                                                                                            if (impactChartData1
                                                                                                                                 .Equals(
                                                                                                                                     (object)impactChartData2,
                                                                                                                                     comp))
@@ -516,8 +470,8 @@ public static partial class Core
                                                                                                                                     .HashCompare
                                                                                                                                     .GenericEqualityWithComparerIntrinsic(
                                                                                                                                         comp,
-                                                                                                                                        eto,
-                                                                                                                                        obj.eto);
+                                                                                                                                        vm,
+                                                                                                                                        obj.vm);
                                                                                                                             }
 
                                                                                                                             return false;
@@ -623,27 +577,27 @@ public static partial class Core
         /// <summary>
         /// Has only Progress impact - non-zero ProgressImpactDays and zero RevisionImpactDays
         /// </summary>
-        public bool HasOnlyProgressImpact => esz != 0.0 && eta == 0.0;
+        public bool HasOnlyProgressImpact => progressImpactDays != 0.0 && revisionImpactDays == 0.0;
 
         /// <summary>
         /// Has only Revision impact - zero ProgressImpactDays and non-zero RevisionImpactDays
         /// </summary>
-        public bool HasOnlyRevisionImpact => esz == 0.0 && eta != 0.0;
+        public bool HasOnlyRevisionImpact => progressImpactDays == 0.0 && revisionImpactDays != 0.0;
 
         /// <summary>
         /// Has both Progress and Revision impact - non-zero ProgressImpactDays and non-zero RevisionImpactDays
         /// </summary>
-        public bool HasBothProgressAndRevisionImpact => esz != 0.0 && eta != 0.0;
+        public bool HasBothProgressAndRevisionImpact => progressImpactDays != 0.0 && revisionImpactDays != 0.0;
 
         /// <summary>
         /// Has neither Progress nor Revision impact (both ProgressImpactDays and RevisionImpactDays are zero)
         /// </summary>
-        public bool HasNeitherProgressNorRevisionImpact => esz == 0.0 && eta == 0.0;
+        public bool HasNeitherProgressNorRevisionImpact => progressImpactDays == 0.0 && revisionImpactDays == 0.0;
 
         /// <summary>
         /// Includes actual adjustments or remaining duration increases.
         /// </summary>
-        public bool IncludesActualAdjustmentsOrRemDurationIncreases => etj || etk;
+        public bool IncludesActualAdjustmentsOrRemDurationIncreases => includesActualAdjustments || includesRemDurationIncreases;
 
         public bool Equals(PeriodData obj)
         {
@@ -651,99 +605,99 @@ public static partial class Core
             {
                 if (obj != null)
                 {
-                    if (esn == obj.esn)
+                    if (diffId == obj.diffId)
                     {
-                        if (eso == obj.eso)
+                        if (reportSectionId == obj.reportSectionId)
                         {
-                            if (esp == obj.esp)
+                            if (periodNumber == obj.periodNumber)
                             {
-                                if (DateTime.Equals(esq, obj.esq))
+                                if (DateTime.Equals(periodStart, obj.periodStart))
                                 {
-                                    if (DateTime.Equals(esr, obj.esr))
+                                    if (DateTime.Equals(periodFinish, obj.periodFinish))
                                     {
-                                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(ess, obj.ess))
+                                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(rangeFragments, obj.rangeFragments))
                                         {
-                                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(est, obj.est))
+                                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(targetActivityId, obj.targetActivityId))
                                             {
-                                                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(esu,
-                                                        obj.esu))
+                                                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(nearCriticalThreshold,
+                                                        obj.nearCriticalThreshold))
                                                 {
-                                                    var pushPullSummary = esv;
-                                                    if (pushPullSummary.Equals(obj.esv))
+                                                    var pushPullSummary = progressPushPullSummary;
+                                                    if (pushPullSummary.Equals(obj.progressPushPullSummary))
                                                     {
-                                                        pushPullSummary = esw;
-                                                        if (pushPullSummary.Equals(obj.esw))
+                                                        pushPullSummary = revisionPushPullSummary;
+                                                        if (pushPullSummary.Equals(obj.revisionPushPullSummary))
                                                         {
-                                                            pushPullSummary = esx;
-                                                            if (pushPullSummary.Equals(obj.esx))
+                                                            pushPullSummary = netPushPullSummary;
+                                                            if (pushPullSummary.Equals(obj.netPushPullSummary))
                                                             {
-                                                                var num = esy;
-                                                                var num2 = obj.esy;
+                                                                var num = pushPullSummaryScalar;
+                                                                var num2 = obj.pushPullSummaryScalar;
                                                                 if (num == num2 || num != num && num2 != num2)
                                                                 {
-                                                                    num = esz;
-                                                                    num2 = obj.esz;
+                                                                    num = progressImpactDays;
+                                                                    num2 = obj.progressImpactDays;
                                                                     if (num == num2 || num != num && num2 != num2)
                                                                     {
-                                                                        num = eta;
-                                                                        num2 = obj.eta;
+                                                                        num = revisionImpactDays;
+                                                                        num2 = obj.revisionImpactDays;
                                                                         if (num == num2 || num != num && num2 != num2)
                                                                         {
-                                                                            num = etb;
-                                                                            num2 = obj.etb;
+                                                                            num = netImpactDays;
+                                                                            num2 = obj.netImpactDays;
                                                                             if (num == num2 || num != num && num2 != num2)
                                                                             {
-                                                                                if (DateTime.Equals(etc, obj.etc))
+                                                                                if (DateTime.Equals(targetFinishAtStart, obj.targetFinishAtStart))
                                                                                 {
-                                                                                    if (DateTime.Equals(etd, obj.etd))
+                                                                                    if (DateTime.Equals(targetFinishAtHalfStep, obj.targetFinishAtHalfStep))
                                                                                     {
-                                                                                        if (DateTime.Equals(ete, obj.ete))
+                                                                                        if (DateTime.Equals(targetFinishAtFinish, obj.targetFinishAtFinish))
                                                                                         {
-                                                                                            if (etf == obj.etf)
+                                                                                            if (numScheduleRevisions == obj.numScheduleRevisions)
                                                                                             {
                                                                                                 if (LanguagePrimitives
                                                                                                         .HashCompare
                                                                                                         .GenericEqualityERIntrinsic(
-                                                                                                            etg,
-                                                                                                            obj.etg))
+                                                                                                            progressTableEntries,
+                                                                                                            obj.progressTableEntries))
                                                                                                 {
                                                                                                     if (LanguagePrimitives
                                                                                                             .HashCompare
                                                                                                             .GenericEqualityERIntrinsic(
-                                                                                                                eth,
-                                                                                                                obj.eth))
+                                                                                                                progressTableActivities,
+                                                                                                                obj.progressTableActivities))
                                                                                                     {
                                                                                                         if (LanguagePrimitives
                                                                                                                 .HashCompare
                                                                                                                 .GenericEqualityERIntrinsic(
-                                                                                                                    eti,
-                                                                                                                    obj.eti))
+                                                                                                                    fullProgressTableEntries,
+                                                                                                                    obj.fullProgressTableEntries))
                                                                                                         {
-                                                                                                            if (etj ==
-                                                                                                                obj.etj)
+                                                                                                            if (includesActualAdjustments ==
+                                                                                                                obj.includesActualAdjustments)
                                                                                                             {
-                                                                                                                if (etk ==
-                                                                                                                    obj.etk)
+                                                                                                                if (includesRemDurationIncreases ==
+                                                                                                                    obj.includesRemDurationIncreases)
                                                                                                                 {
-                                                                                                                    if (etl
+                                                                                                                    if (summaryDrivingPaths
                                                                                                                         .Equals(
-                                                                                                                            obj.etl))
+                                                                                                                            obj.summaryDrivingPaths))
                                                                                                                     {
                                                                                                                         if (LanguagePrimitives
                                                                                                                                 .HashCompare
                                                                                                                                 .GenericEqualityERIntrinsic(
-                                                                                                                                    etm,
-                                                                                                                                    obj.etm))
+                                                                                                                                    drivingPaths,
+                                                                                                                                    obj.drivingPaths))
                                                                                                                         {
-                                                                                                                            if (etn
+                                                                                                                            if (impactChartData
                                                                                                                                 .Equals(
-                                                                                                                                    obj.etn))
+                                                                                                                                    obj.impactChartData))
                                                                                                                             {
                                                                                                                                 return LanguagePrimitives
                                                                                                                                     .HashCompare
                                                                                                                                     .GenericEqualityERIntrinsic(
-                                                                                                                                        eto,
-                                                                                                                                        obj.eto);
+                                                                                                                                        vm,
+                                                                                                                                        obj.vm);
                                                                                                                             }
 
                                                                                                                             return
@@ -836,14 +790,5 @@ public static partial class Core
             return !(obj != null);
         }
 
-        public sealed override bool Equals(object obj)
-        {
-            if (obj is PeriodData obj2)
-            {
-                return Equals(obj2);
-            }
-
-            return false;
-        }
     }
 }
