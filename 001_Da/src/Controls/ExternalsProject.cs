@@ -103,21 +103,19 @@ public static partial class ExternalsProject
 
   string actCodeOf ( int actIdx ) =>
    encoding .GetString (
-    actStrings .poolProjActStrings .idBytes [
-     actStrings .idOffsets [ actIdx ] ] ) ;
+    actStrings .GetActId ( actIdx ) ) ;
 
   string actNameOf ( int nameIdx ) =>
    encoding .GetString (
-    actStrings .poolProjActStrings .nameBytes [
-     actStrings .nameOffsets [ nameIdx ] ] ) ;
+    actStrings .GetActName ( nameIdx ) ) ;
 
   bool predUsesFinish ( RelationshipType relType ) =>
-   relType == RelationshipType .FinishToStart ||
-   relType == RelationshipType .FinishToFinish ;
+   relType == RelationshipType .FS ||
+   relType == RelationshipType .FF ;
 
   bool succUsesFinish ( RelationshipType relType ) =>
-   relType == RelationshipType .FinishToFinish ||
-   relType == RelationshipType .StartToFinish ;
+   relType == RelationshipType .FF ||
+   relType == RelationshipType .SF ;
 
   FSharpValueOption < DateTime > minutesToDate ( PoolProject proj , int minutes )
   {
@@ -126,7 +124,7 @@ public static partial class ExternalsProject
     return FSharpValueOption < DateTime > .ValueNone ;
    }
    return FSharpValueOption < DateTime > .NewValueSome (
-    proj .poolProj .BaseDate .AddMinutes ( minutes ) ) ;
+    proj .proj .BaseDate .AddMinutes ( minutes ) ) ;
   }
 
   FSharpValueOption < DateTime > materializeActDate (
@@ -419,7 +417,7 @@ public static partial class ExternalsProject
       value ;
     }
     var currFinDate =
-     thisPoolProject .poolProjFinDate ;
+     thisPoolProject .FinishDate ;
     var curr_2 =
      ws .Cells [
       row .Value ,
@@ -431,14 +429,14 @@ public static partial class ExternalsProject
      row .Value ,
      col .Value ++ ]
      .Value =
-     thisPoolProject .poolProj .ProjectId ;
+     thisPoolProject .proj .ProjectId ;
     ws .Cells [
      row .Value ,
      col .Value ++ ]
      .Value =
      UtilFs .ValueOption .getOrElse < string >
       ( "" ,
-        thisPoolProject .poolProj
+        thisPoolProject .proj
          .ProjectName  ) ;
     row .Value ++ ;
     if ( thisPoolProject
@@ -449,7 +447,7 @@ public static partial class ExternalsProject
      {
       row .Value ++ ;
       col .Value = startCol + 2 ;
-      setLabelCell < string > ( ws , row , col , "stub" , headerFontColor_1 , headerColor_1 ) ;
+      headerCell < string > ( ws , row , col , "stub" , headerFontColor_1 , headerColor_1 ) ;
       col .Value ++ ;
       if ( thisPoolProject .isOffObs )
       {
@@ -466,7 +464,7 @@ public static partial class ExternalsProject
         row .Value ,
         col .Value ++ ] ;
       var dataDate =
-       rel .projInfo .DataDate ;
+       rel .xerProj .DataDate ;
       object dataDateValue ;
       if ( dataDate .HasValidDateTime )
       {
@@ -489,7 +487,7 @@ public static partial class ExternalsProject
        row .Value ,
        col .Value ++ ]
        .Value =
-       rel .projInfo
+       rel .xerProj
         .ProjectId ;
       ws .Cells [
        row .Value ,
@@ -497,7 +495,7 @@ public static partial class ExternalsProject
        .Value =
        UtilFs .ValueOption .getOrElse < string >
         ( "[missing]" ,
-          rel .projInfo
+          rel .xerProj
            .ProjectName  ) ;
       row .Value ++ ;
       col .Value = startCol + 2 ;
@@ -527,7 +525,7 @@ public static partial class ExternalsProject
        var matchingThing =
         poolLookup .rawArrayUnsafe [
          matchIdx .Value ] ;
-       setLabelCell < string > ( ws , row , col , "match" , headerFontColor_1 , succColor_1 ) ;
+       headerCell < string > ( ws , row , col , "match" , headerFontColor_1 , succColor_1 ) ;
        if ( thisPoolProject .isOffObs )
        {
         ws .Cells [
@@ -548,7 +546,7 @@ public static partial class ExternalsProject
              matchingThing .poolProjCurrLink ,
              out var lp_dirVal ) )
        {
-        lp_dirVal .who .Add (
+        lp_dirVal .sources .Add (
          new LineageWorksheetRef (
           lineageIdx ,
           row .Value ,
@@ -578,7 +576,7 @@ public static partial class ExternalsProject
           who ) ;
        }
        var sucFinDate =
-        matchingThing .poolProjFinDate ;
+        matchingThing .FinishDate ;
        var sucFinCell =
         ws .Cells [
          row .Value ,
@@ -590,7 +588,7 @@ public static partial class ExternalsProject
         row .Value ,
         col .Value ++ ]
         .Value =
-        matchingThing .poolProj
+        matchingThing .proj
          .ProjectId ;
        var cursor2 =
         ws .Cells [
@@ -599,13 +597,13 @@ public static partial class ExternalsProject
        cursor2 .Value =
         UtilFs .ValueOption .getOrElse < string >
          ( "[missing]" ,
-           matchingThing .poolProj
+           matchingThing .proj
             .ProjectName  ) ;
        var FSharpOption_3 =
-        rel .projInfo
+        rel .xerProj
          .ProjectName ;
        var projName =
-        matchingThing .poolProj
+        matchingThing .proj
          .ProjectName ;
        if ( ! ( FSharpOption_3 .Equals ( projName ,
                                          LanguagePrimitives
@@ -620,19 +618,19 @@ public static partial class ExternalsProject
         false ;
        var haveRelWithOtherType =
         false ;
-       foreach ( var relEntry in rel .relMap )
+       foreach ( var relEntry in rel .relLookup )
        {
         var key_1 =
          relEntry .Key ;
         var value_1 =
          relEntry .Value ;
-        if ( key_1 .isPred )
+        if ( key_1 .isExternalPredRel )
         {
          haveRelWithPredType =
           true ;
          row .Value ++ ;
          col .Value = lastCol ;
-         setLabelCell < string > ( ws , row , col , "pred stub" , headerFontColor_1 , headerColor_1 ) ;
+         headerCell < string > ( ws , row , col , "pred stub" , headerFontColor_1 , headerColor_1 ) ;
          if ( thisPoolProject .isOffObs )
          {
           ws .Cells [
@@ -644,7 +642,7 @@ public static partial class ExternalsProject
             headerFontColor_1 ) ;
          }
          var doc =
-          actCodeOf ( key_1 .predActIdx ) ;
+          actCodeOf ( key_1 .predActIdIndex ) ;
          var ees =
           actNameOf ( value_1 .predNameIdx ) ;
          ws .Cells [
@@ -658,13 +656,13 @@ public static partial class ExternalsProject
          var maybePredActDate =
           materializeActDate (
            thisPoolProject ,
-           key_1 .predActIdx ,
+           key_1 .predActIdIndex ,
            value_1 .predActDate_minutes ,
            predUsesFinish ( key_1 .relType ) ) ;
          var maybeSuccActDate =
           materializeActDate (
            thisPoolProject ,
-           key_1 .succActIdx ,
+           key_1 .succActIdIndex ,
            value_1 .succActDate_minutes ,
            succUsesFinish ( key_1 .relType ) ) ;
          var relDates =
@@ -693,7 +691,7 @@ public static partial class ExternalsProject
           row .Value ,
           col .Value ++ ]
           .Value =
-          actCodeOf ( key_1 .succActIdx ) ;
+          actCodeOf ( key_1 .succActIdIndex ) ;
          ws .Cells [
           row .Value ,
           col .Value ++ ]
@@ -701,7 +699,7 @@ public static partial class ExternalsProject
           actNameOf ( value_1 .succNameIdx ) ;
          row .Value ++ ;
          col .Value = lastCol ;
-         setLabelCell < string > ( ws , row , col , "pred match" , headerFontColor_1 , succColor_1 ) ;
+         headerCell < string > ( ws , row , col , "pred match" , headerFontColor_1 , succColor_1 ) ;
          if ( thisPoolProject .isOffObs )
          {
           ws .Cells [
@@ -713,8 +711,8 @@ public static partial class ExternalsProject
             headerFontColor_1 ) ;
          }
          var matchedAct =
-          matchingThing .poolProjActivities [
-           key_1 .predActIdx ] ;
+          matchingThing .actLookup [
+           key_1 .predActIdIndex ] ;
          var phx =
           actNameOf ( matchedAct .nameIdx ) ;
          ws .Cells [
@@ -745,17 +743,17 @@ public static partial class ExternalsProject
        {
         row .Value ++ ;
        }
-       foreach ( var relEntry in rel .relMap )
+       foreach ( var relEntry in rel .relLookup )
        {
         var key_1 =
          relEntry .Key ;
         var value_1 =
          relEntry .Value ;
-        if ( ! key_1 .isPred )
+        if ( ! key_1 .isExternalPredRel )
         {
          row .Value ++ ;
          col .Value = lastCol ;
-         setLabelCell < string > ( ws , row , col , "succ stub" , headerFontColor_1 , headerColor_1 ) ;
+         headerCell < string > ( ws , row , col , "succ stub" , headerFontColor_1 , headerColor_1 ) ;
          if ( thisPoolProject .isOffObs )
          {
           ws .Cells [
@@ -770,7 +768,7 @@ public static partial class ExternalsProject
           row .Value ,
           col .Value ++ ]
           .Value =
-          actCodeOf ( key_1 .predActIdx ) ;
+          actCodeOf ( key_1 .predActIdIndex ) ;
          ws .Cells [
           row .Value ,
           col .Value ++ ]
@@ -779,13 +777,13 @@ public static partial class ExternalsProject
          var maybePredActDate =
           materializeActDate (
            thisPoolProject ,
-           key_1 .predActIdx ,
+           key_1 .predActIdIndex ,
            value_1 .predActDate_minutes ,
            predUsesFinish ( key_1 .relType ) ) ;
          var maybeSuccActDate =
           materializeActDate (
            thisPoolProject ,
-           key_1 .succActIdx ,
+           key_1 .succActIdIndex ,
            value_1 .succActDate_minutes ,
            succUsesFinish ( key_1 .relType ) ) ;
          var relDates =
@@ -811,7 +809,7 @@ public static partial class ExternalsProject
           minutesToDate ( thisPoolProject , value_1 .succActDate_minutes ) ,
           maybeSuccActDate ) ;
          var doc_1 =
-          actCodeOf ( key_1 .succActIdx ) ;
+          actCodeOf ( key_1 .succActIdIndex ) ;
          var ees_1 =
           actNameOf ( value_1 .succNameIdx ) ;
          ws .Cells [
@@ -824,7 +822,7 @@ public static partial class ExternalsProject
           .Value = ees_1 ;
          row .Value ++ ;
          col .Value = lastCol ;
-         setLabelCell < string > ( ws , row , col , "succ match" , headerFontColor_1 , succColor_1 ) ;
+         headerCell < string > ( ws , row , col , "succ match" , headerFontColor_1 , succColor_1 ) ;
          if ( thisPoolProject .isOffObs )
          {
           ws .Cells [
@@ -836,8 +834,8 @@ public static partial class ExternalsProject
             headerFontColor_1 ) ;
          }
          var matchedAct =
-          matchingThing .poolProjActivities [
-           key_1 .succActIdx ] ;
+          matchingThing .actLookup [
+           key_1 .succActIdIndex ] ;
          var phx =
           actNameOf ( matchedAct .nameIdx ) ;
          col .Value += 15 ;
@@ -863,7 +861,7 @@ public static partial class ExternalsProject
       }
       else
       {
-       setLabelCell < string > ( ws , row , col , "no match" , headerFontColor_1 , predColor_1 ) ;
+       headerCell < string > ( ws , row , col , "no match" , headerFontColor_1 , predColor_1 ) ;
        for ( var idx = 1 ; idx < 5 ; ++ idx )
        {
         var cursor_3 =

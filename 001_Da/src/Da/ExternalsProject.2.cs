@@ -19,10 +19,10 @@ namespace Da {
       public bool Equals(ActivityStrings obj, global::System.Collections.IEqualityComparer comp) {
         if ((object) this != null) {
           if ((object) obj != null) {
-            if (this.cyl == obj.cyl) {
-              if (HashCompare.GenericEqualityWithComparerIntrinsic<ByteStringSet2>(comp, this.cym, obj.cym))
-                return HashCompare.GenericEqualityWithComparerIntrinsic<ByteStringSet2>(comp, this.cyn, obj.cyn)
-                  ? HashCompare.GenericEqualityWithComparerIntrinsic<ByteStringSet2>(comp, this.cyo, obj.cyo)
+            if (this._id == obj._id) {
+              if (HashCompare.GenericEqualityWithComparerIntrinsic<ByteStringSet2>(comp, this._actIds, obj._actIds))
+                return HashCompare.GenericEqualityWithComparerIntrinsic<ByteStringSet2>(comp, this._actNames, obj._actNames)
+                  ? HashCompare.GenericEqualityWithComparerIntrinsic<ByteStringSet2>(comp, this._actIdNames, obj._actIdNames)
                   : false;
               return false;
             }
@@ -40,10 +40,10 @@ namespace Da {
       public bool Equals(ActivityStrings obj) {
         if ((object) this != null) {
           if ((object) obj != null) {
-            if (this.cyl == obj.cyl) {
-              if (HashCompare.GenericEqualityERIntrinsic<ByteStringSet2>(this.cym, obj.cym))
-                return HashCompare.GenericEqualityERIntrinsic<ByteStringSet2>(this.cyn, obj.cyn)
-                  ? HashCompare.GenericEqualityERIntrinsic<ByteStringSet2>(this.cyo, obj.cyo)
+            if (this._id == obj._id) {
+              if (HashCompare.GenericEqualityERIntrinsic<ByteStringSet2>(this._actIds, obj._actIds))
+                return HashCompare.GenericEqualityERIntrinsic<ByteStringSet2>(this._actNames, obj._actNames)
+                  ? HashCompare.GenericEqualityERIntrinsic<ByteStringSet2>(this._actIdNames, obj._actIdNames)
                   : false;
               return false;
             }
@@ -124,9 +124,9 @@ namespace Da {
         return false;
       }
 
-      public ReadOnlySpan<byte> GetActId(int index) => this._strings.cym[this._actIds[index]];
+      public ReadOnlySpan<byte> GetActId(int index) => this._strings._actIds[this._actIds[index]];
 
-      public ReadOnlySpan<byte> GetActName(int index) => this._strings.cyn[this._actNames[index]];
+      public ReadOnlySpan<byte> GetActName(int index) => this._strings._actNames[this._actNames[index]];
 
       public bool Equals(ActivityStringLookup obj) {
         if ((object) this != null) {

@@ -259,7 +259,7 @@ namespace Da
 			bool relsTypesMatch = true;
 			foreach (var kvpair in relLookup1)
 			{
-				FSharpValueOption<TValue> foundValue = UtilFs.General.tryGetValue(relLookup2, kvpair.Key.FlipDirection());
+				FSharpValueOption<TValue> foundValue = UtilFs.General.__neced109b72586d28fcac4bd5(relLookup2, kvpair.Key.FlipDirection());
 				if (foundValue.IsNone)
 					rels1Found = false;
 				else
@@ -291,17 +291,17 @@ namespace Da
 			bool namesMatch = true;
 			foreach (var kvpair in relLookup)
 			{
-				FSharpValueOption<CatalogActivity2> foundAct = UtilFs.General.tryGetValue(actLookup, kvpair.Key.RelatedActIdIndex);
+				FSharpValueOption<CatalogActivity2> foundAct = UtilFs.General.__neced109b72586d28fcac4bd5(actLookup, kvpair.Key.RelatedActIdIndex);
 				if (foundAct.IsNone)
 					rels1Found = false;
 				else
 				{
 					var relatedActName = foundAct.Item.nameIdx;
 					int foreignActName;
-					if (kvpair.Key.isPred)
-						foreignActName = kvpair.Value.predName;
+					if (kvpair.Key.isExternalPredRel)
+						foreignActName = kvpair.Value.predNameIdx;
 					else
-						foreignActName = kvpair.Value.succName;
+						foreignActName = kvpair.Value.succNameIdx;
 					if (foreignActName != relatedActName)
 						namesMatch = false;
 				}
@@ -341,9 +341,9 @@ namespace Da
 		internal static FSharpValueOption<double> calcMatchingScore(ExternalsProject.PoolProject predProj, ExternalsProject.ExternalProjectRelationships extPredProj, ExternalsProject.PoolProject succProj, ExternalsProject.ExternalProjectRelationships extSuccProj)
 		{
 			if (string.Equals(predProj.proj.ProjectId, extPredProj.xerProj.ProjectId)
-				&& predProj.proj.PlannedStart.Equals(extPredProj.xerProj.PlannedStart, LanguagePrimitives.GenericEqualityComparer)
+				&& predProj.proj.PlannedStart.Equals(extPredProj.xerProj.PlannedStart)
 				&& string.Equals(succProj.proj.ProjectId, extSuccProj.xerProj.ProjectId)
-				&& succProj.proj.PlannedStart.Equals(extSuccProj.xerProj.PlannedStart, LanguagePrimitives.GenericEqualityComparer))
+				&& succProj.proj.PlannedStart.Equals(extSuccProj.xerProj.PlannedStart))
 			{
 				return calcMatchingScoreSingleMaster(predProj, extPredProj, succProj, extSuccProj, null);
 			}
@@ -353,7 +353,7 @@ namespace Da
 		internal static FSharpValueOption<double> calcMatchingScore2(ExternalsProject.PoolProject candidateProj, ExternalsProject.ExternalProjectRelationships extProj)
 		{
 			if (string.Equals(candidateProj.proj.ProjectId, extProj.xerProj.ProjectId)
-				&& candidateProj.proj.PlannedStart.Equals(extProj.xerProj.PlannedStart, LanguagePrimitives.GenericEqualityComparer))
+				&& candidateProj.proj.PlannedStart.Equals(extProj.xerProj.PlannedStart))
 			{
 				var relExactScore = multiMirror(extProj.relLookup, candidateProj.actLookup);
 				if (relExactScore.IsNone)

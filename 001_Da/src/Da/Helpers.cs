@@ -227,7 +227,7 @@ namespace Da
             internal Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> onDispose;
         }
 
-        public class CancellationSessionManager
+        public partial class CancellationSessionManager
         {
             internal Object sync;
             internal CancellationTokenSource? cts;

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using Drarotro.XerCatalogParser;
+using static Drarotro.XerCatalogParser;
 using Microsoft.FSharp.Core;
-using Drarotro.XerParsingHelpers;
+using static Drarotro.XerParsingHelpers;
 
 namespace Da
 {
@@ -56,7 +56,7 @@ namespace Da
             
             row += 1;
             col = colBegin;
-            var nWithExts = lineage.Where(x => x.czq.Count > 0).Count();
+            var nWithExts = lineage.Where(x => x.actLookup.Count > 0).Count();
             var numWithExts = ws.Cells[row, col];
             numWithExts.Value = nWithExts;
             numWithExts.Style.Font.Bold = true;
@@ -72,7 +72,7 @@ namespace Da
             
             row += 1;
             col = colBegin;
-            var nWithUnresolvedExts = lineage.Where(x => x.czu>0).Count();
+            var nWithUnresolvedExts = lineage.Where(x => x.numUnresolvedExternals>0).Count();
             var numWithUnrExts = ws.Cells[row, col];
             numWithUnrExts.Value = nWithUnresolvedExts;
             if(nWithUnresolvedExts > 0) {
@@ -112,7 +112,7 @@ namespace Da
 
                 var row = 1;
                 var lineage = lineages[lIdx];
-                var hasExts = lineage.Exists(x => x.czq.Count > 0);
+                var hasExts = lineage.Exists(x => x.actLookup.Count > 0);
                 lineageTitleCard(lIdx, lineage, ref row, ref col, (hasExts?11:9), 1, ws);
                 
                 ws.Cells[row, col++].Value = "ID";
@@ -151,29 +151,29 @@ namespace Da
                     var pl = lineage[plIdx];
                 
                     col = colBegin;
-                    linkTrackingInfo.Add(pl.czl, (row, col));
+                    linkTrackingInfo.Add(pl.poolProjCurrLink, (row, col));
                 
                     var idCell = ws.Cells[row, col++];
-                    idCell.Value = pl.czl;
+                    idCell.Value = pl.poolProjCurrLink;
                     idCell.Style.Font.UnderLine = true;
-                    ws.Cells[row, col++].Value = pl.czn;
-                    ws.Cells[row, col++].Value = Path.GetFileNameWithoutExtension(pl.czm.ContainingFile);
-                    ws.Cells[row, col++].Value = pl.czq.Count;
-                    ws.Cells[row, col++].Value = pl.czm.ProjectId;
-                    ws.Cells[row, col++].Value = getOrElse("", pl.czm.ProjectName);
-                    ws.Cells[row, col++].Value =  pl.czm.PlannedStart.HasValidDateTime ? pl.czm.PlannedStart.DateTime : (DateTime?)null;
+                    ws.Cells[row, col++].Value = pl.DataDate;
+                    ws.Cells[row, col++].Value = Path.GetFileNameWithoutExtension(pl.proj.ContainingFile);
+                    ws.Cells[row, col++].Value = pl.actLookup.Count;
+                    ws.Cells[row, col++].Value = pl.proj.ProjectId;
+                    ws.Cells[row, col++].Value = getOrElse("", pl.proj.ProjectName);
+                    ws.Cells[row, col++].Value =  pl.proj.PlannedStart.HasValidDateTime ? pl.proj.PlannedStart.DateTime : (DateTime?)null;
                     ws.Cells[row, col].Value = 
-                        (pl.czt.IsSome ?
-                         $"{pl.czt.Value.project.czl} ({pl.czt.Value.similarity.ToString("F2", CultureInfo.InvariantCulture)})" : "") ;
+                        (pl.successor.IsSome ?
+                         $"{pl.successor.Value.project.poolProjCurrLink} ({pl.successor.Value.similarity.ToString("F2", CultureInfo.InvariantCulture)})" : "") ;
                     col += 1;
 
                     if(hasExts) {
-                        ws.Cells[row, col++].Value = pl.czr.Length > 0 ? pl.czr.Length as int? : null;
-                        var rn = pl.czr.Where(x => x.czo == 0).Count();
+                        ws.Cells[row, col++].Value = pl.poolProjRels.Length > 0 ? pl.poolProjRels.Length as int? : null;
+                        var rn = pl.poolProjRels.Where(x => x.matchedPoolIdx.IsNone && x.candidates.Count == 0).Count();
                         ws.Cells[row, col++].Value = rn > 0 ? rn as int? : null;
                     } else {}
 
-                    if (pl.czv)
+                    if (pl.isOffObs)
                     {
                         ws.Cells[row, colBegin, row, col - 1].Style.Font.Color.SetColor(greyType);
                     }

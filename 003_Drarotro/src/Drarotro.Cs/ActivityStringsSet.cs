@@ -70,7 +70,7 @@ public sealed class ActivityStringsSet
 }
 
 /// <summary>The milestones of an <see cref="ActivityStringsSet"/>, sorted; a row is an index of the set.</summary>
-public sealed class ActivityStringsSortedList
+public sealed partial class ActivityStringsSortedList
 {
     internal readonly string[] ids;
     internal readonly string[] names;

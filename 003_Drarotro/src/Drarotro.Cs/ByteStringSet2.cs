@@ -19,7 +19,7 @@ public readonly struct ByteStringRef2
 /// A set of byte strings (activity ids, names) as read from XER files, each with a stable index; the catalogue of
 /// <see cref="XerCatalogParser.ParseFileCatalog2"/> refers to activities by these indexes.
 /// </summary>
-public sealed class ByteStringSet2
+public sealed partial class ByteStringSet2
 {
     internal readonly ByteStrings strings = new ByteStrings();
 

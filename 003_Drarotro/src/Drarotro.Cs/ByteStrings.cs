@@ -9,7 +9,7 @@ namespace Drarotro.Cs;
 /// Byte strings kept end to end in one buffer, each with a stable index in the order it was first added, and found
 /// again by its bytes. The store behind the byte string sets.
 /// </summary>
-internal sealed class ByteStrings
+internal sealed partial class ByteStrings
 {
     byte[] bytes = new byte[1024];
     int numBytes;

@@ -60,14 +60,14 @@ namespace Da
                 Dictionary<int, CatalogActivity2> succActivities,
                 CatalogExternalRelationship rel)
             {
-                var predNameIdx = predActivities[id.PredActId].nameIdx;
-                var succNameIdx = succActivities[id.SuccActId].nameIdx;
+                var predNameIdx = predActivities[id.predActIdIndex].nameIdx;
+                var succNameIdx = succActivities[id.succActIdIndex].nameIdx;
 
-                var pred = predActivities[id.PredActId];
-                var predDate = id.RelType is RelationshipType.SS or RelationshipType.SF ? pred.remStart : pred.remFinish;
+                var pred = predActivities[id.predActIdIndex];
+                var predDate = id.relType is RelationshipType.SS or RelationshipType.SF ? pred.remStart : pred.remFinish;
 
-                var succ = succActivities[id.SuccActId];
-                var succDate = id.RelType is RelationshipType.FF or RelationshipType.SF ? succ.remFinish : succ.remStart;
+                var succ = succActivities[id.succActIdIndex];
+                var succDate = id.relType is RelationshipType.FF or RelationshipType.SF ? succ.remFinish : succ.remStart;
 
                 return new ExternalRelationshipInfo(predNameIdx, succNameIdx, predDate, succDate, rel.relEarlyFinish, rel.relLateStart);
             }
@@ -184,6 +184,8 @@ namespace h.u
 }
 
 
+// Test code (a check that XER project infos round-trip), not part of the program: kept out of the build.
+#if DA_BASIC_TESTS
 namespace Da
 {
     using System;
@@ -203,3 +205,4 @@ namespace Da
         }
     }
 }
+#endif

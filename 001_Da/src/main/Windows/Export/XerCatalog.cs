@@ -65,7 +65,7 @@ namespace Da
                 do
                 {
                     string file = files[i];
-                    System.Text.Encoding encoding = Types.encodings[vm.encodingIdx].gib;
+                    System.Text.Encoding encoding = Types.encodings[vm.encodingIdx].encoding;
                     encodingsUsed.Add((file, encoding));
                     FSharpResult<int, Drarotro.XerCatalogParser.ParseFileCatalogError> result = Drarotro.XerCatalogParser.ParseMilestoneStrings(token, stringsSet, encoding, file);
                     results[i] = (file, result);
@@ -133,7 +133,7 @@ namespace Da
                 do
                 {
                     string file = files[i];
-                    System.Text.Encoding encoding = Types.encodings[vm.encodingIdx].gib;
+                    System.Text.Encoding encoding = Types.encodings[vm.encodingIdx].encoding;
                     FSharpResult<Drarotro.XerCatalogParser.FileCatalog, Drarotro.XerCatalogParser.ParseFileCatalogError> result = Drarotro.XerCatalogParser.ParseFileCatalog(token, item, stringsSet, encoding, file);
                     results[i] = (file, result);
                     iterStepNum = iterStepNum + 1;
@@ -332,7 +332,7 @@ namespace Da
 
         [Serializable]
         [CompilationMapping(SourceConstructFlags.ObjectType)]
-        public class ExportXerCatalogVM : System.ComponentModel.INotifyPropertyChanged
+        public partial class ExportXerCatalogVM : System.ComponentModel.INotifyPropertyChanged
         {
             internal FSharpRef<ExportXerCatalogVM> @this;
 
@@ -394,7 +394,7 @@ namespace Da
 
             internal FSharpValueOption<Drarotro.Cs.ActivityStringsSortedList> sortedActivityStringsList;
 
-            internal FSharpValueOption<Views.ISuperSearchBoxProvider> milestonesTableSearchProvider;
+            internal FSharpValueOption<Controls.ISuperSearchBoxProvider> milestonesTableSearchProvider;
 
             internal Dictionary<string, System.Text.Encoding> fileEncodings;
             public ProceedCommand ProceedCommand => proceedCommand;
@@ -667,12 +667,12 @@ namespace Da
 
             public ObservableCollection<string> SelectedActivityIds => selectedActivityIds;
 
-            public Views.ISuperSearchBoxProvider MilestonesTableSearchProvider
+            public Controls.ISuperSearchBoxProvider MilestonesTableSearchProvider
             {
                 get
                 {
-                    FSharpValueOption<Views.ISuperSearchBoxProvider> providerOrNone = milestonesTableSearchProvider;
-                    return UtilFs.ValueOption.getOrElse<Views.ISuperSearchBoxProvider>(null, providerOrNone);
+                    FSharpValueOption<Controls.ISuperSearchBoxProvider> providerOrNone = milestonesTableSearchProvider;
+                    return UtilFs.ValueOption.getOrElse<Controls.ISuperSearchBoxProvider>(null, providerOrNone);
                 }
             }
 
@@ -787,7 +787,7 @@ namespace Da
                 ev.Trigger(@this.contents, new PropertyChangedEventArgs("SelectedActivityIdIndex"));
             }
 
-            internal void updateMilestonesTableSearchProvider(FSharpValueOption<Views.ISuperSearchBoxProvider> newMilestonesTableSearchProvider)
+            internal void updateMilestonesTableSearchProvider(FSharpValueOption<Controls.ISuperSearchBoxProvider> newMilestonesTableSearchProvider)
             {
                 milestonesTableSearchProvider = newMilestonesTableSearchProvider;
                 ev.Trigger(@this.contents, new PropertyChangedEventArgs("MilestonesTableSearchProvider"));
@@ -849,7 +849,7 @@ namespace Da
             {
                 sortedActivityStringsList = FSharpValueOption<Drarotro.Cs.ActivityStringsSortedList>.NewValueSome(sortedStringsList);
                 ExportXerCatalogVM vm = this;
-                vm.updateMilestonesTableSearchProvider(FSharpValueOption<Views.ISuperSearchBoxProvider>.NewValueSome(new MilestonesSearchProvider(this, sortedStringsList, new List<int>())));
+                vm.updateMilestonesTableSearchProvider(FSharpValueOption<Controls.ISuperSearchBoxProvider>.NewValueSome(new MilestonesSearchProvider(this, sortedStringsList, new List<int>())));
                 milestoneTableController.ClearColumns();
                 milestoneTableController.Rows.Clear();
                 milestoneTableController.DataSource = new MilestoneTableDataSource(sortedStringsList);
@@ -898,7 +898,7 @@ namespace Da
 
         [Serializable]
         [StructLayout(LayoutKind.Auto)]
-        internal sealed class MilestonesSearchProvider : Views.ISuperSearchBoxProvider
+        internal sealed class MilestonesSearchProvider : Controls.ISuperSearchBoxProvider
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public ExportXerCatalogVM @this;
@@ -914,11 +914,11 @@ namespace Da
                 this.idBuffer = idBuffer;
             }
 
-            ValueTask<ValueTuple<IEnumerable<int>, int, Views.SuperSearchProvidedHandleTypes, string, TId>> Views.ISuperSearchBoxProvider.GetFilteredInHandles<TId>(string searchText, TId operationId)
+            ValueTask<ValueTuple<IEnumerable<int>, int, Controls.SuperSearchProvidedHandleTypes, string, TId>> Controls.ISuperSearchBoxProvider.GetFilteredInHandles<TId>(string searchText, TId operationId)
             {
                 idBuffer.Clear();
                 @this.searchMilestonesTable(sortedStringsList, idBuffer, searchText);
-                return ValueTask.FromResult(new ValueTuple<IEnumerable<int>, int, Views.SuperSearchProvidedHandleTypes, string, TId>(idBuffer, idBuffer.Count, default(Views.SuperSearchProvidedHandleTypes), searchText, operationId));
+                return ValueTask.FromResult(new ValueTuple<IEnumerable<int>, int, Controls.SuperSearchProvidedHandleTypes, string, TId>(idBuffer, idBuffer.Count, default(Controls.SuperSearchProvidedHandleTypes), searchText, operationId));
             }
         }
 
