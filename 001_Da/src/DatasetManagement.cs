@@ -12,17 +12,17 @@ using UpdateResult = System.Tuple<Da.DatasetManagement.OpenProjectModel, Microso
 
 public static partial class DatasetManagement {
     public static UpdateResult update(Types.ApplicationContext appCtx, FSharpFunc<Msg, Unit> dispatch, Msg msg, OpenProjectModel model) {
-        if (model.IsBusy && !isBusyMsg(msg)) {
+        if (model.isBusy && !isBusyMsg(msg)) {
           return new UpdateResult(model, Commands.Empty);
         } else if (msg.IsInit){
           nextDatasetId = 0;
           saveStoredDatasetDebouncer.ClearIdle();
           saveDatasetDebouncer.ClearIdle();
-          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, FSharpOption<string>.Some("Loading analysis sets..."), model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Cmd.OfAsync.either(loadStoredDatasetsAsync(appCtx, model), null, storedDatasetsLoadedMsg, loadStoredDatasetsFailedMsg));
+          return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, FSharpOption<string>.Some("Loading analysis sets..."), model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Cmd.OfAsync.either(loadStoredDatasetsAsync(appCtx, model), null, storedDatasetsLoadedMsg, loadStoredDatasetsFailedMsg));
         } else if (msg.IsInitDebounced){
           return initDebounced(msg, model, null);
         } else if (msg.IsCloseDialog){
-          FSharpValueOption<XerCatalog.ExportXerCatalogVM> xerCatalogExport = model.XerCatalogExport;
+          FSharpValueOption<XerCatalog.ExportXerCatalogVM> xerCatalogExport = model.xerCatalogModel;
           bool canCloseXerCatalog;
           if (xerCatalogExport.IsSome) {
             canCloseXerCatalog = xerCatalogExport.Item.TryClose();
@@ -32,7 +32,7 @@ public static partial class DatasetManagement {
           if (!canCloseXerCatalog) {
             return new UpdateResult(model, Commands.Empty);
           }
-          FSharpValueOption<ScheduleMergeVM> scheduleMerge = model.ScheduleMerge;
+          FSharpValueOption<ScheduleMergeVM> scheduleMerge = model.scheduleMergeViewModel;
           bool canCloseScheduleMerge;
           if (scheduleMerge.IsSome) {
             canCloseScheduleMerge = scheduleMerge.Item.TryClose();
@@ -49,7 +49,7 @@ public static partial class DatasetManagement {
           if (savingStoredDatasets.IsCompleted && savingDatasets.IsCompleted) {
             return new UpdateResult(model, Cmd.OfFunc.result<Msg>(Msg.NewExternal(ExternalMsg.CloseDialog)));
           } else {
-            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, true, model.LoadPending, FSharpOption<string>.Some("Saving analysis sets..."), model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Cmd.OfAsync.either(waitForSavesAsync(savingStoredDatasets, savingDatasets), null, savesCompletedMsg, savesFailedMsg));
+            return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, true, model.isQuickLoadRequested, FSharpOption<string>.Some("Saving analysis sets..."), model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Cmd.OfAsync.either(waitForSavesAsync(savingStoredDatasets, savingDatasets), null, savesCompletedMsg, savesFailedMsg));
           }
         } else if (msg.IsPickFiles){
           return new UpdateResult(model, Cmd.OfAsync.either(pickFilesAsync, null, filesPickedMsg, pickFilesFailedMsg));
@@ -63,7 +63,7 @@ public static partial class DatasetManagement {
           if (folder != null) {
             string path = folder.Value;
             (string, PathType)[] paths = new (string, PathType)[]{ (path, PathType.Unknown) };
-            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, FSharpOption<string>.Some("Processing folder..."), model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Cmd.OfAsync.either(processFolderAsync(model, paths), null, folderProcessedMsg, processFolderFailedMsg));
+            return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, FSharpOption<string>.Some("Processing folder..."), model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Cmd.OfAsync.either(processFolderAsync(model, paths), null, folderProcessedMsg, processFolderFailedMsg));
           } else {
             return new UpdateResult(model, Commands.Empty);
           }
@@ -79,7 +79,7 @@ public static partial class DatasetManagement {
           }
           Commands cmd = Cmd.OfAsync.either(processDroppedPathsAsync(model, paths), null, droppedPathsProcessedMsg, processDroppedPathsFailedMsg);
           string status = $"Processing {paths.Length} file(s)/folder(s)...";
-          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, FSharpOption<string>.Some(status), model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), cmd);
+          return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, FSharpOption<string>.Some(status), model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), cmd);
         } else if (msg.IsRemoveNode){
           Msg.RemoveNode remove = (Msg.RemoveNode)msg;
           int nodeId = remove.item;
@@ -108,19 +108,19 @@ public static partial class DatasetManagement {
           return new UpdateResult(updated, Commands.Empty);
         } else if (msg.IsClearSelection){
           openStoredDatasetDebouncer.Cancel();
-          return new UpdateResult(clearDataset(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, false, "", model.IsBusy, model.LoadPending, null, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.DefaultEncodingIdx, model.DefaultEncodingIdx)), Commands.Empty);
+          return new UpdateResult(clearDataset(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, false, "", model.isBusy, model.isQuickLoadRequested, null, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.defaultEncodingIdx, model.defaultEncodingIdx)), Commands.Empty);
         } else if (msg.IsOpenStoredDataset){
           Msg.OpenStoredDataset open = (Msg.OpenStoredDataset)msg;
           int datasetId = open._id;
-          int index = ArrayModule.FindIndex<StoredDataset>(hasDatasetId(datasetId), model.StoredDatasets);
+          int index = ArrayModule.FindIndex<StoredDataset>(hasDatasetId(datasetId), model.storedDatasets);
           Commands cmd = Cmd.OfAsync.either(openStoredDatasetAsync(model, index), null, storedDatasetOpenedMsg, openStoredDatasetFailedMsg);
           FSharpOption<string> status = FSharpOption<string>.Some("Opening dataset...");
           FSharpOption<int> selected = FSharpOption<int>.Some(index);
-          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.StoredDatasets[index].Name, model.IsBusy, false, status, model.Warnings, model.StoredDatasets, selected, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), cmd);
+          return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.storedDatasets[index].Name, model.isBusy, false, status, model.nodeStats, model.storedDatasets, selected, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), cmd);
         } else if (msg.IsRequestLoadDataset){
-          if (model.SelectedDatasetIdx != null) {
-            if (model.BusyMessage != null) {
-              return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, true, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+          if (model.selectedStoredDatasetIdx != null) {
+            if (model.processingMessage != null) {
+              return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, true, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
             } else {
               return new UpdateResult(model, Cmd.OfFunc.result<Msg>(Msg.LoadDataset));
             }
@@ -130,44 +130,44 @@ public static partial class DatasetManagement {
         } else if (msg.IsRemoveStoredDataset){
           Msg.RemoveStoredDataset remove = (Msg.RemoveStoredDataset)msg;
           int index = remove.item;
-          StoredDataset dataset = model.StoredDatasets[index];
+          StoredDataset dataset = model.storedDatasets[index];
           string question = $"Are you sure you want to remove the '{dataset.Name}' analysis set, including all settings and customizations?";
           System.Windows.MessageBoxResult answer = System.Windows.MessageBox.Show(question, "Remove Analysis Set", System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.Exclamation);
           if (answer == System.Windows.MessageBoxResult.OK) {
-            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, true, model.LoadPending, FSharpOption<string>.Some("Removing dataset..."), model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Cmd.OfAsync.either(removeStoredDatasetAsync(appCtx, model, index), null, storedDatasetRemovedMsg, removeStoredDatasetFailedMsg));
+            return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, true, model.isQuickLoadRequested, FSharpOption<string>.Some("Removing dataset..."), model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Cmd.OfAsync.either(removeStoredDatasetAsync(appCtx, model, index), null, storedDatasetRemovedMsg, removeStoredDatasetFailedMsg));
           } else {
             return new UpdateResult(model, Commands.Empty);
           }
         } else if (msg.IsRemoveStoredDatasetCompleted){
           Msg.RemoveStoredDatasetCompleted removed = (Msg.RemoveStoredDatasetCompleted)msg;
           int index = removed.item;
-          StoredDataset dataset = model.StoredDatasets[index];
-          StoredDataset[] remaining = removeAt<StoredDataset>(index, model.StoredDatasets);
-          model.StoredDatasetsView.UpdateStoredDatasets(remaining);
-          model.DatasetViews.Remove(dataset.Uid);
-          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, false, model.LoadPending, null, model.Warnings, remaining, null, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+          StoredDataset dataset = model.storedDatasets[index];
+          StoredDataset[] remaining = removeAt<StoredDataset>(index, model.storedDatasets);
+          model.storedDatasetsSearchProvider.UpdateStoredDatasets(remaining);
+          model.storedDatasetsListBoxController.Remove(dataset.Uid);
+          return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, false, model.isQuickLoadRequested, null, model.nodeStats, remaining, null, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
         } else if (msg.IsUpdateAnalysisSetName){
           Msg.UpdateAnalysisSetName rename = (Msg.UpdateAnalysisSetName)msg;
           string name = rename.item;
-          FSharpOption<int> selected = model.SelectedDatasetIdx;
+          FSharpOption<int> selected = model.selectedStoredDatasetIdx;
           if (selected != null) {
             int index = selected.Value;
-            StoredDataset current = model.StoredDatasets[index];
+            StoredDataset current = model.storedDatasets[index];
             StoredDataset dataset = new StoredDataset(current.Id, current.Uid, current.Paths, current.EncodingIdx, name, current.Settings, current.Customizations, current.Created, current.Modified);
             saveStoredDatasetDebouncer.TryExecute(token => saveStoredDatasetAsync(dataset, token), dataset.Id);
-            StoredDataset[] datasets = (StoredDataset[])model.StoredDatasets.Clone();
+            StoredDataset[] datasets = (StoredDataset[])model.storedDatasets.Clone();
             datasets[index] = dataset;
-            model.StoredDatasetsView.UpdateStoredDatasets(datasets);
-            model.DatasetViews.UpdateDataContext(dataset.Uid, dataset);
-            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, name, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, datasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+            model.storedDatasetsSearchProvider.UpdateStoredDatasets(datasets);
+            model.storedDatasetsListBoxController.UpdateDataContext(dataset.Uid, dataset);
+            return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, name, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, datasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
           } else {
-            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, true, name, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+            return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, true, name, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
           }
         } else if (msg.IsUpdateAnalysisSetEncodingIdx){
           Msg.UpdateAnalysisSetEncodingIdx setEncoding = (Msg.UpdateAnalysisSetEncodingIdx)msg;
           int encodingIdx = setEncoding.item;
-          FSharpValueOption<XerCatalog.ExportXerCatalogVM> xerCatalogExport = model.XerCatalogExport;
-          FSharpValueOption<ScheduleMergeVM> scheduleMerge = model.ScheduleMerge;
+          FSharpValueOption<XerCatalog.ExportXerCatalogVM> xerCatalogExport = model.xerCatalogModel;
+          FSharpValueOption<ScheduleMergeVM> scheduleMerge = model.scheduleMergeViewModel;
           if (xerCatalogExport.IsSome) {
             if (scheduleMerge.IsSome) {
               throw new Exception("impossible");
@@ -175,31 +175,31 @@ public static partial class DatasetManagement {
             XerCatalog.ExportXerCatalogVM exportVm = xerCatalogExport.Item;
             exportVm.EncodingIdx = encodingIdx;
             int codePage = Types.encodings[encodingIdx].Encoding.CodePage;
-            Database.tryWriteGlobalSetting(model.Database, XerCatalogEncodingCodePageSetting, codePage.ToString());
-            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, encodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+            Database.tryWriteGlobalSetting(model.database, XerCatalogEncodingCodePageSetting, codePage.ToString());
+            return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, encodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
           } else if (scheduleMerge.IsSome){
             ScheduleMergeVM mergeVm = scheduleMerge.Item;
             mergeVm.EncodingIdx = encodingIdx;
             int codePage = Types.encodings[encodingIdx].Encoding.CodePage;
-            Database.tryWriteGlobalSetting(model.Database, ScheduleMergeEncodingCodePageSetting, codePage.ToString());
-            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, encodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+            Database.tryWriteGlobalSetting(model.database, ScheduleMergeEncodingCodePageSetting, codePage.ToString());
+            return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, encodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
           } else {
-            FSharpOption<int> selected = model.SelectedDatasetIdx;
+            FSharpOption<int> selected = model.selectedStoredDatasetIdx;
             OpenProjectModel current;
             if (selected != null) {
               int index = selected.Value;
-              StoredDataset stored = model.StoredDatasets[index];
+              StoredDataset stored = model.storedDatasets[index];
               StoredDataset dataset = new StoredDataset(stored.Id, stored.Uid, stored.Paths, encodingIdx, stored.Name, stored.Settings, stored.Customizations, stored.Created, stored.Modified);
               saveStoredDatasetDebouncer.TryExecute(token => saveStoredDatasetAsync(dataset, token), dataset.Id);
-              StoredDataset[] datasets = (StoredDataset[])model.StoredDatasets.Clone();
+              StoredDataset[] datasets = (StoredDataset[])model.storedDatasets.Clone();
               datasets[index] = dataset;
-              model.StoredDatasetsView.UpdateStoredDatasets(datasets);
-              model.DatasetViews.UpdateDataContext(dataset.Uid, dataset);
-              current = new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, datasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx);
+              model.storedDatasetsSearchProvider.UpdateStoredDatasets(datasets);
+              model.storedDatasetsListBoxController.UpdateDataContext(dataset.Uid, dataset);
+              current = new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, datasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx);
             } else {
               current = model;
             }
-            OpenProjectModel refreshing = new OpenProjectModel(current.Database, current.ProjectId, current.ProjectName, current.Nodes, current.ShouldAlignActivities, current.CustomDelays, current.CustomDelayDataList, current.IsNameEdited, current.AnalysisSetName, current.IsBusy, current.LoadPending, FSharpOption<string>.Some("Refreshing file(s)..."), current.Warnings, current.StoredDatasets, current.SelectedDatasetIdx, current.DatasetViews, current.StoredDatasetsView, current.PendingDataset, current.PendingLoadItems, current.PendingProcessItems, current.XerCatalogExport, current.XerCatalogEncodingIdx, current.ScheduleMerge, current.ScheduleMergeEncodingIdx, encodingIdx, current.DefaultEncodingIdx);
+            OpenProjectModel refreshing = new OpenProjectModel(current.database, current.rootNodes, current.inactiveNodes, current.nextNodeId, current.alignActivities, current.storageErrors, current.dataErrors, current.hasNameBeenEdited, current.analysisSetName, current.isBusy, current.isQuickLoadRequested, FSharpOption<string>.Some("Refreshing file(s)..."), current.nodeStats, current.storedDatasets, current.selectedStoredDatasetIdx, current.storedDatasetsListBoxController, current.storedDatasetsSearchProvider, current.loadedDataset, current.unalignedActivityItems, current.rdaConversionItems, current.xerCatalogModel, current.xerCatalogEncodingIdx, current.scheduleMergeViewModel, current.scheduleMergeEncodingIdx, encodingIdx, current.defaultEncodingIdx);
             return new UpdateResult(refreshing, Cmd.OfAsync.either(refreshFilesAsync(refreshing), null, filesRefreshedMsg, refreshFilesFailedMsg));
           }
         } else if (msg.IsFetchCustomDelayDataList){
@@ -208,7 +208,7 @@ public static partial class DatasetManagement {
           DelayCalculation.SnapshotToLoad[] snapshots = getSnapshotsToLoad(model);
           Commands cmd = Helpers.Cmd.OfTaskResult<DelayCalculation.LoadedDataset, DelayCalculation.LoadFailureInfo, Msg>(loadSnapshotsTask(appCtx, snapshots), datasetLoadedMsg, datasetLoadFailedMsg, loadDatasetErrorMsg);
           string status = $"Loading {snapshots.Length} snapshot(s)...";
-          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, true, model.LoadPending, FSharpOption<string>.Some(status), model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), cmd);
+          return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, true, model.isQuickLoadRequested, FSharpOption<string>.Some(status), model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), cmd);
         } else if (msg.IsLoadDatasetSucceeded){
           Msg.LoadDatasetSucceeded succeeded = (Msg.LoadDatasetSucceeded)msg;
           DelayCalculation.LoadedDataset loaded = succeeded.item;
@@ -216,17 +216,17 @@ public static partial class DatasetManagement {
         } else if (msg.IsLoadDatasetFailed){
           Msg.LoadDatasetFailed failed = (Msg.LoadDatasetFailed)msg;
           DelayCalculation.LoadFailureInfo failure = failed.item;
-          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, false, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Cmd.OfAsync.either(reportLoadFailureAsync(model, failure), null, loadFailureReportedMsg, reportLoadFailureFailedMsg));
+          return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, false, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Cmd.OfAsync.either(reportLoadFailureAsync(model, failure), null, loadFailureReportedMsg, reportLoadFailureFailedMsg));
         } else if (msg.IsFetchCustomDelaysCompleted){
           return fetchCustomDelaysCompleted(msg, model, null);
         } else if (msg.IsSetShouldAlignActivities){
           Msg.SetShouldAlignActivities setAlign = (Msg.SetShouldAlignActivities)msg;
           bool shouldAlign = setAlign._shouldAlign;
-          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, shouldAlign, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+          return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, shouldAlign, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
         } else if (msg.IsCancelLoadDataset){
-          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, FSharpValueOption<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset>>.ValueNone, FSharpValueOption<Controls.SuperListBoxItem[]>.ValueNone, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+          return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, FSharpValueOption<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset>>.ValueNone, FSharpValueOption<Controls.SuperListBoxItem[]>.ValueNone, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
         } else if (msg.IsNewDatasetLoaded){
-          FSharpValueOption<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset>> pending = model.PendingDataset;
+          FSharpValueOption<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset>> pending = model.loadedDataset;
           if (pending.IsSome) {
             return newDatasetLoaded(model, pending, null);
           }
@@ -234,9 +234,9 @@ public static partial class DatasetManagement {
         } else if (msg.IsStoredDatasetsChanged){
           return storedDatasetsChanged(msg, model, null);
         } else if (msg.IsProcessAnalysisSetData){
-          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, FSharpValueOption<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset>>.ValueNone, model.PendingLoadItems, FSharpValueOption<Controls.SuperListBoxItem[]>.ValueNone, model.XerCatalogExport, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+          return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, FSharpValueOption<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset>>.ValueNone, model.unalignedActivityItems, FSharpValueOption<Controls.SuperListBoxItem[]>.ValueNone, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
         } else if (msg.IsFinishedProcessingAnalysisSetData){
-          FSharpValueOption<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset>> pending = model.PendingDataset;
+          FSharpValueOption<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset>> pending = model.loadedDataset;
           if (pending.IsSome) {
             Tuple<StoredDataset, string, DelayCalculation.LoadedDataset> processed = pending.Item;
             DelayCalculation.LoadedDataset loaded = processed.Item3;
@@ -245,11 +245,11 @@ public static partial class DatasetManagement {
           }
           throw new Exception("impossible");
         } else if (msg.IsExportXerCatalog){
-          XerCatalog.ExportXerCatalogVM exportVm = new XerCatalog.ExportXerCatalogVM(model.XerCatalogEncodingIdx);
+          XerCatalog.ExportXerCatalogVM exportVm = new XerCatalog.ExportXerCatalogVM(model.xerCatalogEncodingIdx);
           exportVm.CloseRequested += xerCatalogCloseRequested(dispatch);
-          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, FSharpValueOption<XerCatalog.ExportXerCatalogVM>.NewValueSome(exportVm), model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+          return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, FSharpValueOption<XerCatalog.ExportXerCatalogVM>.NewValueSome(exportVm), model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
         } else if (msg.IsCancelExportXerCatalog){
-          FSharpValueOption<XerCatalog.ExportXerCatalogVM> xerCatalogExport = model.XerCatalogExport;
+          FSharpValueOption<XerCatalog.ExportXerCatalogVM> xerCatalogExport = model.xerCatalogModel;
           bool canExit;
           if (xerCatalogExport.IsSome) {
             canExit = xerCatalogExport.Item.TryExit();
@@ -257,16 +257,16 @@ public static partial class DatasetManagement {
             canExit = true;
           }
           if (canExit) {
-            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, FSharpValueOption<XerCatalog.ExportXerCatalogVM>.ValueNone, model.XerCatalogEncodingIdx, model.ScheduleMerge, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+            return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, FSharpValueOption<XerCatalog.ExportXerCatalogVM>.ValueNone, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
           } else {
             return new UpdateResult(model, Commands.Empty);
           }
         } else if (msg.IsMergeSchedules){
-          ScheduleMergeVM mergeVm = new ScheduleMergeVM(model.ScheduleMergeEncodingIdx);
+          ScheduleMergeVM mergeVm = new ScheduleMergeVM(model.scheduleMergeEncodingIdx);
           mergeVm.CloseRequested += scheduleMergeCloseRequested(dispatch);
-          return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, FSharpValueOption<ScheduleMergeVM>.NewValueSome(mergeVm), model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+          return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, FSharpValueOption<ScheduleMergeVM>.NewValueSome(mergeVm), model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
         } else if (msg.IsCancelMergeSchedule){
-          FSharpValueOption<ScheduleMergeVM> scheduleMerge = model.ScheduleMerge;
+          FSharpValueOption<ScheduleMergeVM> scheduleMerge = model.scheduleMergeViewModel;
           bool canExit;
           if (scheduleMerge.IsSome) {
             canExit = scheduleMerge.Item.TryExit();
@@ -274,7 +274,7 @@ public static partial class DatasetManagement {
             canExit = true;
           }
           if (canExit) {
-            return new UpdateResult(new OpenProjectModel(model.Database, model.ProjectId, model.ProjectName, model.Nodes, model.ShouldAlignActivities, model.CustomDelays, model.CustomDelayDataList, model.IsNameEdited, model.AnalysisSetName, model.IsBusy, model.LoadPending, model.BusyMessage, model.Warnings, model.StoredDatasets, model.SelectedDatasetIdx, model.DatasetViews, model.StoredDatasetsView, model.PendingDataset, model.PendingLoadItems, model.PendingProcessItems, model.XerCatalogExport, model.XerCatalogEncodingIdx, FSharpValueOption<ScheduleMergeVM>.ValueNone, model.ScheduleMergeEncodingIdx, model.AnalysisSetEncodingIdx, model.DefaultEncodingIdx), Commands.Empty);
+            return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, FSharpValueOption<ScheduleMergeVM>.ValueNone, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
           } else {
             return new UpdateResult(model, Commands.Empty);
           }
@@ -294,8 +294,8 @@ public static partial class DatasetManagement {
           if (saveDatasetFiles) {
             saveDatasetIfNeeded(result);
           }
-          if (result.BusyMessage != null) {
-            return new UpdateResult(new OpenProjectModel(result.Database, result.ProjectId, result.ProjectName, result.Nodes, result.ShouldAlignActivities, result.CustomDelays, result.CustomDelayDataList, result.IsNameEdited, result.AnalysisSetName, false, result.LoadPending, null, result.Warnings, result.StoredDatasets, result.SelectedDatasetIdx, result.DatasetViews, result.StoredDatasetsView, result.PendingDataset, result.PendingLoadItems, result.PendingProcessItems, result.XerCatalogExport, result.XerCatalogEncodingIdx, result.ScheduleMerge, result.ScheduleMergeEncodingIdx, result.AnalysisSetEncodingIdx, result.DefaultEncodingIdx), Commands.Empty);
+          if (result.processingMessage != null) {
+            return new UpdateResult(new OpenProjectModel(result.database, result.rootNodes, result.inactiveNodes, result.nextNodeId, result.alignActivities, result.storageErrors, result.dataErrors, result.hasNameBeenEdited, result.analysisSetName, false, result.isQuickLoadRequested, null, result.nodeStats, result.storedDatasets, result.selectedStoredDatasetIdx, result.storedDatasetsListBoxController, result.storedDatasetsSearchProvider, result.loadedDataset, result.unalignedActivityItems, result.rdaConversionItems, result.xerCatalogModel, result.xerCatalogEncodingIdx, result.scheduleMergeViewModel, result.scheduleMergeEncodingIdx, result.currentEncodingIdx, result.defaultEncodingIdx), Commands.Empty);
           } else {
             return new UpdateResult(result, Commands.Empty);
           }

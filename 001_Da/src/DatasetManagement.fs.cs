@@ -17,11 +17,11 @@ using Microsoft.FSharp.Core.CompilerServices;
 using Microsoft.FSharp.Reflection;
 using Microsoft.Win32;
 using Drarotro;
-using Types;
+using static Da.Types;
 using static Serilog.Log;
 using static UtilFs.General;
 using ExcelCell = ClosedXML.Excel.IXLCell;
-using ExcelRange = ClosedXML.Excel.XLRange;
+using ExcelRange = ClosedXML.Excel.IXLRange;
 using ExcelWb = ClosedXML.Excel.XLWorkbook;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 

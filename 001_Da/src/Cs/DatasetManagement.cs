@@ -1,11 +1,8 @@
 #pragma warning disable FS0166
-using Da.FSharp;
-using Da.ObservableCollections;
-using Da.Drarotro;
-using Da.Drarotro.Cs;
+using Drarotro;
+using Drarotro.Cs;
 using Elmish;
-using Elmish.WPF;
-using Generic;
+using System.Collections.Generic;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using static Da.DelayCalculation;

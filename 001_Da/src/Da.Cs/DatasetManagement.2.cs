@@ -13,10 +13,9 @@ using static FSharp.Control.Tasks.TaskBuilder;
 namespace Da;
 public static partial class DatasetManagement
 {
-    [Serializable]
-    internal sealed partial class AddLoadFailure : OptimizedClosures.FSharpFunc<FSharpMap<int, System.Tuple<string, string>>, System.Tuple<DelayCalculation.SnapshotToLoad, DelayCalculation.LoadFailure>, FSharpMap<int, System.Tuple<string, string>>>
+    internal sealed partial class AddLoadError : OptimizedClosures.FSharpFunc<FSharpMap<int, System.Tuple<string, string>>, System.Tuple<DelayCalculation.SnapshotToLoad, DelayCalculation.LoadFailure>, FSharpMap<int, System.Tuple<string, string>>>
     {
-        internal static readonly AddLoadFailure Instance = new AddLoadFailure();
+        internal static readonly AddLoadError Instance = new AddLoadError();
     }
 
     [Serializable]
@@ -56,9 +55,9 @@ public static partial class DatasetManagement
                 return Step<OpenProjectModel>.NewReturnFrom(DatasetManagement.refreshXerFiles(filesToRefresh, projectModel));
             }
 
-            xerLoadErrors = ArrayModule.Fold<Tuple<DelayCalculation.SnapshotToLoad, DelayCalculation.LoadFailure>, FSharpMap<int, Tuple<string, string>>>(AddLoadFailure.Instance, projectModel.XerLoadErrors, snapshotErrors);
-            NodeStats nodeStats = DatasetManagement.getNodeStats<Tuple<string, string>, Tuple<string, string>>(projectModel.FilteredSchedules, projectModel.SchedulesToGraph, projectModel.ValidSchedules, xerLoadErrors);
-            return Step<OpenProjectModel>.NewReturn(new OpenProjectModel(projectModel.SchedulesChanged, projectModel.FilteredSchedules, projectModel.SchedulesToGraph, projectModel.SchedulesSelected, projectModel.SelectedPoints, projectModel.ValidSchedules, xerLoadErrors, projectModel.ConnectionString, projectModel.CachedScalingAxisLimits, projectModel.ViewStyle, projectModel.GraphSettings, projectModel.ChartZoom, nodeStats, projectModel.TaskFilter, projectModel.WbsFilter, projectModel.ObsFilter, projectModel.SelectedTasks, projectModel.SelectedXerFiles, projectModel.ObsSummaryDetail, projectModel.ActiveDialog, projectModel.StatusMessage, projectModel.IsBusy, projectModel.ExportFolder, projectModel.ProgressState, projectModel.PendingCommand, projectModel.WindowState));
+            xerLoadErrors = ArrayModule.Fold<Tuple<DelayCalculation.SnapshotToLoad, DelayCalculation.LoadFailure>, FSharpMap<int, Tuple<string, string>>>(AddLoadError.Instance, projectModel.XerLoadErrors, snapshotErrors);
+            NodeStats nodeStats = DatasetManagement.getNodeStats<Tuple<string, string>, Tuple<string, string>>(projectModel.rootNodes, projectModel.inactiveNodes, projectModel.storageErrors, xerLoadErrors);
+            return Step<OpenProjectModel>.NewReturn(new OpenProjectModel(projectModel.database, projectModel.rootNodes, projectModel.inactiveNodes, projectModel.nextNodeId, projectModel.alignActivities, projectModel.storageErrors, xerLoadErrors, projectModel.hasNameBeenEdited, projectModel.analysisSetName, projectModel.isBusy, projectModel.isQuickLoadRequested, projectModel.processingMessage, nodeStats, projectModel.storedDatasets, projectModel.selectedStoredDatasetIdx, projectModel.storedDatasetsListBoxController, projectModel.storedDatasetsSearchProvider, projectModel.loadedDataset, projectModel.unalignedActivityItems, projectModel.rdaConversionItems, projectModel.xerCatalogModel, projectModel.xerCatalogEncodingIdx, projectModel.scheduleMergeViewModel, projectModel.scheduleMergeEncodingIdx, projectModel.currentEncodingIdx, projectModel.defaultEncodingIdx));
         }
     }
 

@@ -6,7 +6,6 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Da.Shared;
 using static UtilFs.General;
-using static UtilFs.Collections.Array;
 
 namespace Da
 {
@@ -18,16 +17,16 @@ namespace Da
                 var startName = sepIndices[startSepNum] + 1;
                 var span = normalizedPath.AsSpan();
                 var name = span.Slice(startName, sepIndices[startSepNum + 1] - startName);
-                var mbIndex = tryFindIndexOfFolderWithDisplayPath(name, folder.childNodes);
+                var mbIndex = tryFindIndexOfFolderWithDisplayPath(name, folder.children);
                 if (mbIndex != null) {
                     var index = mbIndex.Value;
-                    var child = (OpenedFolder)folder.childNodes[index];
+                    var child = (OpenedFolder)folder.children[index];
                     var newChild = addFolderPath(nextNodeId, folderNodeId, child, normalizedPath, sepIndices, startSepNum + 1);
                     if (FSharpFunc<OpenedFolder, OpenedFolder>.InvokeFast(isSameObject<OpenedFolder>(), child, newChild)) {
                         return folder;
                     }
                     else {
-                        var newChildren = ArrayModule.Copy(folder.childNodes);
+                        var newChildren = ArrayModule.Copy(folder.children);
                         newChildren[index] = newChild;
                         return new OpenedFolder(folder.id, folder.path, folder.displayName, newChildren);
                     }
@@ -40,14 +39,14 @@ namespace Da
                     var newChild = new OpenedFolder(id, normalizedPath, path, new IOpenedDatasetNode[0]);
                     folderNodeId.contents = newChild.id;
                     var newNode = buildFolderChain(nextNodeId, normalizedPath, sepIndices, startSepNum, newChild);
-                    return new OpenedFolder(folder.id, folder.path, folder.displayName, insertIntoOrderedArray<IOpenedDatasetNode>(compareNodes, newNode, folder.childNodes));
+                    return new OpenedFolder(folder.id, folder.path, folder.displayName, insertIntoOrderedArray<IOpenedDatasetNode>(compareNodes, newNode, folder.children));
                 }
             }
             else {
                 var startName_1 = sepIndices[startSepNum] + 1;
                 var span_1 = normalizedPath.AsSpan();
                 var name_1 = span_1.Slice(startName_1, normalizedPath.Length - startName_1 - 1);
-                var mbIndex_1 = tryPickFolderWithDisplayPath(name_1, folder.childNodes);
+                var mbIndex_1 = tryPickFolderWithDisplayPath(name_1, folder.children);
                 if (mbIndex_1 != null) {
                     folderNodeId.contents = folder.id;
                     return folder;
@@ -58,7 +57,7 @@ namespace Da
                     var nameStr = name_1.ToString();
                     var newNode_2 = new OpenedFolder(id_1, normalizedPath, nameStr, new IOpenedDatasetNode[0]);
                     folderNodeId.contents = newNode_2.id;
-                    var newChildren = insertIntoOrderedArray<IOpenedDatasetNode>(compareNodes, newNode_2, folder.childNodes);
+                    var newChildren = insertIntoOrderedArray<IOpenedDatasetNode>(compareNodes, newNode_2, folder.children);
                     return new OpenedFolder(folder.id, folder.path, folder.displayName, newChildren);
                 }
             }
@@ -86,7 +85,7 @@ namespace Da
             if (node is OpenedFolder) {
                 var folder = (OpenedFolder)node;
                 removedIds.Add(folder.id);
-                var childNodes = folder.childNodes;
+                var childNodes = folder.children;
                 for (var i = 0; i < childNodes.Length; i++) {
                     collectRemovedIds(removedIds, childNodes[i]);
                 }
@@ -109,34 +108,34 @@ namespace Da
             var removedIds = new HashSet<int>();
             IOpenedDatasetNode[] newChildren;
             var mbIndex = ArrayModule.TryFindIndex<IOpenedDatasetNode>(
-                FuncConvert.FromFunc<IOpenedDatasetNode, bool>(node => node.id == id), projectModel.childNodes);
+                FuncConvert.FromFunc<IOpenedDatasetNode, bool>(node => node.id == id), projectModel.rootNodes);
             if (mbIndex != null) {
                 var index = mbIndex.Value;
-                collectRemovedIds(removedIds, projectModel.childNodes[index]);
-                newChildren = removeAt<IOpenedDatasetNode>(index, projectModel.childNodes);
+                collectRemovedIds(removedIds, projectModel.rootNodes[index]);
+                newChildren = removeAt<IOpenedDatasetNode>(index, projectModel.rootNodes);
             }
             else {
                 newChildren = choosev<IOpenedDatasetNode, IOpenedDatasetNode>(
                     FuncConvert.FromFunc<IOpenedDatasetNode, FSharpValueOption<IOpenedDatasetNode>>(node => tryRemoveNode(id, removedIds, node)),
-                    projectModel.childNodes);
+                    projectModel.rootNodes);
             }
-            var inactiveIds = SetModule.Filter<int>(FuncConvert.FromFunc<int, bool>(nodeId => !(removedIds.Contains(nodeId))), projectModel.inactiveNodeIds);
+            var inactiveIds = SetModule.Filter<int>(FuncConvert.FromFunc<int, bool>(nodeId => !(removedIds.Contains(nodeId))), projectModel.inactiveNodes);
             var conversions = MapModule.Filter<int, Tuple<string, string>>(FuncConvert.FromFunc<int, Tuple<string, string>, bool>((key, _) => {
                 return !(removedIds.Contains(key));
-            }), projectModel.rdaConversionTimes);
+            }), projectModel.storageErrors);
             var loads = MapModule.Filter<int, Tuple<string, string>>(FuncConvert.FromFunc<int, Tuple<string, string>, bool>((key, _) => {
                 return !(removedIds.Contains(key));
-            }), projectModel.lastSuccessfulLoadTimes);
+            }), projectModel.dataErrors);
             var newStats = getNodeStats(newChildren, inactiveIds, conversions, loads);
             return new OpenProjectModel(
-            projectModel.databaseMetadata, newChildren, inactiveIds, projectModel.dataVersion, projectModel.sortAscendingOnStartDate, conversions, loads, projectModel.clickedWhileSorting, !projectModel.clickedWhileSorting ? newStats.lastModifiedTime : projectModel.lastClickedModifyTime, projectModel.queuedPathsToCreate, projectModel.queuedPathsToBeginLoad, projectModel.queuedPathsForConversion, newStats, projectModel.queuedPathsToRefresh, projectModel.queuedFoldersToRefresh, projectModel.queuedSnapshotsToBeginLoad, projectModel.queuedEditFormulas, projectModel.shouldOpenDialogToImport, projectModel.moveNodeFile, projectModel.shouldRefreshAllVisibleSnapshots, projectModel.shouldReloadTreeView, projectModel.shouldMvvmReinit, projectModel.newFileId, projectModel.shouldCalcSuccessors, projectModel.queuedSnapshotsToSetLastReviewTime, projectModel.queuedSnapshotsToSetNotesAndKeywords);
+            projectModel.database, newChildren, inactiveIds, projectModel.nextNodeId, projectModel.alignActivities, conversions, loads, projectModel.hasNameBeenEdited, !projectModel.hasNameBeenEdited ? newStats.lastModifiedTime : projectModel.analysisSetName, projectModel.isBusy, projectModel.isQuickLoadRequested, projectModel.processingMessage, newStats, projectModel.storedDatasets, projectModel.selectedStoredDatasetIdx, projectModel.storedDatasetsListBoxController, projectModel.storedDatasetsSearchProvider, projectModel.loadedDataset, projectModel.unalignedActivityItems, projectModel.rdaConversionItems, projectModel.xerCatalogModel, projectModel.xerCatalogEncodingIdx, projectModel.scheduleMergeViewModel, projectModel.scheduleMergeEncodingIdx, projectModel.currentEncodingIdx, projectModel.defaultEncodingIdx);
         }
 
         internal static void collectSnapshotIds(List<int> snapshots, IOpenedDatasetNode node)
         {
             if (node is OpenedFolder) {
                 var folder = (OpenedFolder)node;
-                var arr = folder.childNodes;
+                var arr = folder.children;
                 for (var i = 0; i < arr.Length; i++) {
                     collectSnapshotIds(snapshots, arr[i]);
                 }
@@ -157,21 +156,21 @@ namespace Da
         bool areActive, OpenProjectModel projectModel)
         {
             var snapshotIds = new List<int>();
-            var arr = projectModel.childNodes;
+            var arr = projectModel.rootNodes;
             for (var i = 0; i < arr.Length; i++) {
                 collectSnapshotIds(snapshotIds, arr[i]);
             }
             var inactiveIds = areActive ? SetModule.Empty<int>() : new FSharpSet<int>(snapshotIds);
-            var newStats = getNodeStats(projectModel.childNodes, inactiveIds, projectModel.rdaConversionTimes, projectModel.lastSuccessfulLoadTimes);
+            var newStats = getNodeStats(projectModel.rootNodes, inactiveIds, projectModel.storageErrors, projectModel.dataErrors);
             return new OpenProjectModel(
-            projectModel.databaseMetadata, projectModel.childNodes, inactiveIds, projectModel.dataVersion, projectModel.sortAscendingOnStartDate, projectModel.rdaConversionTimes, projectModel.lastSuccessfulLoadTimes, projectModel.clickedWhileSorting, !projectModel.clickedWhileSorting ? newStats.lastModifiedTime : projectModel.lastClickedModifyTime, projectModel.queuedPathsToCreate, projectModel.queuedPathsToBeginLoad, projectModel.queuedPathsForConversion, newStats, projectModel.queuedPathsToRefresh, projectModel.queuedFoldersToRefresh, projectModel.queuedSnapshotsToBeginLoad, projectModel.queuedEditFormulas, projectModel.shouldOpenDialogToImport, projectModel.moveNodeFile, projectModel.shouldRefreshAllVisibleSnapshots, projectModel.shouldReloadTreeView, projectModel.shouldMvvmReinit, projectModel.newFileId, projectModel.shouldCalcSuccessors, projectModel.queuedSnapshotsToSetLastReviewTime, projectModel.queuedSnapshotsToSetNotesAndKeywords);
+            projectModel.database, projectModel.rootNodes, inactiveIds, projectModel.nextNodeId, projectModel.alignActivities, projectModel.storageErrors, projectModel.dataErrors, projectModel.hasNameBeenEdited, !projectModel.hasNameBeenEdited ? newStats.lastModifiedTime : projectModel.analysisSetName, projectModel.isBusy, projectModel.isQuickLoadRequested, projectModel.processingMessage, newStats, projectModel.storedDatasets, projectModel.selectedStoredDatasetIdx, projectModel.storedDatasetsListBoxController, projectModel.storedDatasetsSearchProvider, projectModel.loadedDataset, projectModel.unalignedActivityItems, projectModel.rdaConversionItems, projectModel.xerCatalogModel, projectModel.xerCatalogEncodingIdx, projectModel.scheduleMergeViewModel, projectModel.scheduleMergeEncodingIdx, projectModel.currentEncodingIdx, projectModel.defaultEncodingIdx);
         }
 
         internal static void collectXersToRefresh(List<Tuple<int, string>> xersToRefresh, IOpenedDatasetNode node)
         {
             if (node is OpenedFolder) {
                 var folder = (OpenedFolder)node;
-                var arr = folder.childNodes;
+                var arr = folder.children;
                 for (var i = 0; i < arr.Length; i++) {
                     collectXersToRefresh(xersToRefresh, arr[i]);
                 }
@@ -195,11 +194,11 @@ namespace Da
         {
             if (node is OpenedFolder) {
                 var folder = (OpenedFolder)node;
-                if (projectModel.inactiveNodeIds.Contains(folder.id)) {
+                if (projectModel.inactiveNodes.Contains(folder.id)) {
                     return;
                 }
                 else {
-                    var arr = folder.childNodes;
+                    var arr = folder.children;
                     for (var i = 0; i < arr.Length; i++) {
                         collectSnapshotsToLoad(projectModel, output, arr[i]);
                     }
@@ -207,14 +206,14 @@ namespace Da
             }
             else if (node is OpenedXerFile) {
                 var xer = (OpenedXerFile)node;
-                if (projectModel.inactiveNodeIds.Contains(xer.id)) {
+                if (projectModel.inactiveNodes.Contains(xer.id)) {
                     return;
                 }
                 else {
                     var arr = xer.snapshots;
                     for (var i = 0; i < arr.Length; i++) {
                         var snapshot = arr[i];
-                        if (!projectModel.inactiveNodeIds.Contains(snapshot.id)) {
+                        if (!projectModel.inactiveNodes.Contains(snapshot.id)) {
                             output.Add(
                             new DelayCalculation.SnapshotToLoad(xer.id, snapshot.id, snapshot.displayName, snapshot.rdaConversionTime.IsSome));
                         }
@@ -230,7 +229,7 @@ namespace Da
         OpenProjectModel projectModel)
         {
             var output = new List<DelayCalculation.SnapshotToLoad>();
-            var arr = projectModel.childNodes;
+            var arr = projectModel.rootNodes;
             for (var i = 0; i < arr.Length; i++) {
                 collectSnapshotsToLoad(projectModel, output, arr[i]);
             }
@@ -241,11 +240,11 @@ namespace Da
         {
             if (node is OpenedFolder) {
                 var folder = (OpenedFolder)node;
-                if (projectModel.inactiveNodeIds.Contains(folder.id)) {
+                if (projectModel.inactiveNodes.Contains(folder.id)) {
                     return;
                 }
                 else {
-                    var arr = folder.childNodes;
+                    var arr = folder.children;
                     for (var i = 0; i < arr.Length; i++) {
                         collectActiveFilePaths(projectModel, output, arr[i]);
                     }
@@ -253,7 +252,7 @@ namespace Da
             }
             else if (node is OpenedXerFile) {
                 var xer = (OpenedXerFile)node;
-                if (projectModel.inactiveNodeIds.Contains(xer.id)) {
+                if (projectModel.inactiveNodes.Contains(xer.id)) {
                     return;
                 }
                 else {
@@ -268,7 +267,7 @@ namespace Da
         public static string[] getActiveFilePaths(OpenProjectModel projectModel)
         {
             var output = new List<string>();
-            var arr = projectModel.childNodes;
+            var arr = projectModel.rootNodes;
             for (var i = 0; i < arr.Length; i++) {
                 collectActiveFilePaths(projectModel, output, arr[i]);
             }
@@ -285,7 +284,7 @@ namespace Da
         {
             if (node is OpenedFolder) {
                 var folder = (OpenedFolder)node;
-                var array = folder.childNodes;
+                var array = folder.children;
                 if (array == null) {
                     throw new ArgumentNullException("array");
                 }
@@ -338,7 +337,7 @@ namespace Da
         public static OpenProjectModel setRdaConversionTimes(
         HashSet<int> snapshotNodeIds, FSharpValueOption<DateTime> rdaConversionTime, OpenProjectModel projectModel)
         {
-            var arr = projectModel.childNodes;
+            var arr = projectModel.rootNodes;
             if (arr == null) {
                 throw new ArgumentNullException("array");
             }
@@ -348,7 +347,7 @@ namespace Da
                     destinationArray[i] = withRdaConversionTime(snapshotNodeIds, rdaConversionTime, arr[i]);
                 }
                 return new OpenProjectModel(
-                projectModel.databaseMetadata, destinationArray, projectModel.inactiveNodeIds, projectModel.dataVersion, projectModel.sortAscendingOnStartDate, projectModel.rdaConversionTimes, projectModel.lastSuccessfulLoadTimes, projectModel.clickedWhileSorting, projectModel.lastClickedModifyTime, projectModel.queuedPathsToCreate, projectModel.queuedPathsToBeginLoad, projectModel.queuedPathsForConversion, projectModel.nodeStats, projectModel.queuedPathsToRefresh, projectModel.queuedFoldersToRefresh, projectModel.queuedSnapshotsToBeginLoad, projectModel.queuedEditFormulas, projectModel.shouldOpenDialogToImport, projectModel.moveNodeFile, projectModel.shouldRefreshAllVisibleSnapshots, projectModel.shouldReloadTreeView, projectModel.shouldMvvmReinit, projectModel.newFileId, projectModel.shouldCalcSuccessors, projectModel.queuedSnapshotsToSetLastReviewTime, projectModel.queuedSnapshotsToSetNotesAndKeywords);
+                projectModel.database, destinationArray, projectModel.inactiveNodes, projectModel.nextNodeId, projectModel.alignActivities, projectModel.storageErrors, projectModel.dataErrors, projectModel.hasNameBeenEdited, projectModel.analysisSetName, projectModel.isBusy, projectModel.isQuickLoadRequested, projectModel.processingMessage, projectModel.nodeStats, projectModel.storedDatasets, projectModel.selectedStoredDatasetIdx, projectModel.storedDatasetsListBoxController, projectModel.storedDatasetsSearchProvider, projectModel.loadedDataset, projectModel.unalignedActivityItems, projectModel.rdaConversionItems, projectModel.xerCatalogModel, projectModel.xerCatalogEncodingIdx, projectModel.scheduleMergeViewModel, projectModel.scheduleMergeEncodingIdx, projectModel.currentEncodingIdx, projectModel.defaultEncodingIdx);
             }
         }
 
@@ -356,7 +355,7 @@ namespace Da
         {
             if (node is OpenedFolder) {
                 var folder = (OpenedFolder)node;
-                var array = folder.childNodes;
+                var array = folder.children;
                 if (array == null) {
                     throw new ArgumentNullException("array");
                 }
@@ -409,7 +408,7 @@ namespace Da
         public static OpenProjectModel setLastSuccessfulLoadTimes(HashSet<int> snapshotNodeIds, FSharpValueOption<DateTime> lastSuccessfulLoadTime,
         OpenProjectModel projectModel)
         {
-            var arr = projectModel.childNodes;
+            var arr = projectModel.rootNodes;
             if (arr == null) {
                 throw new ArgumentNullException("array");
             }
@@ -419,7 +418,7 @@ namespace Da
                     destinationArray[i] = withLastSuccessfulLoadTime(snapshotNodeIds, lastSuccessfulLoadTime, arr[i]);
                 }
                 return new OpenProjectModel(
-                projectModel.databaseMetadata, destinationArray, projectModel.inactiveNodeIds, projectModel.dataVersion, projectModel.sortAscendingOnStartDate, projectModel.rdaConversionTimes, projectModel.lastSuccessfulLoadTimes, projectModel.clickedWhileSorting, projectModel.lastClickedModifyTime, projectModel.queuedPathsToCreate, projectModel.queuedPathsToBeginLoad, projectModel.queuedPathsForConversion, projectModel.nodeStats, projectModel.queuedPathsToRefresh, projectModel.queuedFoldersToRefresh, projectModel.queuedSnapshotsToBeginLoad, projectModel.queuedEditFormulas, projectModel.shouldOpenDialogToImport, projectModel.moveNodeFile, projectModel.shouldRefreshAllVisibleSnapshots, projectModel.shouldReloadTreeView, projectModel.shouldMvvmReinit, projectModel.newFileId, projectModel.shouldCalcSuccessors, projectModel.queuedSnapshotsToSetLastReviewTime, projectModel.queuedSnapshotsToSetNotesAndKeywords);
+                projectModel.database, destinationArray, projectModel.inactiveNodes, projectModel.nextNodeId, projectModel.alignActivities, projectModel.storageErrors, projectModel.dataErrors, projectModel.hasNameBeenEdited, projectModel.analysisSetName, projectModel.isBusy, projectModel.isQuickLoadRequested, projectModel.processingMessage, projectModel.nodeStats, projectModel.storedDatasets, projectModel.selectedStoredDatasetIdx, projectModel.storedDatasetsListBoxController, projectModel.storedDatasetsSearchProvider, projectModel.loadedDataset, projectModel.unalignedActivityItems, projectModel.rdaConversionItems, projectModel.xerCatalogModel, projectModel.xerCatalogEncodingIdx, projectModel.scheduleMergeViewModel, projectModel.scheduleMergeEncodingIdx, projectModel.currentEncodingIdx, projectModel.defaultEncodingIdx);
             }
         }
 
@@ -427,7 +426,7 @@ namespace Da
         {
             if (node is OpenedFolder) {
                 var folder = (OpenedFolder)node;
-                var arr = folder.childNodes;
+                var arr = folder.children;
                 for (var i = 0; i < arr.Length; i++) {
                     collectSnapshotsWithNoSuccessfulLoad(output, arr[i]);
                 }
@@ -451,7 +450,7 @@ namespace Da
         OpenProjectModel projectModel)
         {
             var output = new List<OpenedSnapshot>();
-            var arr = projectModel.childNodes;
+            var arr = projectModel.rootNodes;
             for (var i = 0; i < arr.Length; i++) {
                 collectSnapshotsWithNoSuccessfulLoad(output, arr[i]);
             }

@@ -33,17 +33,17 @@ namespace Da
         [Serializable]
         internal sealed class LoadSnapshot : FSharpFunc<SnapshotEntry<Guid, SnapshotToLoad>, FSharpResult<ParsedEntry<bool, Drarotro.XerParser.Output>, LoadFailure>>
         {
-            public Types.ApplicationContext appCtx;
+            public Types.DatabaseMetadata database;
             public CancellationToken token;
             public Drarotro.XerParser.Options parseOptions;
             public FSharpRef<long> totalParsedRead;
             public FSharpRef<long> totalCycleDetect;
 
             [DebuggerNonUserCode]
-            internal LoadSnapshot(Types.ApplicationContext appCtx, CancellationToken token, Drarotro.XerParser.Options parseOptions,
+            internal LoadSnapshot(Types.DatabaseMetadata database, CancellationToken token, Drarotro.XerParser.Options parseOptions,
                                   FSharpRef<long> totalParsedRead, FSharpRef<long> totalCycleDetect)
             {
-                this.appCtx = appCtx;
+                this.database = database;
                 this.token = token;
                 this.parseOptions = parseOptions;
                 this.totalParsedRead = totalParsedRead;
@@ -55,7 +55,7 @@ namespace Da
                         ) {
                 var sw0 = Stopwatch.StartNew();
                 var projectInfo = Helpers.convertToProjectInfo(s.snapshot.Project);
-                var optCachedOutput = Database.tryReadCachedParsedSchedule(appCtx.database, projectInfo, s.cacheId);
+                var optCachedOutput = Database.tryReadCachedParsedSchedule(database, projectInfo, s.cacheId);
                 sw0.Stop();
                 long t0;
                 lock (totalParsedRead) { t0 = totalParsedRead.contents += sw0.ElapsedMilliseconds; }

@@ -65,7 +65,7 @@ public static partial class DatasetManagement {
         }
 
         public override string ToString() {
-            return PrintfModule.PrintFormatToString<FSharpFunc<DatasetManagement.OpenedSnapshot, string>>(new PrintfFormat<FSharpFunc<DatasetManagement.OpenedSnapshot, string>, Unit, string, string, DatasetManagement.OpenedSnapshot>("%+A")).Invoke(this);
+            return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<DatasetManagement.OpenedSnapshot, string>>(new PrintfFormat<FSharpFunc<DatasetManagement.OpenedSnapshot, string>, Unit, string, string, DatasetManagement.OpenedSnapshot>("%+A")).Invoke(this);
         }
         public int GetHashCode(System.Collections.IEqualityComparer comp) {
             if (this != null) {
@@ -196,7 +196,7 @@ public static partial class DatasetManagement {
         }
 
         public override string ToString() {
-            return PrintfModule.PrintFormatToString<FSharpFunc<DatasetManagement.OpenedXerFile, string>>(new PrintfFormat<FSharpFunc<DatasetManagement.OpenedXerFile, string>, Unit, string, string, DatasetManagement.OpenedXerFile>("%+A")).Invoke(this);
+            return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<DatasetManagement.OpenedXerFile, string>>(new PrintfFormat<FSharpFunc<DatasetManagement.OpenedXerFile, string>, Unit, string, string, DatasetManagement.OpenedXerFile>("%+A")).Invoke(this);
         }
 
         public int GetHashCode(System.Collections.IEqualityComparer comp) {
@@ -327,7 +327,7 @@ public static partial class DatasetManagement {
         }
 
         public override string ToString() {
-            return PrintfModule.PrintFormatToString<FSharpFunc<DatasetManagement.OpenedFolder, string>>(new PrintfFormat<FSharpFunc<DatasetManagement.OpenedFolder, string>, Unit, string, string, DatasetManagement.OpenedFolder>("%+A")).Invoke(this);
+            return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<DatasetManagement.OpenedFolder, string>>(new PrintfFormat<FSharpFunc<DatasetManagement.OpenedFolder, string>, Unit, string, string, DatasetManagement.OpenedFolder>("%+A")).Invoke(this);
         }
 
         public int GetHashCode(System.Collections.IEqualityComparer comp) {
@@ -488,7 +488,7 @@ public static partial class DatasetManagement {
         }
 
         public override string ToString() {
-            return PrintfModule.PrintFormatToString<FSharpFunc<DatasetManagement.NodeStats, string>>(new PrintfFormat<FSharpFunc<DatasetManagement.NodeStats, string>, Unit, string, string, DatasetManagement.NodeStats>("%+A")).Invoke(this);
+            return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<DatasetManagement.NodeStats, string>>(new PrintfFormat<FSharpFunc<DatasetManagement.NodeStats, string>, Unit, string, string, DatasetManagement.NodeStats>("%+A")).Invoke(this);
         }
 
         public int CompareTo(DatasetManagement.NodeStats obj) {

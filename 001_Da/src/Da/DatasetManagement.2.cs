@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Threading.Channels;
 using Da.Shared;
 using Elmish;
-using Elmish.WPF;
+
 using Microsoft.FSharp.Core;
 using Serilog;
 #nullable enable

@@ -12,36 +12,36 @@ namespace Da
             public sealed partial class SerializedDatasetInfo : IEquatable<SerializedDatasetInfo>, IStructuralEquatable
             {
                 [CompilationMapping(SourceConstructFlags.Field, 0)]
-                public Guid? id => dqm;
+                public Guid? id => ChangeIdentifier;
 
                 [CompilationMapping(SourceConstructFlags.Field, 1)]
-                public string name => dqn;
+                public string name => Notes;
 
                 [CompilationMapping(SourceConstructFlags.Field, 2)]
-                public int? encodingCodePage => dqo;
+                public int? encodingCodePage => CodePage;
 
                 [CompilationMapping(SourceConstructFlags.Field, 3)]
-                public DateTime? firstLoad => dqp;
+                public DateTime? firstLoad => DateCreated;
 
                 [CompilationMapping(SourceConstructFlags.Field, 4)]
-                public DateTime? lastLoad => dqq;
+                public DateTime? lastLoad => DateUpdated;
 
                 [CompilationMapping(SourceConstructFlags.Field, 5)]
-                public Tuple<int, int, int> createdVersion => dqr;
+                public Tuple<int, int, int> createdVersion => DataAnalysisImportMetadata;
 
                 [CompilationMapping(SourceConstructFlags.Field, 6)]
-                public Tuple<int, int, int> migratedVersion => dqs;
+                public Tuple<int, int, int> migratedVersion => AnalysisChainImportMetadata;
 
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(SerializedDatasetInfo))]
                 public SerializedDatasetInfo(Guid? id, string name, int? encodingCodePage, DateTime? firstLoad, DateTime? lastLoad, Tuple<int, int, int> createdVersion, Tuple<int, int, int> migratedVersion)
                 {
-                    dqm = id;
-                    dqn = name;
-                    dqo = encodingCodePage;
-                    dqp = firstLoad;
-                    dqq = lastLoad;
-                    dqr = createdVersion;
-                    dqs = migratedVersion;
+                    ChangeIdentifier = id;
+                    Notes = name;
+                    CodePage = encodingCodePage;
+                    DateCreated = firstLoad;
+                    DateUpdated = lastLoad;
+                    DataAnalysisImportMetadata = createdVersion;
+                    AnalysisChainImportMetadata = migratedVersion;
                 }
 
                 public override string ToString()
@@ -57,14 +57,14 @@ namespace Da
                     }
 
                     int num = 0;
-                    num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, dqs) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, dqr) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, dqq) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, dqp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, dqo) + ((num << 6) + (num >> 2)));
-                    string text = dqn;
+                    num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, AnalysisChainImportMetadata) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, DataAnalysisImportMetadata) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, DateUpdated) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, DateCreated) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, CodePage) + ((num << 6) + (num >> 2)));
+                    string text = Notes;
                     num = -1640531527 + (((text != null) ? text.GetHashCode() : 0) + ((num << 6) + (num >> 2)));
-                    return -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, dqm) + ((num << 6) + (num >> 2)));
+                    return -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, ChangeIdentifier) + ((num << 6) + (num >> 2)));
                 }
 
                 public sealed override int GetHashCode()
@@ -76,17 +76,17 @@ namespace Da
                 {
                     if (!(this == null ? true : obj == null))
                     {
-                        string text = dqn;
-                        string other = obj.dqn;
-                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, dqm, obj.dqm) && string.Equals(text, other))
+                        string text = Notes;
+                        string other = obj.Notes;
+                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, ChangeIdentifier, obj.ChangeIdentifier) && string.Equals(text, other))
                         {
-                            if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, dqo, obj.dqo))
+                            if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, CodePage, obj.CodePage))
                             {
-                                if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, dqp, obj.dqp))
+                                if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, DateCreated, obj.DateCreated))
                                 {
-                                    return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, dqq, obj.dqq)
-                                        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, dqr, obj.dqr)
-                                        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, dqs, obj.dqs);
+                                    return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, DateUpdated, obj.DateUpdated)
+                                        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, DataAnalysisImportMetadata, obj.DataAnalysisImportMetadata)
+                                        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, AnalysisChainImportMetadata, obj.AnalysisChainImportMetadata);
                                 }
                             }
                         }
@@ -113,11 +113,11 @@ namespace Da
                 {
                     get
                     {
-                        if (dqm.HasValue && dqn != null)
+                        if (ChangeIdentifier.HasValue && Notes != null)
                         {
-                            DateTime? obj = dqp;
+                            DateTime? obj = DateCreated;
 
-                            if (obj != null && dqq.HasValue)
+                            if (obj != null && DateUpdated.HasValue)
                             {
                                 return false;
                             }
@@ -131,29 +131,29 @@ namespace Da
                 {
                     if (!(this == null ? true : obj == null))
                     {
-                        string text = dqn;
-                        string other = obj.dqn;
-                        Guid? x = dqm;
-                        Guid? y = obj.dqm;
+                        string text = Notes;
+                        string other = obj.Notes;
+                        Guid? x = ChangeIdentifier;
+                        Guid? y = obj.ChangeIdentifier;
                         if (!(x != y ? true : !string.Equals(text, other)))
                         {
-                            int? x2 = dqo;
-                            int? y2 = obj.dqo;
+                            int? x2 = CodePage;
+                            int? y2 = obj.CodePage;
                             if (!(x2 != y2 ? true : false))
                             {
-                                DateTime? x3 = dqp;
-                                DateTime? y3 = obj.dqp;
+                                DateTime? x3 = DateCreated;
+                                DateTime? y3 = obj.DateCreated;
                                 if (!(x3 != y3 ? true : false))
                                 {
-                                    DateTime? x4 = dqq;
-                                    DateTime? y4 = obj.dqq;
+                                    DateTime? x4 = DateUpdated;
+                                    DateTime? y4 = obj.DateUpdated;
                                     if (!(x4 != y4 ? true : false))
                                     {
-                                        Tuple<int, int, int> x5 = dqr;
-                                        Tuple<int, int, int> y5 = obj.dqr;
+                                        Tuple<int, int, int> x5 = DataAnalysisImportMetadata;
+                                        Tuple<int, int, int> y5 = obj.DataAnalysisImportMetadata;
                                         if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(x5, y5))
                                         {
-                                            return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(dqs, obj.dqs);
+                                            return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(AnalysisChainImportMetadata, obj.AnalysisChainImportMetadata);
                                         }
                                     }
                                 }

@@ -32,19 +32,7 @@ namespace Da
         public static FSharpResult<LoadedDataset, LoadFailureInfo> loadDataset(Types.ApplicationContext appCtx, CancellationToken token,
             SnapshotToLoad[] snapshotsToLoad)
         {
-            var stopwatch = Stopwatch.StartNew();
-            var totalParsedRead = new FSharpRef<long>(0L);
-            var totalCycleDetect = new FSharpRef<long>(0L);
-            var parseOptions = new XerParser.Options(XerParser.CalculatedFieldsToParse.AllCalculatedFields, true, XerParser.CalendarMode.FullCalendarData);
-            SnapshotEntry<Guid, SnapshotToLoad>[] sortedSnapshots = snapshotsToLoad
-                .Select(s => new SnapshotEntry<Guid, SnapshotToLoad>(parsedScheduleCacheId(s), s))
-                .OrderBy(SnapshotDateOf.Instance.Invoke)
-                .ToArray();
-            var load = new LoadSnapshot(appCtx, token, parseOptions, totalParsedRead, totalCycleDetect);
-            FSharpResult<ParsedEntry<bool, XerParser.Output>, LoadFailure>[] results =
-                PSeqModule.withCancellation(token, PSeqModule.ordered(sortedSnapshots)).Select(load.Invoke).ToArray();
-            return loadedDatasetOf(sortedSnapshots, results, TimeSpan.FromMilliseconds(totalParsedRead.contents),
-                TimeSpan.FromMilliseconds(totalCycleDetect.contents), stopwatch);
+            return loadSnapshots(token, appCtx.database, snapshotsToLoad);
         }
 
         /// The dataset of the parsed snapshots (in data-date order), or every snapshot that failed with its failure.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Da.Shared;
 using FSharp.Control.Tasks;
+using TaskBuilder = FSharp.Control.Tasks.TaskBuilder;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;

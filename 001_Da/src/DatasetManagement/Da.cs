@@ -14,17 +14,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Data.UnitSystems.SI.UnitNames;
 using Drarotro.Cs;
-using static Da.Shared;
-using static Da.Shared.Calculations;
-using static Da.Shared.Views_I;
-using static Da.Views;
-using static Da.Views.Button;
-using static Da.Views.ViewsModule;
-using static Framework;
-using static Framework.Callbacks<Da.Shared.Views_I.Model>;
-using static Framework.Subscriptions.Runtime;
-using static MsgDelayedWork.DelayedWork;
-using static Types;
+using static Da.Types;
 
 using Task = System.Threading.Tasks.Task;
 

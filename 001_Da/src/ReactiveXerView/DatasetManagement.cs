@@ -29,16 +29,16 @@ namespace Da
               FSharpValueOption<ScheduleMergeVM> scheduleMergeViewModel, int scheduleMergeEncodingIdx,
               int currentEncodingIdx, int defaultEncodingIdx
             ) {
-              this.database = database;
-              this.rootNodes = rootNodes;
-              this.inactiveNodes = inactiveNodes;
-              this.nextNodeId = nextNodeId;
-              this.alignActivities = alignActivities;
-              this.storageErrors = storageErrors;
-              this.dataErrors = dataErrors;
-              this.hasNameBeenEdited = hasNameBeenEdited;
-              this.analysisSetName = analysisSetName;
-              this.isBusy = isBusy;
+              this._database = database;
+              this._rootNodes = rootNodes;
+              this._inactiveNodes = inactiveNodes;
+              this._nextNodeId = nextNodeId;
+              this._alignActivities = alignActivities;
+              this._storageErrors = storageErrors;
+              this._dataErrors = dataErrors;
+              this._hasNameBeenEdited = hasNameBeenEdited;
+              this._analysisSetName = analysisSetName;
+              this._isBusy = isBusy;
               this.isQuickLoadRequested = isQuickLoadRequested;
               this.processingMessage = processingMessage;
               this.nodeStats = nodeStats;

@@ -372,11 +372,12 @@ public static partial class XerParser
     {
         int projectIndex = otherProjectId.IsSome && projectIndexes.TryGetValue(otherProjectId.Value, out int p) ? p : -1;
         string projectCode = projectIndex >= 0 ? projects.Text(projectIndex, "proj_short_name") : "";
+        int externalProjectId = otherProjectId.IsSome ? otherProjectId.Value : -1;
         var noDate = FSharpValueOption<DateTime>.ValueNone;
         if (!taskRowsById.TryGetValue(otherTaskId, out int row))
-            return new ExternalRelationship(activity, projectIndex, projectCode, "", ActivityType.TaskDependent, noDate, noDate, noDate, noDate,
+            return new ExternalRelationship(activity, externalProjectId, projectCode, "", ActivityType.TaskDependent, noDate, noDate, noDate, noDate,
                 FSharpValueOption<int>.ValueNone, type, noDate, noDate, lag, lagCalendar, noDate, noDate, false);
-        return new ExternalRelationship(activity, projectIndex, projectCode, tasks.Text(row, "task_code"), readActivityType(tasks.Text(row, "task_type")),
+        return new ExternalRelationship(activity, externalProjectId, projectCode, tasks.Text(row, "task_code"), readActivityType(tasks.Text(row, "task_type")),
             tasks.Date(row, "target_start_date"), tasks.Date(row, "target_end_date"), tasks.Date(row, "early_start_date"), tasks.Date(row, "early_end_date"),
             FSharpValueOption<int>.NewValueSome(tasks.Minutes(row, "remain_drtn_hr_cnt")), type, tasks.Date(row, "late_start_date"), tasks.Date(row, "late_end_date"),
             lag, lagCalendar, tasks.Date(row, "act_start_date"), tasks.Date(row, "act_end_date"), false);

@@ -18,10 +18,6 @@ namespace Da
   using Drarotro;
   using UtilFs;
   using Da.Shared;
-  using static Da.DU;
-  using static Da.General;
-  using static Globals;
-  using static ProgramErrors;
   using static Drarotro.CriticalPathType;
   using FolderDict = Microsoft.FSharp.Collections.FSharpMap<int, Da.DatasetManagement.OpenedFolder>;
   using XerFileDict = Microsoft.FSharp.Collections.FSharpMap<int, Da.DatasetManagement.OpenedXerFile>;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Text;
 using Da.Shared;
 using FSharp.Control.Tasks;
-using FSharp.Control.Tasks.V2;
 using Framework;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
@@ -102,7 +101,7 @@ public static partial class DatasetManagement
         public override TaskBuilder.Step<OpenProjectModel> Invoke(Unit unitVar)
         {
             var storageErrors = SeqModule.Fold<Tuple<int, Tuple<string, string>>, FSharpMap<int, Tuple<string, string>>>(AddStorageError.Instance, projectModel.storageErrors, storageErrorsToAdd);
-            return TaskBuilder.Step<OpenProjectModel>.NewReturnFrom(refreshXerFiles(xersToRefresh, new OpenProjectModel(projectModel.hints, this.rootNodes.contents, projectModel.latestImportStep, this.nextNodeId.contents, projectModel.detail, storageErrors, projectModel.currentStorageErrorsPage, projectModel.calendarTable, projectModel.activityTable, projectModel.resourceTable, projectModel.activityResourcesTable, projectModel.activityNotebookTopicsTable, projectModel.activityCodes, projectModel.activityCodeTypes, projectModel.udfTypes, projectModel.projectCodeTypes, projectModel.wbsTable, projectModel.activityStatusCounts, projectModel.activityTreeLevels, projectModel.hasUnreadableProjects, projectModel.initialGridLayouts, projectModel.appMemoryUsageBytes, projectModel.closeConfirmationOpen, projectModel.histogramOptions, projectModel.histogramGroupExpansionState, projectModel.selectedRenameItems)));
+            return TaskBuilder.Step<OpenProjectModel>.NewReturnFrom(refreshXerFiles(xersToRefresh, new OpenProjectModel(projectModel.database, this.contents.contents, projectModel.inactiveNodes, this.nextNodeId.contents, projectModel.alignActivities, storageErrors, projectModel.dataErrors, projectModel.hasNameBeenEdited, projectModel.analysisSetName, projectModel.isBusy, projectModel.isQuickLoadRequested, projectModel.processingMessage, projectModel.nodeStats, projectModel.storedDatasets, projectModel.selectedStoredDatasetIdx, projectModel.storedDatasetsListBoxController, projectModel.storedDatasetsSearchProvider, projectModel.loadedDataset, projectModel.unalignedActivityItems, projectModel.rdaConversionItems, projectModel.xerCatalogModel, projectModel.xerCatalogEncodingIdx, projectModel.scheduleMergeViewModel, projectModel.scheduleMergeEncodingIdx, projectModel.currentEncodingIdx, projectModel.defaultEncodingIdx)));
         }
     }
 

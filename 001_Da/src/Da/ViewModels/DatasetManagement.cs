@@ -37,7 +37,7 @@ public static partial class DatasetManagement
 
         }
         return new ModelTuple(
-            new DatasetManagement.OpenProjectModel(model.djj, model.djk, model.djl, model.djm, model.djn, model.djo, model.djp, model.djq, model.djr, false, model.djt, null, model.djv, model.djw, model.djx, model.djy, model.djz, model.dka, model.dkb, model.dkc, model.dkd, model.dke, model.dkf, model.dkg, model.dkh, model.dki),
+            new DatasetManagement.OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, false, model.isQuickLoadRequested, null, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx),
             Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<DatasetManagement.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty
         );
     }
@@ -57,8 +57,8 @@ public static partial class DatasetManagement
         if (x.dju != null)
         {
             return new ModelTuple(
-            new DatasetManagement.OpenProjectModel(x.djj, x.djk, x.djl, x.djm, x.djn, x.djo, x.djp, x.djq, x.djr, false, false, null, x.djv, x.djw, x.djx, x.djy, x.djz, x.dka, x.dkb, x.dkc, x.dkd, x.dke, x.dkf, x.dkg, x.dkh, x.dki),
-            x.djt ? Elmish.Cmd.OfFunc.result<DatasetManagement.Msg>(Msg.LoadDataset) : Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<DatasetManagement.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty
+            new DatasetManagement.OpenProjectModel(x.database, x.rootNodes, x.inactiveNodes, x.nextNodeId, x.alignActivities, x.storageErrors, x.dataErrors, x.hasNameBeenEdited, x.analysisSetName, false, false, null, x.nodeStats, x.storedDatasets, x.selectedStoredDatasetIdx, x.storedDatasetsListBoxController, x.storedDatasetsSearchProvider, x.loadedDataset, x.unalignedActivityItems, x.rdaConversionItems, x.xerCatalogModel, x.xerCatalogEncodingIdx, x.scheduleMergeViewModel, x.scheduleMergeEncodingIdx, x.currentEncodingIdx, x.defaultEncodingIdx),
+            x.isQuickLoadRequested ? Elmish.Cmd.OfFunc.result<DatasetManagement.Msg>(Msg.LoadDataset) : Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<DatasetManagement.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty
         );
         }
         return new ModelTuple(

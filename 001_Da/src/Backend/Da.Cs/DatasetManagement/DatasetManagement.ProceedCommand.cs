@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Input;
 using static System.Windows.MessageBoxButton;
 using static System.Windows.MessageBoxImage;
-using static Utils.Utils;
 
 namespace Da
 {

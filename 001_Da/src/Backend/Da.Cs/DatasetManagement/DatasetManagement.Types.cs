@@ -1,4 +1,5 @@
 using Da.Cs;
+using Da.Shared;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;

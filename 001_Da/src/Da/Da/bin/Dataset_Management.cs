@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using System.Windows;
 
 using Da.Views;
+using Controls;
 
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
@@ -140,12 +141,12 @@ namespace Da
             public bool Equals(NodeStats obj, IEqualityComparer comp)
             {
                 return obj != null
-                    && dis == obj.dis
-                    && dit == obj.dit
-                    && diu == obj.diu
-                    && comp.Equals(div, obj.div)
-                    && comp.Equals(diw, obj.diw)
-                    && string.Equals(dix, obj.dix);
+                    && _numActiveSnapshots == obj._numActiveSnapshots
+                    && _numActiveNodesWithStorageErrors == obj._numActiveNodesWithStorageErrors
+                    && _numActiveSnapshotsWithDataErrors == obj._numActiveSnapshotsWithDataErrors
+                    && comp.Equals(_snapshotsWithDuplicateDataDates, obj._snapshotsWithDuplicateDataDates)
+                    && comp.Equals(_removableNodes, obj._removableNodes)
+                    && string.Equals(_nameSuggestion, obj._nameSuggestion);
             }
 
             public bool Equals(object obj, IEqualityComparer comp)
@@ -156,12 +157,12 @@ namespace Da
             public bool Equals(NodeStats obj)
             {
                 return obj != null
-                    && dis == obj.dis
-                    && dit == obj.dit
-                    && diu == obj.diu
-                    && Equals(div, obj.div)
-                    && Equals(diw, obj.diw)
-                    && string.Equals(dix, obj.dix);
+                    && _numActiveSnapshots == obj._numActiveSnapshots
+                    && _numActiveNodesWithStorageErrors == obj._numActiveNodesWithStorageErrors
+                    && _numActiveSnapshotsWithDataErrors == obj._numActiveSnapshotsWithDataErrors
+                    && Equals(_snapshotsWithDuplicateDataDates, obj._snapshotsWithDuplicateDataDates)
+                    && Equals(_removableNodes, obj._removableNodes)
+                    && string.Equals(_nameSuggestion, obj._nameSuggestion);
             }
 
             public override bool Equals(object obj)

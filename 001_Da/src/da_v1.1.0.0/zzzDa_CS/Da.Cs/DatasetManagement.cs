@@ -1,5 +1,5 @@
 using Controls;
-using DelayCalculation;
+using static Da.DelayCalculation;
 using Elmish;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
@@ -11,12 +11,10 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
-using static Types;
+using static Da.Types;
 using UtilFs.Collections;
-using XerCatalog;
 using Newtonsoft.Json;
 using FSharp.Control.Tasks;
-using Utilities;
 using OfficeOpenXml;
 using System.Windows;
 
@@ -38,32 +36,32 @@ namespace Da {
 
                 var statusMsg = $"Processing {files.Length} file(s)/folder(s)...";
 
-                return Tuple.Create(new OpenProjectModel(model.initAppData,
-                                                         model.u_5DSettings,
-                                                         model.timeSpentExtracting,
-                                                         model.dialogState,
-                                                         model.dontAskForStatusDateOrTargetEnd,
-                                                         model.srcDataKind,
-                                                         model.nonPromotedDataForImport,
-                                                         model.projsAlreadyInDb,
-                                                         model.projsAlreadyInUserDb,
-                                                         model.loadPastSnapsForOneProj,
-                                                         model.pastProgPerfAnalysisOption,
+                return Tuple.Create(new OpenProjectModel(model.database,
+                                                         model.rootNodes,
+                                                         model.inactiveNodes,
+                                                         model.nextNodeId,
+                                                         model.alignActivities,
+                                                         model.storageErrors,
+                                                         model.dataErrors,
+                                                         model.hasNameBeenEdited,
+                                                         model.analysisSetName,
+                                                         model.isBusy,
+                                                         model.isQuickLoadRequested,
                                                          FSharpOption<string>.Some(statusMsg),
-                                                         model.promotePastPeriodsDataOption,
-                                                         model.mergeWithActualsOption,
-                                                         model.useActualDatesInsteadOfObs,
-                                                         model.neverPromoteImportedData,
-                                                         model.alwaysImportPlannedDates,
-                                                         model.datasetPendingLoad,
-                                                         model.unalignedItems,
+                                                         model.nodeStats,
+                                                         model.storedDatasets,
+                                                         model.selectedStoredDatasetIdx,
+                                                         model.storedDatasetsListBoxController,
+                                                         model.storedDatasetsSearchProvider,
+                                                         model.loadedDataset,
+                                                         model.unalignedActivityItems,
                                                          model.rdaConversionItems,
-                                                         model.exportXerCatalog,
-                                                         model.exportXerCatalogEncodingIdx,
-                                                         model.scheduleMerge,
+                                                         model.xerCatalogModel,
+                                                         model.xerCatalogEncodingIdx,
+                                                         model.scheduleMergeViewModel,
                                                          model.scheduleMergeEncodingIdx,
                                                          model.defaultEncodingIdx,
-                                                         model.selectedEncodingIdx), cmd);
+                                                         model.defaultEncodingIdx), cmd);
             }
         }
 
@@ -84,42 +82,42 @@ namespace Da {
                                             .ContinueWith(t => FSharpOption<OpenProjectModel>.Some(t.Result));
 
         internal static Tuple<OpenProjectModel, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>> saveUserDefaultEncoding(OpenProjectModel model, Unit unitVar) {
-            var selectedEncodingIdx = (model.exportXerCatalog.IsSome, model.scheduleMerge.IsSome) switch {
+            var selectedEncodingIdx = (model.xerCatalogModel.IsSome, model.scheduleMergeViewModel.IsSome) switch {
                                           (false, true) => model.scheduleMergeEncodingIdx,
                                           (false, false) => model.defaultEncodingIdx,
                                           (true, true) => throw new Exception("impossible"),
-                                          (true, false) => model.exportXerCatalogEncodingIdx
+                                          (true, false) => model.xerCatalogEncodingIdx
                                       };
 
-            Database.tryWriteGlobalSetting(model.initAppData,
+            Database.tryWriteGlobalSetting(model.database,
 
                                            UserDefaultEncodingCodePageSetting,
 
                                            encodings[selectedEncodingIdx].encoding.CodePage.ToString());
 
-            var newModel = new OpenProjectModel(model.initAppData,
-                                                model.u_5DSettings,
-                                                model.timeSpentExtracting,
-                                                model.dialogState,
-                                                model.dontAskForStatusDateOrTargetEnd,
-                                                model.srcDataKind,
-                                                model.nonPromotedDataForImport,
-                                                model.projsAlreadyInDb,
-                                                model.projsAlreadyInUserDb,
-                                                model.loadPastSnapsForOneProj,
-                                                model.pastProgPerfAnalysisOption,
-                                                model.statusMsg,
-                                                model.promotePastPeriodsDataOption,
-                                                model.mergeWithActualsOption,
-                                                model.useActualDatesInsteadOfObs,
-                                                model.neverPromoteImportedData,
-                                                model.alwaysImportPlannedDates,
-                                                model.datasetPendingLoad,
-                                                model.unalignedItems,
+            var newModel = new OpenProjectModel(model.database,
+                                                model.rootNodes,
+                                                model.inactiveNodes,
+                                                model.nextNodeId,
+                                                model.alignActivities,
+                                                model.storageErrors,
+                                                model.dataErrors,
+                                                model.hasNameBeenEdited,
+                                                model.analysisSetName,
+                                                model.isBusy,
+                                                model.isQuickLoadRequested,
+                                                model.processingMessage,
+                                                model.nodeStats,
+                                                model.storedDatasets,
+                                                model.selectedStoredDatasetIdx,
+                                                model.storedDatasetsListBoxController,
+                                                model.storedDatasetsSearchProvider,
+                                                model.loadedDataset,
+                                                model.unalignedActivityItems,
                                                 model.rdaConversionItems,
-                                                model.exportXerCatalog,
-                                                model.exportXerCatalogEncodingIdx,
-                                                model.scheduleMerge,
+                                                model.xerCatalogModel,
+                                                model.xerCatalogEncodingIdx,
+                                                model.scheduleMergeViewModel,
                                                 model.scheduleMergeEncodingIdx,
                                                 model.defaultEncodingIdx,
                                                 selectedEncodingIdx);
@@ -135,11 +133,11 @@ namespace Da {
             var continuation = FuncConvert.FromFunc((ValueTuple<StoredDataset, OpenProjectModel> n) =>
                 FSharp.Control.Tasks.TaskBuilder.Step<Tuple<StoredDataset, string, LoadedDataset, Dictionary<int, int[]>>>.NewReturn(new Tuple<StoredDataset, string, LoadedDataset, Dictionary<int, int[]>>(n.Item1,
 
-                                                                                                                                                                                                        model.statusMsg.Value,
+                                                                                                                                                                                                        model.processingMessage.Value,
 
                                                                                                                                                                                                         loadedDataset,
 
-                                                                                                                                                                                                        LoadedDataset.calculateUnalignedActivities(model.u_5DSettings,
+                                                                                                                                                                                                        LoadedDataset.calculateUnalignedActivities(model.rootNodes,
 
                                                                                                                                                                                                                                                    n.Item1.projects,
 
@@ -233,34 +231,34 @@ namespace Da {
                 }
                 if (actsProcessed < totalUnalignedActivities) items.Add(new(items.Count, totalUnalignedActivities - actsProcessed, -1, 2, false, false, false, false, false));
             }
-            var newModel = new OpenProjectModel(model.initAppData,
-                                                model.u_5DSettings,
-                                                model.timeSpentExtracting,
-                                                model.dialogState,
-                                                model.dontAskForStatusDateOrTargetEnd,
-                                                model.srcDataKind,
-                                                model.nonPromotedDataForImport,
-                                                model.projsAlreadyInDb,
-                                                model.projsAlreadyInUserDb,
+            var newModel = new OpenProjectModel(model.database,
+                                                model.rootNodes,
+                                                model.inactiveNodes,
+                                                model.nextNodeId,
+                                                model.alignActivities,
+                                                model.storageErrors,
+                                                model.dataErrors,
+                                                model.hasNameBeenEdited,
+                                                model.analysisSetName,
                                                 false,
-                                                model.pastProgPerfAnalysisOption,
+                                                model.isQuickLoadRequested,
                                                 null,
-                                                model.promotePastPeriodsDataOption,
-                                                model.mergeWithActualsOption,
-                                                model.useActualDatesInsteadOfObs,
-                                                model.neverPromoteImportedData,
-                                                model.alwaysImportPlannedDates,
+                                                model.nodeStats,
+                                                model.storedDatasets,
+                                                model.selectedStoredDatasetIdx,
+                                                model.storedDatasetsListBoxController,
+                                                model.storedDatasetsSearchProvider,
                                                 FSharpValueOption<Tuple<StoredDataset, string, LoadedDataset>>.NewValueSome(Tuple.Create(storedDataset,
                                                                                                                                          datasetName,
                                                                                                                                          dataset)),
                                                 FSharpValueOption<SuperListBoxItem[]>.NewValueSome(items.ToArray()),
                                                 model.rdaConversionItems,
-                                                model.exportXerCatalog,
-                                                model.exportXerCatalogEncodingIdx,
-                                                model.scheduleMerge,
+                                                model.xerCatalogModel,
+                                                model.xerCatalogEncodingIdx,
+                                                model.scheduleMergeViewModel,
                                                 model.scheduleMergeEncodingIdx,
                                                 model.defaultEncodingIdx,
-                                                model.selectedEncodingIdx);
+                                                model.defaultEncodingIdx);
             return Tuple.Create(newModel, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
         }
 
@@ -271,32 +269,32 @@ namespace Da {
             if (loadedDataset.rdaActivityCounts.Length > 0) msg = Msg.NewShowRdaConversionDialog(tuple.Item1, tuple.Item2, tuple.Item3);
             else msg = Msg.NewExternal(ExternalMsg.NewDatasetLoaded(tuple.Item1, tuple.Item2, tuple.Item3));
             var cmd = Cmd.OfFunc.result(msg);
-            var newModel = new OpenProjectModel(model.initAppData,
-                                                model.u_5DSettings,
-                                                model.timeSpentExtracting,
-                                                model.dialogState,
-                                                model.dontAskForStatusDateOrTargetEnd,
-                                                model.srcDataKind,
-                                                model.nonPromotedDataForImport,
-                                                model.projsAlreadyInDb,
-                                                model.projsAlreadyInUserDb,
-                                                model.loadPastSnapsForOneProj,
-                                                model.pastProgPerfAnalysisOption,
-                                                model.statusMsg,
-                                                model.promotePastPeriodsDataOption,
-                                                model.mergeWithActualsOption,
-                                                model.useActualDatesInsteadOfObs,
-                                                model.neverPromoteImportedData,
-                                                model.alwaysImportPlannedDates,
-                                                model.datasetPendingLoad,
+            var newModel = new OpenProjectModel(model.database,
+                                                model.rootNodes,
+                                                model.inactiveNodes,
+                                                model.nextNodeId,
+                                                model.alignActivities,
+                                                model.storageErrors,
+                                                model.dataErrors,
+                                                model.hasNameBeenEdited,
+                                                model.analysisSetName,
+                                                model.isBusy,
+                                                model.isQuickLoadRequested,
+                                                model.processingMessage,
+                                                model.nodeStats,
+                                                model.storedDatasets,
+                                                model.selectedStoredDatasetIdx,
+                                                model.storedDatasetsListBoxController,
+                                                model.storedDatasetsSearchProvider,
+                                                model.loadedDataset,
                                                 FSharpValueOption<SuperListBoxItem[]>.ValueNone,
                                                 model.rdaConversionItems,
-                                                model.exportXerCatalog,
-                                                model.exportXerCatalogEncodingIdx,
-                                                model.scheduleMerge,
+                                                model.xerCatalogModel,
+                                                model.xerCatalogEncodingIdx,
+                                                model.scheduleMergeViewModel,
                                                 model.scheduleMergeEncodingIdx,
                                                 model.defaultEncodingIdx,
-                                                model.selectedEncodingIdx);
+                                                model.defaultEncodingIdx);
             return Tuple.Create(newModel, cmd);
         }
 
@@ -318,32 +316,32 @@ namespace Da {
                 }
                 if (actsProcessed < pair.Item2) itemsAndInfos.Add(new(itemsAndInfos.Count, pair.Item2 - actsProcessed, -1, 2, false, false, false, false, false));
             }
-            var newModel = new OpenProjectModel(model.initAppData,
-                                                model.u_5DSettings,
-                                                model.timeSpentExtracting,
-                                                model.dialogState,
-                                                model.dontAskForStatusDateOrTargetEnd,
-                                                model.srcDataKind,
-                                                model.nonPromotedDataForImport,
-                                                model.projsAlreadyInDb,
-                                                model.projsAlreadyInUserDb,
+            var newModel = new OpenProjectModel(model.database,
+                                                model.rootNodes,
+                                                model.inactiveNodes,
+                                                model.nextNodeId,
+                                                model.alignActivities,
+                                                model.storageErrors,
+                                                model.dataErrors,
+                                                model.hasNameBeenEdited,
+                                                model.analysisSetName,
                                                 false,
-                                                model.pastProgPerfAnalysisOption,
+                                                model.isQuickLoadRequested,
                                                 null,
-                                                model.promotePastPeriodsDataOption,
-                                                model.mergeWithActualsOption,
-                                                model.useActualDatesInsteadOfObs,
-                                                model.neverPromoteImportedData,
-                                                model.alwaysImportPlannedDates,
+                                                model.nodeStats,
+                                                model.storedDatasets,
+                                                model.selectedStoredDatasetIdx,
+                                                model.storedDatasetsListBoxController,
+                                                model.storedDatasetsSearchProvider,
                                                 FSharpValueOption<Tuple<StoredDataset, string, LoadedDataset>>.NewValueSome(Tuple.Create(storedDataset, datasetName, dataset)),
-                                                model.unalignedItems,
+                                                model.unalignedActivityItems,
                                                 FSharpValueOption<SuperListBoxItem[]>.NewValueSome(itemsAndInfos.ToArray()),
-                                                model.exportXerCatalog,
-                                                model.exportXerCatalogEncodingIdx,
-                                                model.scheduleMerge,
+                                                model.xerCatalogModel,
+                                                model.xerCatalogEncodingIdx,
+                                                model.scheduleMergeViewModel,
                                                 model.scheduleMergeEncodingIdx,
                                                 model.defaultEncodingIdx,
-                                                model.selectedEncodingIdx);
+                                                model.defaultEncodingIdx);
             return Tuple.Create(newModel, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
         }
 
@@ -439,32 +437,32 @@ namespace Da {
 
                 var statusMsg = $"Obfuscating {files.Length} file(s) to folder \"{outputDir}\"...";
 
-                var newModel = new OpenProjectModel(model.initAppData,
-                                                    model.u_5DSettings,
-                                                    model.timeSpentExtracting,
-                                                    model.dialogState,
-                                                    model.dontAskForStatusDateOrTargetEnd,
-                                                    model.srcDataKind,
-                                                    model.nonPromotedDataForImport,
-                                                    model.projsAlreadyInDb,
-                                                    model.projsAlreadyInUserDb,
-                                                    model.loadPastSnapsForOneProj,
-                                                    model.pastProgPerfAnalysisOption,
+                var newModel = new OpenProjectModel(model.database,
+                                                    model.rootNodes,
+                                                    model.inactiveNodes,
+                                                    model.nextNodeId,
+                                                    model.alignActivities,
+                                                    model.storageErrors,
+                                                    model.dataErrors,
+                                                    model.hasNameBeenEdited,
+                                                    model.analysisSetName,
+                                                    model.isBusy,
+                                                    model.isQuickLoadRequested,
                                                     FSharpOption<string>.Some(statusMsg),
-                                                    model.promotePastPeriodsDataOption,
-                                                    model.mergeWithActualsOption,
-                                                    model.useActualDatesInsteadOfObs,
-                                                    model.neverPromoteImportedData,
-                                                    model.alwaysImportPlannedDates,
-                                                    model.datasetPendingLoad,
-                                                    model.unalignedItems,
+                                                    model.nodeStats,
+                                                    model.storedDatasets,
+                                                    model.selectedStoredDatasetIdx,
+                                                    model.storedDatasetsListBoxController,
+                                                    model.storedDatasetsSearchProvider,
+                                                    model.loadedDataset,
+                                                    model.unalignedActivityItems,
                                                     model.rdaConversionItems,
-                                                    model.exportXerCatalog,
-                                                    model.exportXerCatalogEncodingIdx,
-                                                    model.scheduleMerge,
+                                                    model.xerCatalogModel,
+                                                    model.xerCatalogEncodingIdx,
+                                                    model.scheduleMergeViewModel,
                                                     model.scheduleMergeEncodingIdx,
                                                     model.defaultEncodingIdx,
-                                                    model.selectedEncodingIdx);
+                                                    model.defaultEncodingIdx);
                 return Tuple.Create(newModel, cmd);
             } catch (Exception ex) {
                 var result = MessageBox.Show($"Could not access or create the obfuscation output folder in the parent folder of .xer file \"{files[0]}\".");

@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Drarotro;
+using Microsoft.FSharp.Core;
+using Xunit;
+
+namespace Da.Tests.Da
+{
+    /// Loading the snapshots the dataset dialog chose (the WPF-free part of `DelayCalculation.loadDataset`).
+    public class DatasetManagementTests
+    {
+        const string Week =
+            "(0||DaysOfWeek()((0||1()())(0||2()((0||0(s|08:00|f|16:00)())))(0||3()((0||0(s|08:00|f|16:00)())))(0||4()((0||0(s|08:00|f|16:00)())))" +
+            "(0||5()((0||0(s|08:00|f|16:00)())))(0||6()((0||0(s|08:00|f|16:00)())))(0||7()())))";
+
+        /// One project at the data date with the chain A -> B of 40-hour tasks on a 5 x 8 hours calendar.
+        static string Xer(string project, string dataDate) => string.Join("\r\n",
+            "ERMHDR\t19.12\t2024-03-04\tProject\tadmin\tAdmin\tdbxDatabaseNoName\tProject Management\tUSD",
+            "%T\tPROJECT",
+            "%F\tproj_id\tproj_short_name\tclndr_id\tplan_start_date\tscd_end_date\tlast_recalc_date\tsched_retained_logic\tsched_calendar_on_relationship_lag\tsched_outer_depend_type\texport_flag",
+            $"%R\t100\t{project}\t1\t2024-03-04 08:00\t2024-03-15 16:00\t{dataDate}\tY\trcal_Predecessor\tSD_Both\tY",
+            "%T\tCALENDAR",
+            "%F\tclndr_id\tdefault_flag\tclndr_name\tproj_id\tbase_clndr_id\tclndr_type\tday_hr_cnt\tweek_hr_cnt\tmonth_hr_cnt\tyear_hr_cnt\tclndr_data",
+            $"%R\t1\tY\tStandard\t\t\tCA_Base\t8\t40\t172\t2000\t(0||CalendarData()({Week}(0||Exceptions()())))",
+            "%T\tPROJWBS",
+            "%F\twbs_id\tproj_id\tseq_num\tproj_node_flag\twbs_short_name\twbs_name\tparent_wbs_id",
+            $"%R\t10\t100\t0\tY\t{project}\tProject\t",
+            "%T\tTASK",
+            "%F\ttask_id\tproj_id\twbs_id\tclndr_id\ttask_type\tstatus_code\ttask_code\ttask_name\tcomplete_pct_type\tact_start_date\tact_end_date\tremain_drtn_hr_cnt\ttarget_drtn_hr_cnt",
+            "%R\t1001\t100\t10\t1\tTT_Task\tTK_NotStart\tA\tTask A\tCP_Drtn\t\t\t40\t40",
+            "%R\t1002\t100\t10\t1\tTT_Task\tTK_NotStart\tB\tTask B\tCP_Drtn\t\t\t40\t40",
+            "%T\tTASKPRED",
+            "%F\ttask_pred_id\ttask_id\tpred_task_id\tproj_id\tpred_proj_id\tpred_type\tlag_hr_cnt",
+            "%R\t1\t1002\t1001\t100\t100\tPR_FS\t0",
+            "%E", "");
+
+        /// The snapshot of the project of each XER file, as the dialog hands them to the load.
+        static DelayCalculation.SnapshotToLoad[] snapshotsOf(params string[] paths) =>
+            paths.Select((path, i) =>
+            {
+                XerFileProjects projects = XerParser.ParseProjectInfos(FSharpValueOption<Encoding>.ValueNone, path).ResultValue;
+                return new DelayCalculation.SnapshotToLoad(i, Helpers.convertToProjectInfoSDA(projects, projects.normalProjects.Single()), false);
+            }).ToArray();
+
+        /// Two XER files of a weekly update (the later one first) and the databases' metadata.
+        static void withXers(Action<string[], Types.DatabaseMetadata> test)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "da-datasets-" + Guid.NewGuid());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string[] paths = { Path.Combine(dir, "week2.xer"), Path.Combine(dir, "week1.xer") };
+                File.WriteAllText(paths[0], Xer("P1", "2024-03-11 08:00"));
+                File.WriteAllText(paths[1], Xer("P1", "2024-03-04 08:00"));
+                var database = new Types.DatabaseMetadata(
+                    Database.getConnectionStrings(Path.Combine(dir, "sda"), Path.Combine(dir, "cache")),
+                    Path.Combine(dir, "ps"), Path.Combine(dir, "sim"));
+                test(paths, database);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void LoadingTheChosenSnapshotsGivesTheDatasetWithTheirSchedules()
+        {
+            withXers((paths, database) =>
+            {
+                var snapshots = snapshotsOf(paths);
+
+                var result = DelayCalculation.loadSnapshots(CancellationToken.None, database, snapshots);
+
+                Assert.True(result.IsOk);
+                var loaded = result.ResultValue;
+                // In data-date order: week 1 (snapshot 1) first.
+                Assert.Equal(new[] { 1, 0 }, loaded.snapshots.Select(s => s.SnapshotId));
+                Assert.Equal(new[] { paths[1], paths[0] }, loaded.schedules.Select(s => s.Item1.ContainingFile));
+                Assert.All(loaded.schedules, s => Assert.Equal(2, s.Item2.Activities.rawArrayUnsafe.Length));
+                Assert.Equal(new DateTime(2024, 3, 4), loaded.baseDate);
+                Assert.False(loaded.shouldAlignActivities);
+            });
+        }
+
+        [Fact]
+        public void ASnapshotWhoseFileWasDeletedGivesItsLoadFailure()
+        {
+            withXers((paths, database) =>
+            {
+                var snapshots = snapshotsOf(paths);
+                File.Delete(paths[0]);
+
+                var result = DelayCalculation.loadSnapshots(CancellationToken.None, database, snapshots);
+
+                Assert.True(result.IsError);
+                var (snapshot, failure) = Assert.Single(result.ErrorValue.failures);
+                Assert.Same(snapshots[0], snapshot);
+                var parseError = Assert.IsType<DelayCalculation.LoadFailure.ParseError>(failure);
+                Assert.IsType<XerParser.ParseScheduleError.FileNotFound>(parseError.item);
+            });
+        }
+    }
+}
