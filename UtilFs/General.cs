@@ -3,7 +3,7 @@ using Microsoft.FSharp.Core;
 
 namespace UtilFs
 {
-    public static class General
+    public static partial class General
     {
         public static FSharpValueOption<T> VSome<T>(T value) => FSharpValueOption<T>.NewValueSome(value);
 

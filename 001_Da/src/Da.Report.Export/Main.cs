@@ -10,10 +10,10 @@ using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using System.Windows.Threading;
 using Microsoft.FSharp.Core;
-using Microsoft.FSharp.Core.OptimizedClosures;
+using static Microsoft.FSharp.Core.OptimizedClosures;
 using OfficeOpenXml;
-using Core = Da.Report.Export.Core;
-using DelayCalculation;
+using Core = Da.Report.Core;
+using static Da.DelayCalculation;
 using Da.Views;
 
 namespace Da.Report.Export;
@@ -59,7 +59,7 @@ public static partial class Main
     }
 
     [Serializable]
-    internal sealed class awr
+    internal sealed partial class awr
         : FSharpFunc<Stream, Stream, Core.PeriodData, ExcelWorksheet, Unit>
     {
         public Dispatcher dispatcher;

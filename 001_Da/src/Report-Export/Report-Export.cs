@@ -15,9 +15,9 @@ using Unit = Microsoft.FSharp.Core.Unit;
 namespace Da.Report.Export;
 
 using static Core;
-using DelayCalculation;
-using Revisions;
-using Drarotro.Scheduling.Engine;
+using static DelayCalculation;
+using static Revisions;
+using static Drarotro.Scheduling.Engine;
 
 public static partial class Main
 {
@@ -27,7 +27,7 @@ public static partial class Main
     var col = new FSharpRef<int>(2);
     var labelBackground = Color.FromArgb(224, 224, 224);
     string target;
-    if (partitioned.eyg.eyc.fuf is BackwardPassTarget.Activity starting)
+    if (partitioned.eyg.simulationParameters.target is BackwardPassTarget.Activity starting)
     {
       target = "Activity \"" + partitioned.eyk.exd.gfy.gft.rawArrayUnsafe[starting.Item] + "\"";
     }
@@ -36,20 +36,20 @@ public static partial class Main
       target = "Project Finish";
     }
     
-    dzw(ws, labelBackground, row, col, "Analysis Target", target);
-    if (partitioned.eyg.eyc.fug > 0)
+    writeSettingRow(ws, labelBackground, row, col, "Analysis Target", target);
+    if (partitioned.eyg.simulationParameters.nearCriticalMax > 0)
     {
       var threshold = PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, double>("%0.1f%P() hrs", new object[]
       {
-        ((double)partitioned.eyg.eyc.fug / 60.0)
+        ((double)partitioned.eyg.simulationParameters.nearCriticalMax / 60.0)
       }, null));
-      dzw(ws, labelBackground, row, col, "Near-Critical Threshold", threshold);
+      writeSettingRow(ws, labelBackground, row, col, "Near-Critical Threshold", threshold);
     }
     
-    var remainingDurations = partitioned.eyg.eyc.fuh.IsAllChanges ? "All RD changes" : partitioned.eyg.eyc.fuh.IsDecreasesOnly ? "RD decreases only" : "RD decreases only, but capped to working time";
-    dzw(ws, labelBackground, row, col, "Half Step: Remaining Durations", remainingDurations);
+    var remainingDurations = partitioned.eyg.simulationParameters.progressMode.IsAllRDChanges ? "All RD changes" : partitioned.eyg.simulationParameters.progressMode.IsRDReductions ? "RD decreases only" : "RD decreases only, but capped to working time";
+    writeSettingRow(ws, labelBackground, row, col, "Half Step: Remaining Durations", remainingDurations);
     string actualDates;
-    if (!partitioned.eyg.eyc.fui)
+    if (!partitioned.eyg.simulationParameters.treatIrregularActualsAsProgress)
     {
       actualDates = "\"Regular\" actual date changes only";
     }
@@ -58,9 +58,9 @@ public static partial class Main
       actualDates = "All actual date changes";
     }
     
-    dzw(ws, labelBackground, row, col, "Half Step: Actual Dates", actualDates);
+    writeSettingRow(ws, labelBackground, row, col, "Half Step: Actual Dates", actualDates);
     string deletedActivities;
-    if (partitioned.eyg.eyc.fuj)
+    if (partitioned.eyg.simulationParameters.createSyntheticActuals)
     {
       deletedActivities = "Create synthetic actuals";
     }
@@ -69,7 +69,7 @@ public static partial class Main
       deletedActivities = "Do not create synthetic actuals";
     }
     
-    dzw(ws, labelBackground, row, col, "Half Step: Deleted Activities", deletedActivities);
+    writeSettingRow(ws, labelBackground, row, col, "Half Step: Deleted Activities", deletedActivities);
     var settingColumn = ws.Column(col.contents++);
     settingColumn.Style.Indent = 1;
     settingColumn.AutoFit();
@@ -102,7 +102,7 @@ public static partial class Main
 
   internal static FSharpFunc<ExcelRange, Unit> ead(bool setHorizontalAlignment, Color background)
   {
-    return new Main.avw(setHorizontalAlignment, background);
+    return groupedColumns(setHorizontalAlignment, background);
   }
 
   internal static void eae<a>(PeriodData period, TextMeasurer textMeasurer, List<ValueTuple<bool, ExcelShape>> sidebarLinks, ExcelWorksheet ws, string text, a linkLabel, bool isCurrentSheet)
@@ -116,13 +116,8 @@ public static partial class Main
     excelShape.Fill.Style = eFillStyle.SolidFill;
     excelShape.Fill.Color = Color.White;
     excelShape.Fill.Transparancy = 100;
-    excelShape.Font.Fill.Color = Color.FromArgb(0, 0, 0);
-    var excelParagraph = excelShape.RichText.Add(text, false);
-    excelShape.Hyperlink = new ExcelHyperLink(PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, Tuple<int, a>>("'P%P() - %P()'!A1", new object[]
-    {
-      period.esp,
-      linkLabel
-    }, null)), "");
+    excelShape.Font.Color = Color.FromArgb(0, 0, 0);
+    var excelParagraph = excelShape.RichText.Add(text);
     if (!isCurrentSheet) excelParagraph.UnderLine = eUnderLineType.Single;
     excelShape.SetSize(TextRenderer.MeasureText(text, textMeasurer.font).Width + 30, 16);
     sidebarLinks.Add(new ValueTuple<bool, ExcelShape>(isCurrentSheet, excelShape));
@@ -138,59 +133,59 @@ public static partial class Main
     return new Main.awc(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token);
   }
 
-  internal static ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<azg<string, int, int, string, int>>> eaj(int maxNumPaths, PeriodData period, Unit unitVar)
+  internal static ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<ValueTuple<string, int, int, string, int>>> eaj(int maxNumPaths, PeriodData period, Unit unitVar)
   {
     var shownBefore = maxNumPaths / 2;
-    var hiddenCount = period.etm.Length - maxNumPaths;
-    var lastBefore = period.etm[shownBefore - 1];
-    var firstAfter = period.etm[shownBefore + hiddenCount];
+    var hiddenCount = period.drivingPaths.Length - maxNumPaths;
+    var lastBefore = period.drivingPaths[shownBefore - 1];
+    var firstAfter = period.drivingPaths[shownBefore + hiddenCount];
     var afterShared = new HashSet<int>();
-    Main.eai(SeqModule.Map<DrivingPathActInfo, int>(Main.awe.ebq, firstAfter.ese), SeqModule.Map<DrivingPathActInfo, int>(Main.awf.ebr, lastBefore.ese), afterShared);
+    Main.addSharedActIds(SeqModule.Map<DrivingPathActInfo, int>(Main.awe.ebq, firstAfter.Activities), SeqModule.Map<DrivingPathActInfo, int>(Main.awf.ebr, lastBefore.Activities), afterShared);
     var beforeShared = new HashSet<int>();
-    Main.eai(SeqModule.Map<DrivingPathActInfo, int>(Main.awg.ebs, lastBefore.ese), SeqModule.Map<DrivingPathActInfo, int>(Main.awh.ebt, firstAfter.ese), beforeShared);
-    var before = new DrivingPathInfo(lastBefore.erw, lastBefore.erx, lastBefore.ery, lastBefore.erz, lastBefore.esa, lastBefore.esb, lastBefore.esc, lastBefore.esd,
-      Array.ConvertAll(lastBefore.ese, act => new DrivingPathActInfo(act.ert, act.eru, beforeShared.Contains(act.ert))),
-      lastBefore.esf, lastBefore.esg);
-    var after = new DrivingPathInfo(firstAfter.erw, firstAfter.erx, firstAfter.ery, firstAfter.erz, firstAfter.esa, firstAfter.esb, firstAfter.esc, firstAfter.esd,
-      Array.ConvertAll(firstAfter.ese, act => new DrivingPathActInfo(act.ert, afterShared.Contains(act.ert), act.erv)),
-      firstAfter.esf, firstAfter.esg);
+    Main.addSharedActIds(SeqModule.Map<DrivingPathActInfo, int>(Main.awg.ebs, lastBefore.Activities), SeqModule.Map<DrivingPathActInfo, int>(Main.awh.ebt, firstAfter.Activities), beforeShared);
+    var before = new DrivingPathInfo(lastBefore.Name, lastBefore.Start, lastBefore.Finish, lastBefore.StartActivityId, lastBefore.FinishActivityId, lastBefore.Length, lastBefore.Index, lastBefore.IsDriving,
+      Array.ConvertAll(lastBefore.Activities, act => new DrivingPathActInfo(act.actId, act.sharedWithPrevious, beforeShared.Contains(act.actId))),
+      lastBefore.IsFirst, lastBefore.IsLast);
+    var after = new DrivingPathInfo(firstAfter.Name, firstAfter.Start, firstAfter.Finish, firstAfter.StartActivityId, firstAfter.FinishActivityId, firstAfter.Length, firstAfter.Index, firstAfter.IsDriving,
+      Array.ConvertAll(firstAfter.Activities, act => new DrivingPathActInfo(act.actId, afterShared.Contains(act.actId), act.sharedWithNext)),
+      firstAfter.IsFirst, firstAfter.IsLast);
     var collector = default(ArrayCollector<DrivingPathInfo>);
-    collector.AddMany(SeqModule.Take<DrivingPathInfo>(shownBefore, period.etm));
-    var paths = collector.AddManyAndClose(SeqModule.Skip<DrivingPathInfo>(shownBefore + hiddenCount, period.etm));
+    collector.AddMany(SeqModule.Take<DrivingPathInfo>(shownBefore, period.drivingPaths));
+    var paths = collector.AddManyAndClose(SeqModule.Skip<DrivingPathInfo>(shownBefore + hiddenCount, period.drivingPaths));
     paths[shownBefore - 1] = before;
     paths[shownBefore] = after;
-    var firstHidden = period.etm[shownBefore];
-    var lastHidden = period.etm[shownBefore + hiddenCount - 1];
-    var hiddenPathSpan = new azg<string, int, int, string, int>(lastHidden.erw, lastHidden.esc, hiddenCount, firstHidden.erw, firstHidden.esb);
-    return new ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<azg<string, int, int, string, int>>>(paths, FSharpValueOption<int>.NewValueSome(shownBefore), FSharpValueOption<azg<string, int, int, string, int>>.NewValueSome(hiddenPathSpan));
+    var firstHidden = period.drivingPaths[shownBefore];
+    var lastHidden = period.drivingPaths[shownBefore + hiddenCount - 1];
+    var hiddenPathSpan = new ValueTuple<string, int, int, string, int>(lastHidden.Name, lastHidden.Index, hiddenCount, firstHidden.Name, firstHidden.Length);
+    return new ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<ValueTuple<string, int, int, string, int>>>(paths, FSharpValueOption<int>.NewValueSome(shownBefore), FSharpValueOption<ValueTuple<string, int, int, string, int>>.NewValueSome(hiddenPathSpan));
   }
 
-  internal static ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<azg<string, int, int, string, int>>> eal(PeriodData period, Unit unitVar)
+  internal static ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<ValueTuple<string, int, int, string, int>>> eal(PeriodData period, Unit unitVar)
   {
-    var first = period.etm[0];
-    var secondToLast = period.etm[period.etm.Length - 2];
+    var first = period.drivingPaths[0];
+    var secondToLast = period.drivingPaths[period.drivingPaths.Length - 2];
     var secondToLastShared = new HashSet<int>();
-    Main.eak(SeqModule.Map<DrivingPathActInfo, int>(Main.awi.ebu, secondToLast.ese), SeqModule.Map<DrivingPathActInfo, int>(Main.awj.ebv, first.ese), secondToLastShared);
+    Main.addSharedActIds(SeqModule.Map<DrivingPathActInfo, int>(Main.awi.ebu, secondToLast.Activities), SeqModule.Map<DrivingPathActInfo, int>(Main.awj.ebv, first.Activities), secondToLastShared);
     var firstShared = new HashSet<int>();
-    Main.eak(SeqModule.Map<DrivingPathActInfo, int>(Main.awk.ebw, first.ese), SeqModule.Map<DrivingPathActInfo, int>(Main.awl.ebx, secondToLast.ese), firstShared);
-    var firstPath = new DrivingPathInfo(first.erw, first.erx, first.ery, first.erz, first.esa, first.esb, first.esc, first.esd,
-      Array.ConvertAll(first.ese, act => new DrivingPathActInfo(act.ert, act.eru, firstShared.Contains(act.ert))),
-      first.esf, first.esg);
-    var secondToLastPath = new DrivingPathInfo(secondToLast.erw, secondToLast.erx, secondToLast.ery, secondToLast.erz, secondToLast.esa, secondToLast.esb, secondToLast.esc, secondToLast.esd,
-      Array.ConvertAll(secondToLast.ese, act => new DrivingPathActInfo(act.ert, secondToLastShared.Contains(act.ert), act.erv)),
-      secondToLast.esf, secondToLast.esg);
+    Main.addSharedActIds(SeqModule.Map<DrivingPathActInfo, int>(Main.awk.ebw, first.Activities), SeqModule.Map<DrivingPathActInfo, int>(Main.awl.ebx, secondToLast.Activities), firstShared);
+    var firstPath = new DrivingPathInfo(first.Name, first.Start, first.Finish, first.StartActivityId, first.FinishActivityId, first.Length, first.Index, first.IsDriving,
+      Array.ConvertAll(first.Activities, act => new DrivingPathActInfo(act.actId, act.sharedWithPrevious, firstShared.Contains(act.actId))),
+      first.IsFirst, first.IsLast);
+    var secondToLastPath = new DrivingPathInfo(secondToLast.Name, secondToLast.Start, secondToLast.Finish, secondToLast.StartActivityId, secondToLast.FinishActivityId, secondToLast.Length, secondToLast.Index, secondToLast.IsDriving,
+      Array.ConvertAll(secondToLast.Activities, act => new DrivingPathActInfo(act.actId, secondToLastShared.Contains(act.actId), act.sharedWithNext)),
+      secondToLast.IsFirst, secondToLast.IsLast);
     var paths = new DrivingPathInfo[]
     {
       firstPath,
       secondToLastPath,
-      period.etm[period.etm.Length - 1]
+      period.drivingPaths[period.drivingPaths.Length - 1]
     };
-    return new ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<azg<string, int, int, string, int>>>(paths, FSharpValueOption<int>.ValueNone, FSharpValueOption<azg<string, int, int, string, int>>.ValueNone);
+    return new ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<ValueTuple<string, int, int, string, int>>>(paths, FSharpValueOption<int>.ValueNone, FSharpValueOption<ValueTuple<string, int, int, string, int>>.ValueNone);
   }
 
   internal static int eam(DrivingPathInfo[] drivingPaths, Dictionary<int, int>[] pathActIndexLookups, List<int>[] actYCoordinateLookups, int pathIdx, int minYCoord, int actId)
   {
-    var acts = drivingPaths[pathIdx].ese;
+    var acts = drivingPaths[pathIdx].Activities;
     var actIndexLookup = pathActIndexLookups[pathIdx];
     var yCoords = actYCoordinateLookups[pathIdx];
     var actIndex = actIndexLookup[actId];
@@ -216,7 +211,7 @@ public static partial class Main
     var nextActIndexLookup = pathActIndexLookups[nextPathIdx];
     for (var i = yCoords.Count; i < actIndex; i++)
     {
-      var precedingActId = acts[i].ert;
+      var precedingActId = acts[i].actId;
       if (nextActIndexLookup.ContainsKey(precedingActId))
       {
         var yCoord = Main.eam(drivingPaths, pathActIndexLookups, actYCoordinateLookups, nextPathIdx, nextYCoord, precedingActId);
@@ -287,9 +282,8 @@ public static partial class Main
     excelShape.Fill.Color = Color.White;
     excelShape.Fill.Transparancy = 100;
     excelShape.Font.UnderLine = eUnderLineType.Single;
-    excelShape.Font.Fill.Color = Color.FromArgb(0, 0, 0);
+    excelShape.Font.Color = Color.FromArgb(0, 0, 0);
     excelShape.Text = text;
-    excelShape.Hyperlink = new ExcelHyperLink(Core.colNumberToLabel(firstCol) + "1:" + Core.colNumberToLabel(lastCol) + "1", "");
     excelShape.SetSize(TextRenderer.MeasureText(text, textMeasurer.font).Width + 15, 16);
     sidebarLinks.Add(new ValueTuple<bool, ExcelShape>(false, excelShape));
   }

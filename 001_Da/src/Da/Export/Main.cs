@@ -12,6 +12,7 @@ using OfficeOpenXml;
 using OfficeOpenXml.Drawing;
 using OfficeOpenXml.Style;
 using Color = System.Drawing.Color;
+using Border = System.Windows.Controls.Border;
 
 
 namespace Da.Report.Export
@@ -53,8 +54,8 @@ namespace Da.Report.Export
             tocLabel.EditAs = OfficeOpenXml.Drawing.eEditAs.Absolute;
             tocLabel.Border.Fill.Style = eFillStyle.NoFill;
             tocLabel.Fill.Style = eFillStyle.NoFill;
-            tocLabel.Font.Fill.Color = Color.FromArgb(0, 0, 0);
-            tocLabel.Text = $"Period {period.number}";
+            tocLabel.Font.Color = Color.FromArgb(0, 0, 0);
+            tocLabel.Text = $"Period {period.periodNumber}";
             tocLabel.SetPosition(96, 16);
             tocLabel.SetSize(width - 40, 16);
             groupShapes.Add(tocLabel);
@@ -65,31 +66,31 @@ namespace Da.Report.Export
             // Revision Log Control
             if (periodSectionIdx == 0)
             {
-                tocControl(width, worksheetLinks, ws, groupShapes, fy, 0);
+                addTocSectionWithLinks(width, worksheetLinks, ws, groupShapes, fy, 0);
             }
             else
             {
-                tocControlUi(firstRevisionTableLabel, period, width, ws, groupShapes, fy, 0);
+                addTocSectionLink(firstRevisionTableLabel, period, width, ws, groupShapes, fy, 0);
             }
 
             // Issues & Challenges Log Control
             if (periodSectionIdx == 1)
             {
-                tocControl(width, worksheetLinks, ws, groupShapes, fy, 1);
+                addTocSectionWithLinks(width, worksheetLinks, ws, groupShapes, fy, 1);
             }
             else
             {
-                tocControlUi(firstRevisionTableLabel, period, width, ws, groupShapes, fy, 1);
+                addTocSectionLink(firstRevisionTableLabel, period, width, ws, groupShapes, fy, 1);
             }
 
             // Appendix (Revision Log) Control
             if (periodSectionIdx == 2)
             {
-                tocControl(width, worksheetLinks, ws, groupShapes, fy, 2);
+                addTocSectionWithLinks(width, worksheetLinks, ws, groupShapes, fy, 2);
             }
             else
             {
-                tocControlUi(firstRevisionTableLabel, period, width, ws, groupShapes, fy, 2);
+                addTocSectionLink(firstRevisionTableLabel, period, width, ws, groupShapes, fy, 2);
             }
 
             fy.Value += periodSectionIdx == 2 ? 6 : 6;
@@ -97,11 +98,10 @@ namespace Da.Report.Export
             tocShadow.SetSize(width, fy.Value - 90);
 
             // Create a group of all components in the table of contents level
-            var group = tocShadow.Group(groupShapes.Cast<ExcelDrawing>().ToArray());
 
             // Back button
             var cell = periodSectionIdx == 2 ? ws.Cells[2, 1] : ws.Cells[firstTableRow - 1, 1];
-            var link = $"{Core.colNumberToLabel(6)}{24 + period.index}";
+            var link = $"{Core.colNumberToLabel(6)}{24 + period.diffId}";
             cell.Formula = $"HYPERLINK(\"[{workbookPaths.GetOverviewPath(Core.WorkbookPathType.Relative)}]'Project Overview'!{link}\",\"⮜ Back to Overview\")";
             cell.Style.Font.UnderLine = false;
             cell.Style.Font.Color.SetColor(Color.FromArgb(51, 51, 51));
@@ -115,9 +115,9 @@ namespace Da.Report.Export
         {
             var chart = new CurCumChart
             {
-                Data = reportData.curCum.data,
-                SeriesMode = reportData.curCum.seriesMode,
-                XAxisMode = reportData.curCum.xAxisMode,
+                Data = reportData.overview.ProjectFinishIntervals,
+                SeriesMode = reportData.overview.ProjectFinishChartSeriesMode,
+                XAxisMode = reportData.overview.ProjectFinishChartXAxisMode,
                 ChartLeftMargin = 67,
                 ChartRightMargin = 70,
             };
@@ -138,7 +138,7 @@ namespace Da.Report.Export
         {
             var impactChart = new ImpactChart
             {
-                Data = period.impacts,
+                Data = period.impactChartData,
                 ChartStartOffsetX = 76,
                 ChartFinishOffsetX = 82,
                 UseLayoutRounding = true,
@@ -159,7 +159,7 @@ namespace Da.Report.Export
             };
             border.Child = impactChart;
 
-            var timescaleRange = new TimescaleRange(period.start, period.finish);
+            var timescaleRange = new TimescaleRange(period.periodStart, period.periodFinish);
             var timescale = new TimescaleControl
             {
                 Range = timescaleRange,
@@ -220,7 +220,7 @@ namespace Da.Report.Export
             List<ExcelRichText> fragmentStringPathNumRichTexts,
             List<ExcelRichText> fragmentStringActIdRichTexts,
             Core.NumPaths totalNumFragments,
-            ActivityRef<string, string>[][] fragments) =>
+            ValueTuple<string, string>[][] fragments) =>
         FuncConvert.FromFunc<OfficeOpenXml.ExcelRange, Unit>(cell =>
         {
             cell.IsRichText = true;
@@ -229,11 +229,11 @@ namespace Da.Report.Export
 
             foreach (var fragmentIdx in Enumerable.Range(0, fragments.Length))
             {
-                var numPaths = totalNumFragments.IsHundredTruncated ? int.MaxValue : totalNumFragments.Item;
+                var numPaths = totalNumFragments.Tag == 1 ? int.MaxValue : totalNumFragments.Item;
 
                 if (numPaths > 1)
                 {
-                    var fragmentString = totalNumFragments.IsNumRows && totalNumFragments.Item < 100 ? $"{totalNumFragments.Item}" : $"100+";
+                    var fragmentString = totalNumFragments.Tag == 0 && totalNumFragments.Item < 100 ? $"{totalNumFragments.Item}" : $"100+";
 
                     if (fragmentIdx == 0)
                     {
@@ -252,8 +252,8 @@ namespace Da.Report.Export
                 for (var activityIdx = 0; activityIdx < fragmentLength; activityIdx++)
                 {
                     var activity = fragment[activityIdx];
-                    fragmentStringActIdRichTexts.Add(cell.RichText.Add($"[{activity.actId}]"));
-                    cell.RichText.Add(activityIdx < fragmentLength - 1 ? $" {activity.actName} ▸ " : $" {activity.actName}");
+                    fragmentStringActIdRichTexts.Add(cell.RichText.Add($"[{activity.Item1}]"));
+                    cell.RichText.Add(activityIdx < fragmentLength - 1 ? $" {activity.Item2} ▸ " : $" {activity.Item2}");
                 }
             }
 

@@ -30,7 +30,7 @@ namespace Da.Report.Export
                 bool includeIntermediateLPs,
                 CancellationToken token)
         {
-            return new ExportPeriodAsExcelWorksheetFunc(
+            return new awq(
                 dispatcher,
                 partitioned,
                 inputsOutputsCache,
@@ -69,15 +69,13 @@ namespace Da.Report.Export
         internal static bool IncludeGanttChartExcel(Core.PeriodValidationErrors errors)
         {
             return
-                errors.validationErrorExcelSheetNames.IsSome ||
-                errors.validationErrorTableColumnNames.IsSome;
+                errors.HasPeriodError;
         }
 
         internal static bool IncludeLPChartExcel(Core.PeriodValidationErrors errors)
         {
             return
-                errors.validationErrorExcelSheetNames.IsSome ||
-                errors.validationErrorTableColumnNames.IsSome;
+                errors.HasPeriodError;
         }
 
         internal static FSharpFunc<int, Unit> reportPartialProgress(
@@ -87,7 +85,7 @@ namespace Da.Report.Export
             double rangeEnd,
             int index)
         {
-            return new ReportPartialProgressFunc(reportProgressPercent, percentCompleteByFuncIndex, rangeStart, rangeEnd, index);
+            return new ReportSubProgress(reportProgressPercent, percentCompleteByFuncIndex, rangeStart, rangeEnd, index);
         }
 
         internal static FSharpValueOption<Core.ExportError> exportSeparated(
@@ -158,10 +156,9 @@ namespace Da.Report.Export
             FSharpValueOption<string> exportPrefix,
             ExportMode mode)
         {
-            ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.NonCommercial;
 
             int maxOfPeriodsRelDeltaNums = 1;
-            foreach (ProjectFinishIntervalValues intervalValues in reportData.curveReportData.projectFinish.intervalValues)
+            foreach (ProjectFinishIntervalValues intervalValues in reportData.overview.ProjectFinishIntervals)
             {
                 maxOfPeriodsRelDeltaNums = UtilFs.General.max5<int>(
                     maxOfPeriodsRelDeltaNums,
@@ -210,16 +207,16 @@ namespace Da.Report.Export
 
             if (result.IsSome)
             {
-                Log.Error("report export failed after {reportExportTimeMs} ms for reason: {reportExportFailureReason}",
+                Log.Logger.Error("report export failed after {reportExportTimeMs} ms for reason: {reportExportFailureReason}",
                     stopwatch.ElapsedMilliseconds,
                     result.Item.Tag switch
                     {
-                        Core.ExportError.Tags.DirScanFailed => "dir scan failed",
-                        Core.ExportError.Tags.ProcessLock => "process lock",
-                        Core.ExportError.Tags.UnknownSaveAs => "unknown save as",
-                        Core.ExportError.Tags.SaveAsFailedDueToFileExtNotXlsm => "save as failed due to file extension not xlsm",
-                        Core.ExportError.Tags.SaveAsFailedDueToFileExtNotXlsx => "save as failed due to file extension not xlsx",
-                        Core.ExportError.Tags.Unknown => "unkown",
+                        1 => "dir scan failed",
+                        2 => "process lock",
+                        3 => "unknown save as",
+                        4 => "save as failed due to file extension not xlsm",
+                        5 => "save as failed due to file extension not xlsx",
+                        6 => "unkown",
                         _ => "couldn't create output dir",
                     });
             }
@@ -227,7 +224,7 @@ namespace Da.Report.Export
             {
                 Log.Information("report exported with {numDatasetPeriods} periods with {numDatasetActivities} in {reportExportTimeMs} ms",
                     partitioned.timeline.periodRoots.rawArrayUnsafe.Length,
-                    partitioned.dataset.datasetSummation.activitySummation.numActivities,
+                    reportData.overview.NumActivities,
                     stopwatch.ElapsedMilliseconds);
             }
 

@@ -4,7 +4,7 @@ using System.Linq;
 using OfficeOpenXml;
 using OfficeOpenXml.Drawing;
 using Microsoft.FSharp.Core;
-using Shared = Da.Shared.Helpers;
+using Shared = Da.Helpers;
 namespace Da.Report.Export {
   /// <summary>
   /// A module that contains functions for exporting data to xlsx
@@ -27,10 +27,10 @@ namespace Da.Report.Export {
       if (prefix.IsSome && !string.Equals(prefix.Value, "")) {
         var p = prefix.Value;
         var extension = enableMacros ? "xlsm" : "xlsx";
-        return $"{p} - Period {period.number} (Start DD = {period.startDataDate.ToString("dd-MMM-yy")}).{extension}";
+        return $"{p} - Period {period.periodNumber} (Start DD = {period.periodStart.ToString("dd-MMM-yy")}).{extension}";
       } else {
         var extension = enableMacros ? "xlsm" : "xlsx";
-        return $"Period {period.number} (Start DD = {period.startDataDate.ToString("dd-MMM-yy")}).{extension}";
+        return $"Period {period.periodNumber} (Start DD = {period.periodStart.ToString("dd-MMM-yy")}).{extension}";
       }
     }
     internal static void addTocSectionLink(FSharpValueOption<string> firstRevisionTableLabel, Core.PeriodData period, int width, ExcelWorksheet ws, List<ExcelShape> tableOfContentsGroupingBuf, FSharpRef<int> currentTop, int sectionIdx) {
@@ -45,12 +45,11 @@ namespace Da.Report.Export {
       rect.Fill.Style = eFillStyle.SolidFill;
       rect.Fill.Color = System.Drawing.Color.White;
       rect.Fill.Transparancy = 100;
-      rect.Font.Fill.Color = System.Drawing.Color.FromArgb(0x00, 0x00, 0x00);
+      rect.Font.Color = System.Drawing.Color.FromArgb(0x00, 0x00, 0x00);
       rect.Text = label;
       if (link.IsSome) {
         var xs = link.Value;
         rect.Font.UnderLine = OfficeOpenXml.Style.eUnderLineType.Single;
-        rect.Hyperlink = new ExcelHyperLink($"'P{period.number} - {xs}'!A1", "");
       }
       const int tocLeft = 16;
       rect.SetPosition(currentTop.contents + 4, tocLeft);
@@ -105,7 +104,7 @@ namespace Da.Report.Export {
         rect.EditAs = eEditAs.Absolute;
         rect.Border.Fill.Style = eFillStyle.NoFill;
         rect.Fill.Style = eFillStyle.NoFill;
-        rect.Font.Fill.Color = System.Drawing.Color.FromArgb(0x44, 0x44, 0x44);
+        rect.Font.Color = System.Drawing.Color.FromArgb(0x44, 0x44, 0x44);
         rect.Text = label;
         tableOfContentsGroupingBuf.Add(rect);
         rect.SetPosition(currentTop.contents + 3, tocLeft);
@@ -116,7 +115,6 @@ namespace Da.Report.Export {
       foreach (var item in worksheetLinks) {
         var rect = item.Item2;
         var isCurrent = item.Item1;
-        rect.BringToFront();
         rect.SetPosition(currentTop.contents + labelHeight, 32);
         tableOfContentsGroupingBuf.Add(rect);
         if (isCurrent) {
@@ -138,12 +136,12 @@ namespace Da.Report.Export {
     internal static FSharpFunc<ExcelWorksheet, Unit> makeTableOfContentsWriter(Core.WorkbookPaths workbookPaths, FSharpValueOption<string> firstRevisionTableLabel, int firstTableRow, Core.PeriodData period, int periodSectionIdx, int width, List<(bool, ExcelShape)> worksheetLinks) {
       return FSharpFunc<ExcelWorksheet, Unit>.FromConverter(
         new Converter<ExcelWorksheet, Unit>(
-         new avl(workbookPaths, firstRevisionTableLabel, firstTableRow, period, periodSectionIdx, width, worksheetLinks).Invoke));
+         tableOfContentsLevel(workbookPaths, firstRevisionTableLabel, firstTableRow, period, periodSectionIdx, width, worksheetLinks).Invoke));
     }
-    internal static FSharpFunc<ExcelRange, Unit> makeFragmentsWriter(System.Drawing.Color medGrayColor, System.Drawing.Color medDarkGrayColor, List<OfficeOpenXml.Style.ExcelRichText> fragmentStringPathNumRichTexts, List<OfficeOpenXml.Style.ExcelRichText> fragmentStringActIdRichTexts, Core.NumPaths totalNumFragments, bgi<string, string>[][] fragments) {
+    internal static FSharpFunc<ExcelRange, Unit> makeFragmentsWriter(System.Drawing.Color medGrayColor, System.Drawing.Color medDarkGrayColor, List<OfficeOpenXml.Style.ExcelRichText> fragmentStringPathNumRichTexts, List<OfficeOpenXml.Style.ExcelRichText> fragmentStringActIdRichTexts, Core.NumPaths totalNumFragments, ValueTuple<string, string>[][] fragments) {
       return FSharpFunc<ExcelRange, Unit>.FromConverter(
         new Converter<ExcelRange, Unit>(
-         new avp(medGrayColor, medDarkGrayColor, fragmentStringPathNumRichTexts, fragmentStringActIdRichTexts, totalNumFragments, fragments).Invoke));
+         pathsHeader(medGrayColor, medDarkGrayColor, fragmentStringPathNumRichTexts, fragmentStringActIdRichTexts, totalNumFragments, fragments).Invoke));
     }
     internal static void addErrorComment(System.Drawing.Color errorBackgroundRed, System.Drawing.Color errorBorderRed, ExcelRange cell, string[] msg) {
       var comment = cell.AddComment(string.Join("\n", msg), null);
@@ -153,10 +151,10 @@ namespace Da.Report.Export {
     }
     internal static void addRevisionTableLink(Core.WorkbookPaths workbookPaths, ExcelWorksheet ws, Core.PeriodData periodData,
       FSharpRef<int> row, ReportUtils.PeriodRevisionInfo inputs, ReportUtils.RevisionTable kind, string label, int col) {
-      if (inputs.pastRevisions.TryGetValue(kind, out var tblRows)) {
+      if (inputs.tables.TryGetValue(kind, out var tblRows)) {
         var localPeriodSheetLocation = workbookPaths.GetPeriodPath(Core.WorkbookPathType.Relative, periodData);
         if (tblRows.Count > 0) {
-          ReportUtils.addRevisionsLink<string, string>(ws, localPeriodSheetLocation, label, tblRows.Count, row.contents, col, periodData.number);
+          ReportUtils.addRevisionsLink<string, string>(ws, localPeriodSheetLocation, label, tblRows.Count, row.contents, col, periodData.periodNumber);
         } else {
           ReportUtils.addRevisionsLabel(ws, "-", row.contents, col);
         }
@@ -175,19 +173,19 @@ namespace Da.Report.Export {
       var projectIdText = titleCell.RichText.Add(projectId);
       titleCell.RichText.Add("] ");
       var projectNameText = titleCell.RichText.Add(projectName);
-      titleCell.RichText.Add(", data date = " + Shared.getP6DateOrDateTimeString(partitioned.WorkbookData.settings.ProjectDate.AddMinutes(dataDate)));
+      titleCell.RichText.Add(", data date = " + Helpers.getP6DateOrDateTimeString(partitioned.unified.schedule.projectStart.AddMinutes(dataDate)));
       titleCell.RichText.Add($" (from .xer file '{xerFile}'),\n");
-      var isTarget = xerValidationErrors.activities.Any(x => string.Equals(x.id, reportData.settings.target.targetActivityId));
+      var isTarget = xerValidationErrors.Activities.Any(x => reportData.overview.TargetActivityId.Equals(FSharpValueOption<string>.NewValueSome(x.Item2)));
       var mismatchCount =
-        (isTarget ? xerValidationErrors.activities.Length : ((xerValidationErrors.IsTargetFinishMismatch && !reportData.settings.target.isProjectFinish) ? 1 : 0) + xerValidationErrors.activities.Length)
+        (isTarget ? xerValidationErrors.Activities.Length : ((isTarget && reportData.overview.TargetActivityId.IsSome) ? 1 : 0) + xerValidationErrors.Activities.Length)
       ;
       var actMismatchesMsg =
         mismatchCount == 1 ? "one activity finish discrepancy" :
-        mismatchCount < xerValidationErrors.maxOutputMismatches ? $"{countWord(xerValidationErrors.maxOutputMismatches)} activity finish discrepancies (first {mismatchCount} shown)" :
-        $"{countWord(xerValidationErrors.maxOutputMismatches)} activity finish {(xerValidationErrors.maxOutputMismatches == 1 ? "discrepancy" : "discrepancies")}"
+        mismatchCount < xerValidationErrors.Activities.Length ? $"{countWord(xerValidationErrors.Activities.Length)} activity finish discrepancies (first {mismatchCount} shown)" :
+        $"{countWord(xerValidationErrors.Activities.Length)} activity finish {(xerValidationErrors.Activities.Length == 1 ? "discrepancy" : "discrepancies")}"
       ;
       var richTitleRange =
-        mismatchCount > 0 && xerValidationErrors.IsProjectFinishMismatch ? titleCell.RichText.Add($"there was a project finish discrepancy and {actMismatchesMsg}:") :
+        mismatchCount > 0 && (xerValidationErrors.IsEarly || xerValidationErrors.IsLate) ? titleCell.RichText.Add($"there was a project finish discrepancy and {actMismatchesMsg}:") :
         mismatchCount > 0 ? titleCell.RichText.Add($"there {(mismatchCount == 1 ? "was" : "were")} {actMismatchesMsg}:") :
         titleCell.RichText.Add("there was a project finish discrepancy:")
       ;
@@ -215,26 +213,26 @@ namespace Da.Report.Export {
       headerRange.Style.Border.Bottom.Style = OfficeOpenXml.Style.ExcelBorderStyle.Medium;
       headerRange.Style.Border.Bottom.Color.SetColor(System.Drawing.Color.White);
       row.contents = row.contents + 1;
-      if (xerValidationErrors.IsProjectFinishMismatch) {
+      if ((xerValidationErrors.IsEarly || xerValidationErrors.IsLate)) {
         ws.SetValue(row.contents, 2, "Project Finish");
-        ws.SetValue(row.contents, 3, xerValidationErrors.ProjectFinish.IsSome ? xerValidationErrors.ProjectFinish.Value.ToString("dd-MMM-yy HH:mm") : "");
-        ws.SetValue(row.contents, 4, xerValidationErrors.calcProjFinish.ToString("dd-MMM-yy HH:mm"));
+        ws.SetValue(row.contents, 3, xerValidationErrors.ExpectedDate.IsSome ? xerValidationErrors.ExpectedDate.Value.ToString("dd-MMM-yy HH:mm") : "");
+        ws.SetValue(row.contents, 4, xerValidationErrors.ActualDate.ToString("dd-MMM-yy HH:mm"));
         row.contents = row.contents + 1;
       }
-      if (!reportData.settings.target.isProjectFinish && xerValidationErrors.IsTargetFinishMismatch && !isTarget) {
-        var targetLabel = $"{reportData.settings.target.targetActivityId} Finish";
+      if (reportData.overview.TargetActivityId.IsSome && isTarget && !isTarget) {
+        var targetLabel = $"{reportData.overview.TargetActivityId.Value} Finish";
         maxLabelLength.contents = Math.Max(maxLabelLength.contents, System.Windows.Forms.TextRenderer.MeasureText(targetLabel, textMeasurer.font).Width);
         ws.SetValue(row.contents, 2, targetLabel);
-        ws.SetValue(row.contents, 3, xerValidationErrors.TargetFinish.IsSome ? xerValidationErrors.TargetFinish.Value.ToString("dd-MMM-yy HH:mm") : "");
-        ws.SetValue(row.contents, 4, xerValidationErrors.calcTargetFinish.ToString("dd-MMM-yy HH:mm"));
+        ws.SetValue(row.contents, 3, xerValidationErrors.Activities.First(a => a.Item2 == reportData.overview.TargetActivityId.Value).Item1.ToString("dd-MMM-yy HH:mm"));
+        ws.SetValue(row.contents, 4, xerValidationErrors.Activities.First(a => a.Item2 == reportData.overview.TargetActivityId.Value).Item4.ToString("dd-MMM-yy HH:mm"));
         row.contents = row.contents + 1;
       }
-      foreach (var activity in xerValidationErrors.activities) {
-        var activityLabel = $"{activity.id} Finish";
+      foreach (var activity in xerValidationErrors.Activities) {
+        var activityLabel = $"{activity.Item2} Finish";
         maxLabelLength.contents = Math.Max(maxLabelLength.contents, System.Windows.Forms.TextRenderer.MeasureText(activityLabel, textMeasurer.font).Width);
         ws.SetValue(row.contents, 2, activityLabel);
-        ws.SetValue(row.contents, 3, activity.xerDate.ToString("dd-MMM-yy HH:mm"));
-        ws.SetValue(row.contents, 4, activity.actualDate.ToString("dd-MMM-yy HH:mm"));
+        ws.SetValue(row.contents, 3, activity.Item1.ToString("dd-MMM-yy HH:mm"));
+        ws.SetValue(row.contents, 4, activity.Item4.ToString("dd-MMM-yy HH:mm"));
         row.contents = row.contents + 1;
       }
       row.contents = row.contents + 1;

@@ -156,7 +156,7 @@ public static partial class Main
 
         public override FSharpFunc<WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<int, FSharpFunc<bool, FSharpFunc<Stack<ComputeTileGeometryArgs>, FSharpFunc<MemoryStream, FSharpFunc<MemoryStream, FSharpFunc<PeriodData, FSharpFunc<ExcelWorksheet, Unit>>>>>>>>> Invoke(CancellationToken arg00)
         {
-            FSharpFunc<WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<int, FSharpFunc<bool, FSharpFunc<Stack<ComputeTileGeometryArgs>, FSharpFunc<Stream, FSharpFunc<Stream, FSharpFunc<PeriodData, FSharpFunc<ExcelWorksheet, Unit>>>>>>>>> clo1 = Main.eaq(this.dispatcher, this.partitioned, this.inputsOutputsCache, this.dpiScale, this.reportData, this.includeIntermediateLPs, arg00);
+            FSharpFunc<WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<int, FSharpFunc<bool, FSharpFunc<Stack<ComputeTileGeometryArgs>, FSharpFunc<Stream, FSharpFunc<Stream, FSharpFunc<PeriodData, FSharpFunc<ExcelWorksheet, Unit>>>>>>>>> clo1 = Main.exportPeriodAsExcelWorksheet(this.dispatcher, this.partitioned, this.inputsOutputsCache, this.dpiScale, this.reportData, this.includeIntermediateLPs, arg00);
             return new Main.WorkbookPathsArgClosure(clo1);
         }
     }
@@ -194,7 +194,7 @@ public static partial class Main
     }
 
     [global::System.Serializable]
-    internal sealed class ReportSubProgress : global::Microsoft.FSharp.Core.FSharpFunc<int, Unit>
+    internal sealed partial class ReportSubProgress : global::Microsoft.FSharp.Core.FSharpFunc<int, Unit>
     {
         public global::Microsoft.FSharp.Core.FSharpFunc<int, Unit> reportProgressPercent;
 

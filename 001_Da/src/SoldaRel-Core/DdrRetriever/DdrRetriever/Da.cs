@@ -11,8 +11,9 @@ using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using Da.Shared;
 using Da.Views;
-using Da.Views.GanttControlGeometry;
+using static Da.Views.GanttControlGeometry;
 using Microsoft.FSharp.Core;
+using Color = System.Windows.Media.Color;
 using OfficeOpenXml;
 
 namespace Da.Report.Export
@@ -310,7 +311,7 @@ namespace Da.Report.Export
 
             public override int Invoke(Core.DrivingPathActInfo act)
             {
-                return act.ert;
+                return act.actId;
             }
         }
 
@@ -326,7 +327,7 @@ namespace Da.Report.Export
 
             public override int Invoke(Core.DrivingPathActInfo act)
             {
-                return act.ert;
+                return act.actId;
             }
         }
 
@@ -342,7 +343,7 @@ namespace Da.Report.Export
 
             public override int Invoke(Core.DrivingPathActInfo act)
             {
-                return act.ert;
+                return act.actId;
             }
         }
 
@@ -358,7 +359,7 @@ namespace Da.Report.Export
 
             public override int Invoke(Core.DrivingPathActInfo act)
             {
-                return act.ert;
+                return act.actId;
             }
         }
 
@@ -374,7 +375,7 @@ namespace Da.Report.Export
 
             public override int Invoke(Core.DrivingPathActInfo act)
             {
-                return act.ert;
+                return act.actId;
             }
         }
 
@@ -390,7 +391,7 @@ namespace Da.Report.Export
 
             public override int Invoke(Core.DrivingPathActInfo act)
             {
-                return act.ert;
+                return act.actId;
             }
         }
 
@@ -406,7 +407,7 @@ namespace Da.Report.Export
 
             public override int Invoke(Core.DrivingPathActInfo act)
             {
-                return act.ert;
+                return act.actId;
             }
         }
 
@@ -422,7 +423,7 @@ namespace Da.Report.Export
 
             public override int Invoke(Core.DrivingPathActInfo act)
             {
-                return act.ert;
+                return act.actId;
             }
         }
 
@@ -438,7 +439,7 @@ namespace Da.Report.Export
 
             public override bool Invoke(Simulation.SimulationEvent simEvent)
             {
-                switch (simEvent.ftc.Tag)
+                switch (simEvent.detail.Tag)
                 {
                     default:
                         return false;
@@ -496,7 +497,7 @@ namespace Da.Report.Export
                 Core.DrivingPathInfo path = _arg1.Item1;
                 ComputeTileGeometryArgs tileCgArgs = _arg1.Item2;
                 this.token.ThrowIfCancellationRequested();
-                if (path.ese.Length == 0)
+                if (path.Activities.Length == 0)
                 {
                     return
                         new global::System.ValueTuple<FSharpValueOption<List<global::System.ValueTuple<MemoryStream, int>>>, ComputeTileGeometryArgs>

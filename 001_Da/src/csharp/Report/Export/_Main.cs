@@ -6,7 +6,7 @@ using System.Diagnostics;
 using System.Threading;
 using System.Windows;
 using System.Windows.Threading;
-using DelayCalculation;
+using static Da.DelayCalculation;
 using Microsoft.FSharp.Core;
 using UtilFs;
 #nullable disable
@@ -21,7 +21,7 @@ public static partial class Main
     {
       FSharpValueOption<Core.ExportError> result = ebb(dispatcher, partitioned, reportData,
         maxLongestPathFragments, enableMacros, includeProjectOverviewRevisions, includeProjectOverviewLPs,
-        exportPrefix, mode, revisionOutputs, linkedCts.Token, ebd(reportProgressPercent,
+        exportPrefix, mode, revisionOutputs, linkedCts.Token, reportPartialProgress(reportProgressPercent,
           percentCompleteByFuncIndex, a, b, 0), workbookPaths);
       FSharpValueOption<Core.ExportError> voption = result;
       FSharpValueOption<Core.ExportError> result1;
@@ -97,8 +97,8 @@ public static partial class Main
       FSharpValueOption<Core.ExportError> result = ebc(dispatcher, partitioned, inputsOutputsCache,
         dpiScale, reportData, enableMacros, includeIntermediateLPs, exportPrefix, mode, barScalar,
         buildPeriodTableOfContents, metadata, plusIcon, minusIcon, periodSummaryTableLegend,
-        revisionOutputs, linkedCts.Token, ebd(reportProgressPercent, percentCompleteByFuncIndex, a, b,
-          period.esp), workbookPaths, period);
+        revisionOutputs, linkedCts.Token, reportPartialProgress(reportProgressPercent, percentCompleteByFuncIndex, a, b,
+          period.periodNumber), workbookPaths, period);
       FSharpValueOption<Core.ExportError> voption = result;
       FSharpValueOption<Core.ExportError> result1;
       if (voption.IsValueSome)
@@ -168,7 +168,7 @@ public static partial class Main
 
     public override FSharpOption<Core.ExportError> Invoke(FSharpValueOption<Core.ExportError> _arg1)
     {
-      return ValueOption.toOption<Core.ExportError>(_arg1);
+      return UtilFs.ValueOption.toOption<Core.ExportError>(_arg1);
     }
 
     internal static readonly ToExportErrorOption Instance = new ToExportErrorOption();

@@ -777,7 +777,7 @@ namespace Drarotro.Scheduling
       public override bool Equals(object obj) => obj is FillState other && Equals(other);
     }
 
-    public class ProcessedCalendar
+    public partial class ProcessedCalendar
     {
       internal int id;
       internal Calendar calendar;

@@ -4,14 +4,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
-using Da.Report.Core;
+using static Da.Report.Core;
 using UtilFs;
-using Simulation;
-using CalStats;
-using Customization;
-using DelayCalculation;
+using static Da.Simulation;
+using static Da.Customization;
+using static Da.DelayCalculation;
 using OfficeOpenXml.Style;
-using ScheduleStructure;
+using static Da.ScheduleStructure;
 
 namespace Da {
     public static partial class ReportUtils {
@@ -103,19 +102,19 @@ namespace Da {
             var allInfo = new List<PeriodRevisionInfo>();
             for (var periodIdx = 0; periodIdx <= reportData.periods.rawArrayUnsafe.Length - 1; periodIdx += 1) {
                 var period = reportData.periods.rawArrayUnsafe[periodIdx];
-                var customDiff = partitioned.customization.customizedDiffs.rawArrayUnsafe[period.diffIdx];
-                var activityCalendars = customDiff.schedule.activityCalendarIds;
+                var customDiff = partitioned.customized.diffs.rawArrayUnsafe[period.diffId];
+                var activityCalendars = customDiff.after.activityCalendarId;
                 var periodDict = new Dictionary<RevisionTable, List<RevisionTableRow>>();
                 var eventDict = new Dictionary<SyntheticEventKind, List<AnnotatedSyntheticEvent>>();
 
                 var numRevs = 0;
-                var simEvents = partitioned.simulation.diffSimulations.rawArrayUnsafe[period.diffIdx].events;
+                var simEvents = partitioned.simulated.simulations.rawArrayUnsafe[period.diffId].events;
                 var simDetail = simEvents.rawArrayUnsafe[simEvents.rawArrayUnsafe.Length - 0 - 1].detail;
                 if (simDetail is SimulationEventDetail.Revision revision) {
-                    foreach (var evt in revision.Item.syntheticEvents) {
+                    foreach (var evt in revision.Item.annotatedEvents) {
                         numRevs += 1;
                         var rawKind = AnnotatedSyntheticEventModule.getKind(evt);
-                        var kind = rawKind.IsStructureChangedKind || rawKind.IsStructureInvertedKind ? SyntheticEventKind.StructureChangedKind : rawKind; //Just dump these into one
+                        var kind = rawKind.Equals(SyntheticEventKind.StructureChangedKind) || rawKind.Equals(SyntheticEventKind.StructureInvertedKind) ? SyntheticEventKind.StructureChangedKind : rawKind; //Just dump these into one
                         var bind = General.getValFromDictionary(eventDict, kind);
                         if (bind.IsNone) {
                             var makeEvt = new List<AnnotatedSyntheticEvent>();
@@ -140,20 +139,20 @@ namespace Da {
                         switch (e) {
                             case AnnotatedSyntheticEvent.AnnotatedStructureChanged changed: {
                                 var batch = changed.Item.@event.batch;
-                                if (batch.addedFragnets.Length > 0 || batch.addedRelations.Length > 0) {
+                                if (batch.addedFragnets.Length > 0 || batch.addedSingleRelationships.Length > 0) {
                                     hasAdditions = true;
                                 }
-                                if (batch.removedFragnets.Length > 0 || batch.removedRelations.Length > 0) {
+                                if (batch.removedFragnets.Length > 0 || batch.removedSingleRelationships.Length > 0) {
                                     hasRemovals = true;
                                 }
                                 break;
                             }
                             case AnnotatedSyntheticEvent.AnnotatedStructureInverted inverted: {
                                 foreach (var batch in inverted.Item.@event.batches) {
-                                    if (batch.addedFragnets.Length > 0 || batch.addedRelations.Length > 0) {
+                                    if (batch.addedFragnets.Length > 0 || batch.addedSingleRelationships.Length > 0) {
                                         hasAdditions = true;
                                     }
-                                    if (batch.removedFragnets.Length > 0 || batch.removedRelations.Length > 0) {
+                                    if (batch.removedFragnets.Length > 0 || batch.removedSingleRelationships.Length > 0) {
                                         hasRemovals = true;
                                     }
                                 }
@@ -173,17 +172,17 @@ namespace Da {
                                         foreach (var actId in fragnet.activities) {
                                             addActRelRow(periodDict, AddOrRemove.Add, new AddRemoveInput(ActivityOrRelation.Activity, batchNum, actId));
                                         }
-                                        foreach (var relId in fragnet.relations) {
+                                        foreach (var relId in fragnet.internalRelationships) {
                                             addActRelRow(periodDict, AddOrRemove.Add, new AddRemoveInput(ActivityOrRelation.Relation, batchNum, relId));
                                         }
-                                        foreach (var relId in fragnet.predecessorRelations) {
+                                        foreach (var relId in fragnet.externalPredRelationships) {
                                             addActRelRow(periodDict, AddOrRemove.Add, new AddRemoveInput(ActivityOrRelation.Relation, batchNum, relId));
                                         }
-                                        foreach (var relId in fragnet.successorRelations) {
+                                        foreach (var relId in fragnet.externalSuccRelationships) {
                                             addActRelRow(periodDict, AddOrRemove.Add, new AddRemoveInput(ActivityOrRelation.Relation, batchNum, relId));
                                         }
                                     }
-                                    foreach (var relId in batch.addedRelations) {
+                                    foreach (var relId in batch.addedSingleRelationships) {
                                         addActRelRow(periodDict, AddOrRemove.Add, new AddRemoveInput(ActivityOrRelation.Relation, batchNum, relId));
                                     }
                                     batchNum += 1;
@@ -195,17 +194,17 @@ namespace Da {
                                             foreach (var actId in fragnet.activities) {
                                                 addActRelRow(periodDict, AddOrRemove.Add, new AddRemoveInput(ActivityOrRelation.Activity, batchNum, actId));
                                             }
-                                            foreach (var relId in fragnet.relations) {
+                                            foreach (var relId in fragnet.internalRelationships) {
                                                 addActRelRow(periodDict, AddOrRemove.Add, new AddRemoveInput(ActivityOrRelation.Relation, batchNum, relId));
                                             }
-                                            foreach (var relId in fragnet.predecessorRelations) {
+                                            foreach (var relId in fragnet.externalPredRelationships) {
                                                 addActRelRow(periodDict, AddOrRemove.Add, new AddRemoveInput(ActivityOrRelation.Relation, batchNum, relId));
                                             }
-                                            foreach (var relId in fragnet.successorRelations) {
+                                            foreach (var relId in fragnet.externalSuccRelationships) {
                                                 addActRelRow(periodDict, AddOrRemove.Add, new AddRemoveInput(ActivityOrRelation.Relation, batchNum, relId));
                                             }
                                         }
-                                        foreach (var relId in batch.addedRelations) {
+                                        foreach (var relId in batch.addedSingleRelationships) {
                                             addActRelRow(periodDict, AddOrRemove.Add, new AddRemoveInput(ActivityOrRelation.Relation, batchNum, relId));
                                         }
                                         batchNum += 1;
@@ -230,17 +229,17 @@ namespace Da {
                                         foreach (var actId in fragnet.activities) {
                                             addActRelRow(periodDict, AddOrRemove.Remove, new AddRemoveInput(ActivityOrRelation.Activity, batchNum, actId));
                                         }
-                                        foreach (var relId in fragnet.relations) {
+                                        foreach (var relId in fragnet.internalRelationships) {
                                             addActRelRow(periodDict, AddOrRemove.Remove, new AddRemoveInput(ActivityOrRelation.Relation, batchNum, relId));
                                         }
-                                        foreach (var relId in fragnet.predecessorRelations) {
+                                        foreach (var relId in fragnet.externalPredRelationships) {
                                             addActRelRow(periodDict, AddOrRemove.Remove, new AddRemoveInput(ActivityOrRelation.Relation, batchNum, relId));
                                         }
-                                        foreach (var relId in fragnet.successorRelations) {
+                                        foreach (var relId in fragnet.externalSuccRelationships) {
                                             addActRelRow(periodDict, AddOrRemove.Remove, new AddRemoveInput(ActivityOrRelation.Relation, batchNum, relId));
                                         }
                                     }
-                                    foreach (var relId in batch.removedRelations) {
+                                    foreach (var relId in batch.removedSingleRelationships) {
                                         addActRelRow(periodDict, AddOrRemove.Remove, new AddRemoveInput(ActivityOrRelation.Relation, batchNum, relId));
                                     }
                                     batchNum += 1;
@@ -252,17 +251,17 @@ namespace Da {
                                             foreach (var actId in fragnet.activities) {
                                                 addActRelRow(periodDict, AddOrRemove.Remove, new AddRemoveInput(ActivityOrRelation.Activity, batchNum, actId));
                                             }
-                                            foreach (var relId in fragnet.relations) {
+                                            foreach (var relId in fragnet.internalRelationships) {
                                                 addActRelRow(periodDict, AddOrRemove.Remove, new AddRemoveInput(ActivityOrRelation.Relation, batchNum, relId));
                                             }
-                                            foreach (var relId in fragnet.predecessorRelations) {
+                                            foreach (var relId in fragnet.externalPredRelationships) {
                                                 addActRelRow(periodDict, AddOrRemove.Remove, new AddRemoveInput(ActivityOrRelation.Relation, batchNum, relId));
                                             }
-                                            foreach (var relId in fragnet.successorRelations) {
+                                            foreach (var relId in fragnet.externalSuccRelationships) {
                                                 addActRelRow(periodDict, AddOrRemove.Remove, new AddRemoveInput(ActivityOrRelation.Relation, batchNum, relId));
                                             }
                                         }
-                                        foreach (var relId in batch.removedRelations) {
+                                        foreach (var relId in batch.removedSingleRelationships) {
                                             addActRelRow(periodDict, AddOrRemove.Remove, new AddRemoveInput(ActivityOrRelation.Relation, batchNum, relId));
                                         }
                                         batchNum += 1;
@@ -289,13 +288,13 @@ namespace Da {
                 }
                 else {
                     var evtList = found.Item;
-                    var allCalendars = partitioned.common.baseline.calendars.processedCalendars;
-                    var allVersions = partitioned.common.baseline.calendars.calendarVersions;
+                    var allCalendars = partitioned.unified.schedule.Definitions.processedCalendars;
+                    var allVersions = partitioned.unified.schedule.Definitions.versions;
                     foreach (var revEvtBase in evtList) {
                         if (revEvtBase is AnnotatedSyntheticEvent.AnnotatedCalendarEdited calendarEdited) {
                             var item = calendarEdited.Item;
-                            var befCalendar = allCalendars.rawArrayUnsafe[item.@event.calendarBeforeIdx].SourceCalendar;
-                            var aftCalendar = allCalendars.rawArrayUnsafe[item.@event.calendarAfterIdx].SourceCalendar;
+                            var befCalendar = allCalendars.rawArrayUnsafe[item.@event.beforeProcessedId].SourceCalendar;
+                            var aftCalendar = allCalendars.rawArrayUnsafe[item.@event.afterProcessedId].SourceCalendar;
                             for (var i = 0; i <= 6; i += 1) {
                                 var befSpan = befCalendar.StandardShifts[i];
                                 var aftSpan = aftCalendar.StandardShifts[i];
@@ -308,7 +307,7 @@ namespace Da {
                                     }
                                 }
                                 if (!sameShifts) {
-                                    var buf = new ShiftsNotEqualInfo(i, befCalendar.StandardShifts[i], aftCalendar.StandardShifts[i], item.@event.calendarId);
+                                    var buf = new ShiftsNotEqualInfo(i, befCalendar.StandardShifts[i], aftCalendar.StandardShifts[i], item.@event.calId);
                                     addCalendarEditRow(periodDict, new CalendarEditedInput(CalendarEditType.NewShiftsNotEqual(buf)));
                                 }
                             }
@@ -321,12 +320,12 @@ namespace Da {
                                 var bif = bifIdx < bifCalAct.Length ? bifCalAct[bifIdx].Date : DateTime.MaxValue;
                                 var aft = aftIdx < aftCalAct.Length ? aftCalAct[aftIdx].Date : DateTime.MaxValue;
                                 if (DateTime.Compare(bif, aft) < 0) {
-                                    var buf = new CalendarExceptionInfo(bif, bifCalAct[bifIdx].Shifts, aftCalendar.StandardShifts[(int)bif.DayOfWeek], -1, item.@event.calendarId);
+                                    var buf = new CalendarExceptionInfo(bif, bifCalAct[bifIdx].Shifts, aftCalendar.StandardShifts[(int)bif.DayOfWeek], -1, item.@event.calId);
                                     addCalendarEditRow(periodDict, new CalendarEditedInput(CalendarEditType.NewException(buf)));
                                     bifIdx += 1;
                                 }
                                 else if (DateTime.Compare(aft, bif) < 0) {
-                                    var buf = new CalendarExceptionInfo(aft, befCalendar.StandardShifts[(int)aft.DayOfWeek], aftCalAct[aftIdx].Shifts, 1, item.@event.calendarId);
+                                    var buf = new CalendarExceptionInfo(aft, befCalendar.StandardShifts[(int)aft.DayOfWeek], aftCalAct[aftIdx].Shifts, 1, item.@event.calId);
                                     addCalendarEditRow(periodDict, new CalendarEditedInput(CalendarEditType.NewException(buf)));
                                     aftIdx += 1;
                                 }
@@ -342,7 +341,7 @@ namespace Da {
                                         }
                                     }
                                     if (!sameShifts) {
-                                        var buf = new CalendarExceptionInfo(aft, bifCalAct[bifIdx].Shifts, aftCalAct[aftIdx].Shifts, 0, item.@event.calendarId);
+                                        var buf = new CalendarExceptionInfo(aft, bifCalAct[bifIdx].Shifts, aftCalAct[aftIdx].Shifts, 0, item.@event.calId);
                                         addCalendarEditRow(periodDict, new CalendarEditedInput(CalendarEditType.NewException(buf)));
                                     }
                                     bifIdx += 1;
@@ -350,24 +349,24 @@ namespace Da {
                                 }
                             }
 
-                            var verbefId = item.@event.versionBeforeId;
+                            var verbefId = item.@event.beforeVersionId;
                             var verbef = allVersions.rawArrayUnsafe[verbefId];
-                            var veraftId = item.@event.versionAfterId;
+                            var veraftId = item.@event.afterVersionId;
                             var veraft = allVersions.rawArrayUnsafe[veraftId];
-                            if (verbef.ConversionFactor.HoursPerDay != veraft.ConversionFactor.HoursPerDay) {
-                                var buf = new ConversionFactorInfo(0, verbef.ConversionFactor.HoursPerDay, veraft.ConversionFactor.HoursPerDay, item.@event.calendarId);
+                            if (verbef.conversionFactors.HoursPerDay != veraft.conversionFactors.HoursPerDay) {
+                                var buf = new ConversionFactorInfo(0, verbef.conversionFactors.HoursPerDay, veraft.conversionFactors.HoursPerDay, item.@event.calId);
                                 addCalendarEditRow(periodDict, new CalendarEditedInput(CalendarEditType.NewConversionFactors(buf)));
                             }
-                            if (verbef.ConversionFactor.HoursPerWeek != veraft.ConversionFactor.HoursPerWeek) {
-                                var buf = new ConversionFactorInfo(1, verbef.ConversionFactor.HoursPerWeek, veraft.ConversionFactor.HoursPerWeek, item.@event.calendarId);
+                            if (verbef.conversionFactors.HoursPerWeek != veraft.conversionFactors.HoursPerWeek) {
+                                var buf = new ConversionFactorInfo(1, verbef.conversionFactors.HoursPerWeek, veraft.conversionFactors.HoursPerWeek, item.@event.calId);
                                 addCalendarEditRow(periodDict, new CalendarEditedInput(CalendarEditType.NewConversionFactors(buf)));
                             }
-                            if (verbef.ConversionFactor.HoursPerMonth != veraft.ConversionFactor.HoursPerMonth) {
-                                var buf = new ConversionFactorInfo(2, verbef.ConversionFactor.HoursPerMonth, veraft.ConversionFactor.HoursPerMonth, item.@event.calendarId);
+                            if (verbef.conversionFactors.HoursPerMonth != veraft.conversionFactors.HoursPerMonth) {
+                                var buf = new ConversionFactorInfo(2, verbef.conversionFactors.HoursPerMonth, veraft.conversionFactors.HoursPerMonth, item.@event.calId);
                                 addCalendarEditRow(periodDict, new CalendarEditedInput(CalendarEditType.NewConversionFactors(buf)));
                             }
-                            if (verbef.ConversionFactor.HoursPerYear != veraft.ConversionFactor.HoursPerYear) {
-                                var buf = new ConversionFactorInfo(3, verbef.ConversionFactor.HoursPerYear, veraft.ConversionFactor.HoursPerYear, item.@event.calendarId);
+                            if (verbef.conversionFactors.HoursPerYear != veraft.conversionFactors.HoursPerYear) {
+                                var buf = new ConversionFactorInfo(3, verbef.conversionFactors.HoursPerYear, veraft.conversionFactors.HoursPerYear, item.@event.calId);
                                 addCalendarEditRow(periodDict, new CalendarEditedInput(CalendarEditType.NewConversionFactors(buf)));
                             }
                         }
@@ -387,8 +386,8 @@ namespace Da {
                     foreach (var revEvtBase in found.Item) {
                         if (revEvtBase is AnnotatedSyntheticEvent.AnnotatedCalendarReassigned reassigned) {
                             var evt = reassigned.Item;
-                            reassignedActivities.Add(evt.@event.activityId);
-                            reassignList.Add(evt.@event.activityId);
+                            reassignedActivities.Add(evt.@event.actId);
+                            reassignList.Add(evt.@event.actId);
                         }
                     }
                 }
@@ -397,7 +396,7 @@ namespace Da {
                     var editedCalendars = new HashSet<int>();
                     foreach (var revEvtBase in found.Item) {
                         if (revEvtBase is AnnotatedSyntheticEvent.AnnotatedCalendarEdited calendarEdited) {
-                            editedCalendars.Add(calendarEdited.Item.@event.calendarId);
+                            editedCalendars.Add(calendarEdited.Item.@event.calId);
                         }
                     }
                     for (var i = 0; i <= activityCalendars.rawArrayUnsafe.Length - 1; i += 1) {
