@@ -1,4 +1,4 @@
-using Types;
+using static Da.Types;
 using Da.Shared;
 using Microsoft.FSharp.Core;
 using Drarotro;

@@ -14,7 +14,7 @@ namespace Da
     internal static ITimelineNodeDetails getSuspendResumeRevisedDetails(Annotations.ScheduleElementViews views, Guid annotationSetId, NetworkRenderInputs rendering, DateTime baseDate, double calloutBarScalar, FSharpValueOption<Dictionary<int, Trees.ActivityGeometry>> activityGeometryLookup, int calloutId, AnnotatedSyntheticEvent matchValue, Unit unitVar)
     {
       AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged annotatedSuspendResumeChanged = (AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged)matchValue;
-      bpd<int, int, SuspendResumeChangedEvent> props = annotatedSuspendResumeChanged.item;
+      EventTriple<int, int, SuspendResumeChangedEvent> props = annotatedSuspendResumeChanged.item;
       TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.dwn.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.bsn)), default(IconMode), default(RelationshipType));
       string item;
       FSharpValueOption<string> fsharpValueOption1;
@@ -78,7 +78,7 @@ namespace Da
     internal static ITimelineNodeDetails getExternalPredecessorModifiedDetails(Annotations.ScheduleElementViews views, DelayCalculation.PartitionedDataset partitioned, Guid annotationSetId, NetworkRenderInputs rendering, DateTime baseDate, double calloutBarScalar, FSharpValueOption<Dictionary<int, Trees.ActivityGeometry>> activityGeometryLookup, int calloutId, AnnotatedSyntheticEvent matchValue, Unit unitVar)
     {
       AnnotatedSyntheticEvent.AnnotatedActivityExternalPredecessorModified predecessorModified = (AnnotatedSyntheticEvent.AnnotatedActivityExternalPredecessorModified)matchValue;
-      bpd<int, int, ActivityExternalPredecessorModifiedEvent> props = predecessorModified.item;
+      EventTriple<int, int, ActivityExternalPredecessorModifiedEvent> props = predecessorModified.item;
       TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.dwn.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.bth)), default(IconMode), default(RelationshipType));
       ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string> valueTuple;
       if (props.@event.bti is ExternalRelationshipChange.ExternalRelRemoved)
@@ -88,7 +88,7 @@ namespace Da
       }
       else if (props.@event.bti is ExternalRelationshipChange.ExternalRelModified)
       {
-        bpg<Types.ExternalRelationshipWithDrivingDate, Types.ExternalRelationshipWithDrivingDate> bpgVar = ((ExternalRelationshipChange.ExternalRelModified)props.@event.bti).item;
+        OldNew<Types.ExternalRelationshipWithDrivingDate, Types.ExternalRelationshipWithDrivingDate> bpgVar = ((ExternalRelationshipChange.ExternalRelModified)props.@event.bti).item;
         valueTuple = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string>(TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, bpgVar.before), TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, bpgVar.after), "External Predecessor Modified");
       }
       else
@@ -106,7 +106,7 @@ namespace Da
       }
       else if (props.@event.bti is ExternalRelationshipChange.ExternalRelModified)
       {
-        bpg<Types.ExternalRelationshipWithDrivingDate, Types.ExternalRelationshipWithDrivingDate> bpgVar = ((ExternalRelationshipChange.ExternalRelModified)props.@event.bti).item;
+        OldNew<Types.ExternalRelationshipWithDrivingDate, Types.ExternalRelationshipWithDrivingDate> bpgVar = ((ExternalRelationshipChange.ExternalRelModified)props.@event.bti).item;
         tuple2 = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails>(TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, bpgVar.before), TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, bpgVar.after));
       }
       else
@@ -139,7 +139,7 @@ namespace Da
     internal static ITimelineNodeDetails getWbsAssignmentRevisedDetails(Annotations.ScheduleElementViews views, DelayCalculation.PartitionedDataset partitioned, Guid annotationSetId, NetworkRenderInputs rendering, Customization.CustomizedDiff diff, double calloutBarScalar, FSharpValueOption<Dictionary<int, Trees.ActivityGeometry>> activityGeometryLookup, int calloutId, AnnotatedSyntheticEvent matchValue, Unit unitVar)
     {
       AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged wbsNodeChanged = (AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged)matchValue;
-      bpd<int, int, ActivityWbsNodeChangedEvent> props = wbsNodeChanged.item;
+      EventTriple<int, int, ActivityWbsNodeChangedEvent> props = wbsNodeChanged.item;
       TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.dwn.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.bss)), default(IconMode), default(RelationshipType));
       Types.UnifiedWbsNode unifiedWbsNode1 = partitioned.eyk.exd.gga.gfb.rawArrayUnsafe[props.@event.bst];
       UtilFs.Collections.TypedIndexArray<Types.UnifiedWbsNode> typedIndexArray = partitioned.eyk.exd.gga.gfb;
@@ -182,7 +182,7 @@ namespace Da
       return new WbsAssignmentRevisedDetails((object)activityContext, code1, name3, code2, name4, simpleActivityCalloutData);
     }
 
-    internal static GeometryCalloutData getLagCalloutData(Guid annotationSetId, NetworkRenderInputs rendering, TimelineNode node, double calloutBarScalar, FSharpValueOption<ScheduleStructure.VisualStructure> visualStructure, bpd<int, int, LagChangedEvent> props, RelationshipType relType, TimelineDetails.NetworkRevisionDetailActivityDataContext predView, TimelineDetails.NetworkRevisionDetailActivityDataContext succView, double beforeLagHours, double beforeLagWorkDays, double afterLagHours, double afterLagWorkDays, Unit unitVar)
+    internal static GeometryCalloutData getLagCalloutData(Guid annotationSetId, NetworkRenderInputs rendering, TimelineNode node, double calloutBarScalar, FSharpValueOption<ScheduleStructure.VisualStructure> visualStructure, EventTriple<int, int, LagChangedEvent> props, RelationshipType relType, TimelineDetails.NetworkRevisionDetailActivityDataContext predView, TimelineDetails.NetworkRevisionDetailActivityDataContext succView, double beforeLagHours, double beforeLagWorkDays, double afterLagHours, double afterLagWorkDays, Unit unitVar)
     {
       ScheduleStructure.VisualStructure visualStructure1 = visualStructure.Item;
       Dictionary<int, Trees.RelationshipGeometry> relationshipGeometryLookup = visualStructure1.fzb.gbd;
@@ -230,7 +230,7 @@ namespace Da
     internal static ITimelineNodeDetails getLagRevisedDetails(Annotations.ScheduleElementViews views, DelayCalculation.PartitionedDataset partitioned, Guid annotationSetId, NetworkRenderInputs rendering, ScheduleInputs<Types.UnifiedCalendarVersion> inputs, TimelineNode node, double calloutBarScalar, FSharpValueOption<ScheduleStructure.VisualStructure> visualStructure, AnnotatedSyntheticEvent matchValue, Unit unitVar)
     {
       AnnotatedSyntheticEvent.AnnotatedLagChanged annotatedLagChanged = (AnnotatedSyntheticEvent.AnnotatedLagChanged)matchValue;
-      bpd<int, int, LagChangedEvent> props = annotatedLagChanged.item;
+      EventTriple<int, int, LagChangedEvent> props = annotatedLagChanged.item;
       TimeConversionFactors conversionFactors = inputs.calendars.rawArrayUnsafe[inputs.activities.rawArrayUnsafe[props.@event.btq].calendarId].SourceCalendar.ConversionFactors;
       RelationshipType relType = partitioned.eyk.exd.gfy.gfn.rawArrayUnsafe[props.@event.btp].gfk;
       TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext1 = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.dwn.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.btq)), default(IconMode), default(RelationshipType));

@@ -1,11 +1,11 @@
 using System;
 using Da.Shared;
-using Types;
-using ScheduleStructure;
-using TimelineAggregation;
+using static Da.Types;
+using static Da.ScheduleStructure;
+using static TimelineAggregation;
 using System.Collections.Generic;
 using Drarotro.Scheduling;
-using Trees;
+using static Trees;
 using UtilFs.Collections;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;

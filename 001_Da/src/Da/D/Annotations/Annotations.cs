@@ -12,11 +12,12 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Drarotro;
 using Drarotro.Scheduling;
-using Drarotro.Scheduling.Calendars;
-using Drarotro.Scheduling.Engine;
+using static Drarotro.Scheduling.Calendars;
+using static Drarotro.Scheduling.Engine;
 using UtilFs.Collections;
 using Da.Shared;
-using Da.Report.Core;
+using Controls;
+using static Da.Report.Core;
 using static Microsoft.FSharp.Core.LanguagePrimitives.HashCompare;
 using static Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions;
 
@@ -34,7 +35,7 @@ namespace Da
         {
             int h = 0;
             h = -1640531527 + (GenericHashWithComparerIntrinsic<TimeColorer>(comp, @this.timeColorer) + ((h << 6) + (h >> 2)));
-            h = -1640531527 + ((@this.rootWbsNodeView).GetHashCode(comp) + ((h << 6) + (h >> 2)));
+            h = -1640531527 + (GenericHashWithComparerIntrinsic<WbsNodeView>(comp, @this.rootWbsNodeView) + ((h << 6) + (h >> 2)));
             h = -1640531527 + (GenericHashWithComparerIntrinsic<TypedIndexArray<WbsTrees.WbsNodeView>>(comp, @this.wbsNodeViews) + ((h << 6) + (h >> 2)));
             h = -1640531527 + (GenericHashWithComparerIntrinsic<CalendarView[]>(comp, @this.sortedCalendarViews) + ((h << 6) + (h >> 2)));
             h = -1640531527 + (GenericHashWithComparerIntrinsic<ActivityConstraintView[]>(comp, @this.constraintViews) + ((h << 6) + (h >> 2)));
@@ -150,7 +151,7 @@ namespace Da
                     return "Finish Milestone";
                 case ActivityType.LevelOfEffort:
                     return "Level of Effort";
-                case ActivityType.WbsSummary:
+                case ActivityType.WBSSummary:
                     return "WBS Summary";
                 case ActivityType.ResourceDependent:
                     return "Resource Dependent";
@@ -1845,7 +1846,7 @@ namespace Da
                 h = -1640531527 + ((this._geometryCalloutData).GetHashCode(comp) + ((h << 6) + (h >> 2)));
                 h = -1640531527 + (GenericHashWithComparerIntrinsic<ITimelineEventLineItems>(comp, this._lineItems) + ((h << 6) + (h >> 2)));
                 h = -1640531527 + (GenericHashWithComparerIntrinsic<ITimelineEventDescription>(comp, this._description) + ((h << 6) + (h >> 2)));
-                h = -1640531527 + ((int)this._nodeType + ((h << 6) + (h >> 2)));
+                h = -1640531527 + (this._nodeType.GetHashCode(comp) + ((h << 6) + (h >> 2)));
                 h = -1640531527 + (GenericHashWithComparerIntrinsic<TextFragment[]>(comp, this._title) + ((h << 6) + (h >> 2)));
                 return h;
             }
@@ -2325,7 +2326,7 @@ namespace Da
                             return false;
                         }
 
-                        if (!this._rootWbsNodeView.Equals(obj._rootWbsNodeView, comp))
+                        if (!GenericEqualityWithComparerIntrinsic<WbsNodeView>(comp, this._rootWbsNodeView, obj._rootWbsNodeView))
                         {
                             return false;
                         }
@@ -3833,8 +3834,8 @@ namespace Da
                     case ColorsMode.Tags.Calendar:
                     {
                         UnifiedCalendarVersion calendarVersion = inputs.calendarVersions.rawArrayUnsafe[activity.calendarId];
-                        CalendarView calendarView = views.calendarViews.rawArrayUnsafe[calendarVersion.calendarId];
-                        colorAndLabels = (calendarView.color, "", "", calendarView.calendar.name, "", "");
+                        CalendarView calendarView = views.calendarViews.rawArrayUnsafe[calendarVersion.calId];
+                        colorAndLabels = (calendarView.color, "", "", calendarView.calendar.calName, "", "");
                         break;
                     }
                     case ColorsMode.Tags.Constraint:
@@ -3860,8 +3861,8 @@ namespace Da
                     isFound = model.activityFind.isActive && actId == activityToFind.Item.activityId.Item;
                 }
 
-                string code = globalNetwork.activityCodes.rawArrayUnsafe[actId];
-                string name = globalNetwork.strings.rawArrayUnsafe[inputs.activityNames.rawArrayUnsafe[actId]];
+                string code = globalNetwork.gft.rawArrayUnsafe[actId];
+                string name = globalNetwork.gfv.rawArrayUnsafe[inputs.activityNames.rawArrayUnsafe[actId]];
                 bool showActualStart = hasActualStart && !DateTime.Equals(start, DateTime.MaxValue);
                 bool showActualFinish = hasActualFinish && !DateTime.Equals(finish, DateTime.MaxValue);
                 return new ActivityViewModel(FSharpValueOption<int>.NewValueSome(actId), code, name, color, wbsCode, wbsName, calendarName, constraintLabel, start, finish, showActualStart, showActualFinish, totalFloat, remainingDuration, glowStyle, predEdgeStyle, isFound);
@@ -3896,8 +3897,8 @@ namespace Da
                     {
                         UnifiedRel rel = globalRels.rawArrayUnsafe[link.relationshipId.Item];
                         bool bothCritical =
-                            (actWeakCriticality.rawArrayUnsafe[rel.predActivityId].data & 12) != 0
-                            && (actWeakCriticality.rawArrayUnsafe[rel.succActivityId].data & 12) != 0;
+                            (actWeakCriticality.rawArrayUnsafe[rel.predActId].data & 12) != 0
+                            && (actWeakCriticality.rawArrayUnsafe[rel.succActId].data & 12) != 0;
                         predEdgeStyle = bothCritical ? OverlayEdgeStyle.Critical : OverlayEdgeStyle.Normal;
                     }
 

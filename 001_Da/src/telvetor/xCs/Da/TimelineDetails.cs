@@ -8,15 +8,15 @@ using Microsoft.FSharp.Core;
 using Da.Shared;
 using Drarotro;
 using Drarotro.Scheduling;
-using static Annotations;
-using static Controls;
-using static Customization;
-using static DelayCalculation;
-using static Helpers;
-using static ScheduleStructure;
-using static Simulation;
+using static Da.Annotations;
+using Controls;
+using static Da.Customization;
+using static Da.DelayCalculation;
+using static Da.Helpers;
+using static Da.ScheduleStructure;
+using static Da.Simulation;
 using static Trees;
-using static Types;
+using static Da.Types;
 
 namespace Da
 {

@@ -8,8 +8,8 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Drarotro;
 using Drarotro.Scheduling;
-using Drarotro.Scheduling.Calendars;
-using Trees;
+using static Drarotro.Scheduling.Calendars;
+using static Trees;
 using UtilFs;
 using UtilFs.Collections;
 
