@@ -116,7 +116,7 @@ public static partial class DatasetManagement {
           Commands cmd = Cmd.OfAsync.either(openStoredDatasetAsync(model, index), null, storedDatasetOpenedMsg, openStoredDatasetFailedMsg);
           FSharpOption<string> status = FSharpOption<string>.Some("Opening dataset...");
           FSharpOption<int> selected = FSharpOption<int>.Some(index);
-          return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.storedDatasets[index].Name, model.isBusy, false, status, model.nodeStats, model.storedDatasets, selected, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), cmd);
+          return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.storedDatasets[index].name, model.isBusy, false, status, model.nodeStats, model.storedDatasets, selected, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), cmd);
         } else if (msg.IsRequestLoadDataset){
           if (model.selectedStoredDatasetIdx != null) {
             if (model.processingMessage != null) {
@@ -131,7 +131,7 @@ public static partial class DatasetManagement {
           Msg.RemoveStoredDataset remove = (Msg.RemoveStoredDataset)msg;
           int index = remove.item;
           StoredDataset dataset = model.storedDatasets[index];
-          string question = $"Are you sure you want to remove the '{dataset.Name}' analysis set, including all settings and customizations?";
+          string question = $"Are you sure you want to remove the '{dataset.name}' analysis set, including all settings and customizations?";
           System.Windows.MessageBoxResult answer = System.Windows.MessageBox.Show(question, "Remove Analysis Set", System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.Exclamation);
           if (answer == System.Windows.MessageBoxResult.OK) {
             return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, true, model.isQuickLoadRequested, FSharpOption<string>.Some("Removing dataset..."), model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Cmd.OfAsync.either(removeStoredDatasetAsync(appCtx, model, index), null, storedDatasetRemovedMsg, removeStoredDatasetFailedMsg));
@@ -144,7 +144,7 @@ public static partial class DatasetManagement {
           StoredDataset dataset = model.storedDatasets[index];
           StoredDataset[] remaining = removeAt<StoredDataset>(index, model.storedDatasets);
           model.storedDatasetsSearchProvider.UpdateStoredDatasets(remaining);
-          model.storedDatasetsListBoxController.Remove(dataset.Uid);
+          model.storedDatasetsListBoxController.Remove(dataset.id);
           return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, false, model.isQuickLoadRequested, null, model.nodeStats, remaining, null, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
         } else if (msg.IsUpdateAnalysisSetName){
           Msg.UpdateAnalysisSetName rename = (Msg.UpdateAnalysisSetName)msg;
@@ -153,12 +153,12 @@ public static partial class DatasetManagement {
           if (selected != null) {
             int index = selected.Value;
             StoredDataset current = model.storedDatasets[index];
-            StoredDataset dataset = new StoredDataset(current.Id, current.Uid, current.Paths, current.EncodingIdx, name, current.Settings, current.Customizations, current.Created, current.Modified);
+            StoredDataset dataset = new StoredDataset(current.Id, current.id, current.Paths, current.encodingIdx, name, current.Settings, current.Customizations, current.Created, current.Modified);
             saveStoredDatasetDebouncer.TryExecute(token => saveStoredDatasetAsync(dataset, token), dataset.Id);
             StoredDataset[] datasets = (StoredDataset[])model.storedDatasets.Clone();
             datasets[index] = dataset;
             model.storedDatasetsSearchProvider.UpdateStoredDatasets(datasets);
-            model.storedDatasetsListBoxController.UpdateDataContext(dataset.Uid, dataset);
+            model.storedDatasetsListBoxController.UpdateDataContext(dataset.id, dataset);
             return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, name, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, datasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
           } else {
             return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, true, name, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
@@ -189,12 +189,12 @@ public static partial class DatasetManagement {
             if (selected != null) {
               int index = selected.Value;
               StoredDataset stored = model.storedDatasets[index];
-              StoredDataset dataset = new StoredDataset(stored.Id, stored.Uid, stored.Paths, encodingIdx, stored.Name, stored.Settings, stored.Customizations, stored.Created, stored.Modified);
+              StoredDataset dataset = new StoredDataset(stored.Id, stored.id, stored.Paths, encodingIdx, stored.name, stored.Settings, stored.Customizations, stored.Created, stored.Modified);
               saveStoredDatasetDebouncer.TryExecute(token => saveStoredDatasetAsync(dataset, token), dataset.Id);
               StoredDataset[] datasets = (StoredDataset[])model.storedDatasets.Clone();
               datasets[index] = dataset;
               model.storedDatasetsSearchProvider.UpdateStoredDatasets(datasets);
-              model.storedDatasetsListBoxController.UpdateDataContext(dataset.Uid, dataset);
+              model.storedDatasetsListBoxController.UpdateDataContext(dataset.id, dataset);
               current = new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, datasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx);
             } else {
               current = model;

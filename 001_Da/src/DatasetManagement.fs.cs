@@ -120,7 +120,7 @@ namespace Da
           for (int index3 = index1; index3 < existing.Length; ++index3)
           {
             mergeBuffer.Add(existing[index3]);
-            storageErrorsToAdd.Add(new Tuple<int, Tuple<string, string>>(existing[index3].Id, DatasetManagement.snapshotNotFoundMsgs));
+            storageErrorsToAdd.Add(new Tuple<int, Tuple<string, string>>(existing[index3].nodeId, DatasetManagement.snapshotNotFoundMsgs));
           }
           index1 = existing.Length;
         }
@@ -132,14 +132,14 @@ namespace Da
           if (num < 0)
           {
             mergeBuffer.Add(openedSnapshot);
-            storageErrorsToAdd.Add(new Tuple<int, Tuple<string, string>>(openedSnapshot.Id, DatasetManagement.snapshotNotFoundMsgs));
+            storageErrorsToAdd.Add(new Tuple<int, Tuple<string, string>>(openedSnapshot.nodeId, DatasetManagement.snapshotNotFoundMsgs));
             ++index1;
           }
           else if (num == 0)
           {
-            mergeBuffer.Add(new DatasetManagement.OpenedSnapshot(openedSnapshot.Id, freshInfo, openedSnapshot.LastOpened, openedSnapshot.LastModified));
-            if (projectModel.StorageErrors.ContainsKey(openedSnapshot.Id) || projectModel.DataErrors.ContainsKey(openedSnapshot.Id))
-              errorsToRemove.Add(openedSnapshot.Id);
+            mergeBuffer.Add(new DatasetManagement.OpenedSnapshot(openedSnapshot.nodeId, freshInfo, openedSnapshot.LastOpened, openedSnapshot.LastModified));
+            if (projectModel.storageErrors.ContainsKey(openedSnapshot.nodeId) || projectModel.dataErrors.ContainsKey(openedSnapshot.nodeId))
+              errorsToRemove.Add(openedSnapshot.nodeId);
             ++index1;
             ++index2;
           }
@@ -198,22 +198,22 @@ namespace Da
         details = stringBuilder.ToString();
       }
       Tuple<string, string> storageErrorTuple = new Tuple<string, string>(friendlyMsg, details);
-      storageErrorsToAdd.Add(new Tuple<int, Tuple<string, string>>(xerFile.Id, storageErrorTuple));
-      DatasetManagement.OpenedSnapshot[] snapshots = xerFile.Snapshots;
+      storageErrorsToAdd.Add(new Tuple<int, Tuple<string, string>>(xerFile.nodeId, storageErrorTuple));
+      DatasetManagement.OpenedSnapshot[] snapshots = xerFile.snapshots;
       for (int index = 0; index < snapshots.Length; ++index)
       {
         DatasetManagement.OpenedSnapshot openedSnapshot = snapshots[index];
-        snapshotsToRemove.Add(openedSnapshot.Id);
+        snapshotsToRemove.Add(openedSnapshot.nodeId);
       }
-      if (xerFile.Snapshots.Length == 0)
+      if (xerFile.snapshots.Length == 0)
         return node;
-      return new DatasetManagement.OpenedXerFile(xerFile.Id, xerFile.FullPath, xerFile.DisplayPath, new DatasetManagement.OpenedSnapshot[0]);
+      return new DatasetManagement.OpenedXerFile(xerFile.nodeId, xerFile.path, xerFile.displayPath, new DatasetManagement.OpenedSnapshot[0]);
     }
 
     internal static IOpenedDatasetNode refreshXerFileNode(DatasetManagement.OpenProjectModel projectModel, Dictionary<int, FSharpResult<XerFileProjects, XerParser.ParseProjectInfosError>> parseResults, List<int> snapshotsToRemove, List<int> errorsToRemove, List<Tuple<int, Tuple<string, string>>> storageErrorsToAdd, List<DatasetManagement.OpenedSnapshot> mergeBuffer, IOpenedDatasetNode node, FSharpRef<int> nextNodeId, Unit unitVar)
     {
       DatasetManagement.OpenedXerFile openedXerFile = (DatasetManagement.OpenedXerFile) node;
-      FSharpValueOption<FSharpResult<XerFileProjects, XerParser.ParseProjectInfosError>> fsharpValueOption = UtilFs.General.__neced109b72586d28fcac4bd5<int, FSharpResult<XerFileProjects, XerParser.ParseProjectInfosError>>(parseResults, openedXerFile.Id);
+      FSharpValueOption<FSharpResult<XerFileProjects, XerParser.ParseProjectInfosError>> fsharpValueOption = UtilFs.General.__neced109b72586d28fcac4bd5<int, FSharpResult<XerFileProjects, XerParser.ParseProjectInfosError>>(parseResults, openedXerFile.nodeId);
       if (fsharpValueOption.Tag == 0)
         return node;
       FSharpResult<XerFileProjects, XerParser.ParseProjectInfosError> parseResult = fsharpValueOption.Item;
@@ -241,16 +241,16 @@ namespace Da
           str = exc.Message;
         }
         Tuple<string, string> storageErrorTuple = new Tuple<string, string>(friendlyMsg, str);
-        storageErrorsToAdd.Add(new Tuple<int, Tuple<string, string>>(openedXerFile.Id, storageErrorTuple));
-        DatasetManagement.OpenedSnapshot[] snapshots = openedXerFile.Snapshots;
+        storageErrorsToAdd.Add(new Tuple<int, Tuple<string, string>>(openedXerFile.nodeId, storageErrorTuple));
+        DatasetManagement.OpenedSnapshot[] snapshots = openedXerFile.snapshots;
         for (int index = 0; index < snapshots.Length; ++index)
         {
           DatasetManagement.OpenedSnapshot openedSnapshot = snapshots[index];
-          snapshotsToRemove.Add(openedSnapshot.Id);
+          snapshotsToRemove.Add(openedSnapshot.nodeId);
         }
-        if (openedXerFile.Snapshots.Length == 0)
+        if (openedXerFile.snapshots.Length == 0)
           return node;
-        return new DatasetManagement.OpenedXerFile(openedXerFile.Id, openedXerFile.FullPath, openedXerFile.DisplayPath, new DatasetManagement.OpenedSnapshot[0]);
+        return new DatasetManagement.OpenedXerFile(openedXerFile.nodeId, openedXerFile.path, openedXerFile.displayPath, new DatasetManagement.OpenedSnapshot[0]);
       }
       xerFileProjects = parseResult.ResultValue;
       projectInfosMissingDataDates = UtilFs.Collections.Array.choosev<ProjectInfo, ProjectInfo>(DatasetManagement.MissingDataDateChooser.Instance, xerFileProjects.normalProjects);
@@ -263,10 +263,10 @@ namespace Da
       for (int index = 0; index < destinationArray.Length; ++index)
         destinationArray[index] = Helpers.convertToProjectInfoSDA(xerFileProjects, normalProjects[index]);
       array = destinationArray;
-      if (projectModel.StorageErrors.ContainsKey(openedXerFile.Id) || projectModel.DataErrors.ContainsKey(openedXerFile.Id))
-        errorsToRemove.Add(openedXerFile.Id);
+      if (projectModel.storageErrors.ContainsKey(openedXerFile.nodeId) || projectModel.dataErrors.ContainsKey(openedXerFile.nodeId))
+        errorsToRemove.Add(openedXerFile.nodeId);
       ArrayModule.SortInPlaceWith<ProjectInfoSDA>(DatasetManagement.ProjectInfoComparer.Instance, array);
-      return new DatasetManagement.OpenedXerFile(openedXerFile.Id, openedXerFile.FullPath, openedXerFile.DisplayPath, DatasetManagement.mergeSnapshots(projectModel, errorsToRemove, storageErrorsToAdd, mergeBuffer, nextNodeId, openedXerFile.Snapshots, array));
+      return new DatasetManagement.OpenedXerFile(openedXerFile.nodeId, openedXerFile.path, openedXerFile.displayPath, DatasetManagement.mergeSnapshots(projectModel, errorsToRemove, storageErrorsToAdd, mergeBuffer, nextNodeId, openedXerFile.snapshots, array));
     }
 
     internal static IOpenedDatasetNode refreshNode(DatasetManagement.OpenProjectModel projectModel, Dictionary<int, FSharpResult<XerFileProjects, XerParser.ParseProjectInfosError>> parseResults, List<int> snapshotsToRemove, List<int> errorsToRemove, List<Tuple<int, Tuple<string, string>>> storageErrorsToAdd, List<DatasetManagement.OpenedSnapshot> mergeBuffer, Stack<IOpenedDatasetNode> tempNodeStack, FSharpRef<int> nextNodeId, IOpenedDatasetNode node)
@@ -275,7 +275,7 @@ namespace Da
       {
         DatasetManagement.OpenedFolder openedFolder = (DatasetManagement.OpenedFolder) node;
         bool flag = false;
-        IOpenedDatasetNode[] children = openedFolder.Children;
+        IOpenedDatasetNode[] children = openedFolder.children;
         for (int index = 0; index < children.Length; ++index)
         {
           IOpenedDatasetNode openedDatasetNode1 = children[index];
@@ -285,8 +285,8 @@ namespace Da
             flag = !FSharpFunc<IOpenedDatasetNode, IOpenedDatasetNode>.InvokeFast<bool>(UtilFs.General.isSameObject<IOpenedDatasetNode>(), openedDatasetNode1, openedDatasetNode2);
         }
         if (flag)
-          return new DatasetManagement.OpenedFolder(openedFolder.Id, openedFolder.FullPath, openedFolder.DisplayPath, DatasetManagement.popNodes(tempNodeStack, openedFolder.Children.Length));
-        DatasetManagement.discardNodes(tempNodeStack, openedFolder.Children.Length);
+          return new DatasetManagement.OpenedFolder(openedFolder.nodeId, openedFolder.normalizedPath, openedFolder.displayPath, DatasetManagement.popNodes(tempNodeStack, openedFolder.children.Length));
+        DatasetManagement.discardNodes(tempNodeStack, openedFolder.children.Length);
         return node;
       }
       if (!(node is DatasetManagement.OpenedXerFile))
@@ -382,34 +382,34 @@ namespace Da
       {
         int num = sepIndices[startSepNum] + 1;
         ReadOnlySpan<char> slice = path.AsSpan().Slice(num, sepIndices[startSepNum + 1] - num);
-        FSharpOption<int> index = DatasetManagement.tryFindIndexOfFolderWithDisplayPath(slice, folder.Children);
+        FSharpOption<int> index = DatasetManagement.tryFindIndexOfFolderWithDisplayPath(slice, folder.children);
         if (index != null)
         {
           int childIndex = index.Value;
-          DatasetManagement.OpenedFolder openedNode = (DatasetManagement.OpenedFolder) folder.Children[childIndex];
+          DatasetManagement.OpenedFolder openedNode = (DatasetManagement.OpenedFolder) folder.children[childIndex];
           DatasetManagement.OpenedFolder updatedNode = DatasetManagement.addPathToFolder(nextNodeId, fileNodeId, openedNode, path, sepIndices, startSepNum + 1);
           if (FSharpFunc<DatasetManagement.OpenedFolder, DatasetManagement.OpenedFolder>.InvokeFast<bool>(UtilFs.General.isSameObject<DatasetManagement.OpenedFolder>(), openedNode, updatedNode))
             return folder;
-          IOpenedDatasetNode[] array = ArrayModule.Copy<IOpenedDatasetNode>(folder.Children);
+          IOpenedDatasetNode[] array = ArrayModule.Copy<IOpenedDatasetNode>(folder.children);
           array[childIndex] = updatedNode;
-          return new DatasetManagement.OpenedFolder(folder.Id, folder.FullPath, folder.DisplayPath, array);
+          return new DatasetManagement.OpenedFolder(folder.nodeId, folder.normalizedPath, folder.displayPath, array);
         }
         DatasetManagement.OpenedXerFile newFile = DatasetManagement.createOpenedXerFile(nextNodeId, path, path.Substring(sepIndices[sepIndices.Count - 1] + 1));
-        fileNodeId.contents = newFile.Id;
+        fileNodeId.contents = newFile.nodeId;
         IOpenedDatasetNode insertee = FSharpFunc<string, IReadOnlyList<int>>.InvokeFast<int, IOpenedDatasetNode, IOpenedDatasetNode>(new DatasetManagement.FolderChainWrapper(nextNodeId), path, sepIndices, startSepNum, newFile);
-        return new DatasetManagement.OpenedFolder(folder.Id, folder.FullPath, folder.DisplayPath, DatasetManagement.insertIntoOrderedArray<IOpenedDatasetNode>(DatasetManagement.InsertedFolderSortKey.Instance, insertee, folder.Children));
+        return new DatasetManagement.OpenedFolder(folder.nodeId, folder.normalizedPath, folder.displayPath, DatasetManagement.insertIntoOrderedArray<IOpenedDatasetNode>(DatasetManagement.InsertedFolderSortKey.Instance, insertee, folder.children));
       }
       int startIndex = sepIndices[startSepNum] + 1;
       ReadOnlySpan<char> fileSlice = path.AsSpan().Slice(startIndex);
-      FSharpOption<DatasetManagement.OpenedXerFile> existingFile = DatasetManagement.tryPickXerFileWithDisplayPath(fileSlice, folder.Children);
+      FSharpOption<DatasetManagement.OpenedXerFile> existingFile = DatasetManagement.tryPickXerFileWithDisplayPath(fileSlice, folder.children);
       if (existingFile != null)
       {
-        fileNodeId.contents = existingFile.Value.Id;
+        fileNodeId.contents = existingFile.Value.nodeId;
         return folder;
       }
       DatasetManagement.OpenedXerFile openedXerFile = DatasetManagement.createOpenedXerFile(nextNodeId, path, fileSlice.ToString());
-      fileNodeId.contents = openedXerFile.Id;
-      return new DatasetManagement.OpenedFolder(folder.Id, folder.FullPath, folder.DisplayPath, DatasetManagement.insertIntoOrderedArray<IOpenedDatasetNode>(DatasetManagement.InsertedFileSortKey.Instance, openedXerFile, folder.Children));
+      fileNodeId.contents = openedXerFile.nodeId;
+      return new DatasetManagement.OpenedFolder(folder.nodeId, folder.normalizedPath, folder.displayPath, DatasetManagement.insertIntoOrderedArray<IOpenedDatasetNode>(DatasetManagement.InsertedFileSortKey.Instance, openedXerFile, folder.children));
     }
 
     internal static FSharpFunc<IOpenedDatasetNode[], Tuple<int, IOpenedDatasetNode[]>> rootPathInserter(List<int> sepIndicesBuffer, FSharpRef<int> nextNodeId, string path)

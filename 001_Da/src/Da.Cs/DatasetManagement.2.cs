@@ -73,7 +73,7 @@ public static partial class DatasetManagement
 
         public override ValueTuple<int, int[]> Invoke(int projId)
         {
-            UtilFs.Collections.TypedIndexArray<Drarotro.Schedule> schedules = dataset.Schedules;
+            UtilFs.Collections.TypedIndexArray<Drarotro.Schedule> schedules = dataset.schedules;
             Drarotro.Schedule schedule = schedules.rawArrayUnsafe[projId];
             List<int> list = new List<int>();
             Drarotro.Activity[] activities = schedule.Activities.rawArrayUnsafe;

@@ -28,7 +28,7 @@ namespace Da
                     else {
                         var newChildren = ArrayModule.Copy(folder.children);
                         newChildren[index] = newChild;
-                        return new OpenedFolder(folder.id, folder.path, folder.displayName, newChildren);
+                        return new OpenedFolder(folder.nodeId, folder.normalizedPath, folder.displayPath, newChildren);
                     }
                 }
                 else {
@@ -37,9 +37,9 @@ namespace Da
                     var id = nextNodeId.contents;
                     nextNodeId.contents += 1;
                     var newChild = new OpenedFolder(id, normalizedPath, path, new IOpenedDatasetNode[0]);
-                    folderNodeId.contents = newChild.id;
+                    folderNodeId.contents = newChild.nodeId;
                     var newNode = buildFolderChain(nextNodeId, normalizedPath, sepIndices, startSepNum, newChild);
-                    return new OpenedFolder(folder.id, folder.path, folder.displayName, insertIntoOrderedArray<IOpenedDatasetNode>(compareNodes, newNode, folder.children));
+                    return new OpenedFolder(folder.nodeId, folder.normalizedPath, folder.displayPath, insertIntoOrderedArray<IOpenedDatasetNode>(compareNodes, newNode, folder.children));
                 }
             }
             else {
@@ -48,7 +48,7 @@ namespace Da
                 var name_1 = span_1.Slice(startName_1, normalizedPath.Length - startName_1 - 1);
                 var mbIndex_1 = tryPickFolderWithDisplayPath(name_1, folder.children);
                 if (mbIndex_1 != null) {
-                    folderNodeId.contents = folder.id;
+                    folderNodeId.contents = folder.nodeId;
                     return folder;
                 }
                 else {
@@ -56,9 +56,9 @@ namespace Da
                     nextNodeId.contents += 1;
                     var nameStr = name_1.ToString();
                     var newNode_2 = new OpenedFolder(id_1, normalizedPath, nameStr, new IOpenedDatasetNode[0]);
-                    folderNodeId.contents = newNode_2.id;
+                    folderNodeId.contents = newNode_2.nodeId;
                     var newChildren = insertIntoOrderedArray<IOpenedDatasetNode>(compareNodes, newNode_2, folder.children);
-                    return new OpenedFolder(folder.id, folder.path, folder.displayName, newChildren);
+                    return new OpenedFolder(folder.nodeId, folder.normalizedPath, folder.displayPath, newChildren);
                 }
             }
         }
@@ -84,7 +84,7 @@ namespace Da
         {
             if (node is OpenedFolder) {
                 var folder = (OpenedFolder)node;
-                removedIds.Add(folder.id);
+                removedIds.Add(folder.nodeId);
                 var childNodes = folder.children;
                 for (var i = 0; i < childNodes.Length; i++) {
                     collectRemovedIds(removedIds, childNodes[i]);
@@ -92,10 +92,10 @@ namespace Da
             }
             else if (node is OpenedXerFile) {
                 var xer = (OpenedXerFile)node;
-                removedIds.Add(xer.id);
+                removedIds.Add(xer.nodeId);
                 var snapshots = xer.snapshots;
                 for (var i = 0; i < snapshots.Length; i++) {
-                    removedIds.Add(snapshots[i].id);
+                    removedIds.Add(snapshots[i].nodeId);
                 }
             }
             else {
@@ -108,7 +108,7 @@ namespace Da
             var removedIds = new HashSet<int>();
             IOpenedDatasetNode[] newChildren;
             var mbIndex = ArrayModule.TryFindIndex<IOpenedDatasetNode>(
-                FuncConvert.FromFunc<IOpenedDatasetNode, bool>(node => node.id == id), projectModel.rootNodes);
+                FuncConvert.FromFunc<IOpenedDatasetNode, bool>(node => node.Id == id), projectModel.rootNodes);
             if (mbIndex != null) {
                 var index = mbIndex.Value;
                 collectRemovedIds(removedIds, projectModel.rootNodes[index]);
@@ -144,7 +144,7 @@ namespace Da
                 var xer = (OpenedXerFile)node;
                 var arr = xer.snapshots;
                 for (var i = 0; i < arr.Length; i++) {
-                    snapshots.Add(arr[i].id);
+                    snapshots.Add(arr[i].nodeId);
                 }
             }
             else {
@@ -177,7 +177,7 @@ namespace Da
             }
             else if (node is OpenedXerFile) {
                 var xer = (OpenedXerFile)node;
-                xersToRefresh.Add(new Tuple<int, string>(xer.id, xer.path));
+                xersToRefresh.Add(new Tuple<int, string>(xer.nodeId, xer.path));
             }
             else {
                 throw new Exception("impossible");
@@ -194,7 +194,7 @@ namespace Da
         {
             if (node is OpenedFolder) {
                 var folder = (OpenedFolder)node;
-                if (projectModel.inactiveNodes.Contains(folder.id)) {
+                if (projectModel.inactiveNodes.Contains(folder.nodeId)) {
                     return;
                 }
                 else {
@@ -206,16 +206,16 @@ namespace Da
             }
             else if (node is OpenedXerFile) {
                 var xer = (OpenedXerFile)node;
-                if (projectModel.inactiveNodes.Contains(xer.id)) {
+                if (projectModel.inactiveNodes.Contains(xer.nodeId)) {
                     return;
                 }
                 else {
                     var arr = xer.snapshots;
                     for (var i = 0; i < arr.Length; i++) {
                         var snapshot = arr[i];
-                        if (!projectModel.inactiveNodes.Contains(snapshot.id)) {
+                        if (!projectModel.inactiveNodes.Contains(snapshot.nodeId)) {
                             output.Add(
-                            new DelayCalculation.SnapshotToLoad(xer.id, snapshot.id, snapshot.displayName, snapshot.rdaConversionTime.IsSome));
+                            new DelayCalculation.SnapshotToLoad(xer.nodeId, snapshot.nodeId, snapshot.displayName, snapshot.rdaConversionTime.IsSome));
                         }
                     }
                 }
@@ -240,7 +240,7 @@ namespace Da
         {
             if (node is OpenedFolder) {
                 var folder = (OpenedFolder)node;
-                if (projectModel.inactiveNodes.Contains(folder.id)) {
+                if (projectModel.inactiveNodes.Contains(folder.nodeId)) {
                     return;
                 }
                 else {
@@ -252,7 +252,7 @@ namespace Da
             }
             else if (node is OpenedXerFile) {
                 var xer = (OpenedXerFile)node;
-                if (projectModel.inactiveNodes.Contains(xer.id)) {
+                if (projectModel.inactiveNodes.Contains(xer.nodeId)) {
                     return;
                 }
                 else {
@@ -293,7 +293,7 @@ namespace Da
                     for (var i = 0; i < destinationArray.Length; i++) {
                         destinationArray[i] = withRdaConversionTime(snapshotNodeIds, rdaConversionTime, array[i]);
                     }
-                    return new OpenedFolder(folder.id, folder.path, folder.displayName, destinationArray);
+                    return new OpenedFolder(folder.nodeId, folder.normalizedPath, folder.displayPath, destinationArray);
                 }
             }
             else if (node is OpenedXerFile) {
@@ -307,7 +307,7 @@ namespace Da
                     var j = 0;
                     while (!flag && j < arr.Length) {
                         var snap = arr[j];
-                        flag = snapshotNodeIds.Contains(snap.id);
+                        flag = snapshotNodeIds.Contains(snap.nodeId);
                         j = j + 1;
                     }
                     if (flag) {
@@ -319,9 +319,9 @@ namespace Da
                             var destinationArray_1 = new OpenedSnapshot[arr_1.Length];
                             for (var i = 0; i < destinationArray_1.Length; i++) {
                                 var value = arr_1[i];
-                                destinationArray_1[i] = snapshotNodeIds.Contains(value.id) ? new OpenedSnapshot(value.id, value.displayName, value.lastSuccessfulLoadTime, rdaConversionTime) : value;
+                                destinationArray_1[i] = snapshotNodeIds.Contains(value.nodeId) ? new OpenedSnapshot(value.nodeId, value.displayName, value.lastSuccessfulLoadTime, rdaConversionTime) : value;
                             }
-                            return new OpenedXerFile(xer.id, xer.path, xer.displayName, destinationArray_1);
+                            return new OpenedXerFile(xer.nodeId, xer.path, xer.displayPath, destinationArray_1);
                         }
                     }
                     else {
@@ -364,7 +364,7 @@ namespace Da
                     for (var i = 0; i < destinationArray.Length; i++) {
                         destinationArray[i] = withLastSuccessfulLoadTime(snapshotNodeIds, lastSuccessfulLoadTime, array[i]);
                     }
-                    return new OpenedFolder(folder.id, folder.path, folder.displayName, destinationArray);
+                    return new OpenedFolder(folder.nodeId, folder.normalizedPath, folder.displayPath, destinationArray);
                 }
             }
             else if (node is OpenedXerFile) {
@@ -378,7 +378,7 @@ namespace Da
                     var j = 0;
                     while (!flag && j < arr.Length) {
                         var snap = arr[j];
-                        flag = snapshotNodeIds.Contains(snap.id);
+                        flag = snapshotNodeIds.Contains(snap.nodeId);
                         j = j + 1;
                     }
                     if (flag) {
@@ -390,9 +390,9 @@ namespace Da
                             var destinationArray_1 = new OpenedSnapshot[arr_1.Length];
                             for (var i = 0; i < destinationArray_1.Length; i++) {
                                 var value = arr_1[i];
-                                destinationArray_1[i] = snapshotNodeIds.Contains(value.id) ? new OpenedSnapshot(value.id, value.displayName, lastSuccessfulLoadTime, value.rdaConversionTime) : value;
+                                destinationArray_1[i] = snapshotNodeIds.Contains(value.nodeId) ? new OpenedSnapshot(value.nodeId, value.displayName, lastSuccessfulLoadTime, value.rdaConversionTime) : value;
                             }
-                            return new OpenedXerFile(xer.id, xer.path, xer.displayName, destinationArray_1);
+                            return new OpenedXerFile(xer.nodeId, xer.path, xer.displayPath, destinationArray_1);
                         }
                     }
                     else {

@@ -295,7 +295,7 @@ public static partial class DatasetManagement
                         var loadSucceeded = (Msg.LoadDatasetSucceeded)this;
 
                         hash = 22;
-                        hash = -1640531527 + (loadSucceeded.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+                        hash = -1640531527 + (comp.GetHashCode(loadSucceeded.item) + ((hash << 6) + (hash >> 2)));
                         return hash;
                     }
                 case 23:
@@ -303,7 +303,7 @@ public static partial class DatasetManagement
                         var loadFailed = (Msg.LoadDatasetFailed)this;
 
                         hash = 23;
-                        hash = -1640531527 + (loadFailed.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+                        hash = -1640531527 + (comp.GetHashCode(loadFailed.item) + ((hash << 6) + (hash >> 2)));
                         return hash;
                     }
                 case 24:
@@ -312,7 +312,7 @@ public static partial class DatasetManagement
 
                         hash = 24;
                         hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Dictionary<int, int[]>>(comp, unaligned._unalignedActivities) + ((hash << 6) + (hash >> 2)));
-                        hash = -1640531527 + (unaligned._dataset.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+                        hash = -1640531527 + (comp.GetHashCode(unaligned._dataset) + ((hash << 6) + (hash >> 2)));
                         hash = -1640531527 + (((unaligned._datasetName != null) ? (unaligned._datasetName.GetHashCode()) : 0) + ((hash << 6) + (hash >> 2)));
                         hash = -1640531527 + (unaligned._storedDataset.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
                         return hash;
@@ -336,7 +336,7 @@ public static partial class DatasetManagement
                         var rdaConversion = (Msg.ShowRdaConversionDialog)this;
 
                         hash = 28;
-                        hash = -1640531527 + (rdaConversion.item3.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+                        hash = -1640531527 + (comp.GetHashCode(rdaConversion.item3) + ((hash << 6) + (hash >> 2)));
                         hash = -1640531527 + (((rdaConversion._datasetName != null) ? (rdaConversion._datasetName.GetHashCode()) : 0) + ((hash << 6) + (hash >> 2)));
                         hash = -1640531527 + (rdaConversion._storedDataset.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
                         return hash;

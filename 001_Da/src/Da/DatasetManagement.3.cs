@@ -108,13 +108,13 @@ namespace Da
                     {
                         var self = (LoadDatasetSucceeded)this;
                         var other = (LoadDatasetSucceeded)obj;
-                        return self.item.Equals(other.item, comp);
+                        return comp.Equals(self.item, other.item);
                     }
                     case 23:
                     {
                         var self = (LoadDatasetFailed)this;
                         var other = (LoadDatasetFailed)obj;
-                        return self.item.Equals(other.item, comp);
+                        return comp.Equals(self.item, other.item);
                     }
                     case 24:
                     {
@@ -122,7 +122,7 @@ namespace Da
                         var other = (ShowUnalignedActivitiesDialog)obj;
                         return self._storedDataset.Equals(other._storedDataset, comp)
                             && string.Equals(self._datasetName, other._datasetName)
-                            && self._dataset.Equals(other._dataset, comp)
+                            && comp.Equals(self._dataset, other._dataset)
                             && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Dictionary<int, int[]>>(comp, self._unalignedActivities, other._unalignedActivities);
                     }
                     case 25:
@@ -137,7 +137,7 @@ namespace Da
                         var other = (ShowRdaConversionDialog)obj;
                         return self._storedDataset.Equals(other._storedDataset, comp)
                             && string.Equals(self._datasetName, other._datasetName)
-                            && self.item3.Equals(other.item3, comp);
+                            && comp.Equals(self.item3, other.item3);
                     }
                     case 36:
                     {

@@ -19,15 +19,5 @@ namespace Da
         {
             public override Msg Invoke(Exception exn) => Msg.NewExternal(ExternalMsg.NewErrorOccurred(exn));
         }
-
-        public static partial class Persistence
-        {
-            public sealed partial class SerializedDataset
-            {
-                public bool Equals(SerializedDataset obj) => Equals(obj, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
-
-                public sealed override bool Equals(object obj) => obj is SerializedDataset other && Equals(other);
-            }
-        }
     }
 }

@@ -26,7 +26,7 @@ namespace Da
         if (this is ExternalMsg.DatasetLoaded datasetLoaded)
         {
           var hash = 1;
-          hash = -1640531527 + (datasetLoaded.item3.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+          hash = -1640531527 + (comp.GetHashCode(datasetLoaded.item3) + ((hash << 6) + (hash >> 2)));
           hash = -1640531527 + (((datasetLoaded._datasetName == null) ? (0) : (datasetLoaded._datasetName).GetHashCode()) + ((hash << 6) + (hash >> 2)));
           hash = -1640531527 + (datasetLoaded._storedDataset.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
           return hash;
@@ -67,7 +67,7 @@ namespace Da
           var other = (ExternalMsg.DatasetLoaded)obj;
           return datasetLoaded._storedDataset.Equals(other._storedDataset, comp)
             && string.Equals(datasetLoaded._datasetName, other._datasetName)
-            && datasetLoaded.item3.Equals(other.item3, comp);
+            && comp.Equals(datasetLoaded.item3, other.item3);
         }
         if (this is ExternalMsg.ErrorOccurred errorOccurred)
         {

@@ -22,7 +22,7 @@ public static partial class DatasetManagement
         {
             var dataset = _arg8.Item1;
             var unalignedActivities = new Dictionary<int, int[]>();
-            var snapshots = loadedDataset.ewt;
+            var snapshots = loadedDataset.snapshots;
             return TaskBuilder.combine(
                 TaskBuilder.forLoop(
                     Operators.OperatorIntrinsics.RangeInt32(1, 1, snapshots.rawArrayUnsafe.Length - 1),
@@ -155,7 +155,7 @@ public static partial class DatasetManagement
                 return DatasetManagement.Msg.NewShowUnalignedActivitiesDialog(dataset, toast, loaded, unalignedActivities);
             }
 
-            if (loaded.ewy.Length > 0)
+            if (loaded.rdaActivityCounts.Length > 0)
             {
                 return DatasetManagement.Msg.NewShowRdaConversionDialog(dataset, toast, loaded);
             }
@@ -218,7 +218,7 @@ public static partial class DatasetManagement
 
         public override FSharpAsync<DatasetManagement.OpenProjectModel> Invoke(Unit x)
         {
-            return DatasetManagement.dhu(DatasetManagement.mergeDataErrors(loadFailureInfo.ews, model));
+            return DatasetManagement.dhu(DatasetManagement.mergeDataErrors(loadFailureInfo.failures, model));
         }
     }
 
@@ -265,8 +265,8 @@ public static partial class DatasetManagement
         public override int Invoke(ValueTuple<int, int> _arg4)
         {
             var index = _arg4.Item1;
-            var snapshots = loadedDataset.ewt;
-            return snapshots.rawArrayUnsafe[index].ewp;
+            var snapshots = loadedDataset.snapshots;
+            return snapshots.rawArrayUnsafe[index].SnapshotId;
         }
     }
 
@@ -386,7 +386,7 @@ public static partial class DatasetManagement
         public override int Invoke(Tuple<Tuple<T, DatasetManagement.OpenProjectModel>, DatasetManagement.OpenedSnapshot> tupledArg)
         {
             var snapshot = tupledArg.Item2;
-            return snapshot.dif;
+            return snapshot.nodeId;
         }
 
         internal static readonly SnapshotId<T> Instance = new SnapshotId<T>();
@@ -403,7 +403,7 @@ public static partial class DatasetManagement
         {
             var snapshot = tupledArg.Item2;
             var model = tupledArg.Item1.Item2;
-            return model.djv.diw.Contains(snapshot.dif);
+            return model.nodeStats.removableNodes.Contains(snapshot.nodeId);
         }
 
         internal static readonly SnapshotIsSelected<T> Instance = new SnapshotIsSelected<T>();
@@ -420,7 +420,7 @@ public static partial class DatasetManagement
         {
             var snapshot = tupledArg.Item2;
             var model = tupledArg.Item1.Item2;
-            return !model.djl.Contains(snapshot.dif);
+            return !model.inactiveNodes.Contains(snapshot.nodeId);
         }
 
         internal static readonly SnapshotIsNotExcluded<T> Instance = new SnapshotIsNotExcluded<T>();
@@ -436,7 +436,7 @@ public static partial class DatasetManagement
         public override DatasetManagement.Msg Invoke(bool isIncluded, Tuple<Tuple<T, DatasetManagement.OpenProjectModel>, DatasetManagement.OpenedSnapshot> tupledArg)
         {
             var snapshot = tupledArg.Item2;
-            return DatasetManagement.Msg.NewSetSnapshotIsActive(snapshot.dif, isIncluded);
+            return DatasetManagement.Msg.NewSetSnapshotIsActive(snapshot.nodeId, isIncluded);
         }
 
         internal static readonly SetSnapshotIsActive<T> Instance = new SetSnapshotIsActive<T>();
@@ -453,7 +453,7 @@ public static partial class DatasetManagement
         {
             var snapshot = tupledArg.Item2;
             var model = tupledArg.Item1.Item2;
-            return model.djv.div.Contains(snapshot.dif);
+            return model.nodeStats.snapshotsWithDuplicateDataDates.Contains(snapshot.nodeId);
         }
 
         internal static readonly SnapshotIsChecked<T> Instance = new SnapshotIsChecked<T>();
@@ -469,7 +469,7 @@ public static partial class DatasetManagement
         public override Types.ProjectInfoSDA Invoke(Tuple<Tuple<T, DatasetManagement.OpenProjectModel>, DatasetManagement.OpenedSnapshot> tupledArg)
         {
             var snapshot = tupledArg.Item2;
-            return snapshot.dig;
+            return snapshot.projectInfo;
         }
 
         internal static readonly SnapshotProjectInfo<T> Instance = new SnapshotProjectInfo<T>();
@@ -486,8 +486,8 @@ public static partial class DatasetManagement
         {
             var snapshot = tupledArg.Item2;
             var model = tupledArg.Item1.Item2;
-            var primary = model.djo.TryFind(snapshot.dif);
-            var found = UtilFs.Option.orElse(model.djp.TryFind(snapshot.dif), primary);
+            var primary = model.storageErrors.TryFind(snapshot.nodeId);
+            var found = UtilFs.Option.orElse(model.dataErrors.TryFind(snapshot.nodeId), primary);
             if (found == null)
             {
                 return null;
@@ -510,8 +510,8 @@ public static partial class DatasetManagement
         {
             var snapshot = tupledArg.Item2;
             var model = tupledArg.Item1.Item2;
-            var primary = model.djo.TryFind(snapshot.dif);
-            var found = UtilFs.Option.orElse(model.djp.TryFind(snapshot.dif), primary);
+            var primary = model.storageErrors.TryFind(snapshot.nodeId);
+            var found = UtilFs.Option.orElse(model.dataErrors.TryFind(snapshot.nodeId), primary);
             if (found == null)
             {
                 return null;

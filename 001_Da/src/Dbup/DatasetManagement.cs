@@ -37,35 +37,35 @@ namespace Da {
 
     internal static int dfj(NodeStats @this, NodeStats obj, Unit unitVar)
     {
-      int numFolders = @this.dit;
-      int otherNumFolders = obj.dit;
+      int numFolders = @this.numActiveNodesWithStorageErrors;
+      int otherNumFolders = obj.numActiveNodesWithStorageErrors;
       int num = (numFolders > otherNumFolders) ? 1 : ((numFolders < otherNumFolders) ? -1 : 0);
       if (num < 0) {
         return num;
       } else if (num > 0) {
         return num;
       } else {
-        int numXerFiles = @this.diu;
-        int otherNumXerFiles = obj.diu;
+        int numXerFiles = @this.numActiveSnapshotsWithDataErrors;
+        int otherNumXerFiles = obj.numActiveSnapshotsWithDataErrors;
         num = (numXerFiles > otherNumXerFiles) ? 1 : ((numXerFiles < otherNumXerFiles) ? -1 : 0);
         if (num < 0) {
           return num;
         } else if (num > 0) {
           return num;
         } else {
-          num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<int>>(LanguagePrimitives.GenericComparer, @this.div, obj.div);
+          num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<int>>(LanguagePrimitives.GenericComparer, @this.snapshotsWithDuplicateDataDates, obj.snapshotsWithDuplicateDataDates);
           if (num < 0) {
             return num;
           } else if (num > 0) {
             return num;
           } else {
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<int>>(LanguagePrimitives.GenericComparer, @this.diw, obj.diw);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<int>>(LanguagePrimitives.GenericComparer, @this.removableNodes, obj.removableNodes);
             if (num < 0) {
               return num;
             } else if (num > 0) {
               return num;
             } else {
-              return string.CompareOrdinal(@this.dix, obj.dix);
+              return string.CompareOrdinal(@this.nameSuggestion, obj.nameSuggestion);
             }
           }
         }
@@ -74,35 +74,35 @@ namespace Da {
 
     internal static int dfk(IComparer comp, NodeStats @this, NodeStats objTemp, Unit unitVar)
     {
-      int numFolders = @this.dit;
-      int otherNumFolders = objTemp.dit;
+      int numFolders = @this.numActiveNodesWithStorageErrors;
+      int otherNumFolders = objTemp.numActiveNodesWithStorageErrors;
       int num = (numFolders > otherNumFolders) ? 1 : ((numFolders < otherNumFolders) ? -1 : 0);
       if (num < 0) {
         return num;
       } else if (num > 0) {
         return num;
       } else {
-        int numXerFiles = @this.diu;
-        int otherNumXerFiles = objTemp.diu;
+        int numXerFiles = @this.numActiveSnapshotsWithDataErrors;
+        int otherNumXerFiles = objTemp.numActiveSnapshotsWithDataErrors;
         num = (numXerFiles > otherNumXerFiles) ? 1 : ((numXerFiles < otherNumXerFiles) ? -1 : 0);
         if (num < 0) {
           return num;
         } else if (num > 0) {
           return num;
         } else {
-          num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<int>>(comp, @this.div, objTemp.div);
+          num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<int>>(comp, @this.snapshotsWithDuplicateDataDates, objTemp.snapshotsWithDuplicateDataDates);
           if (num < 0) {
             return num;
           } else if (num > 0) {
             return num;
           } else {
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<int>>(comp, @this.diw, objTemp.diw);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<int>>(comp, @this.removableNodes, objTemp.removableNodes);
             if (num < 0) {
               return num;
             } else if (num > 0) {
               return num;
             } else {
-              return string.CompareOrdinal(@this.dix, objTemp.dix);
+              return string.CompareOrdinal(@this.nameSuggestion, objTemp.nameSuggestion);
             }
           }
         }
@@ -111,27 +111,27 @@ namespace Da {
 
     internal static int dfm(StoredDataset @this, StoredDataset obj, Unit unitVar)
     {
-      int currentSnapshotOpenedId = @this.djb;
-      int otherCurrentSnapshotOpenedId = obj.djb;
+      int currentSnapshotOpenedId = @this.encodingIdx;
+      int otherCurrentSnapshotOpenedId = obj.encodingIdx;
       int num = (currentSnapshotOpenedId > otherCurrentSnapshotOpenedId) ? 1 : ((currentSnapshotOpenedId < otherCurrentSnapshotOpenedId) ? -1 : 0);
       if (num < 0) {
         return num;
       } else if (num > 0) {
         return num;
       } else {
-        int num2 = string.CompareOrdinal(@this.djc, obj.djc);
+        int num2 = string.CompareOrdinal(@this.name, obj.name);
         if (num2 < 0) {
           return num2;
         } else if (num2 > 0) {
           return num2;
         } else {
-          int num3 = DateTime.Compare(@this.djd, obj.djd);
+          int num3 = DateTime.Compare(@this.firstLoad, obj.firstLoad);
           if (num3 < 0) {
             return num3;
           } else if (num3 > 0) {
             return num3;
           } else {
-            int num4 = DateTime.Compare(@this.dje, obj.dje);
+            int num4 = DateTime.Compare(@this.lastLoad, obj.lastLoad);
             if (num4 < 0) {
               return num4;
             } else if (num4 > 0) {
@@ -149,27 +149,27 @@ namespace Da {
       if (n > 0) {
         return n;
       }
-      int currentSnapshotOpenedId = @this.djb;
-      int otherCurrentSnapshotOpenedId = objTemp.djb;
+      int currentSnapshotOpenedId = @this.encodingIdx;
+      int otherCurrentSnapshotOpenedId = objTemp.encodingIdx;
       int num = (currentSnapshotOpenedId > otherCurrentSnapshotOpenedId) ? 1 : ((currentSnapshotOpenedId < otherCurrentSnapshotOpenedId) ? -1 : 0);
       if (num < 0) {
         return num;
       } else if (num > 0) {
         return num;
       } else {
-        int num2 = string.CompareOrdinal(@this.djc, objTemp.djc);
+        int num2 = string.CompareOrdinal(@this.name, objTemp.name);
         if (num2 < 0) {
           return num2;
         } else if (num2 > 0) {
           return num2;
         } else {
-          int num3 = DateTime.Compare(@this.djd, objTemp.djd);
+          int num3 = DateTime.Compare(@this.firstLoad, objTemp.firstLoad);
           if (num3 < 0) {
             return num3;
           } else if (num3 > 0) {
             return num3;
           } else {
-            int num4 = DateTime.Compare(@this.dje, objTemp.dje);
+            int num4 = DateTime.Compare(@this.lastLoad, objTemp.lastLoad);
             if (num4 < 0) {
               return num4;
             } else if (num4 > 0) {
@@ -192,15 +192,15 @@ namespace Da {
       }
 
       int num = 0;
-      num = Combine(num, HashTriple(@this.djg));
-      num = Combine(num, HashTriple(@this.djf));
-      num = Combine(num, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, @this.dje));
-      num = Combine(num, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, @this.djd));
-      num = Combine(num, @this.djc == null ? 0 : @this.djc.GetHashCode());
-      num = Combine(num, @this.djb);
-      num = Combine(num, @this.dja == null ? 0 : @this.dja.GetHashCode());
-      num = Combine(num, @this.diz);
-      num = Combine(num, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Guid>(comp, @this.diy));
+      num = Combine(num, HashTriple(@this.migratedVersion));
+      num = Combine(num, HashTriple(@this.createdVersion));
+      num = Combine(num, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, @this.lastLoad));
+      num = Combine(num, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, @this.firstLoad));
+      num = Combine(num, @this.name == null ? 0 : @this.name.GetHashCode());
+      num = Combine(num, @this.encodingIdx);
+      num = Combine(num, @this.path == null ? 0 : @this.path.GetHashCode());
+      num = Combine(num, @this.listBoxId);
+      num = Combine(num, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Guid>(comp, @this.id));
       return num;
     }
 
@@ -209,23 +209,23 @@ namespace Da {
       bool flag;
       if (object.ReferenceEquals(obj, null)) {
         flag = false;
-      } else if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Guid>(@this.diy, obj.diy)) {
+      } else if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Guid>(@this.id, obj.id)) {
         flag = false;
-      } else if (@this.diz != obj.diz) {
+      } else if (@this.listBoxId != obj.listBoxId) {
         flag = false;
-      } else if (!string.Equals(@this.dja, obj.dja)) {
+      } else if (!string.Equals(@this.path, obj.path)) {
         flag = false;
-      } else if (@this.djb != obj.djb) {
+      } else if (@this.encodingIdx != obj.encodingIdx) {
         flag = false;
-      } else if (!string.Equals(@this.djc, obj.djc)) {
+      } else if (!string.Equals(@this.name, obj.name)) {
         flag = false;
-      } else if (!DateTime.Equals(@this.djd, obj.djd)) {
+      } else if (!DateTime.Equals(@this.firstLoad, obj.firstLoad)) {
         flag = false;
-      } else if (!DateTime.Equals(@this.dje, obj.dje)) {
+      } else if (!DateTime.Equals(@this.lastLoad, obj.lastLoad)) {
         flag = false;
-      } else if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Tuple<int, int, int>>(@this.djf, obj.djf)) {
+      } else if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Tuple<int, int, int>>(@this.createdVersion, obj.createdVersion)) {
         flag = false;
-      } else if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Tuple<int, int, int>>(@this.djg, obj.djg)) {
+      } else if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Tuple<int, int, int>>(@this.migratedVersion, obj.migratedVersion)) {
         flag = false;
       } else {
         flag = true;
@@ -246,22 +246,22 @@ namespace Da {
 
     internal static bool dft(OpenProjectModel @this, OpenProjectModel obj, IEqualityComparer comp, Unit unitVar)
     {
-      FSharpValueOption<global::Controls.SuperListBoxItem[]> items = @this.dkb;
-      FSharpValueOption<global::Controls.SuperListBoxItem[]> otherItems = obj.dkb;
+      FSharpValueOption<global::Controls.SuperListBoxItem[]> items = @this.unalignedActivityItems;
+      FSharpValueOption<global::Controls.SuperListBoxItem[]> otherItems = obj.unalignedActivityItems;
       if (items.Equals(otherItems, comp)) {
-        items = @this.dkc;
-        otherItems = obj.dkc;
+        items = @this.rdaConversionItems;
+        otherItems = obj.rdaConversionItems;
         if (items.Equals(otherItems, comp)) {
-          FSharpValueOption<XerCatalog.ExportXerCatalogVM> exportXerCatalog = @this.dkd;
-          FSharpValueOption<XerCatalog.ExportXerCatalogVM> otherExportXerCatalog = obj.dkd;
+          FSharpValueOption<XerCatalog.ExportXerCatalogVM> exportXerCatalog = @this.xerCatalogModel;
+          FSharpValueOption<XerCatalog.ExportXerCatalogVM> otherExportXerCatalog = obj.xerCatalogModel;
           if (exportXerCatalog.Equals(otherExportXerCatalog, comp)) {
-            if (@this.dke == obj.dke) {
-              FSharpValueOption<ScheduleMergeVM> scheduleMerge = @this.dkf;
-              FSharpValueOption<ScheduleMergeVM> otherScheduleMerge = obj.dkf;
+            if (@this.xerCatalogEncodingIdx == obj.xerCatalogEncodingIdx) {
+              FSharpValueOption<ScheduleMergeVM> scheduleMerge = @this.scheduleMergeViewModel;
+              FSharpValueOption<ScheduleMergeVM> otherScheduleMerge = obj.scheduleMergeViewModel;
               if (scheduleMerge.Equals(otherScheduleMerge, comp)) {
-                if (@this.dkg == obj.dkg) {
-                  if (@this.dkh == obj.dkh) {
-                    return @this.dki == obj.dki;
+                if (@this.scheduleMergeEncodingIdx == obj.scheduleMergeEncodingIdx) {
+                  if (@this.currentEncodingIdx == obj.currentEncodingIdx) {
+                    return @this.defaultEncodingIdx == obj.defaultEncodingIdx;
                   } else {
                     return false;
                   }
@@ -356,7 +356,7 @@ namespace Da {
     {
       int num = -1;
       for (int i = 0; i < nodes.Length && num == -1; i++) {
-        if (nodes[i] is OpenedFolder folder && MemoryExtensions.Equals(folder.dip.AsSpan(), displayPath, StringComparison.Ordinal)) {
+        if (nodes[i] is OpenedFolder folder && MemoryExtensions.Equals(folder.displayPath.AsSpan(), displayPath, StringComparison.Ordinal)) {
           num = i;
         }
       }
@@ -375,7 +375,7 @@ namespace Da {
     {
       FSharpOption<OpenedFolder> openedFolder = null;
       for (int i = 0; i < nodes.Length && openedFolder == null; i++) {
-        if (nodes[i] is OpenedFolder folder && MemoryExtensions.Equals(folder.dip.AsSpan(), displayPath, StringComparison.Ordinal)) {
+        if (nodes[i] is OpenedFolder folder && MemoryExtensions.Equals(folder.displayPath.AsSpan(), displayPath, StringComparison.Ordinal)) {
           openedFolder = FSharpOption<OpenedFolder>.Some(folder);
         }
       }
@@ -390,7 +390,7 @@ namespace Da {
     {
       FSharpOption<OpenedXerFile> openedXerFile = null;
       for (int i = 0; i < nodes.Length && openedXerFile == null; i++) {
-        if (nodes[i] is OpenedXerFile xerFile && MemoryExtensions.Equals(xerFile.dil.AsSpan(), displayPath, StringComparison.Ordinal)) {
+        if (nodes[i] is OpenedXerFile xerFile && MemoryExtensions.Equals(xerFile.displayPath.AsSpan(), displayPath, StringComparison.Ordinal)) {
           openedXerFile = FSharpOption<OpenedXerFile>.Some(xerFile);
         }
       }
@@ -405,7 +405,7 @@ namespace Da {
     {
       if (node1 is OpenedFolder folder1) {
         if (node2 is OpenedFolder folder2) {
-          return folder1.dip.CompareTo(folder2.dip);
+          return folder1.displayPath.CompareTo(folder2.displayPath);
         } else if (node2 is OpenedXerFile) {
           return 1;
         } else {
@@ -413,7 +413,7 @@ namespace Da {
         }
       } else if (node1 is OpenedXerFile file1) {
         if (node2 is OpenedXerFile file2) {
-          return file1.dil.CompareTo(file2.dil);
+          return file1.displayPath.CompareTo(file2.displayPath);
         } else if (node2 is OpenedFolder) {
           return -1;
         } else {
@@ -462,17 +462,17 @@ namespace Da {
       FSharpFunc<bool, FSharpFunc<IOpenedDatasetNode, bool>> visit = new agq<TStorageError, TDataError>(inactiveIds, storageErrors, dataErrors, activeIdsByDataDate, snapshotNames, removableNodes, numActiveSnapshots, numActiveNodesWithStorageErrors, numActiveSnapshotsWithDataErrors);
       bool removable;
       if (node is OpenedFolder openedFolder) {
-        if (inactiveIds.Contains(openedFolder.din)) {
+        if (inactiveIds.Contains(openedFolder.nodeId)) {
           removable = isRoot;
-        } else if (storageErrors.ContainsKey(openedFolder.din)) {
+        } else if (storageErrors.ContainsKey(openedFolder.nodeId)) {
           numActiveNodesWithStorageErrors.contents = numActiveNodesWithStorageErrors.contents + 1;
           removable = true;
         } else {
-          IOpenedDatasetNode[] children = openedFolder.diq;
+          IOpenedDatasetNode[] children = openedFolder.children;
           int numRemovableChildren = SeqModule.Length<bool>(SeqModule.Filter<bool>(agr.dko, SeqModule.Map<IOpenedDatasetNode, bool>(visit.Invoke(false), children)));
-          if (!isRoot && openedFolder.diq.Length != 0) {
-            if (openedFolder.diq.Length > 1) {
-              removable = numRemovableChildren == openedFolder.diq.Length;
+          if (!isRoot && openedFolder.children.Length != 0) {
+            if (openedFolder.children.Length > 1) {
+              removable = numRemovableChildren == openedFolder.children.Length;
             } else {
               removable = false;
             }
@@ -481,23 +481,23 @@ namespace Da {
           }
         }
       } else if (node is OpenedXerFile file) {
-        if (inactiveIds.Contains(file.dij)) {
+        if (inactiveIds.Contains(file.nodeId)) {
           removable = isRoot;
-        } else if (storageErrors.ContainsKey(file.dij)) {
+        } else if (storageErrors.ContainsKey(file.nodeId)) {
           numActiveNodesWithStorageErrors.contents = numActiveNodesWithStorageErrors.contents + 1;
           removable = true;
         } else {
-          OpenedSnapshot[] snapshots = file.dim;
+          OpenedSnapshot[] snapshots = file.snapshots;
           for (int i = 0; i < snapshots.Length; i++) {
             OpenedSnapshot snapshot = snapshots[i];
-            if (!inactiveIds.Contains(snapshot.dif)) {
-              snapshotNames.Add(snapshot.dig.gdt);
-              activeIdsByDataDate.Add(snapshot.dig.gdu, snapshot.dif);
+            if (!inactiveIds.Contains(snapshot.nodeId)) {
+              snapshotNames.Add(snapshot.projectInfo.gdt);
+              activeIdsByDataDate.Add(snapshot.projectInfo.gdu, snapshot.nodeId);
               numActiveSnapshots.contents = numActiveSnapshots.contents + 1;
-              if (storageErrors.ContainsKey(snapshot.dif)) {
-                removableNodes.Add(snapshot.dif);
+              if (storageErrors.ContainsKey(snapshot.nodeId)) {
+                removableNodes.Add(snapshot.nodeId);
                 numActiveNodesWithStorageErrors.contents = numActiveNodesWithStorageErrors.contents + 1;
-              } else if (dataErrors.ContainsKey(snapshot.dif)) {
+              } else if (dataErrors.ContainsKey(snapshot.nodeId)) {
                 numActiveSnapshotsWithDataErrors.contents = numActiveSnapshotsWithDataErrors.contents + 1;
               }
             }

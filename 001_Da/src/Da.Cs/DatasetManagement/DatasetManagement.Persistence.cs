@@ -18,6 +18,7 @@ namespace Da
   using Drarotro;
   using UtilFs;
   using Da.Shared;
+  using ValueOption = Microsoft.FSharp.Core.ValueOption;
   using static Drarotro.CriticalPathType;
   using FolderDict = Microsoft.FSharp.Collections.FSharpMap<int, Da.DatasetManagement.OpenedFolder>;
   using XerFileDict = Microsoft.FSharp.Collections.FSharpMap<int, Da.DatasetManagement.OpenedXerFile>;
@@ -38,23 +39,23 @@ namespace Da
     internal static string selectedEncodingName<a>(Tuple<a, OpenProjectModel> args)
     {
       OpenProjectModel model = args.Item2;
-      FSharpValueOption<XerCatalog.ExportXerCatalogVM> exportXerCatalog = model.exportXerCatalogVM;
-      FSharpValueOption<ScheduleMergeVM> scheduleMerge = model.scheduleMergeVM;
+      FSharpValueOption<XerCatalog.ExportXerCatalogVM> exportXerCatalog = model.xerCatalogModel;
+      FSharpValueOption<ScheduleMergeVM> scheduleMerge = model.scheduleMergeViewModel;
 
       if (exportXerCatalog.IsNone)
       {
         if (scheduleMerge.IsSome)
         {
-          return Types.encodings[model.scheduleMergeEncodingIdx].Name;
+          return Types.encodings[model.scheduleMergeEncodingIdx].name;
         }
-        return Types.encodings[model.importEncodingIdx].Name;
+        return Types.encodings[model.currentEncodingIdx].name;
       }
 
       if (scheduleMerge.IsSome)
       {
         throw new System.Exception("impossible");
       }
-      return Types.encodings[model.exportXerCatalogEncodingIdx].Name;
+      return Types.encodings[model.xerCatalogEncodingIdx].name;
     }
 
     internal static Msg analysisSetEncodingNameChanged<a>(string name, Tuple<a, OpenProjectModel> args)
@@ -70,7 +71,7 @@ namespace Da
     internal static string analysisSetEncodingName<a>(Tuple<a, OpenProjectModel> args)
     {
       OpenProjectModel model = args.Item2;
-      return Types.encodings[model.analysisSetEncodingIdx].Name;
+      return Types.encodings[model.currentEncodingIdx].name;
     }
 
     [CompilationMapping(SourceConstructFlags.Module)]
@@ -135,13 +136,13 @@ namespace Da
       [CompilationArgumentCounts(new int[] { 1, 1 })]
       internal static int compareSerializedSnapshots(SerializedSnapshot snapshot1, SerializedSnapshot snapshot2)
       {
-        return LanguagePrimitives.HashCompare.GenericComparisonIntrinsic<ValueTuple<DateTime, string>>(new ValueTuple<DateTime, string>(snapshot1.DateCreated.Value, snapshot1.Batch), new ValueTuple<DateTime, string>(snapshot2.DateCreated.Value, snapshot2.Batch));
+        return LanguagePrimitives.HashCompare.GenericComparisonIntrinsic<ValueTuple<DateTime, string>>(new ValueTuple<DateTime, string>(snapshot1.dataDate.Value, snapshot1.projectId), new ValueTuple<DateTime, string>(snapshot2.dataDate.Value, snapshot2.projectId));
       }
 
       [CompilationArgumentCounts(new int[] { 1, 1 })]
       internal static int compareProjectInfoWithSerializedSnapshot(Types.ProjectInfoSDA projectInfo, SerializedSnapshot snapshot)
       {
-        return LanguagePrimitives.HashCompare.GenericComparisonIntrinsic<ValueTuple<DateTime, string>>(new ValueTuple<DateTime, string>(projectInfo.DateCreated, projectInfo.Batch), new ValueTuple<DateTime, string>(snapshot.DateCreated.Value, snapshot.Batch));
+        return LanguagePrimitives.HashCompare.GenericComparisonIntrinsic<ValueTuple<DateTime, string>>(new ValueTuple<DateTime, string>(projectInfo.DataDate, projectInfo.ProjectId), new ValueTuple<DateTime, string>(snapshot.dataDate.Value, snapshot.projectId));
       }
 
       internal static StoredDataset[] loadAllStoredDatasets(string persistenceRoot)
@@ -179,7 +180,7 @@ namespace Da
               {
                 list.Add(new StoredDataset(
                   deserialized.ChangeIdentifier.Value,
-                  Interlocked.Increment(ref DatasetManagement.nextNodeId),
+                  Interlocked.Increment(ref DatasetManagement.counter),
                   datasetPath,
                   encodingIdx.Item,
                   deserialized.Notes,
@@ -206,6 +207,7 @@ namespace Da
         return list.ToArray();
       }
 
+#if DA_PERSISTENCE_OTHER_MODEL // written against another shape of OpenProjectModel (openedFolder, datasetPath, notes, activeChainRef, isLoadingStoredDataset, ... and `with`), which no file declares: see README, "Dataset dialog"
       public static Task<OpenProjectModel> loadOpenProjectModel(Types.ApplicationContext appCtx, OpenProjectModel model)
       {
         return Task.FromResult(model with
@@ -213,6 +215,7 @@ namespace Da
           isLoadingStoredDataset = true,
         });
       }
+#endif
 
       internal static Types.ProjectInfoSDA makeProjectInfoFromSerializedSnapshot(Encoding fileEncoding, string xerFilePath, SerializedSnapshot serializedSnapshot)
       {
@@ -220,10 +223,10 @@ namespace Da
           -1,
           xerFilePath,
           fileEncoding,
-          serializedSnapshot.Batch,
-          serializedSnapshot.FsxmlVersion,
-          serializedSnapshot.DateCreated.Value,
-          FSharpValueOption<DateTime>.NewValueSome(serializedSnapshot.DateCreated.Value),
+          serializedSnapshot.projectId,
+          serializedSnapshot.projectName,
+          serializedSnapshot.dataDate.Value,
+          FSharpValueOption<DateTime>.NewValueSome(serializedSnapshot.dataDate.Value),
           FSharpValueOption<DateTime>.ValueNone,
           FSharpValueOption<DateTime>.ValueNone,
           FSharpValueOption<DateTime>.ValueNone,
@@ -256,13 +259,13 @@ namespace Da
             
             for (int idx = serializedIdx; idx < serialized.Length; ++idx)
             {
-              if (serialized[idx].Active.Value)
+              if (serialized[idx].isActive.Value)
               {
                 var dummyProjectInfo = makeProjectInfoFromSerializedSnapshot(fileEncoding, xerFilePath, serialized[idx]);
-                var opened = new OpenedSnapshot(nextNodeId.Value++, dummyProjectInfo, ValueOption.OfNullable<DateTime>(serialized[idx].DateUpdated), ValueOption.OfNullable<DateTime>(serialized[idx].DateConnected));
+                var opened = new OpenedSnapshot(nextNodeId.Value++, dummyProjectInfo, ValueOption.OfNullable<DateTime>(serialized[idx].lastSuccessfulLoadTime), ValueOption.OfNullable<DateTime>(serialized[idx].rdaConversionTime));
                 
                 mergeBuffer.Add(opened);
-                missingSnapshotIds.Add(opened.Id);
+                missingSnapshotIds.Add(opened.nodeId);
               }
             }
 
@@ -285,7 +288,7 @@ namespace Da
             OpenedSnapshot existingSnapshot = existing[existingIdx];
             SerializedSnapshot serializedSnapshot = serialized[serializedIdx];
             
-            int cmp = compareProjectInfoWithSerializedSnapshot(existingSnapshot.ProjectInfo, serializedSnapshot);
+            int cmp = compareProjectInfoWithSerializedSnapshot(existingSnapshot.projectInfo, serializedSnapshot);
           
             if (cmp < 0)
             {
@@ -299,13 +302,13 @@ namespace Da
               // update
             
               mergeBuffer.Add(new OpenedSnapshot(
-                existingSnapshot.Id,
-                existingSnapshot.ProjectInfo,
-                existingSnapshot.DateUpdated.IsSome ? existingSnapshot.DateUpdated : ValueOption.OfNullable<DateTime>(serializedSnapshot.DateUpdated),
-                existingSnapshot.DateConnected.IsSome ? existingSnapshot.DateConnected : ValueOption.OfNullable<DateTime>(serializedSnapshot.DateConnected)));
-              if (!serializedSnapshot.Active.Value)
+                existingSnapshot.nodeId,
+                existingSnapshot.projectInfo,
+                existingSnapshot.lastSuccessfulLoadTime.IsSome ? existingSnapshot.lastSuccessfulLoadTime : ValueOption.OfNullable<DateTime>(serializedSnapshot.lastSuccessfulLoadTime),
+                existingSnapshot.rdaConversionTime.IsSome ? existingSnapshot.rdaConversionTime : ValueOption.OfNullable<DateTime>(serializedSnapshot.rdaConversionTime)));
+              if (!serializedSnapshot.isActive.Value)
               {
-                _ = inactiveIds.Add(existingSnapshot.Id);
+                _ = inactiveIds.Add(existingSnapshot.nodeId);
               }
 
               // consumed [existing, serialized]
@@ -315,13 +318,13 @@ namespace Da
             else
             {
               // prefix(serialized)
-              if (serializedSnapshot.Active.Value)
+              if (serializedSnapshot.isActive.Value)
               {
                 var dummyProjectInfo = makeProjectInfoFromSerializedSnapshot(fileEncoding, xerFilePath, serializedSnapshot);
-                var opened = new OpenedSnapshot(nextNodeId.Value++, dummyProjectInfo, ValueOption.OfNullable<DateTime>(serializedSnapshot.DateUpdated), ValueOption.OfNullable<DateTime>(serializedSnapshot.DateConnected));
+                var opened = new OpenedSnapshot(nextNodeId.Value++, dummyProjectInfo, ValueOption.OfNullable<DateTime>(serializedSnapshot.lastSuccessfulLoadTime), ValueOption.OfNullable<DateTime>(serializedSnapshot.rdaConversionTime));
             
                 mergeBuffer.Add(opened);
-                missingSnapshotIds.Add(opened.Id);
+                missingSnapshotIds.Add(opened.nodeId);
               }
           
               // consumed [serialized]
@@ -333,6 +336,7 @@ namespace Da
         return mergeBuffer.ToArray();
       }
 
+#if DA_PERSISTENCE_OTHER_MODEL // reads `openedFileProjects` and `OpenedXerFile.EncodingIdx` of another model shape; only the other-model loader below calls it
       // merge opened and serialized
       internal static IOpenedDatasetNode applyRecordedXerFilesToOpenedDatasetNode(
         OpenProjectModel projectModel,
@@ -349,15 +353,15 @@ namespace Da
         {
           case OpenedFolder f:
             {
-              if (serializedInactiveFolderPaths.Contains(f.FolderPath))
+              if (serializedInactiveFolderPaths.Contains(f.normalizedPath))
               {
-                _ = inactiveIds.Add(f.Id);
+                _ = inactiveIds.Add(f.nodeId);
               }
               return new OpenedFolder(
-                f.Id,
-                f.FolderPath,
-                f.Name,
-                Array.ConvertAll(f.Children, child => applyRecordedXerFilesToOpenedDatasetNode(
+                f.nodeId,
+                f.normalizedPath,
+                f.displayPath,
+                Array.ConvertAll(f.children, child => applyRecordedXerFilesToOpenedDatasetNode(
                   projectModel,
                   serializedInactiveFolderPaths,
                   serializedXerFilesLookup,
@@ -371,20 +375,20 @@ namespace Da
           
           case OpenedXerFile f:
             {
-              if (projectModel.openedFileProjects.ContainsKey(f.Id))
+              if (projectModel.openedFileProjects.ContainsKey(f.nodeId))
               {
                 // opened xer files shouldn't need any serialized info
                 return f;
               }
               
-              FSharpValueOption<ValueTuple<bool, SerializedSnapshot[]>> lookup = UtilFs.General.TryGetValue2(serializedXerFilesLookup, f.FilePath);
+              FSharpValueOption<ValueTuple<bool, SerializedSnapshot[]>> lookup = UtilFs.General.__neced109b72586d28fcac4bd5(serializedXerFilesLookup, f.path);
               if (lookup.IsSome)
               {
                 var (xerFileActive, sortedSerializedSnapshots) = lookup.Item;
-                serializedXerFilesLookup.Remove(f.FilePath);
+                serializedXerFilesLookup.Remove(f.path);
                 if (!xerFileActive)
                 {
-                  _ = inactiveIds.Add(f.Id);
+                  _ = inactiveIds.Add(f.nodeId);
                 }
 
                 ArrayModule.SortInPlaceWith(FuncConvert.FromFunc<SerializedSnapshot, SerializedSnapshot, int>(compareSerializedSnapshots), sortedSerializedSnapshots);
@@ -395,11 +399,11 @@ namespace Da
                   inactiveIds,
                   mergeBuffer,
                   nextNodeId,
-                  f.FilePath,
-                  f.Snapshots,
+                  f.path,
+                  f.snapshots,
                   sortedSerializedSnapshots);
 
-                return new OpenedXerFile(f.Id, f.FilePath, f.EncodingIdx, opened);
+                return new OpenedXerFile(f.nodeId, f.path, f.EncodingIdx, opened);
               }
               
               return node;
@@ -408,6 +412,7 @@ namespace Da
         
         throw new System.Exception("impossible");
       }
+#endif
 
       internal static void collectInactiveIds(
         HashSet<string> serializedInactiveFolderPaths,
@@ -419,18 +424,18 @@ namespace Da
         {
           case OpenedFolder f:
           {
-            if (serializedInactiveFolderPaths.Contains(f.FolderPath))
+            if (serializedInactiveFolderPaths.Contains(f.normalizedPath))
             {
-              _ = inactiveIds.Add(f.Id);
+              _ = inactiveIds.Add(f.nodeId);
             }
             int msn = 0;
-            while (msn < f.Children.Length)
+            while (msn < f.children.Length)
             {
               collectInactiveIds(
                 serializedInactiveFolderPaths,
                 serializedXerFilesLookup,
                 inactiveIds,
-                f.Children[msn]);
+                f.children[msn]);
 
               ++msn;
             }
@@ -439,12 +444,12 @@ namespace Da
             
           case OpenedXerFile f:
           {
-            FSharpValueOption<ValueTuple<bool, SerializedSnapshot[]>> lookup = UtilFs.General.TryGetValue2(serializedXerFilesLookup, f.FilePath);
+            FSharpValueOption<ValueTuple<bool, SerializedSnapshot[]>> lookup = UtilFs.General.__neced109b72586d28fcac4bd5(serializedXerFilesLookup, f.path);
             if (lookup.IsSome)
             {
               if (!lookup.Item.Item1)
               {
-                _ = inactiveIds.Add(f.Id);
+                _ = inactiveIds.Add(f.nodeId);
               }
             }
           }
@@ -455,6 +460,7 @@ namespace Da
         }
       }
       
+#if DA_PERSISTENCE_OTHER_MODEL // written against another shape of OpenProjectModel (openedFolder, datasetPath, notes, activeChainRef, isLoadingStoredDataset, ... and `with`), which no file declares: see README, "Dataset dialog"
       public static Task<OpenProjectModel> loadStoredDataset(int storedDatasetIdx, CancellationToken ct, OpenProjectModel openProjectModel)
       {
         return Task.FromResult(openProjectModel with
@@ -462,6 +468,7 @@ namespace Da
           isLoadingStoredDataset = true
         });
       }
+#endif
 
       public static async Task<Unit> saveStoredDataset(StoredDataset dataset)
       {
@@ -473,16 +480,16 @@ namespace Da
 
         var fileData = JsonConvert.SerializeObject(new
         {
-          ChangeIdentifier = dataset.ChangeIdentifier,
-          Notes = dataset.Notes,
-          CodePage = dataset.EncodingIdx,
-          DateCreated = dataset.DateCreated,
-          DateUpdated = dataset.DateUpdated,
-          DataAnalysisImportMetadata = dataset.DataAnalysisImportMetadata,
-          AnalysisChainImportMetadata = dataset.AnalysisChainImportMetadata
+          ChangeIdentifier = dataset.id,
+          Notes = dataset.name,
+          CodePage = Types.encodings[dataset.encodingIdx].encoding.CodePage,
+          DateCreated = dataset.firstLoad,
+          DateUpdated = dataset.lastLoad,
+          DataAnalysisImportMetadata = dataset.createdVersion,
+          AnalysisChainImportMetadata = dataset.migratedVersion
         });
 
-        await File.WriteAllTextAsync(Path.Combine(dataset.DatasetPath, dataset.DatasetInfoFileName), fileData);
+        await File.WriteAllTextAsync(Path.Combine(dataset.path, dataset.DatasetInfoFileName), fileData);
 
         return default;
       }
@@ -502,14 +509,14 @@ namespace Da
           case OpenedFolder f:
             if (isRoot)
             {
-              rootFolders.Add(f.FolderPath);
+              rootFolders.Add(f.normalizedPath);
             }
-            else if (openProjectModel.inactiveFolderIds.Contains(f.Id))
+            else if (openProjectModel.inactiveNodes.Contains(f.nodeId))
             {
-              inactiveNestedFolders.Add(f.FolderPath);
+              inactiveNestedFolders.Add(f.normalizedPath);
             }
           
-            foreach (var child in f.Children)
+            foreach (var child in f.children)
             {
               gatherSerializableDatasetInfo(
                 openProjectModel,
@@ -523,22 +530,22 @@ namespace Da
             break;
           
           case OpenedXerFile f:
-            SerializedSnapshot[] serialized = Array.ConvertAll(f.Snapshots, x => new SerializedSnapshot(
-              x.ProjectInfo.Batch,
-              x.ProjectInfo.FsxmlVersion,
-              new DateTime?(x.ProjectInfo.DateCreated),
-              new bool?(!openProjectModel.inactiveFolderIds.Contains(x.Id)),
-              ValueOption.ToNullable<DateTime>(x.DateUpdated),
-              ValueOption.ToNullable<DateTime>(x.DateConnected)));
+            SerializedSnapshot[] serialized = Array.ConvertAll(f.snapshots, x => new SerializedSnapshot(
+              x.projectInfo.ProjectId,
+              x.projectInfo.ProjectName,
+              new DateTime?(x.projectInfo.DataDate),
+              new bool?(!openProjectModel.inactiveNodes.Contains(x.nodeId)),
+              ValueOption.ToNullable<DateTime>(x.lastSuccessfulLoadTime),
+              ValueOption.ToNullable<DateTime>(x.rdaConversionTime)));
             
             if (isRoot)
             {
-              rootXerFiles.Add((f.FilePath, serialized));
+              rootXerFiles.Add((f.path, serialized));
             }
             else
             {
-              bool isActive = !openProjectModel.inactiveFolderIds.Contains(f.Id);
-              nestedXerFiles.Add((f.FilePath, new bool?(isActive), serialized));
+              bool isActive = !openProjectModel.inactiveNodes.Contains(f.nodeId);
+              nestedXerFiles.Add((f.path, new bool?(isActive), serialized));
             }
             break;
 
@@ -558,32 +565,32 @@ namespace Da
           List<ValueTuple<string, bool?, SerializedSnapshot[]>> serializableNestedXerFiles = new List<ValueTuple<string, bool?, SerializedSnapshot[]>>();
           List<string> inactiveNestedFolders = new List<string>();
 
-          gatherSerializableDatasetInfo(
+          foreach (var root in openProjectModel.rootNodes) gatherSerializableDatasetInfo(
             openProjectModel,
             serializableRootFolders,
             serializableRootXerFiles,
             serializableNestedXerFiles,
             inactiveNestedFolders,
-            openProjectModel.openedFolder,
+            root,
             true);
         
           var toSerialize = new
           {
-            ChangeIdentifier = storedDataset.ChangeIdentifier,
-            Path = storedDataset.DatasetPath,
-            Notes = storedDataset.Notes,
-            DateCreated = storedDataset.DateCreated,
-            DateUpdated = storedDataset.DateUpdated,
-            CodePage = storedDataset.EncodingIdx,
-            DataAnalysisImportMetadata = storedDataset.DataAnalysisImportMetadata,
-            AnalysisChainImportMetadata = storedDataset.AnalysisChainImportMetadata,
+            ChangeIdentifier = storedDataset.id,
+            Path = storedDataset.path,
+            Notes = storedDataset.name,
+            DateCreated = storedDataset.firstLoad,
+            DateUpdated = storedDataset.lastLoad,
+            CodePage = Types.encodings[storedDataset.encodingIdx].encoding.CodePage,
+            DataAnalysisImportMetadata = storedDataset.createdVersion,
+            AnalysisChainImportMetadata = storedDataset.migratedVersion,
             RootFolders = serializableRootFolders.ToArray(),
             InactiveFolders = inactiveNestedFolders.ToArray(),
             RootXerFiles = serializableRootXerFiles.ToArray(),
             NestedXerFiles = serializableNestedXerFiles.ToArray()
           };
 
-          await File.WriteAllTextAsync(Path.Combine(storedDataset.DatasetPath, UiGlobals.savedDatasetFileName), JsonConvert.SerializeObject(toSerialize));
+          await File.WriteAllTextAsync(Path.Combine(storedDataset.path, UiGlobals.savedDatasetFileName), JsonConvert.SerializeObject(toSerialize));
 
           return default;
         }
@@ -594,6 +601,7 @@ namespace Da
         }
       }
 
+#if DA_PERSISTENCE_OTHER_MODEL // written against another shape of OpenProjectModel (openedFolder, datasetPath, notes, activeChainRef, isLoadingStoredDataset, ... and `with`), which no file declares: see README, "Dataset dialog"
       public static async Task<ValueTuple<StoredDataset, OpenProjectModel>> createOrPromoteCurrentDataset(string persistenceRoot, OpenProjectModel openProjectModel)
       {
         var newChangeIdentifier = Guid.NewGuid();
@@ -610,15 +618,15 @@ namespace Da
           {
             case OpenedFolder f:
               return new OpenedFolder(
-                Interlocked.Increment(ref DatasetManagement.nextNodeId),
-                Path.Combine(rootDir, f.Name),
-                f.Name,
-                Array.ConvertAll(f.Children, fixIds));
+                Interlocked.Increment(ref DatasetManagement.counter),
+                Path.Combine(rootDir, f.displayPath),
+                f.displayPath,
+                Array.ConvertAll(f.children, fixIds));
 
             case OpenedXerFile f:
               return new OpenedXerFile(
-                Interlocked.Increment(ref DatasetManagement.nextNodeId),
-                f.FilePath,
+                Interlocked.Increment(ref DatasetManagement.counter),
+                f.path,
                 encodingIdx,
                 new OpenedSnapshot[0]);
 
@@ -655,7 +663,7 @@ namespace Da
 
         var newStoredDataset = new StoredDataset(
           newChangeIdentifier,
-          newDatasetRoot.Id,
+          newDatasetRoot.nodeId,
           newProject.datasetPath,
           newProject.encodingIdx,
           newProject.notes,
@@ -733,6 +741,7 @@ namespace Da
         Framework.Log.Warning("{@LogicalSource}: idx mismatch", "archiveStoredDataset");
         return openProjectModel.openedFolder.Id;
       }
+#endif
     }
   }
 }

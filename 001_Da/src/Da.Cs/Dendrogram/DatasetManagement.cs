@@ -177,7 +177,7 @@ namespace Da
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal ToSuperListBoxItem() { }
-            public override global::Controls.SuperListBoxItem Invoke(global::Da.DatasetManagement.StoredDataset dataset) { return new global::Controls.SuperListBoxItem(dataset.diz, dataset, -1, 0, true, false, false, false, false); }
+            public override global::Controls.SuperListBoxItem Invoke(global::Da.DatasetManagement.StoredDataset dataset) { return new global::Controls.SuperListBoxItem(dataset.listBoxId, dataset, -1, 0, true, false, false, false, false); }
             internal static readonly global::Da.DatasetManagement.ToSuperListBoxItem Instance;
             static ToSuperListBoxItem() { Instance = new global::Da.DatasetManagement.ToSuperListBoxItem(); }
         }

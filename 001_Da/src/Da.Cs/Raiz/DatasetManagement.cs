@@ -210,11 +210,11 @@ namespace Da
             {
                 if (node is OpenedFolder folder)
                 {
-                    return path.StartsWith(folder.dio);
+                    return path.StartsWith(folder.normalizedPath);
                 }
                 if (node is OpenedXerFile xerFile)
                 {
-                    return string.Equals(path, xerFile.dik);
+                    return string.Equals(path, xerFile.path);
                 }
                 return false;
             }
@@ -357,7 +357,7 @@ namespace Da
                     if (found.Value.Item2 is OpenedFolder folder)
                     {
                         int index = found.Value.Item1;
-                        dgj(sepIndicesBuffer, path, folder.dio.Length - 1, false);
+                        dgj(sepIndicesBuffer, path, folder.normalizedPath.Length - 1, false);
                         FSharpRef<int> foundNodeId = new FSharpRef<int>(-1);
                         OpenedFolder updatedFolder = dgl(nextNodeId, foundNodeId, folder, path, sepIndicesBuffer, 0);
                         if (FSharpFunc<OpenedFolder, OpenedFolder>.InvokeFast<bool>(UtilFs.General.isSameObject<OpenedFolder>(), folder, updatedFolder))
@@ -371,12 +371,12 @@ namespace Da
                     }
                     if (found.Value.Item2 is OpenedXerFile existingFile)
                     {
-                        return new Tuple<int, IOpenedDatasetNode[]>(existingFile.dij, rootNodes);
+                        return new Tuple<int, IOpenedDatasetNode[]>(existingFile.nodeId, rootNodes);
                     }
                 }
 
                 OpenedXerFile newFile = dgi(nextNodeId, path, path);
-                return new Tuple<int, IOpenedDatasetNode[]>(newFile.dij, insertIntoOrderedArray<IOpenedDatasetNode>(NodeComparerC.Instance, newFile, rootNodes));
+                return new Tuple<int, IOpenedDatasetNode[]>(newFile.nodeId, insertIntoOrderedArray<IOpenedDatasetNode>(NodeComparerC.Instance, newFile, rootNodes));
             }
         }
 
@@ -394,7 +394,7 @@ namespace Da
                 OpenedFolder folder = node as OpenedFolder;
                 if (folder != null)
                 {
-                    return normalizedPath.StartsWith(folder.dio);
+                    return normalizedPath.StartsWith(folder.normalizedPath);
                 }
                 return false;
             }

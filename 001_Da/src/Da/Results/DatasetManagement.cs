@@ -159,7 +159,7 @@ public static partial class DatasetManagement
 
         public override bool Invoke(OpenedSnapshot snap)
         {
-            return snap.Id == id;
+            return snap.nodeId == id;
         }
     }
 
@@ -180,23 +180,23 @@ public static partial class DatasetManagement
             if (node is OpenedFolder)
             {
                 var f = (OpenedFolder)node;
-                if (f.Id == id)
+                if (f.nodeId == id)
                 {
                     addWithDescendants(removedIds, node);
                     return default(FSharpValueOption<IOpenedDatasetNode>);
                 }
-                var children = UtilFs.Collections.Array.choosev<IOpenedDatasetNode, IOpenedDatasetNode>(this, f.Children);
+                var children = UtilFs.Collections.Array.choosev<IOpenedDatasetNode, IOpenedDatasetNode>(this, f.children);
                 if (children.Length == 0)
                 {
-                    removedIds.Add(f.Id);
+                    removedIds.Add(f.nodeId);
                     return default(FSharpValueOption<IOpenedDatasetNode>);
                 }
-                return FSharpValueOption<IOpenedDatasetNode>.NewValueSome(new OpenedFolder(f.Id, f.NameOrPath, f.IsIgnored, children));
+                return FSharpValueOption<IOpenedDatasetNode>.NewValueSome(new OpenedFolder(f.nodeId, f.NameOrPath, f.IsIgnored, children));
             }
             else if (node is OpenedXerFile)
             {
                 var xf = (OpenedXerFile)node;
-                if (xf.Id == id)
+                if (xf.nodeId == id)
                 {
                     addWithDescendants(removedIds, node);
                     return default(FSharpValueOption<IOpenedDatasetNode>);
@@ -206,7 +206,7 @@ public static partial class DatasetManagement
                 {
                     var index = schedIdx.Value;
                     removedIds.Add(id);
-                    return FSharpValueOption<IOpenedDatasetNode>.NewValueSome(new OpenedXerFile(xf.Id, xf.FilePath, xf.FileRead, removeAt(index, xf.Schedules)));
+                    return FSharpValueOption<IOpenedDatasetNode>.NewValueSome(new OpenedXerFile(xf.nodeId, xf.path, xf.FileRead, removeAt(index, xf.Schedules)));
                 }
                 return FSharpValueOption<IOpenedDatasetNode>.NewValueSome(node);
             }
@@ -444,7 +444,7 @@ public static partial class DatasetManagement
                     description = exn.Message;
                 }
                 var errTitleAndDescription = new Tuple<string, string>(title, description);
-                return errors.Add(snap.NodeId, errTitleAndDescription);
+                return errors.Add(snap.SnapshotId, errTitleAndDescription);
             }
             else if (failure is LoadFailure.UsesUnsupportedFeatures)
             {
@@ -458,7 +458,7 @@ public static partial class DatasetManagement
                     sb.Append("• ").AppendLine("The Actual Dates progress scheduling mode");
                 var title_1 = "Schedule uses P6 features that are not yet supported by Delay Analyzer. Please contact us to discuss accelerating support for these features.";
                 var description_1 = sb.ToString().TrimEnd();
-                return errors.Add(snap.NodeId, new Tuple<string, string>(title_1, description_1));
+                return errors.Add(snap.SnapshotId, new Tuple<string, string>(title_1, description_1));
             }
             else if (failure is LoadFailure.HasCalendarWithNoWorkHours)
             {
@@ -466,7 +466,7 @@ public static partial class DatasetManagement
                 var cal = calWithNoWorkHours.item;
                 var title_2 = string.Concat("The calendar '", cal.Name, "' has no standard work hours.");
                 var description_2 = "Beware that importing the .xer into P6 will cause P6 to assign the default work hours (Mon-Fri, 8a-4p) to the calendar, which could completely change the calculated dates.";
-                return errors.Add(snap.NodeId, new Tuple<string, string>(title_2, description_2));
+                return errors.Add(snap.SnapshotId, new Tuple<string, string>(title_2, description_2));
             }
             else
             {
@@ -475,7 +475,7 @@ public static partial class DatasetManagement
                 var culpritStr = string.Concat("An example cycle:\n", string.Join('\n', SeqModule.Map<Activity, string>(ActivityBullet.Instance, culpritActivities)));
                 var title_3 = "The schedule contains at least one activity cycle (circular relationships); please review and correct in P6";
                 var description_3 = culpritStr;
-                return errors.Add(snap.NodeId, new Tuple<string, string>(title_3, description_3));
+                return errors.Add(snap.SnapshotId, new Tuple<string, string>(title_3, description_3));
             }
         }
     }

@@ -54,7 +54,7 @@ public static partial class DatasetManagement
         }
 
         var x = completedModel.Value;
-        if (x.dju != null)
+        if (x.processingMessage != null)
         {
             return new ModelTuple(
             new DatasetManagement.OpenProjectModel(x.database, x.rootNodes, x.inactiveNodes, x.nextNodeId, x.alignActivities, x.storageErrors, x.dataErrors, x.hasNameBeenEdited, x.analysisSetName, false, false, null, x.nodeStats, x.storedDatasets, x.selectedStoredDatasetIdx, x.storedDatasetsListBoxController, x.storedDatasetsSearchProvider, x.loadedDataset, x.unalignedActivityItems, x.rdaConversionItems, x.xerCatalogModel, x.xerCatalogEncodingIdx, x.scheduleMergeViewModel, x.scheduleMergeEncodingIdx, x.currentEncodingIdx, x.defaultEncodingIdx),

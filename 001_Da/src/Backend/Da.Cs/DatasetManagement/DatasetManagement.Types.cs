@@ -14,7 +14,7 @@ namespace Da
         internal static readonly ListCollectionView extendedEncodingsView = LongView(encodingsView);
 
         internal static readonly int defaultEncodingIndex =
-            ArrayModule.FindIndex(FuncConvert.FromFunc<Types.FileEncoding, bool>(x => x.IsDefault), Types.encodings);
+            ArrayModule.FindIndex(FuncConvert.FromFunc<Types.FileEncoding, bool>(x => x.region == "Belrovel Default"), Types.encodings);
 
         internal static readonly NodeStats newAnalysisSetStats =
             new NodeStats(0, 0, 0, SetModule.Empty<int>(), SetModule.Empty<int>(), "[New Analysis Set]");

@@ -20,7 +20,7 @@ namespace Da
     public static partial class DatasetManagement
     {
         [Serializable]
-        public sealed class StoredDataset : IEquatable<StoredDataset>, IStructuralEquatable, IComparable<StoredDataset>, IComparable, IStructuralComparable
+        public sealed partial class StoredDataset : IEquatable<StoredDataset>, IStructuralEquatable, IComparable<StoredDataset>, IComparable, IStructuralComparable
         {
             public StoredDataset(Guid id, int listBoxId, string path, int encodingIdx, string name, DateTime firstLoad, DateTime lastLoad, Tuple<int, int, int> createdVersion, Tuple<int, int, int> migratedVersion)
             {

@@ -16,7 +16,7 @@ public static partial class DatasetManagement
             var d = tupledArg.Item1;
             OpenProjectModel openProjectModel = tupledArg.Item2;
 
-            if (param is int parameter && (openProjectModel.dju is null))
+            if (param is int parameter && (openProjectModel.processingMessage is null))
 			{
 				int item = parameter;
 				return FSharpValueOption<Msg>.NewValueSome(Msg.NewRemoveNode(item));
@@ -58,7 +58,7 @@ public static partial class DatasetManagement
 		{
 			var d = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
-			return openProjectModel.dju;
+			return openProjectModel.processingMessage;
 		}
 
 		internal static readonly StatusTextGetter<TParent> Instance = new StatusTextGetter<TParent>();
@@ -76,7 +76,7 @@ public static partial class DatasetManagement
 		{
 			var d = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
-			return openProjectModel.djv.dis;
+			return openProjectModel.nodeStats.numActiveSnapshots;
 		}
 
 		internal static readonly ProjectCountGetter<TParent> Instance = new ProjectCountGetter<TParent>();
@@ -94,7 +94,7 @@ public static partial class DatasetManagement
 		{
 			var d = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
-			return openProjectModel.djv.div.Count;
+			return openProjectModel.nodeStats.snapshotsWithDuplicateDataDates.Count;
 		}
 
 		internal static readonly FilterCountGetter<TParent> Instance = new FilterCountGetter<TParent>();
@@ -112,7 +112,7 @@ public static partial class DatasetManagement
 		{
 			var d = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
-			return openProjectModel.djv.dit;
+			return openProjectModel.nodeStats.numActiveNodesWithStorageErrors;
 		}
 
 		internal static readonly AnalysisCountGetter<TParent> Instance = new AnalysisCountGetter<TParent>();
@@ -130,7 +130,7 @@ public static partial class DatasetManagement
 		{
 			var d = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
-			return openProjectModel.djv.diu;
+			return openProjectModel.nodeStats.numActiveSnapshotsWithDataErrors;
 		}
 
 		internal static readonly RealtimeCountGetter<TParent> Instance = new RealtimeCountGetter<TParent>();
@@ -149,27 +149,27 @@ public static partial class DatasetManagement
 			var d = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
 
-			if (openProjectModel.dju is not null)
+			if (openProjectModel.processingMessage is not null)
 			{
 				return OpenProjectCaption.NoneType;
 			}
-			if (openProjectModel.djv.dit > 0)
+			if (openProjectModel.nodeStats.numActiveNodesWithStorageErrors > 0)
 			{
 				return OpenProjectCaption.AnalysisType;
 			}
-			if (openProjectModel.djv.dis < 2 && openProjectModel.djk.Length > 0)
+			if (openProjectModel.nodeStats.numActiveSnapshots < 2 && openProjectModel.rootNodes.Length > 0)
 			{
 				return OpenProjectCaption.ComparisonType;
 			}
-			if (openProjectModel.djv.div.Count > 0)
+			if (openProjectModel.nodeStats.snapshotsWithDuplicateDataDates.Count > 0)
 			{
 				return OpenProjectCaption.FilteredType;
 			}
-			if (openProjectModel.djv.diu > 0)
+			if (openProjectModel.nodeStats.numActiveSnapshotsWithDataErrors > 0)
 			{
 				return OpenProjectCaption.RealtimeType;
 			}
-			if (openProjectModel.djv.dis >= 2)
+			if (openProjectModel.nodeStats.numActiveSnapshots >= 2)
 			{
 				return OpenProjectCaption.NormalType;
 			}
@@ -209,7 +209,7 @@ public static partial class DatasetManagement
 		{
                 var _ = tupledArg.Item1;
                 OpenProjectModel y = tupledArg.Item2;
-			return (null == y.dju);
+			return (null == y.processingMessage);
 		}
 
 		internal static readonly NoStatusGetterA<TParent> Instance = new NoStatusGetterA<TParent>();
@@ -227,7 +227,7 @@ public static partial class DatasetManagement
 		{
                 var _ = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
-			return (null == openProjectModel.dju);
+			return (null == openProjectModel.processingMessage);
 		}
 
 		internal static readonly NoStatusGetterB<TParent> Instance = new NoStatusGetterB<TParent>();
@@ -245,7 +245,7 @@ public static partial class DatasetManagement
 		{
                 var _ = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
-			return openProjectModel.djy;
+			return openProjectModel.storedDatasetsListBoxController;
 		}
 
 		internal static readonly ListControllerGetter<TParent> Instance = new ListControllerGetter<TParent>();
@@ -263,7 +263,7 @@ public static partial class DatasetManagement
 		{
                 var _ = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
-			return openProjectModel.djz;
+			return openProjectModel.storedDatasetsSearchProvider;
 		}
 
 		internal static readonly SearchProviderGetter<TParent> Instance = new SearchProviderGetter<TParent>();
@@ -281,11 +281,11 @@ public static partial class DatasetManagement
 		{
                 var _ = tupledArg.Item1;
                 OpenProjectModel y = tupledArg.Item2;
-            FSharpOption<int> djx = y.djx;
+            FSharpOption<int> djx = y.selectedStoredDatasetIdx;
 			if (djx != null)
 			{
 				FSharpOption<int> fSharpOption = djx;
-				if (null == y.dju)
+				if (null == y.processingMessage)
 				{
 					int item = fSharpOption.Value;
 					return FSharpValueOption<Msg>.NewValueSome(Msg.NewRemoveStoredDataset(item));
@@ -309,7 +309,7 @@ public static partial class DatasetManagement
 		{
                 var _ = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
-			return openProjectModel.djw.Length > 0;
+			return openProjectModel.storedDatasets.Length > 0;
 		}
 
 		internal static readonly HasStoredDatasetsGetter<TParent> Instance = new HasStoredDatasetsGetter<TParent>();
@@ -327,7 +327,7 @@ public static partial class DatasetManagement
 		{
                 var _ = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
-			return openProjectModel.djw.Length > 1;
+			return openProjectModel.storedDatasets.Length > 1;
 		}
 
 		internal static readonly HasManyStoredDatasetsGetter<TParent> Instance = new HasManyStoredDatasetsGetter<TParent>();
@@ -345,7 +345,7 @@ public static partial class DatasetManagement
 		{
                 var _ = tupledArg.Item1;
                 OpenProjectModel y = tupledArg.Item2;
-			return (null == y.djx);
+			return (null == y.selectedStoredDatasetIdx);
 		}
 
 		internal static readonly NoSelectionGetter<TParent> Instance = new NoSelectionGetter<TParent>();
@@ -383,14 +383,14 @@ public static partial class DatasetManagement
 		{
 			var _ = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
-            FSharpOption<int> djx = openProjectModel.djx;
+            FSharpOption<int> djx = openProjectModel.selectedStoredDatasetIdx;
             if (djx is null)
             {
                 return null;
             }
             FSharpOption<int> fSharpOption = djx;
             int item = fSharpOption.Value;
-            return FSharpOption<int>.Some(openProjectModel.djw[item].diz);
+            return FSharpOption<int>.Some(openProjectModel.storedDatasets[item].listBoxId);
 		}
 
 		internal static readonly SelectedDatasetIdGetter<TParent> Instance = new SelectedDatasetIdGetter<TParent>();
@@ -432,7 +432,7 @@ public static partial class DatasetManagement
 		{
 			var _ = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
-			return openProjectModel.djr;
+			return openProjectModel.analysisSetName;
 		}
 
 		internal static readonly AnalysisSetNameGetter<TParent> Instance = new AnalysisSetNameGetter<TParent>();
@@ -482,11 +482,11 @@ public static partial class DatasetManagement
 		{
 			var _ = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
-			FSharpValueOption<SuperListBoxItem[]> selectedExportXerCatalog = openProjectModel.dkc;
+			FSharpValueOption<SuperListBoxItem[]> selectedExportXerCatalog = openProjectModel.rdaConversionItems;
 			if (selectedExportXerCatalog.Tag == 0 &&
-			    openProjectModel.dkb.Tag == 0 &&
-			    openProjectModel.dkd.Tag == 0 &&
-			    openProjectModel.dkf.Tag == 0)
+			    openProjectModel.unalignedActivityItems.Tag == 0 &&
+			    openProjectModel.xerCatalogModel.Tag == 0 &&
+			    openProjectModel.scheduleMergeViewModel.Tag == 0)
 			{
 				return true;
 			}
@@ -508,7 +508,7 @@ public static partial class DatasetManagement
 		{
                 var _ = tupledArg.Item1;
                 OpenProjectModel y = tupledArg.Item2;
-			return (1 == y.dkc.Tag);
+			return (1 == y.rdaConversionItems.Tag);
 		}
 
 		internal static readonly IsRdaConversionOpenGetter<TParent> Instance = new IsRdaConversionOpenGetter<TParent>();
@@ -526,7 +526,7 @@ public static partial class DatasetManagement
 		{
                 var _ = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
-			return openProjectModel.dkc;
+			return openProjectModel.rdaConversionItems;
 		}
 
 		internal static readonly RdaConversionItemsGetter<TParent> Instance = new RdaConversionItemsGetter<TParent>();
@@ -576,7 +576,7 @@ public static partial class DatasetManagement
 		{
                 var _ = tupledArg.Item1;
                 OpenProjectModel y = tupledArg.Item2;
-			return (1 == y.dkb.Tag);
+			return (1 == y.unalignedActivityItems.Tag);
 		}
 
 		internal static readonly IsUnalignedOpenGetter<TParent> Instance = new IsUnalignedOpenGetter<TParent>();
@@ -594,7 +594,7 @@ public static partial class DatasetManagement
 		{
                 var _ = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
-			return openProjectModel.dkb;
+			return openProjectModel.unalignedActivityItems;
 		}
 
 		internal static readonly UnalignedItemsGetter<TParent> Instance = new UnalignedItemsGetter<TParent>();
@@ -612,7 +612,7 @@ public static partial class DatasetManagement
 		{
 			var _ = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
-			return openProjectModel.djn;
+			return openProjectModel.alignActivities;
 		}
 
 		internal static readonly ShouldAlignGetter<TParent> Instance = new ShouldAlignGetter<TParent>();
@@ -680,7 +680,7 @@ public static partial class DatasetManagement
 		{
                 var _ = tupledArg.Item1;
                 OpenProjectModel y = tupledArg.Item2;
-			return (null == y.dju);
+			return (null == y.processingMessage);
 		}
 
 		internal static readonly NoStatusGetterC<TParent> Instance = new NoStatusGetterC<TParent>();
@@ -698,7 +698,7 @@ public static partial class DatasetManagement
 		{
                 var _ = tupledArg.Item1;
 			OpenProjectModel openProjectModel = tupledArg.Item2;
-            return openProjectModel.dkd;
+            return openProjectModel.xerCatalogModel;
 		}
 
 		internal static readonly ExportXerCatalogGetter<TParent> Instance = new ExportXerCatalogGetter<TParent>();
@@ -716,7 +716,7 @@ public static partial class DatasetManagement
 		{
                 var _ = tupledArg.Item1;
                 OpenProjectModel y = tupledArg.Item2;
-			return (null == y.dju);
+			return (null == y.processingMessage);
 		}
 
 		internal static readonly NoStatusGetterD<TParent> Instance = new NoStatusGetterD<TParent>();
@@ -734,7 +734,7 @@ public static partial class DatasetManagement
 		{
                 var _ = tupledArg.Item1;
                 OpenProjectModel y = tupledArg.Item2;
-            return y.dkf;
+            return y.scheduleMergeViewModel;
 		}
 
 		internal static readonly ScheduleMergeGetter<TParent> Instance = new ScheduleMergeGetter<TParent>();

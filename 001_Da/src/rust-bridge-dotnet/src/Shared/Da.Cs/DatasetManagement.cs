@@ -14,7 +14,7 @@ namespace Da
         internal static Msg ErrorOccurred(Exception exn) =>
             Msg.NewExternal(ExternalMsg.NewErrorOccurred(exn));
 
-        internal static FSharpAsync<OpenProjectModel> AddFilesAndFoldersAsync(ValueTuple<string, PathType>[] paths, OpenProjectModel model) =>
+        internal static FSharpAsync<OpenProjectModel> AddBrowsedPathsAsync(ValueTuple<string, PathType>[] paths, OpenProjectModel model) =>
             AwaitAddedPaths(addFilesAndFolders(paths, model));
 
         internal static FSharpAsync<OpenProjectModel> AddDroppedPathsAsync(ValueTuple<string, PathType>[] paths, OpenProjectModel model) =>
@@ -28,7 +28,7 @@ namespace Da
 
         internal static async Task<OpenProjectModel> SaveThenOpenStoredDataset(OpenProjectModel model, int idx, CancellationToken ct)
         {
-            await saveDatasetDebouncer.ProcessingForKey(model.StoredDatasets[idx].FilePath);
+            await saveDatasetDebouncer.ProcessingForKey(model.storedDatasets[idx].FilePath);
             return await TaskBuilder.run(FuncConvert.FromFunc<Unit, TaskBuilder.Step<OpenProjectModel>>(_ => ContinueOpenStoredDataset(model, idx, ct, null)));
         }
 
@@ -59,7 +59,7 @@ namespace Da
         internal static Msg Refreshed(OpenProjectModel m) =>
             Msg.NewOperationCompleted(m, false);
 
-        internal static Task<FSharpResult<DelayCalculation.LoadedDataset, DelayCalculation.LoadFailureInfo>> LoadDatasetAsync(Types.ApplicationContext appCtx, DelayCalculation.SnapshotToLoad[] snapshotsToLoad) =>
+        internal static Task<FSharpResult<DelayCalculation.LoadedDataset, DelayCalculation.LoadFailureInfo>> StartLoadDatasetAsync(Types.ApplicationContext appCtx, DelayCalculation.SnapshotToLoad[] snapshotsToLoad) =>
             Task.Run(() => DelayCalculation.loadDataset(appCtx, CancellationToken.None, snapshotsToLoad));
 
         internal static Msg LoadSucceeded(DelayCalculation.LoadedDataset item) =>
@@ -68,12 +68,12 @@ namespace Da
         internal static Msg LoadFailed(DelayCalculation.LoadFailureInfo item) =>
             Msg.NewLoadDatasetFailed(item);
 
-        internal static int SnapshotId(OpenedSnapshot snapshot) =>
-            snapshot.Id;
+        internal static int GetSnapshotId(OpenedSnapshot snapshot) =>
+            snapshot.nodeId;
 
         internal static void MarkNewSnapshot(DelayCalculation.LoadedDataset loadedDataset, HashSet<int> newSnapshots, Dictionary<int, int[]> newSchedulesWithUnalignedActivities, int i)
         {
-            var snapshot = loadedDataset.Snapshots.rawArrayUnsafe[i];
+            var snapshot = loadedDataset.snapshots.rawArrayUnsafe[i];
             if (newSnapshots.Contains(snapshot.SnapshotId))
                 newSchedulesWithUnalignedActivities.Add(i, Array.Empty<int>());
         }
