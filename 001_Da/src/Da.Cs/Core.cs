@@ -53,7 +53,7 @@ namespace Da.Report {
       Core.buildPath(pathsSuccs, numPaths, actId, pathIdx, path);
       pathStrings.Clear();
       foreach (int act in path)
-        pathStrings.Add(new ValueTuple<string, string>(network.gft.rawArrayUnsafe[act], network.gfv.rawArrayUnsafe[network.gfw.rawArrayUnsafe[act]]));
+        pathStrings.Add(new ValueTuple<string, string>(network.gft.rawArrayUnsafe[act], network.gfv.rawArrayUnsafe[inputsAndOutputs.inputs.activityNames.rawArrayUnsafe[act]]));
       return pathStrings.ToArray();
     }
 

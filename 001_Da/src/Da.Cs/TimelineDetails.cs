@@ -24,9 +24,9 @@ namespace Da {
           int result;
           int hash;
           hash = 0;
-          hash = -1640531527 + ((int) this.duc + ((hash << 6) + (hash >> 2)));
-          hash = -1640531527 + ((int) this.dub + ((hash << 6) + (hash >> 2)));
-          hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<GlobalActivityView>(comp, this.dua) + ((hash << 6) + (hash >> 2)));
+          hash = -1640531527 + ((int) this.successorType + ((hash << 6) + (hash >> 2)));
+          hash = -1640531527 + ((int) this.iconMode + ((hash << 6) + (hash >> 2)));
+          hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<GlobalActivityView>(comp, this.activityView) + ((hash << 6) + (hash >> 2)));
           result = hash;
           return result;
         }
@@ -42,9 +42,9 @@ namespace Da {
         if (this != null) {
           if (obj != null) {
             return
-             LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<GlobalActivityView>(comp, this.dua, obj.dua) &&
-             this.dub == obj.dub &&
-             this.duc == obj.duc;
+             LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<GlobalActivityView>(comp, this.activityView, obj.activityView) &&
+             this.iconMode == obj.iconMode &&
+             this.successorType == obj.successorType;
           }
           else {
             return false;
@@ -68,9 +68,9 @@ namespace Da {
         if (this != null) {
           if (obj != null) {
             return
-             LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(this.dua, obj.dua) &&
-             this.dub == obj.dub &&
-             this.duc == obj.duc;
+             LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(this.activityView, obj.activityView) &&
+             this.iconMode == obj.iconMode &&
+             this.successorType == obj.successorType;
           }
           else {
             return false;

@@ -34,6 +34,8 @@ namespace Da
                 lags = new TypedIndexArray<int>(new int[network.numRelationships]),
                 remLags = new TypedIndexArray<int>(new int[network.numRelationships]),
                 topoSortedActivityIds = new int[network.numActivities],
+                activityWbsNodes = new TypedIndexArray<int>(new int[network.numActivities]),
+                activityNames = new TypedIndexArray<int>(new int[network.numActivities]),
             };
             fillScheduleInputs(unified, snapshot, inputs);
             return inputs;
@@ -69,6 +71,8 @@ namespace Da
                     actualFinish < int.MaxValue ? 0 : snapshot.activityRemainingDuration.rawArrayUnsafe[actId],
                     actualStart, actualFinish, flags);
                 inputs.activityConstraints.rawArrayUnsafe[actId] = snapshot.activityConstraint.rawArrayUnsafe[actId];
+                inputs.activityWbsNodes.rawArrayUnsafe[actId] = snapshot.activityWbsNode.rawArrayUnsafe[actId];
+                inputs.activityNames.rawArrayUnsafe[actId] = snapshot.activityName.rawArrayUnsafe[actId];
             }
 
             fillRelationshipRuns(snapshot, network.predecessorRels.rawArrayUnsafe, network.predecessorHandles, true, inputs.predecessorRelationships.rawArrayUnsafe);

@@ -603,8 +603,12 @@ namespace Da
                         inputs.useProgressOverride = after.progressedSchedulingMode == ProgressedSchedulingMode.ProgressOverride;
                         break;
                     // names and the WBS take no part in the calculation
-                    case SyntheticEvent.ActivityWbsNodeChanged:
-                    case SyntheticEvent.ActivityNameChanged:
+                    case SyntheticEvent.ActivityWbsNodeChanged c:
+                        inputs.activityWbsNodes.rawArrayUnsafe[c.Item.actId] = after.activityWbsNode.rawArrayUnsafe[c.Item.actId];
+                        break;
+                    case SyntheticEvent.ActivityNameChanged c:
+                        inputs.activityNames.rawArrayUnsafe[c.Item.actId] = after.activityName.rawArrayUnsafe[c.Item.actId];
+                        break;
                     case SyntheticEvent.WbsNodeAddedOrRemoved:
                     case SyntheticEvent.WbsNodeNameChanged:
                         break;

@@ -15,29 +15,29 @@ namespace Da
     {
       AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged annotatedSuspendResumeChanged = (AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged)matchValue;
       EventTriple<int, int, SuspendResumeChangedEvent> props = annotatedSuspendResumeChanged.item;
-      TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.dwn.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.bsn)), default(IconMode), default(RelationshipType));
+      TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.actId)), default(IconMode), default(RelationshipType));
       string item;
       FSharpValueOption<string> fsharpValueOption1;
-      if (props.@event.bso.Equals((object)props.@event.bsq, LanguagePrimitives.GenericEqualityComparer))
+      if (props.@event.beforeSuspend.Equals((object)props.@event.afterSuspend, LanguagePrimitives.GenericEqualityComparer))
       {
         fsharpValueOption1 = FSharpValueOption<string>.ValueNone;
       }
       else
       {
-        string oldSuspend = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.atm(baseDate), props.@event.bso));
-        string newSuspend = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.atn(baseDate), props.@event.bsq));
+        string oldSuspend = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.atm(baseDate), props.@event.beforeSuspend));
+        string newSuspend = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.atn(baseDate), props.@event.afterSuspend));
         FSharpFunc<string, FSharpFunc<string, string>> suspendFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("Suspend: %s → %s"));
         fsharpValueOption1 = FSharpValueOption<string>.NewValueSome(FSharpFunc<string, string>.InvokeFast<string>(suspendFormat, oldSuspend, newSuspend));
       }
       FSharpValueOption<string> fsharpValueOption2;
-      if (props.@event.bsp.Equals((object)props.@event.bsr, LanguagePrimitives.GenericEqualityComparer))
+      if (props.@event.beforeResume.Equals((object)props.@event.afterResume, LanguagePrimitives.GenericEqualityComparer))
       {
         fsharpValueOption2 = FSharpValueOption<string>.ValueNone;
       }
       else
       {
-        string oldResume = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.atq(baseDate), props.@event.bsp));
-        string newResume = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.atr(baseDate), props.@event.bsr));
+        string oldResume = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.atq(baseDate), props.@event.beforeResume));
+        string newResume = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.atr(baseDate), props.@event.afterResume));
         FSharpFunc<string, FSharpFunc<string, string>> resumeFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("Resume: %s → %s"));
         fsharpValueOption2 = FSharpValueOption<string>.NewValueSome(FSharpFunc<string, string>.InvokeFast<string>(resumeFormat, oldResume, newResume));
       }
@@ -58,10 +58,10 @@ namespace Da
       }
       string str = item;
       TimelineDetails.NetworkRevisionDetailActivityDataContext activityContext = dataContext;
-      DateTime? nullable3 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.atu(baseDate), props.@event.bso));
-      DateTime? nullable4 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.atv(baseDate), props.@event.bsq));
-      DateTime? nullable5 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.atw(baseDate), props.@event.bsp));
-      DateTime? nullable6 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.atx(baseDate), props.@event.bsr));
+      DateTime? nullable3 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.atu(baseDate), props.@event.beforeSuspend));
+      DateTime? nullable4 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.atv(baseDate), props.@event.afterSuspend));
+      DateTime? nullable5 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.atw(baseDate), props.@event.beforeResume));
+      DateTime? nullable6 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.atx(baseDate), props.@event.afterResume));
       GeometryCalloutData simpleActivityCalloutData;
       if (activityGeometryLookup.Tag == 0)
       {
@@ -70,7 +70,7 @@ namespace Da
       else
       {
         Dictionary<int, Trees.ActivityGeometry> dictionary = activityGeometryLookup.Item;
-        simpleActivityCalloutData = TimelineDetails.getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, dictionary[annotatedSuspendResumeChanged.item.@event.bsn].gay, calloutBarScalar, activityContext.dua, str);
+        simpleActivityCalloutData = TimelineDetails.getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, dictionary[annotatedSuspendResumeChanged.item.@event.actId].gay, calloutBarScalar, activityContext.activityView, str);
       }
       return new SuspendResumeRevisedDetails((object)activityContext, nullable3, nullable4, nullable5, nullable6, simpleActivityCalloutData);
     }
@@ -79,39 +79,39 @@ namespace Da
     {
       AnnotatedSyntheticEvent.AnnotatedActivityExternalPredecessorModified predecessorModified = (AnnotatedSyntheticEvent.AnnotatedActivityExternalPredecessorModified)matchValue;
       EventTriple<int, int, ActivityExternalPredecessorModifiedEvent> props = predecessorModified.item;
-      TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.dwn.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.bth)), default(IconMode), default(RelationshipType));
+      TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.actId)), default(IconMode), default(RelationshipType));
       ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string> valueTuple;
-      if (props.@event.bti is ExternalRelationshipChange.ExternalRelRemoved)
+      if (props.@event.change is ExternalRelationshipChange.ExternalRelRemoved)
       {
-        ExternalRelationshipDetails removedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, ((ExternalRelationshipChange.ExternalRelRemoved)props.@event.bti).item);
+        ExternalRelationshipDetails removedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, ((ExternalRelationshipChange.ExternalRelRemoved)props.@event.change).item);
         valueTuple = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string>(removedDetails, null, "External Predecessor Removed");
       }
-      else if (props.@event.bti is ExternalRelationshipChange.ExternalRelModified)
+      else if (props.@event.change is ExternalRelationshipChange.ExternalRelModified)
       {
-        OldNew<Types.ExternalRelationshipWithDrivingDate, Types.ExternalRelationshipWithDrivingDate> bpgVar = ((ExternalRelationshipChange.ExternalRelModified)props.@event.bti).item;
+        OldNew<Types.ExternalRelationshipWithDrivingDate, Types.ExternalRelationshipWithDrivingDate> bpgVar = ((ExternalRelationshipChange.ExternalRelModified)props.@event.change).item;
         valueTuple = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string>(TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, bpgVar.before), TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, bpgVar.after), "External Predecessor Modified");
       }
       else
       {
-        ExternalRelationshipDetails addedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, ((ExternalRelationshipChange.ExternalRelAdded)props.@event.bti).item);
+        ExternalRelationshipDetails addedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, ((ExternalRelationshipChange.ExternalRelAdded)props.@event.change).item);
         valueTuple = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string>(null, addedDetails, "External Predecessor Added");
       }
       ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string> tuple1 = valueTuple;
       string notes = tuple1.Item3;
       ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails> tuple2;
-      if (props.@event.bti is ExternalRelationshipChange.ExternalRelRemoved)
+      if (props.@event.change is ExternalRelationshipChange.ExternalRelRemoved)
       {
-        ExternalRelationshipDetails removedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, ((ExternalRelationshipChange.ExternalRelRemoved)props.@event.bti).item);
+        ExternalRelationshipDetails removedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, ((ExternalRelationshipChange.ExternalRelRemoved)props.@event.change).item);
         tuple2 = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails>(removedDetails, null);
       }
-      else if (props.@event.bti is ExternalRelationshipChange.ExternalRelModified)
+      else if (props.@event.change is ExternalRelationshipChange.ExternalRelModified)
       {
-        OldNew<Types.ExternalRelationshipWithDrivingDate, Types.ExternalRelationshipWithDrivingDate> bpgVar = ((ExternalRelationshipChange.ExternalRelModified)props.@event.bti).item;
+        OldNew<Types.ExternalRelationshipWithDrivingDate, Types.ExternalRelationshipWithDrivingDate> bpgVar = ((ExternalRelationshipChange.ExternalRelModified)props.@event.change).item;
         tuple2 = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails>(TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, bpgVar.before), TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, bpgVar.after));
       }
       else
       {
-        ExternalRelationshipDetails addedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, ((ExternalRelationshipChange.ExternalRelAdded)props.@event.bti).item);
+        ExternalRelationshipDetails addedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk.exd, ((ExternalRelationshipChange.ExternalRelAdded)props.@event.change).item);
         tuple2 = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails>(null, addedDetails);
       }
       ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails> tuple3 = tuple2;
@@ -120,9 +120,9 @@ namespace Da
       TimelineDetails.NetworkRevisionDetailActivityDataContext activityContext = dataContext;
       ExternalRelationshipDetails externalRelationshipDetails1 = before;
       ExternalRelationshipDetails externalRelationshipDetails2 = after;
-      DateTime? nullable1 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.auo(baseDate), props.@event.btj));
-      DateTime? nullable2 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.aup(baseDate), props.@event.btk));
-      bool isExternal = props.@event.btl;
+      DateTime? nullable1 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.auo(baseDate), props.@event.oldExternalEarlyStart));
+      DateTime? nullable2 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.aup(baseDate), props.@event.newExternalEarlyStart));
+      bool isExternal = props.@event.isExternal;
       GeometryCalloutData simpleActivityCalloutData;
       if (activityGeometryLookup.Tag == 0)
       {
@@ -131,7 +131,7 @@ namespace Da
       else
       {
         Dictionary<int, Trees.ActivityGeometry> dictionary = activityGeometryLookup.Item;
-        simpleActivityCalloutData = TimelineDetails.getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, dictionary[predecessorModified.item.@event.bth].gay, calloutBarScalar, activityContext.dua, notes);
+        simpleActivityCalloutData = TimelineDetails.getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, dictionary[predecessorModified.item.@event.actId].gay, calloutBarScalar, activityContext.activityView, notes);
       }
       return new ExternalPredecessorModifiedDetails((object)activityContext, externalRelationshipDetails1, externalRelationshipDetails2, nullable1, nullable2, isExternal, simpleActivityCalloutData);
     }
@@ -140,10 +140,10 @@ namespace Da
     {
       AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged wbsNodeChanged = (AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged)matchValue;
       EventTriple<int, int, ActivityWbsNodeChangedEvent> props = wbsNodeChanged.item;
-      TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.dwn.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.bss)), default(IconMode), default(RelationshipType));
-      Types.UnifiedWbsNode unifiedWbsNode1 = partitioned.eyk.exd.gga.gfb.rawArrayUnsafe[props.@event.bst];
+      TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.actId)), default(IconMode), default(RelationshipType));
+      Types.UnifiedWbsNode unifiedWbsNode1 = partitioned.eyk.exd.gga.gfb.rawArrayUnsafe[props.@event.beforeNode];
       UtilFs.Collections.TypedIndexArray<Types.UnifiedWbsNode> typedIndexArray = partitioned.eyk.exd.gga.gfb;
-      int index = props.@event.bsu;
+      int index = props.@event.afterNode;
       Types.UnifiedWbsNode unifiedWbsNode2 = typedIndexArray.rawArrayUnsafe[index];
       UtilFs.Collections.TypedIndexArray<string> gfe1 = partitioned.eyk.exd.gga.gfe;
       UtilFs.Collections.TypedIndexArray<int> ggu1 = diff.fwm.ggu;
@@ -177,7 +177,7 @@ namespace Da
       else
       {
         Dictionary<int, Trees.ActivityGeometry> dictionary = activityGeometryLookup.Item;
-        simpleActivityCalloutData = TimelineDetails.getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, dictionary[wbsNodeChanged.item.@event.bss].gay, calloutBarScalar, activityContext.dua, str);
+        simpleActivityCalloutData = TimelineDetails.getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, dictionary[wbsNodeChanged.item.@event.actId].gay, calloutBarScalar, activityContext.activityView, str);
       }
       return new WbsAssignmentRevisedDetails((object)activityContext, code1, name3, code2, name4, simpleActivityCalloutData);
     }
@@ -186,7 +186,7 @@ namespace Da
     {
       ScheduleStructure.VisualStructure visualStructure1 = visualStructure.Item;
       Dictionary<int, Trees.RelationshipGeometry> relationshipGeometryLookup = visualStructure1.fzb.gbd;
-      Trees.RelationshipGeometry relationshipGeometry1 = relationshipGeometryLookup[props.@event.btp];
+      Trees.RelationshipGeometry relationshipGeometry1 = relationshipGeometryLookup[props.@event.relId];
       Trees.RelationshipGeometry relationshipGeometry2 = relationshipGeometry1;
       int num;
       ValueTuple<int, GeometryType, Point> valueTuple;
@@ -211,9 +211,9 @@ namespace Da
       GeometryType annotationType = valueTuple1.Item2;
       string formattedIndices = PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, Tuple<string, string, string, string>>("Lag: %P() wd (%P() h) → %P() wd (%P() h)", new object[4]{ (object)(beforeLagWorkDays.ToString("0.#")), (object)(beforeLagHours.ToString("0.#")), (object)(afterLagWorkDays.ToString("0.#")), (object)(afterLagHours.ToString("0.#")) }, (Type[])null));
       FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>> codeFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>>, Unit, string, string, Tuple<string, string, string>>("%s ⮞ %s ⮞ %s"));
-      string codes = FSharpFunc<string, string>.InvokeFast<string, string>(codeFormat, predView.dua.code, Helpers.printRelTypeAbbrev(relType), succView.dua.code);
+      string codes = FSharpFunc<string, string>.InvokeFast<string, string>(codeFormat, predView.activityView.code, Helpers.printRelTypeAbbrev(relType), succView.activityView.code);
       FSharpFunc<string, FSharpFunc<string, string>> nameFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("%s ⮞ %s"));
-      GeometrySubannotation subannotation = new GeometrySubannotation(codes, FSharpFunc<string, string>.InvokeFast<string>(nameFormat, predView.dua.name, succView.dua.name), default(GeometrySubannotationIcon), new GeometrySubannotationItem[1]
+      GeometrySubannotation subannotation = new GeometrySubannotation(codes, FSharpFunc<string, string>.InvokeFast<string>(nameFormat, predView.activityView.name, succView.activityView.name), default(GeometrySubannotationIcon), new GeometrySubannotationItem[1]
       {
         new GeometrySubannotationItem(formattedIndices, GeometrySubannotationMeasurement.NewContribution(0))
       });
@@ -231,17 +231,17 @@ namespace Da
     {
       AnnotatedSyntheticEvent.AnnotatedLagChanged annotatedLagChanged = (AnnotatedSyntheticEvent.AnnotatedLagChanged)matchValue;
       EventTriple<int, int, LagChangedEvent> props = annotatedLagChanged.item;
-      TimeConversionFactors conversionFactors = inputs.calendars.rawArrayUnsafe[inputs.activities.rawArrayUnsafe[props.@event.btq].calendarId].SourceCalendar.ConversionFactors;
-      RelationshipType relType = partitioned.eyk.exd.gfy.gfn.rawArrayUnsafe[props.@event.btp].gfk;
-      TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext1 = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.dwn.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.btq)), default(IconMode), default(RelationshipType));
-      Types.GlobalActivityView activityView = views.dwn.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.btr));
+      TimeConversionFactors conversionFactors = inputs.calendars.rawArrayUnsafe[inputs.activities.rawArrayUnsafe[props.@event.predId].calendarId].SourceCalendar.ConversionFactors;
+      RelationshipType relType = partitioned.eyk.exd.gfy.gfn.rawArrayUnsafe[props.@event.relId].gfk;
+      TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext1 = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.predId)), default(IconMode), default(RelationshipType));
+      Types.GlobalActivityView activityView = views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.succId));
       IconMode iconMode = IconMode.Successor;
-      Types.UnifiedRel unifiedRel = partitioned.eyk.exd.gfy.gfn.rawArrayUnsafe[props.@event.btp];
+      Types.UnifiedRel unifiedRel = partitioned.eyk.exd.gfy.gfn.rawArrayUnsafe[props.@event.relId];
       TimelineDetails.NetworkRevisionDetailActivityDataContext activityContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(activityView, iconMode, unifiedRel.gfk);
-      double beforeLagHours = (double)props.@event.bts / 60.0;
-      double beforeLagWorkDays = (double)props.@event.bts / ((double)conversionFactors.HoursPerDay * 60.0);
-      double afterLagHours = (double)props.@event.btt / 60.0;
-      double afterLagWorkDays = (double)props.@event.btt / ((double)conversionFactors.HoursPerDay * 60.0);
+      double beforeLagHours = (double)props.@event.beforeLag / 60.0;
+      double beforeLagWorkDays = (double)props.@event.beforeLag / ((double)conversionFactors.HoursPerDay * 60.0);
+      double afterLagHours = (double)props.@event.afterLag / 60.0;
+      double afterLagWorkDays = (double)props.@event.afterLag / ((double)conversionFactors.HoursPerDay * 60.0);
       GeometryCalloutData geometryCalloutData;
       if (visualStructure.Tag == 0)
       {

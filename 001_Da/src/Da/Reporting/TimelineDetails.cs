@@ -164,8 +164,8 @@ public static partial class TimelineDetails {
         }
 
         public override string Invoke(int calId) {
-            TypedIndexArray<UnifiedCalendar> calendars2 = this.unifiedSchedule.Definitions.Calendars;
-            return calendars2.rawArrayUnsafe[calId].Name;
+            TypedIndexArray<UnifiedCalendar> calendars2 = this.unifiedSchedule.Definitions.calendars;
+            return calendars2.rawArrayUnsafe[calId].name;
         }
     }
 
@@ -191,7 +191,7 @@ public static partial class TimelineDetails {
         }
 
         public override Dictionary<int, ActivityGeometry> Invoke(VisualStructure visual) {
-            return visual.Layout.ActivityGeometries;
+            return activityGeometries(visual.tree);
         }
 
         internal static readonly ActivityGeometriesOf Instance = new ActivityGeometriesOf();
@@ -237,9 +237,9 @@ public static partial class TimelineDetails {
         }
 
         public override ValueTuple<int, int, int, int> Invoke(TimelineNode child) {
-            TimelineNodeType tp2= child.NodeType;
+            TimelineNodeType tp2= child.nodeType;
             if (tp2 is TimelineNodeType.ScheduleRevision sr) {
-                if (sr.item.TargetProps is RevisionTargetProps.StructureChange sc) {
+                if (sr.item.targetProps is RevisionTargetProps.StructureChange sc) {
                     var sc2 = sc.item;
                     return new ValueTuple<int, int, int, int>(sc2.numAddedActs, sc2.numRemovedActs, sc2.numAddedRels, sc2.numRemovedRels);
                 }
@@ -278,9 +278,9 @@ public static partial class TimelineDetails {
         }
 
         public override ValueTuple<int, int, int, int> Invoke(TimelineNode child) {
-            TimelineNodeType tp2= child.NodeType;
+            TimelineNodeType tp2= child.nodeType;
             if (tp2 is TimelineNodeType.ScheduleRevision sr) {
-                if (sr.item.TargetProps is RevisionTargetProps.StructureChange sc) {
+                if (sr.item.targetProps is RevisionTargetProps.StructureChange sc) {
                     var sc2 = sc.item;
                     return new ValueTuple<int, int, int, int>(sc2.numAddedActs, sc2.numRemovedActs, sc2.numAddedRels, sc2.numRemovedRels);
                 }

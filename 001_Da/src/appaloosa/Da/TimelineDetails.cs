@@ -17,7 +17,7 @@ namespace Da
         {
             var revisionGroup = (TimelineNodeType.ScheduleRevisionGroup)matchValue;
             ScheduleRevisionGroupProps sigma = revisionGroup.item;
-            switch (sigma.byx.Tag)
+            switch (sigma.revisionKind.Tag)
             {
                 case 0:
                 default:
@@ -32,7 +32,7 @@ namespace Da
                         int item4 = tuple.Item1;
                         return
                             new NetworkRevisedGroupDetails(
-                                periodNum, item4, item3, item2, item, sigma.byy);
+                                periodNum, item4, item3, item2, item, sigma.numRevisions);
                     }
 
                 case 1:
@@ -53,82 +53,82 @@ namespace Da
                 case 2:
                     return
                         new CalendarDefinitionRevisedGroupDetails(
-                            sigma.byy);
+                            sigma.numRevisions);
 
                 case 3:
                     return
                         new CalendarAssignmentRevisedGroupDetails(
-                            sigma.byy);
+                            sigma.numRevisions);
 
                 case 4:
                     return
                         new ActivityTypeRevisedGroupDetails(
-                            sigma.byy);
+                            sigma.numRevisions);
 
                 case 5:
                     return
                         new ConstraintRevisedGroupDetails(
-                            sigma.byy);
+                            sigma.numRevisions);
 
                 case 6:
                     return
                         new ActualStartRevisedGroupDetails(
-                            sigma.byy);
+                            sigma.numRevisions);
 
                 case 7:
                     return
                         new ActualFinishRevisedGroupDetails(
-                            sigma.byy);
+                            sigma.numRevisions);
 
                 case 8:
                     return
                         new RemainingDurationRevisedGroupDetails(
-                            sigma.byy);
+                            sigma.numRevisions);
 
                 case 9:
                     return
                         new SuspendResumeRevisedGroupDetails(
-                            sigma.byy);
+                            sigma.numRevisions);
 
                 case 12:
                     return
                         new ExternalEarlyStartRevisedGroupDetails(
-                            sigma.byy, diff.fwn.ghr);
+                            sigma.numRevisions, diff.fwn.ghr);
 
                 case 13:
                     return
                         new ExternalPredecessorModifiedGroupDetails(
-                            sigma.byy);
+                            sigma.numRevisions);
 
                 case 10:
                     return
                         new WbsAssignmentRevisedGroupDetails(
-                            sigma.byy);
+                            sigma.numRevisions);
 
                 case 11:
                     return
                         new ActivityNameRevisedGroupDetails(
-                            sigma.byy);
+                            sigma.numRevisions);
 
                 case 14:
                     return
                         new LagRevisedGroupDetails(
-                            sigma.byy);
+                            sigma.numRevisions);
 
                 case 15:
                     return
                         new WbsNodeAddedOrRemovedGroupDetails(
-                            sigma.byy);
+                            sigma.numRevisions);
 
                 case 16:
                     return
                         new WbsNodeNameRevisedGroupDetails(
-                            sigma.byy);
+                            sigma.numRevisions);
 
                 case 17:
                     return
                         new SchedulingOptionChangedGroupDetails(
-                            sigma.byy);
+                            sigma.numRevisions);
             }
         }
 
@@ -142,7 +142,7 @@ namespace Da
             ReferencedItemRevision<CalendarEditedEvent, int> item = sigma.item;
             CalendarEditedEvent @event = item.@event;
             {
-                int modifiedCalendarId = @event.brl;
+                int modifiedCalendarId = @event.calId;
                 var affectedItems = new List<SuperListBoxItem>();
 
                 int curActivityIdx = 0;
@@ -153,7 +153,7 @@ namespace Da
                         && curActivity.calendarId == modifiedCalendarId)
                     {
                         var viaModifiedCalendar = new NetworkRevisionDetailActivityDataContext(
-                            views.dwn.GetActivityView(
+                            views.activityViews.GetActivityView(
                                 FSharpValueOption<int>.NewValueSome(curActivityIdx_))
                             , IconMode.Alert, RelationshipType.FF);
 
@@ -165,8 +165,8 @@ namespace Da
                 List<SuperListBoxItem> logicItems = affectedItems;
                 var calendarTables = partitioned.eyk.exd.gfz;
                 var eventCalendar = calendarTables.geq.rawArrayUnsafe[modifiedCalendarId];
-                var oldVersion = calendarTables.ger.rawArrayUnsafe[@event.brm];
-                var newVersion = calendarTables.ger.rawArrayUnsafe[@event.bro];
+                var oldVersion = calendarTables.ger.rawArrayUnsafe[@event.beforeVersionId];
+                var newVersion = calendarTables.ger.rawArrayUnsafe[@event.afterVersionId];
                 Calendar unprocessedOldCalendar = calendarTables.ges.rawArrayUnsafe[oldVersion.geg].SourceCalendar;
                 Calendar unprocessedNewCalendar = calendarTables.ges.rawArrayUnsafe[newVersion.geg].SourceCalendar;
                 var baseItems = new List<SuperListBoxItem>();

@@ -123,4 +123,8 @@ public sealed class ScheduleInputs<T>
     public ForwardPassMode currentForwardPassMode;
     public Dictionary<int, ExternalEarlyStartDate> activityExternalEarlyStarts;
     public Dictionary<int, ValueTuple<int, int>> activitySuspendResumeDates;
+    /// <summary>Per activity, the caller's WBS node id; the engine does not read it.</summary>
+    public TypedIndexArray<int> activityWbsNodes;
+    /// <summary>Per activity, the caller's name id; the engine does not read it.</summary>
+    public TypedIndexArray<int> activityNames;
 }

@@ -37,26 +37,26 @@ namespace Da
                 case AnnotatedSyntheticEvent.AnnotatedActivityTypeChanged activityTypeChanged:
                 {
                     var change = activityTypeChanged.item.@event;
-                    var vm = new NetworkRevisionDetailActivityDataContext(views.network.GetActivityView(FSharpValueOption<int>.NewValueSome(change.activityId)), IconMode.None, Drarotro.RelationshipType.FinishToStart);
-                    var old = getActivityTypeLabel(change.oldType);
-                    var @new = getActivityTypeLabel(change.newType);
+                    var vm = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(change.actId)), IconMode.None, Drarotro.RelationshipType.FS);
+                    var old = getActivityTypeLabel(change.beforeType);
+                    var @new = getActivityTypeLabel(change.afterType);
                     var label = $"Activity Type: {old} → {@new}";
                     var activityCallout = activityGeometryLookup.IsSome
-                        ? getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[change.activityId].box, calloutBarScalar, vm.activityView, label)
+                        ? getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[change.actId].box, calloutBarScalar, vm.activityView, label)
                         : GeometryCalloutDataModule.empty;
                     return new ActivityTypeRevisedDetails(vm, old, @new, activityCallout);
                 }
                 case AnnotatedSyntheticEvent.AnnotatedConstraintChanged constraintChanged:
                 {
                     var change = constraintChanged.item.@event;
-                    var vm = new NetworkRevisionDetailActivityDataContext(views.network.GetActivityView(FSharpValueOption<int>.NewValueSome(change.activityId)), IconMode.None, Drarotro.RelationshipType.FinishToStart);
-                    var label = $"Constraint: {printConstraintAbbrev(change.oldConstraint)} → {printConstraintAbbrev(change.newConstraint)}";
+                    var vm = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(change.actId)), IconMode.None, Drarotro.RelationshipType.FS);
+                    var label = $"Constraint: {printConstraintAbbrev(change.beforeConstraint)} → {printConstraintAbbrev(change.afterConstraint)}";
                     var activityCallout = activityGeometryLookup.IsSome
-                        ? getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[change.activityId].box, calloutBarScalar, vm.activityView, label)
+                        ? getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[change.actId].box, calloutBarScalar, vm.activityView, label)
                         : GeometryCalloutDataModule.empty;
                     return new ConstraintRevisedDetails(vm,
-                        !change.oldConstraint.Equals(ActivityConstraint.AsSoonAsPossible), printConstraint(change.oldConstraint),
-                        !change.newConstraint.Equals(ActivityConstraint.AsSoonAsPossible), printConstraint(change.newConstraint),
+                        !change.beforeConstraint.Equals(ActivityConstraint.AsSoonAsPossible), printConstraint(change.beforeConstraint),
+                        !change.afterConstraint.Equals(ActivityConstraint.AsSoonAsPossible), printConstraint(change.afterConstraint),
                         activityCallout);
                 }
                 case AnnotatedSyntheticEvent.AnnotatedActivityCreatedOrDeleted _:
@@ -72,13 +72,13 @@ namespace Da
                 case AnnotatedSyntheticEvent.AnnotatedActivityNameChanged activityNameChanged:
                 {
                     var change = activityNameChanged.item.@event;
-                    var vm = new NetworkRevisionDetailActivityDataContext(views.network.GetActivityView(FSharpValueOption<int>.NewValueSome(change.activityId)), IconMode.None, Drarotro.RelationshipType.FinishToStart);
+                    var vm = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(change.actId)), IconMode.None, Drarotro.RelationshipType.FS);
                     var texts = partitioned.treesAndTables.unified.texts.textsById;
-                    var old = "Name: " + texts.rawArrayUnsafe[change.oldName] + " → " + texts.rawArrayUnsafe[change.newName];
+                    var old = "Name: " + texts.rawArrayUnsafe[change.beforeName] + " → " + texts.rawArrayUnsafe[change.afterName];
                     var activityCallout = activityGeometryLookup.IsSome
-                        ? getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[change.activityId].box, calloutBarScalar, vm.activityView, old)
+                        ? getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[change.actId].box, calloutBarScalar, vm.activityView, old)
                         : GeometryCalloutDataModule.empty;
-                    return new ActivityNameRevisedDetails(vm, texts.rawArrayUnsafe[change.oldName], texts.rawArrayUnsafe[change.newName], activityCallout);
+                    return new ActivityNameRevisedDetails(vm, texts.rawArrayUnsafe[change.beforeName], texts.rawArrayUnsafe[change.afterName], activityCallout);
                 }
                 case AnnotatedSyntheticEvent.AnnotatedRetainedLogicRelationshipChanged _:
                     return getRetainedLogicRevisedDetails(views, annotationSetId, rendering, baseDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
@@ -105,7 +105,7 @@ namespace Da
                     var items = new List<SuperListBoxItem>();
                     foreach (var incomingExternalEarlyStartDate in diff.scheduleAfter.externalEarlyStartDates)
                     {
-                        var activityView = views.network.GetActivityView(FSharpValueOption<int>.NewValueSome(incomingExternalEarlyStartDate.Key));
+                        var activityView = views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(incomingExternalEarlyStartDate.Key));
                         var incomingExternalEarlyStartDateDataContext = new AreExternalRelationshipsActiveChanged_ExternalEarlyStartDateDataContext<DateTime?, bool, GlobalActivityView>(baseDate.AddMinutes(incomingExternalEarlyStartDate.Value.Date), !areExternalRelationshipsActiveChangedEvent.areActive, activityView);
                         items.Add(new SuperListBoxItem(items.Count, incomingExternalEarlyStartDateDataContext, -1, 0, false, false, false, false, false));
                     }

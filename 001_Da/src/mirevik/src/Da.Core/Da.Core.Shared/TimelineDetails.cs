@@ -31,15 +31,15 @@ namespace Da
             Unit unitVar)
         {
             var x = ((AnnotatedSyntheticEvent.AnnotatedCalendarReassigned)matchValue).item;
-            Types.UnifiedCalendarVersion unifiedCalendarVersion = diff.framework.calendarLookup.rawArrayUnsafe[x.@event.beforeCalendarIdx];
-            Types.UnifiedCalendarVersion unifiedCalendarVersion2 = diff.methodology.calendarLookup.rawArrayUnsafe[x.@event.afterCalendarIdx];
+            Types.UnifiedCalendarVersion unifiedCalendarVersion = diff.framework.calendarLookup.rawArrayUnsafe[x.@event.beforeCal];
+            Types.UnifiedCalendarVersion unifiedCalendarVersion2 = diff.methodology.calendarLookup.rawArrayUnsafe[x.@event.afterCal];
             Drarotro.Calendar sourceCalendar = partitioned.primary.framework.scheduleInputs.calendars.rawArrayUnsafe[unifiedCalendarVersion.calendarId].SourceCalendar;
             Drarotro.Calendar sourceCalendar2 = partitioned.primary.framework.scheduleInputs.calendars.rawArrayUnsafe[unifiedCalendarVersion2.calendarId].SourceCalendar;
             List<SuperListBoxItem> list = new List<SuperListBoxItem>();
             int num = 0;
             int num2 = 0;
             int num3 = 0;
-            NetworkRevisionDetailActivityDataContext network = new NetworkRevisionDetailActivityDataContext(views.modelOf.GetActivityView(FSharpValueOption<int>.NewValueSome(x.@event.activityIdx)), default(IconMode), default(RelationshipType));
+            NetworkRevisionDetailActivityDataContext network = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(x.@event.actId)), default(IconMode), default(RelationshipType));
             CalendarAssigmentRevisedRootNodeDataContext value = new CalendarAssigmentRevisedRootNodeDataContext(network, unifiedCalendarVersion.calendar, unifiedCalendarVersion2.calendar);
             int count = list.Count;
             list.Add(new SuperListBoxItem(count, value, -1, 0, false, false, false, false, false));
@@ -234,8 +234,8 @@ namespace Da
             else
             {
                 Dictionary<int, ActivityGeometry> item4 = activityGeometryLookup.Value;
-                activityGeometry = item4[x.@event.activityIdx];
-                geometryCalloutData = getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometry.BarWithRelationships, calloutBarScalar, network.startComparable, callout);
+                activityGeometry = item4[x.@event.actId];
+                geometryCalloutData = getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometry.BarWithRelationships, calloutBarScalar, network.activityView, callout);
             }
             return new CalendarAssignmentRevisedDetails(value.unifiedCalendar, value.oldCalendarName, value.newCalendarName, num, num2, num3, TimelineDetails.addedExceptionIdxs.Count, TimelineDetails.removedExceptionIdxs.Count, num7, list, geometryCalloutData);
         }
@@ -256,20 +256,20 @@ namespace Da
             Unit unitVar)
         {
             var x = ((AnnotatedSyntheticEvent.AnnotatedActualFinishImproperlyChanged)matchValue).item;
-            NetworkRevisionDetailActivityDataContext network = new NetworkRevisionDetailActivityDataContext(views.modelOf.GetActivityView(FSharpValueOption<int>.NewValueSome(x.@event.activityIdx)), default(IconMode), default(RelationshipType));
+            NetworkRevisionDetailActivityDataContext network = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(x.@event.actId)), default(IconMode), default(RelationshipType));
             DateTime? dateTime;
-            if (x.@event.beforeFinish.IsSome)
+            if (x.@event.beforeActualFinish.IsSome)
             {
-                dateTime = new DateTime?(baseDate.AddDays(x.@event.beforeFinish.Value));
+                dateTime = new DateTime?(baseDate.AddDays(x.@event.beforeActualFinish.Value));
             }
             else
             {
                 dateTime = null;
             }
             DateTime? dateTime2;
-            if (x.@event.afterFinish.IsSome)
+            if (x.@event.afterActualFinish.IsSome)
             {
-                dateTime2 = new DateTime?(baseDate.AddDays(x.@event.afterFinish.Value));
+                dateTime2 = new DateTime?(baseDate.AddDays(x.@event.afterActualFinish.Value));
             }
             else
             {
@@ -304,8 +304,8 @@ namespace Da
             if (activityGeometryLookup.IsSome)
             {
                 Dictionary<int, ActivityGeometry> value2 = activityGeometryLookup.Value;
-                var geometry = value2[x.@event.activityIdx].BarWithRelationships;
-                geometryCalloutData = getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, geometry, calloutBarScalar, network.startComparable, text);
+                var geometry = value2[x.@event.actId].BarWithRelationships;
+                geometryCalloutData = getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, geometry, calloutBarScalar, network.activityView, text);
             }
             else
             {
@@ -334,19 +334,19 @@ namespace Da
             Unit unitVar)
         {
             var ev = ((AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged)matchValue).item;
-            int item = ev.@event.activityIdx;
+            int item = ev.@event.actId;
             int calendarId = inputs.activities.rawArrayUnsafe[item].calendarId;
             TimeConversionFactors conversionFactors = inputs.calendars.rawArrayUnsafe[calendarId].SourceCalendar.ConversionFactors;
             int num = diff.framework.forecastDurations.rawArrayUnsafe[item];
-            int y = num - ev.@event.beforeDuration;
-            NetworkRevisionDetailActivityDataContext network = new NetworkRevisionDetailActivityDataContext(views.modelOf.GetActivityView(FSharpValueOption<int>.NewValueSome(item)), default(IconMode), default(RelationshipType));
-            int minutes = ev.@event.beforeDuration;
+            int y = num - ev.@event.beforeRemDur;
+            NetworkRevisionDetailActivityDataContext network = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(item)), default(IconMode), default(RelationshipType));
+            int minutes = ev.@event.beforeRemDur;
             double num2 = (double)minutes / 60.0;
-            minutes = ev.@event.beforeDuration;
+            minutes = ev.@event.beforeRemDur;
             double num3 = (double)minutes / (conversionFactors.HoursPerDay * 60.0);
-            minutes = ev.@event.afterDuration;
+            minutes = ev.@event.afterRemDur;
             double num4 = (double)minutes / 60.0;
-            minutes = ev.@event.afterDuration;
+            minutes = ev.@event.afterRemDur;
             double num5 = (double)minutes / (conversionFactors.HoursPerDay * 60.0);
             string text = PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, Tuple<string, string, string, string>>("Rem. Duration: %P() wd (%P() h) → %P() wd (%P() h)", new object[]
             {
@@ -392,7 +392,7 @@ namespace Da
             {
                 Dictionary<int, ActivityGeometry> value = activityGeometryLookup.Value;
                 var geometry = value[item].BarWithRelationships;
-                geometryCalloutData = getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, geometry, calloutBarScalar, network.startComparable, text);
+                geometryCalloutData = getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, geometry, calloutBarScalar, network.activityView, text);
             }
             else
             {
