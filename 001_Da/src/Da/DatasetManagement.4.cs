@@ -12,24 +12,31 @@ namespace Da
             public sealed partial class SerializedDatasetInfo : IEquatable<SerializedDatasetInfo>, IStructuralEquatable
             {
                 [CompilationMapping(SourceConstructFlags.Field, 0)]
+                [JsonProperty("ChangeIdentifier")] // the key saveStoredDataset writes
                 public Guid? id => ChangeIdentifier;
 
                 [CompilationMapping(SourceConstructFlags.Field, 1)]
+                [JsonProperty("Notes")] // the key saveStoredDataset writes
                 public string name => Notes;
 
                 [CompilationMapping(SourceConstructFlags.Field, 2)]
+                [JsonProperty("CodePage")] // the key saveStoredDataset writes
                 public int? encodingCodePage => CodePage;
 
                 [CompilationMapping(SourceConstructFlags.Field, 3)]
+                [JsonProperty("DateCreated")] // the key saveStoredDataset writes
                 public DateTime? firstLoad => DateCreated;
 
                 [CompilationMapping(SourceConstructFlags.Field, 4)]
+                [JsonProperty("DateUpdated")] // the key saveStoredDataset writes
                 public DateTime? lastLoad => DateUpdated;
 
                 [CompilationMapping(SourceConstructFlags.Field, 5)]
+                [JsonProperty("DataAnalysisImportMetadata")] // the key saveStoredDataset writes
                 public Tuple<int, int, int> createdVersion => DataAnalysisImportMetadata;
 
                 [CompilationMapping(SourceConstructFlags.Field, 6)]
+                [JsonProperty("AnalysisChainImportMetadata")] // the key saveStoredDataset writes
                 public Tuple<int, int, int> migratedVersion => AnalysisChainImportMetadata;
 
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(SerializedDatasetInfo))]

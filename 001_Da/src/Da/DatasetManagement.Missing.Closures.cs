@@ -15,7 +15,7 @@ namespace Da
                 new NodeFuncC(startSepNumFunc.Invoke(startSepNum));
         }
 
-        internal sealed partial class AddFilesAndFoldersErrorToMsg
+        internal sealed partial class AddFilesAndFoldersErrorToMsg : Microsoft.FSharp.Core.FSharpFunc<Exception, Msg>
         {
             public override Msg Invoke(Exception exn) => Msg.NewExternal(ExternalMsg.NewErrorOccurred(exn));
         }

@@ -103,5 +103,47 @@ namespace Da.Tests.Da
                 Assert.IsType<XerParser.ParseScheduleError.FileNotFound>(parseError.item);
             });
         }
+
+        /// A file of the input folder that is no schedule stops the merge: no result, the error is the dialog's message.
+        [Fact]
+        public void AMergeThatFailsShowsItsErrorAndGivesNoResult()
+        {
+            withXers((paths, database) =>
+            {
+                string dir = Path.GetDirectoryName(paths[0]);
+                File.WriteAllText(Path.Combine(dir, "notes.xer"), "these are meeting notes, not a schedule\r\n");
+                var vm = new DatasetManagement.ScheduleMergeVM { InputDir = dir, OutputDir = Path.Combine(dir, "out"), AutoDetect = true };
+
+                var result = vm.Proceed(CancellationToken.None).Result;
+
+                Assert.True(result.IsNone);
+                Assert.True(vm.ResultMessageIsError);
+                Assert.Contains("notes.xer", vm.ResultMessage);
+                Assert.False(vm.IsBusy);
+            });
+        }
+
+        /// Saving a stored analysis set writes, in its folder, the info file that the stored sets' load reads back
+        /// (`loadAllStoredDatasets` itself reads static fields of `DatasetManagement`, whose WPF views cannot start here).
+        [Fact]
+        public void SavingAStoredAnalysisSetWritesTheInfoTheLoadReadsBack()
+        {
+            withXers((paths, database) =>
+            {
+                var id = Guid.NewGuid();
+                string path = Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(paths[0]), "dataset_" + id)).FullName;
+                int encodingIdx = Types.encodings.Length - 1;
+                var saved = new DatasetManagement.StoredDataset(id, 0, path, encodingIdx, "Weekly updates",
+                    new DateTime(2024, 3, 4, 9, 0, 0), new DateTime(2024, 3, 11, 9, 0, 0), Tuple.Create(1, 2, 3), Tuple.Create(1, 2, 4));
+
+                DatasetManagement.Persistence.saveStoredDataset(saved).Wait();
+                var info = Newtonsoft.Json.JsonConvert.DeserializeObject<DatasetManagement.Persistence.SerializedDatasetInfo>(
+                    File.ReadAllText(Path.Combine(path, saved.DatasetInfoFileName)));
+
+                Assert.False(info.IsMissingRequiredData);
+                Assert.Equal(new DatasetManagement.Persistence.SerializedDatasetInfo(id, "Weekly updates", Types.encodings[encodingIdx].encoding.CodePage,
+                    saved.firstLoad, saved.lastLoad, saved.createdVersion, saved.migratedVersion), info);
+            });
+        }
     }
 }

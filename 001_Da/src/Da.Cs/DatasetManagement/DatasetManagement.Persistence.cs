@@ -33,7 +33,7 @@ namespace Da
 
     internal static ListCollectionView encodingsWithGroupingView<a>(Tuple<a, OpenProjectModel> args)
     {
-      return encodingsWithGrouping;
+      return extendedEncodingsView;
     }
 
     internal static string selectedEncodingName<a>(Tuple<a, OpenProjectModel> args)
@@ -175,7 +175,7 @@ namespace Da
                 continue;
               }
               
-              FSharpValueOption<int> encodingIdx = deserialized.CodePage.HasValue ? Types.tryGetEncodingIdxByCodePage(deserialized.CodePage.Value) : FSharpValueOption<int>.NewValueSome(DatasetManagement.appDefaultEncodingIdx);
+              FSharpValueOption<int> encodingIdx = deserialized.CodePage.HasValue ? Types.tryGetEncodingIdxByCodePage(deserialized.CodePage.Value) : FSharpValueOption<int>.NewValueSome(DatasetManagement.defaultEncodingIndex);
               if (encodingIdx.IsSome)
               {
                 list.Add(new StoredDataset(

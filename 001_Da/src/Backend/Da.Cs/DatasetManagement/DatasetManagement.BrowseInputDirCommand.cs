@@ -9,6 +9,8 @@ namespace Da
         /// <summary>A command to browse for an input folder.</summary>
         public class BrowseInputDirCommand : ICommand
         {
+            public BrowseInputDirCommand(ScheduleMergeVM vm) { this.vm = vm; }
+
             internal ScheduleMergeVM vm;
             internal Microsoft.FSharp.Control.FSharpEvent<EventHandler, EventArgs> ev;
 
@@ -26,7 +28,7 @@ namespace Da
 
             public void Execute(object _unused)
             {
-                var x = UtilFs.Util.pickFolder(vm.InputDir.FullName);
+                var x = UtilFs.Util.pickFolder(vm.InputDir);
 
                 if (string.IsNullOrWhiteSpace(x)) { return; }
 

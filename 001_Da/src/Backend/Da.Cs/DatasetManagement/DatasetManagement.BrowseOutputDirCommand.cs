@@ -8,6 +8,8 @@ namespace Da
     {
         public class BrowseOutputDirCommand : ICommand
         {
+            public BrowseOutputDirCommand(ScheduleMergeVM vm) { this.vm = vm; }
+
             internal ScheduleMergeVM vm;
             internal Microsoft.FSharp.Control.FSharpEvent<EventHandler, EventArgs> ev;
 
@@ -25,7 +27,7 @@ namespace Da
 
             public void Execute(object _unused)
             {
-                var x = UtilFs.Util.pickFolder(vm.OutputDir.FullName);
+                var x = UtilFs.Util.pickFolder(vm.OutputDir);
 
                 if (string.IsNullOrWhiteSpace(x)) { return; }
 

@@ -8,6 +8,8 @@ namespace Da
         /// <summary>Stop a merging run that is currently in progress.</summary>
         public class CancelCommand : ICommand
         {
+            public CancelCommand(ScheduleMergeVM vm) { this.vm = vm; }
+
             internal ScheduleMergeVM vm;
             internal Microsoft.FSharp.Control.FSharpEvent<EventHandler, EventArgs> ev;
 

@@ -12,6 +12,8 @@ namespace Da
         /// <summary>Open the most recent merged result in MS Excel or compatible.</summary>
         public class OpenExcelCommand : ICommand
         {
+            public OpenExcelCommand(ScheduleMergeVM vm) { this.vm = vm; }
+
             internal ScheduleMergeVM vm;
             internal Microsoft.FSharp.Control.FSharpEvent<EventHandler, EventArgs> ev;
 
@@ -41,7 +43,7 @@ namespace Da
                         {
                             try
                             {
-                                var proc = Process.Start(new ProcessStartInfo(vm.OutputDir.FullName) { UseShellExecute = true });
+                                var proc = Process.Start(new ProcessStartInfo(vm.OutputDir) { UseShellExecute = true });
                             }
                             catch (Exception e3)
                             {

@@ -1,4 +1,5 @@
 using Microsoft.FSharp.Core;
+using UtilFs;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -15,6 +16,8 @@ namespace Da
     {
         public class ProceedCommand : ICommand
         {
+            public ProceedCommand(ScheduleMergeVM vm) { this.vm = vm; }
+
             internal ScheduleMergeVM vm;
             internal Microsoft.FSharp.Control.FSharpEvent<EventHandler, EventArgs> ev;
 
@@ -36,10 +39,10 @@ namespace Da
                 vm.CancellationToken = new CancellationTokenSource();
                 var res = await vm.Proceed(vm.CancellationToken.Token); // NOTE: long-running call
                 vm.CancellationToken = null;
-                if (res.IsSome())
+                if (res.IsSome)
                 {
                     var time = res.Value.elapsed.ToString("hh':'mm':'ss");
-                    var fileNameOnly = Path.GetFileName(res.Value.outputFile.NonNull().fullName);
+                    var fileNameOnly = Path.GetFileName(res.Value.outputFile.Value.FullName);
 
                     if (vm.PostRunShutdownComputer)
                     {
@@ -57,7 +60,7 @@ new ProcessStartInfo("Shutdown", "/s /t 0")
                         MessageBox.Show(
 $@"File {fileNameOnly} has been saved in this directory:
 
-{Path.GetDirectoryName(res.Value.outputFile.Value.fullName)}
+{Path.GetDirectoryName(res.Value.outputFile.Value.FullName)}
 
 ... in {time}",
 "Completed",

@@ -295,17 +295,19 @@ namespace Da
                 | DynamicallyAccessedMemberTypes.PublicMethods, typeof(ScheduleMergeVM))]
             public ScheduleMergeVM()
             {
+                @this.contents = this;
                 browseInputDirCommand =
-                    new BrowseInputDirCommand(() => Application.Current.Dispatcher.Invoke(() => openBrowserForInputDir()));
+                    new BrowseInputDirCommand(this);
 
-                openExcelCommand = new OpenExcelCommand(outputDir => OpenExcel(outputDir));
+                openExcelCommand = new OpenExcelCommand(this);
 
                 browseOutputDirCommand =
-                    new BrowseOutputDirCommand(() => Application.Current.Dispatcher.Invoke(() => openBrowserForOutputDir()));
+                    new BrowseOutputDirCommand(this);
 
-                proceedCommand = new ProceedCommand(() => (Task)Proceed());
+                proceedCommand = new ProceedCommand(this);
 
-                cancelCommand = new CancelCommand(() => Cancel());
+                cancelCommand = new CancelCommand(this);
+                dji = 1;
             }
 
             public void OpenExcel(string outputDir)
