@@ -24,8 +24,8 @@ namespace Da
       }
       else
       {
-        string oldSuspend = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.atm(baseDate), props.@event.beforeSuspend));
-        string newSuspend = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.atn(baseDate), props.@event.afterSuspend));
+        string oldSuspend = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.MinToNiceString1(baseDate), props.@event.beforeSuspend));
+        string newSuspend = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.MinToNiceString2(baseDate), props.@event.afterSuspend));
         FSharpFunc<string, FSharpFunc<string, string>> suspendFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("Suspend: %s → %s"));
         fsharpValueOption1 = FSharpValueOption<string>.NewValueSome(FSharpFunc<string, string>.InvokeFast<string>(suspendFormat, oldSuspend, newSuspend));
       }
@@ -36,8 +36,8 @@ namespace Da
       }
       else
       {
-        string oldResume = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.atq(baseDate), props.@event.beforeResume));
-        string newResume = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.atr(baseDate), props.@event.afterResume));
+        string oldResume = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.MinToNiceString3(baseDate), props.@event.beforeResume));
+        string newResume = UtilFs.ValueOption.getOrElse<string>("N/A", ValueOption.Map<int, string>(new TimelineDetails.MinToNiceString4(baseDate), props.@event.afterResume));
         FSharpFunc<string, FSharpFunc<string, string>> resumeFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("Resume: %s → %s"));
         fsharpValueOption2 = FSharpValueOption<string>.NewValueSome(FSharpFunc<string, string>.InvokeFast<string>(resumeFormat, oldResume, newResume));
       }
@@ -58,10 +58,10 @@ namespace Da
       }
       string str = item;
       TimelineDetails.NetworkRevisionDetailActivityDataContext activityContext = dataContext;
-      DateTime? nullable3 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.atu(baseDate), props.@event.beforeSuspend));
-      DateTime? nullable4 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.atv(baseDate), props.@event.afterSuspend));
-      DateTime? nullable5 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.atw(baseDate), props.@event.beforeResume));
-      DateTime? nullable6 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.atx(baseDate), props.@event.afterResume));
+      DateTime? nullable3 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.MinToDate5(baseDate), props.@event.beforeSuspend));
+      DateTime? nullable4 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.MinToDate6(baseDate), props.@event.afterSuspend));
+      DateTime? nullable5 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.MinToDate7(baseDate), props.@event.beforeResume));
+      DateTime? nullable6 = ValueOption.ToNullable<DateTime>(ValueOption.Map<int, DateTime>(new TimelineDetails.MinToDate8(baseDate), props.@event.afterResume));
       GeometryCalloutData simpleActivityCalloutData;
       if (activityGeometryLookup.Tag == 0)
       {
@@ -70,7 +70,7 @@ namespace Da
       else
       {
         Dictionary<int, Trees.ActivityGeometry> dictionary = activityGeometryLookup.Item;
-        simpleActivityCalloutData = TimelineDetails.getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, dictionary[annotatedSuspendResumeChanged.item.@event.actId].gay, calloutBarScalar, activityContext.activityView, str);
+        simpleActivityCalloutData = TimelineDetails.getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, dictionary[annotatedSuspendResumeChanged.item.@event.actId].box, calloutBarScalar, activityContext.activityView, str);
       }
       return new SuspendResumeRevisedDetails((object)activityContext, nullable3, nullable4, nullable5, nullable6, simpleActivityCalloutData);
     }
@@ -131,7 +131,7 @@ namespace Da
       else
       {
         Dictionary<int, Trees.ActivityGeometry> dictionary = activityGeometryLookup.Item;
-        simpleActivityCalloutData = TimelineDetails.getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, dictionary[predecessorModified.item.@event.actId].gay, calloutBarScalar, activityContext.activityView, notes);
+        simpleActivityCalloutData = TimelineDetails.getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, dictionary[predecessorModified.item.@event.actId].box, calloutBarScalar, activityContext.activityView, notes);
       }
       return new ExternalPredecessorModifiedDetails((object)activityContext, externalRelationshipDetails1, externalRelationshipDetails2, nullable1, nullable2, isExternal, simpleActivityCalloutData);
     }
@@ -141,31 +141,31 @@ namespace Da
       AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged wbsNodeChanged = (AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged)matchValue;
       EventTriple<int, int, ActivityWbsNodeChangedEvent> props = wbsNodeChanged.item;
       TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.actId)), default(IconMode), default(RelationshipType));
-      Types.UnifiedWbsNode unifiedWbsNode1 = partitioned.eyk.exd.gga.gfb.rawArrayUnsafe[props.@event.beforeNode];
-      UtilFs.Collections.TypedIndexArray<Types.UnifiedWbsNode> typedIndexArray = partitioned.eyk.exd.gga.gfb;
+      Types.UnifiedWbsNode unifiedWbsNode1 = partitioned.eyk.exd.gga.nodes.rawArrayUnsafe[props.@event.beforeNode];
+      UtilFs.Collections.TypedIndexArray<Types.UnifiedWbsNode> typedIndexArray = partitioned.eyk.exd.gga.nodes;
       int index = props.@event.afterNode;
       Types.UnifiedWbsNode unifiedWbsNode2 = typedIndexArray.rawArrayUnsafe[index];
-      UtilFs.Collections.TypedIndexArray<string> gfe1 = partitioned.eyk.exd.gga.gfe;
-      UtilFs.Collections.TypedIndexArray<int> ggu1 = diff.fwm.ggu;
+      UtilFs.Collections.TypedIndexArray<string> gfe1 = partitioned.eyk.exd.gga.nodeNames;
+      UtilFs.Collections.TypedIndexArray<int> ggu1 = diff.before.wbsNodeName;
       index = (int)unifiedWbsNode1.geu;
       int index1 = ggu1.rawArrayUnsafe[index];
       string name1 = gfe1.rawArrayUnsafe[index1];
-      UtilFs.Collections.TypedIndexArray<string> gfe2 = partitioned.eyk.exd.gga.gfe;
-      UtilFs.Collections.TypedIndexArray<int> ggu2 = diff.fwn.ggu;
+      UtilFs.Collections.TypedIndexArray<string> gfe2 = partitioned.eyk.exd.gga.nodeNames;
+      UtilFs.Collections.TypedIndexArray<int> ggu2 = diff.after.wbsNodeName;
       index = (int)unifiedWbsNode2.geu;
       int index2 = ggu2.rawArrayUnsafe[index];
       string name2 = gfe2.rawArrayUnsafe[index2];
       string str = "WBS: " + name1 + " → " + name2;
       TimelineDetails.NetworkRevisionDetailActivityDataContext activityContext = dataContext;
       string code1 = unifiedWbsNode1.gew;
-      UtilFs.Collections.TypedIndexArray<string> gfe3 = partitioned.eyk.exd.gga.gfe;
-      UtilFs.Collections.TypedIndexArray<int> ggu3 = diff.fwm.ggu;
+      UtilFs.Collections.TypedIndexArray<string> gfe3 = partitioned.eyk.exd.gga.nodeNames;
+      UtilFs.Collections.TypedIndexArray<int> ggu3 = diff.before.wbsNodeName;
       index = (int)unifiedWbsNode1.geu;
       int index3 = ggu3.rawArrayUnsafe[index];
       string name3 = gfe3.rawArrayUnsafe[index3];
       string code2 = unifiedWbsNode2.gew;
-      UtilFs.Collections.TypedIndexArray<string> gfe4 = partitioned.eyk.exd.gga.gfe;
-      UtilFs.Collections.TypedIndexArray<int> ggu4 = diff.fwn.ggu;
+      UtilFs.Collections.TypedIndexArray<string> gfe4 = partitioned.eyk.exd.gga.nodeNames;
+      UtilFs.Collections.TypedIndexArray<int> ggu4 = diff.after.wbsNodeName;
       index = (int)unifiedWbsNode2.geu;
       int index4 = ggu4.rawArrayUnsafe[index];
       string name4 = gfe4.rawArrayUnsafe[index4];
@@ -177,7 +177,7 @@ namespace Da
       else
       {
         Dictionary<int, Trees.ActivityGeometry> dictionary = activityGeometryLookup.Item;
-        simpleActivityCalloutData = TimelineDetails.getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, dictionary[wbsNodeChanged.item.@event.actId].gay, calloutBarScalar, activityContext.activityView, str);
+        simpleActivityCalloutData = TimelineDetails.getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, dictionary[wbsNodeChanged.item.@event.actId].box, calloutBarScalar, activityContext.activityView, str);
       }
       return new WbsAssignmentRevisedDetails((object)activityContext, code1, name3, code2, name4, simpleActivityCalloutData);
     }
@@ -185,7 +185,7 @@ namespace Da
     internal static GeometryCalloutData getLagCalloutData(Guid annotationSetId, NetworkRenderInputs rendering, TimelineNode node, double calloutBarScalar, FSharpValueOption<ScheduleStructure.VisualStructure> visualStructure, EventTriple<int, int, LagChangedEvent> props, RelationshipType relType, TimelineDetails.NetworkRevisionDetailActivityDataContext predView, TimelineDetails.NetworkRevisionDetailActivityDataContext succView, double beforeLagHours, double beforeLagWorkDays, double afterLagHours, double afterLagWorkDays, Unit unitVar)
     {
       ScheduleStructure.VisualStructure visualStructure1 = visualStructure.Item;
-      Dictionary<int, Trees.RelationshipGeometry> relationshipGeometryLookup = visualStructure1.fzb.gbd;
+      Dictionary<int, Trees.RelationshipGeometry> relationshipGeometryLookup = visualStructure1.tree.gbd;
       Trees.RelationshipGeometry relationshipGeometry1 = relationshipGeometryLookup[props.@event.relId];
       Trees.RelationshipGeometry relationshipGeometry2 = relationshipGeometry1;
       int num;
@@ -193,12 +193,12 @@ namespace Da
       if (relationshipGeometry2 is Trees.RelationshipGeometry.TreeEdge)
       {
         num = ((Trees.RelationshipGeometry.TreeEdge)relationshipGeometry1)._treeEdgeId;
-        valueTuple = new ValueTuple<int, GeometryType, Point>(num, GeometryType.Edge, TimelineDetails.getEdgeAnnotationPosition(rendering.EdgeStaticData[num]));
+        valueTuple = new ValueTuple<int, GeometryType, Point>(num, GeometryType.Edge, TimelineDetails.getEdgeAnnotationPosition(rendering, TimelineDetails.activityGeometries(visualStructure1.tree), props.@event.predId, props.@event.succId));
       }
       else if (relationshipGeometry2 is Trees.RelationshipGeometry.NonTreeEdge)
       {
         num = ((Trees.RelationshipGeometry.NonTreeEdge)relationshipGeometry1)._nonTreeEdgeId;
-        valueTuple = new ValueTuple<int, GeometryType, Point>(num, GeometryType.Edge, TimelineDetails.getEdgeAnnotationPosition(rendering.EdgeStaticData[num]));
+        valueTuple = new ValueTuple<int, GeometryType, Point>(num, GeometryType.Edge, TimelineDetails.getEdgeAnnotationPosition(rendering, TimelineDetails.activityGeometries(visualStructure1.tree), props.@event.predId, props.@event.succId));
       }
       else
       {
@@ -221,7 +221,7 @@ namespace Da
       {
         subannotation
       });
-      return new GeometryCalloutData(rendering.Id, annotationSetId, node.bzc, calloutBarScalar, new GeometryAnnotation[1]
+      return new GeometryCalloutData(rendering.Id, annotationSetId, node.id, calloutBarScalar, new GeometryAnnotation[1]
       {
         annotation
       });
@@ -232,12 +232,12 @@ namespace Da
       AnnotatedSyntheticEvent.AnnotatedLagChanged annotatedLagChanged = (AnnotatedSyntheticEvent.AnnotatedLagChanged)matchValue;
       EventTriple<int, int, LagChangedEvent> props = annotatedLagChanged.item;
       TimeConversionFactors conversionFactors = inputs.calendars.rawArrayUnsafe[inputs.activities.rawArrayUnsafe[props.@event.predId].calendarId].SourceCalendar.ConversionFactors;
-      RelationshipType relType = partitioned.eyk.exd.gfy.gfn.rawArrayUnsafe[props.@event.relId].gfk;
+      RelationshipType relType = partitioned.eyk.exd.gfy.gfn.rawArrayUnsafe[props.@event.relId].relType;
       TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext1 = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.predId)), default(IconMode), default(RelationshipType));
       Types.GlobalActivityView activityView = views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.succId));
       IconMode iconMode = IconMode.Successor;
       Types.UnifiedRel unifiedRel = partitioned.eyk.exd.gfy.gfn.rawArrayUnsafe[props.@event.relId];
-      TimelineDetails.NetworkRevisionDetailActivityDataContext activityContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(activityView, iconMode, unifiedRel.gfk);
+      TimelineDetails.NetworkRevisionDetailActivityDataContext activityContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(activityView, iconMode, unifiedRel.relType);
       double beforeLagHours = (double)props.@event.beforeLag / 60.0;
       double beforeLagWorkDays = (double)props.@event.beforeLag / ((double)conversionFactors.HoursPerDay * 60.0);
       double afterLagHours = (double)props.@event.afterLag / 60.0;

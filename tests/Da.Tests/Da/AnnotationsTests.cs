@@ -8,8 +8,7 @@ using Xunit;
 
 namespace Da.Tests.Da
 {
-    // TimelineDetails does not build yet (see Da.csproj); these tests cover the Annotations half of issue 13: the hover data
-    // the network view asks the dataset model for.
+    // The hover data the network view asks the dataset model for.
     public class AnnotationsTests
     {
         static Annotations.DatasetModel<int> datasetModel(DelayCalculation.PartitionedDataset partitioned, ColorsMode colorsMode,

@@ -23,9 +23,9 @@ namespace Da
                 default:
                     {
                         (int, int, int, int) tuple =
-                            node.bzg
-                            .Select(n => TimelineDetails.atf.dur.Invoke(n))
-                            .Aggregate((acc, n) => TimelineDetails.ate.duq.Invoke(acc).Invoke(n));
+                            node.childNodes
+                            .Select(n => TimelineDetails.StructureCountsOf1.Instance.Invoke(n))
+                            .Aggregate((acc, n) => TimelineDetails.AddStructureCounts1.Instance.Invoke(acc).Invoke(n));
                         int item = tuple.Item4;
                         int item2 = tuple.Item3;
                         int item3 = tuple.Item2;
@@ -38,9 +38,9 @@ namespace Da
                 case 1:
                     {
                         (int, int, int, int) tuple =
-                            node.bzg
-                            .Select(n => TimelineDetails.ath.dut.Invoke(n))
-                            .Aggregate((acc, n) => TimelineDetails.atg.dus.Invoke(acc).Invoke(n));
+                            node.childNodes
+                            .Select(n => TimelineDetails.StructureCountsOf2.Instance.Invoke(n))
+                            .Aggregate((acc, n) => TimelineDetails.AddStructureCounts2.Instance.Invoke(acc).Invoke(n));
                         int item = tuple.Item4;
                         int item2 = tuple.Item3;
                         int item3 = tuple.Item2;
@@ -93,7 +93,7 @@ namespace Da
                 case 12:
                     return
                         new ExternalEarlyStartRevisedGroupDetails(
-                            sigma.numRevisions, diff.fwn.ghr);
+                            sigma.numRevisions, diff.after.ignoreExternalRelationships);
 
                 case 13:
                     return
@@ -139,7 +139,7 @@ namespace Da
             AnnotatedSyntheticEvent matchValue, Unit unitVar)
         {
             AnnotatedSyntheticEvent.AnnotatedCalendarEdited sigma = (AnnotatedSyntheticEvent.AnnotatedCalendarEdited)matchValue;
-            ReferencedItemRevision<CalendarEditedEvent, int> item = sigma.item;
+            EventPair<CalendarEditedEvent, int> item = sigma.item;
             CalendarEditedEvent @event = item.@event;
             {
                 int modifiedCalendarId = @event.calId;
@@ -158,17 +158,17 @@ namespace Da
                             , IconMode.Alert, RelationshipType.FF);
 
                         affectedItems.Add(
-                            new SuperListBoxItem(curActivityIdx_, viaModifiedCalendar));
+                            new SuperListBoxItem(curActivityIdx_, viaModifiedCalendar, -1, 0, false, false, false, false, false));
                     }
                 }
 
                 List<SuperListBoxItem> logicItems = affectedItems;
                 var calendarTables = partitioned.eyk.exd.gfz;
-                var eventCalendar = calendarTables.geq.rawArrayUnsafe[modifiedCalendarId];
-                var oldVersion = calendarTables.ger.rawArrayUnsafe[@event.beforeVersionId];
-                var newVersion = calendarTables.ger.rawArrayUnsafe[@event.afterVersionId];
-                Calendar unprocessedOldCalendar = calendarTables.ges.rawArrayUnsafe[oldVersion.geg].SourceCalendar;
-                Calendar unprocessedNewCalendar = calendarTables.ges.rawArrayUnsafe[newVersion.geg].SourceCalendar;
+                var eventCalendar = calendarTables.calendars.rawArrayUnsafe[modifiedCalendarId];
+                var oldVersion = calendarTables.versions.rawArrayUnsafe[@event.beforeVersionId];
+                var newVersion = calendarTables.versions.rawArrayUnsafe[@event.afterVersionId];
+                Calendar unprocessedOldCalendar = calendarTables.processedCalendars.rawArrayUnsafe[oldVersion.processedId].SourceCalendar;
+                Calendar unprocessedNewCalendar = calendarTables.processedCalendars.rawArrayUnsafe[newVersion.processedId].SourceCalendar;
                 var baseItems = new List<SuperListBoxItem>();
 
                 int numWeekShiftsAdded = 0;
@@ -176,11 +176,11 @@ namespace Da
                 int numWeekShiftsEdited = 0;
 
                 int expBaseIdx = baseItems.Count;
-                baseItems.Add(new SuperListBoxItem(expBaseIdx, eventCalendar.gen));
+                baseItems.Add(new SuperListBoxItem(expBaseIdx, eventCalendar.name, -1, 0, false, false, false, false, false));
 
                 /* an extra sub-node to help group week day diffs */
                 int weekGroupIdx = baseItems.Count;
-                baseItems.Add(new SuperListBoxItem(weekGroupIdx));
+                baseItems.Add(new SuperListBoxItem(weekGroupIdx, null, -1, 0, false, false, false, false, false));
 
                 int curWeekDayIdx = 0;
                 while (curWeekDayIdx < 7)
@@ -295,7 +295,7 @@ namespace Da
                 }
 
                 int exceptionGroupIdx = baseItems.Count;
-                baseItems.Add(new SuperListBoxItem(exceptionGroupIdx));
+                baseItems.Add(new SuperListBoxItem(exceptionGroupIdx, null, -1, 0, false, false, false, false, false));
 
                 /* in this sub-group, show items for dates on which exceptions
                  * were deleted */
@@ -379,7 +379,7 @@ namespace Da
                 /* add a sub-group in which to put edited and unchanged
                  * exceptions */
                 int exceptionEditAndRetainGroupIdx = baseItems.Count;
-                baseItems.Add(new SuperListBoxItem(exceptionEditAndRetainGroupIdx));
+                baseItems.Add(new SuperListBoxItem(exceptionEditAndRetainGroupIdx, null, -1, 0, false, false, false, false, false));
                 foreach (ValueTuple<int, int> pairTuple in retainedExceptionIdxPairs)
                 {
                     (int, int) item2 = pairTuple;
@@ -493,7 +493,7 @@ namespace Da
                 var finalCalendarTables = partitioned.eyk.exd.gfz;
                 return
                     new CalendarDefinitionRevisedDetails(
-                        finalCalendarTables.geq.rawArrayUnsafe[modifiedCalendarId].gen
+                        finalCalendarTables.calendars.rawArrayUnsafe[modifiedCalendarId].name
                         , numWeekShiftsAdded
                         , numWeekShiftsRemoved, numWeekShiftsEdited
                         , addedExceptionIdxs.Count, removedExceptionIdxs.Count

@@ -25,15 +25,15 @@ namespace Da
         internal static ITimelineNodeDetails getScheduleRevisionDetails(ScheduleInputsOutputsCache scheduleCache, ScheduleElementViews views, PartitionedDataset partitioned, Guid annotationSetId, NetworkRenderInputs rendering, DateTime baseDate, ScheduleInputs<UnifiedCalendarVersion> inputs, TimelineNode node, int periodNum, CustomizedDiff diff, DiffSimulation simulation, DateTime beforeDate, DateTime afterDate, double calloutBarScalar, FSharpValueOption<VisualStructure> visualStructure, FSharpValueOption<Dictionary<int, ActivityGeometry>> activityGeometryLookup, int calloutId, TimelineNodeType nodeType)
         {
             var props = ((TimelineNodeType.ScheduleRevision)nodeType).item;
-            var incomingLinkEvent = props.incomingLinkEvent;
+            var incomingLinkEvent = props.revision;
             switch (incomingLinkEvent)
             {
-                case AnnotatedSyntheticEvent.AnnotatedUnifiedCalendarChanged _:
-                    return getUnifiedCalendarRevisedDetails(views, partitioned, props, incomingLinkEvent);
-                case AnnotatedSyntheticEvent.AnnotatedWorkingTimeRevision _:
-                    return getWorkingTimeRevisedDetails(views, partitioned, inputs, incomingLinkEvent);
-                case AnnotatedSyntheticEvent.AnnotatedDurationVariableSetChanged _:
-                    return getDurationVariableSetRevisedDetails(views, partitioned, annotationSetId, rendering, diff, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
+                case AnnotatedSyntheticEvent.AnnotatedStructureInverted _:
+                    return getStructureInvertedDetails(periodNum, props);
+                case AnnotatedSyntheticEvent.AnnotatedCalendarEdited _:
+                    return calendarEditedDetails(views, partitioned, inputs, incomingLinkEvent, null);
+                case AnnotatedSyntheticEvent.AnnotatedCalendarReassigned _:
+                    return dtm(views, partitioned, annotationSetId, rendering, diff, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent, null);
                 case AnnotatedSyntheticEvent.AnnotatedActivityTypeChanged activityTypeChanged:
                 {
                     var change = activityTypeChanged.item.@event;
@@ -59,51 +59,51 @@ namespace Da
                         !change.afterConstraint.Equals(ActivityConstraint.AsSoonAsPossible), printConstraint(change.afterConstraint),
                         activityCallout);
                 }
-                case AnnotatedSyntheticEvent.AnnotatedActivityCreatedOrDeleted _:
-                    return getActivityCreatedOrDeletedDetails(scheduleCache, views, partitioned, annotationSetId, rendering, baseDate, diff, simulation, beforeDate, afterDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
-                case AnnotatedSyntheticEvent.AnnotatedCalendarComponentCreatedOrDeleted _:
-                    return getCalendarComponentCreatedOrDeletedDetails(views, annotationSetId, rendering, baseDate, beforeDate, afterDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
-                case AnnotatedSyntheticEvent.AnnotatedActivitySuccessorOrPredecessorLinkChanged _:
-                    return getLinkChangedDetails(views, annotationSetId, rendering, inputs, periodNum, diff, beforeDate, afterDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
-                case AnnotatedSyntheticEvent.AnnotatedProjectRelationshipChanged _:
-                    return getProjectRelationshipRevisedDetails(views, annotationSetId, rendering, baseDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
-                case AnnotatedSyntheticEvent.AnnotatedActivitySuccessorOrPredecessorRedirected _:
-                    return getLinkRedirectedDetails(views, partitioned, annotationSetId, rendering, diff, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
+                case AnnotatedSyntheticEvent.AnnotatedActualStartImproperlyChanged _:
+                    return getActualStartRevisedDetails(views, annotationSetId, rendering, baseDate, beforeDate, afterDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
+                case AnnotatedSyntheticEvent.AnnotatedActualFinishImproperlyChanged _:
+                    return dto(views, annotationSetId, rendering, baseDate, beforeDate, afterDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent, null);
+                case AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged _:
+                    return dtp(views, annotationSetId, rendering, inputs, periodNum, diff, beforeDate, afterDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent, null);
+                case AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged _:
+                    return getSuspendResumeRevisedDetails(views, annotationSetId, rendering, baseDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent, null);
+                case AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged _:
+                    return getWbsAssignmentRevisedDetails(views, partitioned, annotationSetId, rendering, diff, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent, null);
                 case AnnotatedSyntheticEvent.AnnotatedActivityNameChanged activityNameChanged:
                 {
                     var change = activityNameChanged.item.@event;
                     var vm = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(change.actId)), IconMode.None, Drarotro.RelationshipType.FS);
-                    var texts = partitioned.treesAndTables.unified.texts.textsById;
+                    var texts = partitioned.unified.schedule.revisionData.gfv;
                     var old = "Name: " + texts.rawArrayUnsafe[change.beforeName] + " → " + texts.rawArrayUnsafe[change.afterName];
                     var activityCallout = activityGeometryLookup.IsSome
                         ? getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[change.actId].box, calloutBarScalar, vm.activityView, old)
                         : GeometryCalloutDataModule.empty;
                     return new ActivityNameRevisedDetails(vm, texts.rawArrayUnsafe[change.beforeName], texts.rawArrayUnsafe[change.afterName], activityCallout);
                 }
-                case AnnotatedSyntheticEvent.AnnotatedRetainedLogicRelationshipChanged _:
-                    return getRetainedLogicRevisedDetails(views, annotationSetId, rendering, baseDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
-                case AnnotatedSyntheticEvent.AnnotatedOpenEndRelationshipChanged _:
-                    return getOpenEndRelationshipRevisedDetails(views, partitioned, annotationSetId, rendering, baseDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
-                case AnnotatedSyntheticEvent.AnnotatedProjectNodeChanged _:
-                    return getProjectNodeRevisedDetails(views, partitioned, annotationSetId, rendering, inputs, node, calloutBarScalar, visualStructure, incomingLinkEvent);
+                case AnnotatedSyntheticEvent.AnnotatedActivityExternalEarlyStartChanged _:
+                    return getExternalEarlyStartRevisedDetails(views, annotationSetId, rendering, baseDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent);
+                case AnnotatedSyntheticEvent.AnnotatedActivityExternalPredecessorModified _:
+                    return getExternalPredecessorModifiedDetails(views, partitioned, annotationSetId, rendering, baseDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent, null);
+                case AnnotatedSyntheticEvent.AnnotatedLagChanged _:
+                    return getLagRevisedDetails(views, partitioned, annotationSetId, rendering, inputs, node, calloutBarScalar, visualStructure, incomingLinkEvent, null);
                 case AnnotatedSyntheticEvent.AnnotatedWbsNodeAddedOrRemoved wbsNodeAddedOrRemovedEvent:
                 {
                     var wbsNodeAddedOrRemoved = wbsNodeAddedOrRemovedEvent.item;
-                    var wbs = partitioned.treesAndTables.unified.wbs;
-                    var snapshot = wbsNodeAddedOrRemoved.isAdded ? diff.scheduleAfter : diff.scheduleBefore;
-                    return new WbsNodeAddedOrRemovedDetails(wbs.wbsNodes.rawArrayUnsafe[wbsNodeAddedOrRemoved.inputDataIndex].wbsName, wbs.names.rawArrayUnsafe[snapshot.wbsNameIds.rawArrayUnsafe[wbsNodeAddedOrRemoved.inputDataIndex]], wbsNodeAddedOrRemoved.isAdded);
+                    var wbs = partitioned.unified.schedule.wbs;
+                    var snapshot = wbsNodeAddedOrRemoved.isAdded ? diff.after : diff.before;
+                    return new WbsNodeAddedOrRemovedDetails(wbs.nodes.rawArrayUnsafe[wbsNodeAddedOrRemoved.wbsNodeId].fullCode, wbs.nodeNames.rawArrayUnsafe[snapshot.wbsNodeName.rawArrayUnsafe[wbsNodeAddedOrRemoved.wbsNodeId]], wbsNodeAddedOrRemoved.isAdded);
                 }
                 case AnnotatedSyntheticEvent.AnnotatedWbsNodeNameChanged wbsNodeNameChangedEvent:
                 {
                     var wbsNodeNameChanged = wbsNodeNameChangedEvent.item;
-                    var wbs = partitioned.treesAndTables.unified.wbs;
-                    return new WbsNodeNameRevisedDetails(wbs.wbsNodes.rawArrayUnsafe[wbsNodeNameChanged.inputDataIndex].wbsName, wbs.names.rawArrayUnsafe[wbsNodeNameChanged.oldName], wbs.names.rawArrayUnsafe[wbsNodeNameChanged.newName]);
+                    var wbs = partitioned.unified.schedule.wbs;
+                    return new WbsNodeNameRevisedDetails(wbs.nodes.rawArrayUnsafe[wbsNodeNameChanged.inputDataIndex].fullCode, wbs.nodeNames.rawArrayUnsafe[wbsNodeNameChanged.oldName], wbs.nodeNames.rawArrayUnsafe[wbsNodeNameChanged.newName]);
                 }
                 case AnnotatedSyntheticEvent.AnnotatedAreExternalRelationshipsActiveChanged areExternalRelationshipsActiveChanged:
                 {
                     var areExternalRelationshipsActiveChangedEvent = areExternalRelationshipsActiveChanged.item;
                     var items = new List<SuperListBoxItem>();
-                    foreach (var incomingExternalEarlyStartDate in diff.scheduleAfter.externalEarlyStartDates)
+                    foreach (var incomingExternalEarlyStartDate in diff.after.activityExternalEarlyStarts)
                     {
                         var activityView = views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(incomingExternalEarlyStartDate.Key));
                         var incomingExternalEarlyStartDateDataContext = new AreExternalRelationshipsActiveChanged_ExternalEarlyStartDateDataContext<DateTime?, bool, GlobalActivityView>(baseDate.AddMinutes(incomingExternalEarlyStartDate.Value.Date), !areExternalRelationshipsActiveChangedEvent.areActive, activityView);
@@ -122,26 +122,26 @@ namespace Da
                     return new ProgressedSchedulingModeRevisedRevisedDetails(progressedSchedulingModeChangedEvent.wasDefined, progressedSchedulingModeChangedEvent.isDefined);
                 }
                 default:
-                    return getCalendarExceptionRevisedDetails(views, partitioned, props, incomingLinkEvent);
+                    return getStructureChangedDetails(periodNum, props);
             }
         }
 
         public static ITimelineNodeDetails getForNode(ScheduleInputsOutputsCache scheduleCache, ScheduleElementViews views, PartitionedDataset partitioned, CachedScheduleInputsAndOutputs inputsOutputs, Guid annotationSetId, NetworkRenderInputs rendering, TimelineNodePtr nodePtr)
         {
-            var schedule = partitioned.treesAndTables.unified.projectStart;
+            var schedule = partitioned.unified.schedule.projectStart;
             var inputs = inputsOutputs.inputs;
             var node = nodePtr.Node;
             var periodId = TimelineModule.getPeriodId(node);
             var periodNum = TimelineModule.getPeriodNumber(node);
-            var diff = partitioned.periods.diffs.rawArrayUnsafe[periodId];
-            var simulation = partitioned.simulation.simulations.rawArrayUnsafe[periodId];
-            var beforeDate = diff.scheduleBefore.data.dataDate;
-            var afterDate = diff.scheduleAfter.data.dataDate;
-            var isNotExtendable = partitioned.simulation.plan.backwardPassTarget.Equals(Drarotro.Scheduling.Engine.BackwardPassTarget.ProjectFinish);
-            var calloutBarScalar = nodePtr.Content.maxPushPullSize == 0 ? 1.0 : 1.0 / nodePtr.Content.maxPushPullSize;
-            var visualStructure = partitioned.simulation.structure.cache.steps.rawArrayUnsafe[inputs.structure].visualStructure;
+            var diff = partitioned.customized.diffs.rawArrayUnsafe[periodId];
+            var simulation = partitioned.simulated.simulations.rawArrayUnsafe[periodId];
+            var beforeDate = schedule.AddMinutes(diff.before.dataDate);
+            var afterDate = schedule.AddMinutes(diff.after.dataDate);
+            var isNotExtendable = partitioned.simulated.simulationParameters.target.Equals(Drarotro.Scheduling.Engine.BackwardPassTarget.ProjectFinish);
+            var calloutBarScalar = nodePtr.timeline.maxPushPullSize == 0 ? 1.0 : 1.0 / nodePtr.timeline.maxPushPullSize;
+            var visualStructure = diff.beforeStructure.visual;
 
-            var activityGeometryLookup = ValueOption.Map(ActivityGeometryLookup.dup, visualStructure);
+            var activityGeometryLookup = ValueOption.Map(ActivityGeometriesOf.Instance, visualStructure);
             var calloutId = node.id;
             var nodeType = node.nodeType;
             switch (nodeType)
@@ -149,66 +149,66 @@ namespace Da
                 case TimelineNodeType.TimelineInstant timelineInstant:
                 {
                     var props = timelineInstant.item;
-                    if (props.position == diff.scheduleBefore.dataDatePosition)
+                    if (props.instant == diff.before.dataDate)
                     {
-                        return new PeriodBeginInstantDetails(periodNum, beforeDate, diff.scheduleBefore.data.statusDate, diff.scheduleBefore.activities.Length, diff.scheduleBefore.relationships.Length);
+                        return new PeriodBeginInstantDetails(periodNum, beforeDate, beforeDate, diff.before.activityExists.rawArrayUnsafe.Count(exists => exists), diff.before.relationshipExists.rawArrayUnsafe.Count(exists => exists));
                     }
-                    if (props.position == diff.scheduleAfter.dataDatePosition)
+                    if (props.instant == diff.after.dataDate)
                     {
                         return new HalfStepInstantDetails(periodNum, afterDate);
                     }
                     return TimelineNodeDetailsModule.stayNormal;
                 }
-                case TimelineNodeType.ActivityEvent _:
+                case TimelineNodeType.ProgressInterval _:
                     return getActivityEventDetails(views, partitioned, annotationSetId, rendering, schedule, periodId, diff, simulation, isNotExtendable, calloutBarScalar, activityGeometryLookup, calloutId, nodeType);
-                case TimelineNodeType.PeriodRange _:
+                case TimelineNodeType.ScheduleRevisedEvent _:
                     return getPeriodRangeDetails(partitioned, schedule, node, periodNum, diff, simulation, beforeDate, afterDate, isNotExtendable, nodeType);
                 case TimelineNodeType.EngineEvent engineEvent:
                 {
                     var props = engineEvent.item;
-                    var simulationEvent = simulation.simulationEvents.rawArrayUnsafe[props.eventEnd.eventsIndex].details;
+                    var simulationEvent = simulation.events.rawArrayUnsafe[props.simulationPartition.firstIdx].detail;
                     if (simulationEvent is SimulationEventDetail.ForwardPassModeChangedTo forwardPassModeChangedTo)
                     {
                         var forwardPassMode = forwardPassModeChangedTo.item;
-                        return new ForwardPassModeChangedDetails(forwardPassMode.Equals(ForwardPassMode.P6), props.finishStats.slipWidth / (24.0 * 60.0), isNotExtendable, props.eventLastStart);
+                        return new ForwardPassModeChangedDetails(forwardPassMode.Equals(ForwardPassMode.P6), props.targetFinishStats.net / (24.0 * 60.0), isNotExtendable, schedule.AddMinutes(props.simulationPartition.start));
                     }
                     return TimelineNodeDetailsModule.stayNormal;
                 }
                 case TimelineNodeType.ImproperProgressActualsEvent improperProgressActualsEvent:
                 {
                     var props = improperProgressActualsEvent.item;
-                    return new ImproperProgressActualsEventDetails(periodNum, props.phase.Equals(IrregularActualsPhase.PastActuals), isNotExtendable, schedule.AddMinutes(props.target.targetFinish), props.target.slipWidth / (24.0 * 60.0), schedule.AddMinutes(props.target.targetFinish + props.target.slipWidth), props.slipWidth, props.members);
+                    return new ImproperProgressActualsEventDetails(periodNum, props.phase.Equals(IrregularActualsPhase.PastActuals), isNotExtendable, schedule.AddMinutes(props.targetFinishStats.initial), props.targetFinishStats.net / (24.0 * 60.0), schedule.AddMinutes(props.targetFinishStats.initial + props.targetFinishStats.net), props.pushPullSummary, props.numActuals);
                 }
                 case TimelineNodeType.DurationAdjustmentsEvent durationAdjustmentsEvent:
                 {
                     var props = durationAdjustmentsEvent.item;
-                    return new DurationAdjustmentsEventDetails(periodNum, isNotExtendable, schedule.AddMinutes(props.target.targetFinish), props.target.slipWidth / (24.0 * 60.0), schedule.AddMinutes(props.target.targetFinish + props.target.slipWidth), props.spread, props.sourceOfDrag);
+                    return new DurationAdjustmentsEventDetails(periodNum, isNotExtendable, schedule.AddMinutes(props.targetFinishStats.initial), props.targetFinishStats.net / (24.0 * 60.0), schedule.AddMinutes(props.targetFinishStats.initial + props.targetFinishStats.net), props.pushPullSummary, props.numAdjustments);
                 }
                 case TimelineNodeType.ImproperProgressActualsGroup improperProgressActualsGroup:
                 {
                     var props = improperProgressActualsGroup.item;
-                    return new ImproperProgressActualsGroupDetails(periodNum, props.phase.Equals(IrregularActualsPhase.PastActuals), props.pastFinish, props.pastSlip);
+                    return new ImproperProgressActualsGroupDetails(periodNum, props.phase.Equals(IrregularActualsPhase.PastActuals), props.isStartKind, props.numActuals);
                 }
-                case TimelineNodeType.ProgressIntervalLine1 _:
+                case TimelineNodeType.ImproperProgressActual _:
                     return getProgressIntervalLine1Details(views, annotationSetId, rendering, schedule, node, calloutBarScalar, activityGeometryLookup, calloutId, nodeType);
-                case TimelineNodeType.ProgressIntervalLine2 _:
+                case TimelineNodeType.DurationAdjustment _:
                     return getProgressIntervalLine2Details(views, annotationSetId, rendering, inputs, calloutBarScalar, activityGeometryLookup, calloutId, nodeType);
-                case TimelineNodeType.PeriodSummary _:
-                    return getPeriodSummaryDetails(node, periodNum, diff, nodeType);
+                case TimelineNodeType.ScheduleRevisionGroup _:
+                    return scheduleRevisionGroupDetails(node, periodNum, diff, nodeType, null);
                 case TimelineNodeType.ScheduleRevision _:
                     return getScheduleRevisionDetails(scheduleCache, views, partitioned, annotationSetId, rendering, schedule, inputs, node, periodNum, diff, simulation, beforeDate, afterDate, calloutBarScalar, visualStructure, activityGeometryLookup, calloutId, nodeType);
                 default:
                 {
                     var props = ((TimelineNodeType.TimelinePeriod)nodeType).item;
-                    var iterationCount = simulation.simulationSteps.Sum(step => step.Item2.eventArrays.Length);
-                    return new TimelinePeriodDetails(periodNum, beforeDate, afterDate, diff.scheduleBefore.data.statusDate, diff.scheduleAfter.data.statusDate, isNotExtendable,
-                        schedule.AddMinutes(simulation.beforeWorkingTimeRange),
-                        (props.stats.earlyFinish - props.stats.earlyStart) / (24.0 * 60.0),
-                        schedule.AddMinutes(simulation.beforeWorkingTimeRange + props.stats.earlyFinish - props.stats.earlyStart),
-                        (props.stats.lateFinish - props.stats.lateStart) / (24.0 * 60.0),
-                        schedule.AddMinutes(simulation.afterWorkingTimeRange),
-                        props.stats.slipWidth / (24.0 * 60.0),
-                        iterationCount, props.hasOnesidedActuals);
+                    var iterationCount = simulation.events.rawArrayUnsafe.Length;
+                    return new TimelinePeriodDetails(periodNum, beforeDate, afterDate, beforeDate, afterDate, isNotExtendable,
+                        schedule.AddMinutes(simulation.initialTargetFinish),
+                        props.targetFinishStats.TotalPush / (24.0 * 60.0),
+                        schedule.AddMinutes(simulation.initialTargetFinish + props.targetFinishStats.TotalPush),
+                        props.targetFinishStats.TotalPull / (24.0 * 60.0),
+                        schedule.AddMinutes(simulation.finalTargetFinish),
+                        props.targetFinishStats.net / (24.0 * 60.0),
+                        iterationCount, diff.irregularPastActualStarts.Length + diff.irregularPastActualFinishes.Length + diff.irregularFutureActualStarts.Length + diff.irregularFutureActualFinishes.Length > 0);
                 }
             }
         }

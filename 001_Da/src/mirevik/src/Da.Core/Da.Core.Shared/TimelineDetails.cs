@@ -31,16 +31,16 @@ namespace Da
             Unit unitVar)
         {
             var x = ((AnnotatedSyntheticEvent.AnnotatedCalendarReassigned)matchValue).item;
-            Types.UnifiedCalendarVersion unifiedCalendarVersion = diff.framework.calendarLookup.rawArrayUnsafe[x.@event.beforeCal];
-            Types.UnifiedCalendarVersion unifiedCalendarVersion2 = diff.methodology.calendarLookup.rawArrayUnsafe[x.@event.afterCal];
-            Drarotro.Calendar sourceCalendar = partitioned.primary.framework.scheduleInputs.calendars.rawArrayUnsafe[unifiedCalendarVersion.calendarId].SourceCalendar;
-            Drarotro.Calendar sourceCalendar2 = partitioned.primary.framework.scheduleInputs.calendars.rawArrayUnsafe[unifiedCalendarVersion2.calendarId].SourceCalendar;
+            Types.UnifiedCalendarVersion unifiedCalendarVersion = diff.before.calendarVersion.rawArrayUnsafe[x.@event.beforeCal];
+            Types.UnifiedCalendarVersion unifiedCalendarVersion2 = diff.after.calendarVersion.rawArrayUnsafe[x.@event.afterCal];
+            Drarotro.Calendar sourceCalendar = partitioned.unified.schedule.Definitions.processedCalendars.rawArrayUnsafe[unifiedCalendarVersion.processedId].SourceCalendar;
+            Drarotro.Calendar sourceCalendar2 = partitioned.unified.schedule.Definitions.processedCalendars.rawArrayUnsafe[unifiedCalendarVersion2.processedId].SourceCalendar;
             List<SuperListBoxItem> list = new List<SuperListBoxItem>();
             int num = 0;
             int num2 = 0;
             int num3 = 0;
             NetworkRevisionDetailActivityDataContext network = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(x.@event.actId)), default(IconMode), default(RelationshipType));
-            CalendarAssigmentRevisedRootNodeDataContext value = new CalendarAssigmentRevisedRootNodeDataContext(network, unifiedCalendarVersion.calendar, unifiedCalendarVersion2.calendar);
+            CalendarAssigmentRevisedRootNodeDataContext value = new CalendarAssigmentRevisedRootNodeDataContext(network, unifiedCalendarVersion.calName, unifiedCalendarVersion2.calName);
             int count = list.Count;
             list.Add(new SuperListBoxItem(count, value, -1, 0, false, false, false, false, false));
             int count2 = list.Count;
@@ -224,7 +224,7 @@ namespace Da
             text2 = Item2;
             CalendarDiffLabeledShiftsDataContext value7 = new CalendarDiffLabeledShiftsDataContext("Exceptions", false, 89.0, num9 > 0, SeqModule.Singleton<CalendarDiffShiftLabel>(new CalendarDiffShiftLabel(default(CalendarDiffShiftLabelType), text2)), false, 20.0);
             list[count3] = new SuperListBoxItem(count3, value7, count, 3, false, false, false, num9 == 0, false);
-            string callout = "Assigned Calendar: " + value.oldCalendarName + " → " + value.newCalendarName;
+            string callout = "Assigned Calendar: " + value.beforeCalendarName + " → " + value.afterCalendarName;
             ActivityGeometry activityGeometry;
             GeometryCalloutData geometryCalloutData;
             if (activityGeometryLookup.IsNone)
@@ -235,9 +235,9 @@ namespace Da
             {
                 Dictionary<int, ActivityGeometry> item4 = activityGeometryLookup.Value;
                 activityGeometry = item4[x.@event.actId];
-                geometryCalloutData = getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometry.BarWithRelationships, calloutBarScalar, network.activityView, callout);
+                geometryCalloutData = getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometry.box, calloutBarScalar, network.activityView, callout);
             }
-            return new CalendarAssignmentRevisedDetails(value.unifiedCalendar, value.oldCalendarName, value.newCalendarName, num, num2, num3, TimelineDetails.addedExceptionIdxs.Count, TimelineDetails.removedExceptionIdxs.Count, num7, list, geometryCalloutData);
+            return new CalendarAssignmentRevisedDetails(value.activityView, value.beforeCalendarName, value.afterCalendarName, num, num2, num3, TimelineDetails.addedExceptionIdxs.Count, TimelineDetails.removedExceptionIdxs.Count, num7, list, geometryCalloutData);
         }
         #endregion
 
@@ -304,7 +304,7 @@ namespace Da
             if (activityGeometryLookup.IsSome)
             {
                 Dictionary<int, ActivityGeometry> value2 = activityGeometryLookup.Value;
-                var geometry = value2[x.@event.actId].BarWithRelationships;
+                var geometry = value2[x.@event.actId].box;
                 geometryCalloutData = getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, geometry, calloutBarScalar, network.activityView, text);
             }
             else
@@ -337,7 +337,7 @@ namespace Da
             int item = ev.@event.actId;
             int calendarId = inputs.activities.rawArrayUnsafe[item].calendarId;
             TimeConversionFactors conversionFactors = inputs.calendars.rawArrayUnsafe[calendarId].SourceCalendar.ConversionFactors;
-            int num = diff.framework.forecastDurations.rawArrayUnsafe[item];
+            int num = diff.after.activityRemainingDuration.rawArrayUnsafe[item];
             int y = num - ev.@event.beforeRemDur;
             NetworkRevisionDetailActivityDataContext network = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(item)), default(IconMode), default(RelationshipType));
             int minutes = ev.@event.beforeRemDur;
@@ -356,19 +356,19 @@ namespace Da
                 num4.ToString("0.#")
             }, null));
             bool flag = false;
-            if (diff.remainingDurationsChanged.Contains(item))
+            if (diff.actsWithActualStartRevisions.Contains(item))
             {
-                flag = (diff.framework.remainingDurations.rawArrayUnsafe[item] < 2147483647);
+                flag = (diff.before.activityActualStart.rawArrayUnsafe[item] < 2147483647);
             }
             else
             {
-                flag = (diff.methodology.remainingDurations.rawArrayUnsafe[item] < 2147483647);
+                flag = (diff.after.activityActualStart.rawArrayUnsafe[item] < 2147483647);
             }
             bool arg = flag;
             bool arg2;
             if (!flag)
             {
-                arg2 = (diff.methodology.remainingDurations.rawArrayUnsafe[item] < 2147483647);
+                arg2 = (diff.after.activityActualStart.rawArrayUnsafe[item] < 2147483647);
             }
             else
             {
@@ -383,15 +383,15 @@ namespace Da
             double arg9 = num3;
             double arg10 = num4;
             double arg11 = num5;
-            minutes = ev.@event.originalDuration;
+            minutes = diff.before.activityOriginalDuration.rawArrayUnsafe[item];
             double arg12 = (double)minutes / 60.0;
-            minutes = ev.@event.originalDuration;
+            minutes = diff.before.activityOriginalDuration.rawArrayUnsafe[item];
             double arg13 = (double)minutes / (conversionFactors.HoursPerDay * 60.0);
             GeometryCalloutData geometryCalloutData;
             if (activityGeometryLookup.IsSome)
             {
                 Dictionary<int, ActivityGeometry> value = activityGeometryLookup.Value;
-                var geometry = value[item].BarWithRelationships;
+                var geometry = value[item].box;
                 geometryCalloutData = getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, geometry, calloutBarScalar, network.activityView, text);
             }
             else
