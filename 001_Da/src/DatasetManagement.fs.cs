@@ -42,7 +42,7 @@ namespace Da
       while (index < roots.Length)
       {
         IOpenedDatasetNode root = roots[index];
-        collectNodeStats<TStorageError, TDataError>(inactiveIds, storageErrors, dataErrors, dataDateToActiveSnapshot, activePaths, activeSnapshots, xerFileCount, invalidCount, activeCount, true, root);
+        dfw<TStorageError, TDataError>(inactiveIds, storageErrors, dataErrors, dataDateToActiveSnapshot, activePaths, activeSnapshots, xerFileCount, invalidCount, activeCount, true, root);
         ++index;
       }
       FSharpSet<int> datedSnapshots = new FSharpSet<int>(SeqModule.Collect<KeyValuePair<DateTime, IReadOnlyCollection<int>>, IEnumerable<int>, int>(DatasetManagement.SnapshotsOfDataDate.Instance, dataDateToActiveSnapshot));
@@ -65,7 +65,7 @@ namespace Da
       }
       string name;
       if (string.Equals(folder, ""))
-        name = UtilFs.Option.getOrElse<string>("[New Analysis Set]", SeqModule.TryFind<string>(DatasetManagement.FallbackNamePredicate.Instance, activePaths));
+        name = OptionModule.DefaultValue<string>("[New Analysis Set]", SeqModule.TryFind<string>(DatasetManagement.FallbackNamePredicate.Instance, activePaths));
       else
         name = folder;
       return new DatasetManagement.NodeStats(xerFileCount.contents, invalidCount.contents, activeCount.contents, datedSnapshots, new FSharpSet<int>(activeSnapshots), name);
@@ -76,7 +76,7 @@ namespace Da
     {
       get
       {
-        return DatasetManagement._snapshotNotFoundMsgs;
+        return DatasetManagement.snapshotNotFound;
       }
     }
 
@@ -85,7 +85,7 @@ namespace Da
     {
       get
       {
-        return DatasetManagement._fileNotFoundMsgs;
+        return DatasetManagement.fileNotFound;
       }
     }
 
@@ -94,7 +94,7 @@ namespace Da
     {
       get
       {
-        return DatasetManagement._folderNotFoundMsgs;
+        return DatasetManagement.folderNotFound;
       }
     }
 
@@ -128,7 +128,7 @@ namespace Da
         {
           DatasetManagement.OpenedSnapshot openedSnapshot = existing[index1];
           ProjectInfoSDA freshInfo = fresh[index2];
-          int num = DatasetManagement.compareProjectInfos(openedSnapshot.Info, freshInfo);
+          int num = DatasetManagement.compareProjectInfos(openedSnapshot.projectInfo, freshInfo);
           if (num < 0)
           {
             mergeBuffer.Add(openedSnapshot);
@@ -137,7 +137,7 @@ namespace Da
           }
           else if (num == 0)
           {
-            mergeBuffer.Add(new DatasetManagement.OpenedSnapshot(openedSnapshot.nodeId, freshInfo, openedSnapshot.LastOpened, openedSnapshot.LastModified));
+            mergeBuffer.Add(new DatasetManagement.OpenedSnapshot(openedSnapshot.nodeId, freshInfo, openedSnapshot.lastSuccessfulLoadTime, openedSnapshot.rdaConversionTime));
             if (projectModel.storageErrors.ContainsKey(openedSnapshot.nodeId) || projectModel.dataErrors.ContainsKey(openedSnapshot.nodeId))
               errorsToRemove.Add(openedSnapshot.nodeId);
             ++index1;
@@ -253,7 +253,7 @@ namespace Da
         return new DatasetManagement.OpenedXerFile(openedXerFile.nodeId, openedXerFile.path, openedXerFile.displayPath, new DatasetManagement.OpenedSnapshot[0]);
       }
       xerFileProjects = parseResult.ResultValue;
-      projectInfosMissingDataDates = UtilFs.Collections.Array.choosev<ProjectInfo, ProjectInfo>(DatasetManagement.MissingDataDateChooser.Instance, xerFileProjects.normalProjects);
+      projectInfosMissingDataDates = UtilFs.General.choosev<ProjectInfo, ProjectInfo>(DatasetManagement.MissingDataDateChooser.Instance, xerFileProjects.normalProjects);
       if (projectInfosMissingDataDates.Length > 0)
         return DatasetManagement.rejectMissingDataDates(snapshotsToRemove, storageErrorsToAdd, node, openedXerFile, xerFileProjects, projectInfosMissingDataDates, null);
       ProjectInfo[] normalProjects = xerFileProjects.normalProjects;
@@ -305,7 +305,7 @@ namespace Da
     {
       get
       {
-        return DatasetManagement._directorySeparatorString;
+        return DatasetManagement.separatorString;
       }
     }
 
@@ -314,7 +314,7 @@ namespace Da
     {
       get
       {
-        return DatasetManagement._directorySeparatorChar;
+        return DatasetManagement.separatorChar;
       }
     }
 
@@ -323,11 +323,11 @@ namespace Da
     {
       get
       {
-        return DatasetManagement._altDirectorySeparatorChar;
+        return DatasetManagement.currentSeparatorChar;
       }
       set
       {
-        DatasetManagement._altDirectorySeparatorChar = value;
+        DatasetManagement.currentSeparatorChar = value;
       }
     }
 
@@ -336,7 +336,7 @@ namespace Da
     {
       get
       {
-        return DatasetManagement._pathSepChars;
+        return DatasetManagement.separatorChars;
       }
     }
 
@@ -396,8 +396,8 @@ namespace Da
         }
         DatasetManagement.OpenedXerFile newFile = DatasetManagement.createOpenedXerFile(nextNodeId, path, path.Substring(sepIndices[sepIndices.Count - 1] + 1));
         fileNodeId.contents = newFile.nodeId;
-        IOpenedDatasetNode insertee = FSharpFunc<string, IReadOnlyList<int>>.InvokeFast<int, IOpenedDatasetNode, IOpenedDatasetNode>(new DatasetManagement.FolderChainWrapper(nextNodeId), path, sepIndices, startSepNum, newFile);
-        return new DatasetManagement.OpenedFolder(folder.nodeId, folder.normalizedPath, folder.displayPath, DatasetManagement.insertIntoOrderedArray<IOpenedDatasetNode>(DatasetManagement.InsertedFolderSortKey.Instance, insertee, folder.children));
+        IOpenedDatasetNode insertee = FSharpFunc<string, IReadOnlyList<int>>.InvokeFast<int, IOpenedDatasetNode, IOpenedDatasetNode>(new DatasetManagement.PathFuncA(nextNodeId), path, sepIndices, startSepNum, newFile);
+        return new DatasetManagement.OpenedFolder(folder.nodeId, folder.normalizedPath, folder.displayPath, DatasetManagement.insertIntoOrderedArray<IOpenedDatasetNode>(DatasetManagement.NodeComparerD.Instance, insertee, folder.children));
       }
       int startIndex = sepIndices[startSepNum] + 1;
       ReadOnlySpan<char> fileSlice = path.AsSpan().Slice(startIndex);
@@ -409,12 +409,12 @@ namespace Da
       }
       DatasetManagement.OpenedXerFile openedXerFile = DatasetManagement.createOpenedXerFile(nextNodeId, path, fileSlice.ToString());
       fileNodeId.contents = openedXerFile.nodeId;
-      return new DatasetManagement.OpenedFolder(folder.nodeId, folder.normalizedPath, folder.displayPath, DatasetManagement.insertIntoOrderedArray<IOpenedDatasetNode>(DatasetManagement.InsertedFileSortKey.Instance, openedXerFile, folder.children));
+      return new DatasetManagement.OpenedFolder(folder.nodeId, folder.normalizedPath, folder.displayPath, DatasetManagement.insertIntoOrderedArray<IOpenedDatasetNode>(DatasetManagement.NodeComparerE.Instance, openedXerFile, folder.children));
     }
 
     internal static FSharpFunc<IOpenedDatasetNode[], Tuple<int, IOpenedDatasetNode[]>> rootPathInserter(List<int> sepIndicesBuffer, FSharpRef<int> nextNodeId, string path)
     {
-      return new DatasetManagement.RootPathInserter(sepIndicesBuffer, nextNodeId, path);
+      return new DatasetManagement.RootNodeInserter(sepIndicesBuffer, nextNodeId, path);
     }
   }
 }

@@ -32,13 +32,13 @@ public static partial class DatasetManagement
 
         public override Step<OpenProjectModel> Invoke(Unit unitVar)
         {
-            DelayCalculation.SnapshotToLoad[] snapshotsToReload = ArrayModule.Choose<Tuple<DelayCalculation.SnapshotToLoad, DelayCalculation.LoadFailure>, DelayCalculation.SnapshotToLoad>(ChooseSnapshotsToReload.Instance, snapshotErrors);
+            DelayCalculation.SnapshotToLoad[] snapshotsToReload = ArrayModule.Choose<Tuple<DelayCalculation.SnapshotToLoad, DelayCalculation.LoadFailure>, DelayCalculation.SnapshotToLoad>(MissingFileSnapshot.Instance, snapshotErrors);
             FSharpMap<int, Tuple<string, string>> xerLoadErrors;
             Tuple<int, string>[] filesToRefresh;
             int i;
             if (snapshotsToReload.Length > 0)
             {
-                Tuple<int, DelayCalculation.SnapshotToLoad[]>[] snapshotsByFile = ArrayModule.GroupBy<DelayCalculation.SnapshotToLoad, int>(SnapshotSourceFileId.Instance, snapshotsToReload);
+                Tuple<int, DelayCalculation.SnapshotToLoad[]>[] snapshotsByFile = ArrayModule.GroupBy<DelayCalculation.SnapshotToLoad, int>(new SnapshotSourceFileId(projectModel.rootNodes), snapshotsToReload);
                 if (snapshotsByFile == null)
                 {
                     throw new ArgumentNullException("array");
@@ -48,14 +48,14 @@ public static partial class DatasetManagement
                 i = 0;
                 while (i < filesToRefresh.Length)
                 {
-                    filesToRefresh[i] = new Tuple<int, string>(snapshotsByFile[i].Item1, snapshotsByFile[i].Item2[0].IXerFile.XerFilename);
+                    filesToRefresh[i] = new Tuple<int, string>(snapshotsByFile[i].Item1, snapshotsByFile[i].Item2[0].Project.ContainingFile);
                     i++;
                 }
 
                 return Step<OpenProjectModel>.NewReturnFrom(DatasetManagement.refreshXerFiles(filesToRefresh, projectModel));
             }
 
-            xerLoadErrors = ArrayModule.Fold<Tuple<DelayCalculation.SnapshotToLoad, DelayCalculation.LoadFailure>, FSharpMap<int, Tuple<string, string>>>(AddLoadError.Instance, projectModel.XerLoadErrors, snapshotErrors);
+            xerLoadErrors = ArrayModule.Fold<Tuple<DelayCalculation.SnapshotToLoad, DelayCalculation.LoadFailure>, FSharpMap<int, Tuple<string, string>>>(AddLoadError.Instance, projectModel.dataErrors, snapshotErrors);
             NodeStats nodeStats = DatasetManagement.getNodeStats<Tuple<string, string>, Tuple<string, string>>(projectModel.rootNodes, projectModel.inactiveNodes, projectModel.storageErrors, xerLoadErrors);
             return Step<OpenProjectModel>.NewReturn(new OpenProjectModel(projectModel.database, projectModel.rootNodes, projectModel.inactiveNodes, projectModel.nextNodeId, projectModel.alignActivities, projectModel.storageErrors, xerLoadErrors, projectModel.hasNameBeenEdited, projectModel.analysisSetName, projectModel.isBusy, projectModel.isQuickLoadRequested, projectModel.processingMessage, nodeStats, projectModel.storedDatasets, projectModel.selectedStoredDatasetIdx, projectModel.storedDatasetsListBoxController, projectModel.storedDatasetsSearchProvider, projectModel.loadedDataset, projectModel.unalignedActivityItems, projectModel.rdaConversionItems, projectModel.xerCatalogModel, projectModel.xerCatalogEncodingIdx, projectModel.scheduleMergeViewModel, projectModel.scheduleMergeEncodingIdx, projectModel.currentEncodingIdx, projectModel.defaultEncodingIdx));
         }
@@ -73,8 +73,8 @@ public static partial class DatasetManagement
 
         public override ValueTuple<int, int[]> Invoke(int projId)
         {
-            UtilFs.Collections.TypedIndexArray<Drarotro.Schedule> schedules = dataset.schedules;
-            Drarotro.Schedule schedule = schedules.rawArrayUnsafe[projId];
+            Tuple<Types.ProjectInfoSDA, Drarotro.Schedule>[] schedules = dataset.schedules;
+            Drarotro.Schedule schedule = schedules[projId].Item2;
             List<int> list = new List<int>();
             Drarotro.Activity[] activities = schedule.Activities.rawArrayUnsafe;
             for (int i = 0; i < activities.Length; i++)

@@ -33,13 +33,13 @@ namespace Da
                 }
                 else {
                     var sepNum = sepIndices[sepIndices.Count - 1];
-                    var path = normalizedPath.Substring(sepNum + 1, normalizedPath.Length - sepNum - 1);
+                    var path = normalizedPath.Substring(sepNum + 1, normalizedPath.Length - sepNum - 2);
                     var id = nextNodeId.contents;
                     nextNodeId.contents += 1;
                     var newChild = new OpenedFolder(id, normalizedPath, path, new IOpenedDatasetNode[0]);
                     folderNodeId.contents = newChild.nodeId;
-                    var newNode = buildFolderChain(nextNodeId, normalizedPath, sepIndices, startSepNum, newChild);
-                    return new OpenedFolder(folder.nodeId, folder.normalizedPath, folder.displayPath, insertIntoOrderedArray<IOpenedDatasetNode>(compareNodes, newNode, folder.children));
+                    var newNode = new FolderChainBuilder(nextNodeId, normalizedPath).Invoke(sepIndices, startSepNum, newChild);
+                    return new OpenedFolder(folder.nodeId, folder.normalizedPath, folder.displayPath, insertIntoOrderedArray<IOpenedDatasetNode>(NodeComparerA.Instance, newNode, folder.children));
                 }
             }
             else {
@@ -48,7 +48,7 @@ namespace Da
                 var name_1 = span_1.Slice(startName_1, normalizedPath.Length - startName_1 - 1);
                 var mbIndex_1 = tryPickFolderWithDisplayPath(name_1, folder.children);
                 if (mbIndex_1 != null) {
-                    folderNodeId.contents = folder.nodeId;
+                    folderNodeId.contents = mbIndex_1.Value.nodeId;
                     return folder;
                 }
                 else {
@@ -57,7 +57,7 @@ namespace Da
                     var nameStr = name_1.ToString();
                     var newNode_2 = new OpenedFolder(id_1, normalizedPath, nameStr, new IOpenedDatasetNode[0]);
                     folderNodeId.contents = newNode_2.nodeId;
-                    var newChildren = insertIntoOrderedArray<IOpenedDatasetNode>(compareNodes, newNode_2, folder.children);
+                    var newChildren = insertIntoOrderedArray<IOpenedDatasetNode>(NodeComparerB.Instance, newNode_2, folder.children);
                     return new OpenedFolder(folder.nodeId, folder.normalizedPath, folder.displayPath, newChildren);
                 }
             }
@@ -77,7 +77,7 @@ namespace Da
         public static Task<OpenProjectModel> addFilesAndFolders((string, PathType)[] paths, OpenProjectModel projectModel)
         {
             return TaskBuilder.run<OpenProjectModel>(
-                FuncConvert.FromFunc<Unit, TaskBuilder.Step<OpenProjectModel>>(_ => addFilesAndFoldersStep(paths, projectModel)));
+                new ImportPaths(paths, projectModel));
         }
 
         internal static void collectRemovedIds(HashSet<int> removedIds, IOpenedDatasetNode node)
@@ -116,7 +116,7 @@ namespace Da
             }
             else {
                 newChildren = choosev<IOpenedDatasetNode, IOpenedDatasetNode>(
-                    FuncConvert.FromFunc<IOpenedDatasetNode, FSharpValueOption<IOpenedDatasetNode>>(node => tryRemoveNode(id, removedIds, node)),
+                    new RemoveNode(id, removedIds),
                     projectModel.rootNodes);
             }
             var inactiveIds = SetModule.Filter<int>(FuncConvert.FromFunc<int, bool>(nodeId => !(removedIds.Contains(nodeId))), projectModel.inactiveNodes);
@@ -128,7 +128,7 @@ namespace Da
             }), projectModel.dataErrors);
             var newStats = getNodeStats(newChildren, inactiveIds, conversions, loads);
             return new OpenProjectModel(
-            projectModel.database, newChildren, inactiveIds, projectModel.nextNodeId, projectModel.alignActivities, conversions, loads, projectModel.hasNameBeenEdited, !projectModel.hasNameBeenEdited ? newStats.lastModifiedTime : projectModel.analysisSetName, projectModel.isBusy, projectModel.isQuickLoadRequested, projectModel.processingMessage, newStats, projectModel.storedDatasets, projectModel.selectedStoredDatasetIdx, projectModel.storedDatasetsListBoxController, projectModel.storedDatasetsSearchProvider, projectModel.loadedDataset, projectModel.unalignedActivityItems, projectModel.rdaConversionItems, projectModel.xerCatalogModel, projectModel.xerCatalogEncodingIdx, projectModel.scheduleMergeViewModel, projectModel.scheduleMergeEncodingIdx, projectModel.currentEncodingIdx, projectModel.defaultEncodingIdx);
+            projectModel.database, newChildren, inactiveIds, projectModel.nextNodeId, projectModel.alignActivities, conversions, loads, projectModel.hasNameBeenEdited, !projectModel.hasNameBeenEdited ? newStats.nameSuggestion : projectModel.analysisSetName, projectModel.isBusy, projectModel.isQuickLoadRequested, projectModel.processingMessage, newStats, projectModel.storedDatasets, projectModel.selectedStoredDatasetIdx, projectModel.storedDatasetsListBoxController, projectModel.storedDatasetsSearchProvider, projectModel.loadedDataset, projectModel.unalignedActivityItems, projectModel.rdaConversionItems, projectModel.xerCatalogModel, projectModel.xerCatalogEncodingIdx, projectModel.scheduleMergeViewModel, projectModel.scheduleMergeEncodingIdx, projectModel.currentEncodingIdx, projectModel.defaultEncodingIdx);
         }
 
         internal static void collectSnapshotIds(List<int> snapshots, IOpenedDatasetNode node)
@@ -163,7 +163,7 @@ namespace Da
             var inactiveIds = areActive ? SetModule.Empty<int>() : new FSharpSet<int>(snapshotIds);
             var newStats = getNodeStats(projectModel.rootNodes, inactiveIds, projectModel.storageErrors, projectModel.dataErrors);
             return new OpenProjectModel(
-            projectModel.database, projectModel.rootNodes, inactiveIds, projectModel.nextNodeId, projectModel.alignActivities, projectModel.storageErrors, projectModel.dataErrors, projectModel.hasNameBeenEdited, !projectModel.hasNameBeenEdited ? newStats.lastModifiedTime : projectModel.analysisSetName, projectModel.isBusy, projectModel.isQuickLoadRequested, projectModel.processingMessage, newStats, projectModel.storedDatasets, projectModel.selectedStoredDatasetIdx, projectModel.storedDatasetsListBoxController, projectModel.storedDatasetsSearchProvider, projectModel.loadedDataset, projectModel.unalignedActivityItems, projectModel.rdaConversionItems, projectModel.xerCatalogModel, projectModel.xerCatalogEncodingIdx, projectModel.scheduleMergeViewModel, projectModel.scheduleMergeEncodingIdx, projectModel.currentEncodingIdx, projectModel.defaultEncodingIdx);
+            projectModel.database, projectModel.rootNodes, inactiveIds, projectModel.nextNodeId, projectModel.alignActivities, projectModel.storageErrors, projectModel.dataErrors, projectModel.hasNameBeenEdited, !projectModel.hasNameBeenEdited ? newStats.nameSuggestion : projectModel.analysisSetName, projectModel.isBusy, projectModel.isQuickLoadRequested, projectModel.processingMessage, newStats, projectModel.storedDatasets, projectModel.selectedStoredDatasetIdx, projectModel.storedDatasetsListBoxController, projectModel.storedDatasetsSearchProvider, projectModel.loadedDataset, projectModel.unalignedActivityItems, projectModel.rdaConversionItems, projectModel.xerCatalogModel, projectModel.xerCatalogEncodingIdx, projectModel.scheduleMergeViewModel, projectModel.scheduleMergeEncodingIdx, projectModel.currentEncodingIdx, projectModel.defaultEncodingIdx);
         }
 
         internal static void collectXersToRefresh(List<Tuple<int, string>> xersToRefresh, IOpenedDatasetNode node)
@@ -187,7 +187,7 @@ namespace Da
         public static Task<OpenProjectModel> refreshAllXers(OpenProjectModel projectModel)
         {
             return TaskBuilder.run<OpenProjectModel>(
-                FuncConvert.FromFunc<Unit, TaskBuilder.Step<OpenProjectModel>>(_ => refreshAllXersStep(projectModel)));
+                new RefreshAllXers(projectModel));
         }
 
         internal static void collectSnapshotsToLoad(OpenProjectModel projectModel, List<DelayCalculation.SnapshotToLoad> output, IOpenedDatasetNode node)
@@ -215,7 +215,7 @@ namespace Da
                         var snapshot = arr[i];
                         if (!projectModel.inactiveNodes.Contains(snapshot.nodeId)) {
                             output.Add(
-                            new DelayCalculation.SnapshotToLoad(xer.nodeId, snapshot.nodeId, snapshot.displayName, snapshot.rdaConversionTime.IsSome));
+                            new DelayCalculation.SnapshotToLoad(snapshot.nodeId, snapshot.projectInfo, snapshot.rdaConversionTime.IsSome));
                         }
                     }
                 }
@@ -277,7 +277,7 @@ namespace Da
         public static Task<OpenProjectModel> mergeDataErrors(Tuple<DelayCalculation.SnapshotToLoad, DelayCalculation.LoadFailure>[] snapshotErrors, OpenProjectModel projectModel)
         {
             return TaskBuilder.run<OpenProjectModel>(
-                FuncConvert.FromFunc<Unit, TaskBuilder.Step<OpenProjectModel>>(_ => mergeDataErrorsStep(snapshotErrors, projectModel)));
+                new HandleSnapshotErrors(snapshotErrors, projectModel));
         }
 
         internal static IOpenedDatasetNode withRdaConversionTime(HashSet<int> snapshotNodeIds, FSharpValueOption<DateTime> rdaConversionTime, IOpenedDatasetNode node)
@@ -319,7 +319,7 @@ namespace Da
                             var destinationArray_1 = new OpenedSnapshot[arr_1.Length];
                             for (var i = 0; i < destinationArray_1.Length; i++) {
                                 var value = arr_1[i];
-                                destinationArray_1[i] = snapshotNodeIds.Contains(value.nodeId) ? new OpenedSnapshot(value.nodeId, value.displayName, value.lastSuccessfulLoadTime, rdaConversionTime) : value;
+                                destinationArray_1[i] = snapshotNodeIds.Contains(value.nodeId) ? new OpenedSnapshot(value.nodeId, value.projectInfo, value.lastSuccessfulLoadTime, rdaConversionTime) : value;
                             }
                             return new OpenedXerFile(xer.nodeId, xer.path, xer.displayPath, destinationArray_1);
                         }
@@ -390,7 +390,7 @@ namespace Da
                             var destinationArray_1 = new OpenedSnapshot[arr_1.Length];
                             for (var i = 0; i < destinationArray_1.Length; i++) {
                                 var value = arr_1[i];
-                                destinationArray_1[i] = snapshotNodeIds.Contains(value.nodeId) ? new OpenedSnapshot(value.nodeId, value.displayName, lastSuccessfulLoadTime, value.rdaConversionTime) : value;
+                                destinationArray_1[i] = snapshotNodeIds.Contains(value.nodeId) ? new OpenedSnapshot(value.nodeId, value.projectInfo, lastSuccessfulLoadTime, value.rdaConversionTime) : value;
                             }
                             return new OpenedXerFile(xer.nodeId, xer.path, xer.displayPath, destinationArray_1);
                         }

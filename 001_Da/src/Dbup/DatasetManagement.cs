@@ -27,13 +27,13 @@ namespace Da {
     public const string ScheduleMergeEncodingCodePageSetting = "schedule merge encoding code page";
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static System.Windows.Data.ListCollectionView encodingsWithGrouping => dro;
+    public static System.Windows.Data.ListCollectionView encodingsWithGrouping => extendedEncodingsView;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static System.Windows.Data.ListCollectionView gjd => drp;
+    internal static System.Windows.Data.ListCollectionView gjd => encodingsView;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static int appDefaultEncodingIdx => drq;
+    public static int appDefaultEncodingIdx => defaultEncodingIndex;
 
     internal static int dfj(NodeStats @this, NodeStats obj, Unit unitVar)
     {
@@ -286,12 +286,12 @@ namespace Da {
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    public static NodeStats emptySnapshotInfo => drr;
+    public static NodeStats emptySnapshotInfo => newAnalysisSetStats;
 
     [CompilationMapping(SourceConstructFlags.Value)]
     public static int nextDatasetId {
-        get => drs;
-        set => drs = value;
+        get => counter;
+        set => counter = value;
     }
 
     /// <summary>
@@ -491,8 +491,8 @@ namespace Da {
           for (int i = 0; i < snapshots.Length; i++) {
             OpenedSnapshot snapshot = snapshots[i];
             if (!inactiveIds.Contains(snapshot.nodeId)) {
-              snapshotNames.Add(snapshot.projectInfo.gdt);
-              activeIdsByDataDate.Add(snapshot.projectInfo.gdu, snapshot.nodeId);
+              snapshotNames.Add(snapshot.projectInfo.ProjectName);
+              activeIdsByDataDate.Add(snapshot.projectInfo.DataDate, snapshot.nodeId);
               numActiveSnapshots.contents = numActiveSnapshots.contents + 1;
               if (storageErrors.ContainsKey(snapshot.nodeId)) {
                 removableNodes.Add(snapshot.nodeId);

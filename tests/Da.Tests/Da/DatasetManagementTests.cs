@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using Drarotro;
+using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Xunit;
 
@@ -101,6 +102,44 @@ namespace Da.Tests.Da
                 Assert.Same(snapshots[0], snapshot);
                 var parseError = Assert.IsType<DelayCalculation.LoadFailure.ParseError>(failure);
                 Assert.IsType<XerParser.ParseScheduleError.FileNotFound>(parseError.item);
+            });
+        }
+
+        /// An empty open-project model on the databases, reading XER files with the default encoding.
+        static DatasetManagement.OpenProjectModel emptyModel(Types.DatabaseMetadata database) =>
+            new DatasetManagement.OpenProjectModel(database, new Shared.IOpenedDatasetNode[0], SetModule.Empty<int>(), 0, false,
+                MapModule.Empty<int, Tuple<string, string>>(), MapModule.Empty<int, Tuple<string, string>>(), false, "", false, false,
+                null, DatasetManagement.newAnalysisSetStats, new DatasetManagement.StoredDataset[0], null, null, null,
+                default, default, default, default, 0, default, 0, DatasetManagement.defaultEncodingIndex, DatasetManagement.defaultEncodingIndex);
+
+        /// Adding a folder (the dialog's add-folder path) gives the folder's tree: its XER files (before its
+        /// sub-folders), each with the snapshot of its project, read from the file.
+        [Fact]
+        public void AddingAFolderGivesTheTreeOfItsXerFilesSnapshots()
+        {
+            withXers((paths, database) =>
+            {
+                string dir = Path.Combine(Path.GetDirectoryName(paths[0]), "updates");
+                Directory.CreateDirectory(Path.Combine(dir, "sub"));
+                File.WriteAllText(Path.Combine(dir, "a.xer"), Xer("P1", "2024-03-04 08:00"));
+                File.WriteAllText(Path.Combine(dir, "sub", "b.xer"), Xer("P2", "2024-03-11 08:00"));
+
+                var model = DatasetManagement.addFilesAndFolders(new[] { (dir, DatasetManagement.PathType.Unknown) }, emptyModel(database)).Result;
+
+                var root = Assert.IsType<DatasetManagement.OpenedFolder>(Assert.Single(model.rootNodes));
+                Assert.Equal(dir, root.displayPath);
+                Assert.Equal(2, root.children.Length);
+                var a = Assert.IsType<DatasetManagement.OpenedXerFile>(root.children[0]);
+                var sub = Assert.IsType<DatasetManagement.OpenedFolder>(root.children[1]);
+                var b = Assert.IsType<DatasetManagement.OpenedXerFile>(Assert.Single(sub.children));
+                Assert.Equal(("a.xer", "sub", "b.xer"), (a.displayPath, sub.displayPath, b.displayPath));
+                Assert.Equal("P1", Assert.Single(a.snapshots).projectInfo.ProjectId);
+                Assert.Equal("P2", Assert.Single(b.snapshots).projectInfo.ProjectId);
+                Assert.Equal(new DateTime(2024, 3, 11, 8, 0, 0), b.snapshots[0].projectInfo.DataDate);
+                Assert.Equal(2, model.nodeStats.numActiveSnapshots);
+                Assert.True(model.storageErrors.IsEmpty);
+                // The snapshots the load is handed: both, with their projects.
+                Assert.Equal(new[] { "P1", "P2" }, DatasetManagement.getSnapshotsToLoad(model).Select(s => s.Project.ProjectId));
             });
         }
 

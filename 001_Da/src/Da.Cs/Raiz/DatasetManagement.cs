@@ -278,7 +278,7 @@ namespace Da
 
             public override FSharpFunc<IReadOnlyList<int>, FSharpFunc<int, FSharpFunc<IOpenedDatasetNode, IOpenedDatasetNode>>> Invoke(string path)
             {
-                FSharpFunc<IReadOnlyCollection<int>, FSharpFunc<int, FSharpFunc<IOpenedDatasetNode, IOpenedDatasetNode>>> sepIndicesFunc = dgk(nextNodeId, path);
+                FSharpFunc<IReadOnlyCollection<int>, FSharpFunc<int, FSharpFunc<IOpenedDatasetNode, IOpenedDatasetNode>>> sepIndicesFunc = folderChainBuilder(nextNodeId, path);
                 return new SepIndicesFuncA(sepIndicesFunc);
             }
         }
@@ -357,9 +357,9 @@ namespace Da
                     if (found.Value.Item2 is OpenedFolder folder)
                     {
                         int index = found.Value.Item1;
-                        dgj(sepIndicesBuffer, path, folder.normalizedPath.Length - 1, false);
+                        collectSeparatorIndices(sepIndicesBuffer, path, folder.normalizedPath.Length - 1, false);
                         FSharpRef<int> foundNodeId = new FSharpRef<int>(-1);
-                        OpenedFolder updatedFolder = dgl(nextNodeId, foundNodeId, folder, path, sepIndicesBuffer, 0);
+                        OpenedFolder updatedFolder = addPathToFolder(nextNodeId, foundNodeId, folder, path, sepIndicesBuffer, 0);
                         if (FSharpFunc<OpenedFolder, OpenedFolder>.InvokeFast<bool>(UtilFs.General.isSameObject<OpenedFolder>(), folder, updatedFolder))
                         {
                             return new Tuple<int, IOpenedDatasetNode[]>(foundNodeId.contents, rootNodes);
@@ -375,7 +375,7 @@ namespace Da
                     }
                 }
 
-                OpenedXerFile newFile = dgi(nextNodeId, path, path);
+                OpenedXerFile newFile = createOpenedXerFile(nextNodeId, path, path);
                 return new Tuple<int, IOpenedDatasetNode[]>(newFile.nodeId, insertIntoOrderedArray<IOpenedDatasetNode>(NodeComparerC.Instance, newFile, rootNodes));
             }
         }
@@ -458,7 +458,7 @@ namespace Da
 
             public override FSharpFunc<IReadOnlyList<int>, FSharpFunc<int, FSharpFunc<IOpenedDatasetNode, IOpenedDatasetNode>>> Invoke(string path)
             {
-                FSharpFunc<IReadOnlyCollection<int>, FSharpFunc<int, FSharpFunc<IOpenedDatasetNode, IOpenedDatasetNode>>> sepIndicesFunc = dgk(nextNodeId, path);
+                FSharpFunc<IReadOnlyCollection<int>, FSharpFunc<int, FSharpFunc<IOpenedDatasetNode, IOpenedDatasetNode>>> sepIndicesFunc = folderChainBuilder(nextNodeId, path);
                 return new SepIndicesFuncB(sepIndicesFunc);
             }
         }

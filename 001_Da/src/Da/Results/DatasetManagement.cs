@@ -39,11 +39,11 @@ public static partial class DatasetManagement
             {
                 if (isDir.Value)
                 {
-                    var files = recurListFiles(path);
+                    var files = findFilesAsync(path);
                     var importFiles = new ImportFolderFiles(nextNodeId, movedNodeIds, sepIndicesBuffer, xersToRefresh, rootNodes, path);
                     return TaskBuilder.BindS.op_GreaterGreaterEquals<string[], Unit>(TaskBuilder.BindS.Priority1, files).Invoke(importFiles);
                 }
-                var added = addXerFileNode(sepIndicesBuffer, nextNodeId, path).Invoke(rootNodes.contents);
+                var added = rootPathInserter(sepIndicesBuffer, nextNodeId, path).Invoke(rootNodes.contents);
                 xersToRefresh.Add(new Tuple<int, string>(added.Item1, path));
                 rootNodes.contents = added.Item2;
                 return ContextSensitive.task.Zero();
@@ -55,8 +55,8 @@ public static partial class DatasetManagement
             }
             var isFile = knownPathType.Equals(PathType.KnownAsFile, LanguagePrimitives.GenericEqualityComparer);
             var addedMissing = isFile
-                ? addXerFileNode(sepIndicesBuffer, nextNodeId, path).Invoke(rootNodes.contents)
-                : addFolderNode(movedNodeIds, sepIndicesBuffer, nextNodeId, path).Invoke(rootNodes.contents);
+                ? rootPathInserter(sepIndicesBuffer, nextNodeId, path).Invoke(rootNodes.contents)
+                : makeMoveNodes(movedNodeIds, sepIndicesBuffer, nextNodeId, path).Invoke(rootNodes.contents);
             storageErrorsToAdd.Add(new Tuple<int, Tuple<string, string>>(addedMissing.Item1, isFile ? fileNotFoundMsgs : folderNotFoundMsgs));
             rootNodes.contents = addedMissing.Item2;
             return ContextSensitive.task.Zero();
@@ -101,7 +101,7 @@ public static partial class DatasetManagement
         public override TaskBuilder.Step<OpenProjectModel> Invoke(Unit unitVar)
         {
             var storageErrors = SeqModule.Fold<Tuple<int, Tuple<string, string>>, FSharpMap<int, Tuple<string, string>>>(AddStorageError.Instance, projectModel.storageErrors, storageErrorsToAdd);
-            return TaskBuilder.Step<OpenProjectModel>.NewReturnFrom(refreshXerFiles(xersToRefresh, new OpenProjectModel(projectModel.database, this.contents.contents, projectModel.inactiveNodes, this.nextNodeId.contents, projectModel.alignActivities, storageErrors, projectModel.dataErrors, projectModel.hasNameBeenEdited, projectModel.analysisSetName, projectModel.isBusy, projectModel.isQuickLoadRequested, projectModel.processingMessage, projectModel.nodeStats, projectModel.storedDatasets, projectModel.selectedStoredDatasetIdx, projectModel.storedDatasetsListBoxController, projectModel.storedDatasetsSearchProvider, projectModel.loadedDataset, projectModel.unalignedActivityItems, projectModel.rdaConversionItems, projectModel.xerCatalogModel, projectModel.xerCatalogEncodingIdx, projectModel.scheduleMergeViewModel, projectModel.scheduleMergeEncodingIdx, projectModel.currentEncodingIdx, projectModel.defaultEncodingIdx)));
+            return TaskBuilder.Step<OpenProjectModel>.NewReturnFrom(refreshXerFiles(xersToRefresh, new OpenProjectModel(projectModel.database, this.rootNodes.contents, projectModel.inactiveNodes, this.nextNodeId.contents, projectModel.alignActivities, storageErrors, projectModel.dataErrors, projectModel.hasNameBeenEdited, projectModel.analysisSetName, projectModel.isBusy, projectModel.isQuickLoadRequested, projectModel.processingMessage, projectModel.nodeStats, projectModel.storedDatasets, projectModel.selectedStoredDatasetIdx, projectModel.storedDatasetsListBoxController, projectModel.storedDatasetsSearchProvider, projectModel.loadedDataset, projectModel.unalignedActivityItems, projectModel.rdaConversionItems, projectModel.xerCatalogModel, projectModel.xerCatalogEncodingIdx, projectModel.scheduleMergeViewModel, projectModel.scheduleMergeEncodingIdx, projectModel.currentEncodingIdx, projectModel.defaultEncodingIdx)));
         }
     }
 
@@ -182,31 +182,31 @@ public static partial class DatasetManagement
                 var f = (OpenedFolder)node;
                 if (f.nodeId == id)
                 {
-                    addWithDescendants(removedIds, node);
+                    collectRemovedIds(removedIds, node);
                     return default(FSharpValueOption<IOpenedDatasetNode>);
                 }
-                var children = UtilFs.Collections.Array.choosev<IOpenedDatasetNode, IOpenedDatasetNode>(this, f.children);
+                var children = UtilFs.General.choosev<IOpenedDatasetNode, IOpenedDatasetNode>(this, f.children);
                 if (children.Length == 0)
                 {
                     removedIds.Add(f.nodeId);
                     return default(FSharpValueOption<IOpenedDatasetNode>);
                 }
-                return FSharpValueOption<IOpenedDatasetNode>.NewValueSome(new OpenedFolder(f.nodeId, f.NameOrPath, f.IsIgnored, children));
+                return FSharpValueOption<IOpenedDatasetNode>.NewValueSome(new OpenedFolder(f.nodeId, f.normalizedPath, f.displayPath, children));
             }
             else if (node is OpenedXerFile)
             {
                 var xf = (OpenedXerFile)node;
                 if (xf.nodeId == id)
                 {
-                    addWithDescendants(removedIds, node);
+                    collectRemovedIds(removedIds, node);
                     return default(FSharpValueOption<IOpenedDatasetNode>);
                 }
-                var schedIdx = ArrayModule.TryFindIndex(new SnapshotHasId(id), xf.Schedules);
+                var schedIdx = ArrayModule.TryFindIndex(new SnapshotHasId(id), xf.snapshots);
                 if (!(schedIdx == null))
                 {
                     var index = schedIdx.Value;
                     removedIds.Add(id);
-                    return FSharpValueOption<IOpenedDatasetNode>.NewValueSome(new OpenedXerFile(xf.nodeId, xf.path, xf.FileRead, removeAt(index, xf.Schedules)));
+                    return FSharpValueOption<IOpenedDatasetNode>.NewValueSome(new OpenedXerFile(xf.nodeId, xf.path, xf.displayPath, UtilFs.General.removeAt(index, xf.snapshots)));
                 }
                 return FSharpValueOption<IOpenedDatasetNode>.NewValueSome(node);
             }
@@ -275,7 +275,7 @@ public static partial class DatasetManagement
 
         public override TaskBuilder.Step<Unit> Invoke(IOpenedDatasetNode root)
         {
-            addXerFilePathsToList(xersToRefresh, root);
+            collectXersToRefresh(xersToRefresh, root);
             return ContextSensitive.task.Zero();
         }
     }
@@ -452,7 +452,7 @@ public static partial class DatasetManagement
                 var options = unsupported.item1;
                 var sb = new StringBuilder();
                 sb.AppendLine("The following unsupported features were in use:");
-                if (options.LagCalendarMode != LagCalendarMode.PredecessorActivityCalendar)
+                if (options.LagCalendarMode != LagCalendarMode.PredActivity)
                     sb.Append("• ").AppendLine("A lag calendar scheduling mode other than Predecessor Activity Calendar");
                 if (options.ProgressedSchedulingMode == ProgressedSchedulingMode.ActualDates)
                     sb.Append("• ").AppendLine("The Actual Dates progress scheduling mode");

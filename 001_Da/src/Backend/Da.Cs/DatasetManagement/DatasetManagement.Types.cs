@@ -10,8 +10,16 @@ namespace Da
 {
     public static partial class DatasetManagement
     {
-        internal static readonly ListCollectionView encodingsView = ShortView(Types.encodings);
-        internal static readonly ListCollectionView extendedEncodingsView = LongView(encodingsView);
+        // The WPF views start on first use (in EncodingViews), not with the module's other values, which code that
+        // never shows a view (the tree, the persistence) reads.
+        internal static ListCollectionView encodingsView => EncodingViews.encodingsView;
+        internal static ListCollectionView extendedEncodingsView => EncodingViews.extendedEncodingsView;
+
+        static class EncodingViews
+        {
+            internal static readonly ListCollectionView encodingsView = ShortView(Types.encodings);
+            internal static readonly ListCollectionView extendedEncodingsView = LongView(encodingsView);
+        }
 
         internal static readonly int defaultEncodingIndex =
             ArrayModule.FindIndex(FuncConvert.FromFunc<Types.FileEncoding, bool>(x => x.region == "Belrovel Default"), Types.encodings);
