@@ -3,7 +3,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Controls;
 using Da.Shared;
-using Da.Report.Core;
+using static Da.Report.Core;
 using Drarotro.Scheduling;
 
 namespace Da;
@@ -60,8 +60,8 @@ public static partial class Program {
                 Msg.NewSelectScreen(Screen.Gantt),
                 FSharpList<Msg>.Cons(
                     Msg.NewSelectTimelineNode(
-                        FSharpValueOption<ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
-                            new ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
+                        FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+                            new ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
                                 FSharpValueOption<int>.NewValueSome(projectedInstant),
                                 false,
                                 periodRoot.id,
@@ -116,8 +116,8 @@ public static partial class Program {
                 Msg.NewSelectScreen(Screen.Gantt),
                 FSharpList<Msg>.Cons(
                     Msg.NewSelectTimelineNode(
-                        FSharpValueOption<ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
-                            new ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
+                        FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+                            new ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
                                 FSharpValueOption<int>.NewValueSome(r3),
                                 true,
                                 r1.id,
@@ -165,8 +165,8 @@ public static partial class Program {
                     Msg.NewSelectScreen(Screen.Gantt),
                     FSharpList<Msg>.Cons(
                         Msg.NewSelectTimelineNode(
-                            FSharpValueOption<ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
-                                new ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
+                            FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+                                new ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
                                     FSharpValueOption<int>.NewValueSome(props.revision.dataDateInstant),
                                     true,
                                     matchValue2.id,
@@ -217,8 +217,8 @@ public static partial class Program {
         }
 
         return Msg.NewSelectTimelineNode(
-            FSharpValueOption<ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
-                new ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
+            FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+                new ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
                     FSharpValueOption<int>.NewValueSome(limitedInstant),
                     false,
                     node.id,
@@ -302,8 +302,8 @@ public static partial class Program {
         }
 
         return Msg.NewSelectTimelineNode(
-            FSharpValueOption<ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
-                new ValueQuad<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
+            FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+                new ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
                     FSharpValueOption<int>.NewValueSome(limitedInstant),
                     false,
                     node.id,

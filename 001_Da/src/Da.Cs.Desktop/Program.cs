@@ -38,7 +38,7 @@ namespace Da
         for (var i = 0; i <= n; i = (i + 1) | 0)
         {
           var activity = scheduleOutput.Schedule.Activities.rawArrayUnsafe[i];
-          if ((activity.ActivityType != ActivityType.WBS) && (activity.ActivityType != ActivityType.LOE))
+          if ((activity.ActivityType != ActivityType.WBSSummary) && (activity.ActivityType != ActivityType.LevelOfEffort))
           {
             var ccs2 = scheduleOutput.Schedule.ActivityCalculatedFields.rawArrayUnsafe[i];
             var d = calcDates.StartDates.rawArrayUnsafe[i];
@@ -338,6 +338,7 @@ namespace Da
       internal int percentComplete;
       public string StageName
       {
+        get => stageName;
         set
         {
           if (!string.Equals(value, stageName))

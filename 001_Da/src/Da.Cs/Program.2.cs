@@ -8,8 +8,8 @@ using Da.Shared;
 using System.Windows.Controls;
 using System.Windows.Media;
 using HashDepot;
-using Trees;
-using WbsTrees;
+using static Trees;
+using static WbsTrees;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using static FSharp.Control.Tasks.TaskBuilder;
@@ -29,21 +29,6 @@ namespace Da{
   using static Types;
   
   public static partial class Program{
-
-    /// Messages (or actions, or events)
-    public partial class Msg{
-      public class ChangeRevisionSortKey : Msg{
-        public int keyNumber;
-        public RevisionKey Item3;
-      }
-      public class ChangeRevisionSortKeyDirection : Msg{
-        public SyntheticEventKind Item1;
-        public int keyNumber;
-        public RevisionKeyDirection Item3;
-      }
-      public class ErrorOccurred : Msg{public Exception Item;}
-      public class CompoundMsg : Msg{public IEnumerable<Msg> Item;}
-    }
 
     /// Broadcasts an external message.
     internal static void broadcastExternalMsg(Msg msg){
@@ -104,8 +89,8 @@ namespace Da{
         if(source == SuperListBoxInteractionSource.User){
           if(timelineController.SelectedId.HasValue){
             dispatch.Invoke(Msg.NewSelectTimelineNode(
-              FSharpValueOption<TimelineSelection<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
-                new TimelineSelection<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, false, timelineController.SelectedId.Value, SuperListBoxSelectionOffsetMode.None))));
+              FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+                new ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, false, timelineController.SelectedId.Value, SuperListBoxSelectionOffsetMode.None))));
           }
         }
       };

@@ -1,10 +1,9 @@
-using Annotations;
-using Annotations.Repo;
-using DelayCalculation;
+using static Da.Annotations;
+using static Da.DelayCalculation;
 using Elmish;
 using Elmish.WPF;
 using FSharp.Control.Tasks;
-using Gantt;
+using static Da.Gantt;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Reflection;
@@ -12,11 +11,8 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using Da.Shared;
-using Helpers;
-using Types;
-using static Da.Cs.IOControler;
-using static DelayCalculation.RBD82;
-using static Simulation.Simulation;
+using static Da.Helpers;
+using static Da.Types;
 using MsgCmd = Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Da.Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>;
 
 namespace Da
@@ -25,42 +21,42 @@ namespace Da
     {
         private static Model withEditedDataset(Model model, ModalDisplay modalDisplay, Annotations.DatasetModel<GanttViewState> dataset) =>
             new Model(
-                model.Title,
-                model.PaneStates,
-                model.GanttColumns,
+                model.title,
+                model.paneStates,
+                model.ganttColumns,
                 modalDisplay,
                 FSharpValueOption<Annotations.DatasetModel<GanttViewState>>.NewValueSome(dataset),
-                model.DatasetRepository,
-                model.RootView,
-                model.Activities,
-                model.SelectedActivity,
-                model.SearchText,
-                model.ActivityFilter,
-                model.ZoomLevel,
-                model.StatusMessage,
-                model.ExportState,
-                model.WeightSelection,
-                model.RecentDatasets,
-                model.ShowNearCriticalOnly,
-                model.LastError,
-                model.CancellationManager,
-                model.ProgressMessage,
-                model.Logger);
+                model.ganttController,
+                model.ganttSelectedActivityDetailsController,
+                model.ganttSelectedWbsNodeDetailsController,
+                model.ganttPredecessorsController,
+                model.ganttSuccessorsController,
+                model.ganttSlimController,
+                model.ganttScheduleDetailsController,
+                model.timelineListBox,
+                model.reportTableOfContentsListBox,
+                model.screen,
+                model.isNetworkScreenEnabled,
+                model.openProjectModel,
+                model.isShuttingDown,
+                model.cancellationSessionManager,
+                model.calculationProgressVM,
+                model.newVersion);
 
         private static Annotations.DatasetModel<GanttViewState> withSettings(Annotations.DatasetModel<GanttViewState> dataset, SimulationSettings settings) =>
             new Annotations.DatasetModel<GanttViewState>(
-                dataset.Id,
-                dataset.Name,
+                dataset.id,
+                dataset.name,
                 settings,
-                dataset.Schedule,
-                dataset.Analysis,
-                dataset.Commitments,
-                dataset.Scenarios,
-                dataset.ViewState,
-                dataset.Baseline,
-                dataset.Created,
-                dataset.LastModified,
-                dataset.SourcePath);
+                dataset.unifiedSchedule,
+                dataset.partitioned,
+                dataset.timelineState,
+                dataset.scheduleCache,
+                dataset.reportView,
+                dataset.networkView,
+                dataset.ganttView,
+                dataset.scheduleElementViews,
+                dataset.activityFind);
 
         /// <summary>
         /// Restores the near-critical threshold that was used by the last analysis of the dataset.
@@ -68,7 +64,7 @@ namespace Da
         public static Tuple<Model, MsgCmd> update_restoreNearCriticalMax(Model model, Annotations.DatasetModel<GanttViewState> dataset)
         {
             var restoredNearCriticalThreshold =
-                dataset.Analysis.Results.Parameters.NearCriticalMaxMinutes / 60.0;
+                dataset.partitioned.Results.Parameters.NearCriticalMaxMinutes / 60.0;
 
             var settings = dataset.Settings;
 
@@ -122,7 +118,7 @@ namespace Da
 
             // If the near-critical max hasn't changed, we don't need to run the simulation again.
 
-            if (nearCriticalMaxMinutes == dataset.Analysis.Results.Parameters.NearCriticalMaxMinutes)
+            if (nearCriticalMaxMinutes == dataset.partitioned.Results.Parameters.NearCriticalMaxMinutes)
             {
                 return Tuple.Create(
                     withEditedDataset(model, model.ModalDisplay, newDataset),
@@ -220,11 +216,11 @@ namespace Da
             int nearCriticalMaxMinutes)
         {
             void updateProgressProperties(DelayCalculation.CalculationProgress progress) =>
-                model.ProgressMessage.UpdateProperties(progress);
+                model.calculationProgressVM.UpdateProperties(progress);
 
             var progress = new System.Progress<DelayCalculation.CalculationProgress>(updateProgressProperties);
 
-            var ganttStoppingTask = model.RootView.WaitForGanttToStopProcessing();
+            var ganttStoppingTask = model.ganttSelectedActivityDetailsController.WaitForGanttToStopProcessing();
 
             return Task.Run(() =>
                 reanalyseWithNearCriticalMax(appCtx, model, dataset, nearCriticalMaxMinutes, progress, ganttStoppingTask));
@@ -238,17 +234,17 @@ namespace Da
             System.IProgress<DelayCalculation.CalculationProgress> progress,
             Task ganttStoppingTask)
         {
-            using (var cancellationSession = model.CancellationManager.StartCancellationSession())
+            using (var cancellationSession = model.cancellationSessionManager.StartCancellationSession())
             {
                 var simParams =
                     new Simulation.SimulationParameters(
-                        dataset.Analysis.Results.Parameters.NumberOfRuns,
+                        dataset.partitioned.Results.Parameters.NumberOfRuns,
                         nearCriticalMaxMinutes,
                         dataset.Settings.NonStochasticBufferDefinitionMethod,
                         dataset.Settings.BufferStatTimeMethod,
                         dataset.Settings.SimulationDataOutputSettings);
 
-                var partitionScheme = dataset.Analysis.Timeline.partitionScheme;
+                var partitionScheme = dataset.partitioned.Timeline.partitionScheme;
 
                 await ganttStoppingTask.ConfigureAwait(false);
 
@@ -264,9 +260,9 @@ namespace Da
             System.IProgress<DelayCalculation.CalculationProgress> progress,
             Task ganttStoppingTask)
         {
-            using (var cancellationSession = model.CancellationManager.StartCancellationSession())
+            using (var cancellationSession = model.cancellationSessionManager.StartCancellationSession())
             {
-                var partitionScheme = dataset.Analysis.Timeline.partitionScheme;
+                var partitionScheme = dataset.partitioned.Timeline.partitionScheme;
 
                 await ganttStoppingTask.ConfigureAwait(false);
 

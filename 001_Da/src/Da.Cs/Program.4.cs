@@ -1,10 +1,10 @@
 using System;
 using System.Windows;
-using Annotations;
+using static Da.Annotations;
 using Controls;
 using Da.Shared;
 using Da.Views;
-using Gantt;
+using static Da.Gantt;
 using Microsoft.FSharp.Core;
 using ModelAndDataset = System.Tuple<Da.Program.Model, Annotations.DatasetModel<Gantt.GanttViewState>>;
 

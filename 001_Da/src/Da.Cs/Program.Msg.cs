@@ -1,11 +1,10 @@
 using Da.Shared;
-using DelayCalculation;
-using ElmishWPFUtils;
-using Gantt;
+using static Da.DelayCalculation;
+using static Da.Gantt;
 using Microsoft.FSharp.Core;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
-using Types;
+using static Da.Types;
 
 namespace Da
 {

@@ -21,7 +21,7 @@ namespace Da {
                 findArgs.FocusOnActivity = true;
                 cmd = Elmish.Cmd.OfFunc.result<Msg>(Msg.NewFindActivity(findArgs));
             } else if (clickType.Tag == Da.Shared.NodeClickType.Tags.SetAsTarget) {
-                cmd = Elmish.Cmd.OfFunc.result<Msg>(Msg.NewSetTargetActivityView(dataset.dxz.dwn.GetActivityElementHandle(activityId)));
+                cmd = Elmish.Cmd.OfFunc.result<Msg>(Msg.NewSetTargetActivityView(dataset.scheduleElementViews.dwn.GetActivityElementHandle(activityId)));
             } else {
                 var selectArgs = new Da.Shared.SelectActivityArgs(new int?(activityId.Value));
                 selectArgs.FocusOnActivity = false;
@@ -44,7 +44,7 @@ namespace Da {
                                                    Annotations.DatasetModel<Gantt.GanttViewState> dataset,
                                                    FSharpValueOption<TimelineNodePtr> matchValue, Unit unitVar) {
             TimelineNodePtr nodePtr = matchValue.Value;
-            Annotations.AnnotationState annotation = dataset.dxx.dwa;
+            Annotations.AnnotationState annotation = dataset.networkView.dwa;
             int marker = annotation.dvv - 1 < 0 ? annotation.dvu.Length - 1 : annotation.dvv - 1;
             var updated = new Annotations.AnnotationState(annotation.dvs, annotation.dvt, annotation.dvu, marker, annotation.dvw);
             if (marker == 0) {
@@ -53,18 +53,18 @@ namespace Da {
             } else {
                 updated.dvw[nodePtr.bzn] = marker;
             }
-            Annotations.NetworkViewState network = dataset.dxx;
-            var dataset_2 = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw,
+            Annotations.NetworkViewState network = dataset.networkView;
+            var dataset_2 = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView,
                                                                                new Annotations.NetworkViewState(network.dvx, network.dvy, network.dvz, updated, network.dwb, network.dwc, network.dwd),
-                                                                               dataset.dxy, dataset.dxz, dataset.dya);
-            return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(dataset_2), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
+                                                                               dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
+            return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(dataset_2), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
         }
 
         internal static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>> cycleAnnotationForward(Program.Model model,
                                                    Annotations.DatasetModel<Gantt.GanttViewState> dataset,
                                                    FSharpValueOption<TimelineNodePtr> matchValue, Unit unitVar) {
             TimelineNodePtr nodePtr = matchValue.Value;
-            Annotations.AnnotationState annotation = dataset.dxx.dwa;
+            Annotations.AnnotationState annotation = dataset.networkView.dwa;
             int marker = (annotation.dvv + 1) % annotation.dvu.Length;
             var updated = new Annotations.AnnotationState(annotation.dvs, annotation.dvt, annotation.dvu, marker, annotation.dvw);
             if (marker == 0) {
@@ -73,11 +73,11 @@ namespace Da {
             } else {
                 updated.dvw[nodePtr.bzn] = marker;
             }
-            Annotations.NetworkViewState network = dataset.dxx;
-            var dataset_2 = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw,
+            Annotations.NetworkViewState network = dataset.networkView;
+            var dataset_2 = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView,
                                                                                new Annotations.NetworkViewState(network.dvx, network.dvy, network.dvz, updated, network.dwb, network.dwc, network.dwd),
-                                                                               dataset.dxy, dataset.dxz, dataset.dya);
-            return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(dataset_2), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
+                                                                               dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
+            return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(dataset_2), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
         }
 
         internal static Task<int> runInBackground(Types.ApplicationContext appCtx, Unit unitVar0) {

@@ -1,6 +1,6 @@
-using Annotations;
+using static Da.Annotations;
 using Da.Shared;
-using Gantt;
+using static Da.Gantt;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;

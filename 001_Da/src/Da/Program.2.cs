@@ -5,8 +5,8 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using System.Diagnostics;
 using Microsoft.FSharp.Control;
-using static Types;
-using static DatasetManagement;
+using static Da.Types;
+using static Da.DatasetManagement;
 using System.Windows.Threading;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -15,10 +15,10 @@ using System.Linq;
 using Da.Shared;
 using Elmish;
 using FSharp.Collections.ParallelSeq;
-using static Database;
+using static Da.Database;
 using Newtonsoft.Json;
 using UtilFs;
-using static Program;
+using static Da.Program;
 
 public static partial class Program
 {

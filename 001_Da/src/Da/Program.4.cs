@@ -1,4 +1,4 @@
-using DelayCalculation;
+using static Da.DelayCalculation;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 

@@ -23,20 +23,20 @@ namespace Da
                 }
                 else
                 {
-                    model.cdo.Select(default(int?), Controls.SuperListBoxSelectionOffsetMode.None, true);
+                    model.timelineListBox.Select(default(int?), Controls.SuperListBoxSelectionOffsetMode.None, true);
 
-                    TimelineNode firstRoot = dataset.dxt.eyl.periodRoots.rawArrayUnsafe[0];
-                    TimelineEventPtr startEvent = TimelineModule.convertToEventPtr(new TimelineNodePtr(dataset.dxt.eyl, firstRoot.bzc, TimelineModule.getStartInstant(firstRoot)));
-                    Annotations.TimelineState timeline = new Annotations.TimelineState(FSharpValueOption<TimelineNodePtr>.ValueNone, startEvent, DateTime.MinValue, DateTime.MinValue, dataset.dxu.dwy, Annotations.TimelineNodeDetailsModule.gjh);
+                    TimelineNode firstRoot = dataset.partitioned.eyl.periodRoots.rawArrayUnsafe[0];
+                    TimelineEventPtr startEvent = TimelineModule.convertToEventPtr(new TimelineNodePtr(dataset.partitioned.eyl, firstRoot.bzc, TimelineModule.getStartInstant(firstRoot)));
+                    Annotations.TimelineState timeline = new Annotations.TimelineState(FSharpValueOption<TimelineNodePtr>.ValueNone, startEvent, DateTime.MinValue, DateTime.MinValue, dataset.timelineState.dwy, Annotations.TimelineNodeDetailsModule.gjh);
 
-                    Annotations.NetworkViewState network = dataset.dxx;
+                    Annotations.NetworkViewState network = dataset.networkView;
                     Annotations.AnnotationState annotations = new Annotations.AnnotationState(network.dwa.dvs, network.dwa.dvt, Array.Empty<Da.Shared.AnnotationPage>(), -1, network.dwa.dvw);
                     Annotations.NetworkViewState resetNetwork = new Annotations.NetworkViewState(network.dvx, network.dvy, network.dvz, annotations, network.dwb, network.dwc, network.dwd);
 
-                    updated = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, timeline, dataset.dxv, dataset.dxw, resetNetwork, dataset.dxy, dataset.dxz, dataset.dya);
+                    updated = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, timeline, dataset.scheduleCache, dataset.reportView, resetNetwork, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
                 }
 
-                Program.Model newModel = new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(updated), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw);
+                Program.Model newModel = new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(updated), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion);
                 return new UpdateResult(newModel, FSharpList<MsgCommand>.Empty);
             }
         }
@@ -121,7 +121,7 @@ namespace Da
 
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                FSharpValueOption<TimelineNodePtr> selectedNode = dataset.dxu.dwu;
+                FSharpValueOption<TimelineNodePtr> selectedNode = dataset.timelineState.dwu;
                 if (selectedNode.IsSome)
                 {
                     return Program.cba(model, args, dataset, selectedNode, null);
@@ -143,7 +143,7 @@ namespace Da
 
             public override Da.Shared.ElementHandle Invoke(int actId)
             {
-                return dataset.dxz.dwn.GetActivityElementHandle(FSharpValueOption<int>.NewValueSome(actId));
+                return dataset.scheduleElementViews.dwn.GetActivityElementHandle(FSharpValueOption<int>.NewValueSome(actId));
             }
         }
 
@@ -180,9 +180,9 @@ namespace Da
 
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                Da.Report.Core.ReportData report = Da.Report.Core.goToSection(model.cdp, dataset.dxw, sectionId);
-                Annotations.DatasetModel<Gantt.GanttViewState> updated = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, report, dataset.dxx, dataset.dxy, dataset.dxz, dataset.dya);
-                Program.Model newModel = new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(updated), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw);
+                Da.Report.Core.ReportData report = Da.Report.Core.goToSection(model.reportTableOfContentsListBox, dataset.reportView, sectionId);
+                Annotations.DatasetModel<Gantt.GanttViewState> updated = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, report, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
+                Program.Model newModel = new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(updated), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion);
                 return new UpdateResult(newModel, FSharpList<MsgCommand>.Empty);
             }
         }
@@ -203,9 +203,9 @@ namespace Da
 
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                Da.Report.Core.ReportData report = Da.Report.Core.updateProjectFinishChartSeriesMode(appCtx.gdo, mode, dataset.dxw);
-                Annotations.DatasetModel<Gantt.GanttViewState> updated = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, report, dataset.dxx, dataset.dxy, dataset.dxz, dataset.dya);
-                Program.Model newModel = new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(updated), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw);
+                Da.Report.Core.ReportData report = Da.Report.Core.updateProjectFinishChartSeriesMode(appCtx.gdo, mode, dataset.reportView);
+                Annotations.DatasetModel<Gantt.GanttViewState> updated = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, report, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
+                Program.Model newModel = new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(updated), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion);
                 return new UpdateResult(newModel, FSharpList<MsgCommand>.Empty);
             }
         }
@@ -226,9 +226,9 @@ namespace Da
 
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                Da.Report.Core.ReportData report = Da.Report.Core.updateProjectFinishChartXAxisMode(appCtx.gdo, mode, dataset.dxw);
-                Annotations.DatasetModel<Gantt.GanttViewState> updated = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, report, dataset.dxx, dataset.dxy, dataset.dxz, dataset.dya);
-                Program.Model newModel = new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(updated), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw);
+                Da.Report.Core.ReportData report = Da.Report.Core.updateProjectFinishChartXAxisMode(appCtx.gdo, mode, dataset.reportView);
+                Annotations.DatasetModel<Gantt.GanttViewState> updated = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, report, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
+                Program.Model newModel = new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(updated), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion);
                 return new UpdateResult(newModel, FSharpList<MsgCommand>.Empty);
             }
         }
@@ -249,9 +249,9 @@ namespace Da
 
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                Da.Report.Core.ReportData report = Da.Report.Core.updateProjectRemDurChartSeriesMode(appCtx.gdo, mode, dataset.dxw);
-                Annotations.DatasetModel<Gantt.GanttViewState> updated = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, report, dataset.dxx, dataset.dxy, dataset.dxz, dataset.dya);
-                Program.Model newModel = new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(updated), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw);
+                Da.Report.Core.ReportData report = Da.Report.Core.updateProjectRemDurChartSeriesMode(appCtx.gdo, mode, dataset.reportView);
+                Annotations.DatasetModel<Gantt.GanttViewState> updated = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, report, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
+                Program.Model newModel = new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(updated), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion);
                 return new UpdateResult(newModel, FSharpList<MsgCommand>.Empty);
             }
         }
@@ -272,9 +272,9 @@ namespace Da
 
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                Da.Report.Core.ReportData report = Da.Report.Core.updateProjectRemDurChartXAxisMode(appCtx.gdo, mode, dataset.dxw);
-                Annotations.DatasetModel<Gantt.GanttViewState> updated = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, report, dataset.dxx, dataset.dxy, dataset.dxz, dataset.dya);
-                Program.Model newModel = new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(updated), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw);
+                Da.Report.Core.ReportData report = Da.Report.Core.updateProjectRemDurChartXAxisMode(appCtx.gdo, mode, dataset.reportView);
+                Annotations.DatasetModel<Gantt.GanttViewState> updated = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, report, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
+                Program.Model newModel = new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(updated), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion);
                 return new UpdateResult(newModel, FSharpList<MsgCommand>.Empty);
             }
         }
@@ -291,7 +291,7 @@ namespace Da
 
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                Program.Model newModel = new Program.Model(model.cdc, model.cdd, model.cde, Program.ModalDisplay.ReportExport, model.cdg, model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw);
+                Program.Model newModel = new Program.Model(model.title, model.paneStates, model.ganttColumns, Program.ModalDisplay.ReportExport, model.dataset, model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion);
                 return new UpdateResult(newModel, FSharpList<MsgCommand>.Empty);
             }
         }
@@ -308,7 +308,7 @@ namespace Da
 
             internal void Invoke(int percent)
             {
-                dataset.dxw.etv.PercentComplete = percent;
+                dataset.reportView.etv.PercentComplete = percent;
             }
         }
 

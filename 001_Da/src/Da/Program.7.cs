@@ -7,8 +7,8 @@ namespace Da {
     public static partial class Program {
         internal sealed partial class SetIsGroupedByWbs : Microsoft.FSharp.Core.FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>> {
             public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
-                Gantt.GanttViewState a = Gantt.setIsGroupedByWbs(appCtx.gdo, dataset.dxp, dataset.dxt, dataset.dxu.dwv, isGrouped, dataset.dxy);
-                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, a, dataset.dxz, dataset.dya)), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+                Gantt.GanttViewState a = Gantt.setIsGroupedByWbs(appCtx.gdo, dataset.id, dataset.partitioned, dataset.timelineState.dwv, isGrouped, dataset.ganttView);
+                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, a, dataset.scheduleElementViews, dataset.activityFind)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
         }
 
@@ -26,8 +26,8 @@ namespace Da {
             }
 
             public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
-                Gantt.GanttViewState a = Gantt.setIsFilteringEnabled(appCtx.gdo, dataset.dxp, dataset.dxt, dataset.dxu.dwv, isEnabled, dataset.dxy);
-                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, a, dataset.dxz, dataset.dya)), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+                Gantt.GanttViewState a = Gantt.setIsFilteringEnabled(appCtx.gdo, dataset.id, dataset.partitioned, dataset.timelineState.dwv, isEnabled, dataset.ganttView);
+                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, a, dataset.scheduleElementViews, dataset.activityFind)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
         }
 
@@ -45,8 +45,8 @@ namespace Da {
             }
 
             public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
-                Gantt.GanttViewState a = Gantt.setMustMatchAllFilters(appCtx.gdo, dataset.dxp, dataset.dxt, dataset.dxu.dwv, mustMatchAllFilters, dataset.dxy);
-                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, a, dataset.dxz, dataset.dya)), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+                Gantt.GanttViewState a = Gantt.setMustMatchAllFilters(appCtx.gdo, dataset.id, dataset.partitioned, dataset.timelineState.dwv, mustMatchAllFilters, dataset.ganttView);
+                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, a, dataset.scheduleElementViews, dataset.activityFind)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
         }
 
@@ -66,8 +66,8 @@ namespace Da {
             }
 
             public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
-                Gantt.GanttViewState a = Gantt.setFilterIsActive(appCtx.gdo, dataset.dxp, dataset.dxt, dataset.dxu.dwv, filter, isActive, dataset.dxy);
-                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, a, dataset.dxz, dataset.dya)), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+                Gantt.GanttViewState a = Gantt.setFilterIsActive(appCtx.gdo, dataset.id, dataset.partitioned, dataset.timelineState.dwv, filter, isActive, dataset.ganttView);
+                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, a, dataset.scheduleElementViews, dataset.activityFind)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
         }
 
@@ -85,8 +85,8 @@ namespace Da {
             }
 
             public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
-                Gantt.GanttViewState a = Gantt.setShowExceptionLines(appCtx.gdo, dataset.dxp, show, dataset.dxy);
-                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.cdc, model.cdd, model.cde, model.cdf, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, a, dataset.dxz, dataset.dya)), model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+                Gantt.GanttViewState a = Gantt.setShowExceptionLines(appCtx.gdo, dataset.id, show, dataset.ganttView);
+                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, a, dataset.scheduleElementViews, dataset.activityFind)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
         }
 
@@ -110,11 +110,11 @@ namespace Da {
             }
 
             public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
-                Program.ModalDisplay a = model.cdf;
+                Program.ModalDisplay a = model.modalDisplay;
                 Program.ModalDisplay b = Program.ModalDisplay.NoModal;
 
                 if (a.Equals(b, LanguagePrimitives.GenericEqualityComparer)) {
-                    model.cdh.ExpandAll(true);
+                    model.ganttController.ExpandAll(true);
                 }
 
                 return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
@@ -131,11 +131,11 @@ namespace Da {
             }
 
             public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
-                Program.ModalDisplay a = model.cdf;
+                Program.ModalDisplay a = model.modalDisplay;
                 Program.ModalDisplay b = Program.ModalDisplay.NoModal;
 
                 if (a.Equals(b, LanguagePrimitives.GenericEqualityComparer)) {
-                    model.cdh.CollapseAll(true);
+                    model.ganttController.CollapseAll(true);
                 }
 
                 return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
@@ -152,12 +152,12 @@ namespace Da {
             }
 
             public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
-                TimelineEventPtr selectedEvent = dataset.dxu.dwv;
-                Gantt.ExportVM exportVM = dataset.dxy.ddw;
-                System.DateTime planStart = dataset.dxs.gfx;
+                TimelineEventPtr selectedEvent = dataset.timelineState.dwv;
+                Gantt.ExportVM exportVM = dataset.ganttView.ddw;
+                System.DateTime planStart = dataset.unifiedSchedule.gfx;
                 exportVM.SelectedNodeDataDate = planStart.AddMinutes(selectedEvent.bzs).ToString("dd-MMM-yy");
 
-                UtilFs.Collections.TypedIndexArray<PeriodTimelineEventNodes> nodesByPeriod = dataset.dxt.eyl.timelineEventNodesByPeriod;
+                UtilFs.Collections.TypedIndexArray<PeriodTimelineEventNodes> nodesByPeriod = dataset.partitioned.eyl.timelineEventNodesByPeriod;
                 UtilFs.Collections.TypedIndexArray<TimelineNode> periodNodes = nodesByPeriod.rawArrayUnsafe[selectedEvent.bzq].bzh;
                 TimelineNodeType nodeType = periodNodes.rawArrayUnsafe[selectedEvent.bzr].bzd;
 
@@ -166,7 +166,7 @@ namespace Da {
                     isSelectedNodeFromProgress = true;
                 } else if (nodeType.Tag == TimelineNodeType.Tags.EngineEvent) {
                     EngineEventProps engineEvent = ((TimelineNodeType.EngineEvent)nodeType).item;
-                    UtilFs.Collections.TypedIndexArray<Simulation.DiffSimulation> simulations = dataset.dxt.eyg.eyd;
+                    UtilFs.Collections.TypedIndexArray<Simulation.DiffSimulation> simulations = dataset.partitioned.eyg.eyd;
                     UtilFs.Collections.TypedIndexArray<Simulation.SimulationEvent> events = simulations.rawArrayUnsafe[selectedEvent.bzq].fun;
                     Simulation.SimulationEventDetail eventDetail = events.rawArrayUnsafe[engineEvent.bxf.bvq].ftc;
 
@@ -176,9 +176,9 @@ namespace Da {
                     }
                 }
 
-                dataset.dxy.ddw.IsSelectedNodeFromProgress = isSelectedNodeFromProgress;
-                dataset.dxy.ddw.SelectedNodePeriodNumber = selectedEvent.bzq + 1;
-                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.cdc, model.cdd, model.cde, Program.ModalDisplay.GanttExport, model.cdg, model.cdh, model.cdi, model.cdj, model.cdk, model.cdl, model.cdm, model.cdn, model.cdo, model.cdp, model.cdq, model.cdr, model.cds, model.cdt, model.cdu, model.cdv, model.cdw), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+                dataset.ganttView.ddw.IsSelectedNodeFromProgress = isSelectedNodeFromProgress;
+                dataset.ganttView.ddw.SelectedNodePeriodNumber = selectedEvent.bzq + 1;
+                return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, Program.ModalDisplay.GanttExport, model.dataset, model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
         }
 
@@ -193,7 +193,7 @@ namespace Da {
             internal void Invoke(int percent) {
                 {
                     var _progress = percent;
-                    dataset.dxy.ddw.PercentComplete = _progress;
+                    dataset.ganttView.ddw.PercentComplete = _progress;
                 }
             }
         }

@@ -4,7 +4,7 @@ using Microsoft.FSharp.Collections;
 using Elmish.WPF;
 using Controls;
 using Da.Shared;
-using Da.Report.Core;
+using static Da.Report.Core;
 using UtilFs.Collections;
 using Drarotro.Scheduling;
 

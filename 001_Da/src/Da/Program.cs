@@ -8,7 +8,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Da.Shared;
 using static Microsoft.FSharp.Core.LanguagePrimitives.HashCompare;
-using static Helpers.Colors;
+using static Da.Helpers.Colors;
 
 
 namespace Da
@@ -19,7 +19,7 @@ namespace Da
                             Program.Model @this,
                             Program.Model obj,
                             IEqualityComparer comp,
-                            Microsoft.FSharp.Core.Unit unitVar) => ((((((GenericEqualityWithComparerIntrinsic(comp, @this.cdp, obj.cdp) && @this.cdq.Equals(obj.cdq, comp)) && (@this.cdr == obj.cdr)) && @this.cds.Equals(obj.cds, comp)) && (@this.cdt == obj.cdt)) && GenericEqualityWithComparerIntrinsic(comp, @this.cdu, obj.cdu)) && GenericEqualityWithComparerIntrinsic(comp, @this.cdv, obj.cdv)) && @this.cdw.Equals(obj.cdw, comp);
+                            Microsoft.FSharp.Core.Unit unitVar) => ((((((GenericEqualityWithComparerIntrinsic(comp, @this.reportTableOfContentsListBox, obj.reportTableOfContentsListBox) && @this.screen.Equals(obj.screen, comp)) && (@this.isNetworkScreenEnabled == obj.isNetworkScreenEnabled)) && @this.openProjectModel.Equals(obj.openProjectModel, comp)) && (@this.isShuttingDown == obj.isShuttingDown)) && GenericEqualityWithComparerIntrinsic(comp, @this.cancellationSessionManager, obj.cancellationSessionManager)) && GenericEqualityWithComparerIntrinsic(comp, @this.calculationProgressVM, obj.calculationProgressVM)) && @this.newVersion.Equals(obj.newVersion, comp);
 
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpEvent<Program.Msg> externalMsgDispatched

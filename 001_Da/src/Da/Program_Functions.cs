@@ -453,7 +453,7 @@ public static partial class Program
 
         internal void Invoke(DelayCalculation.CalculationProgress progress)
         {
-            model.cdv.UpdateProperties(progress);
+            model.calculationProgressVM.UpdateProperties(progress);
         }
     }
 

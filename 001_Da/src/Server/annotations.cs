@@ -1,8 +1,8 @@
-using DelayCalculation;
+using static Da.DelayCalculation;
 using Da.Shared;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Drarotro.Scheduling.Engine;
+using static Drarotro.Scheduling.Engine;
 using System;
 using System.Threading.Tasks;
 

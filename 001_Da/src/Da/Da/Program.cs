@@ -2,10 +2,10 @@ using System;
 using Da.Shared;
 using Da.Views;
 using Elmish.WPF;
-using Gantt;
+using static Da.Gantt;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using static Annotations;
+using static Da.Annotations;
 
 namespace Da
 {

@@ -48,7 +48,7 @@ namespace Da
 
       public override bool Invoke(Program.Model m)
       {
-        return m.cdf.Equals(Program.ModalDisplay.NoModal, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer) && m.cds.Tag == 0;
+        return m.modalDisplay.Equals(Program.ModalDisplay.NoModal, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer) && m.openProjectModel.Tag == 0;
       }
 
       internal static readonly abb cto = new abb();
@@ -65,7 +65,7 @@ namespace Da
 
       public override Controls.SuperListBoxController Invoke(Program.Model m)
       {
-        return m.cdo;
+        return m.timelineListBox;
       }
 
       internal static readonly abc ctp = new abc();
@@ -82,7 +82,7 @@ namespace Da
 
       public override Controls.SuperListBoxController Invoke(Program.Model m)
       {
-        return m.cdp;
+        return m.reportTableOfContentsListBox;
       }
 
       internal static readonly abd ctq = new abd();
@@ -99,7 +99,7 @@ namespace Da
 
       public override bool Invoke(Program.Model m)
       {
-        return m.cdg.Tag == 1;
+        return m.dataset.Tag == 1;
       }
 
       internal static readonly abe ctr = new abe();
@@ -116,7 +116,7 @@ namespace Da
 
       public override Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>> Invoke(Program.Model m)
       {
-        return m.cdg;
+        return m.dataset;
       }
 
       internal static readonly abf ctt = new abf();
@@ -150,7 +150,7 @@ namespace Da
 
       public override bool Invoke(Program.Model m)
       {
-        return !m.cdf.Equals(Program.ModalDisplay.NoModal, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+        return !m.modalDisplay.Equals(Program.ModalDisplay.NoModal, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
       }
 
       internal static readonly abh ctv = new abh();
@@ -167,7 +167,7 @@ namespace Da
 
       public override bool Invoke(Program.Model m)
       {
-        switch (m.cdf.Tag)
+        switch (m.modalDisplay.Tag)
         {
           case 0:
           case 3:
@@ -194,7 +194,7 @@ namespace Da
 
       public override Microsoft.FSharp.Core.FSharpValueOption<string> Invoke(Program.Model m)
       {
-        var matchValue = m.cdf;
+        var matchValue = m.modalDisplay;
         if (matchValue.Tag == 1)
         {
           var str = ((Program.ModalDisplay.SimpleMessage)matchValue).item;
@@ -220,9 +220,9 @@ namespace Da
 
       public override Microsoft.FSharp.Core.FSharpValueOption<Program.CalculationProgressVM> Invoke(Program.Model m)
       {
-        if (m.cdf.Tag == 2)
+        if (m.modalDisplay.Tag == 2)
         {
-          return Microsoft.FSharp.Core.FSharpValueOption<Program.CalculationProgressVM>.NewValueSome(m.cdv);
+          return Microsoft.FSharp.Core.FSharpValueOption<Program.CalculationProgressVM>.NewValueSome(m.calculationProgressVM);
         }
         else
         {
@@ -244,7 +244,7 @@ namespace Da
 
       public override bool Invoke(Program.Model m)
       {
-        return m.cdf.Equals(Program.ModalDisplay.ReportExport, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+        return m.modalDisplay.Equals(Program.ModalDisplay.ReportExport, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
       }
 
       internal static readonly abl ctz = new abl();
@@ -261,7 +261,7 @@ namespace Da
 
       public override bool Invoke(Program.Model m)
       {
-        return m.cdf.Equals(Program.ModalDisplay.GanttExport, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+        return m.modalDisplay.Equals(Program.ModalDisplay.GanttExport, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
       }
 
       internal static readonly abm cua = new abm();
@@ -278,7 +278,7 @@ namespace Da
 
       public override bool Invoke(Program.Model m)
       {
-        return m.cdf.Equals(Program.ModalDisplay.AnalysisOptions, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+        return m.modalDisplay.Equals(Program.ModalDisplay.AnalysisOptions, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
       }
 
       internal static readonly abn cub = new abn();
@@ -295,7 +295,7 @@ namespace Da
 
       public override Program.Msg Invoke(Program.Model m)
       {
-        m.cdu.TryCancelCurrentSession();
+        m.cancellationSessionManager.TryCancelCurrentSession();
         return Program.Msg.NoOp;
       }
 
@@ -313,7 +313,7 @@ namespace Da
 
       public override bool Invoke(Program.Model m)
       {
-        return m.cdf.Equals(Program.ModalDisplay.NoModal, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer) && m.cds.Tag == 0;
+        return m.modalDisplay.Equals(Program.ModalDisplay.NoModal, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer) && m.openProjectModel.Tag == 0;
       }
 
       internal static readonly abp cud = new abp();
@@ -364,7 +364,7 @@ namespace Da
 
       public override Program.Msg Invoke(Program.Model m)
       {
-        if(m.cdt)
+        if(m.isShuttingDown)
           return Program.Msg.NoOp;
         else
           return Program.Msg.Exit;

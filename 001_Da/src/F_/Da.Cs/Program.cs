@@ -113,7 +113,7 @@ public static partial class Program
 
             DelayCalculation.LoadedDataset loadedDataset = new DelayCalculation.LoadedDataset(this.loadedDataset.ewt, this.loadedDataset.ewu, this.loadedDataset.ewv, this.loadedDataset.eww, this.loadedDataset.ewx, this.loadedDataset.ewy, openProjectModel.djn, this.loadedDataset.exa, this.loadedDataset.exb, this.loadedDataset.exc);
 
-            return TaskBuilder.Step<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>.NewReturn(DelayCalculation.initialPipeline(cancellationSession.token, progress, appCtx, @params, target, model.cdo, Da.Shared.TimelinePartitionScheme.Weekly, loadedDataset));
+            return TaskBuilder.Step<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>.NewReturn(DelayCalculation.initialPipeline(cancellationSession.token, progress, appCtx, @params, target, model.timelineListBox, Da.Shared.TimelinePartitionScheme.Weekly, loadedDataset));
         }
     }
 
@@ -183,7 +183,7 @@ public static partial class Program
 
         public override TaskBuilder.Step<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>> Invoke(Unit unitVar)
         {
-            return TaskBuilder.@using<Helpers.CancellationSession, Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>(model.cdu.StartCancellationSession(), new gy(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress));
+            return TaskBuilder.@using<Helpers.CancellationSession, Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>(model.cancellationSessionManager.StartCancellationSession(), new gy(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress));
         }
     }
 
@@ -274,7 +274,7 @@ public static partial class Program
         {
             if (partitioned is Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>._Canceled)
             {
-                return Msg.NewCancelDatasetProcessing(RestorationStep.NewRestorePrevTitle(model.cdc));
+                return Msg.NewCancelDatasetProcessing(RestorationStep.NewRestorePrevTitle(model.title));
             }
 
             Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>.Complete complete = (Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>.Complete)partitioned;
@@ -430,7 +430,7 @@ public static partial class Program
         {
         }
 
-        public override Gantt.GanttViewState Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) => dataset.dxy;
+        public override Gantt.GanttViewState Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) => dataset.ganttView;
 
         internal static readonly hn cfo = new hn();
     }
@@ -517,10 +517,10 @@ public static partial class Program
     {
         public Model model;
 
-        public FSharpValueOption<abz<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> props;
+        public FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> props;
 
         [DebuggerNonUserCode]
-        internal ht(Model model, FSharpValueOption<abz<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> props)
+        internal ht(Model model, FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> props)
         {
             this.model = model;
             this.props = props;

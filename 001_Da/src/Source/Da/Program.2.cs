@@ -129,7 +129,7 @@ public static partial class Program
 		public bool IsCancelDatasetProcessing => Tag == 9;
 
 		[DebuggerNonUserCode]
-		public static Msg NewSelectTimelineNode(FSharpValueOption<abz<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> item)
+		public static Msg NewSelectTimelineNode(FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> item)
 		{
 			return new SelectTimelineNode(item);
 		}

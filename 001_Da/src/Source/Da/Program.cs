@@ -6,7 +6,7 @@ using Da.Views;
 using Elmish;
 using Elmish.WPF;
 using Framework;
-using Gantt;
+using static Da.Gantt;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 

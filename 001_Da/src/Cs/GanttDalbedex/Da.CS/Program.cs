@@ -7,13 +7,11 @@ using Controls;
 using Da;
 using Da.Shared;
 using Da.Views;
-using ElmFS;
 using Elmish.WPF;
 using FSharp.Control;
-using Gantt;
+using static Da.Gantt;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Util;
 
 namespace Da
 {
@@ -109,8 +107,8 @@ namespace Da
                 {
                   SelectTimelineNode _selectTimelineNode1 = (SelectTimelineNode)this;
                   SelectTimelineNode _selectTimelineNode2 = (SelectTimelineNode)obj;
-                  FSharpValueOption<abz<FSharpValueOption<int>,bool,int,SuperListBoxSelectionOffsetMode>> item1 = _selectTimelineNode1.item;
-                  FSharpValueOption<abz<FSharpValueOption<int>,bool,int,SuperListBoxSelectionOffsetMode>> item2 = _selectTimelineNode2.item;
+                  FSharpValueOption<ValueTuple<FSharpValueOption<int>,bool,int,SuperListBoxSelectionOffsetMode>> item1 = _selectTimelineNode1.item;
+                  FSharpValueOption<ValueTuple<FSharpValueOption<int>,bool,int,SuperListBoxSelectionOffsetMode>> item2 = _selectTimelineNode2.item;
                   return item1.Equals(item2, comp);
                 }
               case 11:
@@ -284,7 +282,7 @@ namespace Da
                   SetPartitionScheme _setPartitionScheme2 = (SetPartitionScheme)obj;
                   TimelinePartitionScheme item1 = _setPartitionScheme1.item;
                   TimelinePartitionScheme item2 = _setPartitionScheme2.item;
-                  return item1.Equals(item2, comp);
+                  return item1.Equals(item2);
                 }
               case 48:
                 {
@@ -355,7 +353,7 @@ namespace Da
                     if (string.Equals(_updatePanes1._setting, _updatePanes2._setting)) {
                       ScreenPaneState _state1 = _updatePanes1._state;
                       ScreenPaneState _state2 = _updatePanes2._state;
-                      return _state1.Equals(_state2, comp);
+                      return _state1.Equals(_state2);
                     }
                     else {
                       return false;

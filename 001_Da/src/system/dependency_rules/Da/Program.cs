@@ -13,7 +13,7 @@ namespace Da
         {
             public bool Equals(Program.PaneStates obj, global::System.Collections.IEqualityComparer comp)
             {
-                return this == null ? obj == null : obj != null && ccx.Equals((object)obj.ccx, comp) && ccy.Equals((object)obj.ccy, comp) && ccz.Equals((object)obj.ccz, comp) && cda.Equals((object)obj.cda, comp) && cdb.Equals((object)obj.cdb, comp);
+                return this == null ? obj == null : obj != null && _gantt.Equals(obj._gantt) && _ganttDetails.Equals(obj._ganttDetails) && _timeline.Equals(obj._timeline) && _timelineDetails.Equals(obj._timelineDetails) && _bottom.Equals(obj._bottom);
             }
 
             public bool Equals(object obj, global::System.Collections.IEqualityComparer comp)
@@ -23,7 +23,7 @@ namespace Da
 
             public bool Equals(global::Da.Program.PaneStates obj)
             {
-                return this == null ? obj == null : obj != null && ccx.Equals(obj.ccx) && ccy.Equals(obj.ccy) && ccz.Equals(obj.ccz) && cda.Equals(obj.cda) && cdb.Equals(obj.cdb);
+                return this == null ? obj == null : obj != null && _gantt.Equals(obj._gantt) && _ganttDetails.Equals(obj._ganttDetails) && _timeline.Equals(obj._timeline) && _timelineDetails.Equals(obj._timelineDetails) && _bottom.Equals(obj._bottom);
             }
 
             public override sealed bool Equals(object obj)
@@ -37,7 +37,7 @@ namespace Da
         public sealed class Model : global::System.IEquatable<global::Da.Program.Model>, global::System.Collections.IStructuralEquatable
         {
             [global::System.Diagnostics.CodeAnalysis.DynamicDependency(global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(global::Da.Program.Model))]
-            public Model(string title, global::Da.Program.PaneStates paneStates, global::Da.Shared.GanttColumn[] ganttColumns, global::Da.Program.ModalDisplay modalDisplay, FSharpValueOption<global::Annotations.DatasetModel<Gantt.GanttViewState>> dataset, global::Da.Views.GanttController ganttController, global::Da.Views.SelectedActivityDetailsController ganttSelectedActivityDetailsController, global::Da.Views.SelectedWbsNodeDetailsController ganttSelectedWbsNodeDetailsController, global::Controls.SuperGridBoxController ganttPredecessorsController, global::Controls.SuperGridBoxController ganttSuccessorsController, global::Da.Views.GanttSlimController ganttSlimController, global::Da.Views.ScheduleDetailsController ganttScheduleDetailsController, global::Controls.SuperListBoxController timelineListBox, global::Controls.SuperListBoxController reportTableOfContentsListBox, global::Da.Shared.Screen screen, bool isNetworkScreenEnabled, FSharpValueOption<global::DatasetManagement.OpenProjectModel> openProjectModel, bool isShuttingDown, global::Helpers.CancellationSessionManager cancellationSessionManager, global::Da.Program.CalculationProgressVM calculationProgressVM, global::Microsoft.FSharp.Core.FSharpValueOption<string> newVersion)
+            public Model(string title, global::Da.Program.PaneStates paneStates, global::Da.Shared.GanttColumn[] ganttColumns, global::Da.Program.ModalDisplay modalDisplay, FSharpValueOption<global::Da.Annotations.DatasetModel<Gantt.GanttViewState>> dataset, global::Da.Views.GanttController ganttController, global::Da.Views.SelectedActivityDetailsController ganttSelectedActivityDetailsController, global::Da.Views.SelectedWbsNodeDetailsController ganttSelectedWbsNodeDetailsController, global::Controls.SuperGridBoxController ganttPredecessorsController, global::Controls.SuperGridBoxController ganttSuccessorsController, global::Da.Views.GanttSlimController ganttSlimController, global::Da.Views.ScheduleDetailsController ganttScheduleDetailsController, global::Controls.SuperListBoxController timelineListBox, global::Controls.SuperListBoxController reportTableOfContentsListBox, global::Da.Shared.Screen screen, bool isNetworkScreenEnabled, FSharpValueOption<global::Da.DatasetManagement.OpenProjectModel> openProjectModel, bool isShuttingDown, global::Da.Helpers.CancellationSessionManager cancellationSessionManager, global::Da.Program.CalculationProgressVM calculationProgressVM, global::Microsoft.FSharp.Core.FSharpValueOption<string> newVersion)
             {
                 this._title = title;
                 this._paneStates = paneStates;
@@ -103,7 +103,7 @@ namespace Da
             }
 
             [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4)]
-            public FSharpValueOption<global::Annotations.DatasetModel<Gantt.GanttViewState>> dataset
+            public FSharpValueOption<global::Da.Annotations.DatasetModel<Gantt.GanttViewState>> dataset
             {
                 [global::System.Diagnostics.DebuggerNonUserCode]
                 get
@@ -223,7 +223,7 @@ namespace Da
             }
 
             [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 16)]
-            public FSharpValueOption<global::DatasetManagement.OpenProjectModel> openProjectModel
+            public FSharpValueOption<global::Da.DatasetManagement.OpenProjectModel> openProjectModel
             {
                 [global::System.Diagnostics.DebuggerNonUserCode]
                 get
@@ -243,7 +243,7 @@ namespace Da
             }
 
             [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 18)]
-            public global::Helpers.CancellationSessionManager cancellationSessionManager
+            public global::Da.Helpers.CancellationSessionManager cancellationSessionManager
             {
                 [global::System.Diagnostics.DebuggerNonUserCode]
                 get
@@ -289,7 +289,7 @@ namespace Da
                 int result = 0;
                 result = Combine(result, _newVersion.GetHashCode(comp));
                 result = Combine(result, global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::Da.Program.CalculationProgressVM>(comp, _calculationProgressVM));
-                result = Combine(result, global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::Helpers.CancellationSessionManager>(comp, _cancellationSessionManager));
+                result = Combine(result, global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::Da.Helpers.CancellationSessionManager>(comp, _cancellationSessionManager));
                 result = Combine(result, _isShuttingDown ? 1 : 0);
                 result = Combine(result, _openProjectModel.GetHashCode(comp));
                 result = Combine(result, _isNetworkScreenEnabled ? 1 : 0);
@@ -328,7 +328,7 @@ namespace Da
 
             public bool Equals(global::Da.Program.Model obj)
             {
-                return this == null ? obj == null : obj != null && global::System.String.Equals(_title, obj._title) && _paneStates.Equals(obj._paneStates) && (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::Da.Shared.GanttColumn[]>(_ganttColumns, obj._ganttColumns)) && _modalDisplay.Equals(obj._modalDisplay) && (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::Microsoft.FSharp.Core.FSharpValueOption<global::Annotations.DatasetModel<Gantt.GanttViewState>>>(_dataset, obj._dataset)) && (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::Da.Views.GanttController>(_ganttController, obj._ganttController)) && (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::Da.Views.SelectedActivityDetailsController>(_ganttSelectedActivityDetailsController, obj._ganttSelectedActivityDetailsController)) && (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::Da.Views.SelectedWbsNodeDetailsController>(_ganttSelectedWbsNodeDetailsController, obj._ganttSelectedWbsNodeDetailsController)) && (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::Controls.SuperGridBoxController>(_ganttPredecessorsController, obj._ganttPredecessorsController)) && (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::Controls.SuperGridBoxController>(_ganttSuccessorsController, obj._ganttSuccessorsController)) && (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::Da.Views.GanttSlimController>(_ganttSlimController, obj._ganttSlimController)) && global::Da.Program.caf(this, obj, null);
+                return this == null ? obj == null : obj != null && global::System.String.Equals(_title, obj._title) && _paneStates.Equals(obj._paneStates) && (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::Da.Shared.GanttColumn[]>(_ganttColumns, obj._ganttColumns)) && _modalDisplay.Equals(obj._modalDisplay) && (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Annotations.DatasetModel<Gantt.GanttViewState>>>(_dataset, obj._dataset)) && (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::Da.Views.GanttController>(_ganttController, obj._ganttController)) && (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::Da.Views.SelectedActivityDetailsController>(_ganttSelectedActivityDetailsController, obj._ganttSelectedActivityDetailsController)) && (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::Da.Views.SelectedWbsNodeDetailsController>(_ganttSelectedWbsNodeDetailsController, obj._ganttSelectedWbsNodeDetailsController)) && (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::Controls.SuperGridBoxController>(_ganttPredecessorsController, obj._ganttPredecessorsController)) && (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::Controls.SuperGridBoxController>(_ganttSuccessorsController, obj._ganttSuccessorsController)) && (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::Da.Views.GanttSlimController>(_ganttSlimController, obj._ganttSlimController)) && global::Da.Program.caf(this, obj, null);
             }
 
             public override sealed bool Equals(object obj)
@@ -349,7 +349,7 @@ namespace Da
             internal global::Da.Program.ModalDisplay _modalDisplay;
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            internal FSharpValueOption<global::Annotations.DatasetModel<Gantt.GanttViewState>> _dataset;
+            internal FSharpValueOption<global::Da.Annotations.DatasetModel<Gantt.GanttViewState>> _dataset;
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             internal global::Da.Views.GanttController _ganttController;
@@ -385,13 +385,13 @@ namespace Da
             internal bool _isNetworkScreenEnabled;
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            internal FSharpValueOption<global::DatasetManagement.OpenProjectModel> _openProjectModel;
+            internal FSharpValueOption<global::Da.DatasetManagement.OpenProjectModel> _openProjectModel;
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             internal bool _isShuttingDown;
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            internal global::Helpers.CancellationSessionManager _cancellationSessionManager;
+            internal global::Da.Helpers.CancellationSessionManager _cancellationSessionManager;
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             internal global::Da.Program.CalculationProgressVM _calculationProgressVM;

@@ -22,7 +22,7 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(ReanalysisCompletedAfterTargetChangedDebugProxy))]
+            [DebuggerTypeProxy(typeof(ee))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class ReanalysisCompletedAfterTargetChanged : Msg
             {
@@ -45,7 +45,7 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(ReanalysisCompletedAfterNearCriticalEditDebugProxy))]
+            [DebuggerTypeProxy(typeof(ef))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class ReanalysisCompletedAfterNearCriticalEdit : Msg
             {
@@ -68,7 +68,7 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(ReanalysisCompletedAfterAnalysisSettingsUpdatedDebugProxy))]
+            [DebuggerTypeProxy(typeof(eg))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class ReanalysisCompletedAfterAnalysisSettingsUpdated : Msg
             {
@@ -91,7 +91,7 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(SelectNetworkNodeDebugProxy))]
+            [DebuggerTypeProxy(typeof(eh))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class SelectNetworkNode : Msg
             {
@@ -122,7 +122,7 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(SetAnnotationPagesDebugProxy))]
+            [DebuggerTypeProxy(typeof(ei))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class SetAnnotationPages : Msg
             {
@@ -145,7 +145,7 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(GoToNetworkActivityDebugProxy))]
+            [DebuggerTypeProxy(typeof(ej))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class GoToNetworkActivity : Msg
             {
@@ -169,7 +169,7 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(GoToGanttActivityDebugProxy))]
+            [DebuggerTypeProxy(typeof(ek))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class GoToGanttActivity : Msg
             {
@@ -200,7 +200,7 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(ChangeRevisionSortKeyDebugProxy))]
+            [DebuggerTypeProxy(typeof(el))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class ChangeRevisionSortKey : Msg
             {
@@ -239,7 +239,6 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(ChangeRevisionSortKeyDirectionDebugProxy))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class ChangeRevisionSortKeyDirection : Msg
             {
@@ -278,7 +277,6 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(ErrorOccurredDebugProxy))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class ErrorOccurred : Msg
             {
@@ -301,7 +299,6 @@ namespace Da
             
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(CompoundMsgDebugProxy))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class CompoundMsg : Msg
             {

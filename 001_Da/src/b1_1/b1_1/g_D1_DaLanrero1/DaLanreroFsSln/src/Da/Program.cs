@@ -8,15 +8,15 @@ namespace Da;
 
 public static partial class Program
 {
-  internal sealed partial class jr : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed partial class jr : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
-    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset)
+    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> dataset)
     {
-      FSharpValueOption<int> numberOfExportFilesToOverwrite = Gantt.getNumberOfExportFilesToOverwrite(dataset.dxt, dataset.dxu.dwv, dataset.dxy.ddw);
+      FSharpValueOption<int> numberOfExportFilesToOverwrite = Gantt.getNumberOfExportFilesToOverwrite(dataset.partitioned, dataset.timelineState.dwv, dataset.ganttView.ddw);
       bool flag;
       if (numberOfExportFilesToOverwrite.IsNone)
       {
-        dataset.dxy.ddw.SetResult(global::Types.Cancellable<FSharpValueOption<Gantt.ExportError>>.NewComplete(FSharpValueOption<Gantt.ExportError>.NewValueSome(Gantt.ExportError.DirectoryOverwriteScanFailed)));
+        dataset.ganttView.ddw.SetResult(global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>>.NewComplete(FSharpValueOption<Gantt.ExportError>.NewValueSome(Gantt.ExportError.DirectoryOverwriteScanFailed)));
         flag = false;
       }
       else if (numberOfExportFilesToOverwrite.Value > 0)
@@ -30,38 +30,38 @@ public static partial class Program
         flag = true;
       if (!flag)
         return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
-      dataset.dxy.ddw.StartExport();
+      dataset.ganttView.ddw.StartExport();
       IProgress<int> progress = (IProgress<int>) new Progress<int>(new Action<int>(new global::Da.Program.jl(dataset).Invoke));
-      var result1 = System.Threading.Tasks.Task.Run(new Func<global::Types.Cancellable<FSharpValueOption<Gantt.ExportError>>>(new global::Da.Program.jn(appCtx, model, dataset, progress).Invoke));
-      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(model, Cmd.OfAsync.either<Unit, global::Types.Cancellable<FSharpValueOption<Gantt.ExportError>>, global::Da.Program.Msg>(new global::Da.Program.jo(result1), (Unit) null, (FSharpFunc<global::Types.Cancellable<FSharpValueOption<Gantt.ExportError>>, global::Da.Program.Msg>) global::Da.Program.jp.cfz, (FSharpFunc<Exception, global::Da.Program.Msg>) global::Da.Program.jq.cga));
+      var result1 = System.Threading.Tasks.Task.Run(new Func<global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>>>(new global::Da.Program.jn(appCtx, model, dataset, progress).Invoke));
+      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(model, Cmd.OfAsync.either<Unit, global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>>, global::Da.Program.Msg>(new global::Da.Program.jo(result1), (Unit) null, (FSharpFunc<global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>>, global::Da.Program.Msg>) global::Da.Program.jp.cfz, (FSharpFunc<Exception, global::Da.Program.Msg>) global::Da.Program.jq.cga));
     }
   }
 
   [global::System.Serializable]
-  internal sealed class js : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed class js : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
-    public global::Types.Cancellable<FSharpValueOption<Gantt.ExportError>> result;
+    public global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>> result;
 
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal js(global::Da.Program.Model model, global::Types.Cancellable<FSharpValueOption<Gantt.ExportError>> result)
+    internal js(global::Da.Program.Model model, global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>> result)
     {
       this.model = model;
       this.result = result;
     }
 
-    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset)
+    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> dataset)
     {
-      dataset.dxy.ddw.StopExport(this.result);
-      global::Types.Cancellable<FSharpValueOption<Gantt.ExportError>> result = this.result;
-      if (result is global::Types.Cancellable<FSharpValueOption<Gantt.ExportError>>.Complete complete)
+      dataset.ganttView.ddw.StopExport(this.result);
+      global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>> result = this.result;
+      if (result is global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>>.Complete complete)
       {
         FSharpValueOption<Gantt.ExportError> item = complete.item;
-        if (item.IsNone && dataset.dxy.ddw.AutoOpen)
+        if (item.IsNone && dataset.ganttView.ddw.AutoOpen)
         {
           try
           {
-            System.Diagnostics.ProcessStartInfo processStartInfo = new System.Diagnostics.ProcessStartInfo("explorer.exe", "\"" + dataset.dxy.ddw.ExportDirectory + "\"");
+            System.Diagnostics.ProcessStartInfo processStartInfo = new System.Diagnostics.ProcessStartInfo("explorer.exe", "\"" + dataset.ganttView.ddw.ExportDirectory + "\"");
             processStartInfo.UseShellExecute = true;
             global::System.Diagnostics.Process process = global::System.Diagnostics.Process.Start(processStartInfo);
             if (process != null)
@@ -77,7 +77,7 @@ public static partial class Program
   }
 
   [global::System.Serializable]
-  internal sealed class jt : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed class jt : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
 
@@ -87,15 +87,15 @@ public static partial class Program
       this.model = model;
     }
 
-    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset)
+    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> dataset)
     {
-      dataset.dxy.ddw.ClearResult();
-      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.cdc, this.model.cdd, this.model.cde, global::Da.Program.ModalDisplay.NoModal, this.model.cdg, this.model.cdh, this.model.cdi, this.model.cdj, this.model.cdk, this.model.cdl, this.model.cdm, this.model.cdn, this.model.cdo, this.model.cdp, this.model.cdq, this.model.cdr, this.model.cds, this.model.cdt, this.model.cdu, this.model.cdv, this.model.cdw), FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
+      dataset.ganttView.ddw.ClearResult();
+      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.title, this.model.paneStates, this.model.ganttColumns, global::Da.Program.ModalDisplay.NoModal, this.model.dataset, this.model.ganttController, this.model.ganttSelectedActivityDetailsController, this.model.ganttSelectedWbsNodeDetailsController, this.model.ganttPredecessorsController, this.model.ganttSuccessorsController, this.model.ganttSlimController, this.model.ganttScheduleDetailsController, this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.screen, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM, this.model.newVersion), FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
     }
   }
 
   [global::System.Serializable]
-  internal sealed class ju : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed class ju : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
     public global::Da.Shared.LabelsMode mode;
@@ -109,7 +109,7 @@ public static partial class Program
   }
 
   [global::System.Serializable]
-  internal sealed class jv : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed class jv : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
     public bool isExpanded;
@@ -121,16 +121,16 @@ public static partial class Program
       this.isExpanded = isExpanded;
     }
 
-    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset)
+    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> dataset)
     {
-      global::Annotations.NetworkViewState networkViewState1 = dataset.dxx;
-      global::Annotations.NetworkViewState networkViewState2 = new global::Annotations.NetworkViewState(this.isExpanded, networkViewState1.dvy, networkViewState1.dvz, networkViewState1.dwa, networkViewState1.dwb, networkViewState1.dwc, networkViewState1.dwd);
-      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.cdc, this.model.cdd, this.model.cde, this.model.cdf, FSharpValueOption<global::Annotations.DatasetModel<global::Gantt.GanttViewState>>.NewValueSome(new global::Annotations.DatasetModel<global::Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, networkViewState2, dataset.dxy, dataset.dxz, dataset.dya)), this.model.cdh, this.model.cdi, this.model.cdj, this.model.cdk, this.model.cdl, this.model.cdm, this.model.cdn, this.model.cdo, this.model.cdp, this.model.cdq, this.model.cdr, this.model.cds, this.model.cdt, this.model.cdu, this.model.cdv, this.model.cdw), FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
+      global::Da.Annotations.NetworkViewState networkViewState1 = dataset.networkView;
+      global::Da.Annotations.NetworkViewState networkViewState2 = new global::Da.Annotations.NetworkViewState(this.isExpanded, networkViewState1.dvy, networkViewState1.dvz, networkViewState1.dwa, networkViewState1.dwb, networkViewState1.dwc, networkViewState1.dwd);
+      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.title, this.model.paneStates, this.model.ganttColumns, this.model.modalDisplay, FSharpValueOption<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>>.NewValueSome(new global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, networkViewState2, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind)), this.model.ganttController, this.model.ganttSelectedActivityDetailsController, this.model.ganttSelectedWbsNodeDetailsController, this.model.ganttPredecessorsController, this.model.ganttSuccessorsController, this.model.ganttSlimController, this.model.ganttScheduleDetailsController, this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.screen, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM, this.model.newVersion), FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
     }
   }
 
   [global::System.Serializable]
-  internal sealed class jw : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed class jw : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
     public global::Da.Shared.ColorsMode mode;
@@ -144,7 +144,7 @@ public static partial class Program
   }
 
   [global::System.Serializable]
-  internal sealed class jx : FSharpFunc<TimelineNodePtr, abz<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>>
+  internal sealed class jx : FSharpFunc<TimelineNodePtr, ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>>
   {
     internal static readonly global::Da.Program.jx cgb = new global::Da.Program.jx();
 
@@ -153,14 +153,14 @@ public static partial class Program
     {
     }
 
-    public override abz<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode> Invoke(TimelineNodePtr nodePtr)
+    public override ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode> Invoke(TimelineNodePtr nodePtr)
     {
-      return new abz<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.NewValueSome(nodePtr.bzo), false, nodePtr.bzn, Controls.SuperListBoxSelectionOffsetMode.UseStoredOffset);
+      return new ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.NewValueSome(nodePtr.bzo), false, nodePtr.bzn, Controls.SuperListBoxSelectionOffsetMode.UseStoredOffset);
     }
   }
 
   [global::System.Serializable]
-  internal sealed class jy : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed class jy : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
     public global::Da.Shared.TimelinePartitionScheme scheme;
@@ -172,73 +172,73 @@ public static partial class Program
       this.scheme = scheme;
     }
 
-    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset)
+    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> dataset)
     {
-      DelayCalculation.PartitionedDataset partitionedDataset1 = DelayCalculation.partitionDataset(System.Threading.CancellationToken.None, this.model.cdo, this.scheme, dataset.dxt.eyg);
+      DelayCalculation.PartitionedDataset partitionedDataset1 = DelayCalculation.partitionDataset(System.Threading.CancellationToken.None, this.model.timelineListBox, this.scheme, dataset.partitioned.eyg);
       TimelineNode timelineNode = partitionedDataset1.eyl.periodRoots.rawArrayUnsafe[0];
       TimelineEventPtr eventPtr = TimelineModule.convertToEventPtr(new TimelineNodePtr(partitionedDataset1.eyl, timelineNode.bzc, TimelineModule.getStartInstant(timelineNode)));
-      global::Annotations.TimelineState timelineState1 = dataset.dxu;
-      global::Annotations.TimelineState timelineState2 = new global::Annotations.TimelineState(FSharpValueOption<TimelineNodePtr>.ValueNone, eventPtr, timelineState1.dww, timelineState1.dwx, timelineState1.dwy, timelineState1.dwz);
-      global::Annotations.NetworkViewState networkViewState1 = dataset.dxx;
+      global::Da.Annotations.TimelineState timelineState1 = dataset.timelineState;
+      global::Da.Annotations.TimelineState timelineState2 = new global::Da.Annotations.TimelineState(FSharpValueOption<TimelineNodePtr>.ValueNone, eventPtr, timelineState1.dww, timelineState1.dwx, timelineState1.dwy, timelineState1.dwz);
+      global::Da.Annotations.NetworkViewState networkViewState1 = dataset.networkView;
       bool isExpanded = networkViewState1.dvx;
       global::Da.Shared.ColorsMode colorsMode = networkViewState1.dvy;
       global::Da.Shared.LabelsMode labelsMode = networkViewState1.dvz;
-      global::Annotations.AnnotationState oldAnnotationState = dataset.dxx.dwa;
-      global::Annotations.AnnotationState annotationState = new global::Annotations.AnnotationState(oldAnnotationState.dvs, Guid.NewGuid(), oldAnnotationState.dvu, oldAnnotationState.dvv, oldAnnotationState.dvw);
-      global::Annotations.NetworkViewState networkViewState2 = new global::Annotations.NetworkViewState(isExpanded, colorsMode, labelsMode, annotationState, networkViewState1.dwb, networkViewState1.dwc, networkViewState1.dwd);
-      global::Annotations.DatasetModel<global::Gantt.GanttViewState> datasetModel = new global::Annotations.DatasetModel<global::Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, partitionedDataset1, timelineState2, dataset.dxv, dataset.dxw, networkViewState2, dataset.dxy, dataset.dxz, dataset.dya);
-      dataset.dxx.dwa.dvw.Clear();
-      bnu<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase, bool>>, HashSet<int>, HashSet<ValueTuple<int, SyntheticEventKind>>, HashSet<int>> choice = TimelineModule.getCollapsedNodes(dataset.dxt.eyl);
-      this.model.cdo.StoreCurrentSelectionOffset();
-      this.model.cdo.Clear();
-      TimelineModule.addToListBox(this.model.cdo, TimelineModule.IsCollapsedChoice.NewNodesInSetsAreCollapsed(choice), timelineState1.dwy, partitionedDataset1.eyl);
-      FSharpValueOption<TimelineNodePtr> correspondingNodeInNewTimeline = global::Da.Program.getCorrespondingNodeInNewTimeline<global::Gantt.GanttViewState>(dataset, partitionedDataset1);
-      FSharpValueOption<abz<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> valueOption = ValueOption.Map<TimelineNodePtr, abz<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>>(global::Da.Program.jx.cgb, correspondingNodeInNewTimeline);
-      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.cdc, this.model.cdd, this.model.cde, this.model.cdf, FSharpValueOption<global::Annotations.DatasetModel<global::Gantt.GanttViewState>>.NewValueSome(datasetModel), this.model.cdh, this.model.cdi, this.model.cdj, this.model.cdk, this.model.cdl, this.model.cdm, this.model.cdn, this.model.cdo, this.model.cdp, this.model.cdq, this.model.cdr, this.model.cds, this.model.cdt, this.model.cdu, this.model.cdv, this.model.cdw), Cmd.OfFunc.result<global::Da.Program.Msg>(global::Da.Program.Msg.NewSelectTimelineNode(valueOption)));
+      global::Da.Annotations.AnnotationState oldAnnotationState = dataset.networkView.dwa;
+      global::Da.Annotations.AnnotationState annotationState = new global::Da.Annotations.AnnotationState(oldAnnotationState.dvs, Guid.NewGuid(), oldAnnotationState.dvu, oldAnnotationState.dvv, oldAnnotationState.dvw);
+      global::Da.Annotations.NetworkViewState networkViewState2 = new global::Da.Annotations.NetworkViewState(isExpanded, colorsMode, labelsMode, annotationState, networkViewState1.dwb, networkViewState1.dwc, networkViewState1.dwd);
+      global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> datasetModel = new global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, partitionedDataset1, timelineState2, dataset.scheduleCache, dataset.reportView, networkViewState2, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
+      dataset.networkView.dwa.dvw.Clear();
+      bnu<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase, bool>>, HashSet<int>, HashSet<ValueTuple<int, SyntheticEventKind>>, HashSet<int>> choice = TimelineModule.getCollapsedNodes(dataset.partitioned.eyl);
+      this.model.timelineListBox.StoreCurrentSelectionOffset();
+      this.model.timelineListBox.Clear();
+      TimelineModule.addToListBox(this.model.timelineListBox, TimelineModule.IsCollapsedChoice.NewNodesInSetsAreCollapsed(choice), timelineState1.dwy, partitionedDataset1.eyl);
+      FSharpValueOption<TimelineNodePtr> correspondingNodeInNewTimeline = global::Da.Program.getCorrespondingNodeInNewTimeline<global::Da.Gantt.GanttViewState>(dataset, partitionedDataset1);
+      FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> valueOption = ValueOption.Map<TimelineNodePtr, ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>>(global::Da.Program.jx.cgb, correspondingNodeInNewTimeline);
+      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.title, this.model.paneStates, this.model.ganttColumns, this.model.modalDisplay, FSharpValueOption<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>>.NewValueSome(datasetModel), this.model.ganttController, this.model.ganttSelectedActivityDetailsController, this.model.ganttSelectedWbsNodeDetailsController, this.model.ganttPredecessorsController, this.model.ganttSuccessorsController, this.model.ganttSlimController, this.model.ganttScheduleDetailsController, this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.screen, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM, this.model.newVersion), Cmd.OfFunc.result<global::Da.Program.Msg>(global::Da.Program.Msg.NewSelectTimelineNode(valueOption)));
     }
   }
 
   [global::System.Serializable]
-  internal sealed class jz : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed class jz : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
-    public global::Types.ApplicationContext appCtx;
+    public global::Da.Types.ApplicationContext appCtx;
     public global::Da.Program.Model model;
     public bool show;
 
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal jz(global::Types.ApplicationContext appCtx, global::Da.Program.Model model, bool show)
+    internal jz(global::Da.Types.ApplicationContext appCtx, global::Da.Program.Model model, bool show)
     {
       this.appCtx = appCtx;
       this.model = model;
       this.show = show;
     }
 
-    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset)
+    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> dataset)
     {
-      global::Annotations.DatasetModel<global::Gantt.GanttViewState> datasetModel;
-      switch (this.model.cdq.Tag)
+      global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> datasetModel;
+      switch (this.model.screen.Tag)
       {
         case 2:
-          global::Annotations.AnnotationState annotationState1 = dataset.dxx.dwa;
-          global::Annotations.AnnotationState annotationState2 = new global::Annotations.AnnotationState(this.show, annotationState1.dvt, annotationState1.dvu, annotationState1.dvv, annotationState1.dvw);
-          global::Annotations.NetworkViewState networkViewState = dataset.dxx;
-          global::Annotations.NetworkViewState networkViewState1 = new global::Annotations.NetworkViewState(networkViewState.dvx, networkViewState.dvy, networkViewState.dvz, annotationState2, networkViewState.dwb, networkViewState.dwc, networkViewState.dwd);
-          datasetModel = new global::Annotations.DatasetModel<global::Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, networkViewState1, dataset.dxy, dataset.dxz, dataset.dya);
+          global::Da.Annotations.AnnotationState annotationState1 = dataset.networkView.dwa;
+          global::Da.Annotations.AnnotationState annotationState2 = new global::Da.Annotations.AnnotationState(this.show, annotationState1.dvt, annotationState1.dvu, annotationState1.dvv, annotationState1.dvw);
+          global::Da.Annotations.NetworkViewState networkViewState = dataset.networkView;
+          global::Da.Annotations.NetworkViewState networkViewState1 = new global::Da.Annotations.NetworkViewState(networkViewState.dvx, networkViewState.dvy, networkViewState.dvz, annotationState2, networkViewState.dwb, networkViewState.dwc, networkViewState.dwd);
+          datasetModel = new global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, networkViewState1, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
           break;
         case 3:
-          datasetModel = new global::Annotations.DatasetModel<global::Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, Gantt.setShowAnnotations(this.appCtx.gdo, dataset.dxp, this.show, dataset.dxy), dataset.dxz, dataset.dya);
+          datasetModel = new global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, Gantt.setShowAnnotations(this.appCtx.gdo, dataset.id, this.show, dataset.ganttView), dataset.scheduleElementViews, dataset.activityFind);
           break;
         default:
           datasetModel = dataset;
           break;
       }
-      global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset2 = datasetModel;
-      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.cdc, this.model.cdd, this.model.cde, this.model.cdf, FSharpValueOption<global::Annotations.DatasetModel<global::Gantt.GanttViewState>>.NewValueSome(dataset2), this.model.cdh, this.model.cdi, this.model.cdj, this.model.cdk, this.model.cdl, this.model.cdm, this.model.cdn, this.model.cdo, this.model.cdp, this.model.cdq, this.model.cdr, this.model.cds, this.model.cdt, this.model.cdu, this.model.cdv, this.model.cdw), FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
+      global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> dataset2 = datasetModel;
+      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.title, this.model.paneStates, this.model.ganttColumns, this.model.modalDisplay, FSharpValueOption<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>>.NewValueSome(dataset2), this.model.ganttController, this.model.ganttSelectedActivityDetailsController, this.model.ganttSelectedWbsNodeDetailsController, this.model.ganttPredecessorsController, this.model.ganttSuccessorsController, this.model.ganttSlimController, this.model.ganttScheduleDetailsController, this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.screen, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM, this.model.newVersion), FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
     }
   }
 
   [global::System.Serializable]
-  internal sealed class ka : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed class ka : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
     public bool isExpanded;
@@ -252,16 +252,16 @@ public static partial class Program
       this.id = id;
     }
 
-    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset)
+    public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> dataset)
     {
-      WbsTrees.WbsNodeView wbsNodeView = WbsTrees.setIsExpanded(this.id, this.isExpanded, dataset.dxz.dws);
-      global::Annotations.ScheduleElementViews scheduleElementViews1 = dataset.dxz;
-      global::Annotations.ScheduleElementViews scheduleElementViews2 = new global::Annotations.ScheduleElementViews(scheduleElementViews1.dwn, scheduleElementViews1.dwo, scheduleElementViews1.dwp, scheduleElementViews1.dwq, scheduleElementViews1.dwr, wbsNodeView, scheduleElementViews1.dwt);
-      global::Annotations.DatasetModel<global::Gantt.GanttViewState> dataset1 = new global::Annotations.DatasetModel<global::Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, dataset.dxy, scheduleElementViews2, dataset.dya);
-      global::Da.Shared.ColorsMode colorsMode = dataset.dxx.dvy;
+      WbsTrees.WbsNodeView wbsNodeView = WbsTrees.setIsExpanded(this.id, this.isExpanded, dataset.scheduleElementViews.dws);
+      global::Da.Annotations.ScheduleElementViews scheduleElementViews1 = dataset.scheduleElementViews;
+      global::Da.Annotations.ScheduleElementViews scheduleElementViews2 = new global::Da.Annotations.ScheduleElementViews(scheduleElementViews1.dwn, scheduleElementViews1.dwo, scheduleElementViews1.dwp, scheduleElementViews1.dwq, scheduleElementViews1.dwr, wbsNodeView, scheduleElementViews1.dwt);
+      global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> dataset1 = new global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, scheduleElementViews2, dataset.activityFind);
+      global::Da.Shared.ColorsMode colorsMode = dataset.networkView.dvy;
       if (colorsMode.Equals(global::Da.Shared.ColorsMode.WbsColors, LanguagePrimitives.GenericEqualityComparer))
         global::Da.Program.cbi(dataset, (FSharpOption<DelayCalculation.PartitionedDataset>) null);
-      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.cdc, this.model.cdd, this.model.cde, this.model.cdf, FSharpValueOption<global::Annotations.DatasetModel<global::Gantt.GanttViewState>>.NewValueSome(dataset1), this.model.cdh, this.model.cdi, this.model.cdj, this.model.cdk, this.model.cdl, this.model.cdm, this.model.cdn, this.model.cdo, this.model.cdp, this.model.cdq, this.model.cdr, this.model.cds, this.model.cdt, this.model.cdu, this.model.cdv, this.model.cdw), FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
+      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.title, this.model.paneStates, this.model.ganttColumns, this.model.modalDisplay, FSharpValueOption<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>>.NewValueSome(dataset1), this.model.ganttController, this.model.ganttSelectedActivityDetailsController, this.model.ganttSelectedWbsNodeDetailsController, this.model.ganttPredecessorsController, this.model.ganttSuccessorsController, this.model.ganttSlimController, this.model.ganttScheduleDetailsController, this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.screen, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM, this.model.newVersion), FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
     }
   }
 
@@ -298,7 +298,7 @@ public static partial class Program
   }
 
   [global::System.Serializable]
-  internal sealed partial class kd : FSharpFunc<global::Annotations.DatasetModel<global::Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed partial class kd : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
     public bool openSearchAutomatically;
