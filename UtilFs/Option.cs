@@ -2,7 +2,7 @@ using Microsoft.FSharp.Core;
 
 namespace UtilFs
 {
-    public static class Option
+    public static partial class Option
     {
         public static FSharpValueOption<T> toValueOption<T>(FSharpOption<T> option) =>
             option == null ? FSharpValueOption<T>.ValueNone : FSharpValueOption<T>.NewValueSome(option.Value);

@@ -7,6 +7,7 @@ namespace Da;
 using Elmish;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
+using static UtilFs.General;
 using Commands = Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Da.DatasetManagement.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>;
 using UpdateResult = System.Tuple<Da.DatasetManagement.OpenProjectModel, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Da.DatasetManagement.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>;
 
@@ -14,14 +15,14 @@ public static partial class DatasetManagement {
     public static UpdateResult update(Types.ApplicationContext appCtx, FSharpFunc<Msg, Unit> dispatch, Msg msg, OpenProjectModel model) {
         if (model.isBusy && !isBusyMsg(msg)) {
           return new UpdateResult(model, Commands.Empty);
-        } else if (msg.IsInit){
+        } else if (msg.IsLoadDialog){
           nextDatasetId = 0;
           saveStoredDatasetDebouncer.ClearIdle();
           saveDatasetDebouncer.ClearIdle();
-          return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, FSharpOption<string>.Some("Loading analysis sets..."), model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Cmd.OfAsync.either(loadStoredDatasetsAsync(appCtx, model), null, storedDatasetsLoadedMsg, loadStoredDatasetsFailedMsg));
-        } else if (msg.IsInitDebounced){
-          return initDebounced(msg, model, null);
-        } else if (msg.IsCloseDialog){
+          return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, FSharpOption<string>.Some("Loading analysis sets..."), model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Cmd.OfAsync.either(new LoadDatasetsAsync(appCtx, model), null, ToLoadDialogCompletedOrCanceled.Instance, LoadErrorToMsg.Instance));
+        } else if (msg.IsLoadDialogCompletedOrCanceled){
+          return onLoadDialogCompletedOrCanceled(msg, model, null);
+        } else if (msg.IsCancelDialog){
           FSharpValueOption<XerCatalog.ExportXerCatalogVM> xerCatalogExport = model.xerCatalogModel;
           bool canCloseXerCatalog;
           if (xerCatalogExport.IsSome) {
@@ -49,21 +50,21 @@ public static partial class DatasetManagement {
           if (savingStoredDatasets.IsCompleted && savingDatasets.IsCompleted) {
             return new UpdateResult(model, Cmd.OfFunc.result<Msg>(Msg.NewExternal(ExternalMsg.CloseDialog)));
           } else {
-            return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, true, model.isQuickLoadRequested, FSharpOption<string>.Some("Saving analysis sets..."), model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Cmd.OfAsync.either(waitForSavesAsync(savingStoredDatasets, savingDatasets), null, savesCompletedMsg, savesFailedMsg));
+            return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, true, model.isQuickLoadRequested, FSharpOption<string>.Some("Saving analysis sets..."), model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Cmd.OfAsync.either(new SaveDatasetsAsync(savingStoredDatasets, savingDatasets), null, ToCloseDialog.Instance, SaveErrorToMsg.Instance));
           }
-        } else if (msg.IsPickFiles){
-          return new UpdateResult(model, Cmd.OfAsync.either(pickFilesAsync, null, filesPickedMsg, pickFilesFailedMsg));
-        } else if (msg.IsPickFolder){
-          return new UpdateResult(model, Cmd.OfAsync.either(pickFolderAsync, null, folderPickedMsg, pickFolderFailedMsg));
+        } else if (msg.IsBrowseForFiles){
+          return new UpdateResult(model, Cmd.OfAsync.either(BrowseForFilesAsync.Instance, null, ToBrowseForFilesCompleted.Instance, BrowseForFilesErrorToMsg.Instance));
         } else if (msg.IsBrowseForFolder){
-          return browseForFolder(msg, model, null);
+          return new UpdateResult(model, Cmd.OfAsync.either(BrowseForFolderAsync.Instance, null, ToBrowseForFolderCompleted.Instance, BrowseForFolderErrorToMsg.Instance));
+        } else if (msg.IsBrowseForFilesCompleted){
+          return onBrowseForFilesCompleted(msg, model, null);
         } else if (msg.IsBrowseForFolderCompleted){
           Msg.BrowseForFolderCompleted browsed = (Msg.BrowseForFolderCompleted)msg;
           FSharpOption<string> folder = browsed.item;
           if (folder != null) {
             string path = folder.Value;
             (string, PathType)[] paths = new (string, PathType)[]{ (path, PathType.Unknown) };
-            return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, FSharpOption<string>.Some("Processing folder..."), model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Cmd.OfAsync.either(processFolderAsync(model, paths), null, folderProcessedMsg, processFolderFailedMsg));
+            return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, FSharpOption<string>.Some("Processing folder..."), model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Cmd.OfAsync.either(new AddFilesAndFoldersAsync(model, paths), null, ToOperationCompleted.Instance, new AddFilesAndFoldersErrorToMsg()));
           } else {
             return new UpdateResult(model, Commands.Empty);
           }
@@ -77,7 +78,7 @@ public static partial class DatasetManagement {
           for (int idx = 0; idx < paths.Length; idx++) {
             paths[idx] = (files[idx], PathType.Unknown);
           }
-          Commands cmd = Cmd.OfAsync.either(processDroppedPathsAsync(model, paths), null, droppedPathsProcessedMsg, processDroppedPathsFailedMsg);
+          Commands cmd = Cmd.OfAsync.either(FuncConvert.FromFunc((Unit _) => AddDroppedPathsAsync(paths, model)), null, FuncConvert.FromFunc<OpenProjectModel, Msg>(PathsAdded), FuncConvert.FromFunc<Exception, Msg>(ErrorOccurred));
           string status = $"Processing {paths.Length} file(s)/folder(s)...";
           return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, FSharpOption<string>.Some(status), model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), cmd);
         } else if (msg.IsRemoveNode){
@@ -106,18 +107,18 @@ public static partial class DatasetManagement {
           OpenProjectModel updated = setNodeIsActive(nodeId, isActive, model);
           saveDatasetIfNeeded(updated);
           return new UpdateResult(updated, Commands.Empty);
-        } else if (msg.IsClearSelection){
+        } else if (msg.IsOpenNewDataset){
           openStoredDatasetDebouncer.Cancel();
           return new UpdateResult(clearDataset(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, false, "", model.isBusy, model.isQuickLoadRequested, null, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.defaultEncodingIdx, model.defaultEncodingIdx)), Commands.Empty);
         } else if (msg.IsOpenStoredDataset){
           Msg.OpenStoredDataset open = (Msg.OpenStoredDataset)msg;
           int datasetId = open._id;
-          int index = ArrayModule.FindIndex<StoredDataset>(hasDatasetId(datasetId), model.storedDatasets);
-          Commands cmd = Cmd.OfAsync.either(openStoredDatasetAsync(model, index), null, storedDatasetOpenedMsg, openStoredDatasetFailedMsg);
+          int index = ArrayModule.FindIndex<StoredDataset>(FuncConvert.FromFunc<StoredDataset, bool>(dataset => HasId(datasetId, dataset)), model.storedDatasets);
+          Commands cmd = Cmd.OfAsync.either(FuncConvert.FromFunc((Unit _) => OpenStoredDatasetAsync(model, index)), null, FuncConvert.FromFunc<FSharpOption<OpenProjectModel>, Msg>(OpenCompletedOrCanceled), FuncConvert.FromFunc<Exception, Msg>(ErrorOccurred));
           FSharpOption<string> status = FSharpOption<string>.Some("Opening dataset...");
           FSharpOption<int> selected = FSharpOption<int>.Some(index);
           return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.storedDatasets[index].name, model.isBusy, false, status, model.nodeStats, model.storedDatasets, selected, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), cmd);
-        } else if (msg.IsRequestLoadDataset){
+        } else if (msg.IsRequestQuickLoad){
           if (model.selectedStoredDatasetIdx != null) {
             if (model.processingMessage != null) {
               return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, true, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
@@ -134,7 +135,7 @@ public static partial class DatasetManagement {
           string question = $"Are you sure you want to remove the '{dataset.name}' analysis set, including all settings and customizations?";
           System.Windows.MessageBoxResult answer = System.Windows.MessageBox.Show(question, "Remove Analysis Set", System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.Exclamation);
           if (answer == System.Windows.MessageBoxResult.OK) {
-            return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, true, model.isQuickLoadRequested, FSharpOption<string>.Some("Removing dataset..."), model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Cmd.OfAsync.either(removeStoredDatasetAsync(appCtx, model, index), null, storedDatasetRemovedMsg, removeStoredDatasetFailedMsg));
+            return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, true, model.isQuickLoadRequested, FSharpOption<string>.Some("Removing dataset..."), model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Cmd.OfAsync.either(FuncConvert.FromFunc((Unit _) => ArchiveStoredDatasetAsync(appCtx, model, index)), null, FuncConvert.FromFunc<int, Msg>(RemoveCompleted), FuncConvert.FromFunc<Exception, Msg>(ErrorOccurred)));
           } else {
             return new UpdateResult(model, Commands.Empty);
           }
@@ -143,8 +144,8 @@ public static partial class DatasetManagement {
           int index = removed.item;
           StoredDataset dataset = model.storedDatasets[index];
           StoredDataset[] remaining = removeAt<StoredDataset>(index, model.storedDatasets);
-          model.storedDatasetsSearchProvider.UpdateStoredDatasets(remaining);
-          model.storedDatasetsListBoxController.Remove(dataset.id);
+          model.storedDatasetsSearchProvider.storedDatasets = remaining;
+          model.storedDatasetsListBoxController.FilterOut(new[] { dataset.listBoxId });
           return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, false, model.isQuickLoadRequested, null, model.nodeStats, remaining, null, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
         } else if (msg.IsUpdateAnalysisSetName){
           Msg.UpdateAnalysisSetName rename = (Msg.UpdateAnalysisSetName)msg;
@@ -153,12 +154,12 @@ public static partial class DatasetManagement {
           if (selected != null) {
             int index = selected.Value;
             StoredDataset current = model.storedDatasets[index];
-            StoredDataset dataset = new StoredDataset(current.Id, current.id, current.Paths, current.encodingIdx, name, current.Settings, current.Customizations, current.Created, current.Modified);
-            saveStoredDatasetDebouncer.TryExecute(token => saveStoredDatasetAsync(dataset, token), dataset.Id);
+            StoredDataset dataset = new StoredDataset(current.id, current.listBoxId, current.path, current.encodingIdx, name, current.firstLoad, current.lastLoad, current.createdVersion, current.migratedVersion);
+            saveStoredDatasetDebouncer.TryExecute(token => SaveStoredDataset(dataset, token), dataset.id);
             StoredDataset[] datasets = (StoredDataset[])model.storedDatasets.Clone();
             datasets[index] = dataset;
-            model.storedDatasetsSearchProvider.UpdateStoredDatasets(datasets);
-            model.storedDatasetsListBoxController.UpdateDataContext(dataset.id, dataset);
+            model.storedDatasetsSearchProvider.storedDatasets = datasets;
+            model.storedDatasetsListBoxController.UpdateDataContext(new[] { (dataset.listBoxId, (object)dataset) });
             return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, name, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, datasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
           } else {
             return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, true, name, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
@@ -174,13 +175,13 @@ public static partial class DatasetManagement {
             }
             XerCatalog.ExportXerCatalogVM exportVm = xerCatalogExport.Item;
             exportVm.EncodingIdx = encodingIdx;
-            int codePage = Types.encodings[encodingIdx].Encoding.CodePage;
+            int codePage = Types.encodings[encodingIdx].encoding.CodePage;
             Database.tryWriteGlobalSetting(model.database, XerCatalogEncodingCodePageSetting, codePage.ToString());
             return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, encodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
           } else if (scheduleMerge.IsSome){
             ScheduleMergeVM mergeVm = scheduleMerge.Item;
             mergeVm.EncodingIdx = encodingIdx;
-            int codePage = Types.encodings[encodingIdx].Encoding.CodePage;
+            int codePage = Types.encodings[encodingIdx].encoding.CodePage;
             Database.tryWriteGlobalSetting(model.database, ScheduleMergeEncodingCodePageSetting, codePage.ToString());
             return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, encodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
           } else {
@@ -189,66 +190,66 @@ public static partial class DatasetManagement {
             if (selected != null) {
               int index = selected.Value;
               StoredDataset stored = model.storedDatasets[index];
-              StoredDataset dataset = new StoredDataset(stored.Id, stored.id, stored.Paths, encodingIdx, stored.name, stored.Settings, stored.Customizations, stored.Created, stored.Modified);
-              saveStoredDatasetDebouncer.TryExecute(token => saveStoredDatasetAsync(dataset, token), dataset.Id);
+              StoredDataset dataset = new StoredDataset(stored.id, stored.listBoxId, stored.path, encodingIdx, stored.name, stored.firstLoad, stored.lastLoad, stored.createdVersion, stored.migratedVersion);
+              saveStoredDatasetDebouncer.TryExecute(token => SaveStoredDataset(dataset, token), dataset.id);
               StoredDataset[] datasets = (StoredDataset[])model.storedDatasets.Clone();
               datasets[index] = dataset;
-              model.storedDatasetsSearchProvider.UpdateStoredDatasets(datasets);
-              model.storedDatasetsListBoxController.UpdateDataContext(dataset.id, dataset);
+              model.storedDatasetsSearchProvider.storedDatasets = datasets;
+              model.storedDatasetsListBoxController.UpdateDataContext(new[] { (dataset.listBoxId, (object)dataset) });
               current = new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, datasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx);
             } else {
               current = model;
             }
             OpenProjectModel refreshing = new OpenProjectModel(current.database, current.rootNodes, current.inactiveNodes, current.nextNodeId, current.alignActivities, current.storageErrors, current.dataErrors, current.hasNameBeenEdited, current.analysisSetName, current.isBusy, current.isQuickLoadRequested, FSharpOption<string>.Some("Refreshing file(s)..."), current.nodeStats, current.storedDatasets, current.selectedStoredDatasetIdx, current.storedDatasetsListBoxController, current.storedDatasetsSearchProvider, current.loadedDataset, current.unalignedActivityItems, current.rdaConversionItems, current.xerCatalogModel, current.xerCatalogEncodingIdx, current.scheduleMergeViewModel, current.scheduleMergeEncodingIdx, encodingIdx, current.defaultEncodingIdx);
-            return new UpdateResult(refreshing, Cmd.OfAsync.either(refreshFilesAsync(refreshing), null, filesRefreshedMsg, refreshFilesFailedMsg));
+            return new UpdateResult(refreshing, Cmd.OfAsync.either(FuncConvert.FromFunc((Unit _) => RefreshAllXersAsync(refreshing)), null, FuncConvert.FromFunc<OpenProjectModel, Msg>(Refreshed), FuncConvert.FromFunc<Exception, Msg>(ErrorOccurred)));
           }
-        } else if (msg.IsFetchCustomDelayDataList){
-          return fetchCustomDelayDataList(model, null);
+        } else if (msg.IsMakeCurrentEncodingDefault){
+          return saveUserDefaultEncoding(model, null);
         } else if (msg.IsLoadDataset){
           DelayCalculation.SnapshotToLoad[] snapshots = getSnapshotsToLoad(model);
-          Commands cmd = Helpers.Cmd.OfTaskResult<DelayCalculation.LoadedDataset, DelayCalculation.LoadFailureInfo, Msg>(loadSnapshotsTask(appCtx, snapshots), datasetLoadedMsg, datasetLoadFailedMsg, loadDatasetErrorMsg);
+          Commands cmd = Helpers.Cmd.OfTaskResult<DelayCalculation.LoadedDataset, DelayCalculation.LoadFailureInfo, Msg>(FuncConvert.FromFunc((Unit _) => StartLoadDatasetAsync(appCtx, snapshots)), FuncConvert.FromFunc<DelayCalculation.LoadedDataset, Msg>(LoadSucceeded), FuncConvert.FromFunc<DelayCalculation.LoadFailureInfo, Msg>(LoadFailed), FuncConvert.FromFunc<Exception, Msg>(ErrorOccurred));
           string status = $"Loading {snapshots.Length} snapshot(s)...";
           return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, true, model.isQuickLoadRequested, FSharpOption<string>.Some(status), model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), cmd);
         } else if (msg.IsLoadDatasetSucceeded){
           Msg.LoadDatasetSucceeded succeeded = (Msg.LoadDatasetSucceeded)msg;
           DelayCalculation.LoadedDataset loaded = succeeded.item;
-          return new UpdateResult(model, Cmd.OfAsync.either(prepareLoadedDatasetAsync(appCtx, model, loaded), null, loadedDatasetPreparedMsg, prepareLoadedDatasetFailedMsg));
+          return new UpdateResult(model, Cmd.OfAsync.either(new LoadDatasetAsync(appCtx, model, loaded), null, DatasetLoadResultToMsg.Instance, DatasetLoadErrorToMsg.Instance));
         } else if (msg.IsLoadDatasetFailed){
           Msg.LoadDatasetFailed failed = (Msg.LoadDatasetFailed)msg;
           DelayCalculation.LoadFailureInfo failure = failed.item;
-          return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, false, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Cmd.OfAsync.either(reportLoadFailureAsync(model, failure), null, loadFailureReportedMsg, reportLoadFailureFailedMsg));
-        } else if (msg.IsFetchCustomDelaysCompleted){
-          return fetchCustomDelaysCompleted(msg, model, null);
+          return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, false, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Cmd.OfAsync.either(new MergeDataErrorsAsync(model, failure), null, MergeCompletedToMsg.Instance, MergeErrorToMsg.Instance));
+        } else if (msg.IsShowUnalignedActivitiesDialog){
+          return onShowUnalignedActivitiesDialog(msg, model, null);
         } else if (msg.IsSetShouldAlignActivities){
           Msg.SetShouldAlignActivities setAlign = (Msg.SetShouldAlignActivities)msg;
           bool shouldAlign = setAlign._shouldAlign;
           return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, shouldAlign, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
-        } else if (msg.IsCancelLoadDataset){
+        } else if (msg.IsCancelUnalignedActivities){
           return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, FSharpValueOption<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset>>.ValueNone, FSharpValueOption<Controls.SuperListBoxItem[]>.ValueNone, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
-        } else if (msg.IsNewDatasetLoaded){
+        } else if (msg.IsSubmitUnalignedActivities){
           FSharpValueOption<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset>> pending = model.loadedDataset;
           if (pending.IsSome) {
-            return newDatasetLoaded(model, pending, null);
+            return onStoredDatasetReady(model, pending, null);
           }
           throw new Exception("impossible");
-        } else if (msg.IsStoredDatasetsChanged){
-          return storedDatasetsChanged(msg, model, null);
-        } else if (msg.IsProcessAnalysisSetData){
+        } else if (msg.IsShowRdaConversionDialog){
+          return onShowRdaConversionDialog(msg, model, null);
+        } else if (msg.IsCancelRdaConversion){
           return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, FSharpValueOption<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset>>.ValueNone, model.unalignedActivityItems, FSharpValueOption<Controls.SuperListBoxItem[]>.ValueNone, model.xerCatalogModel, model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
-        } else if (msg.IsFinishedProcessingAnalysisSetData){
+        } else if (msg.IsSubmitRdaConversion){
           FSharpValueOption<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset>> pending = model.loadedDataset;
           if (pending.IsSome) {
             Tuple<StoredDataset, string, DelayCalculation.LoadedDataset> processed = pending.Item;
             DelayCalculation.LoadedDataset loaded = processed.Item3;
-            HashSet<int> convertedIds = new HashSet<int>(SeqModule.Map<ValueTuple<int, int>, int>(convertedSnapshotId(loaded), loaded.ConvertedSnapshots));
+            HashSet<int> convertedIds = new HashSet<int>(SeqModule.Map<ValueTuple<int, int>, int>(new SnapshotIdAtIndex(loaded), loaded.rdaActivityCounts));
             return new UpdateResult(setRdaConversionTimes(convertedIds, FSharpValueOption<DateTime>.NewValueSome(DateTime.UtcNow), model), Cmd.OfFunc.result<Msg>(Msg.NewExternal(ExternalMsg.NewDatasetLoaded(processed.Item1, processed.Item2, processed.Item3))));
           }
           throw new Exception("impossible");
-        } else if (msg.IsExportXerCatalog){
+        } else if (msg.IsShowExportXerCatalogDialog){
           XerCatalog.ExportXerCatalogVM exportVm = new XerCatalog.ExportXerCatalogVM(model.xerCatalogEncodingIdx);
-          exportVm.CloseRequested += xerCatalogCloseRequested(dispatch);
+          exportVm.CloseRequested += new CloseExportXerCatalogHandler(dispatch).Invoke;
           return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, FSharpValueOption<XerCatalog.ExportXerCatalogVM>.NewValueSome(exportVm), model.xerCatalogEncodingIdx, model.scheduleMergeViewModel, model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
-        } else if (msg.IsCancelExportXerCatalog){
+        } else if (msg.IsCloseExportXerCatalogDialog){
           FSharpValueOption<XerCatalog.ExportXerCatalogVM> xerCatalogExport = model.xerCatalogModel;
           bool canExit;
           if (xerCatalogExport.IsSome) {
@@ -261,11 +262,11 @@ public static partial class DatasetManagement {
           } else {
             return new UpdateResult(model, Commands.Empty);
           }
-        } else if (msg.IsMergeSchedules){
-          ScheduleMergeVM mergeVm = new ScheduleMergeVM(model.scheduleMergeEncodingIdx);
-          mergeVm.CloseRequested += scheduleMergeCloseRequested(dispatch);
+        } else if (msg.IsShowScheduleMergeDialog){
+          ScheduleMergeVM mergeVm = new ScheduleMergeVM { EncodingIdx = model.scheduleMergeEncodingIdx };
+          mergeVm.CloseRequested += new CloseScheduleMergeHandler(dispatch).Invoke;
           return new UpdateResult(new OpenProjectModel(model.database, model.rootNodes, model.inactiveNodes, model.nextNodeId, model.alignActivities, model.storageErrors, model.dataErrors, model.hasNameBeenEdited, model.analysisSetName, model.isBusy, model.isQuickLoadRequested, model.processingMessage, model.nodeStats, model.storedDatasets, model.selectedStoredDatasetIdx, model.storedDatasetsListBoxController, model.storedDatasetsSearchProvider, model.loadedDataset, model.unalignedActivityItems, model.rdaConversionItems, model.xerCatalogModel, model.xerCatalogEncodingIdx, FSharpValueOption<ScheduleMergeVM>.NewValueSome(mergeVm), model.scheduleMergeEncodingIdx, model.currentEncodingIdx, model.defaultEncodingIdx), Commands.Empty);
-        } else if (msg.IsCancelMergeSchedule){
+        } else if (msg.IsCloseScheduleMergeDialog){
           FSharpValueOption<ScheduleMergeVM> scheduleMerge = model.scheduleMergeViewModel;
           bool canExit;
           if (scheduleMerge.IsSome) {
@@ -278,15 +279,15 @@ public static partial class DatasetManagement {
           } else {
             return new UpdateResult(model, Commands.Empty);
           }
-        } else if (msg.IsRefreshFiles){
+        } else if (msg.IsObfuscateDataset){
           string[] activePaths = getActiveFilePaths(model);
           if (activePaths.Length > 0) {
-            return refreshFiles(model, activePaths, null);
+            return onObfuscateEmailedProjObfuscations(model, activePaths, null);
           } else {
             return new UpdateResult(model, Commands.Empty);
           }
-        } else if (msg.IsRefreshFilesSucceeded){
-          return refreshFilesSucceeded(msg, model, null);
+        } else if (msg.IsObfuscateDatasetCompleted){
+          return dib(msg, model, null);
         } else if (msg.IsOperationCompleted){
           Msg.OperationCompleted completed = (Msg.OperationCompleted)msg;
           OpenProjectModel result = completed.item1;
@@ -299,8 +300,8 @@ public static partial class DatasetManagement {
           } else {
             return new UpdateResult(result, Commands.Empty);
           }
-        } else if (msg.IsForceCompletedOperation){
-          return forceCompletedOperation(msg, model, null);
+        } else if (msg.IsOperationCompletedOrCanceled){
+          return dic(msg, model, null);
         } else if (msg.IsNoOp){
           throw new Exception("should never handled by this update function");
         } else if (msg.IsExternal){

@@ -7,7 +7,7 @@ using Da.Shared;
 using Elmish.WPF;
 using System.Windows;
 using System.Windows.Data;
-using XerCatalog;
+using static Da.XerCatalog;
 
 namespace Da {
   public static partial class DatasetManagement {

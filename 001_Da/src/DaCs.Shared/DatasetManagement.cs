@@ -25,7 +25,7 @@ public static partial class DatasetManagement
             var snapshots = loadedDataset.snapshots;
             return TaskBuilder.combine(
                 TaskBuilder.forLoop(
-                    Operators.OperatorIntrinsics.RangeInt32(1, 1, snapshots.rawArrayUnsafe.Length - 1),
+                    Operators.OperatorIntrinsics.RangeInt32(1, 1, snapshots.Length - 1),
                     new DatasetManagement.amp(loadedDataset, newSnapshots, unalignedActivities)),
                 new DatasetManagement.amq(model, loadedDataset, dataset, unalignedActivities));
         }
@@ -266,7 +266,7 @@ public static partial class DatasetManagement
         {
             var index = _arg4.Item1;
             var snapshots = loadedDataset.snapshots;
-            return snapshots.rawArrayUnsafe[index].SnapshotId;
+            return snapshots[index].SnapshotId;
         }
     }
 

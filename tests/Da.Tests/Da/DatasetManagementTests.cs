@@ -184,5 +184,50 @@ namespace Da.Tests.Da
                     saved.firstLoad, saved.lastLoad, saved.createdVersion, saved.migratedVersion), info);
             });
         }
-    }
+    
+
+        /// Excluding a folder of the tree (the SetNodeIsActive case of `update`) excludes its snapshots: the load is
+        /// handed the others only; removing the file of the other snapshot (RemoveNode) leaves none. (`update` itself
+        /// shows a WPF MessageBox in another case, so it cannot run here: its cases' functions are called.)
+        [Fact]
+        public void ExcludingAFolderOrRemovingAFileChangesTheSnapshotsToLoad()
+        {
+            withXers((paths, database) =>
+            {
+                string dir = Path.Combine(Path.GetDirectoryName(paths[0]), "updates");
+                Directory.CreateDirectory(Path.Combine(dir, "sub"));
+                File.WriteAllText(Path.Combine(dir, "a.xer"), Xer("P1", "2024-03-04 08:00"));
+                File.WriteAllText(Path.Combine(dir, "sub", "b.xer"), Xer("P2", "2024-03-11 08:00"));
+                var model = DatasetManagement.addFilesAndFolders(new[] { (dir, DatasetManagement.PathType.Unknown) }, emptyModel(database)).Result;
+                var root = (DatasetManagement.OpenedFolder)model.rootNodes[0];
+
+                var excluded = DatasetManagement.setNodeIsActive(root.children[1].Id, false, model);
+
+                Assert.Equal(new[] { "P1" }, DatasetManagement.getSnapshotsToLoad(excluded).Select(s => s.Project.ProjectId));
+                Assert.Equal(1, excluded.nodeStats.numActiveSnapshots);
+                var removed = DatasetManagement.removeNode(root.children[0].Id, excluded);
+                Assert.Empty(DatasetManagement.getSnapshotsToLoad(removed));
+            });
+        }
+
+        /// A stored set saved into its `dataset_<id>` folder is read back by the stored sets' load.
+        [Fact]
+        public void AStoredAnalysisSetIsReadBackByTheStoredSetsLoad()
+        {
+            withXers((paths, database) =>
+            {
+                string root = Path.GetDirectoryName(paths[0]);
+                var id = Guid.NewGuid();
+                string path = Directory.CreateDirectory(Path.Combine(root, "dataset_" + id)).FullName;
+                var saved = new DatasetManagement.StoredDataset(id, 0, path, DatasetManagement.defaultEncodingIndex, "Weekly updates",
+                    new DateTime(2024, 3, 4, 9, 0, 0), new DateTime(2024, 3, 11, 9, 0, 0), Tuple.Create(1, 2, 3), Tuple.Create(1, 2, 4));
+                DatasetManagement.Persistence.saveStoredDataset(saved).Wait();
+
+                var loaded = Assert.Single(DatasetManagement.Persistence.loadAllStoredDatasets(root));
+
+                Assert.Equal((id, "Weekly updates", path, saved.lastLoad), (loaded.id, loaded.name, loaded.path, loaded.lastLoad));
+                Assert.Equal(saved.encodingIdx, loaded.encodingIdx);
+            });
+        }
+}
 }

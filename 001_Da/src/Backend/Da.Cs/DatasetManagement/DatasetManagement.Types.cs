@@ -46,10 +46,10 @@ namespace Da
         internal static readonly string separatorString = currentSeparatorChar.ToString();
         internal static readonly char[] separatorChars = new char[] { Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar };
 
-        internal static readonly TaskDebouncer<OpenProjectModel> projectDebouncerA = new TaskDebouncer<OpenProjectModel>();
-        internal static readonly TaskDebouncer<OpenProjectModel> projectDebouncerB = new TaskDebouncer<OpenProjectModel>();
-        internal static readonly TaskDebouncerByKey<Unit, Guid> keyedDebouncerA = new TaskDebouncerByKey<Unit, Guid>();
-        internal static readonly TaskDebouncerByKey<Unit, Guid> keyedDebouncerB = new TaskDebouncerByKey<Unit, Guid>();
+        internal static readonly TaskDebouncer<OpenProjectModel> loadDatasetsDebouncer = new TaskDebouncer<OpenProjectModel>();
+        internal static readonly TaskDebouncer<OpenProjectModel> openStoredDatasetDebouncer = new TaskDebouncer<OpenProjectModel>();
+        internal static readonly TaskDebouncerByKey<Unit, Guid> saveStoredDatasetDebouncer = new TaskDebouncerByKey<Unit, Guid>();
+        internal static readonly TaskDebouncerByKey<Unit, Guid> saveDatasetDebouncer = new TaskDebouncerByKey<Unit, Guid>();
 
         internal static int secondCounter;
 

@@ -29,10 +29,10 @@ namespace Da {
 
                 var files = FilesOpt.Value.Select(f => (f, PathType.Unknown)).ToArray();
 
-                var cmd = Cmd.OfAsync.either(FuncConvert.FromFunc((Unit _) => loadXFilesAndFoldersPathList(model, files)),
+                var cmd = Cmd.OfAsync.either(FuncConvert.FromFunc((Unit _) => AddBrowsedPathsAsync(files, model)),
                                              null,
-                                             FuncConvert.FromFunc<OpenProjectModel, Msg>(Msg.NewLoadXFilesAndFoldersPathListCompleted),
-                                             FuncConvert.FromFunc((Exception e) => Msg.NewTaskFaultedWithUnitResult(nameof(loadXFilesAndFoldersPathList), e)));
+                                             FuncConvert.FromFunc<OpenProjectModel, Msg>(PathsAdded),
+                                             FuncConvert.FromFunc<Exception, Msg>(ErrorOccurred));
 
                 var statusMsg = $"Processing {files.Length} file(s)/folder(s)...";
 
@@ -125,6 +125,7 @@ namespace Da {
             return Tuple.Create(newModel, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
         }
 
+#if DA_OTHER_LOAD_DESIGN // reads appCtx.dbPool, StoredDataset.projects/schedules and LoadedDataset.calculateUnalignedActivities/getNewSnapshots that no file declares; the load goes through DaCs.Shared's StartDatasetLoad and ProcessSnapshotsStep: see README, "Dataset dialog"
         internal static FSharp.Control.Tasks.TaskBuilder.Step<Tuple<StoredDataset, string, LoadedDataset, Dictionary<int, int[]>>> createOrPromoteDatasetStep(ApplicationContext appCtx, OpenProjectModel model, LoadedDataset loadedDataset, HashSet<int> newSnapshots, Unit _arg7) {
             var createOrPromoteTask = Persistence.createOrPromoteCurrentDataset(appCtx.dbPool,
 
@@ -184,6 +185,7 @@ namespace Da {
                                                                                                                                                                                                                                                                                                              ,
                                                                                                                                                                                                                                                                                                              null)));
 
+#endif
         internal static Tuple<OpenProjectModel, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>> onShowUnalignedActivitiesDialog(Msg msg, OpenProjectModel model, Unit unitVar) {
             var _msg = (Msg.ShowUnalignedActivitiesDialog)msg;
             var unalignedActivities = _msg._unalignedActivities;
@@ -195,10 +197,10 @@ namespace Da {
                 var totalUnalignedActivities = pair.Value.Length;
                 if (totalUnalignedActivities == 0) continue;
 
-                var p = dataset.schedules.rawArrayUnsafe[pair.Key];
+                var p = dataset.schedules[pair.Key].Item2;
 
-                var project = dataset.projects.rawArrayUnsafe[pair.Key];
-                items.Add(new(items.Count, new { ActCount = totalUnalignedActivities, ProjectId = project.projectId, ProjectName = project.projectName }, -1, 0, false, false, false, false, false));
+                var project = dataset.schedules[pair.Key].Item1;
+                items.Add(new(items.Count, new { ActCount = totalUnalignedActivities, ProjectId = project.ProjectId, ProjectName = project.ProjectName }, -1, 0, false, false, false, false, false));
                 int actsProcessed = 0;
                 int j = 0;
                 var sb = new StringBuilder();
@@ -305,11 +307,11 @@ namespace Da {
             var datasetName = _msg._datasetName;
             List<SuperListBoxItem> itemsAndInfos = new();
             foreach (var pair in dataset.rdaActivityCounts) {
-                var project = dataset.projects.rawArrayUnsafe[pair.Item1];
-                itemsAndInfos.Add(new(itemsAndInfos.Count, new { ActCount = pair.Item2, ProjectId = project.projectId, ProjectName = project.projectName }, -1, 0, false, false, false, false, false));
-                var p = dataset.schedules.rawArrayUnsafe[pair.Item1];
+                var project = dataset.schedules[pair.Item1].Item1;
+                itemsAndInfos.Add(new(itemsAndInfos.Count, new { ActCount = pair.Item2, ProjectId = project.ProjectId, ProjectName = project.ProjectName }, -1, 0, false, false, false, false, false));
+                var p = dataset.schedules[pair.Item1].Item2;
                 int actsProcessed = 0;
-                foreach (var a in p.Activities.rawArrayUnsafe.Where(a => a.ActivityType == ActivityType.ActivityTypeResourceDependent)) {
+                foreach (var a in p.Activities.rawArrayUnsafe.Where(a => a.ActivityType == ActivityType.ResourceDependent)) {
                     itemsAndInfos.Add(new(itemsAndInfos.Count, new { Code = a.Code, Name = a.Name }, -1, 1, false, false, false, false, false));
                     actsProcessed++;
                     if (actsProcessed >= 10) break;
@@ -345,6 +347,7 @@ namespace Da {
             return Tuple.Create(newModel, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
         }
 
+#if DA_OTHER_LOAD_DESIGN // reads an obfuscation history (ObfuscationState, obfuscationHistory, readFirstSevenLinesFromFile) that no file declares; obfuscateFiles (DaCs.Shared closures) does the obfuscation: see README, "Dataset dialog"
         internal static Task<Tuple<string, int>> obfuscateEmailedProjObfuscationsTask(string[] files, string outputDir, Unit unitVar0) => Task.Run(() => {
                                                                                                                              int numOfEmailedProjObfuscationsReplacedWithCalcVals = 0;
                                                                                                                              for (int i = 0; i < files.Length; i++) {
@@ -413,6 +416,7 @@ namespace Da {
                                                                                                                              return Tuple.Create(File.ReadAllText(obfuscationHistoryWithFileNamesPath), numOfEmailedProjObfuscationsReplacedWithCalcVals);
                                                                                                                          });
 
+#endif
         internal static Tuple<OpenProjectModel, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>> onObfuscateEmailedProjObfuscations(OpenProjectModel model, string[] files, Unit unitVar) {
             try {
                 var parentDir = Path.GetDirectoryName(files[0]);
@@ -421,17 +425,13 @@ namespace Da {
 
                 var di = Directory.CreateDirectory(outputDir);
 
-                var cmd = Cmd.OfAsync.either(FuncConvert.FromFunc((Unit _) => obfuscateEmailedProjObfuscations(files,
-
-                                                                                                              outputDir)),
+                var cmd = Cmd.OfAsync.either(new ObfuscateFilesAsync(files, outputDir),
 
                                              null,
 
-                                             FuncConvert.FromFunc<Tuple<string, int>, Msg>(Msg.NewObfuscateEmailedProjObfuscationsCompleted),
+                                             ObfuscateCompletedToMsg.Instance,
 
-                                             FuncConvert.FromFunc((Exception e) => Msg.NewTaskFaultedWithUnitResult(nameof(obfuscateEmailedProjObfuscations),
-
-                                                                                                                   e))
+                                             ObfuscateErrorToMsg.Instance
 
                                             );
 

@@ -24,12 +24,12 @@ namespace Da
             Msg.NewOperationCompleted(m, true);
 
         internal static bool HasId(int id, StoredDataset dataset) =>
-            dataset.Id == id;
+            dataset.listBoxId == id;
 
         internal static async Task<OpenProjectModel> SaveThenOpenStoredDataset(OpenProjectModel model, int idx, CancellationToken ct)
         {
-            await saveDatasetDebouncer.ProcessingForKey(model.storedDatasets[idx].FilePath);
-            return await TaskBuilder.run(FuncConvert.FromFunc<Unit, TaskBuilder.Step<OpenProjectModel>>(_ => ContinueOpenStoredDataset(model, idx, ct, null)));
+            await saveDatasetDebouncer.ProcessingForKey(model.storedDatasets[idx].id);
+            return await FSharp.Control.Tasks.TaskBuilder.run(FuncConvert.FromFunc<Unit, FSharp.Control.Tasks.TaskBuilder.Step<OpenProjectModel>>(_ => loadStoredDatasetStep(model, idx, ct, null)));
         }
 
         internal static async Task<FSharpOption<OpenProjectModel>> OpenStoredDataset(OpenProjectModel model, int idx)
@@ -45,7 +45,7 @@ namespace Da
             Msg.NewOperationCompletedOrCanceled(item);
 
         internal static FSharpAsync<int> ArchiveStoredDatasetAsync(Types.ApplicationContext appCtx, OpenProjectModel model, int idx) =>
-            AwaitArchived(Persistence.archiveStoredDataset(appCtx.Database, idx, model));
+            AwaitArchived(Persistence.archiveStoredDataset(appCtx.dataDir, idx, model));
 
         internal static Msg RemoveCompleted(int item) =>
             Msg.NewRemoveStoredDatasetCompleted(item);
@@ -73,7 +73,7 @@ namespace Da
 
         internal static void MarkNewSnapshot(DelayCalculation.LoadedDataset loadedDataset, HashSet<int> newSnapshots, Dictionary<int, int[]> newSchedulesWithUnalignedActivities, int i)
         {
-            var snapshot = loadedDataset.snapshots.rawArrayUnsafe[i];
+            var snapshot = loadedDataset.snapshots[i];
             if (newSnapshots.Contains(snapshot.SnapshotId))
                 newSchedulesWithUnalignedActivities.Add(i, Array.Empty<int>());
         }
@@ -85,7 +85,7 @@ namespace Da
             Dictionary<int, int[]> newSchedulesWithUnalignedActivities)
         {
             getUnalignedActivities(loadedDataset, newSchedulesWithUnalignedActivities);
-            return Tuple.Create(storedDataset, model.ProjectPath, loadedDataset, newSchedulesWithUnalignedActivities);
+            return Tuple.Create(storedDataset, model.analysisSetName, loadedDataset, newSchedulesWithUnalignedActivities);
         }
     }
 }
