@@ -64,25 +64,25 @@ namespace Da
         public static Tuple<Model, MsgCmd> update_restoreNearCriticalMax(Model model, Annotations.DatasetModel<GanttViewState> dataset)
         {
             var restoredNearCriticalThreshold =
-                dataset.partitioned.Results.Parameters.NearCriticalMaxMinutes / 60.0;
+                dataset.partitioned.simulated.simulationParameters.nearCriticalMax / 60.0;
 
-            var settings = dataset.Settings;
+            var settings = dataset.simulationSettings;
 
             var restoredDataset =
                 withSettings(
                     dataset,
                     new SimulationSettings(
-                        settings.NumberOfSimulationRuns,
-                        settings.BaseRandomnessSeed,
+                        settings.target,
+                        settings.targetHandle,
                         false,
                         restoredNearCriticalThreshold,
-                        settings.NonStochasticBufferDefinitionMethod,
-                        settings.BufferStatTimeMethod,
-                        settings.SimulationDataOutputSettings,
-                        settings.SimulationDataOutputSettingsVM));
+                        settings.activityProgressMode,
+                        settings.treatIrregularActualsAsProgress,
+                        settings.createSyntheticActuals,
+                        settings.settingsVM));
 
             return Tuple.Create(
-                withEditedDataset(model, model.ModalDisplay, restoredDataset),
+                withEditedDataset(model, model.modalDisplay, restoredDataset),
                 MsgCmd.Empty);
         }
 
@@ -92,7 +92,7 @@ namespace Da
         public static Tuple<Model, MsgCmd> update_nearcriticalEditCompleted(ApplicationContext appCtx, Model model, Annotations.DatasetModel<GanttViewState> dataset)
         {
             var originalNearCriticalMaxMinutes =
-                (int)Math.Ceiling(dataset.Settings.NearCriticalThreshold * 60.0);
+                (int)Math.Ceiling(dataset.simulationSettings.nearCriticalMaxHours * 60.0);
 
             var nearCriticalMaxMinutes = originalNearCriticalMaxMinutes < 0
                                         ? 0
@@ -101,27 +101,27 @@ namespace Da
             var newNearCriticalThreshold =
                 (double)nearCriticalMaxMinutes / 60.0;
 
-            var settings = dataset.Settings;
+            var settings = dataset.simulationSettings;
 
             var newDataset =
                withSettings(
                    dataset,
                    new SimulationSettings(
-                       settings.NumberOfSimulationRuns,
-                       settings.BaseRandomnessSeed,
+                       settings.target,
+                       settings.targetHandle,
                        false,
                        newNearCriticalThreshold,
-                       settings.NonStochasticBufferDefinitionMethod,
-                       settings.BufferStatTimeMethod,
-                       settings.SimulationDataOutputSettings,
-                       settings.SimulationDataOutputSettingsVM));
+                       settings.activityProgressMode,
+                       settings.treatIrregularActualsAsProgress,
+                       settings.createSyntheticActuals,
+                       settings.settingsVM));
 
             // If the near-critical max hasn't changed, we don't need to run the simulation again.
 
-            if (nearCriticalMaxMinutes == dataset.partitioned.Results.Parameters.NearCriticalMaxMinutes)
+            if (nearCriticalMaxMinutes == dataset.partitioned.simulated.simulationParameters.nearCriticalMax)
             {
                 return Tuple.Create(
-                    withEditedDataset(model, model.ModalDisplay, newDataset),
+                    withEditedDataset(model, model.modalDisplay, newDataset),
                     MsgCmd.Empty);
             }
 
@@ -133,7 +133,7 @@ namespace Da
                     Elmish.Cmd.OfAsync.either<Unit, Cancellable<PartitionedDataset>, Msg>(
 
                         FuncConvert.FromFunc<Unit, FSharpAsync<Cancellable<PartitionedDataset>>>(_arg4 =>
-                            taskToAsync(ioHandler(appCtx, model, dataset, nearCriticalMaxMinutes))),
+                            FSharpAsync.AwaitTask(ioHandler(appCtx, model, dataset, nearCriticalMaxMinutes))),
 
                         null,
 
@@ -159,23 +159,23 @@ namespace Da
         /// </summary>
         public static Tuple<Model, MsgCmd> update_clearNearCriticalThreshold(Model model, Annotations.DatasetModel<GanttViewState> dataset)
         {
-            var settings = dataset.Settings;
+            var settings = dataset.simulationSettings;
 
             var clearedDataset =
                 withSettings(
                     dataset,
                     new SimulationSettings(
-                        settings.NumberOfSimulationRuns,
-                        settings.BaseRandomnessSeed,
-                        settings.UseProgressBasedPriorities,
+                        settings.target,
+                        settings.targetHandle,
+                        settings.isEditingNearCritical,
                         0.0,
-                        settings.NonStochasticBufferDefinitionMethod,
-                        settings.BufferStatTimeMethod,
-                        settings.SimulationDataOutputSettings,
-                        settings.SimulationDataOutputSettingsVM));
+                        settings.activityProgressMode,
+                        settings.treatIrregularActualsAsProgress,
+                        settings.createSyntheticActuals,
+                        settings.settingsVM));
 
             return Tuple.Create(
-                withEditedDataset(model, model.ModalDisplay, clearedDataset),
+                withEditedDataset(model, model.modalDisplay, clearedDataset),
                 Elmish.Cmd.OfFunc.result<Msg>(Msg.SubmitNearCriticalEdit));
         }
 
@@ -184,22 +184,22 @@ namespace Da
         /// </summary>
         public static Tuple<Model, MsgCmd> update_openAnalysisOptions(ApplicationContext appCtx, Model model, Annotations.DatasetModel<GanttViewState> dataset)
         {
-            var settings = dataset.Settings;
+            var settings = dataset.simulationSettings;
 
             var newSettings =
                 new SimulationSettings(
-                    settings.NumberOfSimulationRuns,
-                    settings.BaseRandomnessSeed,
-                    settings.UseProgressBasedPriorities,
-                    settings.NearCriticalThreshold,
-                    settings.NonStochasticBufferDefinitionMethod,
-                    settings.BufferStatTimeMethod,
-                    settings.SimulationDataOutputSettings,
+                    settings.target,
+                    settings.targetHandle,
+                    settings.isEditingNearCritical,
+                    settings.nearCriticalMaxHours,
+                    settings.activityProgressMode,
+                    settings.treatIrregularActualsAsProgress,
+                    settings.createSyntheticActuals,
                     new SimulationSettingsVM(
-                        appCtx.Options,
-                        dataset.Settings.NonStochasticBufferDefinitionMethod,
-                        dataset.Settings.BufferStatTimeMethod,
-                        dataset.Settings.SimulationDataOutputSettings));
+                        appCtx.database,
+                        dataset.simulationSettings.activityProgressMode,
+                        dataset.simulationSettings.treatIrregularActualsAsProgress,
+                        dataset.simulationSettings.createSyntheticActuals));
 
             return Tuple.Create(
                 withEditedDataset(model, ModalDisplay.AnalysisOptions, withSettings(dataset, newSettings)),
@@ -238,17 +238,17 @@ namespace Da
             {
                 var simParams =
                     new Simulation.SimulationParameters(
-                        dataset.partitioned.Results.Parameters.NumberOfRuns,
+                        dataset.partitioned.simulated.simulationParameters.target,
                         nearCriticalMaxMinutes,
-                        dataset.Settings.NonStochasticBufferDefinitionMethod,
-                        dataset.Settings.BufferStatTimeMethod,
-                        dataset.Settings.SimulationDataOutputSettings);
+                        dataset.simulationSettings.activityProgressMode,
+                        dataset.simulationSettings.treatIrregularActualsAsProgress,
+                        dataset.simulationSettings.createSyntheticActuals);
 
-                var partitionScheme = dataset.partitioned.Timeline.partitionScheme;
+                var partitionScheme = dataset.partitioned.timeline.partitionScheme;
 
                 await ganttStoppingTask.ConfigureAwait(false);
 
-                return await loadAnalysisResults(appCtx, model, dataset, simParams, progress, cancellationSession, partitionScheme);
+                return DelayCalculation.resimulationPipeline(cancellationSession.token, progress, appCtx, dataset.partitioned, simParams, model.timelineListBox, partitionScheme);
             }
         }
 
@@ -262,11 +262,11 @@ namespace Da
         {
             using (var cancellationSession = model.cancellationSessionManager.StartCancellationSession())
             {
-                var partitionScheme = dataset.partitioned.Timeline.partitionScheme;
+                var partitionScheme = dataset.partitioned.timeline.partitionScheme;
 
                 await ganttStoppingTask.ConfigureAwait(false);
 
-                return await loadAnalysisResults(appCtx, model, dataset, simParams, progress, cancellationSession, partitionScheme);
+                return DelayCalculation.resimulationPipeline(cancellationSession.token, progress, appCtx, dataset.partitioned, simParams, model.timelineListBox, partitionScheme);
             }
         }
     }

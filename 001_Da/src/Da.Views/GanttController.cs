@@ -110,7 +110,7 @@ namespace Da.Views
     }
 
     /// The selected activity's details pane.
-    public class SelectedActivityDetailsController
+    public partial class SelectedActivityDetailsController
     {
         public event Action Changed;
 

@@ -26,12 +26,12 @@ namespace Da
                     model.timelineListBox.Select(default(int?), Controls.SuperListBoxSelectionOffsetMode.None, true);
 
                     TimelineNode firstRoot = dataset.partitioned.eyl.periodRoots.rawArrayUnsafe[0];
-                    TimelineEventPtr startEvent = TimelineModule.convertToEventPtr(new TimelineNodePtr(dataset.partitioned.eyl, firstRoot.bzc, TimelineModule.getStartInstant(firstRoot)));
-                    Annotations.TimelineState timeline = new Annotations.TimelineState(FSharpValueOption<TimelineNodePtr>.ValueNone, startEvent, DateTime.MinValue, DateTime.MinValue, dataset.timelineState.dwy, Annotations.TimelineNodeDetailsModule.gjh);
+                    TimelineEventPtr startEvent = TimelineModule.convertToEventPtr(new TimelineNodePtr(dataset.partitioned.eyl, firstRoot.id, TimelineModule.getStartInstant(firstRoot)));
+                    Annotations.TimelineState timeline = new Annotations.TimelineState(FSharpValueOption<TimelineNodePtr>.ValueNone, startEvent, DateTime.MinValue, DateTime.MinValue, dataset.timelineState.revisionSortKeys, Annotations.TimelineNodeDetailsModule.gjh);
 
                     Annotations.NetworkViewState network = dataset.networkView;
-                    Annotations.AnnotationState annotations = new Annotations.AnnotationState(network.dwa.dvs, network.dwa.dvt, Array.Empty<Da.Shared.AnnotationPage>(), -1, network.dwa.dvw);
-                    Annotations.NetworkViewState resetNetwork = new Annotations.NetworkViewState(network.dvx, network.dvy, network.dvz, annotations, network.dwb, network.dwc, network.dwd);
+                    Annotations.AnnotationState annotations = new Annotations.AnnotationState(network.annotations.show, network.annotations.setId, Array.Empty<Da.Shared.AnnotationPage>(), -1, network.annotations.cachedSelectedPageByTimelineNode);
+                    Annotations.NetworkViewState resetNetwork = new Annotations.NetworkViewState(network.isLegendPaneExpanded, network.colorsMode, network.labelsMode, annotations, network.renderInputs, network.chainCodeOnlyLabelCache, network.chainCodeAndNameLabelCache);
 
                     updated = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, timeline, dataset.scheduleCache, dataset.reportView, resetNetwork, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
                 }
@@ -121,7 +121,7 @@ namespace Da
 
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                FSharpValueOption<TimelineNodePtr> selectedNode = dataset.timelineState.dwu;
+                FSharpValueOption<TimelineNodePtr> selectedNode = dataset.timelineState.selectedNode;
                 if (selectedNode.IsSome)
                 {
                     return Program.cba(model, args, dataset, selectedNode, null);
@@ -143,7 +143,7 @@ namespace Da
 
             public override Da.Shared.ElementHandle Invoke(int actId)
             {
-                return dataset.scheduleElementViews.dwn.GetActivityElementHandle(FSharpValueOption<int>.NewValueSome(actId));
+                return dataset.scheduleElementViews.activityViews.GetActivityElementHandle(FSharpValueOption<int>.NewValueSome(actId));
             }
         }
 
@@ -203,7 +203,7 @@ namespace Da
 
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                Da.Report.Core.ReportData report = Da.Report.Core.updateProjectFinishChartSeriesMode(appCtx.gdo, mode, dataset.reportView);
+                Da.Report.Core.ReportData report = Da.Report.Core.updateProjectFinishChartSeriesMode(appCtx.database, mode, dataset.reportView);
                 Annotations.DatasetModel<Gantt.GanttViewState> updated = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, report, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
                 Program.Model newModel = new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(updated), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion);
                 return new UpdateResult(newModel, FSharpList<MsgCommand>.Empty);
@@ -226,7 +226,7 @@ namespace Da
 
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                Da.Report.Core.ReportData report = Da.Report.Core.updateProjectFinishChartXAxisMode(appCtx.gdo, mode, dataset.reportView);
+                Da.Report.Core.ReportData report = Da.Report.Core.updateProjectFinishChartXAxisMode(appCtx.database, mode, dataset.reportView);
                 Annotations.DatasetModel<Gantt.GanttViewState> updated = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, report, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
                 Program.Model newModel = new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(updated), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion);
                 return new UpdateResult(newModel, FSharpList<MsgCommand>.Empty);
@@ -249,7 +249,7 @@ namespace Da
 
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                Da.Report.Core.ReportData report = Da.Report.Core.updateProjectRemDurChartSeriesMode(appCtx.gdo, mode, dataset.reportView);
+                Da.Report.Core.ReportData report = Da.Report.Core.updateProjectRemDurChartSeriesMode(appCtx.database, mode, dataset.reportView);
                 Annotations.DatasetModel<Gantt.GanttViewState> updated = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, report, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
                 Program.Model newModel = new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(updated), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion);
                 return new UpdateResult(newModel, FSharpList<MsgCommand>.Empty);
@@ -272,7 +272,7 @@ namespace Da
 
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                Da.Report.Core.ReportData report = Da.Report.Core.updateProjectRemDurChartXAxisMode(appCtx.gdo, mode, dataset.reportView);
+                Da.Report.Core.ReportData report = Da.Report.Core.updateProjectRemDurChartXAxisMode(appCtx.database, mode, dataset.reportView);
                 Annotations.DatasetModel<Gantt.GanttViewState> updated = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, report, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
                 Program.Model newModel = new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(updated), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion);
                 return new UpdateResult(newModel, FSharpList<MsgCommand>.Empty);
@@ -308,7 +308,7 @@ namespace Da
 
             internal void Invoke(int percent)
             {
-                dataset.reportView.etv.PercentComplete = percent;
+                dataset.reportView.exportVM.PercentComplete = percent;
             }
         }
 

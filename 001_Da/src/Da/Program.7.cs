@@ -7,7 +7,7 @@ namespace Da {
     public static partial class Program {
         internal sealed partial class SetIsGroupedByWbs : Microsoft.FSharp.Core.FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>> {
             public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
-                Gantt.GanttViewState a = Gantt.setIsGroupedByWbs(appCtx.gdo, dataset.id, dataset.partitioned, dataset.timelineState.dwv, isGrouped, dataset.ganttView);
+                Gantt.GanttViewState a = Gantt.setIsGroupedByWbs(appCtx.database, dataset.id, dataset.partitioned, dataset.timelineState.selectedTimelineEventPtr, isGrouped, dataset.ganttView);
                 return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, a, dataset.scheduleElementViews, dataset.activityFind)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
         }
@@ -26,7 +26,7 @@ namespace Da {
             }
 
             public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
-                Gantt.GanttViewState a = Gantt.setIsFilteringEnabled(appCtx.gdo, dataset.id, dataset.partitioned, dataset.timelineState.dwv, isEnabled, dataset.ganttView);
+                Gantt.GanttViewState a = Gantt.setIsFilteringEnabled(appCtx.database, dataset.id, dataset.partitioned, dataset.timelineState.selectedTimelineEventPtr, isEnabled, dataset.ganttView);
                 return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, a, dataset.scheduleElementViews, dataset.activityFind)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
         }
@@ -45,7 +45,7 @@ namespace Da {
             }
 
             public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
-                Gantt.GanttViewState a = Gantt.setMustMatchAllFilters(appCtx.gdo, dataset.id, dataset.partitioned, dataset.timelineState.dwv, mustMatchAllFilters, dataset.ganttView);
+                Gantt.GanttViewState a = Gantt.setMustMatchAllFilters(appCtx.database, dataset.id, dataset.partitioned, dataset.timelineState.selectedTimelineEventPtr, mustMatchAllFilters, dataset.ganttView);
                 return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, a, dataset.scheduleElementViews, dataset.activityFind)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
         }
@@ -66,7 +66,7 @@ namespace Da {
             }
 
             public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
-                Gantt.GanttViewState a = Gantt.setFilterIsActive(appCtx.gdo, dataset.id, dataset.partitioned, dataset.timelineState.dwv, filter, isActive, dataset.ganttView);
+                Gantt.GanttViewState a = Gantt.setFilterIsActive(appCtx.database, dataset.id, dataset.partitioned, dataset.timelineState.selectedTimelineEventPtr, filter, isActive, dataset.ganttView);
                 return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, a, dataset.scheduleElementViews, dataset.activityFind)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
         }
@@ -85,13 +85,13 @@ namespace Da {
             }
 
             public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
-                Gantt.GanttViewState a = Gantt.setShowExceptionLines(appCtx.gdo, dataset.id, show, dataset.ganttView);
+                Gantt.GanttViewState a = Gantt.setShowExceptionLines(appCtx.database, dataset.id, show, dataset.ganttView);
                 return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, a, dataset.scheduleElementViews, dataset.activityFind)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
         }
 
         [System.Serializable]
-        internal sealed class DatasetModelUpdate : Microsoft.FSharp.Core.FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>> {
+        internal sealed partial class DatasetModelUpdate : Microsoft.FSharp.Core.FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>> {
             public Program.Model model;
 
             [System.Diagnostics.DebuggerNonUserCode()]
@@ -152,14 +152,14 @@ namespace Da {
             }
 
             public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
-                TimelineEventPtr selectedEvent = dataset.timelineState.dwv;
-                Gantt.ExportVM exportVM = dataset.ganttView.ddw;
+                TimelineEventPtr selectedEvent = dataset.timelineState.selectedTimelineEventPtr;
+                Gantt.ExportVM exportVM = dataset.ganttView.exportVM;
                 System.DateTime planStart = dataset.unifiedSchedule.gfx;
-                exportVM.SelectedNodeDataDate = planStart.AddMinutes(selectedEvent.bzs).ToString("dd-MMM-yy");
+                exportVM.SelectedNodeDataDate = planStart.AddMinutes(selectedEvent.dataDate).ToString("dd-MMM-yy");
 
                 UtilFs.Collections.TypedIndexArray<PeriodTimelineEventNodes> nodesByPeriod = dataset.partitioned.eyl.timelineEventNodesByPeriod;
-                UtilFs.Collections.TypedIndexArray<TimelineNode> periodNodes = nodesByPeriod.rawArrayUnsafe[selectedEvent.bzq].bzh;
-                TimelineNodeType nodeType = periodNodes.rawArrayUnsafe[selectedEvent.bzr].bzd;
+                UtilFs.Collections.TypedIndexArray<TimelineNode> periodNodes = nodesByPeriod.rawArrayUnsafe[selectedEvent.period].bzh;
+                TimelineNodeType nodeType = periodNodes.rawArrayUnsafe[selectedEvent.eventIdx].nodeType;
 
                 bool isSelectedNodeFromProgress = false;
                 if (nodeType.Tag == TimelineNodeType.Tags.Progress) {
@@ -167,7 +167,7 @@ namespace Da {
                 } else if (nodeType.Tag == TimelineNodeType.Tags.EngineEvent) {
                     EngineEventProps engineEvent = ((TimelineNodeType.EngineEvent)nodeType).item;
                     UtilFs.Collections.TypedIndexArray<Simulation.DiffSimulation> simulations = dataset.partitioned.eyg.eyd;
-                    UtilFs.Collections.TypedIndexArray<Simulation.SimulationEvent> events = simulations.rawArrayUnsafe[selectedEvent.bzq].fun;
+                    UtilFs.Collections.TypedIndexArray<Simulation.SimulationEvent> events = simulations.rawArrayUnsafe[selectedEvent.period].fun;
                     Simulation.SimulationEventDetail eventDetail = events.rawArrayUnsafe[engineEvent.bxf.bvq].ftc;
 
                     if (eventDetail.Tag == Simulation.SimulationEventDetail.Tags.ForwardPassModeChangedTo) {
@@ -176,8 +176,8 @@ namespace Da {
                     }
                 }
 
-                dataset.ganttView.ddw.IsSelectedNodeFromProgress = isSelectedNodeFromProgress;
-                dataset.ganttView.ddw.SelectedNodePeriodNumber = selectedEvent.bzq + 1;
+                dataset.ganttView.exportVM.IsSelectedNodeFromProgress = isSelectedNodeFromProgress;
+                dataset.ganttView.exportVM.SelectedNodePeriodNumber = selectedEvent.period + 1;
                 return new System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, Program.ModalDisplay.GanttExport, model.dataset, model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
         }
@@ -193,7 +193,7 @@ namespace Da {
             internal void Invoke(int percent) {
                 {
                     var _progress = percent;
-                    dataset.ganttView.ddw.PercentComplete = _progress;
+                    dataset.ganttView.exportVM.PercentComplete = _progress;
                 }
             }
         }

@@ -16,6 +16,62 @@ namespace Da.Tests.Da
             new PaneStates(new ScreenPaneState(300.0, false), new ScreenPaneState(200.0, false),
                 new ScreenPaneState(250.0, timelineCollapsed), new ScreenPaneState(null, false), new ScreenPaneState(150.0, true));
 
+        static Model ModelOf(Annotations.DatasetModel<Gantt.GanttViewState> dataset) =>
+            new Model("Belrovel Delay Analyzer", Panes(false), new GanttColumn[0], ModalDisplay.NoModal,
+                FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(dataset), null, null, null, null, null, null,
+                null, null, null, Screen.Network, true, FSharpValueOption<DatasetManagement.OpenProjectModel>.ValueNone, false, null, null,
+                FSharpValueOption<string>.ValueNone);
+
+        /// A dataset analysed (three weekly snapshots) whose settings are being edited: the near-critical threshold in hours.
+        static Annotations.DatasetModel<Gantt.GanttViewState> EditedDataset(DelayCalculation.PartitionedDataset partitioned, double nearCriticalMaxHours) =>
+            new Annotations.DatasetModel<Gantt.GanttViewState>(System.Guid.NewGuid(), "three weeks",
+                new Annotations.SimulationSettings(global::Drarotro.Scheduling.Engine.BackwardPassTarget.ProjectFinish, default, true, nearCriticalMaxHours,
+                    Simulation.ActivityProgressMode.RDReductions, true, false, null),
+                null, partitioned, null, null, null, null, null, null, null);
+
+        static List<Msg> Dispatched(Microsoft.FSharp.Collections.FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>> cmd)
+        {
+            var msgs = new List<Msg>();
+            foreach (var sub in cmd)
+            {
+                sub.Invoke(FuncConvert.FromAction<Msg>(msgs.Add));
+            }
+            return msgs;
+        }
+
+        /// Cancelling a near-critical edit restores the threshold the last analysis ran with (its minutes, in hours) and
+        /// ends the edit; the modal stays as it is and no command follows.
+        [Fact]
+        public void CancellingNearCriticalEditRestoresTheAnalysedThreshold()
+        {
+            var partitioned = DelayAnalysisTests.AnalyzeThreeWeeks();
+            var dataset = EditedDataset(partitioned, 12.5);
+            var result = update_restoreNearCriticalMax(ModelOf(dataset), dataset);
+            var (model, cmd) = (result.Item1, result.Item2);
+
+            var settings = model.dataset.Value.simulationSettings;
+            Assert.Equal(partitioned.simulated.simulationParameters.nearCriticalMax / 60.0, settings.nearCriticalMaxHours);
+            Assert.False(settings.isEditingNearCritical);
+            Assert.Same(partitioned, model.dataset.Value.partitioned);
+            Assert.Equal(ModalDisplay.NoModal, model.modalDisplay);
+            Assert.Empty(cmd);
+        }
+
+        /// Clearing the near-critical threshold sets it to zero, keeps the other settings and submits the edit.
+        [Fact]
+        public void ClearingNearCriticalThresholdSubmitsZero()
+        {
+            var dataset = EditedDataset(DelayAnalysisTests.AnalyzeThreeWeeks(), 12.5);
+            var result = update_clearNearCriticalThreshold(ModelOf(dataset), dataset);
+            var (model, cmd) = (result.Item1, result.Item2);
+
+            var settings = model.dataset.Value.simulationSettings;
+            Assert.Equal(0.0, settings.nearCriticalMaxHours);
+            Assert.True(settings.isEditingNearCritical);
+            Assert.Equal(Simulation.ActivityProgressMode.RDReductions, settings.activityProgressMode);
+            Assert.Equal(new[] { Msg.SubmitNearCriticalEdit }, Dispatched(cmd));
+        }
+
         /// The Msg tag table: each factory builds the case its tag names, across the chunks that hold the factories
         /// (Source/Da/Program.2.cs, App.cs, Da/Program.4.cs) and those that hold the case classes.
         [Fact]

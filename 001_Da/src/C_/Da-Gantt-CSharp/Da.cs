@@ -10,7 +10,6 @@ using System.Windows.Threading;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Da.Shared;
-using Da.Views.Framework;
 
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 using static Microsoft.FSharp.Core.LanguagePrimitives;
@@ -48,11 +47,11 @@ namespace Da
             {
                 //Warn the user if the selected directory already contains project overview files, which will be overwritten
                 FSharpValueOption<string> exportPrefix =
-                    dataset.dxw.etv.UseExportPrefix ? FSharpValueOption<string>.NewValueSome(dataset.dxw.etv.ExportPrefix) : FSharpValueOption<string>.ValueNone;
+                    dataset.reportView.exportVM.UseExportPrefix ? FSharpValueOption<string>.NewValueSome(dataset.reportView.exportVM.ExportPrefix) : FSharpValueOption<string>.ValueNone;
 
-                if (dataset.dxw.etv.IsInConsolidatedMode)
+                if (dataset.reportView.exportVM.IsInConsolidatedMode)
                 {
-                    var proceed = !File.Exists(dataset.dxw.etv.ConsolidatedPath) || MessageBox.Show("That output path already exists. Overwrite?",
+                    var proceed = !File.Exists(dataset.reportView.exportVM.ConsolidatedPath) || MessageBox.Show("That output path already exists. Overwrite?",
                                             "Warning", MessageBoxButton.OKCancel, MessageBoxImage.Warning) == MessageBoxResult.OK;
 
                     if (!proceed)
@@ -61,11 +60,11 @@ namespace Da
                 else
                 {
                     //A check to see if any of the contents of the export directory needs to be overwritten by the export procedure
-                    var filesOverwritable = Da.Report.Export.Main.getNumberOfFilesToOverwriteInSeparatedMode(dataset.dxw, exportPrefix, dataset.dxw.etv.SeparatedDirectory);
+                    var filesOverwritable = Da.Report.Export.Main.getNumberOfFilesToOverwriteInSeparatedMode(dataset.reportView, exportPrefix, dataset.reportView.exportVM.SeparatedDirectory);
 
                     if (filesOverwritable.IsNone)
                     {
-                        dataset.dxw.etv.SetResult(Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>>.NewComplete(
+                        dataset.reportView.exportVM.SetResult(Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>>.NewComplete(
                             FSharpValueOption<Da.Report.Core.ExportError>.NewValueSome(Da.Report.Core.ExportError.DirectoryOverwriteScanFailed)));
 
                         return Tuple.Create(model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
@@ -84,7 +83,7 @@ namespace Da
                 }
 
 
-                dataset.dxw.etv.StartExport();
+                dataset.reportView.exportVM.StartExport();
 
                 IProgress<int> ipr = new Progress<int>(new ij(dataset).Invoke);
                 var dis = Dispatcher.CurrentDispatcher;
@@ -113,7 +112,7 @@ namespace Da
 
             public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                dataset.dxw.etv.StopExport(result);
+                dataset.reportView.exportVM.StopExport(result);
 
                 if (result is Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>>._Canceled)
                 {
@@ -122,19 +121,19 @@ namespace Da
                 {
                     var outcome = ((Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>>.Complete)result).item;
 
-                    if (outcome.Tag == 0 && dataset.dxw.etv.AutoOpen)
+                    if (outcome.Tag == 0 && dataset.reportView.exportVM.AutoOpen)
                     {
-                        if (dataset.dxw.etv.IsInConsolidatedMode)
+                        if (dataset.reportView.exportVM.IsInConsolidatedMode)
                         {
-                            shellExecute(dataset.dxw.etv.ConsolidatedPath);
+                            shellExecute(dataset.reportView.exportVM.ConsolidatedPath);
                         }
                         else
                         {
                             try
                             {
-                                var exportPrefix = dataset.dxw.etv.UseExportPrefix ?
-                                    FSharpValueOption<string>.NewValueSome(dataset.dxw.etv.ExportPrefix) : FSharpValueOption<string>.ValueNone;
-                                var path = Path.Combine(dataset.dxw.etv.SeparatedDirectory, Da.Report.Export.Main.projectOverviewFileName(exportPrefix, dataset.dxw.etv.EnableMacros));
+                                var exportPrefix = dataset.reportView.exportVM.UseExportPrefix ?
+                                    FSharpValueOption<string>.NewValueSome(dataset.reportView.exportVM.ExportPrefix) : FSharpValueOption<string>.ValueNone;
+                                var path = Path.Combine(dataset.reportView.exportVM.SeparatedDirectory, Da.Report.Export.Main.projectOverviewFileName(exportPrefix, dataset.reportView.exportVM.EnableMacros));
 
                                 shellExecute(path);
                             }
@@ -161,11 +160,11 @@ namespace Da
 
             public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                dataset.dxw.etv.ClearResult();
+                dataset.reportView.exportVM.ClearResult();
 
                 return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(
                     new Model(model.treeProjs, model.procExecs, model.timeFocus, ModalDisplay.NoModal, model.dataset, model.program, model.programArgs, model.actualParsedArgs, model.appCtx,
-                        model.etv, model.loadGeomWorker, model.activityListWorker, model.loadActProgWorker, model.loadActUDFsWorker, model.loadBaselineWorker,
+                        model.exportVM, model.loadGeomWorker, model.activityListWorker, model.loadActProgWorker, model.loadActUDFsWorker, model.loadBaselineWorker,
                         model.calcDelaysWorker, model.calc2DataDatesWorker, model.auxWorker1, model.auxWorker2, model.auxWorker3, model.auxWorker4),
                     FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
@@ -198,7 +197,7 @@ namespace Da
 
             public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                var tipn = dataset.dxu.dwu;
+                var tipn = dataset.timelineState.selectedNode;
 
                 if (tipn.IsNone)
                     return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model,
@@ -220,7 +219,7 @@ namespace Da
 
             public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                var tipn = dataset.dxu.dwu;
+                var tipn = dataset.timelineState.selectedNode;
 
                 if (tipn.IsNone)
                     return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model,
@@ -242,7 +241,7 @@ namespace Da
 
             public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                var tipn = dataset.dxu.dwu;
+                var tipn = dataset.timelineState.selectedNode;
 
                 if (tipn.IsNone)
                     return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model,
@@ -266,7 +265,7 @@ namespace Da
 
             public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                var tipn = dataset.dxu.dwu;
+                var tipn = dataset.timelineState.selectedNode;
 
                 if (tipn.IsNone)
                     return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model,
@@ -290,12 +289,12 @@ namespace Da
 
             public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                var x = Gantt.setLockFilterSortGroup(dataset.dxt, dataset.dxu.dwv, @lock, dataset.dxy);
+                var x = Gantt.setLockFilterSortGroup(dataset.partitioned, dataset.timelineState.selectedTimelineEventPtr, @lock, dataset.ganttView);
 
                 return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(
                     new Model(model.treeProjs, model.procExecs, model.timeFocus, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(
-                        new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, x, dataset.dxz, dataset.dya)),
-                        model.program, model.programArgs, model.actualParsedArgs, model.appCtx, model.etv, model.loadGeomWorker, model.activityListWorker, model.loadActProgWorker,
+                        new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, x, dataset.scheduleElementViews, dataset.activityFind)),
+                        model.program, model.programArgs, model.actualParsedArgs, model.appCtx, model.exportVM, model.loadGeomWorker, model.activityListWorker, model.loadActProgWorker,
                         model.loadActUDFsWorker, model.loadBaselineWorker, model.calcDelaysWorker, model.calc2DataDatesWorker, model.auxWorker1, model.auxWorker2, model.auxWorker3, model.auxWorker4),
                     FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
@@ -317,12 +316,12 @@ namespace Da
 
             public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                var gvs = Gantt.setSortField(appCtx.gdo, dataset.dxp, dataset.dxt, dataset.dxu.dwv, field, dataset.dxy);
+                var gvs = Gantt.setSortField(appCtx.database, dataset.id, dataset.partitioned, dataset.timelineState.selectedTimelineEventPtr, field, dataset.ganttView);
 
                 return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(
                     new Model(model.treeProjs, model.procExecs, model.timeFocus, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(
-                        new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, gvs, dataset.dxz, dataset.dya)),
-                        model.program, model.programArgs, model.actualParsedArgs, model.appCtx, model.etv, model.loadGeomWorker, model.activityListWorker, model.loadActProgWorker,
+                        new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, gvs, dataset.scheduleElementViews, dataset.activityFind)),
+                        model.program, model.programArgs, model.actualParsedArgs, model.appCtx, model.exportVM, model.loadGeomWorker, model.activityListWorker, model.loadActProgWorker,
                         model.loadActUDFsWorker, model.loadBaselineWorker, model.calcDelaysWorker, model.calc2DataDatesWorker, model.auxWorker1, model.auxWorker2, model.auxWorker3, model.auxWorker4),
                     FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
@@ -344,25 +343,25 @@ namespace Da
 
             public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                var gvs = Gantt.setSortFieldIsAscending(appCtx.gdo, dataset.dxp, dataset.dxt, dataset.dxu.dwv, isAscending, dataset.dxy);
+                var gvs = Gantt.setSortFieldIsAscending(appCtx.database, dataset.id, dataset.partitioned, dataset.timelineState.selectedTimelineEventPtr, isAscending, dataset.ganttView);
 
                 return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(
                     new Model(model.treeProjs, model.procExecs, model.timeFocus, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(
-                        new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.dxp, dataset.dxq, dataset.dxr, dataset.dxs, dataset.dxt, dataset.dxu, dataset.dxv, dataset.dxw, dataset.dxx, gvs, dataset.dxz, dataset.dya)),
-                        model.program, model.programArgs, model.actualParsedArgs, model.appCtx, model.etv, model.loadGeomWorker, model.activityListWorker, model.loadActProgWorker,
+                        new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, gvs, dataset.scheduleElementViews, dataset.activityFind)),
+                        model.program, model.programArgs, model.actualParsedArgs, model.appCtx, model.exportVM, model.loadGeomWorker, model.activityListWorker, model.loadActProgWorker,
                         model.loadActUDFsWorker, model.loadBaselineWorker, model.calcDelaysWorker, model.calc2DataDatesWorker, model.auxWorker1, model.auxWorker2, model.auxWorker3, model.auxWorker4),
                     FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
         }
 
         [Serializable]
-        internal sealed partial class jc : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        internal sealed partial class SetIsGroupedByWbs : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
         {
             public Types.ApplicationContext appCtx;
             public Model model;
             public bool isGrouped;
 
-            internal jc(Types.ApplicationContext appCtx, Model model, bool isGrouped)
+            internal SetIsGroupedByWbs(Types.ApplicationContext appCtx, Model model, bool isGrouped)
             {
                 this.appCtx = appCtx;
                 this.model = model;

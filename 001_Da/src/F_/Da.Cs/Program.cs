@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using FSharp.Control.Tasks;
+using TaskBuilder = FSharp.Control.Tasks.TaskBuilder;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
@@ -410,14 +411,14 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class hm : FSharpFunc<ScheduleStructure.bps, bool>
+    internal sealed class hm : FSharpFunc<ScheduleStructure.TreeifiedScheduleWithVisual, bool>
     {
         [DebuggerNonUserCode]
         internal hm()
         {
         }
 
-        public override bool Invoke(ScheduleStructure.bps structure) => structure.fzf.Tag == 1;
+        public override bool Invoke(ScheduleStructure.TreeifiedScheduleWithVisual structure) => structure.visual.Tag == 1;
 
         internal static readonly hm cfn = new hm();
     }

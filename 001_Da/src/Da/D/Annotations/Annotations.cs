@@ -261,7 +261,7 @@ namespace Da
 
         [Serializable]
         [CompilationMapping(SourceConstructFlags.ObjectType)]
-        public class SimulationSettingsVM : INotifyPropertyChanged
+        public partial class SimulationSettingsVM : INotifyPropertyChanged
         {
             internal bool initialUseSyntheticActuals;
             internal bool initialTreatIrregularActualsAsProgress;

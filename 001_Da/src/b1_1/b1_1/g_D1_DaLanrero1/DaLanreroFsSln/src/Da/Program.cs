@@ -8,15 +8,15 @@ namespace Da;
 
 public static partial class Program
 {
-  internal sealed partial class jr : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed partial class DatasetContextUpdate : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> dataset)
     {
-      FSharpValueOption<int> numberOfExportFilesToOverwrite = Gantt.getNumberOfExportFilesToOverwrite(dataset.partitioned, dataset.timelineState.dwv, dataset.ganttView.ddw);
+      FSharpValueOption<int> numberOfExportFilesToOverwrite = Gantt.getNumberOfExportFilesToOverwrite(dataset.partitioned, dataset.timelineState.selectedTimelineEventPtr, dataset.ganttView.exportVM);
       bool flag;
       if (numberOfExportFilesToOverwrite.IsNone)
       {
-        dataset.ganttView.ddw.SetResult(global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>>.NewComplete(FSharpValueOption<Gantt.ExportError>.NewValueSome(Gantt.ExportError.DirectoryOverwriteScanFailed)));
+        dataset.ganttView.exportVM.SetResult(global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>>.NewComplete(FSharpValueOption<Gantt.ExportError>.NewValueSome(Gantt.ExportError.DirectoryOverwriteScanFailed)));
         flag = false;
       }
       else if (numberOfExportFilesToOverwrite.Value > 0)
@@ -30,10 +30,10 @@ public static partial class Program
         flag = true;
       if (!flag)
         return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
-      dataset.ganttView.ddw.StartExport();
-      IProgress<int> progress = (IProgress<int>) new Progress<int>(new Action<int>(new global::Da.Program.jl(dataset).Invoke));
-      var result1 = System.Threading.Tasks.Task.Run(new Func<global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>>>(new global::Da.Program.jn(appCtx, model, dataset, progress).Invoke));
-      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(model, Cmd.OfAsync.either<Unit, global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>>, global::Da.Program.Msg>(new global::Da.Program.jo(result1), (Unit) null, (FSharpFunc<global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>>, global::Da.Program.Msg>) global::Da.Program.jp.cfz, (FSharpFunc<Exception, global::Da.Program.Msg>) global::Da.Program.jq.cga));
+      dataset.ganttView.exportVM.StartExport();
+      IProgress<int> progress = (IProgress<int>) new Progress<int>(new Action<int>(new global::Da.Program.SetExportPercentComplete(dataset).Invoke));
+      var result1 = System.Threading.Tasks.Task.Run(new Func<global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>>>(new global::Da.Program.RunGanttExport(appCtx, model, dataset, progress).Invoke));
+      return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(model, Cmd.OfAsync.either<Unit, global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>>, global::Da.Program.Msg>(new global::Da.Program.AwaitGanttExport(result1), (Unit) null, (FSharpFunc<global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>>, global::Da.Program.Msg>) global::Da.Program.ToGanttExportCompleteMsg.Instance, (FSharpFunc<Exception, global::Da.Program.Msg>) global::Da.Program.ToErrorOccurredMsg.Instance));
     }
   }
 
@@ -52,16 +52,16 @@ public static partial class Program
 
     public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> dataset)
     {
-      dataset.ganttView.ddw.StopExport(this.result);
+      dataset.ganttView.exportVM.StopExport(this.result);
       global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>> result = this.result;
       if (result is global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>>.Complete complete)
       {
         FSharpValueOption<Gantt.ExportError> item = complete.item;
-        if (item.IsNone && dataset.ganttView.ddw.AutoOpen)
+        if (item.IsNone && dataset.ganttView.exportVM.AutoOpen)
         {
           try
           {
-            System.Diagnostics.ProcessStartInfo processStartInfo = new System.Diagnostics.ProcessStartInfo("explorer.exe", "\"" + dataset.ganttView.ddw.ExportDirectory + "\"");
+            System.Diagnostics.ProcessStartInfo processStartInfo = new System.Diagnostics.ProcessStartInfo("explorer.exe", "\"" + dataset.ganttView.exportVM.ExportDirectory + "\"");
             processStartInfo.UseShellExecute = true;
             global::System.Diagnostics.Process process = global::System.Diagnostics.Process.Start(processStartInfo);
             if (process != null)
@@ -89,13 +89,13 @@ public static partial class Program
 
     public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> dataset)
     {
-      dataset.ganttView.ddw.ClearResult();
+      dataset.ganttView.exportVM.ClearResult();
       return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.title, this.model.paneStates, this.model.ganttColumns, global::Da.Program.ModalDisplay.NoModal, this.model.dataset, this.model.ganttController, this.model.ganttSelectedActivityDetailsController, this.model.ganttSelectedWbsNodeDetailsController, this.model.ganttPredecessorsController, this.model.ganttSuccessorsController, this.model.ganttSlimController, this.model.ganttScheduleDetailsController, this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.screen, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM, this.model.newVersion), FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
     }
   }
 
   [global::System.Serializable]
-  internal sealed class ju : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed partial class ju : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
     public global::Da.Shared.LabelsMode mode;
@@ -124,13 +124,13 @@ public static partial class Program
     public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> dataset)
     {
       global::Da.Annotations.NetworkViewState networkViewState1 = dataset.networkView;
-      global::Da.Annotations.NetworkViewState networkViewState2 = new global::Da.Annotations.NetworkViewState(this.isExpanded, networkViewState1.dvy, networkViewState1.dvz, networkViewState1.dwa, networkViewState1.dwb, networkViewState1.dwc, networkViewState1.dwd);
+      global::Da.Annotations.NetworkViewState networkViewState2 = new global::Da.Annotations.NetworkViewState(this.isExpanded, networkViewState1.colorsMode, networkViewState1.labelsMode, networkViewState1.annotations, networkViewState1.renderInputs, networkViewState1.chainCodeOnlyLabelCache, networkViewState1.chainCodeAndNameLabelCache);
       return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.title, this.model.paneStates, this.model.ganttColumns, this.model.modalDisplay, FSharpValueOption<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>>.NewValueSome(new global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, networkViewState2, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind)), this.model.ganttController, this.model.ganttSelectedActivityDetailsController, this.model.ganttSelectedWbsNodeDetailsController, this.model.ganttPredecessorsController, this.model.ganttSuccessorsController, this.model.ganttSlimController, this.model.ganttScheduleDetailsController, this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.screen, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM, this.model.newVersion), FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
     }
   }
 
   [global::System.Serializable]
-  internal sealed class jw : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed partial class jw : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
     public global::Da.Shared.ColorsMode mode;
@@ -176,22 +176,22 @@ public static partial class Program
     {
       DelayCalculation.PartitionedDataset partitionedDataset1 = DelayCalculation.partitionDataset(System.Threading.CancellationToken.None, this.model.timelineListBox, this.scheme, dataset.partitioned.eyg);
       TimelineNode timelineNode = partitionedDataset1.eyl.periodRoots.rawArrayUnsafe[0];
-      TimelineEventPtr eventPtr = TimelineModule.convertToEventPtr(new TimelineNodePtr(partitionedDataset1.eyl, timelineNode.bzc, TimelineModule.getStartInstant(timelineNode)));
+      TimelineEventPtr eventPtr = TimelineModule.convertToEventPtr(new TimelineNodePtr(partitionedDataset1.eyl, timelineNode.id, TimelineModule.getStartInstant(timelineNode)));
       global::Da.Annotations.TimelineState timelineState1 = dataset.timelineState;
-      global::Da.Annotations.TimelineState timelineState2 = new global::Da.Annotations.TimelineState(FSharpValueOption<TimelineNodePtr>.ValueNone, eventPtr, timelineState1.dww, timelineState1.dwx, timelineState1.dwy, timelineState1.dwz);
+      global::Da.Annotations.TimelineState timelineState2 = new global::Da.Annotations.TimelineState(FSharpValueOption<TimelineNodePtr>.ValueNone, eventPtr, timelineState1.instant, timelineState1.targetFinish, timelineState1.revisionSortKeys, timelineState1.nodeDetails);
       global::Da.Annotations.NetworkViewState networkViewState1 = dataset.networkView;
-      bool isExpanded = networkViewState1.dvx;
-      global::Da.Shared.ColorsMode colorsMode = networkViewState1.dvy;
-      global::Da.Shared.LabelsMode labelsMode = networkViewState1.dvz;
-      global::Da.Annotations.AnnotationState oldAnnotationState = dataset.networkView.dwa;
-      global::Da.Annotations.AnnotationState annotationState = new global::Da.Annotations.AnnotationState(oldAnnotationState.dvs, Guid.NewGuid(), oldAnnotationState.dvu, oldAnnotationState.dvv, oldAnnotationState.dvw);
-      global::Da.Annotations.NetworkViewState networkViewState2 = new global::Da.Annotations.NetworkViewState(isExpanded, colorsMode, labelsMode, annotationState, networkViewState1.dwb, networkViewState1.dwc, networkViewState1.dwd);
+      bool isExpanded = networkViewState1.isLegendPaneExpanded;
+      global::Da.Shared.ColorsMode colorsMode = networkViewState1.colorsMode;
+      global::Da.Shared.LabelsMode labelsMode = networkViewState1.labelsMode;
+      global::Da.Annotations.AnnotationState oldAnnotationState = dataset.networkView.annotations;
+      global::Da.Annotations.AnnotationState annotationState = new global::Da.Annotations.AnnotationState(oldAnnotationState.show, Guid.NewGuid(), oldAnnotationState.pages, oldAnnotationState.selectedPageIdx, oldAnnotationState.cachedSelectedPageByTimelineNode);
+      global::Da.Annotations.NetworkViewState networkViewState2 = new global::Da.Annotations.NetworkViewState(isExpanded, colorsMode, labelsMode, annotationState, networkViewState1.renderInputs, networkViewState1.chainCodeOnlyLabelCache, networkViewState1.chainCodeAndNameLabelCache);
       global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> datasetModel = new global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, partitionedDataset1, timelineState2, dataset.scheduleCache, dataset.reportView, networkViewState2, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
-      dataset.networkView.dwa.dvw.Clear();
+      dataset.networkView.annotations.cachedSelectedPageByTimelineNode.Clear();
       bnu<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase, bool>>, HashSet<int>, HashSet<ValueTuple<int, SyntheticEventKind>>, HashSet<int>> choice = TimelineModule.getCollapsedNodes(dataset.partitioned.eyl);
       this.model.timelineListBox.StoreCurrentSelectionOffset();
       this.model.timelineListBox.Clear();
-      TimelineModule.addToListBox(this.model.timelineListBox, TimelineModule.IsCollapsedChoice.NewNodesInSetsAreCollapsed(choice), timelineState1.dwy, partitionedDataset1.eyl);
+      TimelineModule.addToListBox(this.model.timelineListBox, TimelineModule.IsCollapsedChoice.NewNodesInSetsAreCollapsed(choice), timelineState1.revisionSortKeys, partitionedDataset1.eyl);
       FSharpValueOption<TimelineNodePtr> correspondingNodeInNewTimeline = global::Da.Program.getCorrespondingNodeInNewTimeline<global::Da.Gantt.GanttViewState>(dataset, partitionedDataset1);
       FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> valueOption = ValueOption.Map<TimelineNodePtr, ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>>(global::Da.Program.jx.cgb, correspondingNodeInNewTimeline);
       return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.title, this.model.paneStates, this.model.ganttColumns, this.model.modalDisplay, FSharpValueOption<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>>.NewValueSome(datasetModel), this.model.ganttController, this.model.ganttSelectedActivityDetailsController, this.model.ganttSelectedWbsNodeDetailsController, this.model.ganttPredecessorsController, this.model.ganttSuccessorsController, this.model.ganttSlimController, this.model.ganttScheduleDetailsController, this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.screen, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM, this.model.newVersion), Cmd.OfFunc.result<global::Da.Program.Msg>(global::Da.Program.Msg.NewSelectTimelineNode(valueOption)));
@@ -219,14 +219,14 @@ public static partial class Program
       switch (this.model.screen.Tag)
       {
         case 2:
-          global::Da.Annotations.AnnotationState annotationState1 = dataset.networkView.dwa;
-          global::Da.Annotations.AnnotationState annotationState2 = new global::Da.Annotations.AnnotationState(this.show, annotationState1.dvt, annotationState1.dvu, annotationState1.dvv, annotationState1.dvw);
+          global::Da.Annotations.AnnotationState annotationState1 = dataset.networkView.annotations;
+          global::Da.Annotations.AnnotationState annotationState2 = new global::Da.Annotations.AnnotationState(this.show, annotationState1.setId, annotationState1.pages, annotationState1.selectedPageIdx, annotationState1.cachedSelectedPageByTimelineNode);
           global::Da.Annotations.NetworkViewState networkViewState = dataset.networkView;
-          global::Da.Annotations.NetworkViewState networkViewState1 = new global::Da.Annotations.NetworkViewState(networkViewState.dvx, networkViewState.dvy, networkViewState.dvz, annotationState2, networkViewState.dwb, networkViewState.dwc, networkViewState.dwd);
+          global::Da.Annotations.NetworkViewState networkViewState1 = new global::Da.Annotations.NetworkViewState(networkViewState.isLegendPaneExpanded, networkViewState.colorsMode, networkViewState.labelsMode, annotationState2, networkViewState.renderInputs, networkViewState.chainCodeOnlyLabelCache, networkViewState.chainCodeAndNameLabelCache);
           datasetModel = new global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, networkViewState1, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
           break;
         case 3:
-          datasetModel = new global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, Gantt.setShowAnnotations(this.appCtx.gdo, dataset.id, this.show, dataset.ganttView), dataset.scheduleElementViews, dataset.activityFind);
+          datasetModel = new global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, Gantt.setShowAnnotations(this.appCtx.database, dataset.id, this.show, dataset.ganttView), dataset.scheduleElementViews, dataset.activityFind);
           break;
         default:
           datasetModel = dataset;
@@ -254,11 +254,11 @@ public static partial class Program
 
     public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> dataset)
     {
-      WbsTrees.WbsNodeView wbsNodeView = WbsTrees.setIsExpanded(this.id, this.isExpanded, dataset.scheduleElementViews.dws);
+      WbsTrees.WbsNodeView wbsNodeView = WbsTrees.setIsExpanded(this.id, this.isExpanded, dataset.scheduleElementViews.rootWbsNodeView);
       global::Da.Annotations.ScheduleElementViews scheduleElementViews1 = dataset.scheduleElementViews;
-      global::Da.Annotations.ScheduleElementViews scheduleElementViews2 = new global::Da.Annotations.ScheduleElementViews(scheduleElementViews1.dwn, scheduleElementViews1.dwo, scheduleElementViews1.dwp, scheduleElementViews1.dwq, scheduleElementViews1.dwr, wbsNodeView, scheduleElementViews1.dwt);
+      global::Da.Annotations.ScheduleElementViews scheduleElementViews2 = new global::Da.Annotations.ScheduleElementViews(scheduleElementViews1.activityViews, scheduleElementViews1.calendarViews, scheduleElementViews1.constraintViews, scheduleElementViews1.sortedCalendarViews, scheduleElementViews1.wbsNodeViews, wbsNodeView, scheduleElementViews1.timeColorer);
       global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> dataset1 = new global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, scheduleElementViews2, dataset.activityFind);
-      global::Da.Shared.ColorsMode colorsMode = dataset.networkView.dvy;
+      global::Da.Shared.ColorsMode colorsMode = dataset.networkView.colorsMode;
       if (colorsMode.Equals(global::Da.Shared.ColorsMode.WbsColors, LanguagePrimitives.GenericEqualityComparer))
         global::Da.Program.cbi(dataset, (FSharpOption<DelayCalculation.PartitionedDataset>) null);
       return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.title, this.model.paneStates, this.model.ganttColumns, this.model.modalDisplay, FSharpValueOption<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>>.NewValueSome(dataset1), this.model.ganttController, this.model.ganttSelectedActivityDetailsController, this.model.ganttSelectedWbsNodeDetailsController, this.model.ganttPredecessorsController, this.model.ganttSuccessorsController, this.model.ganttSlimController, this.model.ganttScheduleDetailsController, this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.screen, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM, this.model.newVersion), FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
