@@ -18,21 +18,23 @@ namespace Da {
 			return node is OpenedFolder;
 		}
 
+#if DA_BINDINGS_OTHER_MODEL // reads OpenProjectModel.TreeState (expanded ids), which no file declares: the model keeps no tree state, the view's tree keeps its own
 		private static bool nodeIsExpanded<T>(Tuple<Tuple<T, OpenProjectModel>, IOpenedDatasetNode> args) {
 			var model = args.Item1.Item2;
 			var node = args.Item2;
 			return model.TreeState.ExpandedIds.Contains(node.Id);
 		}
+#endif
 
 		private static bool nodeIsRoot<T>(Tuple<Tuple<T, OpenProjectModel>, IOpenedDatasetNode> args) {
 			var model = args.Item1.Item2;
 			var node = args.Item2;
-			return Array.Exists(model.OpenedNodes, n => n.Id == node.Id);
+			return Array.Exists(model.rootNodes, n => n.Id == node.Id);
 		}
 
 		private static FSharpOption<Tuple<string, string>> findNodeProblem(OpenProjectModel model, IOpenedDatasetNode node) {
-			var primary = model.NodeErrors.TryFind(node.Id);
-			return UtilFs.Option.orElse<Tuple<string, string>>(model.NodeWarnings.TryFind(node.Id), primary);
+			var primary = model.storageErrors.TryFind(node.Id);
+			return UtilFs.Option.orElse<Tuple<string, string>>(model.dataErrors.TryFind(node.Id), primary);
 		}
 
 		private static FSharpOption<string> nodeProblemText<T>(Tuple<Tuple<T, OpenProjectModel>, IOpenedDatasetNode> args) {
@@ -58,7 +60,7 @@ namespace Da {
 		private static bool nodeIsActive<T>(Tuple<Tuple<T, OpenProjectModel>, IOpenedDatasetNode> args) {
 			var model = args.Item1.Item2;
 			var node = args.Item2;
-			return !model.InactiveNodeIds.Contains(node.Id);
+			return !model.inactiveNodes.Contains(node.Id);
 		}
 
 		private static Msg nodeSetActive<T>(bool isIncluded, Tuple<Tuple<T, OpenProjectModel>, IOpenedDatasetNode> args) {
@@ -69,10 +71,10 @@ namespace Da {
 		private static string nodeName<T>(Tuple<Tuple<T, OpenProjectModel>, IOpenedDatasetNode> args) {
 			var node = args.Item2;
 			if (node is OpenedFolder folder) {
-				return folder.Name;
+				return folder.displayPath;
 			}
 			if (node is OpenedXerFile file) {
-				return file.Name;
+				return file.displayPath;
 			}
 			return "";
 		}
@@ -81,14 +83,14 @@ namespace Da {
 			var model = args.Item1.Item2;
 			var node = args.Item2;
 			if (node is OpenedFolder folder) {
-				if (folder.Children.Length == 0) {
-					return !model.NodeErrors.ContainsKey(folder.Id);
+				if (folder.children.Length == 0) {
+					return !model.storageErrors.ContainsKey(folder.nodeId);
 				}
 				return false;
 			}
 			if (node is OpenedXerFile file) {
-				if (file.Snapshots.Length == 0) {
-					return !model.NodeErrors.ContainsKey(file.Id);
+				if (file.snapshots.Length == 0) {
+					return !model.storageErrors.ContainsKey(file.nodeId);
 				}
 				return false;
 			}
@@ -98,7 +100,7 @@ namespace Da {
 		private static IOpenedDatasetNode[] nodeChildren<T>(Tuple<Tuple<T, OpenProjectModel>, IOpenedDatasetNode> args) {
 			var node = args.Item2;
 			if (node is OpenedFolder folder) {
-				return folder.Children;
+				return folder.children;
 			}
 			return Array.Empty<IOpenedDatasetNode>();
 		}
@@ -125,7 +127,7 @@ namespace Da {
 		private static OpenedSnapshot[] nodeSnapshots<T>(Tuple<Tuple<T, OpenProjectModel>, IOpenedDatasetNode> args) {
 			var node = args.Item2;
 			if (node is OpenedXerFile file) {
-				return file.Snapshots;
+				return file.snapshots;
 			}
 			return Array.Empty<OpenedSnapshot>();
 		}
@@ -138,7 +140,7 @@ namespace Da {
 
 		private static int snapshotId<T>(Tuple<Tuple<T, OpenProjectModel>, OpenedSnapshot> args) {
 			var snapshot = args.Item2;
-			return snapshot.Id;
+			return snapshot.nodeId;
 		}
 
 		private static Msg snapshotMsg(Tuple<int, Msg> args) {
@@ -151,42 +153,44 @@ namespace Da {
 
 		private static string storedDatasetName<T>(Tuple<T, StoredDataset> args) {
 			var dataset = args.Item2;
-			return dataset.Name;
+			return dataset.name;
 		}
 
 		private static DateTime storedDatasetDate<T>(Tuple<T, StoredDataset> args) {
 			var dataset = args.Item2;
-			return dataset.CreatedAt;
+			return dataset.firstLoad;
 		}
 
 		private static bool modelIsImporting<T>(Tuple<T, OpenProjectModel> args) {
 			var model = args.Item2;
-			return model.RunningImport is not null;
+			return model.processingMessage is not null;
 		}
 
+#if DA_BINDINGS_OTHER_MODEL // reads OpenProjectModel.HasChanges, which no file declares (another shape of the model); nothing calls it
 		private static bool modelHasChanges<T>(Tuple<T, OpenProjectModel> args) {
 			var model = args.Item2;
 			return model.HasChanges;
 		}
+#endif
 
 		private static bool canAddFolder<T>(Tuple<T, OpenProjectModel> args) {
 			var model = args.Item2;
-			return model.RunningImport is null;
+			return model.processingMessage is null;
 		}
 
 		private static bool canAddFiles<T>(Tuple<T, OpenProjectModel> args) {
 			var model = args.Item2;
-			return model.RunningImport is null;
+			return model.processingMessage is null;
 		}
 
 		private static bool canEditNodes<T>(Tuple<T, OpenProjectModel> args) {
 			var model = args.Item2;
-			return model.RunningImport is null;
+			return model.processingMessage is null;
 		}
 
 		private static FSharpValueOption<Msg> dropFiles<T>(object param, Tuple<T, OpenProjectModel> args) {
 			var model = args.Item2;
-			if (param is string[] files && model.RunningImport is null) {
+			if (param is string[] files && model.processingMessage is null) {
 				return FSharpValueOption<Msg>.NewValueSome(Msg.NewDropFiles(files));
 			}
 			return FSharpValueOption<Msg>.ValueNone;
@@ -194,7 +198,7 @@ namespace Da {
 
 		private static IOpenedDatasetNode[] modelOpenedNodes<T>(Tuple<T, OpenProjectModel> args) {
 			var model = args.Item2;
-			return model.OpenedNodes;
+			return model.rootNodes;
 		}
 
 		private static int openedNodeId(IOpenedDatasetNode node) {
@@ -207,7 +211,7 @@ namespace Da {
 
 		private static bool modelHasNodes<T>(Tuple<T, OpenProjectModel> args) {
 			var model = args.Item2;
-			return model.OpenedNodes.Length > 0;
+			return model.rootNodes.Length > 0;
 		}
 
 	}
