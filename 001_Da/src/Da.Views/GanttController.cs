@@ -9,7 +9,7 @@ namespace Da.Views
 {
     /// What the program holds and drives for the Gantt control: the rows the Gantt shows (from the view state), the
     /// selected and highlighted rows and the bar to bring into view.
-    public class GanttController
+    public partial class GanttController
     {
         private readonly List<Gantt.GanttRowData> rows = new List<Gantt.GanttRowData>();
         private int? selectedRowId;

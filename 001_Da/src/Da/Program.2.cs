@@ -25,7 +25,7 @@ public static partial class Program
     public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>> update
         (ApplicationContext appCtx, Msg msg, Model model)
     {
-        if (model.IsShuttingDown)
+        if (model.isShuttingDown)
         {
             if (!msg.Equals(Msg.ShutDown))
             {
@@ -36,7 +36,7 @@ public static partial class Program
         switch (msg.Tag)
         {
             case 0:
-                bool hasLicense = appCtx.TelemetryPrompter.CheckLicense(appCtx.MainWindow, false, true);
+                bool hasLicense = appCtx.TelemetryPrompter.CheckLicense(appCtx.mainWindow, false, true);
                 if (hasLicense)
                 {
                     return Tuple.Create
@@ -52,7 +52,7 @@ public static partial class Program
                     );
                 }
             case 1:
-                hasLicense = appCtx.TelemetryPrompter.CheckLicense(appCtx.MainWindow, true, false);
+                hasLicense = appCtx.TelemetryPrompter.CheckLicense(appCtx.mainWindow, true, false);
                 if (hasLicense)
                 {
                     return Tuple.Create(model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
@@ -62,33 +62,33 @@ public static partial class Program
                     return Tuple.Create(model, Cmd.OfFunc.result(Msg.Exit));
                 }
             case 2:
-                appCtx.TelemetryPrompter.ShowTelemetryPrompt(appCtx.MainWindow);
+                appCtx.TelemetryPrompter.ShowTelemetryPrompt(appCtx.mainWindow);
                 return Tuple.Create(model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
             case 5:
                 var newVersionDetectedMsg = (Msg.NewVersionDetected) msg;
                 var newVersion = newVersionDetectedMsg.item;
                 return Tuple.Create
                     ( new Model
-                        ( model.WindowTitle
-                        , model.PaneStates
-                        , model.GanttColumns
-                        , model.ModalDisplay
-                        , model.WindowsTaskbarInfo
-                        , model.ProjectFinishChartSeriesMode
-                        , model.ProjectFinishChartXAxisMode
-                        , model.ProjectRemDurChartSeriesMode
-                        , model.ProjectRemDurChartXAxisMode
-                        , model.ShowDelayAnnotations
-                        , model.ExportBarChartModel
-                        , model.ExportNetworkModel
-                        , model.ReportExportParameters
-                        , model.WorkStatusMap
-                        , model.SelectedScreen
-                        , model.PreviousDataset
-                        , model.OpenProjectModel
-                        , model.IsShuttingDown
-                        , model.WorkQueue
-                        , model.ProgramToLicense
+                        ( model.title
+                        , model.paneStates
+                        , model.ganttColumns
+                        , model.modalDisplay
+                        , model.dataset
+                        , model.ganttController
+                        , model.ganttSelectedActivityDetailsController
+                        , model.ganttSelectedWbsNodeDetailsController
+                        , model.ganttPredecessorsController
+                        , model.ganttSuccessorsController
+                        , model.ganttSlimController
+                        , model.ganttScheduleDetailsController
+                        , model.timelineListBox
+                        , model.reportTableOfContentsListBox
+                        , model.screen
+                        , model.isNetworkScreenEnabled
+                        , model.openProjectModel
+                        , model.isShuttingDown
+                        , model.cancellationSessionManager
+                        , model.calculationProgressVM
                         , FSharpValueOption<string>.NewValueSome(newVersion)
                         )
                     , FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty
@@ -128,40 +128,40 @@ public static partial class Program
             // Dataset Management
 
             case 3:
-                hasLicense = appCtx.TelemetryPrompter.CheckLicense(appCtx.MainWindow, false, true);
+                hasLicense = appCtx.TelemetryPrompter.CheckLicense(appCtx.mainWindow, false, true);
                 if (!hasLicense)
                 {
                     return Tuple.Create(model, Cmd.OfFunc.result (Msg.Exit));
                 }
-                var c = model.OpenProjectModel;
+                var c = model.openProjectModel;
                 if (c.IsSome)
                 {
                     return Tuple.Create(model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
                 }
                 return Tuple.Create 
                     ( new Model
-                        ( model.WindowTitle
-                        , model.PaneStates
-                        , model.GanttColumns
-                        , model.ModalDisplay
-                        , model.WindowsTaskbarInfo
-                        , model.ProjectFinishChartSeriesMode
-                        , model.ProjectFinishChartXAxisMode
-                        , model.ProjectRemDurChartSeriesMode
-                        , model.ProjectRemDurChartXAxisMode
-                        , model.ShowDelayAnnotations
-                        , model.ExportBarChartModel
-                        , model.ExportNetworkModel
-                        , model.ReportExportParameters
-                        , model.WorkStatusMap
-                        , model.SelectedScreen
-                        , model.PreviousDataset
+                        ( model.title
+                        , model.paneStates
+                        , model.ganttColumns
+                        , model.modalDisplay
+                        , model.dataset
+                        , model.ganttController
+                        , model.ganttSelectedActivityDetailsController
+                        , model.ganttSelectedWbsNodeDetailsController
+                        , model.ganttPredecessorsController
+                        , model.ganttSuccessorsController
+                        , model.ganttSlimController
+                        , model.ganttScheduleDetailsController
+                        , model.timelineListBox
+                        , model.reportTableOfContentsListBox
+                        , model.screen
+                        , model.isNetworkScreenEnabled
                         , FSharpValueOption<OpenProjectModel>.NewValueSome
-                            (emptyOpenProjectModel(appCtx.Database))
-                        , model.IsShuttingDown
-                        , model.WorkQueue
-                        , model.ProgramToLicense
-                        , model.NewVersionAvailable
+                            (emptyOpenProjectModel(appCtx.database))
+                        , model.isShuttingDown
+                        , model.cancellationSessionManager
+                        , model.calculationProgressVM
+                        , model.newVersion
                         )
                     , Cmd.OfFunc.result (Msg.NewDatasetManagement(DatasetManagement.Msg.LoadDialog))
                     );
@@ -169,7 +169,7 @@ public static partial class Program
                 var dmMsg = (Msg.DatasetManagement) msg;
                 var datasetMgmtMsg = dmMsg.item;
 
-                var openProjectModelValueOpt = model.OpenProjectModel;
+                var openProjectModelValueOpt = model.openProjectModel;
                 if (openProjectModelValueOpt.IsNone)
                 {
                     return Tuple.Create(model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
@@ -191,30 +191,30 @@ public static partial class Program
                                                                          }:
                             var progress = new Progress<DelayCalculation.CalculationProgress>(p =>
                             {
-                                DelayCalculation.mutateCalculationProgressForDisplay(p, model.ModalDisplay);
+                                DelayCalculation.mutateCalculationProgressForDisplay(p, model.modalDisplay);
                             });
                             return Tuple.Create(new Model
                             ( $"Belrovel Delay Analyzer 0.60.2  ♢  {datasetName}"
-                            , model.PaneStates
-                            , model.GanttColumns
+                            , model.paneStates
+                            , model.ganttColumns
                             , ModalDisplay.CalculationProgress
-                            , model.WindowsTaskbarInfo
-                            , model.ProjectFinishChartSeriesMode
-                            , model.ProjectFinishChartXAxisMode
-                            , model.ProjectRemDurChartSeriesMode
-                            , model.ProjectRemDurChartXAxisMode
-                            , model.ShowDelayAnnotations
-                            , model.ExportBarChartModel
-                            , model.ExportNetworkModel
-                            , model.ReportExportParameters
-                            , model.WorkStatusMap
-                            , model.SelectedScreen
-                            , model.PreviousDataset
+                            , model.dataset
+                            , model.ganttController
+                            , model.ganttSelectedActivityDetailsController
+                            , model.ganttSelectedWbsNodeDetailsController
+                            , model.ganttPredecessorsController
+                            , model.ganttSuccessorsController
+                            , model.ganttSlimController
+                            , model.ganttScheduleDetailsController
+                            , model.timelineListBox
+                            , model.reportTableOfContentsListBox
+                            , model.screen
+                            , model.isNetworkScreenEnabled
                             , FSharpValueOption<OpenProjectModel>.ValueNone
-                            , model.IsShuttingDown
-                            , model.WorkQueue
-                            , model.ProgramToLicense
-                            , model.NewVersionAvailable
+                            , model.isShuttingDown
+                            , model.cancellationSessionManager
+                            , model.calculationProgressVM
+                            , model.newVersion
                             )
                             , Cmd.OfAsync.either
                                 ( FuncConvert.FromFunc((Unit _) => DelayCalculation.performCalculationAsync
@@ -226,34 +226,33 @@ public static partial class Program
                                     , progress
                                     ))
                                 , null
-                                , FuncConvert.FromFunc((Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>> calcResults) =>
-                                    NewSetCalculationInputsFromNewosGeneratedDataset(storedDataset, loadedDataset, datasetName, calcResults))
+                                , new hc(model, storedDataset, loadedDataset, datasetName)
                                 , FuncConvert.FromFunc((Exception ex) => Msg.NewErrorOccurred(ex))
                                 )
                             );
                         case DatasetManagement.ExternalMsg.ErrorOccurred { item: var error }:
                             var newModel = new Model
-                                ( model.WindowTitle
-                                , model.PaneStates
-                                , model.GanttColumns
-                                , model.ModalDisplay
-                                , model.WindowsTaskbarInfo
-                                , model.ProjectFinishChartSeriesMode
-                                , model.ProjectFinishChartXAxisMode
-                                , model.ProjectRemDurChartSeriesMode
-                                , model.ProjectRemDurChartXAxisMode
-                                , model.ShowDelayAnnotations
-                                , model.ExportBarChartModel
-                                , model.ExportNetworkModel
-                                , model.ReportExportParameters
-                                , model.WorkStatusMap
-                                , model.SelectedScreen
-                                , model.PreviousDataset
+                                ( model.title
+                                , model.paneStates
+                                , model.ganttColumns
+                                , model.modalDisplay
+                                , model.dataset
+                                , model.ganttController
+                                , model.ganttSelectedActivityDetailsController
+                                , model.ganttSelectedWbsNodeDetailsController
+                                , model.ganttPredecessorsController
+                                , model.ganttSuccessorsController
+                                , model.ganttSlimController
+                                , model.ganttScheduleDetailsController
+                                , model.timelineListBox
+                                , model.reportTableOfContentsListBox
+                                , model.screen
+                                , model.isNetworkScreenEnabled
                                 , FSharpValueOption<OpenProjectModel>.ValueNone
-                                , model.IsShuttingDown
-                                , model.WorkQueue
-                                , model.ProgramToLicense
-                                , model.NewVersionAvailable
+                                , model.isShuttingDown
+                                , model.cancellationSessionManager
+                                , model.calculationProgressVM
+                                , model.newVersion
                                 );
                             return Tuple.Create
                                 ( newModel
@@ -262,27 +261,27 @@ public static partial class Program
                         default:
                             return Tuple.Create
                                 ( new Model
-                                    ( model.WindowTitle
-                                    , model.PaneStates
-                                    , model.GanttColumns
-                                    , model.ModalDisplay
-                                    , model.WindowsTaskbarInfo
-                                    , model.ProjectFinishChartSeriesMode
-                                    , model.ProjectFinishChartXAxisMode
-                                    , model.ProjectRemDurChartSeriesMode
-                                    , model.ProjectRemDurChartXAxisMode
-                                    , model.ShowDelayAnnotations
-                                    , model.ExportBarChartModel
-                                    , model.ExportNetworkModel
-                                    , model.ReportExportParameters
-                                    , model.WorkStatusMap
-                                    , model.SelectedScreen
-                                    , model.PreviousDataset
+                                    ( model.title
+                                    , model.paneStates
+                                    , model.ganttColumns
+                                    , model.modalDisplay
+                                    , model.dataset
+                                    , model.ganttController
+                                    , model.ganttSelectedActivityDetailsController
+                                    , model.ganttSelectedWbsNodeDetailsController
+                                    , model.ganttPredecessorsController
+                                    , model.ganttSuccessorsController
+                                    , model.ganttSlimController
+                                    , model.ganttScheduleDetailsController
+                                    , model.timelineListBox
+                                    , model.reportTableOfContentsListBox
+                                    , model.screen
+                                    , model.isNetworkScreenEnabled
                                     , FSharpValueOption<OpenProjectModel>.ValueNone
-                                    , model.IsShuttingDown
-                                    , model.WorkQueue
-                                    , model.ProgramToLicense
-                                    , model.NewVersionAvailable
+                                    , model.isShuttingDown
+                                    , model.cancellationSessionManager
+                                    , model.calculationProgressVM
+                                    , model.newVersion
                                     )
                                 , FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty
                                 );
@@ -290,29 +289,29 @@ public static partial class Program
                 }
                 else
                 {
-                    var t = DatasetManagement.update(appCtx, datasetManagementCallback, datasetMgmtMsg, openProjectModel);
+                    var t = DatasetManagement.update(appCtx, he.cff, datasetMgmtMsg, openProjectModel);
                     var newModel = new Model
-                        ( model.WindowTitle
-                        , model.PaneStates
-                        , model.GanttColumns
-                        , model.ModalDisplay
-                        , model.WindowsTaskbarInfo
-                        , model.ProjectFinishChartSeriesMode
-                        , model.ProjectFinishChartXAxisMode
-                        , model.ProjectRemDurChartSeriesMode
-                        , model.ProjectRemDurChartXAxisMode
-                        , model.ShowDelayAnnotations
-                        , model.ExportBarChartModel
-                        , model.ExportNetworkModel
-                        , model.ReportExportParameters
-                        , model.WorkStatusMap
-                        , model.SelectedScreen
-                        , model.PreviousDataset
+                        ( model.title
+                        , model.paneStates
+                        , model.ganttColumns
+                        , model.modalDisplay
+                        , model.dataset
+                        , model.ganttController
+                        , model.ganttSelectedActivityDetailsController
+                        , model.ganttSelectedWbsNodeDetailsController
+                        , model.ganttPredecessorsController
+                        , model.ganttSuccessorsController
+                        , model.ganttSlimController
+                        , model.ganttScheduleDetailsController
+                        , model.timelineListBox
+                        , model.reportTableOfContentsListBox
+                        , model.screen
+                        , model.isNetworkScreenEnabled
                         , FSharpValueOption<OpenProjectModel>.NewValueSome(t.Item1)
-                        , model.IsShuttingDown
-                        , model.WorkQueue
-                        , model.ProgramToLicense
-                        , model.NewVersionAvailable
+                        , model.isShuttingDown
+                        , model.cancellationSessionManager
+                        , model.calculationProgressVM
+                        , model.newVersion
                         );
                     return Tuple.Create(newModel, Cmd.map(FuncConvert.FromFunc<DatasetManagement.Msg, Msg>(Msg.NewDatasetManagement), t.Item2));
                 }
@@ -325,55 +324,51 @@ public static partial class Program
             // Activities Calculation
 
             case 9:
-                return updateActivitiesCalculation(appCtx, msg, model, null);
+                return handleCancelDatasetProcessing(appCtx, msg, model, null);
 
             // Timeline
 
             case 10:
                 var selectTimelineNodeMsg = (Msg.SelectTimelineNode) msg;
                 var opt = selectTimelineNodeMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new ht(model, opt), model);
                 
             case 11:
                 var selectActivityMsg = (Msg.SelectActivity) msg;
                 var selectActivityArgs = selectActivityMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() => Timeline.selectActivityAndGotoScreenCmd(model, selectActivityArgs)), model);
+                return ifDatasetExists<Msg>(new SelectActivity(model, selectActivityArgs), model);
 
             case 12:
                 var findActivityMsg = (Msg.FindActivity) msg;
                 var findActivityArgs = findActivityMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() => Timeline.findActivityAndGotoScreenCmd(model, findActivityArgs)), model);
+                return ifDatasetExists<Msg>(new FindActivity(model, findActivityArgs), model);
 
             case 13:
                 var selectScreenMsg = (Msg.SelectScreen) msg;
                 var newScreen = selectScreenMsg.item;
                 return Tuple.Create
                     ( new Model
-                        ( model.WindowTitle
-                        , model.PaneStates
-                        , model.GanttColumns
-                        , model.ModalDisplay
-                        , model.WindowsTaskbarInfo
-                        , model.ProjectFinishChartSeriesMode
-                        , model.ProjectFinishChartXAxisMode
-                        , model.ProjectRemDurChartSeriesMode
-                        , model.ProjectRemDurChartXAxisMode
-                        , model.ShowDelayAnnotations
-                        , model.ExportBarChartModel
-                        , model.ExportNetworkModel
-                        , model.ReportExportParameters
-                        , model.WorkStatusMap
+                        ( model.title
+                        , model.paneStates
+                        , model.ganttColumns
+                        , model.modalDisplay
+                        , model.dataset
+                        , model.ganttController
+                        , model.ganttSelectedActivityDetailsController
+                        , model.ganttSelectedWbsNodeDetailsController
+                        , model.ganttPredecessorsController
+                        , model.ganttSuccessorsController
+                        , model.ganttSlimController
+                        , model.ganttScheduleDetailsController
+                        , model.timelineListBox
+                        , model.reportTableOfContentsListBox
                         , newScreen
-                        , model.PreviousDataset
-                        , model.OpenProjectModel
-                        , model.IsShuttingDown
-                        , model.WorkQueue
-                        , model.ProgramToLicense
-                        , model.NewVersionAvailable
+                        , model.isNetworkScreenEnabled
+                        , model.openProjectModel
+                        , model.isShuttingDown
+                        , model.cancellationSessionManager
+                        , model.calculationProgressVM
+                        , model.newVersion
                         )
                     , FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty
                     );
@@ -383,491 +378,172 @@ public static partial class Program
             case 14:
                 var goToReportSectionMsg = (Msg.GoToReportSection) msg;
                 var sectionId = goToReportSectionMsg._sectionId;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() => Timeline.gotoReportSectionAndGotoScreenCmd(model, sectionId)), model);
+                return ifDatasetExists<Msg>(new GoToSection(model, sectionId), model);
             
             case 15:
                 var setProjectFinishChartSeriesModeMsg = (Msg.SetProjectFinishChartSeriesMode) msg;
                 var seriesMode = setProjectFinishChartSeriesModeMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    Tuple.Create
-                    ( new Model
-                        ( model.WindowTitle
-                        , model.PaneStates
-                        , model.GanttColumns
-                        , model.ModalDisplay
-                        , model.WindowsTaskbarInfo
-                        , seriesMode
-                        , model.ProjectFinishChartXAxisMode
-                        , model.ProjectRemDurChartSeriesMode
-                        , model.ProjectRemDurChartXAxisMode
-                        , model.ShowDelayAnnotations
-                        , model.ExportBarChartModel
-                        , model.ExportNetworkModel
-                        , model.ReportExportParameters
-                        , model.WorkStatusMap
-                        , model.SelectedScreen
-                        , model.PreviousDataset
-                        , model.OpenProjectModel
-                        , model.IsShuttingDown
-                        , model.WorkQueue
-                        , model.ProgramToLicense
-                        , model.NewVersionAvailable
-                        )
-                    , FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty
-                    )), model);
+                return ifDatasetExists<Msg>(new UpdateFinishChartSeriesMode(appCtx, model, seriesMode), model);
                 
             case 16:
                 var setProjectFinishChartXAxisModeMsg = (Msg.SetProjectFinishChartXAxisMode) msg;
                 var xAxisMode = setProjectFinishChartXAxisModeMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    Tuple.Create
-                    ( new Model
-                        ( model.WindowTitle
-                        , model.PaneStates
-                        , model.GanttColumns
-                        , model.ModalDisplay
-                        , model.WindowsTaskbarInfo
-                        , model.ProjectFinishChartSeriesMode
-                        , xAxisMode
-                        , model.ProjectRemDurChartSeriesMode
-                        , model.ProjectRemDurChartXAxisMode
-                        , model.ShowDelayAnnotations
-                        , model.ExportBarChartModel
-                        , model.ExportNetworkModel
-                        , model.ReportExportParameters
-                        , model.WorkStatusMap
-                        , model.SelectedScreen
-                        , model.PreviousDataset
-                        , model.OpenProjectModel
-                        , model.IsShuttingDown
-                        , model.WorkQueue
-                        , model.ProgramToLicense
-                        , model.NewVersionAvailable
-                        )
-                    , FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty
-                    )), model);
+                return ifDatasetExists<Msg>(new UpdateFinishChartXAxisMode(appCtx, model, xAxisMode), model);
             
             // Remaining Duration Report
             
             case 17:
                 var setProjectRemDurChartSeriesModeMsg = (Msg.SetProjectRemDurChartSeriesMode) msg;
                 seriesMode = setProjectRemDurChartSeriesModeMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    Tuple.Create
-                    ( new Model
-                        ( model.WindowTitle
-                        , model.PaneStates
-                        , model.GanttColumns
-                        , model.ModalDisplay
-                        , model.WindowsTaskbarInfo
-                        , model.ProjectFinishChartSeriesMode
-                        , model.ProjectFinishChartXAxisMode
-                        , seriesMode
-                        , model.ProjectRemDurChartXAxisMode
-                        , model.ShowDelayAnnotations
-                        , model.ExportBarChartModel
-                        , model.ExportNetworkModel
-                        , model.ReportExportParameters
-                        , model.WorkStatusMap
-                        , model.SelectedScreen
-                        , model.PreviousDataset
-                        , model.OpenProjectModel
-                        , model.IsShuttingDown
-                        , model.WorkQueue
-                        , model.ProgramToLicense
-                        , model.NewVersionAvailable
-                        )
-                    , FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty
-                    )), model);
+                return ifDatasetExists<Msg>(new UpdateRemDurChartSeriesMode(appCtx, model, seriesMode), model);
 
             case 18:
                 var setProjectRemDurChartXAxisModeMsg = (Msg.SetProjectRemDurChartXAxisMode) msg;
                 xAxisMode = setProjectRemDurChartXAxisModeMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    Tuple.Create
-                    ( new Model
-                        ( model.WindowTitle
-                        , model.PaneStates
-                        , model.GanttColumns
-                        , model.ModalDisplay
-                        , model.WindowsTaskbarInfo
-                        , model.ProjectFinishChartSeriesMode
-                        , model.ProjectFinishChartXAxisMode
-                        , model.ProjectRemDurChartSeriesMode
-                        , xAxisMode
-                        , model.ShowDelayAnnotations
-                        , model.ExportBarChartModel
-                        , model.ExportNetworkModel
-                        , model.ReportExportParameters
-                        , model.WorkStatusMap
-                        , model.SelectedScreen
-                        , model.PreviousDataset
-                        , model.OpenProjectModel
-                        , model.IsShuttingDown
-                        , model.WorkQueue
-                        , model.ProgramToLicense
-                        , model.NewVersionAvailable
-                        )
-                    , FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty
-                    )), model);
+                return ifDatasetExists<Msg>(new UpdateRemDurChartXAxisMode(appCtx, model, xAxisMode), model);
         
             // Export
         
             case 19:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                {
-                    var t = Report.Core.update(model, msg);
-                    return Tuple.Create
-                    (
-                    new Model
-                    ( model.WindowTitle
-                    , model.PaneStates
-                    , model.GanttColumns
-                    , model.ModalDisplay
-                    , model.WindowsTaskbarInfo
-                    , model.ProjectFinishChartSeriesMode
-                    , model.ProjectFinishChartXAxisMode
-                    , model.ProjectRemDurChartSeriesMode
-                    , model.ProjectRemDurChartXAxisMode
-                    , model.ShowDelayAnnotations
-                    , t.Item1
-                    , model.ExportNetworkModel
-                    , model.ReportExportParameters
-                    , model.WorkStatusMap
-                    , model.SelectedScreen
-                    , model.PreviousDataset
-                    , model.OpenProjectModel
-                    , model.IsShuttingDown
-                    , model.WorkQueue
-                    , model.ProgramToLicense
-                    , model.NewVersionAvailable
-                    )
-                    , Cmd.map(FuncConvert.FromFunc<Report.Core.Msg, Msg>(Msg.NewExportBarChartScreenshot), t.Item2)
-                    );
-                }), model);
+                return ifDatasetExists<Msg>(new ShowReportExport(model), model);
             
             case 20:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new iq(appCtx, model), model);
                     
             case 21:
                 var onReportExportCompleteMsg = (Msg.OnReportExportComplete) msg;
                 var exportResult = onReportExportCompleteMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    Tuple.Create
-                    ( new Model
-                        ( model.WindowTitle
-                        , model.PaneStates
-                        , model.GanttColumns
-                        , model.ModalDisplay
-                        , model.WindowsTaskbarInfo
-                        , model.ProjectFinishChartSeriesMode
-                        , model.ProjectFinishChartXAxisMode
-                        , model.ProjectRemDurChartSeriesMode
-                        , model.ProjectRemDurChartXAxisMode
-                        , model.ShowDelayAnnotations
-                        , new ExportBarChartModel
-                            ( ExportDestination.WebBrowser
-                            , FSharpValueOption<Types.Cancellable<FSharpValueOption<Report.Core.ExportError>>>
-                                .NewValueSome(exportResult)
-                            )
-                        , model.ExportNetworkModel
-                        , model.ReportExportParameters
-                        , model.WorkStatusMap
-                        , model.SelectedScreen
-                        , model.PreviousDataset
-                        , model.OpenProjectModel
-                        , model.IsShuttingDown
-                        , model.WorkQueue
-                        , model.ProgramToLicense
-                        , model.NewVersionAvailable
-                        )
-                    , FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty
-                    )), model);
+                return ifDatasetExists<Msg>(new ir(model, exportResult), model);
 
             // Multi-select
 
             case 22:
-                model.WorkQueue.TryCancelCurrentSession();
+                model.cancellationSessionManager.TryCancelCurrentSession();
                 return Tuple.Create
                     ( model
                     , FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty
                     );
             case 23:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    { 
-                        var t = MultiSelectModal.update(msg, model);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<MultiSelectModal.Msg, Msg>(Msg.NewMultiSelectModal), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new it(model), model);
 
             // Timeline Document Export (Gantt)
 
             case 24:
                 var ganttSelectRowMsg = (Msg.GanttSelectRow) msg;
                 FSharpValueOption<int> selectedActivity = ganttSelectRowMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new iv(model, selectedActivity), model);
                 
             case 25:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new iw(model), model);
                 
             case 26:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new ix(model), model);
                 
             case 27:
                 var ganttChangeSelectedActivitySubView = (Msg.GanttChangeSelectedActivitySubView) msg;
                 var subView = ganttChangeSelectedActivitySubView.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new iy(model, subView), model);
             
             case 28:
                 var setGanttLockMsg = (Msg.SetGanttLock) msg;
                 var isEnabled = setGanttLockMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new iz(model, isEnabled), model);
                 
             case 29:
                 var setGanttSortFieldMsg = (Msg.SetGanttSortField) msg;
                 var ganttSortField = setGanttSortFieldMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new ja(appCtx, model, ganttSortField), model);
                 
             case 30:
                 var setGanttSortFieldIsAscendingMsg = (Msg.SetGanttSortFieldIsAscending) msg;
                 var fieldIsAscending = setGanttSortFieldIsAscendingMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new jb(appCtx, model, fieldIsAscending), model);
                 
             case 31:
                 var setGanttIsGroupedByWbs = (Msg.SetGanttIsGroupedByWbs) msg;
                 var isGrouped = setGanttIsGroupedByWbs.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() => {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new SetIsGroupedByWbs(appCtx, model, isGrouped), model);
 
             case 32:
                 var setGanttIsFilteringEnabled = (Msg.SetGanttIsFilteringEnabled) msg;
                 var isEnabled2 = setGanttIsFilteringEnabled.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() => {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new SetIsFilteringEnabled(appCtx, model, isEnabled2), model);
                 
             case 33:
                 var setGanttMustAllFiltersMatch = (Msg.SetGanttMustAllFiltersMatch) msg;
                 var mustMatch = setGanttMustAllFiltersMatch.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new SetMustMatchAllFilters(appCtx, model, mustMatch), model);
                 
             case 34:
                 var setGanttFilterIsActive = (Msg.SetGanttFilterIsActive) msg;
                 var isActive = setGanttFilterIsActive.item2;
                 var builtInFilter = setGanttFilterIsActive.item1;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new SetFilterIsActive(appCtx, model, isActive, builtInFilter), model);
                 
             case 35:
                 var setGanttShowExceptionLines = (Msg.SetGanttShowExceptionLines) msg;
                 var showExceptionLines = setGanttShowExceptionLines.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() => {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new SetShowExceptionLines(appCtx, model, showExceptionLines), model);
                 
             case 36:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new DatasetModelUpdate(model), model);
                 
             case 37:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new GanttCollapseAll(model), model);
                 
             case 38:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new GanttExpandAll(model), model);
                 
             case 39:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new ShowGanttExport(model), model);
                 
             case 40:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() => {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new DatasetContextUpdate(appCtx, model), model);
 
             case 41:
                 var onGanttExportCompleteMsg = (Msg.OnGanttExportComplete) msg;
                 Types.Cancellable<FSharpValueOption<Gantt.ExportError>> onGanttExportCompleteMsgResult = onGanttExportCompleteMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    Tuple.Create
-                    ( new Model
-                        ( model.WindowTitle
-                        , model.PaneStates
-                        , model.GanttColumns
-                        , model.ModalDisplay
-                        , model.WindowsTaskbarInfo
-                        , model.ProjectFinishChartSeriesMode
-                        , model.ProjectFinishChartXAxisMode
-                        , model.ProjectRemDurChartSeriesMode
-                        , model.ProjectRemDurChartXAxisMode
-                        , model.ShowDelayAnnotations
-                        , model.ExportBarChartModel
-                        , model.ExportNetworkModel
-                        , new ReportExportParameters
-                            ( WhenExportComplete.NewRaiseModal
-                                (ExportModalResult.NewGantt(onGanttExportCompleteMsgResult))
-                            , model.ReportExportParameters.ScreenWhereExportBegan
-                            , model.ReportExportParameters.ProjectNetworkReportExcludedSections
-                            , model.ReportExportParameters.ProjectRemainingDurationReportExcludedSections
-                            , model.ReportExportParameters.ProjectFinishPersonalizeModel
-                            )
-                        , model.WorkStatusMap
-                        , model.SelectedScreen
-                        , model.PreviousDataset
-                        , model.OpenProjectModel
-                        , model.IsShuttingDown
-                        , model.WorkQueue
-                        , model.ProgramToLicense
-                        , model.NewVersionAvailable
-                        )
-                    , FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty
-                    )), model);
+                return ifDatasetExists<Msg>(new js(model, onGanttExportCompleteMsgResult), model);
 
             case 42:
-                model.WorkQueue.TryCancelCurrentSession();
+                model.cancellationSessionManager.TryCancelCurrentSession();
                 return Tuple.Create(model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
 
             case 43:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new jt(model), model);
                 
             // Settings Modal
 
             case 44:
                 var labelsModeMsg = (Msg.SetLabelsMode) msg;
                 var setLabelsMode = labelsModeMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    { 
-                        var t = Settings.update(msg, model, Settings.Msg.DoNothing, false);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Settings.Msg, Msg>(Msg.NewSettings), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new ju(model, setLabelsMode), model);
                 
             case 46:
                 var setIsLegendPaneExpandedMsg = (Msg.SetIsLegendPaneExpanded) msg;
                 var isExpanded = setIsLegendPaneExpandedMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    { 
-                        var t = Settings.update(msg, model, Settings.Msg.DoNothing, false);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Settings.Msg, Msg>(Msg.NewSettings), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new jv(model, isExpanded), model);
                 
             case 45:
                 var setColorsModeMsg = (Msg.SetColorsMode) msg;
                 var colorsMode = setColorsModeMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    { 
-                        var t = Settings.update(msg, model, Settings.Msg.DoNothing, false);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Settings.Msg, Msg>(Msg.NewSettings), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new jw(model, colorsMode), model);
                 
             case 47:
                 var setPartitionSchemeMsg = (Msg.SetPartitionScheme) msg;
                 var timelinePartitionScheme = setPartitionSchemeMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    { 
-                        var t = Settings.update(msg, model, Settings.Msg.DoNothing, false);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Settings.Msg, Msg>(Msg.NewSettings), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new jy(model, timelinePartitionScheme), model);
                 
             case 48:
                 var setShowDelayAnnotationsMsg = (Msg.SetShowDelayAnnotations) msg;
                 var showDelayAnnotations = setShowDelayAnnotationsMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    Tuple.Create
-                        ( new Model
-                            ( model.WindowTitle
-                            , model.PaneStates
-                            , model.GanttColumns
-                            , model.ModalDisplay
-                            , model.WindowsTaskbarInfo
-                            , model.ProjectFinishChartSeriesMode
-                            , model.ProjectFinishChartXAxisMode
-                            , model.ProjectRemDurChartSeriesMode
-                            , model.ProjectRemDurChartXAxisMode
-                            , showDelayAnnotations
-                            , model.ExportBarChartModel
-                            , model.ExportNetworkModel
-                            , model.ReportExportParameters
-                            , model.WorkStatusMap
-                            , model.SelectedScreen
-                            , model.PreviousDataset
-                            , model.OpenProjectModel
-                            , model.IsShuttingDown
-                            , model.WorkQueue
-                            , model.ProgramToLicense
-                            , model.NewVersionAvailable
-                            )
-                        , Cmd.none<Program.Msg>()
-                        )), model);
+                return ifDatasetExists<Msg>(new jz(appCtx, model, showDelayAnnotations), model);
                 
             case 49:
                 var setNodeExpansionMsg = (Msg.SetNodeExpansion) msg;
                 int node = setNodeExpansionMsg.item1;
                 bool b = setNodeExpansionMsg.item2;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    { 
-                        var t = Settings.update(msg, model, Settings.Msg.DoNothing, false);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Settings.Msg, Msg>(Msg.NewSettings), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new ka(model, b, node), model);
 
             // Find Activity
 
@@ -875,11 +551,7 @@ public static partial class Program
                 var setIsFindActiveMsg = (Msg.SetIsFindActive) msg;
                 bool openSearchAutomatically = setIsFindActiveMsg._openSearchAutomatically;
                 var isActive2 = setIsFindActiveMsg._isActive;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new kd(model, openSearchAutomatically, isActive2), model);
 
             case 51:
                 var setActivityToFindMsg = (Msg.SetActivityToFind) msg;
@@ -917,57 +589,41 @@ public static partial class Program
                     }), model);
 
             case 55:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() => 
-                    { 
-                        var t = Settings.update(msg, model, Settings.Msg.DoNothing, false);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Settings.Msg, Msg>(Msg.NewSettings), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> d) => update_restoreNearCriticalMax(model, d)), model);
 
             case 56:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() => 
-                    { 
-                        var t = Settings.update(msg, model, Settings.Msg.DoNothing, false);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Settings.Msg, Msg>(Msg.NewSettings), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> d) => update_nearcriticalEditCompleted(appCtx, model, d)), model);
 
             case 57:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> d) => update_clearNearCriticalThreshold(model, d)), model);
 
             case 58:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    { 
-                        var t = Settings.update(msg, model, Settings.Msg.DoNothing, false);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Settings.Msg, Msg>(Msg.NewSettings), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> d) => update_openAnalysisOptions(appCtx, model, d)), model);
                 
             case 59:
                 return Tuple.Create
                     ( new Model
-                        ( model.WindowTitle
-                        , model.PaneStates
-                        , model.GanttColumns
+                        ( model.title
+                        , model.paneStates
+                        , model.ganttColumns
                         , ModalDisplay.NoModal
-                        , model.WindowsTaskbarInfo
-                        , model.ProjectFinishChartSeriesMode
-                        , model.ProjectFinishChartXAxisMode
-                        , model.ProjectRemDurChartSeriesMode
-                        , model.ProjectRemDurChartXAxisMode
-                        , model.ShowDelayAnnotations
-                        , model.ExportBarChartModel
-                        , model.ExportNetworkModel
-                        , model.ReportExportParameters
-                        , model.WorkStatusMap
-                        , model.SelectedScreen
-                        , model.PreviousDataset
-                        , model.OpenProjectModel
-                        , model.IsShuttingDown
-                        , model.WorkQueue
-                        , model.ProgramToLicense
-                        , model.NewVersionAvailable
+                        , model.dataset
+                        , model.ganttController
+                        , model.ganttSelectedActivityDetailsController
+                        , model.ganttSelectedWbsNodeDetailsController
+                        , model.ganttPredecessorsController
+                        , model.ganttSuccessorsController
+                        , model.ganttSlimController
+                        , model.ganttScheduleDetailsController
+                        , model.timelineListBox
+                        , model.reportTableOfContentsListBox
+                        , model.screen
+                        , model.isNetworkScreenEnabled
+                        , model.openProjectModel
+                        , model.isShuttingDown
+                        , model.cancellationSessionManager
+                        , model.calculationProgressVM
+                        , model.newVersion
                         )
                     , FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty
                     );
@@ -975,7 +631,7 @@ public static partial class Program
             case 60:
                 return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
                     { 
-                        var t = Settings.confirmAnalysisSettingsUpdate(msg, model, model.OpenProjectModel.Value);
+                        var t = Settings.confirmAnalysisSettingsUpdate(msg, model, model.openProjectModel.Value);
                         return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Settings.Msg, Msg>(Msg.NewSettings), t.Item2));
                     }), model);
 
@@ -987,30 +643,30 @@ public static partial class Program
                 ScreenPaneState screenPaneStates = updatePanesMsg._state;
                 PaneStates paneStates = updatePanesMsg.item1;
                 var serializedStates = Serialization.ScreenPaneState.serialize(screenPaneStates);
-                tryWriteGlobalSetting(appCtx.Database, setting, serializedStates);
+                tryWriteGlobalSetting(appCtx.database, setting, serializedStates);
                 return Tuple.Create
                     ( new Model
-                        ( model.WindowTitle
+                        ( model.title
                         , paneStates
-                        , model.GanttColumns
-                        , model.ModalDisplay
-                        , model.WindowsTaskbarInfo
-                        , model.ProjectFinishChartSeriesMode
-                        , model.ProjectFinishChartXAxisMode
-                        , model.ProjectRemDurChartSeriesMode
-                        , model.ProjectRemDurChartXAxisMode
-                        , model.ShowDelayAnnotations
-                        , model.ExportBarChartModel
-                        , model.ExportNetworkModel
-                        , model.ReportExportParameters
-                        , model.WorkStatusMap
-                        , model.SelectedScreen
-                        , model.PreviousDataset
-                        , model.OpenProjectModel
-                        , model.IsShuttingDown
-                        , model.WorkQueue
-                        , model.ProgramToLicense
-                        , model.NewVersionAvailable
+                        , model.ganttColumns
+                        , model.modalDisplay
+                        , model.dataset
+                        , model.ganttController
+                        , model.ganttSelectedActivityDetailsController
+                        , model.ganttSelectedWbsNodeDetailsController
+                        , model.ganttPredecessorsController
+                        , model.ganttSuccessorsController
+                        , model.ganttSlimController
+                        , model.ganttScheduleDetailsController
+                        , model.timelineListBox
+                        , model.reportTableOfContentsListBox
+                        , model.screen
+                        , model.isNetworkScreenEnabled
+                        , model.openProjectModel
+                        , model.isShuttingDown
+                        , model.cancellationSessionManager
+                        , model.calculationProgressVM
+                        , model.newVersion
                         )
                     , FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty
                     );
@@ -1021,30 +677,30 @@ public static partial class Program
                 var updateGanttColumnsMsg = (Msg.UpdateGanttColumns) msg;
                 GanttColumn[] ganttColumns = updateGanttColumnsMsg.item;
                 var x = Serialization.GanttColumns.serialize(ganttColumns);
-                tryWriteGlobalSetting(appCtx.Database, "gantt columns", x);
+                tryWriteGlobalSetting(appCtx.database, "gantt columns", x);
                 return Tuple.Create
                     ( new Model
-                        ( model.WindowTitle
-                        , model.PaneStates
+                        ( model.title
+                        , model.paneStates
                         , ganttColumns
-                        , model.ModalDisplay
-                        , model.WindowsTaskbarInfo
-                        , model.ProjectFinishChartSeriesMode
-                        , model.ProjectFinishChartXAxisMode
-                        , model.ProjectRemDurChartSeriesMode
-                        , model.ProjectRemDurChartXAxisMode
-                        , model.ShowDelayAnnotations
-                        , model.ExportBarChartModel
-                        , model.ExportNetworkModel
-                        , model.ReportExportParameters
-                        , model.WorkStatusMap
-                        , model.SelectedScreen
-                        , model.PreviousDataset
-                        , model.OpenProjectModel
-                        , model.IsShuttingDown
-                        , model.WorkQueue
-                        , model.ProgramToLicense
-                        , model.NewVersionAvailable
+                        , model.modalDisplay
+                        , model.dataset
+                        , model.ganttController
+                        , model.ganttSelectedActivityDetailsController
+                        , model.ganttSelectedWbsNodeDetailsController
+                        , model.ganttPredecessorsController
+                        , model.ganttSuccessorsController
+                        , model.ganttSlimController
+                        , model.ganttScheduleDetailsController
+                        , model.timelineListBox
+                        , model.reportTableOfContentsListBox
+                        , model.screen
+                        , model.isNetworkScreenEnabled
+                        , model.openProjectModel
+                        , model.isShuttingDown
+                        , model.cancellationSessionManager
+                        , model.calculationProgressVM
+                        , model.newVersion
                         )
                     , FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty
                     );
@@ -1145,59 +801,59 @@ public static partial class Program
             case 74:
                 return Tuple.Create
                     ( new Model
-                        ( model.WindowTitle
-                        , model.PaneStates
-                        , model.GanttColumns
+                        ( model.title
+                        , model.paneStates
+                        , model.ganttColumns
                         , ModalDisplay.NewSimpleMessage("Sending Logs")
-                        , model.WindowsTaskbarInfo
-                        , model.ProjectFinishChartSeriesMode
-                        , model.ProjectFinishChartXAxisMode
-                        , model.ProjectRemDurChartSeriesMode
-                        , model.ProjectRemDurChartXAxisMode
-                        , model.ShowDelayAnnotations
-                        , model.ExportBarChartModel
-                        , model.ExportNetworkModel
-                        , model.ReportExportParameters
-                        , model.WorkStatusMap
-                        , model.SelectedScreen
-                        , model.PreviousDataset
-                        , model.OpenProjectModel
-                        , model.IsShuttingDown
-                        , model.WorkQueue
-                        , model.ProgramToLicense
-                        , model.NewVersionAvailable
+                        , model.dataset
+                        , model.ganttController
+                        , model.ganttSelectedActivityDetailsController
+                        , model.ganttSelectedWbsNodeDetailsController
+                        , model.ganttPredecessorsController
+                        , model.ganttSuccessorsController
+                        , model.ganttSlimController
+                        , model.ganttScheduleDetailsController
+                        , model.timelineListBox
+                        , model.reportTableOfContentsListBox
+                        , model.screen
+                        , model.isNetworkScreenEnabled
+                        , model.openProjectModel
+                        , model.isShuttingDown
+                        , model.cancellationSessionManager
+                        , model.calculationProgressVM
+                        , model.newVersion
                         )
                     , Cmd.OfAsync.perform<Unit, int, Msg>
                         ( FuncConvert.FromFunc<Unit, FSharpAsync<int>>(appCtx.TelemetryPrompter.DrainTelemetryEmailsAsync)
                         , null as Unit
-                        , FuncConvert.FromFunc((int i) => Msg.NewSendLogsResult(i))
+                        , FuncConvert.FromFunc((int i) => Msg.FlushLogsCompleted)
                         )
                     );
                 
             case 75:
                 return Tuple.Create
                     ( new Model
-                        ( model.WindowTitle
-                        , model.PaneStates
-                        , model.GanttColumns
+                        ( model.title
+                        , model.paneStates
+                        , model.ganttColumns
                         , ModalDisplay.NoModal
-                        , model.WindowsTaskbarInfo
-                        , model.ProjectFinishChartSeriesMode
-                        , model.ProjectFinishChartXAxisMode
-                        , model.ProjectRemDurChartSeriesMode
-                        , model.ProjectRemDurChartXAxisMode
-                        , model.ShowDelayAnnotations
-                        , model.ExportBarChartModel
-                        , model.ExportNetworkModel
-                        , model.ReportExportParameters
-                        , model.WorkStatusMap
-                        , model.SelectedScreen
-                        , model.PreviousDataset
-                        , model.OpenProjectModel
-                        , model.IsShuttingDown
-                        , model.WorkQueue
-                        , model.ProgramToLicense
-                        , model.NewVersionAvailable
+                        , model.dataset
+                        , model.ganttController
+                        , model.ganttSelectedActivityDetailsController
+                        , model.ganttSelectedWbsNodeDetailsController
+                        , model.ganttPredecessorsController
+                        , model.ganttSuccessorsController
+                        , model.ganttSlimController
+                        , model.ganttScheduleDetailsController
+                        , model.timelineListBox
+                        , model.reportTableOfContentsListBox
+                        , model.screen
+                        , model.isNetworkScreenEnabled
+                        , model.openProjectModel
+                        , model.isShuttingDown
+                        , model.cancellationSessionManager
+                        , model.calculationProgressVM
+                        , model.newVersion
                         )
                     , FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty
                     );
@@ -1205,27 +861,27 @@ public static partial class Program
             case 76:
                 return Tuple.Create
                     ( new Model
-                        ( model.WindowTitle
-                        , model.PaneStates
-                        , model.GanttColumns
+                        ( model.title
+                        , model.paneStates
+                        , model.ganttColumns
                         , ModalDisplay.NewSimpleMessage("Saving")
-                        , model.WindowsTaskbarInfo
-                        , model.ProjectFinishChartSeriesMode
-                        , model.ProjectFinishChartXAxisMode
-                        , model.ProjectRemDurChartSeriesMode
-                        , model.ProjectRemDurChartXAxisMode
-                        , model.ShowDelayAnnotations
-                        , model.ExportBarChartModel
-                        , model.ExportNetworkModel
-                        , model.ReportExportParameters
-                        , model.WorkStatusMap
-                        , model.SelectedScreen
-                        , model.PreviousDataset
-                        , model.OpenProjectModel
+                        , model.dataset
+                        , model.ganttController
+                        , model.ganttSelectedActivityDetailsController
+                        , model.ganttSelectedWbsNodeDetailsController
+                        , model.ganttPredecessorsController
+                        , model.ganttSuccessorsController
+                        , model.ganttSlimController
+                        , model.ganttScheduleDetailsController
+                        , model.timelineListBox
+                        , model.reportTableOfContentsListBox
+                        , model.screen
+                        , model.isNetworkScreenEnabled
+                        , model.openProjectModel
                         , true
-                        , model.WorkQueue
-                        , model.ProgramToLicense
-                        , model.NewVersionAvailable
+                        , model.cancellationSessionManager
+                        , model.calculationProgressVM
+                        , model.newVersion
                         )
                     , Cmd.OfAsync.perform<Unit, Unit, Msg>
                         ( FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(appCtx.TelemetryPrompter.AbortTelemetryAsync)
@@ -1244,7 +900,7 @@ public static partial class Program
                 var errorOccurredMsg = (Msg.ErrorOccurred) msg;
                 var exn = errorOccurredMsg.item;
 
-                if (causedBySimulationDidNotHalt(exn)) {
+                if (isHungSimulation(exn)) {
                     System.Windows.MessageBox.Show("The simulation is hung in one or more periods. Please contact Belrovel.");
                 }
                 else

@@ -23,11 +23,11 @@ namespace Da
                 }
                 else
                 {
-                    model.timelineListBox.Select(default(int?), Controls.SuperListBoxSelectionOffsetMode.None, true);
+                    model.timelineListBox.Select(default(int?), Controls.SuperListBoxSelectionOffsetMode.NoViewportTracking, true);
 
                     TimelineNode firstRoot = dataset.partitioned.eyl.periodRoots.rawArrayUnsafe[0];
                     TimelineEventPtr startEvent = TimelineModule.convertToEventPtr(new TimelineNodePtr(dataset.partitioned.eyl, firstRoot.id, TimelineModule.getStartInstant(firstRoot)));
-                    Annotations.TimelineState timeline = new Annotations.TimelineState(FSharpValueOption<TimelineNodePtr>.ValueNone, startEvent, DateTime.MinValue, DateTime.MinValue, dataset.timelineState.revisionSortKeys, Annotations.TimelineNodeDetailsModule.gjh);
+                    Annotations.TimelineState timeline = new Annotations.TimelineState(FSharpValueOption<TimelineNodePtr>.ValueNone, startEvent, DateTime.MinValue, DateTime.MinValue, dataset.timelineState.revisionSortKeys, Annotations.TimelineNodeDetailsModule.noNodeDetails);
 
                     Annotations.NetworkViewState network = dataset.networkView;
                     Annotations.AnnotationState annotations = new Annotations.AnnotationState(network.annotations.show, network.annotations.setId, Array.Empty<Da.Shared.AnnotationPage>(), -1, network.annotations.cachedSelectedPageByTimelineNode);
@@ -67,7 +67,7 @@ namespace Da
 
             public override int Invoke(Trees.ActivityGeometry geom)
             {
-                return geom.gay;
+                return geom.box;
             }
         }
 
@@ -85,7 +85,7 @@ namespace Da
 
             internal void Invoke()
             {
-                Program.cay(dataset, vertexId, null);
+                Program.focusOnVertex(dataset, vertexId, null);
             }
         }
 
@@ -103,7 +103,7 @@ namespace Da
 
             internal void Invoke()
             {
-                Program.caz(model, rowId, null);
+                Program.focusOnBar(model, rowId, null);
             }
         }
 
@@ -161,7 +161,7 @@ namespace Da
 
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                FSharpValueOption<Da.Shared.ElementHandle> handle = ValueOption.Map<int, Da.Shared.ElementHandle>(new ActivityHandleLookup(dataset), ValueOption.OfNullable<int>(args.ActId));
+                FSharpValueOption<Da.Shared.ElementHandle> handle = ValueOption.Map<int, Da.Shared.ElementHandle>(new ActivityHandleLookup(dataset), ValueOption.OfNullable<int>(args.ActivityId));
                 return new UpdateResult(model, Elmish.Cmd.OfFunc.result<Program.Msg>(Program.Msg.NewSetActivityToFind(handle, args.FocusOnActivity)));
             }
         }

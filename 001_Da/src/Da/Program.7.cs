@@ -158,21 +158,21 @@ namespace Da {
                 exportVM.SelectedNodeDataDate = planStart.AddMinutes(selectedEvent.dataDate).ToString("dd-MMM-yy");
 
                 UtilFs.Collections.TypedIndexArray<PeriodTimelineEventNodes> nodesByPeriod = dataset.partitioned.eyl.timelineEventNodesByPeriod;
-                UtilFs.Collections.TypedIndexArray<TimelineNode> periodNodes = nodesByPeriod.rawArrayUnsafe[selectedEvent.period].bzh;
+                UtilFs.Collections.TypedIndexArray<TimelineNode> periodNodes = nodesByPeriod.rawArrayUnsafe[selectedEvent.period].all;
                 TimelineNodeType nodeType = periodNodes.rawArrayUnsafe[selectedEvent.eventIdx].nodeType;
 
                 bool isSelectedNodeFromProgress = false;
-                if (nodeType.Tag == TimelineNodeType.Tags.Progress) {
+                if (nodeType.IsProgressInterval) {
                     isSelectedNodeFromProgress = true;
-                } else if (nodeType.Tag == TimelineNodeType.Tags.EngineEvent) {
+                } else if (nodeType.IsEngineEvent) {
                     EngineEventProps engineEvent = ((TimelineNodeType.EngineEvent)nodeType).item;
-                    UtilFs.Collections.TypedIndexArray<Simulation.DiffSimulation> simulations = dataset.partitioned.eyg.eyd;
-                    UtilFs.Collections.TypedIndexArray<Simulation.SimulationEvent> events = simulations.rawArrayUnsafe[selectedEvent.period].fun;
-                    Simulation.SimulationEventDetail eventDetail = events.rawArrayUnsafe[engineEvent.bxf.bvq].ftc;
+                    UtilFs.Collections.TypedIndexArray<Simulation.DiffSimulation> simulations = dataset.partitioned.eyg.simulations;
+                    UtilFs.Collections.TypedIndexArray<Simulation.SimulationEvent> events = simulations.rawArrayUnsafe[selectedEvent.period].events;
+                    Simulation.SimulationEventDetail eventDetail = events.rawArrayUnsafe[engineEvent.timelineEventIdx].detail;
 
-                    if (eventDetail.Tag == Simulation.SimulationEventDetail.Tags.ForwardPassModeChangedTo) {
+                    if (eventDetail.Tag == 5 /* ForwardPassModeChangedTo */) {
                         Simulation.SimulationEventDetail.ForwardPassModeChangedTo modeChanged = (Simulation.SimulationEventDetail.ForwardPassModeChangedTo)eventDetail;
-                        isSelectedNodeFromProgress = modeChanged.item.Tag == SimulationTodoList.SimulationTodoListForwardPassMode.Tags.Reporting;
+                        isSelectedNodeFromProgress = modeChanged.item.Tag == Drarotro.Scheduling.ForwardPassMode.Tags.P6;
                     }
                 }
 

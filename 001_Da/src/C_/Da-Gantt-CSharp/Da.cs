@@ -85,16 +85,16 @@ namespace Da
 
                 dataset.reportView.exportVM.StartExport();
 
-                IProgress<int> ipr = new Progress<int>(new ij(dataset).Invoke);
+                IProgress<int> ipr = new Progress<int>(new ReportPercentSetter(dataset).Invoke);
                 var dis = Dispatcher.CurrentDispatcher;
                 var dpi = VisualTreeHelper.GetDpi(Application.Current.MainWindow);
 
                 var ss = Task.Run(new Func<Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>>>(
-                    new il(appCtx, model, dataset, exportPrefix, ipr, dis, dpi).Invoke));
+                    new ReportExportContext(appCtx, model, dataset, exportPrefix, ipr, dis, dpi).Invoke));
 
                 return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model,
                     Elmish.Cmd.OfAsync.either<Microsoft.FSharp.Core.Unit, Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>>, Msg>(
-                        new im(ss), null, io.cfw, ip.cfx));
+                        new AwaitExportTask(ss), null, ExportCompleteMsg.Instance, ip.cfx));
             }
         }
 
@@ -163,9 +163,9 @@ namespace Da
                 dataset.reportView.exportVM.ClearResult();
 
                 return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(
-                    new Model(model.treeProjs, model.procExecs, model.timeFocus, ModalDisplay.NoModal, model.dataset, model.program, model.programArgs, model.actualParsedArgs, model.appCtx,
-                        model.exportVM, model.loadGeomWorker, model.activityListWorker, model.loadActProgWorker, model.loadActUDFsWorker, model.loadBaselineWorker,
-                        model.calcDelaysWorker, model.calc2DataDatesWorker, model.auxWorker1, model.auxWorker2, model.auxWorker3, model.auxWorker4),
+                    new Model(model.title, model.paneStates, model.ganttColumns, ModalDisplay.NoModal, model.dataset, model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController,
+                        model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen,
+                        model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion),
                     FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
         }
@@ -178,7 +178,7 @@ namespace Da
             }
 
             public override int Invoke(Trees.ActivityGeometry geom)
-                => geom.y;
+                => geom.box;
 
             internal static readonly iu cfy = new iu();
         }
@@ -225,7 +225,7 @@ namespace Da
                     return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model,
                         FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
                 else
-                    return Program.recenterTimeline(model, dataset, tipn, null);
+                    return Program.moveSelectedRowDown(model, dataset, tipn, null);
             }
         }
 
@@ -247,7 +247,7 @@ namespace Da
                     return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model,
                         FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
                 else
-                    return Program.expandActivityTimeline(model, dataset, tipn, null);
+                    return Program.moveSelectedRowUp(model, dataset, tipn, null);
             }
         }
 
@@ -271,7 +271,7 @@ namespace Da
                     return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model,
                         FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
                 else
-                    return Program.showActivityDetails(model, subView, dataset, tipn, null);
+                    return Program.changeSelectedActivitySubView(model, subView, dataset, tipn, null);
             }
         }
 
@@ -292,10 +292,10 @@ namespace Da
                 var x = Gantt.setLockFilterSortGroup(dataset.partitioned, dataset.timelineState.selectedTimelineEventPtr, @lock, dataset.ganttView);
 
                 return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(
-                    new Model(model.treeProjs, model.procExecs, model.timeFocus, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(
+                    new Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(
                         new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, x, dataset.scheduleElementViews, dataset.activityFind)),
-                        model.program, model.programArgs, model.actualParsedArgs, model.appCtx, model.exportVM, model.loadGeomWorker, model.activityListWorker, model.loadActProgWorker,
-                        model.loadActUDFsWorker, model.loadBaselineWorker, model.calcDelaysWorker, model.calc2DataDatesWorker, model.auxWorker1, model.auxWorker2, model.auxWorker3, model.auxWorker4),
+                        model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox,
+                        model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion),
                     FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
         }
@@ -319,10 +319,10 @@ namespace Da
                 var gvs = Gantt.setSortField(appCtx.database, dataset.id, dataset.partitioned, dataset.timelineState.selectedTimelineEventPtr, field, dataset.ganttView);
 
                 return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(
-                    new Model(model.treeProjs, model.procExecs, model.timeFocus, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(
+                    new Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(
                         new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, gvs, dataset.scheduleElementViews, dataset.activityFind)),
-                        model.program, model.programArgs, model.actualParsedArgs, model.appCtx, model.exportVM, model.loadGeomWorker, model.activityListWorker, model.loadActProgWorker,
-                        model.loadActUDFsWorker, model.loadBaselineWorker, model.calcDelaysWorker, model.calc2DataDatesWorker, model.auxWorker1, model.auxWorker2, model.auxWorker3, model.auxWorker4),
+                        model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox,
+                        model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion),
                     FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
         }
@@ -346,10 +346,10 @@ namespace Da
                 var gvs = Gantt.setSortFieldIsAscending(appCtx.database, dataset.id, dataset.partitioned, dataset.timelineState.selectedTimelineEventPtr, isAscending, dataset.ganttView);
 
                 return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(
-                    new Model(model.treeProjs, model.procExecs, model.timeFocus, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(
+                    new Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(
                         new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, gvs, dataset.scheduleElementViews, dataset.activityFind)),
-                        model.program, model.programArgs, model.actualParsedArgs, model.appCtx, model.exportVM, model.loadGeomWorker, model.activityListWorker, model.loadActProgWorker,
-                        model.loadActUDFsWorker, model.loadBaselineWorker, model.calcDelaysWorker, model.calc2DataDatesWorker, model.auxWorker1, model.auxWorker2, model.auxWorker3, model.auxWorker4),
+                        model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox,
+                        model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion),
                     FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
         }

@@ -71,48 +71,48 @@ public static partial class Program
 
         public override TaskBuilder.Step<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>> Invoke(Unit _arg2)
         {
-            var defaults = Annotations.getSimulationParameterDefaults(appCtx.gdo);
+            var defaults = Annotations.getSimulationParameterDefaults(appCtx.database);
 
-            int nearCritical = UtilFs.ValueOption.getOrElse<int>(defaults.nearCriticalMax, ValueOption.Bind<string, int>(UtilFs.General.tryParseInt, Database.tryReadDatasetSetting(appCtx.gdo, storedDataset.diy, "near critical threshold (minutes)")));
+            int nearCritical = UtilFs.ValueOption.getOrElse<int>(defaults.Item2, ValueOption.Bind<string, int>(UtilFs.General.tryParseInt, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "near critical threshold (minutes)")));
 
             Simulation.ActivityProgressMode depictionProgressMode;
 
-            FSharpValueOption<Simulation.ActivityProgressMode> activityProgressMode = ValueOption.Bind<string, Simulation.ActivityProgressMode>(gt.cfa, Database.tryReadDatasetSetting(appCtx.gdo, storedDataset.diy, "activity progress mode (RD changes)"));
+            FSharpValueOption<Simulation.ActivityProgressMode> activityProgressMode = ValueOption.Bind<string, Simulation.ActivityProgressMode>(gt.cfa, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "activity progress mode (RD changes)"));
 
             if (activityProgressMode.IsNone)
             {
-                Database.tryWriteDatasetSetting(appCtx.gdo, storedDataset.diy, "activity progress mode (RD changes)", Serialization.ActivityProgressMode.serialize(defaults.progressMode));
-                depictionProgressMode = defaults.progressMode;
+                Database.tryWriteDatasetSetting(appCtx.database, storedDataset.id, "activity progress mode (RD changes)", Serialization.ActivityProgressMode.serialize(defaults.Item3));
+                depictionProgressMode = defaults.Item3;
             }
             else depictionProgressMode = activityProgressMode.Value;
 
             bool irregularProgressHandling;
 
-            FSharpValueOption<bool> storedIrregularProgressHandling = ValueOption.Bind<string, bool>(gu.cfb, Database.tryReadDatasetSetting(appCtx.gdo, storedDataset.diy, "treat irregular actuals as progress"));
+            FSharpValueOption<bool> storedIrregularProgressHandling = ValueOption.Bind<string, bool>(gu.cfb, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "treat irregular actuals as progress"));
 
             if (storedIrregularProgressHandling.IsNone)
             {
-                Database.tryWriteDatasetSetting(appCtx.gdo, storedDataset.diy, "treat irregular actuals as progress", defaults.treatIrregularActualsAsProgress ? "true" : "false");
-                irregularProgressHandling = defaults.treatIrregularActualsAsProgress;
+                Database.tryWriteDatasetSetting(appCtx.database, storedDataset.id, "treat irregular actuals as progress", defaults.Item5 ? "true" : "false");
+                irregularProgressHandling = defaults.Item5;
             }
             else irregularProgressHandling = storedIrregularProgressHandling.Value;
 
             bool createSynthActuals;
 
-            FSharpValueOption<bool> storedCreateSynthActuals = ValueOption.Bind<string, bool>(gv.cfc, Database.tryReadDatasetSetting(appCtx.gdo, storedDataset.diy, "create synthetic actuals"));
+            FSharpValueOption<bool> storedCreateSynthActuals = ValueOption.Bind<string, bool>(gv.cfc, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "create synthetic actuals"));
 
             if (storedCreateSynthActuals.IsNone)
             {
-                Database.tryWriteDatasetSetting(appCtx.gdo, storedDataset.diy, "create synthetic actuals", defaults.createSyntheticActuals ? "true" : "false");
-                createSynthActuals = defaults.createSyntheticActuals;
+                Database.tryWriteDatasetSetting(appCtx.database, storedDataset.id, "create synthetic actuals", defaults.Item1 ? "true" : "false");
+                createSynthActuals = defaults.Item1;
             }
             else createSynthActuals = storedCreateSynthActuals.Value;
 
-            FSharpValueOption<string> target = ValueOption.Filter<string>(gw.cfd, Database.tryReadDatasetSetting(appCtx.gdo, storedDataset.diy, "target activity code"));
+            FSharpValueOption<string> target = ValueOption.Filter<string>(gw.cfd, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "target activity code"));
 
             Simulation.SimulationParameters @params = new Simulation.SimulationParameters(Drarotro.Scheduling.Engine.BackwardPassTarget.ProjectFinish, nearCritical, depictionProgressMode, irregularProgressHandling, createSynthActuals);
 
-            DelayCalculation.LoadedDataset loadedDataset = new DelayCalculation.LoadedDataset(this.loadedDataset.ewt, this.loadedDataset.ewu, this.loadedDataset.ewv, this.loadedDataset.eww, this.loadedDataset.ewx, this.loadedDataset.ewy, openProjectModel.djn, this.loadedDataset.exa, this.loadedDataset.exb, this.loadedDataset.exc);
+            DelayCalculation.LoadedDataset loadedDataset = new DelayCalculation.LoadedDataset(this.loadedDataset.snapshots, this.loadedDataset.schedules, this.loadedDataset.baseDate, this.loadedDataset.snapshotsWithConvertedRdas, this.loadedDataset.earliestExternalDates, this.loadedDataset.rdaActivityCounts, openProjectModel.alignActivities, this.loadedDataset.parseTime, this.loadedDataset.cycleDetectionTime, this.loadedDataset.loadTime);
 
             return TaskBuilder.Step<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>.NewReturn(DelayCalculation.initialPipeline(cancellationSession.token, progress, appCtx, @params, target, model.timelineListBox, Da.Shared.TimelinePartitionScheme.Weekly, loadedDataset));
         }
@@ -146,7 +146,7 @@ public static partial class Program
 
         public override TaskBuilder.Step<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>> Invoke(Helpers.CancellationSession cancellationSession)
         {
-            HashSet<int> ids = new HashSet<int>(SeqModule.Map<DelayCalculation.SnapshotToLoad, int>(gs.cez, loadedDataset.ewt));
+            HashSet<int> ids = new HashSet<int>(SeqModule.Map<DelayCalculation.SnapshotToLoad, int>(gs.cez, loadedDataset.snapshots));
             DatasetManagement.OpenProjectModel openProjectModel = DatasetManagement.setLastSuccessfulLoadTimes(ids, FSharpValueOption<DateTime>.NewValueSome(DateTime.UtcNow), this.openProjectModel);
             System.Threading.Tasks.Task<Unit> task = DatasetManagement.Persistence.saveDataset(storedDataset, openProjectModel);
 
@@ -280,7 +280,7 @@ public static partial class Program
 
             Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>.Complete complete = (Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>.Complete)partitioned;
 
-            return Msg.NewDatasetInitialized(loadedDataset.exc, storedDataset.diy, datasetName, complete.item.Item2, complete.item.Item1);
+            return Msg.NewDatasetInitialized(loadedDataset.loadTime, storedDataset.id, datasetName, complete.item.Item2, complete.item.Item1);
         }
     }
 
@@ -335,7 +335,7 @@ public static partial class Program
         {
         }
 
-        public override int Invoke(IEnumerable<Types.CalendarView> versions) => SeqModule.Head(versions).ghz.gek;
+        public override int Invoke(IEnumerable<Types.CalendarView> versions) => SeqModule.Head(versions).calendar.firstProject;
 
         internal static readonly hg cfh = new hg();
     }
@@ -348,7 +348,7 @@ public static partial class Program
         {
         }
 
-        public override int Invoke(Types.CalendarView view) => view.ghz.gek;
+        public override int Invoke(Types.CalendarView view) => view.calendar.firstProject;
 
         internal static readonly hh cfi = new hh();
     }
@@ -379,7 +379,7 @@ public static partial class Program
         {
         }
 
-        public override string Invoke(Types.CalendarView view) => view.ghz.gei;
+        public override string Invoke(Types.CalendarView view) => view.calendar.calName;
 
         internal static readonly hj cfk = new hj();
     }
@@ -392,7 +392,7 @@ public static partial class Program
         {
         }
 
-        public override int Invoke(Simulation.DiffSimulation s) => s.fvk;
+        public override int Invoke(Simulation.DiffSimulation s) => s.maxProjectFinish;
 
         internal static readonly hk cfl = new hk();
     }
@@ -405,7 +405,7 @@ public static partial class Program
         {
         }
 
-        public override int Invoke(Simulation.DiffSimulation s) => s.fvl;
+        public override int Invoke(Simulation.DiffSimulation s) => s.maxActivityFloat;
 
         internal static readonly hl cfm = new hl();
     }
@@ -495,7 +495,7 @@ public static partial class Program
         {
         }
 
-        public override int Invoke(TimelineNodePtr nodePtr) => nodePtr.bzn;
+        public override int Invoke(TimelineNodePtr nodePtr) => nodePtr.nodeId;
 
         internal static readonly hr cfs = new hr();
     }
@@ -508,7 +508,7 @@ public static partial class Program
         {
         }
 
-        public override Da.Shared.NetworkRenderInputs Invoke(ScheduleStructure.VisualStructure visual) => visual.fzc;
+        public override Da.Shared.NetworkRenderInputs Invoke(ScheduleStructure.VisualStructure visual) => visual.rendering;
 
         internal static readonly hs cft = new hs();
     }

@@ -155,7 +155,7 @@ public static partial class Program
 
     public override ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode> Invoke(TimelineNodePtr nodePtr)
     {
-      return new ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.NewValueSome(nodePtr.bzo), false, nodePtr.bzn, Controls.SuperListBoxSelectionOffsetMode.UseStoredOffset);
+      return new ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.NewValueSome(nodePtr.dataDate), false, nodePtr.nodeId, Controls.SuperListBoxSelectionOffsetMode.UseStoredOffset);
     }
   }
 
@@ -259,7 +259,7 @@ public static partial class Program
       global::Da.Annotations.ScheduleElementViews scheduleElementViews2 = new global::Da.Annotations.ScheduleElementViews(scheduleElementViews1.activityViews, scheduleElementViews1.calendarViews, scheduleElementViews1.constraintViews, scheduleElementViews1.sortedCalendarViews, scheduleElementViews1.wbsNodeViews, wbsNodeView, scheduleElementViews1.timeColorer);
       global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> dataset1 = new global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, scheduleElementViews2, dataset.activityFind);
       global::Da.Shared.ColorsMode colorsMode = dataset.networkView.colorsMode;
-      if (colorsMode.Equals(global::Da.Shared.ColorsMode.WbsColors, LanguagePrimitives.GenericEqualityComparer))
+      if (colorsMode.Equals(global::Da.Shared.ColorsMode.Wbs, LanguagePrimitives.GenericEqualityComparer))
         global::Da.Program.cbi(dataset, (FSharpOption<DelayCalculation.PartitionedDataset>) null);
       return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.title, this.model.paneStates, this.model.ganttColumns, this.model.modalDisplay, FSharpValueOption<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>>.NewValueSome(dataset1), this.model.ganttController, this.model.ganttSelectedActivityDetailsController, this.model.ganttSelectedWbsNodeDetailsController, this.model.ganttPredecessorsController, this.model.ganttSuccessorsController, this.model.ganttSlimController, this.model.ganttScheduleDetailsController, this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.screen, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM, this.model.newVersion), FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>.Empty);
     }
@@ -277,7 +277,7 @@ public static partial class Program
 
     public override int Invoke(Trees.ActivityGeometry geom)
     {
-      return geom.gay;
+      return geom.box;
     }
   }
 
