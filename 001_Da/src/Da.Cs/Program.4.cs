@@ -6,33 +6,33 @@ using Da.Shared;
 using Da.Views;
 using static Da.Gantt;
 using Microsoft.FSharp.Core;
-using ModelAndDataset = System.Tuple<Da.Program.Model, Annotations.DatasetModel<Gantt.GanttViewState>>;
+using ModelAndDataset = System.Tuple<Da.Program.Model, Da.Annotations.DatasetModel<Da.Gantt.GanttViewState>>;
 
 namespace Da
 {
   public static partial class Program
   {
     internal static TimeRangeView[] yearViews(ModelAndDataset tupledArg)
-      => tupledArg.Item2.Views.TimeRanges.yearViews;
+      => tupledArg.Item2.scheduleElementViews.timeColorer.YearViews;
 
     internal static GlobalActivityViews globalActivityViews(ModelAndDataset tupledArg)
-      => tupledArg.Item2.Views.GlobalActivityViews;
+      => tupledArg.Item2.scheduleElementViews.activityViews;
 
     internal static bool isFindVisible(ModelAndDataset tupledArg)
-      => tupledArg.Item2.Find.IsFindVisible;
+      => tupledArg.Item2.activityFind.openFindSearchAutomatically;
 
     internal static bool isFindActive(ModelAndDataset tupledArg)
-      => tupledArg.Item2.Find.IsFindActive;
+      => tupledArg.Item2.activityFind.isActive;
 
     internal static Msg setIsFindActive(bool isActive, ModelAndDataset _)
       => Msg.NewSetIsFindActive(isActive, false);
 
     internal static bool hasActivityToFind(ModelAndDataset tupledArg)
     {
-      var find = tupledArg.Item2.Find;
-      if (find.IsFindActive)
+      var find = tupledArg.Item2.activityFind;
+      if (find.isActive)
       {
-        return find.ActivityToFind.IsSome;
+        return find.activity.IsSome;
       }
       return false;
     }
@@ -41,20 +41,20 @@ namespace Da
     {
       var model = tupledArg.Item1;
       var dataset = tupledArg.Item2;
-      if (model.Modal.Equals(ModalDisplay.NoModal))
+      if (model.modalDisplay.Equals(ModalDisplay.NoModal))
       {
-        return Msg.NewSetIsFindActive(!dataset.Find.IsFindActive, true);
+        return Msg.NewSetIsFindActive(!dataset.activityFind.isActive, true);
       }
       return Msg.NoOp;
     }
 
     internal static ElementHandle activityToFindHandle(ActivityToFind activity)
-      => activity.Handle;
+      => activity.handle;
 
     internal static FSharpValueOption<ElementHandle> activityToFind(ModelAndDataset tupledArg)
       => Microsoft.FSharp.Core.ValueOption.Map(
            FuncConvert.FromFunc<ActivityToFind, ElementHandle>(activityToFindHandle),
-           tupledArg.Item2.Find.ActivityToFind);
+           tupledArg.Item2.activityFind.activity);
 
     internal static Msg setActivityToFind(FSharpValueOption<ElementHandle> handle, ModelAndDataset _)
       => Msg.NewSetActivityToFind(handle, true);
@@ -62,16 +62,16 @@ namespace Da
     internal static Msg findActivity(ModelAndDataset tupledArg)
     {
       var model = tupledArg.Item1;
-      var toFind = tupledArg.Item2.Find.ActivityToFind;
-      if (toFind.IsSome && model.Modal.Equals(ModalDisplay.NoModal))
+      var toFind = tupledArg.Item2.activityFind.activity;
+      if (toFind.IsSome && model.modalDisplay.Equals(ModalDisplay.NoModal))
       {
-        return Msg.NewSetActivityToFind(FSharpValueOption<ElementHandle>.NewValueSome(toFind.Value.Handle), true);
+        return Msg.NewSetActivityToFind(FSharpValueOption<ElementHandle>.NewValueSome(toFind.Value.handle), true);
       }
       return Msg.NoOp;
     }
 
     internal static Screen screenOfDataset(ModelAndDataset tupledArg)
-      => tupledArg.Item1.Screen;
+      => tupledArg.Item1.screen;
 
     internal static Msg copyTextOfDataset(object text, ModelAndDataset _)
     {
@@ -107,13 +107,13 @@ namespace Da
       => Msg.NewGoToVersionsWebpage(true);
 
     internal static bool hasNewVersion(Model m)
-      => m.NewVersion.IsSome;
+      => m.newVersion.IsSome;
 
     internal static string newVersionText(Model m)
     {
-      if (m.NewVersion.IsSome)
+      if (m.newVersion.IsSome)
       {
-        return m.NewVersion.Value;
+        return m.newVersion.Value;
       }
       return "";
     }
@@ -131,95 +131,95 @@ namespace Da
     }
 
     internal static ScreenPaneState timelinePane(Model m)
-      => m.Panes.TimelinePane;
+      => m.paneStates.timeline;
 
     internal static Msg setTimelinePane(ScreenPaneState state, Model m)
     {
-      var panes = m.Panes;
-      return Msg.NewUpdatePanes(new PaneStates(panes.GanttPane, panes.DetailsPane, state, panes.TimelineDetailsPane, panes.BottomPane), "timeline pane state", state);
+      var panes = m.paneStates;
+      return Msg.NewUpdatePanes(new PaneStates(panes.gantt, panes.ganttDetails, state, panes.timelineDetails, panes.bottom), "timeline pane state", state);
     }
 
     internal static ScreenPaneState timelineDetailsPane(Model m)
-      => m.Panes.TimelineDetailsPane;
+      => m.paneStates.timelineDetails;
 
     internal static Msg setTimelineDetailsPane(ScreenPaneState state, Model m)
     {
-      var panes = m.Panes;
-      return Msg.NewUpdatePanes(new PaneStates(panes.GanttPane, panes.DetailsPane, panes.TimelinePane, state, panes.BottomPane), "timeline details pane state", state);
+      var panes = m.paneStates;
+      return Msg.NewUpdatePanes(new PaneStates(panes.gantt, panes.ganttDetails, panes.timeline, state, panes.bottom), "timeline details pane state", state);
     }
 
     internal static ScreenPaneState bottomPane(Model m)
-      => m.Panes.BottomPane;
+      => m.paneStates.bottom;
 
     internal static Msg setBottomPane(ScreenPaneState state, Model m)
     {
-      var panes = m.Panes;
-      return Msg.NewUpdatePanes(new PaneStates(panes.GanttPane, panes.DetailsPane, panes.TimelinePane, panes.TimelineDetailsPane, state), "bottom pane state", state);
+      var panes = m.paneStates;
+      return Msg.NewUpdatePanes(new PaneStates(panes.gantt, panes.ganttDetails, panes.timeline, panes.timelineDetails, state), "bottom pane state", state);
     }
 
     internal static ScreenPaneState ganttPane(Model m)
-      => m.Panes.GanttPane;
+      => m.paneStates.gantt;
 
     internal static Msg setGanttPane(ScreenPaneState state, Model m)
     {
-      var panes = m.Panes;
-      return Msg.NewUpdatePanes(new PaneStates(state, panes.DetailsPane, panes.TimelinePane, panes.TimelineDetailsPane, panes.BottomPane), "gantt pane state", state);
+      var panes = m.paneStates;
+      return Msg.NewUpdatePanes(new PaneStates(state, panes.ganttDetails, panes.timeline, panes.timelineDetails, panes.bottom), "gantt pane state", state);
     }
 
     internal static GanttController ganttController(Model m)
-      => m.GanttController;
+      => m.ganttController;
 
     internal static SelectedActivityDetailsController selectedActivityDetailsController(Model m)
-      => m.SelectedActivityDetailsController;
+      => m.ganttSelectedActivityDetailsController;
 
     internal static SelectedWbsNodeDetailsController selectedWbsNodeDetailsController(Model m)
-      => m.SelectedWbsNodeDetailsController;
+      => m.ganttSelectedWbsNodeDetailsController;
 
     internal static SuperGridBoxController firstGridController(Model m)
-      => m.FirstGridController;
+      => m.ganttPredecessorsController;
 
     internal static SuperGridBoxController secondGridController(Model m)
-      => m.SecondGridController;
+      => m.ganttSuccessorsController;
 
     internal static GanttSlimController ganttSlimController(Model m)
-      => m.GanttSlimController;
+      => m.ganttSlimController;
 
     internal static ScheduleDetailsController scheduleDetailsController(Model m)
-      => m.ScheduleDetailsController;
+      => m.ganttScheduleDetailsController;
 
     internal static GanttColumn[] ganttColumns(Model m)
-      => m.GanttColumns;
+      => m.ganttColumns;
 
     internal static Msg setGanttColumns(GanttColumn[] cols, Model _)
       => Msg.NewUpdateGanttColumns(cols);
 
     internal static string title(Model m)
-      => m.Title;
+      => m.title;
 
     internal static Screen screen(Model m)
-      => m.Screen;
+      => m.screen;
 
     internal static Msg selectScreen(Screen screen, Model _)
       => Msg.NewSelectScreen(screen);
 
     internal static bool isBusy(Model m)
-      => m.IsBusy;
+      => m.isNetworkScreenEnabled;
 
     internal static string datasetName(DatasetModel<GanttViewState> d)
-      => d.Name;
+      => d.name;
 
     internal static string openDatasetName(Model m)
       => UtilFs.ValueOption.getOrElse<string>(
            "[open]",
            Microsoft.FSharp.Core.ValueOption.Map(
              FuncConvert.FromFunc<DatasetModel<GanttViewState>, string>(datasetName),
-             m.Dataset));
+             m.dataset));
 
     internal static Elmish.WPF.WindowState<DatasetManagement.OpenProjectModel> openProjectWindowState(FSharpValueOption<DatasetManagement.OpenProjectModel> model)
       => Elmish.WPF.WindowState.ofVOption<DatasetManagement.OpenProjectModel>(model);
 
     internal static Elmish.WPF.WindowState<DatasetManagement.OpenProjectModel> openProjectWindow(Model m)
-      => Elmish.WPF.WindowState.ofVOption<DatasetManagement.OpenProjectModel>(m.OpenProject);
+      => Elmish.WPF.WindowState.ofVOption<DatasetManagement.OpenProjectModel>(m.openProjectModel);
 
     internal static Msg datasetManagementMsg(DatasetManagement.Msg item)
       => Msg.NewDatasetManagement(item);

@@ -137,10 +137,10 @@ namespace Da
         }
 
         [System.Serializable]
-        internal sealed class SetShowExceptionLines : OptimizedClosures.FSharpFunc<bool, Tuple<Model, DatasetModel<GanttViewState>>, Msg>
+        internal sealed class SetShowExceptionLinesMsg : OptimizedClosures.FSharpFunc<bool, Tuple<Model, DatasetModel<GanttViewState>>, Msg>
         {
             [DebuggerNonUserCode]
-            internal SetShowExceptionLines() { }
+            internal SetShowExceptionLinesMsg() { }
             
             public override Msg Invoke(bool show, Tuple<Model, DatasetModel<GanttViewState>> tupledArg)
             {
@@ -156,7 +156,7 @@ namespace Da
                 return Msg.NoOp;
             }
 
-            internal static readonly SetShowExceptionLines Instance = new SetShowExceptionLines();
+            internal static readonly SetShowExceptionLinesMsg Instance = new SetShowExceptionLinesMsg();
         }
 
         [System.Serializable]

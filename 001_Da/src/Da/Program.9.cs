@@ -563,9 +563,9 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class SelectActivity : OptimizedClosures.FSharpFunc<object, Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>>, Msg>
+        internal sealed class SelectActivityMsg : OptimizedClosures.FSharpFunc<object, Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>>, Msg>
         {
-            internal SelectActivity()
+            internal SelectActivityMsg()
             {
             }
 
@@ -579,13 +579,13 @@ namespace Da
                 return Msg.NoOp;
             }
 
-            internal static readonly SelectActivity Instance = new SelectActivity();
+            internal static readonly SelectActivityMsg Instance = new SelectActivityMsg();
         }
 
         [Serializable]
-        internal sealed class FindActivity : OptimizedClosures.FSharpFunc<object, Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>>, Msg>
+        internal sealed class FindActivityMsg : OptimizedClosures.FSharpFunc<object, Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>>, Msg>
         {
-            internal FindActivity()
+            internal FindActivityMsg()
             {
             }
 
@@ -599,7 +599,7 @@ namespace Da
                 return Msg.NoOp;
             }
 
-            internal static readonly FindActivity Instance = new FindActivity();
+            internal static readonly FindActivityMsg Instance = new FindActivityMsg();
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Da;
 
 public static partial class Program
 {
-    internal sealed partial class ActivityConstraintColoring : FSharpFunc<int, Da.Shared.Color>
+    internal sealed partial class ConstraintColorLookup : FSharpFunc<int, Da.Shared.Color>
     {
         public override Da.Shared.Color Invoke(int actId)
         {

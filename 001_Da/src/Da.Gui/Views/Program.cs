@@ -192,10 +192,10 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class SetIsGroupedByWbs : OptimizedClosures.FSharpFunc<bool, Tuple<Model, Annotations.DatasetModel<GanttViewState>>, Msg>
+    internal sealed class SetGanttIsGroupedByWbs : OptimizedClosures.FSharpFunc<bool, Tuple<Model, Annotations.DatasetModel<GanttViewState>>, Msg>
     {
         [DebuggerNonUserCode]
-        internal SetIsGroupedByWbs()
+        internal SetGanttIsGroupedByWbs()
         {
         }
 
@@ -204,7 +204,7 @@ public static partial class Program
             return Msg.NewSetGanttIsGroupedByWbs(isGrouped);
         }
 
-        internal static readonly SetIsGroupedByWbs Instance = new SetIsGroupedByWbs();
+        internal static readonly SetGanttIsGroupedByWbs Instance = new SetGanttIsGroupedByWbs();
     }
 
     [Serializable]
@@ -225,10 +225,10 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class SetIsFilteringEnabled : OptimizedClosures.FSharpFunc<bool, Tuple<Model, Annotations.DatasetModel<GanttViewState>>, Msg>
+    internal sealed class SetGanttIsFilteringEnabled : OptimizedClosures.FSharpFunc<bool, Tuple<Model, Annotations.DatasetModel<GanttViewState>>, Msg>
     {
         [DebuggerNonUserCode]
-        internal SetIsFilteringEnabled()
+        internal SetGanttIsFilteringEnabled()
         {
         }
 
@@ -237,7 +237,7 @@ public static partial class Program
             return Msg.NewSetGanttIsFilteringEnabled(isEnabled);
         }
 
-        internal static readonly SetIsFilteringEnabled Instance = new SetIsFilteringEnabled();
+        internal static readonly SetGanttIsFilteringEnabled Instance = new SetGanttIsFilteringEnabled();
     }
 
     [Serializable]

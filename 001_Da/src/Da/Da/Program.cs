@@ -15,251 +15,251 @@ namespace Da
             ListModule.OfArray(
                 new[] {
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, DateTime, Msg>(
-                        GetRenderedInstant)
+                        GanttStartDate.Instance)
                         .Invoke("RenderedInstant"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, DateTime, Msg>(
-                        GetRenderedTargetFinish)
+                        GanttEndDate.Instance)
                         .Invoke("RenderedTargetFinish"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, double, Msg>(
-                        GetPushPullSummaryScalar)
+                        PushPullScale.Instance)
                         .Invoke("PushPullSummaryScalar"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, TimelinePartitionScheme[], Msg>(
-                        GetTimelinePartitionSchemes)
+                        PartitionSchemeOptions.Instance)
                         .Invoke("TimelinePartitionSchemes"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, int, Msg>(
-                        GetSelectedTimelinePartitionSchemeIndex,
-                        SetSelectedTimelinePartitionSchemeIndex,
+                        GetPartitionSchemeIndex.Instance,
+                        SetPartitionSchemeByIndex.Instance,
                         null)
                         .Invoke("SelectedTimelinePartitionSchemeIndex"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        StepBackMsg,
+                        SelectPreviousNode.Instance,
                         null)
                         .Invoke("StepBackCommand"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        StepForwardMsg,
+                        SelectNextNode.Instance,
                         null)
                         .Invoke("StepForwardCommand"),
                     Binding.subModel<Tuple<Model, DatasetModel<GanttViewState>>, TimelineModule.RevisionSortKeys, Msg>(
-                        GetRevisionSortKeys,
-                        RevisionSortKeysBindings)
+                        GetRevisionSortKeys.Instance,
+                        GetRevisionSortKeyBindings.Instance)
                         .Invoke("RevisionSortKeys"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, GeometryCalloutData, Msg>(
-                        GetGeometryCalloutData)
+                        GetCalloutData.Instance)
                         .Invoke("GeometryCalloutData"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, ITimelineNodeDetails, Msg>(
-                        GetSelectedTimelineNodeDetails)
+                        GetNodeDetails.Instance)
                         .Invoke("SelectedTimelineNodeDetails"),
                     Binding.cmdParam<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        ActivateActivityMsg,
+                        ActivateActivity.Instance,
                         null)
                         .Invoke("ActivateActivityCommand"),
                     Binding.cmdParam<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        GoToSchedulingModeChangeMsg,
+                        SelectEngineEventByMode.Instance,
                         null)
                         .Invoke("GoToSchedulingModeChange"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, Report.Core.ReportData, Msg>(
-                        GetReportData)
+                        GetReportData.Instance)
                         .Invoke("ReportData"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, CurCumChartSeriesMode, Msg>(
-                        GetProjectFinishChartSeriesMode,
-                        SetProjectFinishChartSeriesMode,
+                        GetProjectFinishSeriesMode.Instance,
+                        SetProjectFinishSeriesMode.Instance,
                         null)
                         .Invoke("ProjectFinishChartSeriesMode"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, CurCumChartXAxisMode, Msg>(
-                        GetProjectFinishChartXAxisMode,
-                        SetProjectFinishChartXAxisMode,
+                        GetProjectFinishXAxisMode.Instance,
+                        SetProjectFinishXAxisMode.Instance,
                         null)
                         .Invoke("ProjectFinishChartXAxisMode"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, CurCumChartSeriesMode, Msg>(
-                        GetProjectRemDurChartSeriesMode,
-                        SetProjectRemDurChartSeriesMode,
+                        GetRemDurSeriesMode.Instance,
+                        SetRemDurSeriesMode.Instance,
                         null)
                         .Invoke("ProjectRemDurChartSeriesMode"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, CurCumChartXAxisMode, Msg>(
-                        GetProjectRemDurChartXAxisMode,
-                        SetProjectRemDurChartXAxisMode,
+                        GetRemDurXAxisMode.Instance,
+                        SetRemDurXAxisMode.Instance,
                         null)
                         .Invoke("ProjectRemDurChartXAxisMode"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        LaunchReportExportMsg,
+                        LaunchReportExport.Instance,
                         null)
                         .Invoke("LaunchReportExportCommand"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        ExportReportMsg,
+                        ExportReport.Instance,
                         null)
                         .Invoke("ExportReportCommand"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        CancelReportExportMsg,
+                        CancelReportExport.Instance,
                         null)
                         .Invoke("CancelReportExportCommand"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        CloseReportExportMsg,
+                        CloseReportExport.Instance,
                         null)
                         .Invoke("CloseReportExportCommand"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, ReportSectionType, Msg>(
-                        GetLoadedSectionType)
+                        GetReportSectionType.Instance)
                         .Invoke("LoadedSectionType"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, object, Msg>(
-                        GetLoadedSectionData)
+                        GetReportSectionData.Instance)
                         .Invoke("LoadedSectionData"),
                     Binding.cmdParamIf<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        NavigateToSectionMsg,
+                        GoToReportSection.Instance,
                         null,
                         null)
                         .Invoke("NavigateToSectionCommand"),
                     Binding.cmdParam<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        GoToRevisionsTimelineNodeMsg,
+                        GoToReportSectionByIndex.Instance,
                         null)
                         .Invoke("GoToRevisionsTimelineNodeCommand"),
                     Binding.cmdParam<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        SelectActivityMsg,
+                        SelectActivityMsg.Instance,
                         null)
                         .Invoke("SelectActivityCommand"),
                     Binding.cmdParam<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        FindActivityMsg,
+                        FindActivityMsg.Instance,
                         null)
                         .Invoke("FindActivityCommand"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetGanttIsLocked,
-                        SetGanttIsLocked,
+                        GetIsGanttLocked.Instance,
+                        SetIsGanttLocked.Instance,
                         null)
                         .Invoke("GanttIsLocked"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        ToggleGanttLockMsg,
+                        ToggleGanttLock.Instance,
                         null)
                         .Invoke("ToggleGanttLockCommand"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, ActivitySortField[], Msg>(
-                        GetGanttSortFields)
+                        GetSortFields.Instance)
                         .Invoke("GanttSortFields"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, int, Msg>(
-                        GetSelectedGanttSortFieldIndex,
-                        SetSelectedGanttSortFieldIndex,
+                        GetSortFieldIndex.Instance,
+                        SetSortFieldIndex.Instance,
                         null)
                         .Invoke("SelectedGanttSortFieldIndex"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetGanttSortFieldIsAscending,
-                        SetGanttSortFieldIsAscending,
+                        GetIsSortAscending.Instance,
+                        SetIsSortAscending.Instance,
                         null)
                         .Invoke("GanttSortFieldIsAscending"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetGanttIsGroupedByWbs,
-                        SetGanttIsGroupedByWbs,
+                        GetIsGroupedByWbs.Instance,
+                        SetGanttIsGroupedByWbs.Instance,
                         null)
                         .Invoke("GanttIsGroupedByWbs"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetGanttIsFilteringEnabled,
-                        SetGanttIsFilteringEnabled,
+                        GetIsFilteringEnabled.Instance,
+                        SetGanttIsFilteringEnabled.Instance,
                         null)
                         .Invoke("GanttIsFilteringEnabled"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetGanttMustAllFiltersMatch,
-                        SetGanttMustAllFiltersMatch,
+                        GetMustAllFiltersMatch.Instance,
+                        SetMustAllFiltersMatch.Instance,
                         null)
                         .Invoke("GanttMustAllFiltersMatch"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetGanttIsCustomSortOrGroupApplied)
+                        GetHasCustomGroupOrSort.Instance)
                         .Invoke("GanttIsCustomSortOrGroupApplied"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetGanttHasCustomOptions)
+                        GetIsExportControlDisabled.Instance)
                         .Invoke("GanttHasCustomOptions"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, ExportVM, Msg>(
-                        GetGanttExportVM)
+                        GetExportVM.Instance)
                         .Invoke("GanttExportVM"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        LaunchGanttExportMsg,
+                        LaunchExport.Instance,
                         null)
                         .Invoke("LaunchGanttExportCommand"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        LaunchGanttExportForHalfStepMsg,
+                        LaunchHalfStepSnapshotExport.Instance,
                         null)
                         .Invoke("LaunchGanttExportForHalfStepCommand"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        LaunchGanttExportForPeriodStartMsg,
+                        LaunchStartOfPeriodSnapshotExport.Instance,
                         null)
                         .Invoke("LaunchGanttExportForPeriodStartCommand"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        ExportGanttMsg,
+                        Export.Instance,
                         null)
                         .Invoke("ExportGanttCommand"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        CancelGanttExportMsg,
+                        CancelExport.Instance,
                         null)
                         .Invoke("CancelGanttExportCommand"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        CloseGanttExportMsg,
+                        CloseExport.Instance,
                         null)
                         .Invoke("CloseGanttExportCommand"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, CommandManagerCommand, Msg>(
-                        GetGanttCollapseAllCommand)
+                        GetSwitchToBaselineCommand.Instance)
                         .Invoke("GanttCollapseAllCommand"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, CommandManagerCommand, Msg>(
-                        GetGanttExpandAllCommand)
+                        GetSwitchToCurrentScheduleCommand.Instance)
                         .Invoke("GanttExpandAllCommand"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                      GetGanttDrivingPathFilterIsActive,
-                      SetGanttDrivingPathFilterIsActive,
+                      GetIsDrivingPathFilterActive.Instance,
+                      SetIsDrivingPathFilterActive.Instance,
                       null)
                       .Invoke("GanttDrivingPathFilterIsActive"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                      GetGanttPeriodDrivingPathFilterIsActive,
-                      SetGanttPeriodDrivingPathFilterIsActive,
+                      GetIsDrivingPathFromPeriodFilterActive.Instance,
+                      SetIsDrivingPathFromPeriodFilterActive.Instance,
                       null)
                       .Invoke("GanttPeriodDrivingPathFilterIsActive"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                      GetGanttAllPeriodsDrivingPathFilterIsActive,
-                      SetGanttAllPeriodsDrivingPathFilterIsActive,
+                      GetIsDrivingPathFromAllPeriodsFilterActive.Instance,
+                      SetIsDrivingPathFromAllPeriodsFilterActive.Instance,
                       null)
                       .Invoke("GanttAllPeriodsDrivingPathFilterIsActive"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                      GetGanttCriticalFilterIsActive,
-                      SetGanttCriticalFilterIsActive,
+                      GetIsCriticalFilterActive.Instance,
+                      SetIsCriticalFilterActive.Instance,
                       null)
                       .Invoke("GanttCriticalFilterIsActive"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                      GetGanttNearCriticalFilterIsActive,
-                      SetGanttNearCriticalFilterIsActive,
+                      GetIsNearCriticalFilterActive.Instance,
+                      SetIsNearCriticalFilterActive.Instance,
                       null)
                       .Invoke("GanttNearCriticalFilterIsActive"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                      GetGanttNonCriticalFilterIsActive,
-                      SetGanttNonCriticalFilterIsActive,
+                      GetIsNonCriticalFilterActive.Instance,
+                      SetIsNonCriticalFilterActive.Instance,
                       null)
                       .Invoke("GanttNonCriticalFilterIsActive"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                      GetGanttUnstartedFilterIsActive,
-                      SetGanttUnstartedFilterIsActive,
+                      GetUnstartedFilterActive.Instance,
+                      SetUnstartedFilterActive.Instance,
                       null)
                       .Invoke("GanttUnstartedFilterIsActive"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                      GetGanttInProgressFilterIsActive,
-                      SetGanttInProgressFilterIsActive,
+                      GetInProgressFilterActive.Instance,
+                      SetInProgressFilterActive.Instance,
                       null)
                       .Invoke("GanttInProgressFilterIsActive"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                      GetGanttCompleteFilterIsActive,
-                      SetGanttCompleteFilterIsActive,
+                      GetCompleteFilterActive.Instance,
+                      SetCompleteFilterActive.Instance,
                       null)
                       .Invoke("GanttCompleteFilterIsActive"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                      GetShowBarHistory)
+                      GetShowDatasetMarkers.Instance)
                       .Invoke("ShowBarHistory"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                      GetShowExceptionLines,
-                      SetShowExceptionLines,
+                      GetShowExceptionLines.Instance,
+                      SetShowExceptionLinesMsg.Instance,
                       null)
                       .Invoke("ShowExceptionLines"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        ToggleShowExceptionLinesMsg,
+                        ToggleShowExceptionLines.Instance,
                         null)
                         .Invoke("ToggleShowExceptionLinesCommand"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetGanttHasSelectedRow)
+                        IsDataDateLineConstant.Instance)
                         .Invoke("GanttHasSelectedRow"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetGanttHasSelectedActivity)
+                        IsStatusDateConstant.Instance)
                         .Invoke("GanttHasSelectedActivity"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetGanttHasSelectedWbsNode)
+                        IsInitialCpmDateConstant.Instance)
                         .Invoke("GanttHasSelectedWbsNode"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
                         FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(_ => Msg.GanttMoveSelectionDown),
@@ -270,210 +270,210 @@ namespace Da
                         null)
                         .Invoke("GanttMoveSelectionUpCommand"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, SelectedActivityDetailsSubView, Msg>(
-                        GetGanttSelectedActivityCurrentSubView,
-                        SetGanttSelectedActivityCurrentSubView,
+                        GetSelectedActivitySubView.Instance,
+                        SetSelectedActivitySubView.Instance,
                         null)
                         .Invoke("GanttSelectedActivityCurrentSubView"),
                     Binding.cmdParamIf<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        FindNodeMsg,
+                        FindNodeCommand.Instance,
                         null,
                         null)
                         .Invoke("FindNodeCommand"),
                     Binding.cmdParamIf<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        FindActivityBarByCodeMsg,
+                        GoToActivityByIdCommand.Instance,
                         null,
                         null)
                         .Invoke("FindActivityBarByCodeCommand"),
                     Binding.cmdParamIf<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        FindActiveActivityRowByInactiveRowIdMsg,
+                        GoToRowCommand.Instance,
                         null,
                         null)
                         .Invoke("FindActiveActivityRowByInactiveRowIdCommand"),
                     Binding.cmdParam<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        SetCurrentInstantMsg,
+                        SetCurrentInstantCommand.Instance,
                         null)
                         .Invoke("SetCurrentInstantCommand"),
                     Binding.cmdParam<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        MoveCurrentInstantMsg,
+                        MoveCurrentInstantCommand.Instance,
                         null)
                         .Invoke("MoveCurrentInstantCommand"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, NetworkRenderInputs, Msg>(
-                        GetNetworkRenderInputs)
+                        GetNetworkRenderInputs.Instance)
                         .Invoke("NetworkRenderInputs"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, LabelsMode[], Msg>(
-                        GetLabelModes)
+                        GetLabelModes.Instance)
                         .Invoke("LabelModes"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, int, Msg>(
-                        GetSelectedLabelModeIndex,
-                        SetSelectedLabelModeIndex,
+                        GetLabelModeIndex.Instance,
+                        SetLabelModeIndex.Instance,
                         null)
                         .Invoke("SelectedLabelModeIndex"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetIsLegendPaneExpanded,
-                        SetIsLegendPaneExpanded,
+                        GetIsLegendPaneExpanded.Instance,
+                        SetIsLegendPaneExpanded.Instance,
                         null)
                         .Invoke("IsLegendPaneExpanded"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetIsColorModeSet)
+                        GetColorsEnabled.Instance)
                         .Invoke("IsColorModeSet"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, ColorsMode[], Msg>(
-                        GetColorModes)
+                        GetColorModes.Instance)
                         .Invoke("ColorModes"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, int, Msg>(
-                        GetSelectedColorModeIndex,
-                        SetSelectedColorModeIndex,
+                        GetColorModeIndex.Instance,
+                        SetColorModeIndex.Instance,
                         null)
                         .Invoke("SelectedColorModeIndex"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, DatasetModel<GanttViewState>, Msg>(
-                        GetVertexHoverDataLookup)
+                        GetDatasetModel.Instance)
                         .Invoke("VertexHoverDataLookup"),
                     Binding.cmdParamIf<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        SelectNodeMsg,
+                        FuncConvert.FromFunc<object, Tuple<Model, DatasetModel<GanttViewState>>, FSharpValueOption<Msg>>(selectNetworkNode),
                         null,
                         null)
                         .Invoke("SelectNodeCommand"),
                     Binding.cmdParamIf<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        ActivityNameClickedMsg,
+                        FuncConvert.FromFunc<object, Tuple<Model, DatasetModel<GanttViewState>>, FSharpValueOption<Msg>>(goToGanttActivity),
                         null,
                         null)
                         .Invoke("ActivityNameClickedCommand"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetIsWbsTreeVisible)
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, bool>(isWbsColors))
                         .Invoke("IsWbsTreeVisible"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetAreCalendarViewsVisible)
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, bool>(isCalendarColors))
                         .Invoke("AreCalendarViewsVisible"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetAreConstraintViewsVisible)
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, bool>(isConstraintColors))
                         .Invoke("AreConstraintViewsVisible"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetAreTimeRangeViewsVisible)
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, bool>(isDateColors))
                         .Invoke("AreTimeRangeViewsVisible"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetShowDelayAnnotations,
-                        SetShowDelayAnnotations,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, bool>(showDelayAnnotations),
+                        FuncConvert.FromFunc<bool, Tuple<Model, DatasetModel<GanttViewState>>, Msg>(setShowDelayAnnotations),
                         null)
                         .Invoke("ShowDelayAnnotations"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        ToggleShowDelayAnnotationsMsg,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(toggleDelayAnnotations),
                         null)
                         .Invoke("ToggleShowDelayAnnotationsCommand"),
                     Binding.twoWayOpt<Tuple<Model, DatasetModel<GanttViewState>>, AnnotationPage[], Msg>(
-                        GetAnnotationPages,
-                        SetAnnotationPages,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, FSharpValueOption<AnnotationPage[]>>(annotationPages),
+                        FuncConvert.FromFunc<FSharpValueOption<AnnotationPage[]>, Tuple<Model, DatasetModel<GanttViewState>>, Msg>(setAnnotationPages),
                         null)
                         .Invoke("AnnotationPages"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, int, Msg>(
-                        GetSelectedAnnotationPageNumber)
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, int>(annotationPageIndex))
                         .Invoke("SelectedAnnotationPageNumber"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, int, Msg>(
-                        GetSelectedAnnotationPageNumberOffset)
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, int>(annotationPageNumber))
                         .Invoke("SelectedAnnotationPageNumberOffset"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, AnnotationPage, Msg>(
-                        GetSelectedAnnotationPage)
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, AnnotationPage>(currentAnnotationPage))
                         .Invoke("SelectedAnnotationPage"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        PrevAnnotationPageMsg,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(prevAnnotationPage),
                         null)
                         .Invoke("PrevAnnotationPageCommand"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        NextAnnotationPageMsg,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(nextAnnotationPage),
                         null)
                         .Invoke("NextAnnotationPageCommand"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, ElementHandle, Msg>(
-                        GetSelectedActivityViewHandle,
-                        SetSelectedActivityViewHandle,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, ElementHandle>(targetActivityView),
+                        FuncConvert.FromFunc<ElementHandle, Tuple<Model, DatasetModel<GanttViewState>>, Msg>(setTargetActivityView),
                         null)
                         .Invoke("SelectedActivityViewHandle"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetIsEditingNearCritical)
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, bool>(isEditingNearCritical))
                         .Invoke("IsEditingNearCritical"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, double, Msg>(
-                        GetNearCriticalHours,
-                        SetNearCriticalHours,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, double>(nearCritical),
+                        FuncConvert.FromFunc<double, Tuple<Model, DatasetModel<GanttViewState>>, Msg>(editNearCritical),
                         null)
                         .Invoke("NearCriticalHours"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        StartNearCriticalEditMsg,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(startNearCriticalEdit),
                         null)
                         .Invoke("StartNearCriticalEditCommand"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        CancelNearCriticalEditMsg,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(cancelNearCriticalEdit),
                         null)
                         .Invoke("CancelNearCriticalEditCommand"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        SubmitNearCriticalEditMsg,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(submitNearCriticalEdit),
                         null)
                         .Invoke("SubmitNearCriticalEditCommand"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        ClearNearCriticalMsg,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(clearNearCritical),
                         null)
                         .Invoke("ClearNearCriticalCommand"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, SimulationSettingsVM, Msg>(
-                        GetAnalysisSettingsVM)
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, SimulationSettingsVM>(simulationSettings))
                         .Invoke("AnalysisSettingsVM"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        OpenAnalysisSettingsMsg,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(openAnalysisSettings),
                         null)
                         .Invoke("OpenAnalysisSettingsCommand"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        UpdateAnalysisSettingsMsg,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(updateAnalysisSettings),
                         null)
                         .Invoke("UpdateAnalysisSettingsCommand"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        CloseAnalysisSettingsMsg,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(closeAnalysisSettings),
                         null)
                         .Invoke("CloseAnalysisSettingsCommand"),
                     Binding.subModelSeq<Tuple<Model, DatasetModel<GanttViewState>>, WbsTrees.WbsNodeView[], WbsTrees.WbsNodeView, int, Msg>(
-                        GetWbsRootNodes,
-                        GetWbsNodeId,
-                        WbsNodeBindings)
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, WbsTrees.WbsNodeView[]>(wbsRoots),
+                        FuncConvert.FromFunc<WbsTrees.WbsNodeView, int>(wbsNodeId),
+                        FuncConvert.FromFunc<Unit, FSharpList<Binding<Tuple<Tuple<Model, DatasetModel<GanttViewState>>, WbsTrees.WbsNodeView>, Msg>>>(wbsNodeSubBindings))
                         .Invoke("WbsRootNodes"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, ActivityConstraintView[], Msg>(
-                        GetConstraintViews)
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, ActivityConstraintView[]>(activityConstraints))
                         .Invoke("ConstraintViews"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, Types.CalendarView[], Msg>(
-                        GetCalendarViews)
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, Types.CalendarView[]>(calendars))
                         .Invoke("CalendarViews"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, TimeRangeView[], Msg>(
-                        GetTimeRangeViews)
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, TimeRangeView[]>(yearViews))
                         .Invoke("TimeRangeViews"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, GlobalActivityViews, Msg>(
-                        GetActivityViews)
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, GlobalActivityViews>(globalActivityViews))
                         .Invoke("ActivityViews"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetOpenSearchWhenGainingVisibility)
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, bool>(isFindVisible))
                         .Invoke("OpenSearchWhenGainingVisibility"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetIsFindActive,
-                        SetIsFindActive,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, bool>(isFindActive),
+                        FuncConvert.FromFunc<bool, Tuple<Model, DatasetModel<GanttViewState>>, Msg>(setIsFindActive),
                         null)
                         .Invoke("IsFindActive"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        GetIsFindHighlighting)
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, bool>(hasActivityToFind))
                         .Invoke("IsFindHighlighting"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        ToggleIsFindActiveMsg,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(toggleFind),
                         null)
                         .Invoke("ToggleIsFindActiveCommand"),
                     Binding.twoWayOpt<Tuple<Model, DatasetModel<GanttViewState>>, ElementHandle, Msg>(
-                        GetActivityViewToFindHandle,
-                        SetActivityViewToFindHandle,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, FSharpValueOption<ElementHandle>>(activityToFind),
+                        FuncConvert.FromFunc<FSharpValueOption<ElementHandle>, Tuple<Model, DatasetModel<GanttViewState>>, Msg>(setActivityToFind),
                         null)
                         .Invoke("ActivityViewToFindHandle"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        FocusOnFoundActivityMsg,
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(findActivity),
                         null)
                         .Invoke("FocusOnFoundActivityCommand"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, Screen, Msg>(
-                        GetScreen)
+                        FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, Screen>(screenOfDataset))
                         .Invoke("Screen"),
                     Binding.cmdParam<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        CopyTextMsg,
+                        FuncConvert.FromFunc<object, Tuple<Model, DatasetModel<GanttViewState>>, Msg>(copyTextOfDataset),
                         null)
                         .Invoke("CopyTextCommand"),
                     Binding.cmdParam<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
-                        GoToUrlMsg,
+                        FuncConvert.FromFunc<object, Tuple<Model, DatasetModel<GanttViewState>>, Msg>(goToUrlOfDataset),
                         null)
                         .Invoke("GoToUrlCommand")
                 });

@@ -8,21 +8,21 @@ namespace Da
 {
   public static partial class Program 
   {
-    internal sealed partial class aaz : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Collections.FSharpList<Elmish.WPF.Binding<System.Tuple<Program.Model,DatasetManagement.OpenProjectModel>,DatasetManagement.Msg>>>
+    internal sealed partial class OpenProjectBindings : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Collections.FSharpList<Elmish.WPF.Binding<System.Tuple<Program.Model,DatasetManagement.OpenProjectModel>,DatasetManagement.Msg>>>
     {
       public override Microsoft.FSharp.Collections.FSharpList<Elmish.WPF.Binding<System.Tuple<Program.Model,DatasetManagement.OpenProjectModel>,DatasetManagement.Msg>> Invoke(Microsoft.FSharp.Core.Unit a)
       {
         return DatasetManagement.bindings<Program.Model>();
       }
 
-      internal static readonly aaz ctm = new aaz();
+      internal static readonly OpenProjectBindings Instance = new OpenProjectBindings();
     }
 
     [System.Serializable]
-    internal sealed class aba : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Da.Views.OpenProjectWindow>
+    internal sealed class CreateOpenProjectWindow : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Da.Views.OpenProjectWindow>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal aba()
+      internal CreateOpenProjectWindow()
       {
         
       }
@@ -34,14 +34,14 @@ namespace Da
         return win;
       }
 
-      internal static readonly aba ctn = new aba();
+      internal static readonly CreateOpenProjectWindow Instance = new CreateOpenProjectWindow();
     }
 
     [System.Serializable]
-    internal sealed class abb : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
+    internal sealed class CanOpen : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abb()
+      internal CanOpen()
       {
         
       }
@@ -51,14 +51,14 @@ namespace Da
         return m.modalDisplay.Equals(Program.ModalDisplay.NoModal, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer) && m.openProjectModel.Tag == 0;
       }
 
-      internal static readonly abb cto = new abb();
+      internal static readonly CanOpen Instance = new CanOpen();
     }
 
     [System.Serializable]
-    internal sealed class abc : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Controls.SuperListBoxController>
+    internal sealed class GetTimelineController : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Controls.SuperListBoxController>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abc()
+      internal GetTimelineController()
       {
         
       }
@@ -68,14 +68,14 @@ namespace Da
         return m.timelineListBox;
       }
 
-      internal static readonly abc ctp = new abc();
+      internal static readonly GetTimelineController Instance = new GetTimelineController();
     }
 
     [System.Serializable]
-    internal sealed class abd : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Controls.SuperListBoxController>
+    internal sealed class GetReportTableOfContentsController : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Controls.SuperListBoxController>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abd()
+      internal GetReportTableOfContentsController()
       {
         
       }
@@ -85,14 +85,14 @@ namespace Da
         return m.reportTableOfContentsListBox;
       }
 
-      internal static readonly abd ctq = new abd();
+      internal static readonly GetReportTableOfContentsController Instance = new GetReportTableOfContentsController();
     }
 
     [System.Serializable]
-    internal sealed class abe : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
+    internal sealed class GetIsDatasetLoaded : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abe()
+      internal GetIsDatasetLoaded()
       {
         
       }
@@ -102,14 +102,14 @@ namespace Da
         return m.dataset.Tag == 1;
       }
 
-      internal static readonly abe ctr = new abe();
+      internal static readonly GetIsDatasetLoaded Instance = new GetIsDatasetLoaded();
     }
 
     [System.Serializable]
-    internal sealed class abf : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>>
+    internal sealed class GetDataset : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Microsoft.FSharp.Core.FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abf()
+      internal GetDataset()
       {
         
       }
@@ -119,14 +119,14 @@ namespace Da
         return m.dataset;
       }
 
-      internal static readonly abf ctt = new abf();
+      internal static readonly GetDataset Instance = new GetDataset();
     }
 
     [System.Serializable]
-    internal sealed class abg : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Collections.FSharpList<Elmish.WPF.Binding<System.Tuple<Program.Model,Annotations.DatasetModel<Gantt.GanttViewState>>,Program.Msg>>>
+    internal sealed class DatasetBindings : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Collections.FSharpList<Elmish.WPF.Binding<System.Tuple<Program.Model,Annotations.DatasetModel<Gantt.GanttViewState>>,Program.Msg>>>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abg()
+      internal DatasetBindings()
       {
         
       }
@@ -136,14 +136,14 @@ namespace Da
         return Program.datasetBindings();
       }
 
-      internal static readonly abg ctu = new abg();
+      internal static readonly DatasetBindings Instance = new DatasetBindings();
     }
 
     [System.Serializable]
-    internal sealed class abh : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
+    internal sealed class GetIsModalMessageVisible : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abh()
+      internal GetIsModalMessageVisible()
       {
         
       }
@@ -153,14 +153,14 @@ namespace Da
         return !m.modalDisplay.Equals(Program.ModalDisplay.NoModal, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
       }
 
-      internal static readonly abh ctv = new abh();
+      internal static readonly GetIsModalMessageVisible Instance = new GetIsModalMessageVisible();
     }
 
     [System.Serializable]
-    internal sealed class abi : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
+    internal sealed class GetIsBusyIconVisible : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abi()
+      internal GetIsBusyIconVisible()
       {
         
       }
@@ -180,14 +180,14 @@ namespace Da
         }
       }
 
-      internal static readonly abi ctw = new abi();
+      internal static readonly GetIsBusyIconVisible Instance = new GetIsBusyIconVisible();
     }
 
     [System.Serializable]
-    internal sealed class abj : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Microsoft.FSharp.Core.FSharpValueOption<string>>
+    internal sealed class GetModalSimpleMessage : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Microsoft.FSharp.Core.FSharpValueOption<string>>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abj()
+      internal GetModalSimpleMessage()
       {
         
       }
@@ -206,14 +206,14 @@ namespace Da
         }
       }
 
-      internal static readonly abj ctx = new abj();
+      internal static readonly GetModalSimpleMessage Instance = new GetModalSimpleMessage();
     }
 
     [System.Serializable]
-    internal sealed class abk : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Microsoft.FSharp.Core.FSharpValueOption<Program.CalculationProgressVM>>
+    internal sealed class GetModalCalculationProgressVM : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Microsoft.FSharp.Core.FSharpValueOption<Program.CalculationProgressVM>>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abk()
+      internal GetModalCalculationProgressVM()
       {
         
       }
@@ -230,14 +230,14 @@ namespace Da
         }
       }
 
-      internal static readonly abk cty = new abk();
+      internal static readonly GetModalCalculationProgressVM Instance = new GetModalCalculationProgressVM();
     }
 
     [System.Serializable]
-    internal sealed class abl : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
+    internal sealed class GetAreReportExportSettingsVisible : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abl()
+      internal GetAreReportExportSettingsVisible()
       {
         
       }
@@ -247,14 +247,14 @@ namespace Da
         return m.modalDisplay.Equals(Program.ModalDisplay.ReportExport, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
       }
 
-      internal static readonly abl ctz = new abl();
+      internal static readonly GetAreReportExportSettingsVisible Instance = new GetAreReportExportSettingsVisible();
     }
 
     [System.Serializable]
-    internal sealed class abm : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
+    internal sealed class GetAreGanttExportSettingsVisible : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abm()
+      internal GetAreGanttExportSettingsVisible()
       {
         
       }
@@ -264,14 +264,14 @@ namespace Da
         return m.modalDisplay.Equals(Program.ModalDisplay.GanttExport, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
       }
 
-      internal static readonly abm cua = new abm();
+      internal static readonly GetAreGanttExportSettingsVisible Instance = new GetAreGanttExportSettingsVisible();
     }
 
     [System.Serializable]
-    internal sealed class abn : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
+    internal sealed class GetAreAnalysisSettingsVisible : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abn()
+      internal GetAreAnalysisSettingsVisible()
       {
         
       }
@@ -281,14 +281,14 @@ namespace Da
         return m.modalDisplay.Equals(Program.ModalDisplay.AnalysisOptions, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
       }
 
-      internal static readonly abn cub = new abn();
+      internal static readonly GetAreAnalysisSettingsVisible Instance = new GetAreAnalysisSettingsVisible();
     }
 
     [System.Serializable]
-    internal sealed class abo : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Program.Msg>
+    internal sealed class CancelProcessing : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Program.Msg>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abo()
+      internal CancelProcessing()
       {
         
       }
@@ -299,14 +299,14 @@ namespace Da
         return Program.Msg.NoOp;
       }
 
-      internal static readonly abo cuc = new abo();
+      internal static readonly CancelProcessing Instance = new CancelProcessing();
     }
 
     [System.Serializable]
-    internal sealed class abp : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
+    internal sealed class CanManageLicense : Microsoft.FSharp.Core.FSharpFunc<Program.Model,bool>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abp()
+      internal CanManageLicense()
       {
         
       }
@@ -316,14 +316,14 @@ namespace Da
         return m.modalDisplay.Equals(Program.ModalDisplay.NoModal, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer) && m.openProjectModel.Tag == 0;
       }
 
-      internal static readonly abp cud = new abp();
+      internal static readonly CanManageLicense Instance = new CanManageLicense();
     }
 
     [System.Serializable]
-    internal sealed class abq : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Program.Msg>
+    internal sealed class ChangeReportingSetting : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Program.Msg>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abq()
+      internal ChangeReportingSetting()
       {
         
       }
@@ -333,14 +333,14 @@ namespace Da
         return Program.Msg.ChangeReportingSetting;
       }
 
-      internal static readonly abq cue = new abq();
+      internal static readonly ChangeReportingSetting Instance = new ChangeReportingSetting();
     }
 
     [System.Serializable]
-    internal sealed class abr : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Program.Msg>
+    internal sealed class FlushLogs : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Program.Msg>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abr()
+      internal FlushLogs()
       {
         
       }
@@ -350,14 +350,14 @@ namespace Da
         return Program.Msg.FlushLogs;
       }
 
-      internal static readonly abr cuf = new abr();
+      internal static readonly FlushLogs Instance = new FlushLogs();
     }
 
     [System.Serializable]
-    internal sealed class abs : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Program.Msg>
+    internal sealed class Exit : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Program.Msg>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abs()
+      internal Exit()
       {
         
       }
@@ -370,14 +370,14 @@ namespace Da
           return Program.Msg.Exit;
       }
 
-      internal static readonly abs cug = new abs();
+      internal static readonly Exit Instance = new Exit();
     }
 
     [System.Serializable]
-    internal sealed class abt : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit>
+    internal sealed class InitialEffect : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abt()
+      internal InitialEffect()
       {
         
       }
@@ -388,14 +388,14 @@ namespace Da
         return null;
       }
 
-      internal static readonly abt cuh = new abt();
+      internal static readonly InitialEffect Instance = new InitialEffect();
     }
 
     [System.Serializable]
-    internal sealed class abu : Microsoft.FSharp.Core.FSharpFunc<Tuple<string, Exception>,Microsoft.FSharp.Core.Unit>
+    internal sealed class HandleError : Microsoft.FSharp.Core.FSharpFunc<Tuple<string, Exception>,Microsoft.FSharp.Core.Unit>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abu()
+      internal HandleError()
       {
         
       }
@@ -411,16 +411,16 @@ namespace Da
         return null;
       }
 
-      internal static readonly abu cui = new abu();
+      internal static readonly HandleError Instance = new HandleError();
     }
 
     [System.Serializable]
-    internal sealed class abv : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit>>>
+    internal sealed class Subscriptions : Microsoft.FSharp.Core.FSharpFunc<Program.Model,Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit>>>
     {
       public Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit> subToExternalMsgs;
 
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abv(Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit> subToExternalMsgs)
+      internal Subscriptions(Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit> subToExternalMsgs)
       {
         this.subToExternalMsgs = subToExternalMsgs;
       }
@@ -432,12 +432,12 @@ namespace Da
     }
 
     [System.Serializable]
-    internal sealed class abw : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit>>>>
+    internal sealed class Init : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit>>>>
     {
       public Da.Types.ApplicationContext appCtx;
 
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abw(Da.Types.ApplicationContext appCtx)
+      internal Init(Da.Types.ApplicationContext appCtx)
       {
         this.appCtx = appCtx;
       }
@@ -449,12 +449,12 @@ namespace Da
     }
 
     [System.Serializable]
-    internal sealed class abx : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Program.Msg,Program.Model, Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit>>>>
+    internal sealed class UpdateModel : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Program.Msg,Program.Model, Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit>>>>
     {
       public Da.Types.ApplicationContext appCtx;
 
       [System.Diagnostics.DebuggerNonUserCode]
-      internal abx(Da.Types.ApplicationContext appCtx)
+      internal UpdateModel(Da.Types.ApplicationContext appCtx)
       {
         this.appCtx = appCtx;
       }
@@ -466,10 +466,10 @@ namespace Da
     }
 
     [System.Serializable]
-    internal sealed class aby : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Collections.FSharpList<Elmish.WPF.Binding<Program.Model,Program.Msg>>>
+    internal sealed class GetBindings : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Collections.FSharpList<Elmish.WPF.Binding<Program.Model,Program.Msg>>>
     {
       [System.Diagnostics.DebuggerNonUserCode]
-      internal aby()
+      internal GetBindings()
       {
         
       }
@@ -479,7 +479,7 @@ namespace Da
         return Program.bindings<Microsoft.FSharp.Core.Unit>(a);
       }
 
-      internal static readonly aby cuj = new aby();
+      internal static readonly GetBindings Instance = new GetBindings();
     }
 
   }

@@ -15,15 +15,15 @@ namespace Da
             return FSharpValueOption<Msg>.ValueNone;
         }
 
-        internal static FSharpOption<Msg> goToGanttActivity(object param, Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state)
+        internal static FSharpValueOption<Msg> goToGanttActivity(object param, Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state)
         {
             var model = state.Item1;
             if (param is FSharpValueOption<int> activityId && model.modal.Equals(ModalDisplay.NoModal))
             {
                 var mapped = ValueOption.Map(FSharpFunc<int, int>.FromConverter(id => id * 1), activityId);
-                return FSharpOption<Msg>.Some(Msg.NewGoToGanttActivity(mapped, Shared.ActivityFocusBehavior.ZoomToBar));
+                return FSharpValueOption<Msg>.NewValueSome(Msg.NewGoToGanttActivity(mapped, Shared.ActivityFocusBehavior.ZoomToBar));
             }
-            return FSharpOption<Msg>.None;
+            return FSharpValueOption<Msg>.ValueNone;
         }
 
         internal static bool isWbsColors(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
