@@ -15,7 +15,7 @@ public static partial class Program {
     public static AnnotationPage emptyAnnotationPage
         => emptyAnnotationPageValue;
 
-    internal static Msg selectActivityFromScreenOnGantt(
+    internal static Msg activateActivityWithId(
         Model m,
         Annotations.DatasetModel<Gantt.GanttViewState> d,
         ActivateActivityCommandOptions options,

@@ -10,7 +10,7 @@ namespace Da {
                                                    Annotations.DatasetModel<Gantt.GanttViewState> dataset,
                                                    FSharpValueOption<ScheduleStructure.VisualStructure> matchValue, Unit unitVar) {
             ScheduleStructure.VisualStructure visualStructure = matchValue.Value;
-            Trees.TreeNode node = visualStructure.fzb.gbc.rawArrayUnsafe[nodeId];
+            Trees.TreeNode node = visualStructure.tree.gbc.rawArrayUnsafe[nodeId];
             FSharpValueOption<int> activityId = nodeActivityId(node.gak);
 
             FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>> cmd;
@@ -21,7 +21,7 @@ namespace Da {
                 findArgs.FocusOnActivity = true;
                 cmd = Elmish.Cmd.OfFunc.result<Msg>(Msg.NewFindActivity(findArgs));
             } else if (clickType.Tag == Da.Shared.NodeClickType.Tags.SetAsTarget) {
-                cmd = Elmish.Cmd.OfFunc.result<Msg>(Msg.NewSetTargetActivityView(dataset.scheduleElementViews.dwn.GetActivityElementHandle(activityId)));
+                cmd = Elmish.Cmd.OfFunc.result<Msg>(Msg.NewSetTargetActivityView(dataset.scheduleElementViews.activityViews.GetActivityElementHandle(activityId)));
             } else {
                 var selectArgs = new Da.Shared.SelectActivityArgs(new int?(activityId.Value));
                 selectArgs.FocusOnActivity = false;
@@ -33,7 +33,7 @@ namespace Da {
                 if (nodeType is Trees.NodeType.Activity activity)
                     return FSharpValueOption<int>.NewValueSome(activity.item);
                 if (nodeType is Trees.NodeType.SimpleChain chain)
-                    return FSharpValueOption<int>.NewValueSome(chain.item[chain.item.Length - 1].gad);
+                    return FSharpValueOption<int>.NewValueSome(chain.item[chain.item.Length - 1].activityId);
                 if (nodeType.Tag == Trees.NodeType.Tags.Root)
                     throw new Exception("impossible!");
                 return FSharpValueOption<int>.ValueNone;
@@ -44,18 +44,18 @@ namespace Da {
                                                    Annotations.DatasetModel<Gantt.GanttViewState> dataset,
                                                    FSharpValueOption<TimelineNodePtr> matchValue, Unit unitVar) {
             TimelineNodePtr nodePtr = matchValue.Value;
-            Annotations.AnnotationState annotation = dataset.networkView.dwa;
-            int marker = annotation.dvv - 1 < 0 ? annotation.dvu.Length - 1 : annotation.dvv - 1;
-            var updated = new Annotations.AnnotationState(annotation.dvs, annotation.dvt, annotation.dvu, marker, annotation.dvw);
+            Annotations.AnnotationState annotation = dataset.networkView.annotations;
+            int marker = annotation.selectedPageIdx - 1 < 0 ? annotation.pages.Length - 1 : annotation.selectedPageIdx - 1;
+            var updated = new Annotations.AnnotationState(annotation.show, annotation.setId, annotation.pages, marker, annotation.cachedSelectedPageByTimelineNode);
             if (marker == 0) {
-                if (updated.dvw.ContainsKey(nodePtr.bzn))
-                    updated.dvw.Remove(nodePtr.bzn);
+                if (updated.cachedSelectedPageByTimelineNode.ContainsKey(nodePtr.nodeId))
+                    updated.cachedSelectedPageByTimelineNode.Remove(nodePtr.nodeId);
             } else {
-                updated.dvw[nodePtr.bzn] = marker;
+                updated.cachedSelectedPageByTimelineNode[nodePtr.nodeId] = marker;
             }
             Annotations.NetworkViewState network = dataset.networkView;
             var dataset_2 = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView,
-                                                                               new Annotations.NetworkViewState(network.dvx, network.dvy, network.dvz, updated, network.dwb, network.dwc, network.dwd),
+                                                                               new Annotations.NetworkViewState(network.isLegendPaneExpanded, network.colorsMode, network.labelsMode, updated, network.renderInputs, network.chainCodeOnlyLabelCache, network.chainCodeAndNameLabelCache),
                                                                                dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
             return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(dataset_2), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
         }
@@ -64,18 +64,18 @@ namespace Da {
                                                    Annotations.DatasetModel<Gantt.GanttViewState> dataset,
                                                    FSharpValueOption<TimelineNodePtr> matchValue, Unit unitVar) {
             TimelineNodePtr nodePtr = matchValue.Value;
-            Annotations.AnnotationState annotation = dataset.networkView.dwa;
-            int marker = (annotation.dvv + 1) % annotation.dvu.Length;
-            var updated = new Annotations.AnnotationState(annotation.dvs, annotation.dvt, annotation.dvu, marker, annotation.dvw);
+            Annotations.AnnotationState annotation = dataset.networkView.annotations;
+            int marker = (annotation.selectedPageIdx + 1) % annotation.pages.Length;
+            var updated = new Annotations.AnnotationState(annotation.show, annotation.setId, annotation.pages, marker, annotation.cachedSelectedPageByTimelineNode);
             if (marker == 0) {
-                if (updated.dvw.ContainsKey(nodePtr.bzn))
-                    updated.dvw.Remove(nodePtr.bzn);
+                if (updated.cachedSelectedPageByTimelineNode.ContainsKey(nodePtr.nodeId))
+                    updated.cachedSelectedPageByTimelineNode.Remove(nodePtr.nodeId);
             } else {
-                updated.dvw[nodePtr.bzn] = marker;
+                updated.cachedSelectedPageByTimelineNode[nodePtr.nodeId] = marker;
             }
             Annotations.NetworkViewState network = dataset.networkView;
             var dataset_2 = new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView,
-                                                                               new Annotations.NetworkViewState(network.dvx, network.dvy, network.dvz, updated, network.dwb, network.dwc, network.dwd),
+                                                                               new Annotations.NetworkViewState(network.isLegendPaneExpanded, network.colorsMode, network.labelsMode, updated, network.renderInputs, network.chainCodeOnlyLabelCache, network.chainCodeAndNameLabelCache),
                                                                                dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
             return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(dataset_2), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
         }
@@ -89,7 +89,7 @@ namespace Da {
         }
 
         internal static bool isHungSimulation(Exception exn) {
-            FSharpFunc<Exception, bool> ok = Program.mm.cgq;
+            FSharpFunc<Exception, bool> ok = FuncConvert.FromFunc<Exception, bool>(isHungSimulation);
 
             return ((exn is Simulation.HungSimulation)
                        ? true
