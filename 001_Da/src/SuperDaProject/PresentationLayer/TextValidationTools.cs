@@ -1,3 +1,5 @@
+using System;
+
 namespace Da;
 internal class TextValidationTools
 {
