@@ -19,113 +19,113 @@ public static partial class Program
                 (
                     new Program.Model(
                     ((RestorationStep.RestorePrevTitle)step).item,
-                    model_.isSimulating,
-                    model_.progressMessages,
+                    model_.paneStates,
+                    model_.ganttColumns,
                     Program.ModalDisplay.NoModal,
-                    model_.currentDataset,
-                    model_.timelineGrid,
-                    model_.savedGanttWidthRatio,
-                    model_.savedGridSplitterPosition,
-                    model_.ganttIntervalWidth,
-                    model_.barHeightCoordinates,
-                    model_.dailyCapacities,
-                    model_.selectedSimulationId,
-                    model_.backwardPassSettings,
-                    model_.simulatingDatasetId,
-                    model_.calendarUnit,
-                    model_.takenColumns,
-                    model_.availableColumns,
-                    model_.pastWorkspaces,
-                    model_.futureWorkspaces,
-                    model_.undoActionNames,
-                    model_.redoActionNames),
+                    model_.dataset,
+                    model_.ganttController,
+                    model_.ganttSelectedActivityDetailsController,
+                    model_.ganttSelectedWbsNodeDetailsController,
+                    model_.ganttPredecessorsController,
+                    model_.ganttSuccessorsController,
+                    model_.ganttSlimController,
+                    model_.ganttScheduleDetailsController,
+                    model_.timelineListBox,
+                    model_.reportTableOfContentsListBox,
+                    model_.screen,
+                    model_.isNetworkScreenEnabled,
+                    model_.openProjectModel,
+                    model_.isShuttingDown,
+                    model_.cancellationSessionManager,
+                    model_.calculationProgressVM,
+                    model_.newVersion),
                     FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty)
                 : step.IsRestoreBackwardPassTarget
-                    ? model_.currentDataset.IsSome
-                        ? restoreBackwardPassTarget(model_,
+                    ? model_.dataset.IsSome
+                        ? anchorToActivityEdit(model_,
                             ((RestorationStep.RestoreBackwardPassTarget)step).item1,
                             ((RestorationStep.RestoreBackwardPassTarget)step).item2,
-                            model_.currentDataset,
+                            model_.dataset,
                             null)
                         : new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>
                         (
                             new Program.Model(
-                                model_.previousTitleBeforeCancellation,
-                                model_.isSimulating,
-                                model_.progressMessages,
+                                model_.title,
+                                model_.paneStates,
+                                model_.ganttColumns,
                                 Program.ModalDisplay.NoModal,
-                                model_.currentDataset,
-                                model_.timelineGrid,
-                                model_.savedGanttWidthRatio,
-                                model_.savedGridSplitterPosition,
-                                model_.ganttIntervalWidth,
-                                model_.barHeightCoordinates,
-                                model_.dailyCapacities,
-                                model_.selectedSimulationId,
-                                model_.backwardPassSettings,
-                                model_.simulatingDatasetId,
-                                model_.calendarUnit,
-                                model_.takenColumns,
-                                model_.availableColumns,
-                                model_.pastWorkspaces,
-                                model_.futureWorkspaces,
-                                model_.undoActionNames,
-                                model_.redoActionNames),
+                                model_.dataset,
+                                model_.ganttController,
+                                model_.ganttSelectedActivityDetailsController,
+                                model_.ganttSelectedWbsNodeDetailsController,
+                                model_.ganttPredecessorsController,
+                                model_.ganttSuccessorsController,
+                                model_.ganttSlimController,
+                                model_.ganttScheduleDetailsController,
+                                model_.timelineListBox,
+                                model_.reportTableOfContentsListBox,
+                                model_.screen,
+                                model_.isNetworkScreenEnabled,
+                                model_.openProjectModel,
+                                model_.isShuttingDown,
+                                model_.cancellationSessionManager,
+                                model_.calculationProgressVM,
+                                model_.newVersion),
                             FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty)
-                    : step.IsRestorePreviousDataset
-                        ? model_.currentDataset.IsSome
-                            ? restorePreviousDataset(model_, model_.currentDataset, null)
+                    : step.IsRestoreNearCriticalMax
+                        ? model_.dataset.IsSome
+                            ? updateActivityProgressModeEdit(model_, model_.dataset, null)
                             : new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>
                             (
                                 new Program.Model(
-                                    model_.previousTitleBeforeCancellation,
-                                    model_.isSimulating,
-                                    model_.progressMessages,
+                                    model_.title,
+                                    model_.paneStates,
+                                    model_.ganttColumns,
                                     Program.ModalDisplay.NoModal,
-                                    model_.currentDataset,
-                                    model_.timelineGrid,
-                                    model_.savedGanttWidthRatio,
-                                    model_.savedGridSplitterPosition,
-                                    model_.ganttIntervalWidth,
-                                    model_.barHeightCoordinates,
-                                    model_.dailyCapacities,
-                                    model_.selectedSimulationId,
-                                    model_.backwardPassSettings,
-                                    model_.simulatingDatasetId,
-                                    model_.calendarUnit,
-                                    model_.takenColumns,
-                                    model_.availableColumns,
-                                    model_.pastWorkspaces,
-                                    model_.futureWorkspaces,
-                                    model_.undoActionNames,
-                                    model_.redoActionNames),
+                                    model_.dataset,
+                                    model_.ganttController,
+                                    model_.ganttSelectedActivityDetailsController,
+                                    model_.ganttSelectedWbsNodeDetailsController,
+                                    model_.ganttPredecessorsController,
+                                    model_.ganttSuccessorsController,
+                                    model_.ganttSlimController,
+                                    model_.ganttScheduleDetailsController,
+                                    model_.timelineListBox,
+                                    model_.reportTableOfContentsListBox,
+                                    model_.screen,
+                                    model_.isNetworkScreenEnabled,
+                                    model_.openProjectModel,
+                                    model_.isShuttingDown,
+                                    model_.cancellationSessionManager,
+                                    model_.calculationProgressVM,
+                                    model_.newVersion),
                                 FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty)
-                        : step.IsReloadDataset
-                            ? reloadDataset(appCtx, model_, null)
+                        : step.IsRestoreAnalysisSettings
+                            ? saveSimulationSettings(appCtx, model_, null)
                             : new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>
                             (
                                 new Program.Model(
-                                    model_.previousTitleBeforeCancellation,
-                                    model_.isSimulating,
-                                    model_.progressMessages,
+                                    model_.title,
+                                    model_.paneStates,
+                                    model_.ganttColumns,
                                     Program.ModalDisplay.NoModal,
-                                    model_.currentDataset,
-                                    model_.timelineGrid,
-                                    model_.savedGanttWidthRatio,
-                                    model_.savedGridSplitterPosition,
-                                    model_.ganttIntervalWidth,
-                                    model_.barHeightCoordinates,
-                                    model_.dailyCapacities,
-                                    model_.selectedSimulationId,
-                                    model_.backwardPassSettings,
-                                    model_.simulatingDatasetId,
-                                    model_.calendarUnit,
-                                    model_.takenColumns,
-                                    model_.availableColumns,
-                                    model_.pastWorkspaces,
-                                    model_.futureWorkspaces,
-                                    model_.undoActionNames,
-                                    model_.redoActionNames),
+                                    model_.dataset,
+                                    model_.ganttController,
+                                    model_.ganttSelectedActivityDetailsController,
+                                    model_.ganttSelectedWbsNodeDetailsController,
+                                    model_.ganttPredecessorsController,
+                                    model_.ganttSuccessorsController,
+                                    model_.ganttSlimController,
+                                    model_.ganttScheduleDetailsController,
+                                    model_.timelineListBox,
+                                    model_.reportTableOfContentsListBox,
+                                    model_.screen,
+                                    model_.isNetworkScreenEnabled,
+                                    model_.openProjectModel,
+                                    model_.isShuttingDown,
+                                    model_.cancellationSessionManager,
+                                    model_.calculationProgressVM,
+                                    model_.newVersion),
                                 FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
     }
 
@@ -133,7 +133,7 @@ public static partial class Program
     focusOnVertex(Annotations.DatasetModel<Gantt.GanttViewState> dataset, FSharpValueOption<int> vertexId, Unit unitVar0)
     {
         if (vertexId.IsSome)
-            dataset.simWithLog.simulation.FocusOnVertex(vertexId.Value);
+            dataset.networkView.view.FocusOnVertex(vertexId.Value);
     }
 
     internal static void
@@ -142,7 +142,7 @@ public static partial class Program
         if (rowId.IsSome)
         {
             var rid = rowId.Value;
-            model.timelineGrid.FocusOnBar(new Da.Shared.BarFocusArgs(rid, Da.Shared.BarFocusBehavior.FocusOnBar));
+            model.ganttController.FocusOnBar(new Da.Shared.BarFocusArgs(rid, Da.Shared.BarFocusBehavior.FocusOnBar));
         }
     }
 
@@ -184,52 +184,52 @@ public static partial class Program
     moveSelectedRowDown(Model model, Annotations.DatasetModel<Gantt.GanttViewState> dataset, FSharpValueOption<TimelineNodePtr> matchValue, Unit unitVar)
     {
         var v = matchValue.Value;
-        Simulation.SimulationPtr simPtr = TimelineModule.convertToSimPtr(dataset.timelineGrid.timelineView.shared, TimelineModule.convertToEventPtr(v));
-        Gantt.GanttViewState ganttState = Gantt.moveSelectedRowDown(dataset.simulation, dataset.timelineGrid, simPtr, dataset.timelineViewState, model.timelineGrid, model.dailyCapacities);
+        Simulation.SimulationPtr simPtr = TimelineModule.convertToSimPtr(dataset.partitioned.simulated.simulations, TimelineModule.convertToEventPtr(v));
+        Gantt.GanttViewState ganttState = Gantt.moveSelectedRowDown(dataset.scheduleCache, dataset.partitioned, simPtr, dataset.ganttView, model.ganttController, model.ganttSlimController);
 
-        return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(FSharpFunc<Gantt.GanttViewState, Gantt.GanttViewState>.InvokeFast(WbsTrees.isSameObject<Gantt.GanttViewState>(), ganttState, dataset.timelineViewState) ? model : new Program.Model(model.previousTitleBeforeCancellation, model.isSimulating, model.progressMessages, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.activitiesPerPartition, dataset.delaysPerPartition, dataset.timelinePartitionScheme, dataset.simulationParameters, dataset.timelineGrid, dataset.initialTimelineView, dataset.simulation, dataset.timelinePartitions, dataset.simWithLog, ganttState, dataset.lastTimelineDetailsClicked, dataset.activityFindState)), model.timelineGrid, model.savedGanttWidthRatio, model.savedGridSplitterPosition, model.ganttIntervalWidth, model.barHeightCoordinates, model.dailyCapacities, model.selectedSimulationId, model.backwardPassSettings, model.simulatingDatasetId, model.calendarUnit, model.takenColumns, model.availableColumns, model.pastWorkspaces, model.futureWorkspaces, model.undoActionNames, model.redoActionNames), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
+        return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(FSharpFunc<Gantt.GanttViewState, Gantt.GanttViewState>.InvokeFast(WbsTrees.isSameObject<Gantt.GanttViewState>(), ganttState, dataset.ganttView) ? model : new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, ganttState, dataset.scheduleElementViews, dataset.activityFind)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
     }
 
     internal static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>
     moveSelectedRowUp(Model model, Annotations.DatasetModel<Gantt.GanttViewState> dataset, FSharpValueOption<TimelineNodePtr> matchValue, Unit unitVar)
     {
         var v = matchValue.Value;
-        Simulation.SimulationPtr simPtr = TimelineModule.convertToSimPtr(dataset.timelineGrid.timelineView.shared, TimelineModule.convertToEventPtr(v));
-        Gantt.GanttViewState ganttState = Gantt.moveSelectedRowUp(dataset.simulation, dataset.timelineGrid, simPtr, dataset.timelineViewState, model.timelineGrid, model.dailyCapacities);
-        return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(FSharpFunc<Gantt.GanttViewState, Gantt.GanttViewState>.InvokeFast(WbsTrees.isSameObject<Gantt.GanttViewState>(), ganttState, dataset.timelineViewState) ? model : new Program.Model(model.previousTitleBeforeCancellation, model.isSimulating, model.progressMessages, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.activitiesPerPartition, dataset.delaysPerPartition, dataset.timelinePartitionScheme, dataset.simulationParameters, dataset.timelineGrid, dataset.initialTimelineView, dataset.simulation, dataset.timelinePartitions, dataset.simWithLog, ganttState, dataset.lastTimelineDetailsClicked, dataset.activityFindState)), model.timelineGrid, model.savedGanttWidthRatio, model.savedGridSplitterPosition, model.ganttIntervalWidth, model.barHeightCoordinates, model.dailyCapacities, model.selectedSimulationId, model.backwardPassSettings, model.simulatingDatasetId, model.calendarUnit, model.takenColumns, model.availableColumns, model.pastWorkspaces, model.futureWorkspaces, model.undoActionNames, model.redoActionNames), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
+        Simulation.SimulationPtr simPtr = TimelineModule.convertToSimPtr(dataset.partitioned.simulated.simulations, TimelineModule.convertToEventPtr(v));
+        Gantt.GanttViewState ganttState = Gantt.moveSelectedRowUp(dataset.scheduleCache, dataset.partitioned, simPtr, dataset.ganttView, model.ganttController, model.ganttSlimController);
+        return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(FSharpFunc<Gantt.GanttViewState, Gantt.GanttViewState>.InvokeFast(WbsTrees.isSameObject<Gantt.GanttViewState>(), ganttState, dataset.ganttView) ? model : new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, ganttState, dataset.scheduleElementViews, dataset.activityFind)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
     }
 
     internal static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>
     changeSelectedActivitySubView(Model model, Da.Shared.SelectedActivityDetailsSubView subView, Annotations.DatasetModel<Gantt.GanttViewState> dataset, FSharpValueOption<TimelineNodePtr> matchValue, Unit unitVar)
     {
         var v = matchValue.Value;
-        Simulation.SimulationPtr simPtr = TimelineModule.convertToSimPtr(dataset.timelineGrid.timelineView.shared, TimelineModule.convertToEventPtr(v));
-        Gantt.GanttViewState ganttState = Gantt.changeSelectedActivitySubView(dataset.simulation, dataset.timelineGrid, simPtr, dataset.timelineViewState, model.dailyCapacities, subView);
+        Simulation.SimulationPtr simPtr = TimelineModule.convertToSimPtr(dataset.partitioned.simulated.simulations, TimelineModule.convertToEventPtr(v));
+        Gantt.GanttViewState ganttState = Gantt.changeSelectedActivitySubView(dataset.scheduleCache, dataset.partitioned, simPtr, dataset.ganttView, model.ganttSlimController, subView);
 
-        return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Program.Model(model.previousTitleBeforeCancellation, model.isSimulating, model.progressMessages, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.activitiesPerPartition, dataset.delaysPerPartition, dataset.timelinePartitionScheme, dataset.simulationParameters, dataset.timelineGrid, dataset.initialTimelineView, dataset.simulation, dataset.timelinePartitions, dataset.simWithLog, ganttState, dataset.lastTimelineDetailsClicked, dataset.activityFindState)), model.timelineGrid, model.savedGanttWidthRatio, model.savedGridSplitterPosition, model.ganttIntervalWidth, model.barHeightCoordinates, model.dailyCapacities, model.selectedSimulationId, model.backwardPassSettings, model.simulatingDatasetId, model.calendarUnit, model.takenColumns, model.availableColumns, model.pastWorkspaces, model.futureWorkspaces, model.undoActionNames, model.redoActionNames), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
+        return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, ganttState, dataset.scheduleElementViews, dataset.activityFind)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
     }
 
     internal static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>
     clearActivityToFind(Model model, Annotations.DatasetModel<Gantt.GanttViewState> dataset, Unit unitVar)
     {
-        if (dataset.activityFindState.findAnotherRequested)
+        if (dataset.activityFind.isActive)
         {
-            dataset.simWithLog.simulation.SetHighlightedVertex(FSharpValueOption<int>.ValueNone, true);
+            dataset.networkView.view.SetHighlightedVertex(FSharpValueOption<int>.ValueNone, true);
             int? matchValue = null;
-            model.timelineGrid.SetHighlightedRow(matchValue, true);
+            model.ganttController.SetHighlightedRow(matchValue, true);
         }
 
-        Annotations.ActivityFindState activityFindState = new Annotations.ActivityFindState(dataset.activityFindState.findAnotherRequested, dataset.activityFindState.disableHighlightBecauseSaving, FSharpValueOption<Annotations.ActivityToFind>.ValueNone);
+        Annotations.ActivityFindState activityFindState = new Annotations.ActivityFindState(dataset.activityFind.isActive, dataset.activityFind.openFindSearchAutomatically, FSharpValueOption<Annotations.ActivityToFind>.ValueNone);
 
-        return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Program.Model(model.previousTitleBeforeCancellation, model.isSimulating, model.progressMessages, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.activitiesPerPartition, dataset.delaysPerPartition, dataset.timelinePartitionScheme, dataset.simulationParameters, dataset.timelineGrid, dataset.initialTimelineView, dataset.simulation, dataset.timelinePartitions, dataset.simWithLog, dataset.timelineViewState, dataset.lastTimelineDetailsClicked, activityFindState)), model.timelineGrid, model.savedGanttWidthRatio, model.savedGridSplitterPosition, model.ganttIntervalWidth, model.barHeightCoordinates, model.dailyCapacities, model.selectedSimulationId, model.backwardPassSettings, model.simulatingDatasetId, model.calendarUnit, model.takenColumns, model.availableColumns, model.pastWorkspaces, model.futureWorkspaces, model.undoActionNames, model.redoActionNames), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
+        return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, activityFindState)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
     }
 
     internal static TaskBuilder.Step<Types.Cancellable<DelayCalculation.PartitionedDataset>>
     resimulateForBackwardPassTarget(Types.ApplicationContext appCtx, Program.Model model, Annotations.DatasetModel<Gantt.GanttViewState> dataset, IProgress<DelayCalculation.CalculationProgress> progress, Helpers.CancellationSession cancellationSession, Simulation.SimulationParameters simParams, Da.Shared.TimelinePartitionScheme partitionScheme, Unit _arg4)
     {
-        dataset.simulation.Clear();
+        dataset.scheduleCache.Clear();
 
-        return TaskBuilder.Step<Types.Cancellable<DelayCalculation.PartitionedDataset>>.NewReturn(DelayCalculation.resimulationPipeline(cancellationSession.token, progress, appCtx, dataset.simulation, simParams, model.backwardPassSettings, partitionScheme, dataset.timelineGrid.timelineView));
+        return TaskBuilder.Step<Types.Cancellable<DelayCalculation.PartitionedDataset>>.NewReturn(DelayCalculation.resimulationPipeline(cancellationSession.token, progress, appCtx, dataset.partitioned, simParams, model.timelineListBox, partitionScheme));
     }
 
     internal static Task<Types.Cancellable<DelayCalculation.PartitionedDataset>>
@@ -244,7 +244,7 @@ public static partial class Program
     startBackwardPassTargetResimulation(Types.ApplicationContext appCtx, Program.Model model, Annotations.DatasetModel<Gantt.GanttViewState> dataset, Drarotro.Scheduling.Engine.BackwardPassTarget newTarget, Unit unitVar0)
     {
         IProgress<DelayCalculation.CalculationProgress> progress = new Progress<DelayCalculation.CalculationProgress>(new ki(model).Invoke);
-        var ganttStoppingTask = dataset.timelineViewState.computationToken.StopProcessingRequestsAndClearQueue();
+        var ganttStoppingTask = model.ganttSelectedActivityDetailsController.WaitForGanttToStopProcessing();
 
         Func<Task<Types.Cancellable<DelayCalculation.PartitionedDataset>>> action
             = new km(appCtx, model, dataset, newTarget, progress, ganttStoppingTask).Invoke;
@@ -255,9 +255,9 @@ public static partial class Program
     internal static TaskBuilder.Step<Types.Cancellable<DelayCalculation.PartitionedDataset>>
     resimulateForNearCriticalThreshold(Types.ApplicationContext appCtx, Program.Model model, Annotations.DatasetModel<Gantt.GanttViewState> dataset, IProgress<DelayCalculation.CalculationProgress> progress, Helpers.CancellationSession cancellationSession, Simulation.SimulationParameters simParams, Da.Shared.TimelinePartitionScheme partitionScheme, Unit _arg6)
     {
-        dataset.simulation.Clear();
+        dataset.scheduleCache.Clear();
 
-        return TaskBuilder.Step<Types.Cancellable<DelayCalculation.PartitionedDataset>>.NewReturn(DelayCalculation.resimulationPipeline(cancellationSession.token, progress, appCtx, dataset.simulation, simParams, model.backwardPassSettings, partitionScheme, dataset.timelineGrid.timelineView));
+        return TaskBuilder.Step<Types.Cancellable<DelayCalculation.PartitionedDataset>>.NewReturn(DelayCalculation.resimulationPipeline(cancellationSession.token, progress, appCtx, dataset.partitioned, simParams, model.timelineListBox, partitionScheme));
     }
 
     internal static Task<Types.Cancellable<DelayCalculation.PartitionedDataset>>
@@ -272,7 +272,7 @@ public static partial class Program
     startNearCriticalResimulation(Types.ApplicationContext appCtx, Program.Model model, Annotations.DatasetModel<Gantt.GanttViewState> dataset, int nearCriticalMaxMinutes, Unit unitVar0)
     {
         IProgress<DelayCalculation.CalculationProgress> progress = new Progress<DelayCalculation.CalculationProgress>(new ku(model).Invoke);
-        var ganttStoppingTask = dataset.timelineViewState.computationToken.StopProcessingRequestsAndClearQueue();
+        var ganttStoppingTask = model.ganttSelectedActivityDetailsController.WaitForGanttToStopProcessing();
 
         Func<Task<Types.Cancellable<DelayCalculation.PartitionedDataset>>> action
             = new ky(appCtx, model, dataset, nearCriticalMaxMinutes, progress, ganttStoppingTask).Invoke;
@@ -283,9 +283,9 @@ public static partial class Program
     internal static TaskBuilder.Step<Types.Cancellable<DelayCalculation.PartitionedDataset>>
     resimulateForSimulationParameters(Types.ApplicationContext appCtx, Program.Model model, Annotations.DatasetModel<Gantt.GanttViewState> dataset, Simulation.SimulationParameters simParams, IProgress<DelayCalculation.CalculationProgress> progress, Helpers.CancellationSession cancellationSession, Da.Shared.TimelinePartitionScheme partitionScheme, Unit _arg8)
     {
-        dataset.simulation.Clear();
+        dataset.scheduleCache.Clear();
 
-        return TaskBuilder.Step<Types.Cancellable<DelayCalculation.PartitionedDataset>>.NewReturn(DelayCalculation.resimulationPipeline(cancellationSession.token, progress, appCtx, dataset.simulation, simParams, model.backwardPassSettings, partitionScheme, dataset.timelineGrid.timelineView));
+        return TaskBuilder.Step<Types.Cancellable<DelayCalculation.PartitionedDataset>>.NewReturn(DelayCalculation.resimulationPipeline(cancellationSession.token, progress, appCtx, dataset.partitioned, simParams, model.timelineListBox, partitionScheme));
     }
 
     internal static Task<Types.Cancellable<DelayCalculation.PartitionedDataset>>
@@ -300,7 +300,7 @@ public static partial class Program
     startSimulationParametersResimulation(Types.ApplicationContext appCtx, Program.Model model, Annotations.DatasetModel<Gantt.GanttViewState> dataset, Simulation.SimulationParameters simParams, Unit unitVar0)
     {
         IProgress<DelayCalculation.CalculationProgress> progress = new Progress<DelayCalculation.CalculationProgress>(new lf(model).Invoke);
-        var ganttStoppingTask = dataset.timelineViewState.computationToken.StopProcessingRequestsAndClearQueue();
+        var ganttStoppingTask = model.ganttSelectedActivityDetailsController.WaitForGanttToStopProcessing();
 
         Func<Task<Types.Cancellable<DelayCalculation.PartitionedDataset>>> action
             = new lj(appCtx, model, dataset, simParams, progress, ganttStoppingTask).Invoke;

@@ -17,45 +17,45 @@ namespace Da
             var prevNode = ptrToPrevNode.Node;
             var periodId = TimelineModule.getPeriodId(prevNode);
 
-            var matchValue2 = prevNode.Kind;
+            var matchValue2 = prevNode.nodeType;
             if (matchValue2.IsTimelineInstant)
             {
                 var props_2 = ((TimelineNodeType.TimelineInstant)matchValue2).Item;
-                var timelineEventNodesInThatPeriod = nextPartitionedDataset.Timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodId];
-                var pickFirst_1 = UtilFs.Collections.Array.tryFindv<TimelineNode>(new SameTimelineInstant(props_2), timelineEventNodesInThatPeriod.sortedTimelineInstantNodes);
-                var node = pickFirst_1.IsSome ? pickFirst_1.Value : pickProgressNodeAtInstant(nextPartitionedDataset.Timeline, ptrToPrevNode.InstantExclusive);
+                var timelineEventNodesInThatPeriod = nextPartitionedDataset.timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodId];
+                var pickFirst_1 = UtilFs.Collections.Array.tryFindv<TimelineNode>(new SameTimelineInstant(props_2), timelineEventNodesInThatPeriod.instants);
+                var node = pickFirst_1.IsSome ? pickFirst_1.Value : pickProgressNodeAtInstant(nextPartitionedDataset.timeline, ptrToPrevNode.dataDate);
 
-                return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.Timeline, node.Id, ptrToPrevNode.InstantExclusive));
+                return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, node.id, ptrToPrevNode.dataDate));
             }
             else
             {
                 if (matchValue2.IsProgressInterval)
                 {
                     var props_3 = ((TimelineNodeType.ProgressInterval)matchValue2).Item;
-                    var timelineEventNodesInThatPeriod_1 = nextPartitionedDataset.Timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodId].timelineProgressIntervalNodes;
+                    var timelineEventNodesInThatPeriod_1 = nextPartitionedDataset.timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodId].progress;
                     var pickFirst_4 = UtilFs.Collections.Array.tryFindv<TimelineNode>(new SamePartitionProgressInterval(props_3.WithinPartition), timelineEventNodesInThatPeriod_1);
-                    var node = pickFirst_4.IsSome ? pickFirst_4.Value : pickProgressNodeAtInstant(nextPartitionedDataset.Timeline, ptrToPrevNode.InstantExclusive);
+                    var node = pickFirst_4.IsSome ? pickFirst_4.Value : pickProgressNodeAtInstant(nextPartitionedDataset.timeline, ptrToPrevNode.dataDate);
 
-                    return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.Timeline, node.Id, ptrToPrevNode.InstantExclusive));
+                    return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, node.id, ptrToPrevNode.dataDate));
                 }
                 else
                 {
                     if (matchValue2.IsScheduleRevisedEvent)
                     {
                         var props_4 = ((TimelineNodeType.ScheduleRevisedEvent)matchValue2).Item;
-                        return scheduleRevisedEvent(nextPartitionedDataset, periodId, ptrToPrevNode.InstantExclusive, props_4.Revision);
+                        return selectPeriodNode(nextPartitionedDataset, periodId, ptrToPrevNode.dataDate, props_4.batchId);
                     }
                     else
                     {
                         if (matchValue2.IsEngineEvent)
                         {
                             var props_5 = ((TimelineNodeType.EngineEvent)matchValue2).Item;
-                            var matchValue_1 = prevDatasetModel.PartitionedDataset.Simulation.AllSimulations.rawArrayUnsafe[periodId].SimulationEvents.rawArrayUnsafe[props_5.SimulationEvent.RawIndex].SimulationEventDetail;
+                            var matchValue_1 = prevDatasetModel.partitioned.Simulation.AllSimulations.rawArrayUnsafe[periodId].SimulationEvents.rawArrayUnsafe[props_5.SimulationEvent.RawIndex].SimulationEventDetail;
                             if (matchValue_1.IsReassignActivityRecordProgressFunctionEvent)
                             {
                                 var nextEvents = nextPartitionedDataset.Simulation.AllSimulations.rawArrayUnsafe[periodId].SimulationEvents;
-                                var node = ArrayModule.Find<TimelineNode>(new MatchesReassignEvent(matchValue_1, nextEvents), nextPartitionedDataset.Timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodId].timelineEffectiveReassignActivityProgressEventNodes);
-                                return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.Timeline, node.Id, ptrToPrevNode.InstantExclusive));
+                                var node = ArrayModule.Find<TimelineNode>(new MatchesReassignEvent(matchValue_1, nextEvents), nextPartitionedDataset.timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodId].engine);
+                                return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, node.id, ptrToPrevNode.dataDate));
                             }
                             else
                             {
@@ -77,14 +77,14 @@ namespace Da
                                     matchValue_2 = improperProgressActualsEvent(nextPartitionedDataset, periodId, FuncConvert.FromFunc<TimelineBatchId, bool>(u => u.IsActivityBackgroundPeriod));
                                 }
                                 var clicked_1 = matchValue_2;
-                                return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.Timeline, clicked_1.Id, TimelineModule.getStartInstant(clicked_1)));
+                                return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, clicked_1.id, TimelineModule.getStartInstant(clicked_1)));
                             }
                             else
                             {
                                 if (matchValue2.IsCreateSyntheticActualsGroupEvent)
                                 {
                                     var clicked_1 = improperProgressActualsEvent(nextPartitionedDataset, periodId, FuncConvert.FromFunc<TimelineBatchId, bool>(u => u.IsSyntheticUncouplingPeriod));
-                                    return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.Timeline, clicked_1.Id, TimelineModule.getStartInstant(clicked_1)));
+                                    return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, clicked_1.id, TimelineModule.getStartInstant(clicked_1)));
                                 }
                                 else
                                 {
@@ -113,14 +113,14 @@ namespace Da
                                         }
 
                                         var clicked_2 = matchValue_3;
-                                        return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.Timeline, clicked_2.Id, TimelineModule.getStartInstant(clicked_2)));
+                                        return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, clicked_2.id, TimelineModule.getStartInstant(clicked_2)));
                                     }
                                     else
                                     {
                                         if (matchValue2.IsImproperProgressActual)
                                         {
                                             var props_9 = ((TimelineNodeType.ImproperProgressActual)matchValue2).Item;
-                                            var parentKind = prevNode.Parent.Value.Kind;
+                                            var parentKind = prevNode.parentNode.Value.nodeType;
                                             Simulation.IrregularActualsPhase irregularActualsPhase;
                                             if (parentKind.IsImproperProgressActualsGroup)
                                             {
@@ -130,8 +130,8 @@ namespace Da
                                             {
                                                 throw new Exception("impossible");
                                             }
-                                            var matchValue_4 = SeqModule.TryFind<TimelineNode>(new ImproperProgressActualsGroupWithPhase(props_9, irregularActualsPhase), TimelineModule.traverseExpandedFrontierForward(nextPartitionedDataset.Timeline, true, true, nextPartitionedDataset.Timeline.periodRoots.rawArrayUnsafe[periodId]));
-                                            var matchValue_5 = OptionModule.IsSome(matchValue_4) ? SeqModule.TryFind<TimelineNode>(new SameImproperProgressActual(props_9), matchValue_4.Value.Children) : null;
+                                            var matchValue_4 = SeqModule.TryFind<TimelineNode>(new ImproperProgressActualsGroupWithPhase(props_9, irregularActualsPhase), TimelineModule.traverseExpandedFrontierForward(nextPartitionedDataset.timeline, true, true, nextPartitionedDataset.timeline.periodRoots.rawArrayUnsafe[periodId]));
+                                            var matchValue_5 = OptionModule.IsSome(matchValue_4) ? SeqModule.TryFind<TimelineNode>(new SameImproperProgressActual(props_9), matchValue_4.Value.childNodes) : null;
                                             TimelineNode matchValue_7;
                                             if (OptionModule.IsSome(matchValue_5))
                                             {
@@ -146,16 +146,16 @@ namespace Da
                                                 matchValue_7 = improperProgressActualsEvent(nextPartitionedDataset, periodId, FuncConvert.FromFunc<TimelineBatchId, bool>(u => u.IsActivityBackgroundPeriod));
                                             }
                                             var node = matchValue_7;
-                                            return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.Timeline, node.Id, TimelineModule.getStartInstant(node)));
+                                            return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, node.id, TimelineModule.getStartInstant(node)));
                                         }
                                         else
                                         {
                                             if (matchValue2.IsDurationAdjustment)
                                             {
                                                 var props_10 = ((TimelineNodeType.DurationAdjustment)matchValue2).Item;
-                                                var parent = nextPartitionedDataset.Timeline.periodRoots.rawArrayUnsafe[periodId];
-                                                var matchValue_8 = SeqModule.TryFind<TimelineNode>(DurationAdjustmentGroupNode.Instance, TimelineModule.traverseExpandedFrontierForward(nextPartitionedDataset.Timeline, true, true, parent));
-                                                var matchValue_9 = OptionModule.IsSome(matchValue_8) ? SeqModule.TryFind<TimelineNode>(new SameDurationAdjustment(props_10), matchValue_8.Value.Children) : null;
+                                                var parent = nextPartitionedDataset.timeline.periodRoots.rawArrayUnsafe[periodId];
+                                                var matchValue_8 = SeqModule.TryFind<TimelineNode>(DurationAdjustmentGroupNode.Instance, TimelineModule.traverseExpandedFrontierForward(nextPartitionedDataset.timeline, true, true, parent));
+                                                var matchValue_9 = OptionModule.IsSome(matchValue_8) ? SeqModule.TryFind<TimelineNode>(new SameDurationAdjustment(props_10), matchValue_8.Value.childNodes) : null;
                                                 TimelineNode matchValue_11;
                                                 if (OptionModule.IsSome(matchValue_9))
                                                 {
@@ -166,36 +166,36 @@ namespace Da
                                                     matchValue_11 = improperProgressActualsEvent(nextPartitionedDataset, periodId, FuncConvert.FromFunc<TimelineBatchId, bool>(u => u.IsActivityUncouplingPeriod));
                                                 }
                                                 var node = matchValue_11;
-                                                return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.Timeline, node.Id, TimelineModule.getStartInstant(node)));
+                                                return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, node.id, TimelineModule.getStartInstant(node)));
                                             }
                                             else
                                             {
                                                 if (matchValue2.IsScheduleRevisionGroup)
                                                 {
                                                     var props_11 = ((TimelineNodeType.ScheduleRevisionGroup)matchValue2).Item;
-                                                    return scheduleRevisionGroup(nextPartitionedDataset, periodId, ptrToPrevNode.InstantExclusive, TimelineModule.tryGetBatchId(prevNode).Value, props_11.ScheduleRevisionGroup);
+                                                    return selectRevisionNode(nextPartitionedDataset, periodId, ptrToPrevNode.dataDate, prevNode.tryGetSyntheticBatchId().Value, props_11.revisionKind);
                                                 }
                                                 else
                                                 {
                                                     if (matchValue2.IsScheduleRevision)
                                                     {
                                                         var props_12 = ((TimelineNodeType.ScheduleRevision)matchValue2).Item;
-                                                        var matchValue_12 = ValueOption.Map<TimelineNode, TimelineNodePtr>(new ToNodePtrInNextTimeline(nextPartitionedDataset, ptrToPrevNode), TimelineModule.getScheduleRevisionNodeWithKindAndTarget(props_12.ScheduleRevision, nextPartitionedDataset.Timeline.periodRoots.rawArrayUnsafe[periodId]));
-                                                        var batchId = TimelineModule.tryGetBatchId(prevNode).Value;
-                                                        var kind = AnnotatedSyntheticEventModule.getKind(props_12.ScheduleRevision);
+                                                        var matchValue_12 = ValueOption.Map<TimelineNode, TimelineNodePtr>(new ToNodePtrInNextTimeline(nextPartitionedDataset, ptrToPrevNode), TimelineModule.getScheduleRevisionNodeWithKindAndTarget(props_12.revision, nextPartitionedDataset.timeline.periodRoots.rawArrayUnsafe[periodId]));
+                                                        var batchId = prevNode.tryGetSyntheticBatchId().Value;
+                                                        var kind = AnnotatedSyntheticEventModule.getKind(props_12.revision);
                                                         if (matchValue_12.IsSome)
                                                         {
                                                             return matchValue_12;
                                                         }
                                                         else
                                                         {
-                                                            return scheduleRevisionGroup(nextPartitionedDataset, periodId, ptrToPrevNode.InstantExclusive, batchId, kind);
+                                                            return selectRevisionNode(nextPartitionedDataset, periodId, ptrToPrevNode.dataDate, batchId, kind);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        var root = nextPartitionedDataset.Timeline.periodRoots.rawArrayUnsafe[periodId];
-                                                        return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.Timeline, root.Id, ptrToPrevNode.InstantExclusive));
+                                                        var root = nextPartitionedDataset.timeline.periodRoots.rawArrayUnsafe[periodId];
+                                                        return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, root.id, ptrToPrevNode.dataDate));
                                                     }
                                                 }
                                             }
@@ -210,7 +210,7 @@ namespace Da
         }
 
 		public static FSharpValueOption<TimelineNodePtr> getCorrespondingNodeInNewTimeline<a>(Annotations.DatasetModel<a> prevDatasetModel, PartitionedDataset nextPartitionedDataset) {
-			var matchValue = prevDatasetModel.CalculationState.NodeForScheduleState;
+			var matchValue = prevDatasetModel.timelineState.selectedNode;
 			if (matchValue.IsSome) {
                 return findCorrespondingNode<a>(prevDatasetModel, nextPartitionedDataset, matchValue, null);
             }
@@ -220,16 +220,16 @@ namespace Da
 		}
 
 		public static TimelineNode getNodeFromCurrentInstant<a>(Annotations.DatasetModel<a> datasetModel, int instant) {
-			var currentPtr = datasetModel.CalculationState.NodeForScheduleState;
+			var currentPtr = datasetModel.timelineState.selectedNode;
 			var lastNode = (currentPtr.IsSome && TimelineModule.containsInstantExclusive(instant, currentPtr.Value.Node))
 				? FSharpValueOption<TimelineNode>.NewValueSome(currentPtr.Value.Node)
 				: FSharpValueOption<TimelineNode>.ValueNone;
-			var timeline = datasetModel.PartitionedDataset.Timeline;
+			var timeline = datasetModel.partitioned.timeline;
 			TimelineNode child;
 			if (lastNode.IsSome) {
 				child = lastNode.Value;
-			} else if (instant == datasetModel.PartitionedDataset.Inputs.ScheduleSnapshots.rawArrayUnsafe[0].StatusTime) {
-				child = timeline.timelineEventNodesByPeriod.rawArrayUnsafe[0].timelineScheduleRevisedEventNodes.rawArrayUnsafe[0];
+			} else if (instant == TimelineModule.getStartInstant(timeline.periodRoots.rawArrayUnsafe[0])) {
+				child = timeline.timelineEventNodesByPeriod.rawArrayUnsafe[0].revision[0];
 			} else {
 				var maybeRevised = TimelineModule.getLastScheduleRevisedEventNodeAtInstant(instant, timeline);
 				child = maybeRevised.IsSome ? maybeRevised.Value : pickProgressNodeAtInstant(timeline, instant);
@@ -246,7 +246,7 @@ namespace Da
 		public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<a, Unit>, Unit>>> ifDatasetExists<a>(
             FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<a, Unit>, Unit>>>> f,
             Model model) {
-			var matchValue = model.datasetModel;
+			var matchValue = model.dataset;
 			if (matchValue.IsSome) {
 				var datasetModel = matchValue.Value;
 				return f.Invoke(datasetModel);
@@ -260,161 +260,161 @@ namespace Da
 		internal static Task<Types.Cancellable<Tuple<PartitionedDataset, ScheduleInputsOutputsCache>>> tryReanalyze(Types.ApplicationContext appCtx, Model model, DatasetManagement.OpenProjectModel openProjectModel, DatasetManagement.StoredDataset storedDataset, LoadedDataset loadedDataset, Progress<CalculationProgress> progress, Unit unitVar0) {
 			return Task.Run<Types.Cancellable<Tuple<PartitionedDataset, ScheduleInputsOutputsCache>>>(() => 
 				Annotations.reAnalyseDataset(
-					appCtx.Database,
+					appCtx.database,
 					appCtx.Projects,
 					openProjectModel.Project,
 					openProjectModel.Entities,
 					loadedDataset,
-					model.analysisContext,
+					model.ganttColumns,
 					progress));
 		}
 
 		internal static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>> anchorToActivityEdit(Model model, BackwardPassTarget target, ElementHandle handle, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>> matchValue, Unit unitVar) {
 			var didUpdate = matchValue.Value;
-			var settings = didUpdate.SimulationConfiguration;
+			var settings = didUpdate.simulationSettings;
 			Annotations.SimulationSettings newSimulationSettings = new Annotations.SimulationSettings(target, handle,
-				settings.ForwardBackwardUncoupling, settings.ProportionalStatusHours, settings.ActivityProgressMode,
-				settings.ImproperProgressAsRegularProgress, settings.CreateSyntheticActuals, settings.DetailedBuffers);
+				settings.isEditingNearCritical, settings.nearCriticalMaxHours, settings.activityProgressMode,
+				settings.treatIrregularActualsAsProgress, settings.createSyntheticActuals, settings.settingsVM);
 			var newViewState = Gantt.updateViewStateAfterReanalysis(
-				model.viewState,
-				didUpdate.PartitionedDataset,
+				model.ganttController,
+				didUpdate.partitioned,
 				FSharpValueOption<TimelineEventPtr>.ValueNone,
-				didUpdate.ViewState);
+				didUpdate.ganttView);
 			Annotations.DatasetModel<Gantt.GanttViewState> newDatasetModel = new Annotations.DatasetModel<Gantt.GanttViewState>(
-				didUpdate.datasetRecordId, didUpdate.datasetFileName, newSimulationSettings, didUpdate.NewScheduleOptions,
-				didUpdate.PartitionedDataset, didUpdate.CalculationState, didUpdate.Buffers, didUpdate.TaskFloats,
-				didUpdate.AnnotationsPage, newViewState, didUpdate.SimulationsClipboardCache,
-				didUpdate.TaskIdToBmpDetailModelHash);
+				didUpdate.id, didUpdate.name, newSimulationSettings, didUpdate.unifiedSchedule,
+				didUpdate.partitioned, didUpdate.timelineState, didUpdate.scheduleCache, didUpdate.reportView,
+				didUpdate.networkView, newViewState, didUpdate.scheduleElementViews,
+				didUpdate.activityFind);
 			return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(
 				new Model(
-					currentTime: model.currentTime,
-					viewSettings: model.viewSettings,
-					analysisContext: model.analysisContext,
+					title: model.title,
+					paneStates: model.paneStates,
+					ganttColumns: model.ganttColumns,
 					modalDisplay: ModalDisplay.NoModal,
-					datasetModel: FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(newDatasetModel),
-					viewState: model.viewState,
-					uiToPrintVisible: model.uiToPrintVisible,
-					canShowEndingConstraintType: model.canShowEndingConstraintType,
-					foreignKeys: model.foreignKeys,
-					buffers: model.buffers,
-					bufferByPeriod: model.bufferByPeriod,
-					bufferConfigurationChanges: model.bufferConfigurationChanges,
-					renewals: model.renewals,
-					calendarOptions: model.calendarOptions,
-					drarotroVersion: model.drarotroVersion,
-					drarotroFsVersion: model.drarotroFsVersion,
-					drarotroCsVersion: model.drarotroCsVersion,
-					sideBarWidth: model.sideBarWidth,
-					loadDatasetPage: model.loadDatasetPage,
-					reanalysisPage: model.reanalysisPage,
-					settingsPage: model.settingsPage),
+					dataset: FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(newDatasetModel),
+					ganttController: model.ganttController,
+					ganttSelectedActivityDetailsController: model.ganttSelectedActivityDetailsController,
+					ganttSelectedWbsNodeDetailsController: model.ganttSelectedWbsNodeDetailsController,
+					ganttPredecessorsController: model.ganttPredecessorsController,
+					ganttSuccessorsController: model.ganttSuccessorsController,
+					ganttSlimController: model.ganttSlimController,
+					ganttScheduleDetailsController: model.ganttScheduleDetailsController,
+					timelineListBox: model.timelineListBox,
+					reportTableOfContentsListBox: model.reportTableOfContentsListBox,
+					screen: model.screen,
+					isNetworkScreenEnabled: model.isNetworkScreenEnabled,
+					openProjectModel: model.openProjectModel,
+					isShuttingDown: model.isShuttingDown,
+					cancellationSessionManager: model.cancellationSessionManager,
+					calculationProgressVM: model.calculationProgressVM,
+					newVersion: model.newVersion),
 				FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
 		}
 
 		internal static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>> updateActivityProgressModeEdit(Model model, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>> matchValue, Unit unitVar) {
 			var didUpdate = matchValue.Value;
-			var aP = didUpdate.PartitionedDataset.Simulation.Configuration.ProportionalStatusMinutes;
+			var aP = didUpdate.partitioned.simulated.simulationParameters.nearCriticalMax;
 			var r = aP / 60d;
 			var newViewState = Gantt.updateViewStateAfterReanalysis(
-				model.viewState,
-				didUpdate.PartitionedDataset,
+				model.ganttController,
+				didUpdate.partitioned,
 				FSharpValueOption<TimelineEventPtr>.ValueNone,
-				didUpdate.ViewState);
-			var didUpdate_2 = didUpdate.datasetRecordId;
-			var datasetFileName = didUpdate.datasetFileName;
-			var settings = didUpdate.SimulationConfiguration;
-			Annotations.SimulationSettings newSimulationSettings = new Annotations.SimulationSettings(settings.BackwardPassTarget,
-				settings.ActivityHandle, settings.ForwardBackwardUncoupling, r, settings.ActivityProgressMode,
-				settings.ImproperProgressAsRegularProgress, settings.CreateSyntheticActuals, settings.DetailedBuffers);
+				didUpdate.ganttView);
+			var didUpdate_2 = didUpdate.id;
+			var datasetFileName = didUpdate.name;
+			var settings = didUpdate.simulationSettings;
+			Annotations.SimulationSettings newSimulationSettings = new Annotations.SimulationSettings(settings.target,
+				settings.targetHandle, settings.isEditingNearCritical, r, settings.activityProgressMode,
+				settings.treatIrregularActualsAsProgress, settings.createSyntheticActuals, settings.settingsVM);
 			Annotations.DatasetModel<Gantt.GanttViewState> newDatasetModel = new Annotations.DatasetModel<Gantt.GanttViewState>(
-				didUpdate_2, datasetFileName, newSimulationSettings, didUpdate.NewScheduleOptions,
-				didUpdate.PartitionedDataset, didUpdate.CalculationState, didUpdate.Buffers, didUpdate.TaskFloats,
-				didUpdate.AnnotationsPage, newViewState, didUpdate.SimulationsClipboardCache,
-				didUpdate.TaskIdToBmpDetailModelHash);
+				didUpdate_2, datasetFileName, newSimulationSettings, didUpdate.unifiedSchedule,
+				didUpdate.partitioned, didUpdate.timelineState, didUpdate.scheduleCache, didUpdate.reportView,
+				didUpdate.networkView, newViewState, didUpdate.scheduleElementViews,
+				didUpdate.activityFind);
 			return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(
 				new Model(
-					currentTime: model.currentTime,
-					viewSettings: model.viewSettings,
-					analysisContext: model.analysisContext,
+					title: model.title,
+					paneStates: model.paneStates,
+					ganttColumns: model.ganttColumns,
 					modalDisplay: ModalDisplay.NoModal,
-					datasetModel: FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(newDatasetModel),
-					viewState: model.viewState,
-					uiToPrintVisible: model.uiToPrintVisible,
-					canShowEndingConstraintType: model.canShowEndingConstraintType,
-					foreignKeys: model.foreignKeys,
-					buffers: model.buffers,
-					bufferByPeriod: model.bufferByPeriod,
-					bufferConfigurationChanges: model.bufferConfigurationChanges,
-					renewals: model.renewals,
-					calendarOptions: model.calendarOptions,
-					drarotroVersion: model.drarotroVersion,
-					drarotroFsVersion: model.drarotroFsVersion,
-					drarotroCsVersion: model.drarotroCsVersion,
-					sideBarWidth: model.sideBarWidth,
-					loadDatasetPage: model.loadDatasetPage,
-					reanalysisPage: model.reanalysisPage,
-					settingsPage: model.settingsPage),
+					dataset: FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(newDatasetModel),
+					ganttController: model.ganttController,
+					ganttSelectedActivityDetailsController: model.ganttSelectedActivityDetailsController,
+					ganttSelectedWbsNodeDetailsController: model.ganttSelectedWbsNodeDetailsController,
+					ganttPredecessorsController: model.ganttPredecessorsController,
+					ganttSuccessorsController: model.ganttSuccessorsController,
+					ganttSlimController: model.ganttSlimController,
+					ganttScheduleDetailsController: model.ganttScheduleDetailsController,
+					timelineListBox: model.timelineListBox,
+					reportTableOfContentsListBox: model.reportTableOfContentsListBox,
+					screen: model.screen,
+					isNetworkScreenEnabled: model.isNetworkScreenEnabled,
+					openProjectModel: model.openProjectModel,
+					isShuttingDown: model.isShuttingDown,
+					cancellationSessionManager: model.cancellationSessionManager,
+					calculationProgressVM: model.calculationProgressVM,
+					newVersion: model.newVersion),
 				FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
 		}
 
 		internal static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>> saveSimulationSettings(Types.ApplicationContext appCtx, Model model, Unit unitVar) {
-			var matchValue = model.datasetModel;
+			var matchValue = model.dataset;
 			if (matchValue.IsSome) {
 				var datasetModel = matchValue.Value;
-                Database.tryWriteDatasetSetting(appCtx.Database, datasetModel.datasetRecordId, "activity progress mode (RD changes)",
-                    Serialization.ActivityProgressMode.serialize(datasetModel.SimulationConfiguration.ActivityProgressMode));
-				var aPE = datasetModel.SimulationConfiguration.ImproperProgressAsRegularProgress;
-				Database.tryWriteDatasetSetting(appCtx.Database, datasetModel.datasetRecordId, "treat irregular actuals as progress", aPE ? "true" : "false");
-				var cSA = datasetModel.SimulationConfiguration.CreateSyntheticActuals;
-				Database.tryWriteDatasetSetting(appCtx.Database, datasetModel.datasetRecordId, "create synthetic actuals", cSA ? "true" : "false");
+                Database.tryWriteDatasetSetting(appCtx.database, datasetModel.id, "activity progress mode (RD changes)",
+                    Serialization.ActivityProgressMode.serialize(datasetModel.simulationSettings.activityProgressMode));
+				var aPE = datasetModel.simulationSettings.treatIrregularActualsAsProgress;
+				Database.tryWriteDatasetSetting(appCtx.database, datasetModel.id, "treat irregular actuals as progress", aPE ? "true" : "false");
+				var cSA = datasetModel.simulationSettings.createSyntheticActuals;
+				Database.tryWriteDatasetSetting(appCtx.database, datasetModel.id, "create synthetic actuals", cSA ? "true" : "false");
 				return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(
 					new Model(
-						currentTime: model.currentTime,
-						viewSettings: model.viewSettings,
-						analysisContext: model.analysisContext,
+						title: model.title,
+						paneStates: model.paneStates,
+						ganttColumns: model.ganttColumns,
 						modalDisplay: ModalDisplay.NoModal,
-						datasetModel: model.datasetModel,
-						viewState: model.viewState,
-						uiToPrintVisible: model.uiToPrintVisible,
-						canShowEndingConstraintType: model.canShowEndingConstraintType,
-						foreignKeys: model.foreignKeys,
-						buffers: model.buffers,
-						bufferByPeriod: model.bufferByPeriod,
-						bufferConfigurationChanges: model.bufferConfigurationChanges,
-						renewals: model.renewals,
-						calendarOptions: model.calendarOptions,
-						drarotroVersion: model.drarotroVersion,
-						drarotroFsVersion: model.drarotroFsVersion,
-						drarotroCsVersion: model.drarotroCsVersion,
-						sideBarWidth: model.sideBarWidth,
-						loadDatasetPage: model.loadDatasetPage,
-						reanalysisPage: model.reanalysisPage,
-						settingsPage: model.settingsPage),
+						dataset: model.dataset,
+						ganttController: model.ganttController,
+						ganttSelectedActivityDetailsController: model.ganttSelectedActivityDetailsController,
+						ganttSelectedWbsNodeDetailsController: model.ganttSelectedWbsNodeDetailsController,
+						ganttPredecessorsController: model.ganttPredecessorsController,
+						ganttSuccessorsController: model.ganttSuccessorsController,
+						ganttSlimController: model.ganttSlimController,
+						ganttScheduleDetailsController: model.ganttScheduleDetailsController,
+						timelineListBox: model.timelineListBox,
+						reportTableOfContentsListBox: model.reportTableOfContentsListBox,
+						screen: model.screen,
+						isNetworkScreenEnabled: model.isNetworkScreenEnabled,
+						openProjectModel: model.openProjectModel,
+						isShuttingDown: model.isShuttingDown,
+						cancellationSessionManager: model.cancellationSessionManager,
+						calculationProgressVM: model.calculationProgressVM,
+						newVersion: model.newVersion),
 					FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
 			} else {
 				return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(
 					new Model(
-						currentTime: model.currentTime,
-						viewSettings: model.viewSettings,
-						analysisContext: model.analysisContext,
+						title: model.title,
+						paneStates: model.paneStates,
+						ganttColumns: model.ganttColumns,
 						modalDisplay: ModalDisplay.NoModal,
-						datasetModel: model.datasetModel,
-						viewState: model.viewState,
-						uiToPrintVisible: model.uiToPrintVisible,
-						canShowEndingConstraintType: model.canShowEndingConstraintType,
-						foreignKeys: model.foreignKeys,
-						buffers: model.buffers,
-						bufferByPeriod: model.bufferByPeriod,
-						bufferConfigurationChanges: model.bufferConfigurationChanges,
-						renewals: model.renewals,
-						calendarOptions: model.calendarOptions,
-						drarotroVersion: model.drarotroVersion,
-						drarotroFsVersion: model.drarotroFsVersion,
-						drarotroCsVersion: model.drarotroCsVersion,
-						sideBarWidth: model.sideBarWidth,
-						loadDatasetPage: model.loadDatasetPage,
-						reanalysisPage: model.reanalysisPage,
-						settingsPage: model.settingsPage),
+						dataset: model.dataset,
+						ganttController: model.ganttController,
+						ganttSelectedActivityDetailsController: model.ganttSelectedActivityDetailsController,
+						ganttSelectedWbsNodeDetailsController: model.ganttSelectedWbsNodeDetailsController,
+						ganttPredecessorsController: model.ganttPredecessorsController,
+						ganttSuccessorsController: model.ganttSuccessorsController,
+						ganttSlimController: model.ganttSlimController,
+						ganttScheduleDetailsController: model.ganttScheduleDetailsController,
+						timelineListBox: model.timelineListBox,
+						reportTableOfContentsListBox: model.reportTableOfContentsListBox,
+						screen: model.screen,
+						isNetworkScreenEnabled: model.isNetworkScreenEnabled,
+						openProjectModel: model.openProjectModel,
+						isShuttingDown: model.isShuttingDown,
+						cancellationSessionManager: model.cancellationSessionManager,
+						calculationProgressVM: model.calculationProgressVM,
+						newVersion: model.newVersion),
 					FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
 			}
 		}
