@@ -191,7 +191,7 @@ public static partial class Program
                                                                          }:
                             var progress = new Progress<DelayCalculation.CalculationProgress>(p =>
                             {
-                                DelayCalculation.mutateCalculationProgressForDisplay(p, model.modalDisplay);
+                                new CalculationProgressReporter(model).Invoke(p);
                             });
                             return Tuple.Create(new Model
                             ( $"Belrovel Delay Analyzer 0.60.2  ♢  {datasetName}"
@@ -557,35 +557,23 @@ public static partial class Program
                 var setActivityToFindMsg = (Msg.SetActivityToFind) msg;
                 var actToFind = setActivityToFindMsg.item1;
                 var focusActivity = setActivityToFindMsg._focusOnActivity;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() => 
-                    {
-                        var (updatedModel, cmds) = Timeline.update(model, msg);
-                        return Tuple.Create(updatedModel, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), cmds));
-                    }), model);
+                return ifDatasetExists<Msg>(new StartActivityUpdate(model, actToFind, focusActivity), model);
 
             case 52:
                 var setTargetActivityViewMsg = (Msg.SetTargetActivityView) msg;
                 var elementHandle = setTargetActivityViewMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() => 
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new ChangeTargetUpdate(appCtx, model, elementHandle), model);
 
             case 53:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> d) => update_startNearCriticalEdit(model, d)), model);
                 
             case 54:
                 var editNearCriticalMsg = (Msg.EditNearCritical) msg;
                 var distanceToCriticalUi = editNearCriticalMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() => 
+                return ifDatasetExists<Msg>(FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> _) => 
                     { 
                         var t = Settings.update(msg, model, Settings.Msg.DoNothing, false);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Settings.Msg, Msg>(Msg.NewSettings), t.Item2));
+                        return Tuple.Create(t.Item1, t.Item2);
                     }), model);
 
             case 55:
@@ -629,11 +617,7 @@ public static partial class Program
                     );
                 
             case 60:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    { 
-                        var t = Settings.confirmAnalysisSettingsUpdate(msg, model, model.openProjectModel.Value);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Settings.Msg, Msg>(Msg.NewSettings), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> d) => applyAnalysisSettings(appCtx, model, d)), model);
 
             // Window layout
 
@@ -708,70 +692,61 @@ public static partial class Program
             case 63:
                 var reanalysisCompletedAfterTargetChangedMsg = (Msg.ReanalysisCompletedAfterTargetChanged) msg;
                 var partitionedDataset = reanalysisCompletedAfterTargetChangedMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    DelayCalculation.gotoFilteredActivitiesAfterAnalysis(appCtx, model, partitionedDataset)),
+                return ifDatasetExists<Msg>(FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> d) =>
+                    gotoFilteredActivitiesAfterAnalysis(appCtx, model, partitionedDataset, d)),
                     model);
 
             case 64:
                 var reanalysisCompletedAfterNearCriticalEditMsg = (Msg.ReanalysisCompletedAfterNearCriticalEdit) msg;
                 partitionedDataset = reanalysisCompletedAfterNearCriticalEditMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    DelayCalculation.gotoFilteredActivitiesAfterAnalysis(appCtx, model, partitionedDataset)),
+                return ifDatasetExists<Msg>(FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> d) =>
+                    gotoFilteredActivitiesAfterAnalysis(appCtx, model, partitionedDataset, d)),
                     model);
 
             case 65:
                 var reanalysisCompletedAfterAnalysisSettingsUpdatedMsg =
                     (Msg.ReanalysisCompletedAfterAnalysisSettingsUpdated) msg;
                 partitionedDataset = reanalysisCompletedAfterAnalysisSettingsUpdatedMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    DelayCalculation.gotoFilteredActivitiesAfterAnalysisSettingUpdate(appCtx, model, partitionedDataset)),
+                return ifDatasetExists<Msg>(FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> d) =>
+                    applyReanalysisResult(appCtx, model, partitionedDataset, d)),
                     model);
 
             case 66:
                 var selectNetworkNodeMsg = (Msg.SelectNetworkNode) msg;
                 NodeClickType nodeClickType = selectNetworkNodeMsg.item1;
                 int sNetRepPosUid = selectNetworkNodeMsg.item2;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> d) =>
+                    handleNodeClick(model, sNetRepPosUid, nodeClickType, d, d.partitioned.analyzed.structures.rawArrayUnsafe[d.timelineState.selectedTimelineEventPtr.period].visual, null)), model);
 
             // Annotation pages
             case 67:
                 var moveActivityToPageMsg = (Msg.SetAnnotationPages) msg;
                 var annotationPages = moveActivityToPageMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
+                return ifDatasetExists<Msg>(FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> _) =>
                     {
                         var t = Settings.update(msg, model, Settings.Msg.DoNothing, false);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Settings.Msg, Msg>(Msg.NewSettings), t.Item2));
+                        return Tuple.Create(t.Item1, t.Item2);
                     }), model);
                 
             case 68:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() => 
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> d) =>
+                    d.timelineState.selectedNode.IsSome ? cycleAnnotationBackward(model, d, d.timelineState.selectedNode, null) : Tuple.Create(model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty)), model);
 
             case 69:
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() => 
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> d) =>
+                    d.timelineState.selectedNode.IsSome ? cycleAnnotationForward(model, d, d.timelineState.selectedNode, null) : Tuple.Create(model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty)), model);
                 
             case 70:
                 var goToNetworkActivityMsg = (Msg.GoToNetworkActivity) msg;
                 FSharpValueOption<int> networkActivityIdx = goToNetworkActivityMsg.item;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() => Timeline.updateAndGotoActivityNetwork(model, networkActivityIdx)),
+                return ifDatasetExists<Msg>(new ShowNetworkScreen(model, networkActivityIdx),
                     model);
 
             case 71:
                 var goToGanttActivityMsg = (Msg.GoToGanttActivity) msg;
                 var focusBehvaior = goToGanttActivityMsg._focusBehvaior;
                 FSharpValueOption<int> ganttIdx = goToGanttActivityMsg.item1;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() => Timeline.updateAndGotoActivityGantt(model, focusBehvaior, ganttIdx)),
+                return ifDatasetExists<Msg>(new ShowGanttScreen(model, focusBehvaior, ganttIdx),
                     model);
 
             case 72:
@@ -779,22 +754,14 @@ public static partial class Program
                 SyntheticEventKind syntheticEventKind = changeRevisionSortKeyMsg.item1;
                 int keyNumber = changeRevisionSortKeyMsg._keyNumber;
                 var revisionKey = changeRevisionSortKeyMsg.item3;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new UpdateRevisionKey(model, syntheticEventKind, keyNumber, revisionKey), model);
 
             case 73:
                 var changeRevisionSortKeyDirectionMsg = (Msg.ChangeRevisionSortKeyDirection) msg;
                 syntheticEventKind = changeRevisionSortKeyDirectionMsg.item1;
                 keyNumber = changeRevisionSortKeyDirectionMsg._keyNumber;
                 var revisionKeyDirection = changeRevisionSortKeyDirectionMsg.item3;
-                return ifDatasetExists<Msg>(FuncConvert.FromFunc(() =>
-                    {
-                        var t = Timeline.update(model, msg);
-                        return Tuple.Create(t.Item1, Cmd.map(FuncConvert.FromFunc<Timeline.Msg, Msg>(Msg.NewTimeline), t.Item2));
-                    }), model);
+                return ifDatasetExists<Msg>(new UpdateRevisionKeyDirection(model, syntheticEventKind, keyNumber, revisionKeyDirection), model);
 
             // Telemetry
             

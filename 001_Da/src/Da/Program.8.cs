@@ -85,7 +85,7 @@ public static partial class Program {
             Elmish.Cmd.OfFunc.result(Msg.NewSelectTimelineNode(selection)));
     }
 
-    static Tuple<Model, MsgCmd> updateAnnotationPages(Model model, Da.Shared.AnnotationPage[] annotationPages, Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
+    internal static Tuple<Model, MsgCmd> updateAnnotationPages(Model model, Da.Shared.AnnotationPage[] annotationPages, Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
         var currentPage = UtilFs.ValueOption.getOrElse(0, ValueOption.Bind(
             FuncConvert.FromFunc<TimelineNodePtr, FSharpValueOption<int>>(nodePtr => UtilFs.General.tryGetValue(dataset.NetworkView.AnnotationState.PageByNode, nodePtr.NodeId)),
             dataset.TimelineState.SelectedNode));

@@ -20,7 +20,8 @@ namespace Da
             public static Msg DoNothing { get; } = new Msg();
         }
 
-        /// <summary>The network display settings: labels, colours, legend pane, partition scheme and WBS node expansion, each applied to the opened dataset (none opened: the model stays). `andThen` and
+        /// <summary>The network display settings: labels, colours, legend pane, partition scheme, WBS node expansion, the
+        /// near-critical threshold being edited and the annotation pages, each applied to the opened dataset (none opened: the model stays). `andThen` and
         /// `fromModal` are the callers' (DoNothing, false: nothing follows).</summary>
         public static UpdateResult update(Program.Msg msg, Program.Model model, Msg andThen, bool fromModal)
         {
@@ -31,6 +32,8 @@ namespace Da
                 Program.Msg.SetIsLegendPaneExpanded m => new Program.jv(model, m.item),
                 Program.Msg.SetPartitionScheme m => new Program.jy(model, m.item),
                 Program.Msg.SetNodeExpansion m => new Program.ka(model, m.item2, m.item1),
+                Program.Msg.EditNearCritical m => FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> d) => Program.update_editNearCritical(model, d, m.item)),
+                Program.Msg.SetAnnotationPages m => FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> d) => Program.updateAnnotationPages(model, m.item, d)),
                 _ => null
             };
             return f == null

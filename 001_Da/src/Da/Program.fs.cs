@@ -2,6 +2,7 @@ using static Da.Annotations;
 using Da.Shared;
 using static Da.DelayCalculation;
 using FSharp.Control.Tasks;
+using TaskBuilder = FSharp.Control.Tasks.TaskBuilder;
 using static Da.Gantt;
 using static Da.Helpers;
 using Microsoft.FSharp.Collections;
@@ -25,24 +26,24 @@ namespace Da
         {
             public override UpdateResult Invoke(DatasetModel<GanttViewState> dataset)
             {
-                if (dataset.FindState.IsActive && !isActive)
+                if (dataset.activityFind.IsActive && !isActive)
                 {
-                    dataset.Graph.View.SetHighlightedVertex(FSharpValueOption<int>.ValueNone, true);
-                    model.GanttView.SetHighlightedRow(default(int?), true);
+                    dataset.networkView.View.SetHighlightedVertex(FSharpValueOption<int>.ValueNone, true);
+                    model.ganttController.SetHighlightedRow(default(int?), true);
                 }
-                else if (!dataset.FindState.IsActive && isActive)
+                else if (!dataset.activityFind.IsActive && isActive)
                 {
-                    FSharpValueOption<TimelineNodePtr> node = dataset.Timeline.SelectedNode;
-                    FSharpValueOption<ActivityToFind> activityToFind = dataset.FindState.ActivityToFind;
+                    FSharpValueOption<TimelineNodePtr> node = dataset.timelineState.SelectedNode;
+                    FSharpValueOption<ActivityToFind> activityToFind = dataset.activityFind.ActivityToFind;
                     if (node.IsSome && activityToFind.IsSome)
                     {
                         Program.focusFoundActivity(model, dataset, node.Item, activityToFind.Item, null);
                     }
                 }
-                ActivityFindState findState = new ActivityFindState(isActive, openSearchAutomatically, dataset.FindState.ActivityToFind);
-                DatasetModel<GanttViewState> newDataset = new DatasetModel<GanttViewState>(dataset.Id, dataset.Name, dataset.Simulation, dataset.Schedule, dataset.Analysis, dataset.Timeline, dataset.Layout, dataset.Filters, dataset.Graph, dataset.Properties, dataset.Views, findState);
+                ActivityFindState findState = new ActivityFindState(isActive, openSearchAutomatically, dataset.activityFind.ActivityToFind);
+                DatasetModel<GanttViewState> newDataset = new DatasetModel<GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, findState);
                 return new UpdateResult(
-                    new Program.Model(model.Title, model.PaneStates, model.GanttColumns, model.Modal, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(newDataset), model.GanttView, model.BarPreferences, model.FocusParameters, model.ColorByStatus, model.ShowSettings, model.ShowFilters, model.ShowPredecessorWeights, model.ShowOutliers, model.HistoryError, model.FocusElement, model.SavedLogPath, model.ContractorTabIndex, model.ShowZoneErrors, model.CancellationManager, model.PropertiesView, model.Settings),
+                    new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(newDataset), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion),
                     MsgCommands.Empty);
             }
         }
@@ -98,18 +99,18 @@ namespace Da
 
             internal void Invoke()
             {
-                switch (model.FocusElement.Tag)
+                switch (model.screen.Tag)
                 {
                     case ScheduleFocusGraphElement.Tags.Vertex:
                         if (vertexId.IsSome && OptionModule.IsSome(structure.Graph))
                         {
-                            dataset.Graph.View.FocusOnVertex(vertexId.Item);
+                            dataset.networkView.View.FocusOnVertex(vertexId.Item);
                         }
                         break;
                     case ScheduleFocusGraphElement.Tags.Bar:
                         if (barId.IsSome)
                         {
-                            model.GanttView.FocusOnBar(new BarFocusArgs(barId.Item, BarFocusBehavior.FocusOnBar));
+                            model.ganttController.FocusOnBar(new BarFocusArgs(barId.Item, BarFocusBehavior.FocusOnBar));
                         }
                         break;
                 }
@@ -132,7 +133,7 @@ namespace Da
 
             public override UpdateResult Invoke(DatasetModel<GanttViewState> dataset)
             {
-                FSharpValueOption<TimelineNodePtr> node = dataset.Timeline.SelectedNode;
+                FSharpValueOption<TimelineNodePtr> node = dataset.timelineState.SelectedNode;
                 if (node.IsSome && handle.IsSome)
                 {
                     return Program.startActivityAt(model, focusOnActivity, dataset, node.Item, handle.Item, null);
@@ -142,18 +143,18 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class ProgressReporter
+        internal sealed class CalculationProgressReporter
         {
             public Program.Model model;
 
-            public ProgressReporter(Program.Model model)
+            public CalculationProgressReporter(Program.Model model)
             {
                 this.model = model;
             }
 
             internal void Invoke(CalculationProgress progress)
             {
-                model.PropertiesView.UpdateProperties(progress);
+                model.calculationProgressVM.UpdateProperties(progress);
             }
         }
 
@@ -210,8 +211,8 @@ namespace Da
 
             public override TaskBuilder.Step<Types.Cancellable<PartitionedDataset>> Invoke(CancellationSession cancellationSession)
             {
-                SimulationParameters simParams = new SimulationParameters(newTarget, dataset.Analysis.Schedule.Settings.DataDate, dataset.Simulation.SimulationMode, dataset.Simulation.Granularity, dataset.Simulation.Horizon);
-                TimelinePartitionScheme partitionScheme = dataset.Analysis.Partitioning.partitionScheme;
+                SimulationParameters simParams = new SimulationParameters(newTarget, dataset.partitioned.Schedule.Settings.DataDate, dataset.simulationSettings.SimulationMode, dataset.simulationSettings.Granularity, dataset.simulationSettings.Horizon);
+                TimelinePartitionScheme partitionScheme = dataset.partitioned.Partitioning.partitionScheme;
                 ConfiguredTaskAwaitable.ConfiguredTaskAwaiter awaiter = ganttStoppingTask.ConfigureAwait(false).GetAwaiter();
                 if (awaiter.IsCompleted)
                 {
@@ -244,7 +245,7 @@ namespace Da
 
             public override TaskBuilder.Step<Types.Cancellable<PartitionedDataset>> Invoke(Unit unitVar)
             {
-                return TaskBuilder.@using<CancellationSession, Types.Cancellable<PartitionedDataset>>(model.CancellationManager.StartCancellationSession(), new SimulationWithSession(appCtx, model, dataset, newTarget, progress, ganttStoppingTask));
+                return TaskBuilder.@using<CancellationSession, Types.Cancellable<PartitionedDataset>>(model.cancellationSessionManager.StartCancellationSession(), new SimulationWithSession(appCtx, model, dataset, newTarget, progress, ganttStoppingTask));
             }
         }
 
@@ -313,7 +314,7 @@ namespace Da
                 {
                     return Program.Msg.NewReanalysisCompletedAfterTargetChanged(complete.item);
                 }
-                return Program.Msg.NewCancelDatasetProcessing(Program.RestorationStep.NewRestoreBackwardPassTarget(dataset.Simulation.Target, dataset.Simulation.TargetHandle));
+                return Program.Msg.NewCancelDatasetProcessing(Program.RestorationStep.NewRestoreBackwardPassTarget(dataset.simulationSettings.Target, dataset.simulationSettings.TargetHandle));
             }
         }
 
@@ -348,16 +349,16 @@ namespace Da
 
             public override UpdateResult Invoke(DatasetModel<GanttViewState> dataset)
             {
-                Types.GlobalActivityView activityView = dataset.Views.Global.GetActivityView(handle);
+                Types.GlobalActivityView activityView = dataset.scheduleElementViews.Global.GetActivityView(handle);
                 FSharpValueOption<int> activityId = activityView.id;
                 BackwardPassTarget newTarget = activityId.IsSome
                     ? BackwardPassTarget.NewActivity(activityId.Item)
                     : BackwardPassTarget.ProjectFinish;
-                SimulationSettings settings = dataset.Simulation;
+                SimulationSettings settings = dataset.simulationSettings;
                 SimulationSettings newSettings = new SimulationSettings(newTarget, handle, settings.RecalculateFloat, settings.Hours, settings.SimulationMode, settings.Granularity, settings.Horizon, settings.Comment);
-                DatasetModel<GanttViewState> newDataset = new DatasetModel<GanttViewState>(dataset.Id, dataset.Name, newSettings, dataset.Schedule, dataset.Analysis, dataset.Timeline, dataset.Layout, dataset.Filters, dataset.Graph, dataset.Properties, dataset.Views, dataset.FindState);
+                DatasetModel<GanttViewState> newDataset = new DatasetModel<GanttViewState>(dataset.id, dataset.name, newSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
                 return new UpdateResult(
-                    new Program.Model(model.Title, model.PaneStates, model.GanttColumns, Program.ModalDisplay.CalculationProgress, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(newDataset), model.GanttView, model.BarPreferences, model.FocusParameters, model.ColorByStatus, model.ShowSettings, model.ShowFilters, model.ShowPredecessorWeights, model.ShowOutliers, model.HistoryError, model.FocusElement, model.SavedLogPath, model.ContractorTabIndex, model.ShowZoneErrors, model.CancellationManager, model.PropertiesView, model.Settings),
+                    new Program.Model(model.title, model.paneStates, model.ganttColumns, Program.ModalDisplay.CalculationProgress, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(newDataset), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion),
                     Elmish.Cmd.OfAsync.either<Unit, Types.Cancellable<PartitionedDataset>, Program.Msg>(new ReanalysisAsync(appCtx, model, dataset, newTarget), null, new ReanalysisResultToMsg(dataset), ErrorToMsg.Instance));
             }
         }
@@ -374,11 +375,11 @@ namespace Da
 
             public override UpdateResult Invoke(DatasetModel<GanttViewState> dataset)
             {
-                SimulationSettings settings = dataset.Simulation;
+                SimulationSettings settings = dataset.simulationSettings;
                 SimulationSettings newSettings = new SimulationSettings(settings.Target, settings.TargetHandle, true, settings.Hours, settings.SimulationMode, settings.Granularity, settings.Horizon, settings.Comment);
-                DatasetModel<GanttViewState> newDataset = new DatasetModel<GanttViewState>(dataset.Id, dataset.Name, newSettings, dataset.Schedule, dataset.Analysis, dataset.Timeline, dataset.Layout, dataset.Filters, dataset.Graph, dataset.Properties, dataset.Views, dataset.FindState);
+                DatasetModel<GanttViewState> newDataset = new DatasetModel<GanttViewState>(dataset.id, dataset.name, newSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
                 return new UpdateResult(
-                    new Program.Model(model.Title, model.PaneStates, model.GanttColumns, model.Modal, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(newDataset), model.GanttView, model.BarPreferences, model.FocusParameters, model.ColorByStatus, model.ShowSettings, model.ShowFilters, model.ShowPredecessorWeights, model.ShowOutliers, model.HistoryError, model.FocusElement, model.SavedLogPath, model.ContractorTabIndex, model.ShowZoneErrors, model.CancellationManager, model.PropertiesView, model.Settings),
+                    new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(newDataset), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion),
                     MsgCommands.Empty);
             }
         }
@@ -397,24 +398,14 @@ namespace Da
 
             public override UpdateResult Invoke(DatasetModel<GanttViewState> dataset)
             {
-                SimulationSettings settings = dataset.Simulation;
+                SimulationSettings settings = dataset.simulationSettings;
                 SimulationSettings newSettings = new SimulationSettings(settings.Target, settings.TargetHandle, settings.RecalculateFloat, hours, settings.SimulationMode, settings.Granularity, settings.Horizon, settings.Comment);
-                DatasetModel<GanttViewState> newDataset = new DatasetModel<GanttViewState>(dataset.Id, dataset.Name, newSettings, dataset.Schedule, dataset.Analysis, dataset.Timeline, dataset.Layout, dataset.Filters, dataset.Graph, dataset.Properties, dataset.Views, dataset.FindState);
+                DatasetModel<GanttViewState> newDataset = new DatasetModel<GanttViewState>(dataset.id, dataset.name, newSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
                 return new UpdateResult(
-                    new Program.Model(model.Title, model.PaneStates, model.GanttColumns, model.Modal, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(newDataset), model.GanttView, model.BarPreferences, model.FocusParameters, model.ColorByStatus, model.ShowSettings, model.ShowFilters, model.ShowPredecessorWeights, model.ShowOutliers, model.HistoryError, model.FocusElement, model.SavedLogPath, model.ContractorTabIndex, model.ShowZoneErrors, model.CancellationManager, model.PropertiesView, model.Settings),
+                    new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(newDataset), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion),
                     MsgCommands.Empty);
             }
         }
 
-        [Serializable]
-        internal sealed partial class DatasetModelUpdate : FSharpFunc<DatasetModel<GanttViewState>, UpdateResult>
-        {
-            public Program.Model model;
-
-            internal DatasetModelUpdate(Program.Model model)
-            {
-                this.model = model;
-            }
-        }
     }
 }

@@ -181,7 +181,7 @@ public static partial class Serialization
     }
 
     [Microsoft.FSharp.Core.CompilationMappingAttribute((Microsoft.FSharp.Core.SourceConstructFlags)7)]
-    public static class GanttColumns
+    public static partial class GanttColumns
     {
         internal static int serializeKind(Da.Shared.GanttColumnKind kind)
         {

@@ -17,7 +17,7 @@ using Da.Shared;
 using static Da.Types;
 using static Da.TimelineModule;
 using static Da.Annotations;
-using F = TimelineModule;
+using F = Da.TimelineModule;
 
 namespace Da;
 
@@ -27,10 +27,10 @@ public static partial class Program
 	{
 		public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>> Invoke(DatasetModel<GanttViewState> dataset)
 		{
-			if (model.networkAvailable)
+			if (model.isNetworkScreenEnabled)
 			{
-				ElementHandle activityElementHandle = dataset.scheduleExplorerState.network.GetActivityElementHandle(actId);
-				return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Model(model.appCtx, model.appInfo, model.scheduleInfo, model.originalDataset, model.dataset, model.ganttView, model.diagnosticsModel, model.violationsStuff, model.timelineAttributesModel, model.delayView, model.resourcesWindow, model.previewWindow, model.settings, model.licenseIsValid, Screen.Network, model.networkAvailable, model.savedComparisons, model.showingTimeNow, model.showingLabelEditor, model.labelEdited, model.messageBeingShown), Cmd.OfFunc.result(Msg.NewSetActivityToFind(FSharpValueOption<ElementHandle>.NewValueSome(activityElementHandle), true)));
+				ElementHandle activityElementHandle = dataset.scheduleElementViews.activityViews.GetActivityElementHandle(actId);
+				return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, model.dataset, model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, Screen.Network, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), Cmd.OfFunc.result(Msg.NewSetActivityToFind(FSharpValueOption<ElementHandle>.NewValueSome(activityElementHandle), true)));
 			}
 			else
 			{
@@ -77,7 +77,7 @@ public static partial class Program
 
 		public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>> Invoke(DatasetModel<GanttViewState> dataset)
 		{
-			FSharpValueOption<TimelineNodePtr> focusedNodePtr = dataset.timelineState.focusedNodePtr;
+			FSharpValueOption<TimelineNodePtr> focusedNodePtr = dataset.timelineState.selectedNode;
 			bool shouldResetTimeNowScroll;
 			if (focusedNodePtr.IsSome)
 			{
@@ -96,8 +96,8 @@ public static partial class Program
 			{
 				shouldResetTimeNowScroll = false;
 			}
-			ElementHandle activityElementHandle = dataset.scheduleExplorerState.network.GetActivityElementHandle(actId);
-			return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Model(model.appCtx, model.appInfo, model.scheduleInfo, model.originalDataset, model.dataset, model.ganttView, model.diagnosticsModel, model.violationsStuff, model.timelineAttributesModel, model.delayView, model.resourcesWindow, model.previewWindow, model.settings, model.licenseIsValid, Screen.Gantt, model.networkAvailable, model.savedComparisons, model.showingTimeNow, model.showingLabelEditor, model.labelEdited, model.messageBeingShown), Cmd.OfFunc.result(Msg.NewSetActivityToFind(FSharpValueOption<ElementHandle>.NewValueSome(activityElementHandle), shouldResetTimeNowScroll)));
+			ElementHandle activityElementHandle = dataset.scheduleElementViews.activityViews.GetActivityElementHandle(actId);
+			return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, model.dataset, model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, Screen.Gantt, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), Cmd.OfFunc.result(Msg.NewSetActivityToFind(FSharpValueOption<ElementHandle>.NewValueSome(activityElementHandle), shouldResetTimeNowScroll)));
 		}
 
 		[DebuggerNonUserCode]
@@ -123,17 +123,17 @@ public static partial class Program
 
 		public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>> Invoke(DatasetModel<GanttViewState> dataset)
 		{
-			RevisionSortKeys keys = F.updateRevisionKey(kind, keyNum, key, dataset.timelineState.timelineKeySettings);
-			Guid datasetId = dataset.datasetId;
-			string filePath = dataset.filePath;
+			RevisionSortKeys keys = F.updateRevisionKey(kind, keyNum, key, dataset.timelineState.revisionSortKeys);
+			Guid datasetId = dataset.id;
+			string filePath = dataset.name;
 			SimulationSettings simulationSettings = dataset.simulationSettings;
 			UnifiedSchedule<ProcessedCalendar> unifiedSchedule = dataset.unifiedSchedule;
-			PartitionedDataset partitionedData = dataset.partitionedData;
+			PartitionedDataset partitionedData = dataset.partitioned;
 			TimelineState timelineState = dataset.timelineState;
 			DatasetModel<GanttViewState> updatedDataset;
-			updatedDataset = new DatasetModel<GanttViewState>(datasetId, filePath, simulationSettings, unifiedSchedule, partitionedData, new TimelineState(timelineState.focusedNodePtr, timelineState.mouseoverNodePtr, timelineState.fixedNodePtr, timelineState.fixedNodeIsMouseover, keys, timelineState.timeItem), dataset.diagnosticsState, dataset.violationViewModel, dataset.ganttViewState, dataset.delayViewState, dataset.scheduleExplorerState, dataset.resourcesWindowState);
-			F.sortRevisionKind(model.settings, kind, keys, dataset.partitionedData.revisedActivities);
-			return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Model(model.appCtx, model.appInfo, model.scheduleInfo, model.originalDataset, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(updatedDataset), model.ganttView, model.diagnosticsModel, model.violationsStuff, model.timelineAttributesModel, model.delayView, model.resourcesWindow, model.previewWindow, model.settings, model.licenseIsValid, model.activeScreen, model.networkAvailable, model.savedComparisons, model.showingTimeNow, model.showingLabelEditor, model.labelEdited, model.messageBeingShown), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
+			updatedDataset = new DatasetModel<GanttViewState>(datasetId, filePath, simulationSettings, unifiedSchedule, partitionedData, new TimelineState(timelineState.selectedNode, timelineState.selectedTimelineEventPtr, timelineState.instant, timelineState.targetFinish, keys, timelineState.nodeDetails), dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
+			F.sortRevisionKind(model.settings, kind, keys, dataset.partitioned.revisedActivities);
+			return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(updatedDataset), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
 		}
 
 		[DebuggerNonUserCode]
@@ -160,17 +160,17 @@ public static partial class Program
 
 		public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>> Invoke(DatasetModel<GanttViewState> dataset)
 		{
-			RevisionSortKeys keys = F.updateRevisionKeyDirection(kind, keyNum, keyDir, dataset.timelineState.timelineKeySettings);
-			Guid datasetId = dataset.datasetId;
-			string filePath = dataset.filePath;
+			RevisionSortKeys keys = F.updateRevisionKeyDirection(kind, keyNum, keyDir, dataset.timelineState.revisionSortKeys);
+			Guid datasetId = dataset.id;
+			string filePath = dataset.name;
 			SimulationSettings simulationSettings = dataset.simulationSettings;
 			UnifiedSchedule<ProcessedCalendar> unifiedSchedule = dataset.unifiedSchedule;
-			PartitionedDataset partitionedData = dataset.partitionedData;
+			PartitionedDataset partitionedData = dataset.partitioned;
 			TimelineState timelineState = dataset.timelineState;
 			DatasetModel<GanttViewState> updatedDataset;
-			updatedDataset = new DatasetModel<GanttViewState>(datasetId, filePath, simulationSettings, unifiedSchedule, partitionedData, new TimelineState(timelineState.focusedNodePtr, timelineState.mouseoverNodePtr, timelineState.fixedNodePtr, timelineState.fixedNodeIsMouseover, keys, timelineState.timeItem), dataset.diagnosticsState, dataset.violationViewModel, dataset.ganttViewState, dataset.delayViewState, dataset.scheduleExplorerState, dataset.resourcesWindowState);
-			F.sortRevisionKind(model.settings, kind, keys, dataset.partitionedData.revisedActivities);
-			return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Model(model.appCtx, model.appInfo, model.scheduleInfo, model.originalDataset, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(updatedDataset), model.ganttView, model.diagnosticsModel, model.violationsStuff, model.timelineAttributesModel, model.delayView, model.resourcesWindow, model.previewWindow, model.settings, model.licenseIsValid, model.activeScreen, model.networkAvailable, model.savedComparisons, model.showingTimeNow, model.showingLabelEditor, model.labelEdited, model.messageBeingShown), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
+			updatedDataset = new DatasetModel<GanttViewState>(datasetId, filePath, simulationSettings, unifiedSchedule, partitionedData, new TimelineState(timelineState.selectedNode, timelineState.selectedTimelineEventPtr, timelineState.instant, timelineState.targetFinish, keys, timelineState.nodeDetails), dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
+			F.sortRevisionKind(model.settings, kind, keys, dataset.partitioned.revisedActivities);
+			return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(updatedDataset), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
 		}
 
 		[DebuggerNonUserCode]
@@ -371,7 +371,7 @@ public static partial class Program
 	}
 
 	[Serializable]
-	internal sealed class TimelineNodeLookup<TItem> : FSharpFunc<TimelineNodePtr, TimelineNode[]>
+	internal sealed partial class TimelineNodeLookup<TItem> : FSharpFunc<TimelineNodePtr, TimelineNode[]>
 	{
 		public SuperListBoxController listBox;
 
@@ -387,7 +387,7 @@ public static partial class Program
 	}
 
 	[Serializable]
-	internal sealed class TimelineNodeLookupAlt<TItem> : FSharpFunc<TimelineNodePtr, TimelineNode[]>
+	internal sealed partial class TimelineNodeLookupAlt<TItem> : FSharpFunc<TimelineNodePtr, TimelineNode[]>
 	{
 		public SuperListBoxController listBox;
 
