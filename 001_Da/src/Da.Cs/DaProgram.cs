@@ -12,59 +12,59 @@ namespace Da;
 
 public static partial class Program
 {
-    public static ElementHandle emptyHandle => ProgramStartup.emptyHandle;
+    public static ElementHandle emptyHandle => h.u.Program.cum;
 
-    public static LabelsMode[] labelModes => ProgramStartup.labelModes;
+    public static LabelsMode[] labelModes => h.u.Program.cun;
 
-    public static ColorsMode[] colorModes => ProgramStartup.colorModes;
+    public static ColorsMode[] colorModes => h.u.Program.cuo;
 
-    public static TimelinePartitionScheme[] partitionSchemes => ProgramStartup.partitionSchemes;
+    public static TimelinePartitionScheme[] partitionSchemes => h.u.Program.cup;
 
     public static FSharpValueOption<TimelineNode[]> getTwoPrevNodes<a>(SuperListBoxController listBox, Annotations.DatasetModel<a> datasetModel)
     {
-        return ValueOption.Map<TimelineNodePtr,TimelineNode[]>(new TwoPrevNodesLookup<a>(listBox, datasetModel), datasetModel.selection.currentNode);
+        return ValueOption.Map<TimelineNodePtr,TimelineNode[]>(new TimelineNodeLookup<a>(listBox, datasetModel), datasetModel.timelineState.selectedNode);
     }
 
     public static FSharpValueOption<TimelineNode[]> getTwoNextNodes<a>(SuperListBoxController listBox, Annotations.DatasetModel<a> datasetModel)
     {
-        return ValueOption.Map<TimelineNodePtr,TimelineNode[]>(new TwoNextNodesLookup<a>(listBox, datasetModel), datasetModel.selection.currentNode);
+        return ValueOption.Map<TimelineNodePtr,TimelineNode[]>(new TimelineNodeLookupAlt<a>(listBox, datasetModel), datasetModel.timelineState.selectedNode);
     }
 
     public static FSharpList<Binding<Tuple<a, WbsNodeView>,Msg>> wbsNodeBindings<a>()
     {
         return FSharpList<Binding<Tuple<a, WbsNodeView>,Msg>>.Cons(
-            oneWay<Tuple<a, WbsNodeView>,string,Msg>(WbsCodeGetter<a>.Instance).Invoke("Code"),
+            oneWay<Tuple<a, WbsNodeView>,string,Msg>(WbsNodeFilter<a>.Instance).Invoke("Code"),
             FSharpList<Binding<Tuple<a, WbsNodeView>,Msg>>.Cons(
-                twoWay<Tuple<a, WbsNodeView>,bool,Msg>(WbsIsExpandedGetter<a>.Instance, WbsIsExpandedSetter<a>.Instance, null).Invoke("IsExpanded"),
+                twoWay<Tuple<a, WbsNodeView>,bool,Msg>(WbsNodeIsExpanded<a>.Instance, SetWbsNodeExpansion<a>.Instance, null).Invoke("IsExpanded"),
                 FSharpList<Binding<Tuple<a, WbsNodeView>,Msg>>.Cons(
-                    cmd<Tuple<a, WbsNodeView>,Msg>(WbsToggleExpansion<a>.Instance, null).Invoke("ToggleExpansionCommand"),
+                    cmd<Tuple<a, WbsNodeView>,Msg>(ToggleWbsNodeExpansion<a>.Instance, null).Invoke("ToggleExpansionCommand"),
                     FSharpList<Binding<Tuple<a, WbsNodeView>,Msg>>.Cons(
-                        oneWay<Tuple<a, WbsNodeView>,WbsNodeViewModel,Msg>(WbsViewModelGetter<a>.Instance).Invoke("VM"),
+                        oneWay<Tuple<a, WbsNodeView>,WbsNodeViewModel,Msg>(WbsNodeViewModelOf<a>.Instance).Invoke("VM"),
                         FSharpList<Binding<Tuple<a, WbsNodeView>,Msg>>.Cons(
-                            subModelSeq<Tuple<a, WbsNodeView>,FSharpList<WbsNodeView>,WbsNodeView,Tuple<a, WbsNodeView>,int,Msg,Msg>(WbsChildrenGetter<a>.Instance, WbsChildModel<a>.Instance, WbsChildId<a>.Instance, WbsChildMsg.Instance, WbsChildBindings<a>.Instance).Invoke("Children"),
+                            subModelSeq<Tuple<a, WbsNodeView>,FSharpList<WbsNodeView>,WbsNodeView,Tuple<a, WbsNodeView>,int,Msg,Msg>(WbsNodeChildren<a>.Instance, PairWithWbsNode<a>.Instance, WbsNodeId<a>.Instance, IndexedMsg.Instance, WbsNodeBindings<a>.Instance).Invoke("Children"),
                             FSharpList<Binding<Tuple<a, WbsNodeView>,Msg>>.Cons(
-                                oneWay<Tuple<a, WbsNodeView>,int,Msg>(WbsDepthGetter<a>.Instance).Invoke("Depth"),
+                                oneWay<Tuple<a, WbsNodeView>,int,Msg>(WbsNodeGlobalFocusIndex<a>.Instance).Invoke("Depth"),
                                 FSharpList<Binding<Tuple<a, WbsNodeView>,Msg>>.Empty))))));
     }
 
-    public static RevisionKey[] networkRevisedKeys => ProgramStartup.networkRevisedKeys;
-    public static string[] networkRevisedKeyLabels => ProgramStartup.networkRevisedKeyLabels;
-    internal static RevisionKey[] networkRevisedKeysLocal => ProgramStartup.networkRevisedKeysLocal;
-    internal static string[] networkRevisedKeyLabelsLocal => ProgramStartup.networkRevisedKeyLabelsLocal;
-    public static RevisionKey[] calendarDefinitionRevisedKeys => ProgramStartup.calendarDefinitionRevisedKeys;
-    public static string[] calendarDefinitionRevisedKeyLabels => ProgramStartup.calendarDefinitionRevisedKeyLabels;
-    internal static RevisionKey[] calendarDefinitionRevisedKeysLocal => ProgramStartup.calendarDefinitionRevisedKeysLocal;
-    internal static string[] calendarDefinitionRevisedKeyLabelsLocal => ProgramStartup.calendarDefinitionRevisedKeyLabelsLocal;
-    public static RevisionKey[] forecastDurationChangedKeys => ProgramStartup.forecastDurationChangedKeys;
-    public static string[] forecastDurationChangedKeyLabels => ProgramStartup.forecastDurationChangedKeyLabels;
-    internal static RevisionKey[] forecastDurationChangedKeysLocal => ProgramStartup.forecastDurationChangedKeysLocal;
-    internal static string[] forecastDurationChangedKeyLabelsLocal => ProgramStartup.forecastDurationChangedKeyLabelsLocal;
-    public static RevisionKey[] activityBeforeAfterFloatKeys => ProgramStartup.activityBeforeAfterFloatKeys;
-    public static string[] activityBeforeAfterFloatLabels => ProgramStartup.activityBeforeAfterFloatLabels;
-    internal static RevisionKey[] activityBeforeAfterFloatKeysLocal => ProgramStartup.activityBeforeAfterFloatKeysLocal;
-    internal static string[] activityBeforeAfterFloatLabelsLocal => ProgramStartup.activityBeforeAfterFloatLabelsLocal;
-    public static RevisionKey[] lagChangedKeys => ProgramStartup.lagChangedKeys;
-    public static string[] lagChangedKeyLabels => ProgramStartup.lagChangedKeyLabels;
-    internal static RevisionKey[] lagChangedKeysLocal => ProgramStartup.lagChangedKeysLocal;
-    internal static string[] lagChangedKeyLabelsLocal => ProgramStartup.lagChangedKeyLabelsLocal;
+    public static RevisionKey[] networkRevisedKeys => h.u.Program.cuq;
+    public static string[] networkRevisedKeyLabels => h.u.Program.cur;
+    internal static RevisionKey[] networkRevisedKeysLocal => h.u.Program.cus;
+    internal static string[] networkRevisedKeyLabelsLocal => h.u.Program.cut;
+    public static RevisionKey[] calendarDefinitionRevisedKeys => h.u.Program.cuu;
+    public static string[] calendarDefinitionRevisedKeyLabels => h.u.Program.cuv;
+    internal static RevisionKey[] calendarDefinitionRevisedKeysLocal => h.u.Program.cuw;
+    internal static string[] calendarDefinitionRevisedKeyLabelsLocal => h.u.Program.cux;
+    public static RevisionKey[] forecastDurationChangedKeys => h.u.Program.cuy;
+    public static string[] forecastDurationChangedKeyLabels => h.u.Program.cuz;
+    internal static RevisionKey[] forecastDurationChangedKeysLocal => h.u.Program.cva;
+    internal static string[] forecastDurationChangedKeyLabelsLocal => h.u.Program.cvb;
+    public static RevisionKey[] activityBeforeAfterFloatKeys => h.u.Program.cvc;
+    public static string[] activityBeforeAfterFloatLabels => h.u.Program.cvd;
+    internal static RevisionKey[] activityBeforeAfterFloatKeysLocal => h.u.Program.cve;
+    internal static string[] activityBeforeAfterFloatLabelsLocal => h.u.Program.cvf;
+    public static RevisionKey[] lagChangedKeys => h.u.Program.cvg;
+    public static string[] lagChangedKeyLabels => h.u.Program.cvh;
+    internal static RevisionKey[] lagChangedKeysLocal => h.u.Program.cvi;
+    internal static string[] lagChangedKeyLabelsLocal => h.u.Program.cvj;
 }

@@ -87,12 +87,12 @@ namespace Da{
           if(timelineController.SelectedId.HasValue){
             dispatch.Invoke(Msg.NewSelectTimelineNode(
               FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
-                new ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, false, timelineController.SelectedId.Value, SuperListBoxSelectionOffsetMode.None))));
+                new ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, false, timelineController.SelectedId.Value, SuperListBoxSelectionOffsetMode.NoViewportTracking))));
           }
         }
       };
       ganttController.SelectedRowChanged += selectedRowId => {
-        dispatch.Invoke(Msg.NewGanttSelectRow(ValueOption.OfNullable(selectedRowId)));
+        dispatch.Invoke(Msg.NewGanttSelectRow(Microsoft.FSharp.Core.ValueOption.OfNullable(selectedRowId)));
       };
     }
 
@@ -110,7 +110,7 @@ namespace Da{
     }
 
     internal static Msg errorOccurred(Exception error){
-      return new Msg.ErrorOccurred{Item = error};
+      return Msg.NewErrorOccurred(error);
     }
 
     internal static bool differsFromColor(Da.Shared.Color firstColor, Da.Shared.Color color){
@@ -127,12 +127,12 @@ namespace Da{
 
     internal static Da.Shared.Color wbsColor(TypedIndexArray<int> wbsNodeIds, TypedIndexArray<WbsNodeView> wbsNodeViews, int actId){
       int wbsNodeId = wbsNodeIds.rawArrayUnsafe[actId];
-      return wbsNodeViews.rawArrayUnsafe[wbsNodeId].style.color;
+      return wbsNodeViews.rawArrayUnsafe[wbsNodeId].node.color;
     }
 
     internal static Da.Shared.Color calendarColor(TypedIndexArray<ActivityInputs> activities, TypedIndexArray<Types.UnifiedCalendarVersion> calendarVersions, TypedIndexArray<Types.CalendarView> calendarVersionViews, int actId){
       int calendarId = activities.rawArrayUnsafe[actId].calendarId;
-      int viewIndex = calendarVersions.rawArrayUnsafe[calendarId].calendarViewIndex;
+      int viewIndex = calendarVersions.rawArrayUnsafe[calendarId].calId;
       return calendarVersionViews.rawArrayUnsafe[viewIndex].color;
     }
 

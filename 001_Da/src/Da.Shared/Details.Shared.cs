@@ -162,14 +162,14 @@ namespace Da.Shared
     }
 
     /// <summary>A page of an annotation set (the callouts shown together).</summary>
-    public sealed class AnnotationPage
+    public sealed partial class AnnotationPage
     {
     }
 
     /// <summary>What colours the network's vertices.</summary>
-    public sealed class ColorsMode
+    public sealed partial class ColorsMode
     {
-        public static class Tags
+        public static partial class Tags
         {
             public const int Wbs = 0;
             public const int Calendar = 1;
@@ -192,9 +192,9 @@ namespace Da.Shared
     }
 
     /// <summary>What the network's vertices are labelled with.</summary>
-    public sealed class LabelsMode
+    public sealed partial class LabelsMode
     {
-        public static class Tags
+        public static partial class Tags
         {
             public const int CodeOnly = 0;
             public const int CodeAndName = 1;

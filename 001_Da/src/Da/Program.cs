@@ -31,7 +31,7 @@ namespace Da
         public static void dispatchExternalMsg(Program.Msg msg) => Application.Current.Dispatcher.BeginInvoke(new Action(new Program.ep(msg).Invoke), Array.Empty<object>());
 
 
-        internal static Task<Program.Msg> runStartupTask(Microsoft.FSharp.Core.Unit unitVar0) => TaskBuilder.run<Program.Msg>(Program.ew.cea);
+        internal static Task<Program.Msg> runStartupTask(Microsoft.FSharp.Core.Unit unitVar0) => FSharp.Control.Tasks.TaskBuilder.run<Program.Msg>(Program.ew.cea);
 
         #region Annotations functions
 
@@ -68,11 +68,11 @@ namespace Da
                         for (int j = 0; j < chainElems.Length; ++j)
                         {
                             var chainElem = chainElems[j];
-                            activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(chainElem.gad)).Color = colorSetIdLookup.Invoke(chainElem.gad);
+                            activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(chainElem.activityId)).Color = colorSetIdLookup.Invoke(chainElem.activityId);
                         }
 
-                        var startActId = chainElems[0].gad;
-                        var endActId = chainElems[chainElems.Length - 1].gad;
+                        var startActId = chainElems[0].activityId;
+                        var endActId = chainElems[chainElems.Length - 1].activityId;
 
                         var startClr = colorSetIdLookup.Invoke(startActId);
                         var endClr = colorSetIdLookup.Invoke(endActId);
@@ -84,7 +84,7 @@ namespace Da
                         }
 
                         var midChainElems = SeqModule.Skip(1, chainElems);
-                        var midChainColors = SeqModule.Map(FuncConvert.FromFunc<Trees.ChainLink, Color>(chainElem => colorSetIdLookup.Invoke(chainElem.gad)), midChainElems);
+                        var midChainColors = SeqModule.Map(FuncConvert.FromFunc<Trees.ChainLink, Color>(chainElem => colorSetIdLookup.Invoke(chainElem.activityId)), midChainElems);
                         var midChainClr = SeqModule.TryFind(FuncConvert.FromFunc<Color, bool>(c => c.Equals(startClr)), midChainColors);
 
                         if (midChainClr is null)
@@ -116,51 +116,51 @@ namespace Da
                                 DelayCalculation.CachedScheduleInputsAndOutputs inputsOutputs)
         {
             var statusDate = unifiedSchedule.gfx;
-            var rendering = visualStructure.fzc;
-            var nsStructure = visualStructure.fzb;
+            var rendering = visualStructure.rendering;
+            var nsStructure = visualStructure.tree;
             var treeNodesLookup = nsStructure.gbc;
 
-            var activityWebLkp = views.dwn;
+            var activityWebLkp = views.activityViews;
 
-            switch (networkState.dvy.Tag)
+            switch (networkState.colorsMode.Tag)
             {
 
                 default:
-                    applyVertexColors(rendering, treeNodesLookup, activityWebLkp, FuncConvert.FromFunc<int, Color>(_ => Helpers.Colors.gold));
+                    applyVertexColors(rendering, treeNodesLookup, activityWebLkp, FuncConvert.FromFunc<int, Color>(_ => Helpers.Colors.gray));
                     break;
 
-                case Annotations.TopLevelClrMode.Tags.ByWbsElement:
+                case ColorsMode.Tags.Wbs:
                     var activityWbsNodes = inputsOutputs.inputs.activityWbsNodes;
-                    var wbsElems = views.dwr;
-                    applyVertexColors(rendering, treeNodesLookup, activityWebLkp, FuncConvert.FromFunc<int, Color>(actId => wbsElems.rawArrayUnsafe[activityWbsNodes.rawArrayUnsafe[actId]].Color));
+                    var wbsElems = views.wbsNodeViews;
+                    applyVertexColors(rendering, treeNodesLookup, activityWebLkp, FuncConvert.FromFunc<int, Color>(actId => wbsElems.rawArrayUnsafe[activityWbsNodes.rawArrayUnsafe[actId]].node.color));
                     break;
 
-                case Annotations.TopLevelClrMode.Tags.ByCalendar:
+                case ColorsMode.Tags.Calendar:
                     var actInputs = inputsOutputs.inputs.activities;
                     var calendarIdsLkp = inputsOutputs.inputs.calendarVersions;
-                    var calendarViews = views.dwo;
-                    applyVertexColors(rendering, treeNodesLookup, activityWebLkp, FuncConvert.FromFunc<int, Color>(actId => calendarViews.rawArrayUnsafe[calendarIdsLkp.rawArrayUnsafe[actInputs.rawArrayUnsafe[actId].depCalVersionIndex].Index].Color));
+                    var calendarViews = views.calendarViews;
+                    applyVertexColors(rendering, treeNodesLookup, activityWebLkp, FuncConvert.FromFunc<int, Color>(actId => calendarViews.rawArrayUnsafe[calendarIdsLkp.rawArrayUnsafe[actInputs.rawArrayUnsafe[actId].calendarId].calId].color));
                     break;
 
-                case Annotations.TopLevelClrMode.Tags.ConstraintType:
+                case ColorsMode.Tags.Constraint:
                     var actConstraints = inputsOutputs.inputs.activityConstraints;
-                    applyVertexColors(rendering, treeNodesLookup, activityWebLkp, FuncConvert.FromFunc<int, Color>(actId => actConstraints.rawArrayUnsafe[actId].ColorType));
+                    applyVertexColors(rendering, treeNodesLookup, activityWebLkp, FuncConvert.FromFunc<int, Color>(actId => new ConstraintColorLookup(actConstraints).Invoke(actId)));
                     break;
 
-                case Annotations.TopLevelClrMode.Tags.ByRemStr:
-                    var colorer1 = views.dwt;
+                case ColorsMode.Tags.StartDate:
+                    var colorer1 = views.timeColorer;
                     var earlyStarts = inputsOutputs.outputs.forwardPass.actRemEarlyStarts;
                     var acts = inputsOutputs.inputs.activities;
                     applyVertexColors(rendering, treeNodesLookup, activityWebLkp, FuncConvert.FromFunc<int, Color>(actId =>
-                    colorer1.GetColor(statusDate, earlyStarts.rawArrayUnsafe[actId], acts.rawArrayUnsafe[actId])));
+                    colorer1.GetColor(statusDate.AddMinutes(earlyStarts.rawArrayUnsafe[actId]))));
                     break;
 
-                case Annotations.TopLevelClrMode.Tags.ByRemFin:
-                    var colorer2 = views.dwt;
+                case ColorsMode.Tags.FinishDate:
+                    var colorer2 = views.timeColorer;
                     var earlyFinishes = inputsOutputs.outputs.forwardPass.actRemEarlyFinishes;
                     var acts2 = inputsOutputs.inputs.activities;
                     applyVertexColors(rendering, treeNodesLookup, activityWebLkp, FuncConvert.FromFunc<int, Color>(actId =>
-                    colorer2.GetColor(statusDate, earlyFinishes.rawArrayUnsafe[actId], acts2.rawArrayUnsafe[actId])));
+                    colorer2.GetColor(statusDate.AddMinutes(earlyFinishes.rawArrayUnsafe[actId]))));
                     break;
 
             }
@@ -173,20 +173,20 @@ namespace Da
                                 ScheduleStructure.VisualStructure visualStructure,
                                 DelayCalculation.CachedScheduleInputsAndOutputs inputsOutputs)
         {
-            var rendering = visualStructure.fzc;
+            var rendering = visualStructure.rendering;
 
-            var nsStructure = visualStructure.fzb;
+            var nsStructure = visualStructure.tree;
             var treeNodesLookup = nsStructure.gbc;
 
             var vertexDataArray = rendering.VertexData;
-            var labelsMode = networkState.dvz;
+            var labelsMode = networkState.labelsMode;
 
             var actIds = unifiedSchedule.gfy.gft;
             var actNames = inputsOutputs.inputs.activityNames;
             var names = unifiedSchedule.gfy.gfv;
 
-            var twoNodesCache = networkState.dwc;
-            var simpleChainCache = networkState.dwd;
+            var twoNodesCache = networkState.chainCodeOnlyLabelCache;
+            var simpleChainCache = networkState.chainCodeAndNameLabelCache;
 
             for (int vertexDataId = 0; vertexDataId < vertexDataArray.Length; vertexDataId++)
             {
@@ -199,13 +199,13 @@ namespace Da
                         int actIdValue = actId.item;
                         switch (labelsMode.Tag)
                         {
-                            case Da.Shared.LabelsMode.Tags.noLabels:
+                            case Da.Shared.LabelsMode.Tags.None:
                                 vertexData.label = ""; break;
 
-                            case Da.Shared.LabelsMode.Tags.ids:
+                            case Da.Shared.LabelsMode.Tags.CodeOnly:
                                 vertexData.label = actIds.rawArrayUnsafe[actIdValue]; break;
 
-                            case Da.Shared.LabelsMode.Tags.idsAndNames:
+                            case Da.Shared.LabelsMode.Tags.CodeAndName:
                                 vertexData.label = $"{actIds.rawArrayUnsafe[actIdValue]}: {names.rawArrayUnsafe[actNames.rawArrayUnsafe[actIdValue]]}"; break;
                         }
 
@@ -215,16 +215,16 @@ namespace Da
 
                         var chainElems = simpleChainElems.item;
 
-                        int startActIdValue = chainElems[0].gad;
-                        int endActIdValue = chainElems[chainElems.Length - 1].gad;
+                        int startActIdValue = chainElems[0].activityId;
+                        int endActIdValue = chainElems[chainElems.Length - 1].activityId;
 
                         switch (labelsMode.Tag)
                         {
-                            case Da.Shared.LabelsMode.Tags.noLabels:
+                            case Da.Shared.LabelsMode.Tags.None:
                                 vertexData.label = "";
                                 break;
 
-                            case Da.Shared.LabelsMode.Tags.ids:
+                            case Da.Shared.LabelsMode.Tags.CodeOnly:
                                 if (twoNodesCache.TryGetValue((startActIdValue, endActIdValue), out string labelIds))
                                 {
                                     vertexData.label = labelIds;
@@ -235,7 +235,7 @@ namespace Da
                                 vertexData.label = twoNodesLabelIds;
                                 break;
 
-                            case Da.Shared.LabelsMode.Tags.idsAndNames:
+                            case Da.Shared.LabelsMode.Tags.CodeAndName:
                                 var startKey = actNames.rawArrayUnsafe[startActIdValue];
                                 var endKey = actNames.rawArrayUnsafe[endActIdValue];
                                 if (simpleChainCache.TryGetValue((startKey, chainElems.Length, endKey), out string simpleChainLabelIdsAndNames))
@@ -259,13 +259,13 @@ namespace Da
 
                         switch (labelsMode.Tag)
                         {
-                            case Da.Shared.LabelsMode.Tags.noLabels:
+                            case Da.Shared.LabelsMode.Tags.None:
                                 vertexData.label = ""; break;
 
-                            case Da.Shared.LabelsMode.Tags.ids:
+                            case Da.Shared.LabelsMode.Tags.CodeOnly:
                                 vertexData.label = "FIN"; break;
 
-                            case Da.Shared.LabelsMode.Tags.idsAndNames:
+                            case Da.Shared.LabelsMode.Tags.CodeAndName:
                                 vertexData.label = "FIN: [Project Finish]"; break;
                         }
                         break;
@@ -274,13 +274,13 @@ namespace Da
 
                         switch (labelsMode.Tag)
                         {
-                            case Da.Shared.LabelsMode.Tags.noLabels:
+                            case Da.Shared.LabelsMode.Tags.None:
                                 vertexData.label = ""; break;
 
-                            case Da.Shared.LabelsMode.Tags.ids:
+                            case Da.Shared.LabelsMode.Tags.CodeOnly:
                                 vertexData.label = "STA"; break;
 
-                            case Da.Shared.LabelsMode.Tags.idsAndNames:
+                            case Da.Shared.LabelsMode.Tags.CodeAndName:
                                 vertexData.label = "STA: [Project Start]"; break;
                         }
                         break;
@@ -323,7 +323,7 @@ namespace Da
                 var firstRevisedNode = TimelineModule.getFirstScheduleRevisedEventNodeAtInstant(dataDate, timeline);
                 node = firstRevisedNode.IsSome ? firstRevisedNode.Value : pickProgressNodeAtInstant(timeline, dataDate);
             }
-            return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(timeline, node.bzc, dataDate));
+            return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(timeline, node.id, dataDate));
         }
 
 
@@ -352,8 +352,8 @@ namespace Da
                         DelayCalculation.PartitionedDataset nextPartitionedDataset,
                         int prevSelectedNodePeriodId,
                         FSharpFunc<TimelineNodeType, bool> pred)
-            => UtilFs.Option.getOrElse
-                (nextPartitionedDataset.eyl.timelineEventNodesByPeriod.rawArrayUnsafe[prevSelectedNodePeriodId].bzh.rawArrayUnsafe[nextPartitionedDataset.eyl.timelineEventNodesByPeriod.rawArrayUnsafe[prevSelectedNodePeriodId].bzh.rawArrayUnsafe.Length - 1],
+            => OptionModule.DefaultValue
+                (nextPartitionedDataset.eyl.timelineEventNodesByPeriod.rawArrayUnsafe[prevSelectedNodePeriodId].all.rawArrayUnsafe[nextPartitionedDataset.eyl.timelineEventNodesByPeriod.rawArrayUnsafe[prevSelectedNodePeriodId].all.rawArrayUnsafe.Length - 1],
                  SeqModule.TryFind<TimelineNode>(new Program.fx(pred),
                  TimelineModule.traverseExpandedFrontierForward(nextPartitionedDataset.eyl, true, true, nextPartitionedDataset.eyl.periodRoots.rawArrayUnsafe[prevSelectedNodePeriodId])));
     }

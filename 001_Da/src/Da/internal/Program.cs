@@ -499,10 +499,10 @@ namespace h.u
       internal static readonly Da.Shared.ElementHandle cum = new Da.Shared.ElementHandle(0, 0);
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.LabelsMode[] cun = new Da.Shared.LabelsMode[]{Da.Shared.LabelsMode.NoLabel, Da.Shared.LabelsMode.ActCodeOnly, Da.Shared.LabelsMode.ActCodeAndName};
+      internal static readonly Da.Shared.LabelsMode[] cun = new Da.Shared.LabelsMode[]{Da.Shared.LabelsMode.None, Da.Shared.LabelsMode.CodeOnly, Da.Shared.LabelsMode.CodeAndName};
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.ColorsMode[] cuo = new Da.Shared.ColorsMode[]{Da.Shared.ColorsMode.NoColors, Da.Shared.ColorsMode.WbsColors, Da.Shared.ColorsMode.CalendarColors, Da.Shared.ColorsMode.ConstraintColors, Da.Shared.ColorsMode.StartDateColors, Da.Shared.ColorsMode.FinishDateColors};
+      internal static readonly Da.Shared.ColorsMode[] cuo = new Da.Shared.ColorsMode[]{Da.Shared.ColorsMode.None, Da.Shared.ColorsMode.Wbs, Da.Shared.ColorsMode.Calendar, Da.Shared.ColorsMode.Constraint, Da.Shared.ColorsMode.StartDate, Da.Shared.ColorsMode.FinishDate};
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
       internal static readonly Da.Shared.TimelinePartitionScheme[] cup = new Da.Shared.TimelinePartitionScheme[]{Da.Shared.TimelinePartitionScheme.Compressed, Da.Shared.TimelinePartitionScheme.Daily, Da.Shared.TimelinePartitionScheme.Weekly};
@@ -575,46 +575,46 @@ namespace h.u
 
       static Program()
       {
-        if (Da.Program.git == null)
+        if (Da.Program.networkRevisedKeysLocal == null)
           throw new System.ArgumentNullException("array");
         int i;
-        cut = new string[Da.Program.git.Length];
+        cut = new string[Da.Program.networkRevisedKeysLocal.Length];
 
-        for (i = 0; i < Da.Program.giu.Length; i = 1 + i)
-          Da.Program.giu[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.git[i]);
-        cur = Da.Program.giu;
-        if (Da.Program.giv == null)
+        for (i = 0; i < Da.Program.networkRevisedKeyLabelsLocal.Length; i = 1 + i)
+          Da.Program.networkRevisedKeyLabelsLocal[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.networkRevisedKeysLocal[i]);
+        cur = Da.Program.networkRevisedKeyLabelsLocal;
+        if (Da.Program.calendarDefinitionRevisedKeysLocal == null)
           throw new System.ArgumentNullException("array");
-        cux = new string[Da.Program.giv.Length];
+        cux = new string[Da.Program.calendarDefinitionRevisedKeysLocal.Length];
         i = 0;
 
-        for (; i < Da.Program.giw.Length; i = 1 + i)
-          Da.Program.giw[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.giv[i]);
-        cuv = Da.Program.giw;
-        if (Da.Program.gix == null)
+        for (; i < Da.Program.calendarDefinitionRevisedKeyLabelsLocal.Length; i = 1 + i)
+          Da.Program.calendarDefinitionRevisedKeyLabelsLocal[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.calendarDefinitionRevisedKeysLocal[i]);
+        cuv = Da.Program.calendarDefinitionRevisedKeyLabelsLocal;
+        if (Da.Program.forecastDurationChangedKeysLocal == null)
           throw new System.ArgumentNullException("array");
-        cvb = new string[Da.Program.gix.Length];
+        cvb = new string[Da.Program.forecastDurationChangedKeysLocal.Length];
         i = 0;
 
-        for (; i < Da.Program.giy.Length; i = 1 + i)
-          Da.Program.giy[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.gix[i]);
-        cuz = Da.Program.giy;
-        if (Da.Program.giz == null)
+        for (; i < Da.Program.forecastDurationChangedKeyLabelsLocal.Length; i = 1 + i)
+          Da.Program.forecastDurationChangedKeyLabelsLocal[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.forecastDurationChangedKeysLocal[i]);
+        cuz = Da.Program.forecastDurationChangedKeyLabelsLocal;
+        if (Da.Program.activityBeforeAfterFloatKeysLocal == null)
           throw new System.ArgumentNullException("array");
-        cvf = new string[Da.Program.giz.Length];
+        cvf = new string[Da.Program.activityBeforeAfterFloatKeysLocal.Length];
         i = 0;
 
-        for (; i < Da.Program.gja.Length; i = 1 + i)
-          Da.Program.gja[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.giz[i]);
-        cvd = Da.Program.gja;
-        if (Da.Program.gjb == null)
+        for (; i < Da.Program.activityBeforeAfterFloatLabelsLocal.Length; i = 1 + i)
+          Da.Program.activityBeforeAfterFloatLabelsLocal[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.activityBeforeAfterFloatKeysLocal[i]);
+        cvd = Da.Program.activityBeforeAfterFloatLabelsLocal;
+        if (Da.Program.lagChangedKeysLocal == null)
           throw new System.ArgumentNullException("array");
-        cvj = new string[Da.Program.gjb.Length];
+        cvj = new string[Da.Program.lagChangedKeysLocal.Length];
         i = 0;
 
-        for (; i < Da.Program.gjc.Length; i = 1 + i)
-          Da.Program.gjc[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.gjb[i]);
-        cvh = Da.Program.gjc;
+        for (; i < Da.Program.lagChangedKeyLabelsLocal.Length; i = 1 + i)
+          Da.Program.lagChangedKeyLabelsLocal[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.lagChangedKeysLocal[i]);
+        cvh = Da.Program.lagChangedKeyLabelsLocal;
       }
   }
 }

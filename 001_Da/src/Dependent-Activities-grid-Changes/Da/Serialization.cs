@@ -418,7 +418,7 @@ public static partial class Serialization
     }
 
     [Microsoft.FSharp.Core.CompilationMappingAttribute((Microsoft.FSharp.Core.SourceConstructFlags)7)]
-    public static class ScreenPaneState
+    public static partial class ScreenPaneState
     {
         public static string serialize(Da.Shared.ScreenPaneState state)
         {
