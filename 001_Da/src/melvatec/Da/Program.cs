@@ -61,7 +61,7 @@ public static partial class Program
 		{
 			if (rowId.IsSome)
 			{
-				model.ganttView.FocusOnBar(new BarFocusArgs(rowId.Value, behavior));
+				model.ganttController.FocusOnBar(new BarFocusArgs(rowId.Value, behavior));
 			}
 		}
 	}
@@ -83,8 +83,8 @@ public static partial class Program
 			{
 				switch (focusBehavior.Tag)
 				{
-					case ActivityFocusBehavior.Tags.FocusOnGanttOnly:
-					case ActivityFocusBehavior.Tags.FocusOnGanttAndTimeline:
+					case ActivityFocusBehavior.Tags.ScrollToRow:
+					case ActivityFocusBehavior.Tags.ZoomToBar:
 						shouldResetTimeNowScroll = focusActivityOnGantt(model, focusBehavior, actId, dataset, focusedNodePtr.Value, null);
 						break;
 					default:
@@ -132,7 +132,7 @@ public static partial class Program
 			TimelineState timelineState = dataset.timelineState;
 			DatasetModel<GanttViewState> updatedDataset;
 			updatedDataset = new DatasetModel<GanttViewState>(datasetId, filePath, simulationSettings, unifiedSchedule, partitionedData, new TimelineState(timelineState.selectedNode, timelineState.selectedTimelineEventPtr, timelineState.instant, timelineState.targetFinish, keys, timelineState.nodeDetails), dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
-			F.sortRevisionKind(model.settings, kind, keys, dataset.partitioned.revisedActivities);
+			F.sortRevisionKind(model.timelineListBox, kind, keys, dataset.partitioned.timeline);
 			return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(updatedDataset), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
 		}
 
@@ -169,7 +169,7 @@ public static partial class Program
 			TimelineState timelineState = dataset.timelineState;
 			DatasetModel<GanttViewState> updatedDataset;
 			updatedDataset = new DatasetModel<GanttViewState>(datasetId, filePath, simulationSettings, unifiedSchedule, partitionedData, new TimelineState(timelineState.selectedNode, timelineState.selectedTimelineEventPtr, timelineState.instant, timelineState.targetFinish, keys, timelineState.nodeDetails), dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
-			F.sortRevisionKind(model.settings, kind, keys, dataset.partitioned.revisedActivities);
+			F.sortRevisionKind(model.timelineListBox, kind, keys, dataset.partitioned.timeline);
 			return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(new Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(updatedDataset), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
 		}
 
@@ -411,7 +411,7 @@ public static partial class Program
 		{
 			TItem item = tupledArg.Item1;
 			WbsNodeView item2 = tupledArg.Item2;
-			return item2.filter;
+			return item2.code;
 		}
 
 		[DebuggerNonUserCode]
@@ -648,7 +648,7 @@ public static partial class Program
 		{
 			TItem item = tupledArg.Item1;
 			WbsNodeView item2 = tupledArg.Item2;
-			return item2.globalFocusIndex;
+			return item2.depth;
 		}
 
 		[DebuggerNonUserCode]
@@ -693,7 +693,7 @@ public static partial class Program
 		public override bool Invoke(RevisionKey key)
 		{
 			RevisionKey item;
-			(item, _) = r.primaryKey;
+			(item, _) = r.fkn;
 			return key.Equals(item, LanguagePrimitives.GenericEqualityComparer);
 		}
 
