@@ -10,7 +10,7 @@ namespace Da;
 
 public static partial class Program {
     static readonly AnnotationPage emptyAnnotationPageValue =
-        new AnnotationPage(Array.Empty<Annotation>(), new AnnotationPageDiff(Array.Empty<int>(), Array.Empty<int>()));
+        new AnnotationPage(Array.Empty<int>());
 
     public static AnnotationPage emptyAnnotationPage
         => emptyAnnotationPageValue;
@@ -24,26 +24,26 @@ public static partial class Program {
         ) {
         int activityID = matchValue.Item;
 
-        switch (m.mEnv.Tag) {
-            case MEnv.Tags.Scripting:
+        switch (m.screen.Tag) {
+            case Screen.Tags.Network:
                 return Msg.NewSetActivityToFind(
                     FSharpValueOption<ElementHandle>.NewValueSome(
-                        d.dataset.schedule.GetActivityElementHandle(FSharpValueOption<int>.NewValueSome(activityID))
+                        d.scheduleElementViews.activityViews.GetActivityElementHandle(FSharpValueOption<int>.NewValueSome(activityID))
                         ),
                     true
                     );
-            case MEnv.Tags.Command:
+            case Screen.Tags.Gantt:
                 return Msg.NewGoToGanttActivity(FSharpValueOption<int>.NewValueSome(activityID), options.focusBehavior);
         }
 
-        var matchValue2 = m.mDataset;
+        var matchValue2 = m.dataset;
 
         if (matchValue2 is not { IsSome: true }) {
             return Msg.NoOp;
         }
 
         var xopt = matchValue2.Item;
-        var section = xopt.mReport.sections.rawArrayUnsafe[xopt.mReport.currentSectionIndex];
+        var section = xopt.reportView.sections.rawArrayUnsafe[xopt.reportView.loadedSection];
 
         if (section is not LoadedReportSection.Period periodSection) {
             return Msg.NoOp;
@@ -51,9 +51,9 @@ public static partial class Program {
 
         var periodIndex = periodSection.Item;
 
-        var periodRoot = xopt.mReportPeriods.timeline.periodRoots.rawArrayUnsafe[periodIndex];
-        var r = xopt.mReportPeriods.snapshots.diffedSnapshotsByPeriod.rawArrayUnsafe[periodIndex];
-        var projectedInstant = r.drarotro.finishInstant;
+        var periodRoot = xopt.partitioned.timeline.periodRoots.rawArrayUnsafe[periodIndex];
+        var r = xopt.partitioned.simulated.simulations.rawArrayUnsafe[periodIndex];
+        var projectedInstant = r.finalTargetFinish;
 
         return Msg.NewCompoundMsg(
             FSharpList<Msg>.Cons(
@@ -65,7 +65,7 @@ public static partial class Program {
                                 FSharpValueOption<int>.NewValueSome(projectedInstant),
                                 false,
                                 periodRoot.id,
-                                SuperListBoxSelectionOffsetMode.Center
+                                SuperListBoxSelectionOffsetMode.TrackCenter
                                 )
                             )
                         ),
@@ -84,7 +84,7 @@ public static partial class Program {
         Unit unitVar
         ) {
         var xopt = matchValue.Item;
-        var section = xopt.mReport.sections.rawArrayUnsafe[xopt.mReport.currentSectionIndex];
+        var section = xopt.reportView.sections.rawArrayUnsafe[xopt.reportView.loadedSection];
 
         if (section is not LoadedReportSection.Period periodSection) {
             return Msg.NoOp;
@@ -92,11 +92,11 @@ public static partial class Program {
 
         var periodIndex = periodSection.Item;
 
-        var nodes = xopt.mReportPeriods.timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodIndex].topLevelNodes;
+        var nodes = xopt.partitioned.timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodIndex].all.rawArrayUnsafe;
 
         var matchIndex = Array.FindIndex(nodes, x =>
-            x.type.Tag == TimelineNodeType.Tags.ProjectFinish
-            && mode.Tag == ForwardPassMode.Tags.DaStatic);
+            x.nodeType.IsTimelineInstant
+            && mode.Tag == ForwardPassMode.Tags.SDA);
 
         if (matchIndex < 0) {
             return Msg.NoOp;
@@ -104,12 +104,9 @@ public static partial class Program {
 
         var r1 = nodes[matchIndex];
 
-        var r2 = xopt.mReportPeriods.snapshots.diffedSnapshotsByPeriod.rawArrayUnsafe[periodIndex];
+        var r2 = xopt.partitioned.simulated.simulations.rawArrayUnsafe[periodIndex];
 
-        var r3 =
-            mode.Tag == ForwardPassMode.Tags.DaStatic
-            ? r2.daStatic.finishInstant
-            : r2.drarotro.finishInstant;
+        var r3 = r2.finalTargetFinish;
 
         return Msg.NewCompoundMsg(
             FSharpList<Msg>.Cons(
@@ -121,7 +118,7 @@ public static partial class Program {
                                 FSharpValueOption<int>.NewValueSome(r3),
                                 true,
                                 r1.id,
-                                SuperListBoxSelectionOffsetMode.Center
+                                SuperListBoxSelectionOffsetMode.TrackCenter
                                 )
                             )
                         ),
@@ -133,14 +130,14 @@ public static partial class Program {
 
     internal static Msg selectPeriodStartOnGantt(object param, Model m, Unit unitVar) {
         var sectionIndex = (int)param;
-        var matchValue = m.mDataset;
+        var matchValue = m.dataset;
 
         if (matchValue is not { IsSome: true }) {
             return Msg.NoOp;
         }
 
         var xopt = matchValue.Item;
-        var section = xopt.mReport.sections.rawArrayUnsafe[sectionIndex];
+        var section = xopt.reportView.sections.rawArrayUnsafe[sectionIndex];
 
         if (section is not LoadedReportSection.Period periodSection) {
             return Msg.NoOp;
@@ -148,14 +145,14 @@ public static partial class Program {
 
         var periodIndex = periodSection.Item;
 
-        var nodes = xopt.mReportPeriods.timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodIndex].timelineEventNodes;
+        var nodes = xopt.partitioned.timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodIndex].revision;
 
         if (nodes.Length == 0) {
             return Msg.NoOp;
         }
 
         var matchValue2 = nodes[0];
-        var matchValue3 = matchValue2.type;
+        var matchValue3 = matchValue2.nodeType;
 
         if (matchValue3 is TimelineNodeType.ScheduleRevisedEvent scheduleRevisedEvent) {
             var props = scheduleRevisedEvent.Item;
@@ -167,10 +164,10 @@ public static partial class Program {
                         Msg.NewSelectTimelineNode(
                             FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
                                 new ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
-                                    FSharpValueOption<int>.NewValueSome(props.revision.dataDateInstant),
+                                    FSharpValueOption<int>.NewValueSome(TimelineModule.getStartInstant(matchValue2)),
                                     true,
                                     matchValue2.id,
-                                    SuperListBoxSelectionOffsetMode.Top
+                                    SuperListBoxSelectionOffsetMode.TrackCenterSubtree
                                     )
                                 )
                             ),
@@ -189,7 +186,7 @@ public static partial class Program {
         TimelineNode node;
         int limitedInstant;
 
-        var matchValue = d.view.currentInstant;
+        var matchValue = d.timelineState.selectedNode;
 
         if (setCurrentInstantParameter.restrictedToCurrentInterval && matchValue.IsSome) {
             var oldNode = matchValue.Item.Node;
@@ -206,12 +203,12 @@ public static partial class Program {
             (node, limitedInstant) = (getNodeFromCurrentInstant<Gantt.GanttViewState>(d, setCurrentInstantParameter.instant), setCurrentInstantParameter.instant);
         }
 
-        var currentInstant = d.view.currentInstant;
+        var currentInstant = d.timelineState.selectedNode;
 
         if (currentInstant.IsSome) {
             var xopt = currentInstant.Item;
 
-            if (xopt.nodeID == node.id && xopt.instant == limitedInstant) {
+            if (xopt.nodeId == node.id && xopt.dataDate == limitedInstant) {
                 return Msg.NoOp;
             }
         }
@@ -222,7 +219,7 @@ public static partial class Program {
                     FSharpValueOption<int>.NewValueSome(limitedInstant),
                     false,
                     node.id,
-                    SuperListBoxSelectionOffsetMode.KeepOffset
+                    SuperListBoxSelectionOffsetMode.NoViewportTracking
                     )
                 )
             );
@@ -244,13 +241,13 @@ public static partial class Program {
         if (t.Item1) {
             switch (t.Item2) {
                 case MoveCurrentInstantUnit.Day:
-                    x = d.view.mostRecentInstantAsDateTime.AddDays(-1.0);
+                    x = selectedInstantAsDateTime(d).AddDays(-1.0);
                     break;
                 case MoveCurrentInstantUnit.Hour:
-                    x = d.view.mostRecentInstantAsDateTime.AddHours(-1.0);
+                    x = selectedInstantAsDateTime(d).AddHours(-1.0);
                     break;
                 case MoveCurrentInstantUnit.Minute:
-                    x = d.view.mostRecentInstantAsDateTime.AddMinutes(-1.0);
+                    x = selectedInstantAsDateTime(d).AddMinutes(-1.0);
                     break;
                 default:
                     throw new Exception("impossible");
@@ -259,13 +256,13 @@ public static partial class Program {
         else {
             switch (t.Item2) {
                 case MoveCurrentInstantUnit.Day:
-                    x = d.view.mostRecentInstantAsDateTime.AddDays(1.0);
+                    x = selectedInstantAsDateTime(d).AddDays(1.0);
                     break;
                 case MoveCurrentInstantUnit.Hour:
-                    x = d.view.mostRecentInstantAsDateTime.AddHours(1.0);
+                    x = selectedInstantAsDateTime(d).AddHours(1.0);
                     break;
                 case MoveCurrentInstantUnit.Minute:
-                    x = d.view.mostRecentInstantAsDateTime.AddMinutes(1.0);
+                    x = selectedInstantAsDateTime(d).AddMinutes(1.0);
                     break;
                 default:
                     throw new Exception("impossible");
@@ -273,14 +270,14 @@ public static partial class Program {
         }
 
         var dateTime = x;
-        var instant = Calendars.dateTimeToMinForPotentialNegative(d.schedulingOptions.instantCalendar, dateTime);
+        var instant = Calendars.dateTimeToMinForPotentialNegative(d.unifiedSchedule.projectStart, dateTime);
 
-        var andClampedBounds = m.mGanttRunnerOutput.SessionParams.Value.currentInstantBounds;
+        var andClampedBounds = currentInstantBounds(d);
         var start = andClampedBounds.Start;
         var andClampedInstant = Math.Min((int)andClampedBounds.Finish, instant);
         var num = Math.Max((int)start, andClampedInstant);
 
-        var matchValue2 = d.view.currentInstant;
+        var matchValue2 = d.timelineState.selectedNode;
 
         if (moveCurrentInstantParameter.restrictedToCurrentInterval && matchValue2.IsSome) {
             var oldNode = matchValue2.Item.Node;
@@ -291,12 +288,12 @@ public static partial class Program {
             (node, limitedInstant) = (getNodeFromCurrentInstant<Gantt.GanttViewState>(d, num), num);
         }
 
-        var matchValue3 = d.view.currentInstant;
+        var matchValue3 = d.timelineState.selectedNode;
 
         if (matchValue3.IsSome) {
             var xopt = matchValue3.Item;
 
-            if (xopt.nodeID == node.id && xopt.instant == limitedInstant) {
+            if (xopt.nodeId == node.id && xopt.dataDate == limitedInstant) {
                 return Msg.NoOp;
             }
         }
@@ -307,7 +304,7 @@ public static partial class Program {
                     FSharpValueOption<int>.NewValueSome(limitedInstant),
                     false,
                     node.id,
-                    SuperListBoxSelectionOffsetMode.KeepOffset
+                    SuperListBoxSelectionOffsetMode.NoViewportTracking
                     )
                 )
             );

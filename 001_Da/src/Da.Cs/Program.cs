@@ -187,7 +187,7 @@ public static partial class Program
         Simulation.SimulationPtr simPtr = TimelineModule.convertToSimPtr(dataset.partitioned.simulated.simulations, TimelineModule.convertToEventPtr(v));
         Gantt.GanttViewState ganttState = Gantt.moveSelectedRowDown(dataset.scheduleCache, dataset.partitioned, simPtr, dataset.ganttView, model.ganttController, model.ganttSlimController);
 
-        return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(FSharpFunc<Gantt.GanttViewState, Gantt.GanttViewState>.InvokeFast(WbsTrees.isSameObject<Gantt.GanttViewState>(), ganttState, dataset.ganttView) ? model : new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, ganttState, dataset.scheduleElementViews, dataset.activityFind)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
+        return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(FSharpFunc<Gantt.GanttViewState, Gantt.GanttViewState>.InvokeFast(UtilFs.General.isSameObject<Gantt.GanttViewState>(), ganttState, dataset.ganttView) ? model : new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, ganttState, dataset.scheduleElementViews, dataset.activityFind)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
     }
 
     internal static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>
@@ -196,7 +196,7 @@ public static partial class Program
         var v = matchValue.Value;
         Simulation.SimulationPtr simPtr = TimelineModule.convertToSimPtr(dataset.partitioned.simulated.simulations, TimelineModule.convertToEventPtr(v));
         Gantt.GanttViewState ganttState = Gantt.moveSelectedRowUp(dataset.scheduleCache, dataset.partitioned, simPtr, dataset.ganttView, model.ganttController, model.ganttSlimController);
-        return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(FSharpFunc<Gantt.GanttViewState, Gantt.GanttViewState>.InvokeFast(WbsTrees.isSameObject<Gantt.GanttViewState>(), ganttState, dataset.ganttView) ? model : new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, ganttState, dataset.scheduleElementViews, dataset.activityFind)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
+        return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>(FSharpFunc<Gantt.GanttViewState, Gantt.GanttViewState>.InvokeFast(UtilFs.General.isSameObject<Gantt.GanttViewState>(), ganttState, dataset.ganttView) ? model : new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, ganttState, dataset.scheduleElementViews, dataset.activityFind)), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion), FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
     }
 
     internal static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>
@@ -236,18 +236,18 @@ public static partial class Program
     runBackwardPassTargetResimulation(Types.ApplicationContext appCtx, Program.Model model, Annotations.DatasetModel<Gantt.GanttViewState> dataset, Drarotro.Scheduling.Engine.BackwardPassTarget newTarget, IProgress<DelayCalculation.CalculationProgress> progress, Task ganttStoppingTask, Unit unitVar0)
     {
         return TaskBuilder.run<Types.Cancellable<DelayCalculation.PartitionedDataset>>(
-            new kl(appCtx, model, dataset,
+            new SimulationStep(appCtx, model, dataset,
                 newTarget, progress, ganttStoppingTask));
     }
 
     internal static Task<Types.Cancellable<DelayCalculation.PartitionedDataset>>
     startBackwardPassTargetResimulation(Types.ApplicationContext appCtx, Program.Model model, Annotations.DatasetModel<Gantt.GanttViewState> dataset, Drarotro.Scheduling.Engine.BackwardPassTarget newTarget, Unit unitVar0)
     {
-        IProgress<DelayCalculation.CalculationProgress> progress = new Progress<DelayCalculation.CalculationProgress>(new ki(model).Invoke);
+        IProgress<DelayCalculation.CalculationProgress> progress = new Progress<DelayCalculation.CalculationProgress>(new CalculationProgressReporter(model).Invoke);
         var ganttStoppingTask = model.ganttSelectedActivityDetailsController.WaitForGanttToStopProcessing();
 
         Func<Task<Types.Cancellable<DelayCalculation.PartitionedDataset>>> action
-            = new km(appCtx, model, dataset, newTarget, progress, ganttStoppingTask).Invoke;
+            = new ReanalysisTaskFactory(appCtx, model, dataset, newTarget, progress, ganttStoppingTask).Invoke;
 
         return Task.Run(action);
     }
@@ -263,19 +263,21 @@ public static partial class Program
     internal static Task<Types.Cancellable<DelayCalculation.PartitionedDataset>>
     runNearCriticalResimulation(Types.ApplicationContext appCtx, Program.Model model, Annotations.DatasetModel<Gantt.GanttViewState> dataset, int nearCriticalMaxMinutes, IProgress<DelayCalculation.CalculationProgress> progress, Task ganttStoppingTask, Unit unitVar0)
     {
-        return TaskBuilder.run<Types.Cancellable<DelayCalculation.PartitionedDataset>>(
-            new kx(appCtx, model, dataset,
-                nearCriticalMaxMinutes, progress, ganttStoppingTask));
+        return resimulateInSession(model, dataset, ganttStoppingTask, (cancellationSession, partitionScheme) =>
+            resimulateForNearCriticalThreshold(appCtx, model, dataset, progress, cancellationSession,
+                new Simulation.SimulationParameters(dataset.partitioned.simulated.simulationParameters.target, nearCriticalMaxMinutes,
+                    dataset.simulationSettings.activityProgressMode, dataset.simulationSettings.treatIrregularActualsAsProgress,
+                    dataset.simulationSettings.createSyntheticActuals), partitionScheme, null));
     }
 
     internal static Task<Types.Cancellable<DelayCalculation.PartitionedDataset>>
     startNearCriticalResimulation(Types.ApplicationContext appCtx, Program.Model model, Annotations.DatasetModel<Gantt.GanttViewState> dataset, int nearCriticalMaxMinutes, Unit unitVar0)
     {
-        IProgress<DelayCalculation.CalculationProgress> progress = new Progress<DelayCalculation.CalculationProgress>(new ku(model).Invoke);
+        IProgress<DelayCalculation.CalculationProgress> progress = new Progress<DelayCalculation.CalculationProgress>(new CalculationProgressReporter(model).Invoke);
         var ganttStoppingTask = model.ganttSelectedActivityDetailsController.WaitForGanttToStopProcessing();
 
         Func<Task<Types.Cancellable<DelayCalculation.PartitionedDataset>>> action
-            = new ky(appCtx, model, dataset, nearCriticalMaxMinutes, progress, ganttStoppingTask).Invoke;
+            = () => runNearCriticalResimulation(appCtx, model, dataset, nearCriticalMaxMinutes, progress, ganttStoppingTask, null);
 
         return Task.Run(action);
     }
@@ -291,19 +293,18 @@ public static partial class Program
     internal static Task<Types.Cancellable<DelayCalculation.PartitionedDataset>>
     runSimulationParametersResimulation(Types.ApplicationContext appCtx, Program.Model model, Annotations.DatasetModel<Gantt.GanttViewState> dataset, Simulation.SimulationParameters simParams, IProgress<DelayCalculation.CalculationProgress> progress, Task ganttStoppingTask, Unit unitVar0)
     {
-        return TaskBuilder.run<Types.Cancellable<DelayCalculation.PartitionedDataset>>(
-            new li(appCtx, model, dataset,
-                simParams, progress, ganttStoppingTask));
+        return resimulateInSession(model, dataset, ganttStoppingTask, (cancellationSession, partitionScheme) =>
+            resimulateForSimulationParameters(appCtx, model, dataset, simParams, progress, cancellationSession, partitionScheme, null));
     }
 
     internal static Task<Types.Cancellable<DelayCalculation.PartitionedDataset>>
     startSimulationParametersResimulation(Types.ApplicationContext appCtx, Program.Model model, Annotations.DatasetModel<Gantt.GanttViewState> dataset, Simulation.SimulationParameters simParams, Unit unitVar0)
     {
-        IProgress<DelayCalculation.CalculationProgress> progress = new Progress<DelayCalculation.CalculationProgress>(new lf(model).Invoke);
+        IProgress<DelayCalculation.CalculationProgress> progress = new Progress<DelayCalculation.CalculationProgress>(new CalculationProgressReporter(model).Invoke);
         var ganttStoppingTask = model.ganttSelectedActivityDetailsController.WaitForGanttToStopProcessing();
 
         Func<Task<Types.Cancellable<DelayCalculation.PartitionedDataset>>> action
-            = new lj(appCtx, model, dataset, simParams, progress, ganttStoppingTask).Invoke;
+            = () => runSimulationParametersResimulation(appCtx, model, dataset, simParams, progress, ganttStoppingTask, null);
 
         return Task.Run(action);
     }

@@ -81,11 +81,11 @@ namespace Da {
         }
 
         internal static Task<int> runInBackground(Types.ApplicationContext appCtx, Unit unitVar0) {
-            return Task.Run<int>(new Func<int>(new Program.me(appCtx).Invoke));
+            return Task.Run<int>(new Func<int>(new Program.FlushLogsAction(appCtx).Invoke));
         }
 
         internal static Task<Unit> runTask(Types.ApplicationContext appCtx, Unit unitVar0) {
-            return FSharp.Control.Tasks.TaskBuilder.run<Unit>(new Program.mj(appCtx));
+            return FSharp.Control.Tasks.TaskBuilder.run<Unit>(new Program.CloseLogStep(appCtx));
         }
 
         internal static bool isHungSimulation(Exception exn) {

@@ -22,7 +22,7 @@ namespace Da
             {
                 var props_2 = ((TimelineNodeType.TimelineInstant)matchValue2).Item;
                 var timelineEventNodesInThatPeriod = nextPartitionedDataset.timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodId];
-                var pickFirst_1 = UtilFs.Collections.Array.tryFindv<TimelineNode>(new SameTimelineInstant(props_2), timelineEventNodesInThatPeriod.instants);
+                var pickFirst_1 = UtilFs.Option.toValueOption(ArrayModule.TryFind<TimelineNode>(new SameTimelineInstant(props_2), timelineEventNodesInThatPeriod.instants));
                 var node = pickFirst_1.IsSome ? pickFirst_1.Value : pickProgressNodeAtInstant(nextPartitionedDataset.timeline, ptrToPrevNode.dataDate);
 
                 return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, node.id, ptrToPrevNode.dataDate));
@@ -33,7 +33,7 @@ namespace Da
                 {
                     var props_3 = ((TimelineNodeType.ProgressInterval)matchValue2).Item;
                     var timelineEventNodesInThatPeriod_1 = nextPartitionedDataset.timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodId].progress;
-                    var pickFirst_4 = UtilFs.Collections.Array.tryFindv<TimelineNode>(new SamePartitionProgressInterval(props_3.WithinPartition), timelineEventNodesInThatPeriod_1);
+                    var pickFirst_4 = UtilFs.Option.toValueOption(ArrayModule.TryFind<TimelineNode>(new SamePartitionProgressInterval(props_3.simulationPartition), timelineEventNodesInThatPeriod_1));
                     var node = pickFirst_4.IsSome ? pickFirst_4.Value : pickProgressNodeAtInstant(nextPartitionedDataset.timeline, ptrToPrevNode.dataDate);
 
                     return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, node.id, ptrToPrevNode.dataDate));
@@ -50,10 +50,10 @@ namespace Da
                         if (matchValue2.IsEngineEvent)
                         {
                             var props_5 = ((TimelineNodeType.EngineEvent)matchValue2).Item;
-                            var matchValue_1 = prevDatasetModel.partitioned.Simulation.AllSimulations.rawArrayUnsafe[periodId].SimulationEvents.rawArrayUnsafe[props_5.SimulationEvent.RawIndex].SimulationEventDetail;
-                            if (matchValue_1.IsReassignActivityRecordProgressFunctionEvent)
+                            var matchValue_1 = prevDatasetModel.partitioned.simulated.simulations.rawArrayUnsafe[periodId].events.rawArrayUnsafe[props_5.simulationPartition.firstIdx].detail;
+                            if (matchValue_1 is Simulation.SimulationEventDetail.ForwardPassModeChangedTo)
                             {
-                                var nextEvents = nextPartitionedDataset.Simulation.AllSimulations.rawArrayUnsafe[periodId].SimulationEvents;
+                                var nextEvents = nextPartitionedDataset.simulated.simulations.rawArrayUnsafe[periodId].events;
                                 var node = ArrayModule.Find<TimelineNode>(new MatchesReassignEvent(matchValue_1, nextEvents), nextPartitionedDataset.timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodId].engine);
                                 return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, node.id, ptrToPrevNode.dataDate));
                             }
@@ -68,22 +68,22 @@ namespace Da
                             {
                                 var props_7 = ((TimelineNodeType.ImproperProgressActualsEvent)matchValue2).Item;
                                 TimelineNode matchValue_2;
-                                if (props_7.IrregularActuals.IsProgressedAfterStatus)
+                                if (props_7.phase.IsFutureActuals)
                                 {
-                                    matchValue_2 = improperProgressActualsEvent(nextPartitionedDataset, periodId, FuncConvert.FromFunc<TimelineBatchId, bool>(u => u.IsActivityUncouplingPeriod));
+                                    matchValue_2 = findNodeAfterPeriod(nextPartitionedDataset, periodId, new ActualsEventInPhase(Simulation.IrregularActualsPhase.FutureActuals));
                                 }
                                 else
                                 {
-                                    matchValue_2 = improperProgressActualsEvent(nextPartitionedDataset, periodId, FuncConvert.FromFunc<TimelineBatchId, bool>(u => u.IsActivityBackgroundPeriod));
+                                    matchValue_2 = findNodeAfterPeriod(nextPartitionedDataset, periodId, new ActualsEventInPhase(Simulation.IrregularActualsPhase.PastActuals));
                                 }
                                 var clicked_1 = matchValue_2;
                                 return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, clicked_1.id, TimelineModule.getStartInstant(clicked_1)));
                             }
                             else
                             {
-                                if (matchValue2.IsCreateSyntheticActualsGroupEvent)
+                                if (matchValue2.IsDurationAdjustmentsEvent)
                                 {
-                                    var clicked_1 = improperProgressActualsEvent(nextPartitionedDataset, periodId, FuncConvert.FromFunc<TimelineBatchId, bool>(u => u.IsSyntheticUncouplingPeriod));
+                                    var clicked_1 = findNodeAfterPeriod(nextPartitionedDataset, periodId, DurationAdjustmentsEventType.Instance);
                                     return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, clicked_1.id, TimelineModule.getStartInstant(clicked_1)));
                                 }
                                 else
@@ -92,24 +92,24 @@ namespace Da
                                     {
                                         var props_8 = ((TimelineNodeType.ImproperProgressActualsGroup)matchValue2).Item;
                                         TimelineNode matchValue_3;
-                                        if (props_8.IrregularActuals.IsProgressedAfterStatus)
+                                        if (props_8.phase.IsFutureActuals)
                                         {
-                                            if (props_8.Editable)
+                                            if (prevNode.parentNode.Value.nodeType.IsImproperProgressActualsEvent)
                                             {
-                                                matchValue_3 = improperProgressActualsEvent(nextPartitionedDataset, periodId, FuncConvert.FromFunc<TimelineBatchId, bool>(u => u.IsActivityUncouplingPeriod));
+                                                matchValue_3 = findNodeAfterPeriod(nextPartitionedDataset, periodId, new ActualsEventInPhase(Simulation.IrregularActualsPhase.FutureActuals));
                                             }
                                             else
                                             {
-                                                matchValue_3 = improperProgressActualsEvent(nextPartitionedDataset, periodId, FuncConvert.FromFunc<TimelineBatchId, bool>(u => u.IsSyntheticUncouplingPeriod));
+                                                matchValue_3 = findNodeAfterPeriod(nextPartitionedDataset, periodId, DurationAdjustmentsEventType.Instance);
                                             }
                                         }
-                                        else if (props_8.Editable)
+                                        else if (prevNode.parentNode.Value.nodeType.IsImproperProgressActualsEvent)
                                         {
-                                            matchValue_3 = improperProgressActualsEvent(nextPartitionedDataset, periodId, FuncConvert.FromFunc<TimelineBatchId, bool>(u => u.IsActivityBackgroundPeriod));
+                                            matchValue_3 = findNodeAfterPeriod(nextPartitionedDataset, periodId, new ActualsEventInPhase(Simulation.IrregularActualsPhase.PastActuals));
                                         }
                                         else
                                         {
-                                            matchValue_3 = improperProgressActualsEvent(nextPartitionedDataset, periodId, FuncConvert.FromFunc<TimelineBatchId, bool>(u => u.IsSyntheticBackgroundPeriod));
+                                            matchValue_3 = findNodeAfterPeriod(nextPartitionedDataset, periodId, DurationAdjustmentsEventType.Instance);
                                         }
 
                                         var clicked_2 = matchValue_3;
@@ -124,7 +124,7 @@ namespace Da
                                             Simulation.IrregularActualsPhase irregularActualsPhase;
                                             if (parentKind.IsImproperProgressActualsGroup)
                                             {
-                                                irregularActualsPhase = ((TimelineNodeType.ImproperProgressActualsGroup)parentKind).Item.IrregularActuals;
+                                                irregularActualsPhase = ((TimelineNodeType.ImproperProgressActualsGroup)parentKind).Item.phase;
                                             }
                                             else
                                             {
@@ -137,13 +137,13 @@ namespace Da
                                             {
                                                 matchValue_7 = matchValue_5.Value;
                                             }
-                                            else if (irregularActualsPhase.IsProgressedAfterStatus)
+                                            else if (irregularActualsPhase.IsFutureActuals)
                                             {
-                                                matchValue_7 = improperProgressActualsEvent(nextPartitionedDataset, periodId, FuncConvert.FromFunc<TimelineBatchId, bool>(u => u.IsActivityUncouplingPeriod));
+                                                matchValue_7 = findNodeAfterPeriod(nextPartitionedDataset, periodId, new ActualsEventInPhase(Simulation.IrregularActualsPhase.FutureActuals));
                                             }
                                             else
                                             {
-                                                matchValue_7 = improperProgressActualsEvent(nextPartitionedDataset, periodId, FuncConvert.FromFunc<TimelineBatchId, bool>(u => u.IsActivityBackgroundPeriod));
+                                                matchValue_7 = findNodeAfterPeriod(nextPartitionedDataset, periodId, new ActualsEventInPhase(Simulation.IrregularActualsPhase.PastActuals));
                                             }
                                             var node = matchValue_7;
                                             return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, node.id, TimelineModule.getStartInstant(node)));
@@ -163,7 +163,7 @@ namespace Da
                                                 }
                                                 else
                                                 {
-                                                    matchValue_11 = improperProgressActualsEvent(nextPartitionedDataset, periodId, FuncConvert.FromFunc<TimelineBatchId, bool>(u => u.IsActivityUncouplingPeriod));
+                                                    matchValue_11 = findNodeAfterPeriod(nextPartitionedDataset, periodId, new ActualsEventInPhase(Simulation.IrregularActualsPhase.FutureActuals));
                                                 }
                                                 var node = matchValue_11;
                                                 return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, node.id, TimelineModule.getStartInstant(node)));
@@ -180,7 +180,7 @@ namespace Da
                                                     if (matchValue2.IsScheduleRevision)
                                                     {
                                                         var props_12 = ((TimelineNodeType.ScheduleRevision)matchValue2).Item;
-                                                        var matchValue_12 = ValueOption.Map<TimelineNode, TimelineNodePtr>(new ToNodePtrInNextTimeline(nextPartitionedDataset, ptrToPrevNode), TimelineModule.getScheduleRevisionNodeWithKindAndTarget(props_12.revision, nextPartitionedDataset.timeline.periodRoots.rawArrayUnsafe[periodId]));
+                                                        var matchValue_12 = ValueOption.Map<TimelineNode, TimelineNodePtr>(new fv(nextPartitionedDataset, ptrToPrevNode.dataDate), TimelineModule.getScheduleRevisionNodeWithKindAndTarget(props_12.revision, nextPartitionedDataset.timeline.periodRoots.rawArrayUnsafe[periodId]));
                                                         var batchId = prevNode.tryGetSyntheticBatchId().Value;
                                                         var kind = AnnotatedSyntheticEventModule.getKind(props_12.revision);
                                                         if (matchValue_12.IsSome)
@@ -239,7 +239,7 @@ namespace Da
 
 		public static AnnotationPage emptyPage {
 			get {
-				return emptyPageValue;
+				return emptyAnnotationPageValue;
 			}
 		}
 
@@ -259,14 +259,7 @@ namespace Da
 
 		internal static Task<Types.Cancellable<Tuple<PartitionedDataset, ScheduleInputsOutputsCache>>> tryReanalyze(Types.ApplicationContext appCtx, Model model, DatasetManagement.OpenProjectModel openProjectModel, DatasetManagement.StoredDataset storedDataset, LoadedDataset loadedDataset, Progress<CalculationProgress> progress, Unit unitVar0) {
 			return Task.Run<Types.Cancellable<Tuple<PartitionedDataset, ScheduleInputsOutputsCache>>>(() => 
-				Annotations.reAnalyseDataset(
-					appCtx.database,
-					appCtx.Projects,
-					openProjectModel.Project,
-					openProjectModel.Entities,
-					loadedDataset,
-					model.ganttColumns,
-					progress));
+				cap(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress, null));
 		}
 
 		internal static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>> anchorToActivityEdit(Model model, BackwardPassTarget target, ElementHandle handle, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>> matchValue, Unit unitVar) {
