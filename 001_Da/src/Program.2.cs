@@ -23,7 +23,7 @@ namespace Da {
         TimelineModule.RevisionSortKeys item2 = tupledArg.Item2;
         RevisionKeyDirection item3;
         {
-          var tuple = item2.wbsNodeChangedKey2;
+          var tuple = item2.WbsAssignmentRevised2;
           item3 = tuple.Item2;
         }
         RevisionKeyDirection item4 = RevisionKeyDirection.Ascending;
@@ -72,7 +72,7 @@ namespace Da {
       public override bool Invoke(RevisionKey key) {
         RevisionKey selected;
         {
-          var tuple = r.nameChangedKey1;
+          var tuple = r.ActivityRenamed1;
           selected = tuple.Item1;
         }
         return key.Equals(selected, LanguagePrimitives.GenericEqualityComparer);
@@ -109,7 +109,7 @@ namespace Da {
         TimelineModule.RevisionSortKeys item2 = tupledArg.Item2;
         RevisionKeyDirection item3;
         {
-          var tuple = item2.nameChangedKey1;
+          var tuple = item2.ActivityRenamed1;
           item3 = tuple.Item2;
         }
         RevisionKeyDirection item4 = RevisionKeyDirection.Ascending;
@@ -148,7 +148,7 @@ namespace Da {
       public override bool Invoke(RevisionKey key) {
         RevisionKey selected;
         {
-          var tuple = r.nameChangedKey2;
+          var tuple = r.ActivityRenamed2;
           selected = tuple.Item1;
         }
         return key.Equals(selected, LanguagePrimitives.GenericEqualityComparer);
@@ -185,7 +185,7 @@ namespace Da {
         TimelineModule.RevisionSortKeys item2 = tupledArg.Item2;
         RevisionKeyDirection item3;
         {
-          var tuple = item2.nameChangedKey2;
+          var tuple = item2.ActivityRenamed2;
           item3 = tuple.Item2;
         }
         RevisionKeyDirection item4 = RevisionKeyDirection.Ascending;
@@ -234,7 +234,7 @@ namespace Da {
       public override bool Invoke(RevisionKey key) {
         RevisionKey selected;
         {
-          var tuple = r.lagChangedKey1;
+          var tuple = r.LagRevised1;
           selected = tuple.Item1;
         }
         return key.Equals(selected, LanguagePrimitives.GenericEqualityComparer);
@@ -271,7 +271,7 @@ namespace Da {
         TimelineModule.RevisionSortKeys item2 = tupledArg.Item2;
         RevisionKeyDirection item3;
         {
-          var tuple = item2.lagChangedKey1;
+          var tuple = item2.LagRevised1;
           item3 = tuple.Item2;
         }
         RevisionKeyDirection item4 = RevisionKeyDirection.Ascending;
@@ -310,7 +310,7 @@ namespace Da {
       public override bool Invoke(RevisionKey key) {
         RevisionKey selected;
         {
-          var tuple = r.lagChangedKey2;
+          var tuple = r.LagRevised2;
           selected = tuple.Item1;
         }
         return key.Equals(selected, LanguagePrimitives.GenericEqualityComparer);
@@ -347,7 +347,7 @@ namespace Da {
         TimelineModule.RevisionSortKeys item2 = tupledArg.Item2;
         RevisionKeyDirection item3;
         {
-          var tuple = item2.lagChangedKey2;
+          var tuple = item2.LagRevised2;
           item3 = tuple.Item2;
         }
         RevisionKeyDirection item4 = RevisionKeyDirection.Ascending;
@@ -386,7 +386,7 @@ namespace Da {
       public override bool Invoke(RevisionKey key) {
         RevisionKey selected;
         {
-          var tuple = r.lagChangedKey3;
+          var tuple = r.LagRevised3;
           selected = tuple.Item1;
         }
         return key.Equals(selected, LanguagePrimitives.GenericEqualityComparer);
@@ -423,7 +423,7 @@ namespace Da {
         TimelineModule.RevisionSortKeys item2 = tupledArg.Item2;
         RevisionKeyDirection item3;
         {
-          var tuple = item2.lagChangedKey3;
+          var tuple = item2.LagRevised3;
           item3 = tuple.Item2;
         }
         RevisionKeyDirection item4 = RevisionKeyDirection.Ascending;
@@ -458,7 +458,7 @@ namespace Da {
       public override DateTime Invoke(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> tupledArg) {
         Model item1 = tupledArg.Item1;
         Annotations.DatasetModel<Gantt.GanttViewState> item2 = tupledArg.Item2;
-        return item2.main.startDate;
+        return item2.timelineState.instant;
       }
 
       internal static readonly GanttStartDate Instance = new GanttStartDate();
@@ -470,7 +470,7 @@ namespace Da {
       public override DateTime Invoke(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> tupledArg) {
         Model item1 = tupledArg.Item1;
         Annotations.DatasetModel<Gantt.GanttViewState> item2 = tupledArg.Item2;
-        return item2.main.endDate;
+        return item2.timelineState.targetFinish;
       }
 
       internal static readonly GanttEndDate Instance = new GanttEndDate();
@@ -482,11 +482,11 @@ namespace Da {
       public override double Invoke(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> tupledArg) {
         Model item1 = tupledArg.Item1;
         Annotations.DatasetModel<Gantt.GanttViewState> item2 = tupledArg.Item2;
-        if (item2.model.layout.maxPushPullSize == 0) {
+        if (item2.partitioned.timeline.maxPushPullSize == 0) {
           return 1;
         }
 
-        return 1d / item2.model.layout.maxPushPullSize;
+        return 1d / item2.partitioned.timeline.maxPushPullSize;
       }
 
       internal static readonly PushPullScale Instance = new PushPullScale();

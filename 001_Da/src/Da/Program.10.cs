@@ -21,7 +21,7 @@ namespace Da
             {
                 Model model = tupledArg.Item1;
                 DatasetModel<GanttViewState> d = tupledArg.Item2;
-                ReadOnlyHashSet<BuiltInActivityFilter> action = d.commonState.filterState.actStatusFilters;
+                ReadOnlyHashSet<BuiltInActivityFilter> action = d.ganttView.options.activeFilters;
                 return action.inner.Contains(BuiltInActivityFilter.Unstarted);
             }
 
@@ -52,7 +52,7 @@ namespace Da
             {
                 Model model = tupledArg.Item1;
                 DatasetModel<GanttViewState> d = tupledArg.Item2;
-                ReadOnlyHashSet<BuiltInActivityFilter> action = d.commonState.filterState.actStatusFilters;
+                ReadOnlyHashSet<BuiltInActivityFilter> action = d.ganttView.options.activeFilters;
                 return action.inner.Contains(BuiltInActivityFilter.InProgress);
             }
 
@@ -83,7 +83,7 @@ namespace Da
             {
                 Model model = tupledArg.Item1;
                 DatasetModel<GanttViewState> d = tupledArg.Item2;
-                ReadOnlyHashSet<BuiltInActivityFilter> action = d.commonState.filterState.actStatusFilters;
+                ReadOnlyHashSet<BuiltInActivityFilter> action = d.ganttView.options.activeFilters;
                 return action.inner.Contains(BuiltInActivityFilter.Complete);
             }
 
@@ -114,7 +114,7 @@ namespace Da
             {
                 Model model = tupledArg.Item1;
                 DatasetModel<GanttViewState> d = tupledArg.Item2;
-                return d.commonState.showDatasetMarkers;
+                return d.ganttView.showAnnotations;
             }
 
             internal static readonly GetShowDatasetMarkers Instance = new GetShowDatasetMarkers();
@@ -130,7 +130,7 @@ namespace Da
             {
                 Model model = tupledArg.Item1;
                 DatasetModel<GanttViewState> d = tupledArg.Item2;
-                return d.commonState.showExceptionLines;
+                return d.ganttView.showExceptionLines;
             }
 
             internal static readonly GetShowExceptionLines Instance = new GetShowExceptionLines();
@@ -173,7 +173,7 @@ namespace Da
                 Screen y = Screen.Gantt;
                 if (action.Equals(y, LanguagePrimitives.GenericEqualityComparer))
                 {
-                    return Msg.NewSetGanttShowExceptionLines(!viewState.commonState.showExceptionLines);
+                    return Msg.NewSetGanttShowExceptionLines(!viewState.ganttView.showExceptionLines);
                 }
 
                 return Msg.NoOp;
@@ -192,7 +192,7 @@ namespace Da
             {
                 Model model = tupledArg.Item1;
                 DatasetModel<GanttViewState> d = tupledArg.Item2;
-                return d.commonState.dataDateLine.IsConstant;
+                return d.ganttView.selectedRow.IsSome;
             }
 
             internal static readonly IsDataDateLineConstant Instance = new IsDataDateLineConstant();
@@ -208,7 +208,7 @@ namespace Da
             {
                 Model model = tupledArg.Item1;
                 DatasetModel<GanttViewState> d = tupledArg.Item2;
-                return d.commonState.statusDate.IsConstant;
+                return d.ganttView.selectedRow.IsSome && d.ganttView.rows[d.ganttView.selectedRow.Value].IsActivityRow;
             }
 
             internal static readonly IsStatusDateConstant Instance = new IsStatusDateConstant();
@@ -224,7 +224,7 @@ namespace Da
             {
                 Model model = tupledArg.Item1;
                 DatasetModel<GanttViewState> d = tupledArg.Item2;
-                return d.commonState.initialCpmDate.IsConstant;
+                return d.ganttView.selectedRow.IsSome && d.ganttView.rows[d.ganttView.selectedRow.Value].IsWbsRow;
             }
 
             internal static readonly IsInitialCpmDateConstant Instance = new IsInitialCpmDateConstant();
@@ -240,7 +240,7 @@ namespace Da
             {
                 Model model = tupledArg.Item1;
                 DatasetModel<GanttViewState> d = tupledArg.Item2;
-                return d.commonState.selSubView;
+                return model.ganttSelectedActivityDetailsController.SubView;
             }
 
             internal static readonly GetSelectedActivitySubView Instance = new GetSelectedActivitySubView();
@@ -274,12 +274,12 @@ namespace Da
                 DatasetModel<GanttViewState> d = tupledArg.Item2;
                 if (param is FindNodeParams)
                 {
-                    ModalDisplay action = model.modalOpenState;
+                    ModalDisplay action = model.modalDisplay;
                     ModalDisplay y = ModalDisplay.NoModal;
                     if (action.Equals(y, LanguagePrimitives.GenericEqualityComparer))
                     {
                         FindNodeParams arg1 = (FindNodeParams)param;
-                        FSharpValueOption<int> matchValue = Gantt.getActIdFromRowId(model.commonState, d.commonState.rowLimits, ((arg1.BarIdx) * 1));
+                        FSharpValueOption<int> matchValue = Gantt.getActIdFromRowId(d.ganttView, ((arg1.BarIdx) * 1));
                         switch (arg1.Screen.Tag)
                         {
                             case Screen.Tags.Network:
@@ -324,12 +324,12 @@ namespace Da
                 DatasetModel<GanttViewState> d = tupledArg.Item2;
                 if (param is string)
                 {
-                    ModalDisplay action = model.modalOpenState;
+                    ModalDisplay action = model.modalDisplay;
                     ModalDisplay y = ModalDisplay.NoModal;
                     if (action.Equals(y, LanguagePrimitives.GenericEqualityComparer))
                     {
                         string activityId = (string)param;
-                        return FSharpValueOption<Msg>.NewValueSome(Msg.NewGoToGanttActivity(FSharpValueOption<int>.NewValueSome(d.dataset.schedule.activities.ids.idToIdx[activityId]), ActivityFocusBehavior.ZoomToBar));
+                        return FSharpValueOption<Msg>.NewValueSome(Msg.NewGoToGanttActivity(FSharpValueOption<int>.NewValueSome(d.unifiedSchedule.revisionData.gfu[activityId]), ActivityFocusBehavior.ZoomToBar));
                     }
                 }
 
@@ -351,13 +351,13 @@ namespace Da
                 DatasetModel<GanttViewState> d = tupledArg.Item2;
                 if (param is int)
                 {
-                    ModalDisplay action = model.modalOpenState;
+                    ModalDisplay action = model.modalDisplay;
                     ModalDisplay y = ModalDisplay.NoModal;
                     if (action.Equals(y, LanguagePrimitives.GenericEqualityComparer))
                     {
                         int rowId = (int)param;
-                        ActivityOrWbsNode node = d.commonState.rowLimits.layout.rawArrayUnsafe[((rowId) * 1)];
-                        int actId = node.actId;
+                        GanttRowData node = d.ganttView.rows[((rowId) * 1)];
+                        int actId = node is GanttRowData.ActivityRow activityRow ? activityRow.Item1 : int.MinValue;
                         if (actId != int.MinValue)
                         {
                             return FSharpValueOption<Msg>.NewValueSome(Msg.NewGoToGanttActivity(FSharpValueOption<int>.NewValueSome(actId), ActivityFocusBehavior.ZoomToBar));
@@ -385,7 +385,7 @@ namespace Da
                 DatasetModel<GanttViewState> d = tupledArg.Item2;
                 if (param is SetCurrentInstantParameter)
                 {
-                    return Program.ccu(param, d, null);
+                    return Program.setCurrentInstant(param, d, null);
                 }
 
                 return Msg.NoOp;
@@ -406,7 +406,7 @@ namespace Da
                 DatasetModel<GanttViewState> d = tupledArg.Item2;
                 if (param is MoveCurrentInstantParameter)
                 {
-                    return Program.ccv(param, model, d, null);
+                    return Program.moveCurrentInstant(param, model, d, null);
                 }
 
                 return Msg.NoOp;
@@ -425,7 +425,7 @@ namespace Da
             {
                 Model model = tupledArg.Item1;
                 DatasetModel<GanttViewState> d = tupledArg.Item2;
-                return d.networkState.renderInputs;
+                return d.networkView.renderInputs;
             }
 
             internal static readonly GetNetworkRenderInputs Instance = new GetNetworkRenderInputs();
@@ -455,7 +455,7 @@ namespace Da
             
             public override bool Invoke(LabelsMode mode)
             {
-                LabelsMode y = d.networkState.labelsMode;
+                LabelsMode y = d.networkView.labelsMode;
                 return mode.Equals(y, LanguagePrimitives.GenericEqualityComparer);
             }
         }
@@ -507,7 +507,7 @@ namespace Da
             {
                 Model model = tupledArg.Item1;
                 DatasetModel<GanttViewState> d = tupledArg.Item2;
-                return d.networkState.isLegendPaneExpanded;
+                return d.networkView.isLegendPaneExpanded;
             }
 
             internal static readonly GetIsLegendPaneExpanded Instance = new GetIsLegendPaneExpanded();
@@ -537,8 +537,8 @@ namespace Da
             {
                 Model model = tupledArg.Item1;
                 DatasetModel<GanttViewState> d = tupledArg.Item2;
-                ColorsMode action = d.networkState.colorsMode;
-                ColorsMode y = ColorsMode.NoColors;
+                ColorsMode action = d.networkView.colorsMode;
+                ColorsMode y = ColorsMode.None;
                 return !action.Equals(y, LanguagePrimitives.GenericEqualityComparer);
             }
 
@@ -569,7 +569,7 @@ namespace Da
             
             public override bool Invoke(ColorsMode mode)
             {
-                ColorsMode y = d.networkState.colorsMode;
+                ColorsMode y = d.networkView.colorsMode;
                 return mode.Equals(y, LanguagePrimitives.GenericEqualityComparer);
             }
         }

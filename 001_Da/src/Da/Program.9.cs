@@ -24,8 +24,8 @@ namespace Da
 
             public override bool Invoke(TimelinePartitionScheme mode)
             {
-                TimelinePartitionScheme current = dataset.viewState.timelineSettings.partitionScheme;
-                return mode.Equals(current, LanguagePrimitives.GenericEqualityComparer);
+                TimelinePartitionScheme current = dataset.partitioned.timeline.partitionScheme;
+                return mode.Equals(current);
             }
         }
 
@@ -84,9 +84,9 @@ namespace Da
                         model.timelineListBox.ScrollToTop();
                     }
                     return Msg.NewSelectTimelineNode(
-                        FSharpValueOption<NodeSelection<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
-                            new NodeSelection<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
-                                FSharpValueOption<int>.ValueNone, false, found[0].rowIndex, SuperListBoxSelectionOffsetMode.Relative)));
+                        FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+                            new ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
+                                FSharpValueOption<int>.ValueNone, false, found[0].id, SuperListBoxSelectionOffsetMode.SeekCenter)));
                 }
                 model.timelineListBox.ScrollToTop();
                 return Msg.NoOp;
@@ -115,9 +115,9 @@ namespace Da
                         model.timelineListBox.ScrollToBottom();
                     }
                     return Msg.NewSelectTimelineNode(
-                        FSharpValueOption<NodeSelection<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
-                            new NodeSelection<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
-                                FSharpValueOption<int>.ValueNone, false, found[0].rowIndex, SuperListBoxSelectionOffsetMode.Relative)));
+                        FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+                            new ValueTuple<FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode>(
+                                FSharpValueOption<int>.ValueNone, false, found[0].id, SuperListBoxSelectionOffsetMode.SeekCenter)));
                 }
                 model.timelineListBox.ScrollToBottom();
                 return Msg.NoOp;
@@ -135,7 +135,7 @@ namespace Da
 
             public override TimelineModule.RevisionSortKeys Invoke(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> tupledArg)
             {
-                return tupledArg.Item2.timeline.revisionSortKeys;
+                return tupledArg.Item2.timelineState.revisionSortKeys;
             }
 
             internal static readonly GetRevisionSortKeys Instance = new GetRevisionSortKeys();
@@ -165,7 +165,7 @@ namespace Da
 
             public override GeometryCalloutData Invoke(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> tupledArg)
             {
-                FSharpValueOption<GeometryCalloutData> calloutData = tupledArg.Item2.timeline.nodeDetails.CalloutData;
+                FSharpValueOption<GeometryCalloutData> calloutData = tupledArg.Item2.timelineState.nodeDetails.CalloutData;
                 if (calloutData.IsSome)
                 {
                     return calloutData.Item;
@@ -185,7 +185,7 @@ namespace Da
 
             public override ITimelineNodeDetails Invoke(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> tupledArg)
             {
-                return tupledArg.Item2.timeline.nodeDetails;
+                return tupledArg.Item2.timelineState.nodeDetails;
             }
 
             internal static readonly GetNodeDetails Instance = new GetNodeDetails();
@@ -235,7 +235,7 @@ namespace Da
                 if (nodeType.IsEngineEvent)
                 {
                     EngineEventProps item = ((TimelineNodeType.EngineEvent)nodeType).item;
-                    return item.forwardPassMode.Equals(mode, LanguagePrimitives.GenericEqualityComparer);
+                    return item.newMode.Equals(mode, LanguagePrimitives.GenericEqualityComparer);
                 }
                 else
                 {
@@ -257,7 +257,7 @@ namespace Da
                 ForwardPassMode mode = param as ForwardPassMode;
                 if (mode != null)
                 {
-                    int viewTag = model.activeView.Tag;
+                    int viewTag = model.modalDisplay.Tag;
                     if (viewTag == 2 || viewTag == 3)
                     {
                         return Msg.NoOp;
@@ -266,7 +266,7 @@ namespace Da
                     FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>> dataset = model.dataset;
                     if (dataset.IsSome)
                     {
-                        return Program.selectEngineEventNode(mode, dataset, null);
+                        return Program.selectProjectFinishOnGantt(mode, dataset, null);
                     }
                     return Msg.NoOp;
                 }
@@ -288,7 +288,7 @@ namespace Da
 
             public override ReportData Invoke(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> tupledArg)
             {
-                return tupledArg.Item2.report;
+                return tupledArg.Item2.reportView;
             }
 
             internal static readonly GetReportData Instance = new GetReportData();
@@ -303,7 +303,7 @@ namespace Da
 
             public override CurCumChartSeriesMode Invoke(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> tupledArg)
             {
-                return tupledArg.Item2.report.summary.projectFinishSeriesMode;
+                return tupledArg.Item2.reportView.overview.ProjectFinishChartSeriesMode;
             }
 
             internal static readonly GetProjectFinishSeriesMode Instance = new GetProjectFinishSeriesMode();
@@ -333,7 +333,7 @@ namespace Da
 
             public override CurCumChartXAxisMode Invoke(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> tupledArg)
             {
-                return tupledArg.Item2.report.summary.projectFinishXAxisMode;
+                return tupledArg.Item2.reportView.overview.ProjectFinishChartXAxisMode;
             }
 
             internal static readonly GetProjectFinishXAxisMode Instance = new GetProjectFinishXAxisMode();
@@ -363,7 +363,7 @@ namespace Da
 
             public override CurCumChartSeriesMode Invoke(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> tupledArg)
             {
-                return tupledArg.Item2.report.summary.remDurSeriesMode;
+                return tupledArg.Item2.reportView.overview.ProjectRemDurChartSeriesMode;
             }
 
             internal static readonly GetRemDurSeriesMode Instance = new GetRemDurSeriesMode();
@@ -393,7 +393,7 @@ namespace Da
 
             public override CurCumChartXAxisMode Invoke(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> tupledArg)
             {
-                return tupledArg.Item2.report.summary.remDurXAxisMode;
+                return tupledArg.Item2.reportView.overview.ProjectRemDurChartXAxisMode;
             }
 
             internal static readonly GetRemDurXAxisMode Instance = new GetRemDurXAxisMode();
@@ -483,9 +483,9 @@ namespace Da
 
             public override ReportSectionType Invoke(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> tupledArg)
             {
-                ReportData report = tupledArg.Item2.report;
+                ReportData report = tupledArg.Item2.reportView;
                 TypedIndexArray<LoadedReportSection> sections = report.sections;
-                int index = report.currentSectionIndex;
+                int index = report.loadedSection;
                 if (sections.rawArrayUnsafe[index] is LoadedReportSection.Period)
                 {
                     return ReportSectionType.Period;
@@ -505,15 +505,15 @@ namespace Da
 
             public override object Invoke(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> tupledArg)
             {
-                ReportData report = tupledArg.Item2.report;
+                ReportData report = tupledArg.Item2.reportView;
                 TypedIndexArray<LoadedReportSection> sections = report.sections;
-                LoadedReportSection section = sections.rawArrayUnsafe[report.currentSectionIndex];
+                LoadedReportSection section = sections.rawArrayUnsafe[report.loadedSection];
                 if (section is LoadedReportSection.Period period)
                 {
                     TypedIndexArray<PeriodData> periods = report.periods;
                     return periods.rawArrayUnsafe[period.item];
                 }
-                return report.summary;
+                return report.overview;
             }
 
             internal static readonly GetReportSectionData Instance = new GetReportSectionData();
@@ -531,7 +531,7 @@ namespace Da
                 Model model = tupledArg.Item1;
                 if (param is int sectionIndex)
                 {
-                    if (model.modal.Equals(ModalDisplay.NoModal, LanguagePrimitives.GenericEqualityComparer))
+                    if (model.modalDisplay.Equals(ModalDisplay.NoModal, LanguagePrimitives.GenericEqualityComparer))
                     {
                         return FSharpValueOption<Msg>.NewValueSome(Msg.NewGoToReportSection(sectionIndex));
                     }
@@ -554,7 +554,7 @@ namespace Da
                 Model model = tupledArg.Item1;
                 if (param is int)
                 {
-                    return Program.goToReportSectionFromParam(param, model, null);
+                    return Program.selectPeriodStartOnGantt(param, model, null);
                 }
                 return Msg.NoOp;
             }

@@ -33,7 +33,7 @@ public static partial class Program
                     ? Annotations.ActivityConstraintColors.finishOnOrBefore
                     : Annotations.ActivityConstraintColors.startOnOrBefore;
             }
-            if (constraint.IsAlap)
+            if (constraint.IsAsLateAsPossible)
                 return Annotations.ActivityConstraintColors.alap;
             return Annotations.ActivityConstraintColors.asap;
         }
@@ -98,14 +98,14 @@ public static partial class Program
     {
         internal static readonly ActivityGeometryId Instance = new ActivityGeometryId();
 
-        public override int Invoke(Trees.ActivityGeometry geom) => geom.gay;
+        public override int Invoke(Trees.ActivityGeometry geom) => geom.box;
     }
 
     internal sealed class ActivityGeometryIdSelector : FSharpFunc<Trees.ActivityGeometry, int>
     {
         internal static readonly ActivityGeometryIdSelector Instance = new ActivityGeometryIdSelector();
 
-        public override int Invoke(Trees.ActivityGeometry geom) => geom.gay;
+        public override int Invoke(Trees.ActivityGeometry geom) => geom.box;
     }
 
     internal sealed class StructureChangeApplier : FSharpFunc<ScheduleStructure.StructureChangeBatch, Unit>
@@ -144,7 +144,7 @@ public static partial class Program
         }
 
         public override TimelineNodePtr Invoke(TimelineNode newNode) =>
-            new TimelineNodePtr(nextPartitionedDataset.eyl, newNode.bzc, dataDate);
+            new TimelineNodePtr(nextPartitionedDataset.eyl, newNode.id, dataDate);
     }
 
     internal sealed class RevisionGroupNodeOfKind : FSharpFunc<TimelineNode, FSharpValueOption<TimelineNode>>
@@ -169,7 +169,7 @@ public static partial class Program
             this.pred = pred;
         }
 
-        public override bool Invoke(TimelineNode node) => pred.Invoke(node.bzd);
+        public override bool Invoke(TimelineNode node) => pred.Invoke(node.nodeType);
     }
 
     internal sealed class MatchingTimelineInstant : FSharpFunc<TimelineNode, bool>
@@ -182,7 +182,7 @@ public static partial class Program
         }
 
         public override bool Invoke(TimelineNode node) =>
-            node.bzd is TimelineNodeType.TimelineInstant instant && props.bwk == instant.Item.bwk;
+            node.nodeType is TimelineNodeType.TimelineInstant instant && props.instant == instant.Item.instant;
     }
 
     internal sealed class MatchingPartitionNode : FSharpFunc<TimelineNode, bool>
@@ -195,8 +195,8 @@ public static partial class Program
         }
 
         public override bool Invoke(TimelineNode node) =>
-            prevPartition.bvo == TimelineModule.getStartInstant(node)
-            && prevPartition.bvp == TimelineModule.getFinishInstant(node);
+            prevPartition.start == TimelineModule.getStartInstant(node)
+            && prevPartition.finish == TimelineModule.getFinishInstant(node);
     }
 
     internal sealed class MatchingEngineEventNode : FSharpFunc<TimelineNode, bool>
@@ -212,10 +212,10 @@ public static partial class Program
 
         public override bool Invoke(TimelineNode node)
         {
-            if (node.bzd is TimelineNodeType.EngineEvent engineEvent)
+            if (node.nodeType is TimelineNodeType.EngineEvent engineEvent)
             {
-                var simEvtIndex = engineEvent.Item.bxf.bvq;
-                return nextSimEvts.rawArrayUnsafe[simEvtIndex].ftc.Equals(detail, LanguagePrimitives.GenericEqualityComparer);
+                var simEvtIndex = engineEvent.Item.simulationPartition.firstIdx;
+                return nextSimEvts.rawArrayUnsafe[simEvtIndex].detail.Equals(detail, LanguagePrimitives.GenericEqualityComparer);
             }
             throw new Exception("impossible");
         }
@@ -227,10 +227,10 @@ public static partial class Program
 
         public override bool Invoke(TimelineNodeType nodeType)
         {
-            if (nodeType.IsRoot)
+            if (nodeType.IsTimelinePeriod)
                 return false;
             if (nodeType is TimelineNodeType.TimelineInstant instant)
-                return instant.Item.bwl.Tag != 0;
+                return instant.Item.lastSimEvtIdx.Tag != 0;
             return true;
         }
     }
@@ -241,10 +241,10 @@ public static partial class Program
 
         public override bool Invoke(TimelineNodeType nodeType)
         {
-            if (nodeType.IsEngineEventsGroup || nodeType.IsDurationAdjustmentsGroup)
+            if (nodeType.IsEngineEvent || nodeType.IsDurationAdjustmentsEvent)
                 return true;
             if (nodeType is TimelineNodeType.ImproperProgressActualsEvent actualsEvent)
-                return actualsEvent.Item.bxk.Tag == 1;
+                return actualsEvent.Item.phase.Tag == 1;
             return false;
         }
     }
@@ -254,7 +254,7 @@ public static partial class Program
         internal static readonly GroupNodeFilter Instance = new GroupNodeFilter();
 
         public override bool Invoke(TimelineNodeType nodeType) =>
-            nodeType.IsEngineEventsGroup || nodeType.IsDurationAdjustmentsGroup;
+            nodeType.IsEngineEvent || nodeType.IsDurationAdjustmentsEvent;
     }
 
     internal sealed class InitialPhaseFlaggedFilter : FSharpFunc<TimelineNodeType, bool>
@@ -266,11 +266,11 @@ public static partial class Program
             switch (nodeType)
             {
                 case TimelineNodeType.TimelineInstant instant:
-                    return instant.Item.bwm;
+                    return instant.Item.isHalfStep;
                 case TimelineNodeType.ImproperProgressActualsGroup group:
-                    return group.Item.bxs.IsInitial && group.Item.bxt;
+                    return group.Item.phase.IsPastActuals && group.Item.isStartKind;
                 default:
-                    return nodeType.IsScheduleRevision || nodeType.IsEngineEventsGroup || nodeType.IsEngineEvent;
+                    return nodeType.IsScheduleRevision || nodeType.IsEngineEvent || nodeType.IsEngineEvent;
             }
         }
     }
@@ -284,11 +284,11 @@ public static partial class Program
             switch (nodeType)
             {
                 case TimelineNodeType.TimelineInstant instant:
-                    return instant.Item.bwm;
+                    return instant.Item.isHalfStep;
                 case TimelineNodeType.ImproperProgressActualsGroup group:
-                    return group.Item.bxs.IsInitial && !group.Item.bxt;
+                    return group.Item.phase.IsPastActuals && !group.Item.isStartKind;
                 default:
-                    return nodeType.IsScheduleRevision || nodeType.IsEngineEventsGroup || nodeType.IsEngineEvent;
+                    return nodeType.IsScheduleRevision || nodeType.IsEngineEvent || nodeType.IsEngineEvent;
             }
         }
     }
@@ -299,10 +299,10 @@ public static partial class Program
 
         public override bool Invoke(TimelineNodeType nodeType)
         {
-            if (nodeType.IsEngineEventsGroup || nodeType.IsDurationAdjustmentsGroup)
+            if (nodeType.IsEngineEvent || nodeType.IsDurationAdjustmentsEvent)
                 return true;
             if (nodeType is TimelineNodeType.ImproperProgressActualsGroup group)
-                return group.Item.bxs.IsFinal;
+                return group.Item.phase.IsFutureActuals;
             return false;
         }
     }
@@ -313,10 +313,10 @@ public static partial class Program
 
         public override bool Invoke(TimelineNodeType nodeType)
         {
-            if (nodeType.IsEngineEventsGroup || nodeType.IsDurationAdjustmentsGroup)
+            if (nodeType.IsEngineEvent || nodeType.IsDurationAdjustmentsEvent)
                 return true;
             if (nodeType is TimelineNodeType.ImproperProgressActualsGroup group)
-                return group.Item.bxs.IsFinal && !group.Item.bxt;
+                return group.Item.phase.IsFutureActuals && !group.Item.isStartKind;
             return false;
         }
     }
@@ -333,9 +333,9 @@ public static partial class Program
         }
 
         public override bool Invoke(TimelineNode node) =>
-            node.bzd is TimelineNodeType.ImproperProgressActualsGroup group
-            && group.Item.bxs.Equals(phase, LanguagePrimitives.GenericEqualityComparer)
-            && group.Item.bxt == props.bxw;
+            node.nodeType is TimelineNodeType.ImproperProgressActualsGroup group
+            && group.Item.phase.Equals(phase, LanguagePrimitives.GenericEqualityComparer)
+            && group.Item.isStartKind == props.isStart;
     }
 
     internal sealed class MatchingImproperActualNode : FSharpFunc<TimelineNode, bool>
@@ -348,7 +348,7 @@ public static partial class Program
         }
 
         public override bool Invoke(TimelineNode node) =>
-            node.bzd is TimelineNodeType.ImproperProgressActual actual && string.Equals(props.byb, actual.Item.byb);
+            node.nodeType is TimelineNodeType.ImproperProgressActual actual && string.Equals(props.actCode, actual.Item.actCode);
     }
 
     internal sealed class InitialPhaseFilter : FSharpFunc<TimelineNodeType, bool>
@@ -360,11 +360,11 @@ public static partial class Program
             switch (nodeType)
             {
                 case TimelineNodeType.TimelineInstant instant:
-                    return instant.Item.bwm;
+                    return instant.Item.isHalfStep;
                 case TimelineNodeType.ImproperProgressActualsGroup group:
-                    return group.Item.bxs.IsInitial;
+                    return group.Item.phase.IsPastActuals;
                 default:
-                    return nodeType.IsScheduleRevision || nodeType.IsEngineEventsGroup || nodeType.IsEngineEvent;
+                    return nodeType.IsScheduleRevision || nodeType.IsEngineEvent || nodeType.IsEngineEvent;
             }
         }
     }
@@ -375,10 +375,10 @@ public static partial class Program
 
         public override bool Invoke(TimelineNodeType nodeType)
         {
-            if (nodeType.IsEngineEventsGroup || nodeType.IsDurationAdjustmentsGroup)
+            if (nodeType.IsEngineEvent || nodeType.IsDurationAdjustmentsEvent)
                 return true;
             if (nodeType is TimelineNodeType.ImproperProgressActualsEvent actualsEvent)
-                return actualsEvent.Item.bxk.Tag == 1;
+                return actualsEvent.Item.phase.Tag == 1;
             return false;
         }
     }
@@ -387,7 +387,7 @@ public static partial class Program
     {
         internal static readonly DurationAdjustmentsGroupNode Instance = new DurationAdjustmentsGroupNode();
 
-        public override bool Invoke(TimelineNode node) => node.bzd.IsDurationAdjustmentsGroup;
+        public override bool Invoke(TimelineNode node) => node.nodeType.IsDurationAdjustmentsEvent;
     }
 
     internal sealed class MatchingDurationAdjustmentNode : FSharpFunc<TimelineNode, bool>
@@ -400,7 +400,7 @@ public static partial class Program
         }
 
         public override bool Invoke(TimelineNode node) =>
-            node.bzd is TimelineNodeType.DurationAdjustment adjustment && string.Equals(props.byr, adjustment.Item.byr);
+            node.nodeType is TimelineNodeType.DurationAdjustment adjustment && string.Equals(props.actCode, adjustment.Item.actCode);
     }
 
     internal sealed class AdjustmentGroupFilter : FSharpFunc<TimelineNodeType, bool>
@@ -408,7 +408,7 @@ public static partial class Program
         internal static readonly AdjustmentGroupFilter Instance = new AdjustmentGroupFilter();
 
         public override bool Invoke(TimelineNodeType nodeType) =>
-            nodeType.IsEngineEventsGroup || nodeType.IsDurationAdjustmentsGroup;
+            nodeType.IsEngineEvent || nodeType.IsDurationAdjustmentsEvent;
     }
 
     internal sealed class NodePtrAtPreviousDate : FSharpFunc<TimelineNode, TimelineNodePtr>
@@ -423,7 +423,7 @@ public static partial class Program
         }
 
         public override TimelineNodePtr Invoke(TimelineNode newNode) =>
-            new TimelineNodePtr(nextPartitionedDataset.eyl, newNode.bzc, prevSelectedNodePtr.bzo);
+            new TimelineNodePtr(nextPartitionedDataset.eyl, newNode.id, prevSelectedNodePtr.dataDate);
     }
 
     internal sealed class MainViewFocuser
@@ -437,7 +437,7 @@ public static partial class Program
 
         internal void Invoke()
         {
-            System.Windows.UIElement mainView = appCtx.gdm;
+            System.Windows.UIElement mainView = appCtx.mainWindow;
             mainView.Focus();
         }
     }
@@ -461,7 +461,7 @@ public static partial class Program
     {
         internal static readonly SnapshotIndex Instance = new SnapshotIndex();
 
-        public override int Invoke(DelayCalculation.SnapshotToLoad snap) => snap.ewp;
+        public override int Invoke(DelayCalculation.SnapshotToLoad snap) => snap.SnapshotId;
     }
 
     internal sealed class ActivityProgressModeDeserializer : FSharpFunc<string, FSharpValueOption<Simulation.ActivityProgressMode>>

@@ -31,7 +31,7 @@ namespace Da
 
         /// The Gantt export dialog: where to export, whether to open the folder afterwards, what the selected timeline node
         /// is (shown in the dialog), the progress and the result of the last export.
-        public class ExportVM : INotifyPropertyChanged
+        public partial class ExportVM : INotifyPropertyChanged
         {
             private string exportDirectory;
             private bool autoOpen;

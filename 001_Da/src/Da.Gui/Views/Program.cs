@@ -21,7 +21,7 @@ public static partial class Program
         public override bool Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            return dataset.GanttVM.IsGanttLocked;
+            return dataset.ganttView.isLocked;
         }
 
         internal static readonly GetIsGanttLocked Instance = new GetIsGanttLocked();
@@ -55,11 +55,11 @@ public static partial class Program
         {
             Program.Model model = tupledArg.Item1;
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            if (Equals(model.CurrentScreen, Screen.Gantt))
+            if (Equals(model.screen, Screen.Gantt))
             {
-                if (Equals(model.ModalDisplay, ModalDisplay.NoModal))
+                if (Equals(model.modalDisplay, ModalDisplay.NoModal))
                 {
-                    return Msg.NewSetGanttLock(!dataset.GanttVM.IsGanttLocked);
+                    return Msg.NewSetGanttLock(!dataset.ganttView.isLocked);
                 }
             }
 
@@ -98,7 +98,7 @@ public static partial class Program
 
         public override bool Invoke(ActivitySortField mode)
         {
-            ActivitySortField sortField = dataset.GanttVM.GanttViewState.SortField;
+            ActivitySortField sortField = dataset.ganttView.options.sortField;
             return Equals(mode, sortField);
         }
     }
@@ -152,7 +152,7 @@ public static partial class Program
         public override bool Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            return dataset.GanttVM.GanttViewState.IsAscending;
+            return dataset.ganttView.options.sortAscending;
         }
 
         internal static readonly GetIsSortAscending Instance = new GetIsSortAscending();
@@ -185,7 +185,7 @@ public static partial class Program
         public override bool Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            return dataset.GanttVM.GanttViewState.IsGrouped;
+            return dataset.ganttView.options.groupByWbs;
         }
 
         internal static readonly GetIsGroupedByWbs Instance = new GetIsGroupedByWbs();
@@ -218,7 +218,7 @@ public static partial class Program
         public override bool Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            return dataset.GanttVM.GanttViewState.IsFilteringEnabled;
+            return dataset.ganttView.options.enableFiltering;
         }
 
         internal static readonly GetIsFilteringEnabled Instance = new GetIsFilteringEnabled();
@@ -251,7 +251,7 @@ public static partial class Program
         public override bool Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            return dataset.GanttVM.GanttViewState.MustAllMatch;
+            return dataset.ganttView.options.mustMatchAllFilters;
         }
 
         internal static readonly GetMustAllFiltersMatch Instance = new GetMustAllFiltersMatch();
@@ -284,7 +284,7 @@ public static partial class Program
         public override bool Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            return dataset.GanttVM.GanttViewState.HasCustomGroupOrSort;
+            return dataset.ganttView.options.HasCustomGroupOrSort;
         }
 
         internal static readonly GetHasCustomGroupOrSort Instance = new GetHasCustomGroupOrSort();
@@ -301,12 +301,12 @@ public static partial class Program
         public override bool Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            if (!dataset.GanttVM.IsExporting)
+            if (!dataset.ganttView.exportVM.IsExporting)
             {
                 return true;
             }
 
-            return !dataset.GanttVM.CanExport;
+            return !dataset.ganttView.exportVM.CanExport;
         }
 
         internal static readonly GetIsExportControlDisabled Instance = new GetIsExportControlDisabled();
@@ -323,7 +323,7 @@ public static partial class Program
         public override ExportVM Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            return dataset.GanttVM.ExportVM;
+            return dataset.ganttView.exportVM;
         }
 
         internal static readonly GetExportVM Instance = new GetExportVM();
@@ -356,9 +356,9 @@ public static partial class Program
         public override Msg Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            dataset.GanttVM.ExportVM.ExportMode = ExportMode.PerPeriodSnapshots;
-            dataset.GanttVM.ExportVM.ExportStartOfPeriod = false;
-            dataset.GanttVM.ExportVM.ExportHalfStep = true;
+            dataset.ganttView.exportVM.ExportMode = ExportMode.PerPeriodSnapshots;
+            dataset.ganttView.exportVM.ExportStartOfPeriod = false;
+            dataset.ganttView.exportVM.ExportHalfStep = true;
             return Msg.LaunchGanttExport;
         }
 
@@ -376,9 +376,9 @@ public static partial class Program
         public override Msg Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            dataset.GanttVM.ExportVM.ExportMode = ExportMode.PerPeriodSnapshots;
-            dataset.GanttVM.ExportVM.ExportStartOfPeriod = true;
-            dataset.GanttVM.ExportVM.ExportHalfStep = false;
+            dataset.ganttView.exportVM.ExportMode = ExportMode.PerPeriodSnapshots;
+            dataset.ganttView.exportVM.ExportStartOfPeriod = true;
+            dataset.ganttView.exportVM.ExportHalfStep = false;
             return Msg.LaunchGanttExport;
         }
 
@@ -444,7 +444,7 @@ public static partial class Program
         public override CommandManagerCommand Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            return dataset.GanttVM.SwitchToBaselineCommand;
+            return tupledArg.Item1.ganttController.CollapseAllCommand;
         }
 
         internal static readonly GetSwitchToBaselineCommand Instance = new GetSwitchToBaselineCommand();
@@ -461,7 +461,7 @@ public static partial class Program
         public override CommandManagerCommand Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            return dataset.GanttVM.SwitchToCurrentScheduleCommand;
+            return tupledArg.Item1.ganttController.ExpandAllCommand;
         }
 
         internal static readonly GetSwitchToCurrentScheduleCommand Instance = new GetSwitchToCurrentScheduleCommand();
@@ -478,7 +478,7 @@ public static partial class Program
         public override bool Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            return dataset.GanttVM.GanttViewState.BuiltInActivityFilters.inner.Contains(BuiltInActivityFilter.DrivingPath);
+            return dataset.ganttView.options.activeFilters.inner.Contains(BuiltInActivityFilter.DrivingPath);
         }
 
         internal static readonly GetIsDrivingPathFilterActive Instance = new GetIsDrivingPathFilterActive();
@@ -511,7 +511,7 @@ public static partial class Program
         public override bool Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            return dataset.GanttVM.GanttViewState.BuiltInActivityFilters.inner.Contains(BuiltInActivityFilter.DrivingPathFromPeriod);
+            return dataset.ganttView.options.activeFilters.inner.Contains(BuiltInActivityFilter.DrivingPathFromPeriod);
         }
 
         internal static readonly GetIsDrivingPathFromPeriodFilterActive Instance = new GetIsDrivingPathFromPeriodFilterActive();
@@ -544,7 +544,7 @@ public static partial class Program
         public override bool Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            return dataset.GanttVM.GanttViewState.BuiltInActivityFilters.inner.Contains(BuiltInActivityFilter.DrivingPathFromAllPeriods);
+            return dataset.ganttView.options.activeFilters.inner.Contains(BuiltInActivityFilter.DrivingPathFromAllPeriods);
         }
 
         internal static readonly GetIsDrivingPathFromAllPeriodsFilterActive Instance = new GetIsDrivingPathFromAllPeriodsFilterActive();
@@ -577,7 +577,7 @@ public static partial class Program
         public override bool Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            return dataset.GanttVM.GanttViewState.BuiltInActivityFilters.inner.Contains(BuiltInActivityFilter.Critical);
+            return dataset.ganttView.options.activeFilters.inner.Contains(BuiltInActivityFilter.Critical);
         }
 
         internal static readonly GetIsCriticalFilterActive Instance = new GetIsCriticalFilterActive();
@@ -610,7 +610,7 @@ public static partial class Program
         public override bool Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            return dataset.GanttVM.GanttViewState.BuiltInActivityFilters.inner.Contains(BuiltInActivityFilter.NearCritical);
+            return dataset.ganttView.options.activeFilters.inner.Contains(BuiltInActivityFilter.NearCritical);
         }
 
         internal static readonly GetIsNearCriticalFilterActive Instance = new GetIsNearCriticalFilterActive();
@@ -643,7 +643,7 @@ public static partial class Program
         public override bool Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            return dataset.GanttVM.GanttViewState.BuiltInActivityFilters.inner.Contains(BuiltInActivityFilter.NonCritical);
+            return dataset.ganttView.options.activeFilters.inner.Contains(BuiltInActivityFilter.NonCritical);
         }
 
         internal static readonly GetIsNonCriticalFilterActive Instance = new GetIsNonCriticalFilterActive();

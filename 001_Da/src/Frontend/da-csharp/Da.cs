@@ -21,7 +21,7 @@ namespace Da
         {
             public override bool Invoke(Tuple<Tuple<TA, TB>, TimelineModule.RevisionSortKeys> state)
             {
-                RevisionKeyDirection direction = state.Item2.SuspendResumeKey2.Item2;
+                RevisionKeyDirection direction = state.Item2.SuspedResumeRevised2.Item2;
                 return direction.Equals(RevisionKeyDirection.Ascending, LanguagePrimitives.GenericEqualityComparer);
             }
 
@@ -60,7 +60,7 @@ namespace Da
 
             public override bool Invoke(RevisionKey key)
             {
-                return key.Equals(sortKeys.ExternalEarlyStartKey1.Item1, LanguagePrimitives.GenericEqualityComparer);
+                return key.Equals(sortKeys.ExternalEarlyStartRevised1.Item1, LanguagePrimitives.GenericEqualityComparer);
             }
         }
 
@@ -88,7 +88,7 @@ namespace Da
         {
             public override bool Invoke(Tuple<Tuple<TA, TB>, TimelineModule.RevisionSortKeys> state)
             {
-                RevisionKeyDirection direction = state.Item2.ExternalEarlyStartKey1.Item2;
+                RevisionKeyDirection direction = state.Item2.ExternalEarlyStartRevised1.Item2;
                 return direction.Equals(RevisionKeyDirection.Ascending, LanguagePrimitives.GenericEqualityComparer);
             }
 
@@ -117,7 +117,7 @@ namespace Da
 
             public override bool Invoke(RevisionKey key)
             {
-                return key.Equals(sortKeys.ExternalEarlyStartKey2.Item1, LanguagePrimitives.GenericEqualityComparer);
+                return key.Equals(sortKeys.ExternalEarlyStartRevised2.Item1, LanguagePrimitives.GenericEqualityComparer);
             }
         }
 
@@ -145,7 +145,7 @@ namespace Da
         {
             public override bool Invoke(Tuple<Tuple<TA, TB>, TimelineModule.RevisionSortKeys> state)
             {
-                RevisionKeyDirection direction = state.Item2.ExternalEarlyStartKey2.Item2;
+                RevisionKeyDirection direction = state.Item2.ExternalEarlyStartRevised2.Item2;
                 return direction.Equals(RevisionKeyDirection.Ascending, LanguagePrimitives.GenericEqualityComparer);
             }
 
@@ -184,7 +184,7 @@ namespace Da
 
             public override bool Invoke(RevisionKey key)
             {
-                return key.Equals(sortKeys.ExternalPredecessorKey1.Item1, LanguagePrimitives.GenericEqualityComparer);
+                return key.Equals(sortKeys.ExternalPredModified1.Item1, LanguagePrimitives.GenericEqualityComparer);
             }
         }
 
@@ -212,7 +212,7 @@ namespace Da
         {
             public override bool Invoke(Tuple<Tuple<TA, TB>, TimelineModule.RevisionSortKeys> state)
             {
-                RevisionKeyDirection direction = state.Item2.ExternalPredecessorKey1.Item2;
+                RevisionKeyDirection direction = state.Item2.ExternalPredModified1.Item2;
                 return direction.Equals(RevisionKeyDirection.Ascending, LanguagePrimitives.GenericEqualityComparer);
             }
 
@@ -241,7 +241,7 @@ namespace Da
 
             public override bool Invoke(RevisionKey key)
             {
-                return key.Equals(sortKeys.ExternalPredecessorKey2.Item1, LanguagePrimitives.GenericEqualityComparer);
+                return key.Equals(sortKeys.ExternalPredModified2.Item1, LanguagePrimitives.GenericEqualityComparer);
             }
         }
 
@@ -269,7 +269,7 @@ namespace Da
         {
             public override bool Invoke(Tuple<Tuple<TA, TB>, TimelineModule.RevisionSortKeys> state)
             {
-                RevisionKeyDirection direction = state.Item2.ExternalPredecessorKey2.Item2;
+                RevisionKeyDirection direction = state.Item2.ExternalPredModified2.Item2;
                 return direction.Equals(RevisionKeyDirection.Ascending, LanguagePrimitives.GenericEqualityComparer);
             }
 
@@ -308,7 +308,7 @@ namespace Da
 
             public override bool Invoke(RevisionKey key)
             {
-                return key.Equals(sortKeys.WbsNodeKey1.Item1, LanguagePrimitives.GenericEqualityComparer);
+                return key.Equals(sortKeys.WbsAssignmentRevised1.Item1, LanguagePrimitives.GenericEqualityComparer);
             }
         }
 
@@ -336,7 +336,7 @@ namespace Da
         {
             public override bool Invoke(Tuple<Tuple<TA, TB>, TimelineModule.RevisionSortKeys> state)
             {
-                RevisionKeyDirection direction = state.Item2.WbsNodeKey1.Item2;
+                RevisionKeyDirection direction = state.Item2.WbsAssignmentRevised1.Item2;
                 return direction.Equals(RevisionKeyDirection.Ascending, LanguagePrimitives.GenericEqualityComparer);
             }
 
@@ -365,7 +365,7 @@ namespace Da
 
             public override bool Invoke(RevisionKey key)
             {
-                return key.Equals(sortKeys.WbsNodeKey2.Item1, LanguagePrimitives.GenericEqualityComparer);
+                return key.Equals(sortKeys.WbsAssignmentRevised2.Item1, LanguagePrimitives.GenericEqualityComparer);
             }
         }
 

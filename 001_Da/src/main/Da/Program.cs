@@ -10,7 +10,7 @@ namespace Da
         internal static FSharpValueOption<Msg> selectNetworkNode(object param, Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state)
         {
             var model = state.Item1;
-            if (param is Shared.NodeClickParameters click && model.modal.Equals(ModalDisplay.NoModal))
+            if (param is Shared.NodeClickParameters click && model.modalDisplay.Equals(ModalDisplay.NoModal))
                 return FSharpValueOption<Msg>.NewValueSome(Msg.NewSelectNetworkNode(click.clickType, click.nodeId));
             return FSharpValueOption<Msg>.ValueNone;
         }
@@ -18,7 +18,7 @@ namespace Da
         internal static FSharpValueOption<Msg> goToGanttActivity(object param, Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state)
         {
             var model = state.Item1;
-            if (param is FSharpValueOption<int> activityId && model.modal.Equals(ModalDisplay.NoModal))
+            if (param is FSharpValueOption<int> activityId && model.modalDisplay.Equals(ModalDisplay.NoModal))
             {
                 var mapped = ValueOption.Map(FSharpFunc<int, int>.FromConverter(id => id * 1), activityId);
                 return FSharpValueOption<Msg>.NewValueSome(Msg.NewGoToGanttActivity(mapped, Shared.ActivityFocusBehavior.ZoomToBar));
@@ -27,19 +27,19 @@ namespace Da
         }
 
         internal static bool isWbsColors(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
-            state.Item2.network.colorsMode.Equals(Shared.ColorsMode.WbsColors);
+            state.Item2.networkView.colorsMode.Equals(Shared.ColorsMode.Wbs);
 
         internal static bool isCalendarColors(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
-            state.Item2.network.colorsMode.Equals(Shared.ColorsMode.CalendarColors);
+            state.Item2.networkView.colorsMode.Equals(Shared.ColorsMode.Calendar);
 
         internal static bool isConstraintColors(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
-            state.Item2.network.colorsMode.Equals(Shared.ColorsMode.ConstraintColors);
+            state.Item2.networkView.colorsMode.Equals(Shared.ColorsMode.Constraint);
 
         internal static bool isDateColors(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state)
         {
             var dataset = state.Item2;
-            return dataset.network.colorsMode.Equals(Shared.ColorsMode.StartDateColors)
-                || dataset.network.colorsMode.Equals(Shared.ColorsMode.FinishDateColors);
+            return dataset.networkView.colorsMode.Equals(Shared.ColorsMode.StartDate)
+                || dataset.networkView.colorsMode.Equals(Shared.ColorsMode.FinishDate);
         }
 
         internal static bool showDelayAnnotations(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state)
@@ -47,9 +47,9 @@ namespace Da
             var model = state.Item1;
             var dataset = state.Item2;
             if (model.screen.Equals(Shared.Screen.Network))
-                return dataset.network.annotations.showDelayAnnotations;
+                return dataset.networkView.annotations.show;
             if (model.screen.Equals(Shared.Screen.Gantt))
-                return dataset.gantt.showDelayAnnotations;
+                return dataset.ganttView.showAnnotations;
             return false;
         }
 
@@ -66,29 +66,29 @@ namespace Da
             var model = state.Item1;
             var dataset = state.Item2;
             if (model.screen.Equals(Shared.Screen.Network))
-                return Msg.NewSetShowDelayAnnotations(!dataset.network.annotations.showDelayAnnotations);
+                return Msg.NewSetShowDelayAnnotations(!dataset.networkView.annotations.show);
             if (model.screen.Equals(Shared.Screen.Gantt))
-                return Msg.NewSetShowDelayAnnotations(!dataset.gantt.showDelayAnnotations);
+                return Msg.NewSetShowDelayAnnotations(!dataset.ganttView.showAnnotations);
             return Msg.NoOp;
         }
 
         internal static FSharpValueOption<Shared.AnnotationPage[]> annotationPages(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
-            FSharpValueOption<Shared.AnnotationPage[]>.NewValueSome(state.Item2.network.annotations.pages);
+            FSharpValueOption<Shared.AnnotationPage[]>.NewValueSome(state.Item2.networkView.annotations.pages);
 
         internal static Msg setAnnotationPages(FSharpValueOption<Shared.AnnotationPage[]> pages, Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
             pages.IsSome ? Msg.NewSetAnnotationPages(pages.Item) : Msg.NoOp;
 
         internal static int annotationPageIndex(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
-            state.Item2.network.annotations.pageIndex;
+            state.Item2.networkView.annotations.selectedPageIdx;
 
         internal static int annotationPageNumber(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
-            state.Item2.network.annotations.pageIndex + 1;
+            state.Item2.networkView.annotations.selectedPageIdx + 1;
 
         internal static Shared.AnnotationPage currentAnnotationPage(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state)
         {
-            var annotations = state.Item2.network.annotations;
-            if (0 <= annotations.pageIndex && annotations.pageIndex < annotations.pages.Length)
-                return annotations.pages[annotations.pageIndex];
+            var annotations = state.Item2.networkView.annotations;
+            if (0 <= annotations.selectedPageIdx && annotations.selectedPageIdx < annotations.pages.Length)
+                return annotations.pages[annotations.selectedPageIdx];
             return emptyAnnotationPage;
         }
 
@@ -99,16 +99,16 @@ namespace Da
             Msg.NextAnnotationPage;
 
         internal static Shared.ElementHandle targetActivityView(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
-            state.Item2.analysis.targetActivityView;
+            state.Item2.simulationSettings.targetHandle;
 
         internal static Msg setTargetActivityView(Shared.ElementHandle handle, Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
             Msg.NewSetTargetActivityView(handle);
 
         internal static bool isEditingNearCritical(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
-            state.Item2.analysis.isEditingNearCritical;
+            state.Item2.simulationSettings.isEditingNearCritical;
 
         internal static double nearCritical(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
-            state.Item2.analysis.nearCritical;
+            state.Item2.simulationSettings.nearCriticalMaxHours;
 
         internal static Msg editNearCritical(double num, Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
             Msg.NewEditNearCritical(num);
@@ -126,7 +126,7 @@ namespace Da
             Msg.ClearNearCritical;
 
         internal static Annotations.SimulationSettingsVM simulationSettings(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
-            state.Item2.analysis.simulationSettings;
+            state.Item2.simulationSettings.settingsVM;
 
         internal static Msg openAnalysisSettings(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
             Msg.OpenAnalysisSettings;
@@ -138,7 +138,7 @@ namespace Da
             Msg.CloseAnalysisSettings;
 
         internal static WbsTrees.WbsNodeView[] wbsRoots(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
-            new WbsTrees.WbsNodeView[] { state.Item2.project.wbsRoot };
+            new WbsTrees.WbsNodeView[] { state.Item2.scheduleElementViews.rootWbsNodeView };
 
         internal static int wbsNodeId(WbsTrees.WbsNodeView node) =>
             node.id;
@@ -147,9 +147,9 @@ namespace Da
             wbsNodeBindings<Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>>>();
 
         internal static Annotations.ActivityConstraintView[] activityConstraints(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
-            state.Item2.project.constraints;
+            state.Item2.scheduleElementViews.constraintViews;
 
         internal static Types.CalendarView[] calendars(Tuple<Model, Annotations.DatasetModel<Gantt.GanttViewState>> state) =>
-            state.Item2.project.calendars;
+            state.Item2.scheduleElementViews.sortedCalendarViews;
     }
 }
