@@ -163,23 +163,6 @@ namespace Da
         internal static class SuspedResumeRevised1IsAscendingGetter<A, B> { internal static readonly RevisionKeyIsAscendingGetter<A, B> Instance = new(SyntheticEventKind.SuspendResumeChangedKind, 1); }
         internal static class SuspedResumeRevised1IsAscendingSetter<A, B> { internal static readonly RevisionKeyIsAscendingSetter<A, B> Instance = new(SyntheticEventKind.SuspendResumeChangedKind, 1); }
         internal static class SuspedResumeRevised2IndexGetter<A, B> { internal static readonly RevisionKeyIndexGetter<A, B> Instance = new(SyntheticEventKind.SuspendResumeChangedKind, 2); }
-
-        // getTwoPrevNodes/getTwoNextNodes (Da.Cs/DaProgram.cs): the (at most) two timeline nodes the list box shows
-        // before or after the selected node (StepBackCommand/StepForwardCommand select the first; when only one is left
-        // the list is scrolled to its end).
-        internal sealed partial class TimelineNodeLookup<TItem>
-        {
-            public override TimelineNode[] Invoke(TimelineNodePtr selected) =>
-                listBox.ListBox.GetItemIdsUpwardBefore(selected.nodeId, Controls.SuperListBoxTreeMode.IncludeAll, Controls.SuperListBoxSelectableMode.SkipUnselectableItems)
-                    .Take(2).Select(id => datasetModel.partitioned.timeline.nodesLookup.rawArrayUnsafe[id]).ToArray();
-        }
-
-        internal sealed partial class TimelineNodeLookupAlt<TItem>
-        {
-            public override TimelineNode[] Invoke(TimelineNodePtr selected) =>
-                listBox.ListBox.GetItemIdsDownwardAfter(selected.nodeId, Controls.SuperListBoxTreeMode.IncludeAll, Controls.SuperListBoxSelectableMode.SkipUnselectableItems)
-                    .Take(2).Select(id => datasetModel.partitioned.timeline.nodesLookup.rawArrayUnsafe[id]).ToArray();
-        }
     }
 
     public static partial class Gantt

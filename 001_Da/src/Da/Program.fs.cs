@@ -26,21 +26,21 @@ namespace Da
         {
             public override UpdateResult Invoke(DatasetModel<GanttViewState> dataset)
             {
-                if (dataset.activityFind.IsActive && !isActive)
+                if (dataset.activityFind.isActive && !isActive)
                 {
-                    dataset.networkView.View.SetHighlightedVertex(FSharpValueOption<int>.ValueNone, true);
+                    dataset.networkView.view.SetHighlightedVertex(FSharpValueOption<int>.ValueNone, true);
                     model.ganttController.SetHighlightedRow(default(int?), true);
                 }
-                else if (!dataset.activityFind.IsActive && isActive)
+                else if (!dataset.activityFind.isActive && isActive)
                 {
-                    FSharpValueOption<TimelineNodePtr> node = dataset.timelineState.SelectedNode;
-                    FSharpValueOption<ActivityToFind> activityToFind = dataset.activityFind.ActivityToFind;
+                    FSharpValueOption<TimelineNodePtr> node = dataset.timelineState.selectedNode;
+                    FSharpValueOption<ActivityToFind> activityToFind = dataset.activityFind.activity;
                     if (node.IsSome && activityToFind.IsSome)
                     {
                         Program.focusFoundActivity(model, dataset, node.Item, activityToFind.Item, null);
                     }
                 }
-                ActivityFindState findState = new ActivityFindState(isActive, openSearchAutomatically, dataset.activityFind.ActivityToFind);
+                ActivityFindState findState = new ActivityFindState(isActive, openSearchAutomatically, dataset.activityFind.activity);
                 DatasetModel<GanttViewState> newDataset = new DatasetModel<GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, findState);
                 return new UpdateResult(
                     new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(newDataset), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion),
@@ -58,7 +58,7 @@ namespace Da
 
             public override int Invoke(ActivityGeometry geom)
             {
-                return geom.VertexId;
+                return geom.box;
             }
 
             internal static readonly VertexIdOfGeometry Instance = new VertexIdOfGeometry();
@@ -101,13 +101,13 @@ namespace Da
             {
                 switch (model.screen.Tag)
                 {
-                    case ScheduleFocusGraphElement.Tags.Vertex:
+                    case Screen.Tags.Network:
                         if (vertexId.IsSome && OptionModule.IsSome(structure.Graph))
                         {
-                            dataset.networkView.View.FocusOnVertex(vertexId.Item);
+                            dataset.networkView.view.FocusOnVertex(vertexId.Item);
                         }
                         break;
-                    case ScheduleFocusGraphElement.Tags.Bar:
+                    case Screen.Tags.Gantt:
                         if (barId.IsSome)
                         {
                             model.ganttController.FocusOnBar(new BarFocusArgs(barId.Item, BarFocusBehavior.FocusOnBar));
@@ -133,7 +133,7 @@ namespace Da
 
             public override UpdateResult Invoke(DatasetModel<GanttViewState> dataset)
             {
-                FSharpValueOption<TimelineNodePtr> node = dataset.timelineState.SelectedNode;
+                FSharpValueOption<TimelineNodePtr> node = dataset.timelineState.selectedNode;
                 if (node.IsSome && handle.IsSome)
                 {
                     return Program.startActivityAt(model, focusOnActivity, dataset, node.Item, handle.Item, null);
@@ -185,7 +185,7 @@ namespace Da
             public override TaskBuilder.Step<Types.Cancellable<PartitionedDataset>> Invoke(Unit unitVar0)
             {
                 awt.GetResult();
-                return Program.runSimulation(appCtx, model, dataset, progress, cancellationSession, simParams, partitionScheme, null);
+                return Program.resimulateForBackwardPassTarget(appCtx, model, dataset, progress, cancellationSession, simParams, partitionScheme, null);
             }
         }
 
@@ -211,13 +211,13 @@ namespace Da
 
             public override TaskBuilder.Step<Types.Cancellable<PartitionedDataset>> Invoke(CancellationSession cancellationSession)
             {
-                SimulationParameters simParams = new SimulationParameters(newTarget, dataset.partitioned.Schedule.Settings.DataDate, dataset.simulationSettings.SimulationMode, dataset.simulationSettings.Granularity, dataset.simulationSettings.Horizon);
-                TimelinePartitionScheme partitionScheme = dataset.partitioned.Partitioning.partitionScheme;
+                SimulationParameters simParams = new SimulationParameters(newTarget, dataset.partitioned.simulated.simulationParameters.nearCriticalMax, dataset.simulationSettings.activityProgressMode, dataset.simulationSettings.treatIrregularActualsAsProgress, dataset.simulationSettings.createSyntheticActuals);
+                TimelinePartitionScheme partitionScheme = dataset.partitioned.timeline.partitionScheme;
                 ConfiguredTaskAwaitable.ConfiguredTaskAwaiter awaiter = ganttStoppingTask.ConfigureAwait(false).GetAwaiter();
                 if (awaiter.IsCompleted)
                 {
                     awaiter.GetResult();
-                    return Program.runSimulation(appCtx, model, dataset, progress, cancellationSession, simParams, partitionScheme, null);
+                    return Program.resimulateForBackwardPassTarget(appCtx, model, dataset, progress, cancellationSession, simParams, partitionScheme, null);
                 }
                 return TaskBuilder.Step<Types.Cancellable<PartitionedDataset>>.NewAwait(awaiter, new SimulationContinuation(appCtx, model, dataset, progress, cancellationSession, simParams, partitionScheme, awaiter));
             }
@@ -271,7 +271,7 @@ namespace Da
 
             internal Task<Types.Cancellable<PartitionedDataset>> Invoke()
             {
-                return Program.reanalyseTask(appCtx, model, dataset, newTarget, progress, ganttStoppingTask, null);
+                return Program.runBackwardPassTargetResimulation(appCtx, model, dataset, newTarget, progress, ganttStoppingTask, null);
             }
         }
 
@@ -294,7 +294,7 @@ namespace Da
 
             public override FSharpAsync<Types.Cancellable<PartitionedDataset>> Invoke(Unit x)
             {
-                return Program.awaitReanalysis(Program.startReanalysis(appCtx, model, dataset, newTarget, x));
+                return Program.awaitReanalysis(Program.startBackwardPassTargetResimulation(appCtx, model, dataset, newTarget, x));
             }
         }
 
@@ -314,7 +314,7 @@ namespace Da
                 {
                     return Program.Msg.NewReanalysisCompletedAfterTargetChanged(complete.item);
                 }
-                return Program.Msg.NewCancelDatasetProcessing(Program.RestorationStep.NewRestoreBackwardPassTarget(dataset.simulationSettings.Target, dataset.simulationSettings.TargetHandle));
+                return Program.Msg.NewCancelDatasetProcessing(Program.RestorationStep.NewRestoreBackwardPassTarget(dataset.simulationSettings.target, dataset.simulationSettings.targetHandle));
             }
         }
 
@@ -349,13 +349,13 @@ namespace Da
 
             public override UpdateResult Invoke(DatasetModel<GanttViewState> dataset)
             {
-                Types.GlobalActivityView activityView = dataset.scheduleElementViews.Global.GetActivityView(handle);
+                Types.GlobalActivityView activityView = dataset.scheduleElementViews.activityViews.GetActivityView(handle);
                 FSharpValueOption<int> activityId = activityView.id;
                 BackwardPassTarget newTarget = activityId.IsSome
                     ? BackwardPassTarget.NewActivity(activityId.Item)
                     : BackwardPassTarget.ProjectFinish;
                 SimulationSettings settings = dataset.simulationSettings;
-                SimulationSettings newSettings = new SimulationSettings(newTarget, handle, settings.RecalculateFloat, settings.Hours, settings.SimulationMode, settings.Granularity, settings.Horizon, settings.Comment);
+                SimulationSettings newSettings = new SimulationSettings(newTarget, handle, settings.isEditingNearCritical, settings.nearCriticalMaxHours, settings.activityProgressMode, settings.treatIrregularActualsAsProgress, settings.createSyntheticActuals, settings.settingsVM);
                 DatasetModel<GanttViewState> newDataset = new DatasetModel<GanttViewState>(dataset.id, dataset.name, newSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
                 return new UpdateResult(
                     new Program.Model(model.title, model.paneStates, model.ganttColumns, Program.ModalDisplay.CalculationProgress, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(newDataset), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion),
@@ -376,7 +376,7 @@ namespace Da
             public override UpdateResult Invoke(DatasetModel<GanttViewState> dataset)
             {
                 SimulationSettings settings = dataset.simulationSettings;
-                SimulationSettings newSettings = new SimulationSettings(settings.Target, settings.TargetHandle, true, settings.Hours, settings.SimulationMode, settings.Granularity, settings.Horizon, settings.Comment);
+                SimulationSettings newSettings = new SimulationSettings(settings.target, settings.targetHandle, true, settings.nearCriticalMaxHours, settings.activityProgressMode, settings.treatIrregularActualsAsProgress, settings.createSyntheticActuals, settings.settingsVM);
                 DatasetModel<GanttViewState> newDataset = new DatasetModel<GanttViewState>(dataset.id, dataset.name, newSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
                 return new UpdateResult(
                     new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(newDataset), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion),
@@ -399,7 +399,7 @@ namespace Da
             public override UpdateResult Invoke(DatasetModel<GanttViewState> dataset)
             {
                 SimulationSettings settings = dataset.simulationSettings;
-                SimulationSettings newSettings = new SimulationSettings(settings.Target, settings.TargetHandle, settings.RecalculateFloat, hours, settings.SimulationMode, settings.Granularity, settings.Horizon, settings.Comment);
+                SimulationSettings newSettings = new SimulationSettings(settings.target, settings.targetHandle, settings.isEditingNearCritical, hours, settings.activityProgressMode, settings.treatIrregularActualsAsProgress, settings.createSyntheticActuals, settings.settingsVM);
                 DatasetModel<GanttViewState> newDataset = new DatasetModel<GanttViewState>(dataset.id, dataset.name, newSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
                 return new UpdateResult(
                     new Program.Model(model.title, model.paneStates, model.ganttColumns, model.modalDisplay, FSharpValueOption<DatasetModel<GanttViewState>>.NewValueSome(newDataset), model.ganttController, model.ganttSelectedActivityDetailsController, model.ganttSelectedWbsNodeDetailsController, model.ganttPredecessorsController, model.ganttSuccessorsController, model.ganttSlimController, model.ganttScheduleDetailsController, model.timelineListBox, model.reportTableOfContentsListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM, model.newVersion),
