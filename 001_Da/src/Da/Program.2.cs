@@ -551,7 +551,7 @@ public static partial class Program
                 var setIsFindActiveMsg = (Msg.SetIsFindActive) msg;
                 bool openSearchAutomatically = setIsFindActiveMsg._openSearchAutomatically;
                 var isActive2 = setIsFindActiveMsg._isActive;
-                return ifDatasetExists<Msg>(new kd(model, openSearchAutomatically, isActive2), model);
+                return ifDatasetExists<Msg>(new SearchActivationUpdate(model, openSearchAutomatically, isActive2), model);
 
             case 51:
                 var setActivityToFindMsg = (Msg.SetActivityToFind) msg;

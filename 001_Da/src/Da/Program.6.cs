@@ -330,7 +330,7 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class ReportExportContext
+        internal sealed partial class ReportExportContext
         {
             public Types.ApplicationContext appCtx;
             public Program.Model model;

@@ -217,7 +217,7 @@ namespace Da {
         }
 
         [System.Serializable, System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto), System.Runtime.CompilerServices.SpecialName, Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class RunGanttExport {
+        internal sealed partial class RunGanttExport {
             public Types.ApplicationContext appCtx;
             public Program.Model model;
             public Annotations.DatasetModel<Gantt.GanttViewState> dataset;

@@ -138,7 +138,7 @@ namespace Da
                 {
                     return Program.startActivityAt(model, focusOnActivity, dataset, node.Item, handle.Item, null);
                 }
-                return Program.startActivityWithoutNode(model, dataset, null);
+                return Program.clearActivityToFind(model, dataset, null);
             }
         }
 
