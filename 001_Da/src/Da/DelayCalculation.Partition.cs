@@ -282,6 +282,7 @@ namespace Da
                         TimelineNode group = addNode(nodesLookup, TimelineNodeType.NewScheduleRevisionGroup(groupProps),
                             FSharpValueOption<TimelineNode>.NewValueSome(node), children.Count, new List<TimelineNode>());
                         addColumnHeaderId(nodesLookup, group);
+                        addRevisionNodes(unified, nodesLookup, sim, group, revisions);
                         children.Add(group);
                     }
                     return node;

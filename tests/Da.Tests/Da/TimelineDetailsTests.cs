@@ -15,7 +15,6 @@ namespace Da.Tests.Da
             var partitioned = DelayAnalysisTests.AnalyzeThreeWeeks();
             var unified = partitioned.unified;
             var network = unified.schedule.revisionData;
-            int actB = network.gfu["B"];
             // the activity views the details name their activities by: code and name of each unified activity
             var activityViews = new Annotations.GlobalActivityViews
             {
@@ -26,28 +25,18 @@ namespace Da.Tests.Da
             var views = new Annotations.ScheduleElementViews(activityViews, default, null, null, default, null, null);
             var inputsOutputs = new DelayCalculation.CachedScheduleInputsAndOutputs { inputs = DelayCalculation.createScheduleInputs(partitioned.customized, 0) };
             // period 0's revision of B's remaining duration: the timeline groups the revisions of its ScheduleRevisedEvent by
-            // kind; the revision node stands under the group of its kind (the timeline adds it when the group opens)
-            Simulation.DiffSimulation growth = partitioned.simulated.simulations.rawArrayUnsafe[0];
-            AnnotatedSyntheticEvent durationChange = growth.scheduleRevisionEvents.SelectMany(e => e.Item2.annotatedEvents)
-                .Single(e => e is AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged);
+            // kind; the revision node is the leaf under the group of its kind
             TimelineNode group = partitioned.timeline.nodesLookup.rawArrayUnsafe.Distinct().Single(node =>
-                node.nodeType is TimelineNodeType.ScheduleRevisionGroup g && g.item.revisionKind.Equals(AnnotatedSyntheticEventModule.getKind(durationChange))
+                node.nodeType is TimelineNodeType.ScheduleRevisionGroup g && g.item.revisionKind.Equals(SyntheticEventKind.ForecastDurationChangedKind)
                 && TimelineModule.getPeriodId(node) == 0);
-            var nodes = partitioned.timeline.nodesLookup.rawArrayUnsafe.ToList();
-            var revision = new TimelineNode(nodes.Count, TimelineNodeType.NewScheduleRevision(new ScheduleRevisionProps(durationChange,
-                RevisionTargetProps.NewActivity(new Fields2<string, string>("B", "activity " + actB)))), FSharpValueOption<TimelineNode>.NewValueSome(group), 0, new TimelineNode[0]);
-            nodes.Add(revision);
-            var timeline = new Timeline
-            {
-                timelineEventNodesByPeriod = partitioned.timeline.timelineEventNodesByPeriod, periodRoots = partitioned.timeline.periodRoots,
-                partitionScheme = partitioned.timeline.partitionScheme, nodesLookup = new UtilFs.Collections.TypedIndexArray<TimelineNode>(nodes.ToArray()),
-                maxPushPullSize = partitioned.timeline.maxPushPullSize, listBox = partitioned.timeline.listBox, id = partitioned.timeline.id,
-            };
+            TimelineNode revision = Assert.Single(group.childNodes);
+            Assert.Same(revision, partitioned.timeline.nodesLookup.rawArrayUnsafe[revision.id]);
+            Assert.Equal("B", ((TimelineNodeType.ScheduleRevision)revision.nodeType).item.Code);
             var visual = partitioned.customized.diffs.rawArrayUnsafe[0].beforeStructure.visual;
             NetworkRenderInputs rendering = visual.IsSome ? visual.Value.rendering : new NetworkRenderInputs(Guid.NewGuid(), new VertexData[0], new EdgeStaticData[0]);
 
             ITimelineNodeDetails details = TimelineDetails.getForNode(new DelayCalculation.ScheduleInputsOutputsCache(unified.schedule), views, partitioned,
-                inputsOutputs, Guid.NewGuid(), rendering, new TimelineNodePtr(timeline, revision.id, 0));
+                inputsOutputs, Guid.NewGuid(), rendering, new TimelineNodePtr(partitioned.timeline, revision.id, 0));
 
             var durationRevised = Assert.IsType<RemainingDurationRevisedDetails>(details);
             var activity = Assert.IsType<TimelineDetails.NetworkRevisionDetailActivityDataContext>(durationRevised.activity);
