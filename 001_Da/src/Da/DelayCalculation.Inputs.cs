@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Drarotro;
 using Drarotro.Scheduling;
+using Microsoft.FSharp.Core;
 using UtilFs.Collections;
 
 namespace Da
@@ -161,15 +162,17 @@ namespace Da
 
         /// Rolls the calculated dates up the WBS: each node's earliest remaining start, latest remaining finish, earliest
         /// actual start and latest actual finish over the activities below it, and the intervals in which they are
-        /// critical (total float within nearCriticalMax). The inputs do not say which node an activity belongs to, so
-        /// every activity counts toward the root node, the project.
+        /// critical (total float within nearCriticalMax); the root node's intervals are also the project's.
         internal static void calculateWbsOutputs<a, b>(ScheduleInputs<a> inputs, ScheduleCalculationOutputs outputs, Types.UnifiedWbs unifiedWbs,
             int nearCriticalMax, WbsOutputs wbsOutputs)
         {
             int root = unifiedWbs.rootNode.id;
             wbsOutputs.ProjectCriticalIntervals.Clear();
             foreach (List<Da.Shared.CriticalInterval> intervals in wbsOutputs.CriticalIntervalLists.rawArrayUnsafe) intervals.Clear();
-            int remStart = int.MaxValue, remFinish = int.MinValue, actualStart = int.MaxValue, actualFinish = int.MinValue;
+            Array.Fill(wbsOutputs.ChildrenStartInWorkdays.rawArrayUnsafe, int.MaxValue);
+            Array.Fill(wbsOutputs.ChildrenFinishInWorkdays.rawArrayUnsafe, int.MinValue);
+            Array.Fill(wbsOutputs.ChildrenStartInWorkdaysCurrent.rawArrayUnsafe, int.MaxValue);
+            Array.Fill(wbsOutputs.ChildrenFinishInWorkdaysCurrent.rawArrayUnsafe, int.MinValue);
             ForwardPassOutput forward = outputs.forwardPass;
             for (int i = inputs.activeActivityOffset; i < inputs.topoSortedActivityIds.Length; i++)
             {
@@ -177,22 +180,27 @@ namespace Da
                 ActivityInputs act = inputs.activities.rawArrayUnsafe[actId];
                 int start = forward.actRemEarlyStarts.rawArrayUnsafe[actId];
                 int finish = forward.actRemEarlyFinishes.rawArrayUnsafe[actId];
-                if (act.actualFinishR == int.MaxValue)
+                bool isUnfinished = act.actualFinishR == int.MaxValue;
+                bool isCritical = isUnfinished && outputs.backwardPass.actFinishTotalFloats.rawArrayUnsafe[actId] <= nearCriticalMax;
+                var node = FSharpValueOption<Types.UnifiedWbsNode>.NewValueSome(unifiedWbs.nodes.rawArrayUnsafe[inputs.activityWbsNodes.rawArrayUnsafe[actId]]);
+                for (; node.IsSome; node = node.Value.parent)
                 {
-                    remStart = Math.Min(remStart, start);
-                    remFinish = Math.Max(remFinish, finish);
-                    if (outputs.backwardPass.actFinishTotalFloats.rawArrayUnsafe[actId] <= nearCriticalMax)
-                        wbsOutputs.ProjectCriticalIntervals.Add(new Da.Shared.CriticalInterval(start, finish));
+                    int id = node.Value.id;
+                    if (isUnfinished)
+                    {
+                        wbsOutputs.ChildrenStartInWorkdays.rawArrayUnsafe[id] = Math.Min(wbsOutputs.ChildrenStartInWorkdays.rawArrayUnsafe[id], start);
+                        wbsOutputs.ChildrenFinishInWorkdays.rawArrayUnsafe[id] = Math.Max(wbsOutputs.ChildrenFinishInWorkdays.rawArrayUnsafe[id], finish);
+                    }
+                    if (isCritical)
+                        wbsOutputs.CriticalIntervalLists.rawArrayUnsafe[id].Add(new Da.Shared.CriticalInterval(start, finish));
+                    if (act.actualStartR < int.MaxValue)
+                        wbsOutputs.ChildrenStartInWorkdaysCurrent.rawArrayUnsafe[id] = Math.Min(wbsOutputs.ChildrenStartInWorkdaysCurrent.rawArrayUnsafe[id], act.actualStartR);
+                    if (act.actualFinishR < int.MaxValue)
+                        wbsOutputs.ChildrenFinishInWorkdaysCurrent.rawArrayUnsafe[id] = Math.Max(wbsOutputs.ChildrenFinishInWorkdaysCurrent.rawArrayUnsafe[id], act.actualFinishR);
                 }
-                if (act.actualStartR < int.MaxValue) actualStart = Math.Min(actualStart, act.actualStartR);
-                if (act.actualFinishR < int.MaxValue) actualFinish = Math.Max(actualFinish, act.actualFinishR);
             }
-            wbsOutputs.ProjectCriticalIntervals.Sort(StartComparer.Invoke);
-            wbsOutputs.CriticalIntervalLists.rawArrayUnsafe[root].AddRange(wbsOutputs.ProjectCriticalIntervals);
-            wbsOutputs.ChildrenStartInWorkdays.rawArrayUnsafe[root] = remStart;
-            wbsOutputs.ChildrenFinishInWorkdays.rawArrayUnsafe[root] = remFinish;
-            wbsOutputs.ChildrenStartInWorkdaysCurrent.rawArrayUnsafe[root] = actualStart;
-            wbsOutputs.ChildrenFinishInWorkdaysCurrent.rawArrayUnsafe[root] = actualFinish;
+            foreach (List<Da.Shared.CriticalInterval> intervals in wbsOutputs.CriticalIntervalLists.rawArrayUnsafe) intervals.Sort(StartComparer.Invoke);
+            wbsOutputs.ProjectCriticalIntervals.AddRange(wbsOutputs.CriticalIntervalLists.rawArrayUnsafe[root]);
         }
 
         public partial class ScheduleInputsOutputsCache
