@@ -15,7 +15,7 @@ namespace Da
         const int isFinalRelationship = 1 << 27;
         const int hasLag = 1 << 29;
 
-        static bool isScheduled(Types.ScheduleSnapshot snapshot, int actId) =>
+        internal static bool isScheduled(Types.ScheduleSnapshot snapshot, int actId) =>
             snapshot.activityExists.rawArrayUnsafe[actId]
             && snapshot.activityType.rawArrayUnsafe[actId] is not ActivityType.LevelOfEffort and not ActivityType.WBSSummary;
 
@@ -53,25 +53,16 @@ namespace Da
                     unified.Definitions.processedCalendars.rawArrayUnsafe[snapshot.calendarVersion.rawArrayUnsafe[calId].processedId];
             inputs.calendarVersions = (TypedIndexArray<T>)(object)snapshot.calendarVersion;
 
+            inputs.dataDate = dataDate;
             for (int actId = 0; actId < network.numActivities; actId++)
             {
-                int actualStart = snapshot.activityActualStart.rawArrayUnsafe[actId];
-                int actualFinish = snapshot.activityActualFinish.rawArrayUnsafe[actId];
                 Types.RelsHandle preds = network.predecessorHandles.rawArrayUnsafe[actId];
                 Types.RelsHandle succs = network.successorHandles.rawArrayUnsafe[actId];
-                int constraintBits = snapshot.activityCalculationConstraint.rawArrayUnsafe[actId];
                 byte flags = (byte)((snapshot.activitySuspendResume.ContainsKey(actId) ? 1 : 0)
-                    | (snapshot.activityExternalEarlyStarts.ContainsKey(actId) ? 2 : 0)
-                    | ((constraintBits & 7) > 0 ? 4 : 0)
-                    | (actualStart < int.MaxValue && actualStart > dataDate ? 8 : 0)
-                    | (actualFinish < int.MaxValue && actualFinish > dataDate ? 16 : 0));
-                inputs.activities.rawArrayUnsafe[actId] = new ActivityInputs(actId, snapshot.activityCalendarId.rawArrayUnsafe[actId],
-                    ((preds.count == 0 ? -1 : preds.offset) << 3) + (int)snapshot.activityType.rawArrayUnsafe[actId],
-                    succs.count == 0 ? -1 : succs.offset,
-                    (isScheduled(snapshot, actId) ? exists : 0) | constraintBits,
-                    actualFinish < int.MaxValue ? 0 : snapshot.activityRemainingDuration.rawArrayUnsafe[actId],
-                    actualStart, actualFinish, flags);
-                inputs.activityConstraints.rawArrayUnsafe[actId] = snapshot.activityConstraint.rawArrayUnsafe[actId];
+                    | (snapshot.activityExternalEarlyStarts.ContainsKey(actId) ? 2 : 0));
+                inputs.activities.rawArrayUnsafe[actId] = new ActivityInputs(actId, 0, (preds.count == 0 ? -1 : preds.offset) << 3,
+                    succs.count == 0 ? -1 : succs.offset, 0, 0, int.MaxValue, int.MaxValue, flags);
+                Simulation.setActivityFromSnapshot(snapshot, actId, inputs);
                 inputs.activityWbsNodes.rawArrayUnsafe[actId] = snapshot.activityWbsNode.rawArrayUnsafe[actId];
                 inputs.activityNames.rawArrayUnsafe[actId] = snapshot.activityName.rawArrayUnsafe[actId];
             }
@@ -84,8 +75,7 @@ namespace Da
                 inputs.remLags.rawArrayUnsafe[relId] = 0;
             }
 
-            inputs.activeActivityOffset = topologicalOrder(snapshot, network, inputs.topoSortedActivityIds);
-            inputs.dataDate = dataDate;
+            orderTopologically(network, inputs);
             inputs.periodStartDataDate = dataDate;
             inputs.ignoreRetainedLogicForStartToStart = snapshot.startToStartLagMode == StartToStartLagMode.ActualStart;
             inputs.useProgressOverride = snapshot.progressedSchedulingMode == ProgressedSchedulingMode.ProgressOverride;
@@ -114,40 +104,44 @@ namespace Da
             }
         }
 
-        /// Writes the activities the snapshot does not schedule first, then the others with every predecessor before its
-        /// successors; returns the index of the first scheduled activity.
-        static int topologicalOrder(Types.ScheduleSnapshot snapshot, Types.UnifiedNetwork network, int[] order)
+        /// Orders the inputs' activities: those not scheduled first (before activeActivityOffset), then the others with
+        /// every predecessor (through an existing relationship) before its successors.
+        internal static void orderTopologically<T>(Types.UnifiedNetwork network, ScheduleInputs<T> inputs)
         {
+            ActivityInputs[] activities = inputs.activities.rawArrayUnsafe;
+            RelationshipInputs[] predRuns = inputs.predecessorRelationships.rawArrayUnsafe;
+            int[] order = inputs.topoSortedActivityIds;
+            bool isActive(int actId) => (activities[actId].exists_activityConstraint & exists) != 0;
             int next = 0;
-            for (int actId = 0; actId < network.numActivities; actId++)
-                if (!isScheduled(snapshot, actId)) order[next++] = actId;
-            int activeOffset = next;
-            var visited = new bool[network.numActivities];
+            for (int actId = 0; actId < activities.Length; actId++)
+                if (!isActive(actId)) order[next++] = actId;
+            inputs.activeActivityOffset = next;
+            var visited = new bool[activities.Length];
             var stack = new Stack<(int, int)>();
-            for (int root = 0; root < network.numActivities; root++)
+            for (int root = 0; root < activities.Length; root++)
             {
-                if (visited[root] || !isScheduled(snapshot, root)) continue;
+                if (visited[root] || !isActive(root)) continue;
                 visited[root] = true;
                 stack.Push((root, network.predecessorHandles.rawArrayUnsafe[root].offset));
                 while (stack.Count > 0)
                 {
-                    var (actId, relIndex) = stack.Pop();
+                    var (actId, runIndex) = stack.Pop();
                     Types.RelsHandle preds = network.predecessorHandles.rawArrayUnsafe[actId];
-                    if (relIndex >= preds.offset + preds.count)
+                    if (runIndex >= preds.offset + preds.count)
                     {
                         order[next++] = actId;
                         continue;
                     }
-                    stack.Push((actId, relIndex + 1));
-                    Types.UnifiedRel rel = network.predecessorRels.rawArrayUnsafe[relIndex];
-                    if (!visited[rel.predActId] && isScheduled(snapshot, rel.predActId) && snapshot.relationshipExists.rawArrayUnsafe[rel.id])
+                    stack.Push((actId, runIndex + 1));
+                    RelationshipInputs run = predRuns[runIndex];
+                    int predId = run.relatedId;
+                    if ((run.exists_ignored_hasLag_unused_isFinal_relType_id & exists) != 0 && !visited[predId] && isActive(predId))
                     {
-                        visited[rel.predActId] = true;
-                        stack.Push((rel.predActId, network.predecessorHandles.rawArrayUnsafe[rel.predActId].offset));
+                        visited[predId] = true;
+                        stack.Push((predId, network.predecessorHandles.rawArrayUnsafe[predId].offset));
                     }
                 }
             }
-            return activeOffset;
         }
 
         /// The inputs at the start of a period: the state of its "before" snapshot.

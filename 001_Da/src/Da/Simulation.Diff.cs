@@ -447,10 +447,6 @@ namespace Da
                 ? act.hasSuspension_hasExternalEarlyStart_isConstrained_wasStartedInFuture_wasFinishedInFuture_stableOnFinishMinutes | flag
                 : act.hasSuspension_hasExternalEarlyStart_isConstrained_wasStartedInFuture_wasFinishedInFuture_stableOnFinishMinutes & ~flag);
 
-        static bool isScheduledIn(Types.ScheduleSnapshot snapshot, int actId) =>
-            snapshot.activityExists.rawArrayUnsafe[actId]
-            && snapshot.activityType.rawArrayUnsafe[actId] is not ActivityType.LevelOfEffort and not ActivityType.WBSSummary;
-
         static bool isScheduledIn<T>(ScheduleInputs<T> inputs, int actId) => (inputs.activities.rawArrayUnsafe[actId].exists_activityConstraint & existsBit) != 0;
 
         /// Applies a batch of schedule revisions to inputs built over the unified network: the values the events name
@@ -469,7 +465,7 @@ namespace Da
                 {
                     foreach (int actId in fragnet.activities)
                     {
-                        setActivityFromSnapshot(network, after, actId, inputs);
+                        setActivityFromSnapshot(after, actId, inputs);
                     }
                 }
                 IEnumerable<int> relIds = structureBatch.addedFragnets.Concat(structureBatch.removedFragnets)
@@ -514,7 +510,7 @@ namespace Da
                     {
                         int actId = c.Item.actId;
                         bool wasScheduled = isScheduledIn(inputs, actId);
-                        setActivityFromSnapshot(network, after, actId, inputs);
+                        setActivityFromSnapshot(after, actId, inputs);
                         if (wasScheduled != isScheduledIn(inputs, actId))
                         {
                             Types.RelsHandle preds = network.predecessorHandles.rawArrayUnsafe[actId];
@@ -617,13 +613,12 @@ namespace Da
 
             if (isStructureChanged)
             {
-                reorderTopologically(network, inputs);
+                DelayCalculation.orderTopologically(network, inputs);
             }
         }
 
         /// The activity's inputs as the snapshot has them (its relationship runs stay).
-        static void setActivityFromSnapshot(Types.UnifiedNetwork network, Types.ScheduleSnapshot snapshot, int actId,
-            ScheduleInputs<Types.UnifiedCalendarVersion> inputs)
+        internal static void setActivityFromSnapshot<T>(Types.ScheduleSnapshot snapshot, int actId, ScheduleInputs<T> inputs)
         {
             int actualStart = snapshot.activityActualStart.rawArrayUnsafe[actId];
             int actualFinish = snapshot.activityActualFinish.rawArrayUnsafe[actId];
@@ -631,7 +626,7 @@ namespace Da
             ref ActivityInputs act = ref inputs.activities.rawArrayUnsafe[actId];
             act.calendarId = snapshot.activityCalendarId.rawArrayUnsafe[actId];
             act.predsOffset_activityType = (act.predsOffset_activityType & ~7) + (int)snapshot.activityType.rawArrayUnsafe[actId];
-            act.exists_activityConstraint = (isScheduledIn(snapshot, actId) ? existsBit : 0) | constraintBits;
+            act.exists_activityConstraint = (DelayCalculation.isScheduled(snapshot, actId) ? existsBit : 0) | constraintBits;
             act.rd = actualFinish < int.MaxValue ? 0 : snapshot.activityRemainingDuration.rawArrayUnsafe[actId];
             act.actualStartR = actualStart;
             act.actualFinishR = actualFinish;
@@ -681,47 +676,6 @@ namespace Da
 
             setIn(inputs.predecessorRelationships.rawArrayUnsafe, network.predecessorHandles.rawArrayUnsafe[rel.succActId]);
             setIn(inputs.successorRelationships, network.successorHandles.rawArrayUnsafe[rel.predActId]);
-        }
-
-        /// Orders the activities anew after the network changed: those not scheduled first, then the others with every
-        /// predecessor (through an existing relationship) before its successors.
-        static void reorderTopologically(Types.UnifiedNetwork network, ScheduleInputs<Types.UnifiedCalendarVersion> inputs)
-        {
-            int numActivities = inputs.activities.rawArrayUnsafe.Length;
-            int[] order = inputs.topoSortedActivityIds;
-            RelationshipInputs[] predRuns = inputs.predecessorRelationships.rawArrayUnsafe;
-            int next = 0;
-            for (int actId = 0; actId < numActivities; actId++)
-            {
-                if (!isScheduledIn(inputs, actId)) order[next++] = actId;
-            }
-            inputs.activeActivityOffset = next;
-            var visited = new bool[numActivities];
-            var stack = new Stack<(int, int)>();
-            for (int root = 0; root < numActivities; root++)
-            {
-                if (visited[root] || !isScheduledIn(inputs, root)) continue;
-                visited[root] = true;
-                stack.Push((root, network.predecessorHandles.rawArrayUnsafe[root].offset));
-                while (stack.Count > 0)
-                {
-                    var (actId, runIndex) = stack.Pop();
-                    Types.RelsHandle preds = network.predecessorHandles.rawArrayUnsafe[actId];
-                    if (runIndex >= preds.offset + preds.count)
-                    {
-                        order[next++] = actId;
-                        continue;
-                    }
-                    stack.Push((actId, runIndex + 1));
-                    RelationshipInputs run = predRuns[runIndex];
-                    int predId = run.relatedId;
-                    if ((run.exists_ignored_hasLag_unused_isFinal_relType_id & existsBit) != 0 && !visited[predId] && isScheduledIn(inputs, predId))
-                    {
-                        visited[predId] = true;
-                        stack.Push((predId, network.predecessorHandles.rawArrayUnsafe[predId].offset));
-                    }
-                }
-            }
         }
     }
 
