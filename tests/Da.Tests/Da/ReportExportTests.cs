@@ -1,8 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using Microsoft.Data.Sqlite;
-using Microsoft.FSharp.Core;
 using OfficeOpenXml;
 using Xunit;
 
@@ -14,23 +11,7 @@ namespace Da.Tests.Da
         static (DelayCalculation.PartitionedDataset, Report.Core.ReportData) CompileThreeWeeks()
         {
             var partitioned = DelayAnalysisTests.AnalyzeThreeWeeks();
-            string dir = Path.Combine(Path.GetTempPath(), "da-export-" + Guid.NewGuid());
-            Directory.CreateDirectory(dir);
-            try
-            {
-                var metadata = new Types.DatabaseMetadata(
-                    Database.getConnectionStrings(Path.Combine(dir, "sda"), Path.Combine(dir, "cache")),
-                    Path.Combine(dir, "ps"), Path.Combine(dir, "sim"));
-                Assert.True(Database.createOrUpdateDatabases(metadata).IsOk);
-                var report = Report.Core.compileReport(metadata, new DelayCalculation.ScheduleInputsOutputsCache(partitioned.unified.schedule),
-                    Guid.NewGuid(), "P1", FSharpValueOption<Report.Core.ReportDataVM>.ValueNone, partitioned);
-                return (partitioned, report);
-            }
-            finally
-            {
-                SqliteConnection.ClearAllPools();
-                Directory.Delete(dir, true);
-            }
+            return (partitioned, ReportTests.CompileReport(partitioned));
         }
 
         /// B's longer remaining duration in the first week is its one revision: a row of the forecast-duration

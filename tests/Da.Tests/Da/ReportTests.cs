@@ -9,10 +9,11 @@ namespace Da.Tests.Da
     /// The report compiled from an analysed dataset.
     public class ReportTests
     {
-        /// Compiles the report of the three weeks, with the settings database in a temporary folder.
-        static Report.Core.ReportData CompileThreeWeeks()
+        static Report.Core.ReportData CompileThreeWeeks() => CompileReport(DelayAnalysisTests.AnalyzeThreeWeeks());
+
+        /// Compiles the report of an analysed dataset, with the settings database in a temporary folder.
+        internal static Report.Core.ReportData CompileReport(DelayCalculation.PartitionedDataset partitioned)
         {
-            var partitioned = DelayAnalysisTests.AnalyzeThreeWeeks();
             string dir = Path.Combine(Path.GetTempPath(), "da-report-" + Guid.NewGuid());
             Directory.CreateDirectory(dir);
             try
