@@ -170,8 +170,11 @@ namespace Da
                 Step.Step<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>>.NewReturn(CollectUnalignedActivities(model, loadedDataset, dataset, unaligned));
         }
 
-        /// For each new snapshot (the keys), the indices of its activities whose actual dates or remaining duration
-        /// are not on the hour (the unaligned-activities dialog lists them).
+        /// For each new snapshot after the first (the keys), the indices of its unaligned activities, which the dialog
+        /// lists: those whose actual start, actual finish or remaining duration is not on a whole hour. The first
+        /// snapshot, where the analysis starts, is not checked. Aligning (the unify stage, when the user chooses it)
+        /// moves each such actual date to its nearest whole hour (halves up) and the remaining duration up to whole
+        /// hours, and records the activity with the minutes each of the three had where it changed.
         internal static void getUnalignedActivities(DelayCalculation.LoadedDataset loadedDataset, Dictionary<int, int[]> newSchedulesWithUnalignedActivities)
         {
             foreach (var i in newSchedulesWithUnalignedActivities.Keys.ToArray())
@@ -180,9 +183,7 @@ namespace Da
                 var unaligned = new List<int>();
                 for (int a = 0; a < activities.Length; a++)
                 {
-                    var act = activities[a];
-                    if ((act.ActualStart.IsSome && act.ActualStart.Item.Minute != 0) || (act.ActualFinish.IsSome && act.ActualFinish.Item.Minute != 0)
-                        || act.RemainingDuration % 60 != 0)
+                    if (DelayCalculation.isUnaligned(activities[a]))
                         unaligned.Add(a);
                 }
                 newSchedulesWithUnalignedActivities[i] = unaligned.ToArray();

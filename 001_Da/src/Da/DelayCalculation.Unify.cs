@@ -164,6 +164,7 @@ namespace Da
             var activityExternalEarlyStarts = new Dictionary<int, Drarotro.Scheduling.ExternalEarlyStartDate>();
             var activityExplicitExternalEarlyStarts = new Dictionary<int, int>();
             var alapActivities = new List<int>();
+            var alignedActivities = new List<AlignedActivityEntry<int, FSharpValueOption<int>, FSharpValueOption<int>, FSharpValueOption<int>>>();
             bool useExpectedFinishes = false;
             for (int a = 0; a < numActivities; a++)
             {
@@ -186,6 +187,11 @@ namespace Da
                 activityPhysicalPercentComplete[g] = act.PhysicalPercentComplete;
                 if (act.ActualStart.IsSome) activityActualStart[g] = toMin.Invoke(act.ActualStart.Value);
                 if (act.ActualFinish.IsSome) activityActualFinish[g] = toMin.Invoke(act.ActualFinish.Value);
+                if (dataset.shouldAlignActivities && idx > 0 && isUnaligned(act))
+                    alignedActivities.Add(new AlignedActivityEntry<int, FSharpValueOption<int>, FSharpValueOption<int>, FSharpValueOption<int>>(g,
+                        alignToHour(activityActualStart, g, act.ActualStart.IsSome, false),
+                        alignToHour(activityActualFinish, g, act.ActualFinish.IsSome, false),
+                        alignToHour(activityRemainingDuration, g, true, true)));
                 activityWbsNode[g] = wbsIds[act.WbsId];
                 activityName[g] = activityNames[(g, act.Name)];
                 activityXerIds[g] = act.XerId;
@@ -256,18 +262,33 @@ namespace Da
                 !options.AreExternalRelationshipsActive, useExpectedFinishes, options.StartToStartLagMode, options.ProgressedSchedulingMode,
                 // the parsed schedule no longer tells which activities were resource dependent before their conversion
                 Array.Empty<int>(),
-                // activity alignment is not done (see unifyDataset)
-                Array.Empty<AlignedActivityEntry<int, FSharpValueOption<int>, FSharpValueOption<int>, FSharpValueOption<int>>>(),
+                alignedActivities.ToArray(),
                 new TypedIndexArray<int>(activityXerIds), new TypedIndexArray<int>(activityXerFinishes));
             return new Tuple<Types.ScheduleSnapshot, TypedIndexArray<int>>(snapshot, new TypedIndexArray<int>(actIds));
+        }
+
+        /// Whether an activity is unaligned: an actual date or its remaining duration is not on a whole hour.
+        internal static bool isUnaligned(Activity act) =>
+            (act.ActualStart.IsSome && act.ActualStart.Value.Minute != 0) || (act.ActualFinish.IsSome && act.ActualFinish.Value.Minute != 0)
+            || act.RemainingDuration % 60 != 0;
+
+        /// Puts the value of activity g on a whole hour (the nearest, halves up; or the next one when roundUp), unless
+        /// it is unset or already there; gives the value it replaced.
+        static FSharpValueOption<int> alignToHour(int[] values, int g, bool isSet, bool roundUp)
+        {
+            int value = values[g];
+            if (!isSet || value % 60 == 0) return FSharpValueOption<int>.ValueNone;
+            values[g] = (value + (roundUp ? 59 : 30)) / 60 * 60;
+            return FSharpValueOption<int>.NewValueSome(value);
         }
 
         /// The snapshot's id as a Guid: the loaded dataset keeps only the snapshot's int id.
         static Guid snapshotGuid(int snapshotId) => new Guid(snapshotId, 0, 0, new byte[8]);
 
         /// Unifies the loaded snapshots into one network (activities, relationships, WBS and calendars with global ids)
-        /// and turns each snapshot into a ScheduleSnapshot over it. Activities are matched by code only: the alignment of
-        /// activities whose code changed (shouldAlignActivities) is not done.
+        /// and turns each snapshot into a ScheduleSnapshot over it. Activities are matched by code. When the user chose to
+        /// align activities (shouldAlignActivities), each unaligned activity of a snapshot after the first is aligned
+        /// (see DatasetManagement.getUnalignedActivities) and recorded in the snapshot's alignedActivities.
         public static UnifiedDataset unifyDataset(CancellationToken token, FSharpFunc<int, Unit> reportPercent, LoadedDataset dataset)
         {
             var sw = Stopwatch.StartNew();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -102,6 +103,57 @@ namespace Da.Tests.Da
                 Assert.Same(snapshots[0], snapshot);
                 var parseError = Assert.IsType<DelayCalculation.LoadFailure.ParseError>(failure);
                 Assert.IsType<XerParser.ParseScheduleError.FileNotFound>(parseError.item);
+            });
+        }
+
+        /// A later snapshot whose activity A started at 08:20: the check lists A; the unify stage aligns it only when the
+        /// user chose to (the program hands the choice on in the loaded dataset), putting its start on 08:00 and recording
+        /// the start it replaced, and the report counts it.
+        [Fact]
+        public void AligningTheUnalignedActivitiesPutsTheirValuesOnTheHourAndTheReportCountsThem()
+        {
+            withXers((paths, database) =>
+            {
+                File.WriteAllText(paths[0], Xer("P1", "2024-03-11 08:00")
+                    .Replace("TK_NotStart\tA\tTask A\tCP_Drtn\t\t\t40", "TK_Active\tA\tTask A\tCP_Drtn\t2024-03-04 08:20\t\t8"));
+                var loaded = DelayCalculation.loadSnapshots(CancellationToken.None, database, snapshotsOf(paths)).ResultValue;
+                var unaligned = new Dictionary<int, int[]>();
+                for (int i = 1; i < loaded.snapshots.Length; i++)
+                    DatasetManagement.MarkNewSnapshot(loaded, new HashSet<int> { 0, 1 }, unaligned, i);
+
+                DatasetManagement.getUnalignedActivities(loaded, unaligned);
+
+                Assert.Equal("A", loaded.schedules[1].Item2.Activities.rawArrayUnsafe[Assert.Single(unaligned[1])].Code);
+                DelayCalculation.PartitionedDataset analyze(bool align)
+                {
+                    var chosen = new DelayCalculation.LoadedDataset(loaded.snapshots, loaded.schedules, loaded.baseDate, loaded.snapshotsWithConvertedRdas,
+                        loaded.earliestExternalDates, loaded.rdaActivityCounts, align, loaded.parseTime, loaded.cycleDetectionTime, loaded.loadTime);
+                    var token = CancellationToken.None;
+                    var noProgress = FuncConvert.FromAction<int>(_ => { });
+                    var parameters = new Simulation.SimulationParameters(global::Drarotro.Scheduling.Engine.BackwardPassTarget.ProjectFinish, 0,
+                        Simulation.ActivityProgressMode.CappedRDReductions, false, false);
+                    var unified = DelayCalculation.unifyDataset(token, noProgress, chosen);
+                    var diffed = DelayCalculation.diffDataset(token, noProgress, parameters.treatIrregularActualsAsProgress, unified);
+                    var customized = DelayCalculation.customizeDataset(token, noProgress, DelayCalculation.analyzeStructureOfDataset(token, noProgress, diffed));
+                    var simulated = DelayCalculation.simulateDataset(token, noProgress, parameters, customized);
+                    return DelayCalculation.partitionDataset(token, new global::Controls.SuperListBoxController(), Shared.TimelinePartitionScheme.Weekly, simulated);
+                }
+                var kept = analyze(false);
+                var aligned = analyze(true);
+
+                int a = kept.unified.schedule.revisionData.gfu["A"];
+                Types.ScheduleSnapshot keptWeek2 = kept.unified.snapshots.rawArrayUnsafe[1], alignedWeek2 = aligned.unified.snapshots.rawArrayUnsafe[1];
+                // minutes from the base date, 4 March 00:00
+                Assert.Empty(keptWeek2.alignedActivities);
+                Assert.Equal(8 * 60 + 20, keptWeek2.activityActualStart.rawArrayUnsafe[a]);
+                Assert.Equal(0, ReportTests.CompileReport(kept).overview.NumUnalignedActivities);
+                Assert.Equal(new AlignedActivityEntry<int, FSharpValueOption<int>, FSharpValueOption<int>, FSharpValueOption<int>>(a,
+                    FSharpValueOption<int>.NewValueSome(8 * 60 + 20), FSharpValueOption<int>.ValueNone, FSharpValueOption<int>.ValueNone),
+                    Assert.Single(alignedWeek2.alignedActivities));
+                Assert.Equal(8 * 60, alignedWeek2.activityActualStart.rawArrayUnsafe[a]);
+                var report = ReportTests.CompileReport(aligned);
+                Assert.Equal(1, report.overview.NumUnalignedActivities);
+                Assert.True(report.overview.HasUnalignedButNoResourceDependentActivities);
             });
         }
 

@@ -1,7 +1,8 @@
 using System;
 using System.Collections;
 
-/// <summary>One activity of a snapshot as aligned with the activities of the others (the types file names it in the global namespace).</summary>
+/// <summary>An activity the unify stage aligned on whole hours, with the minutes its actual start, actual finish and remaining
+/// duration had where they changed (the types file names it in the global namespace).</summary>
 [Serializable]
 public sealed class AlignedActivityEntry<T1, T2, T3, T4> : IEquatable<AlignedActivityEntry<T1, T2, T3, T4>>, IStructuralEquatable
 {
