@@ -7,11 +7,34 @@ using Da.Shared;
 
 namespace Da.Views
 {
-    /// What the program holds and drives for the Gantt control: the rows the Gantt shows (from the view state), the
-    /// selected and highlighted rows and the bar to bring into view.
+    /// What the Gantt draws for a row: its code and name, indented by its depth under the WBS, whether it is a WBS node,
+    /// and its bar from start to finish.
+    public readonly struct GanttRowBar
+    {
+        public readonly string code;
+        public readonly string name;
+        public readonly int depth;
+        public readonly bool isWbsNode;
+        public readonly DateTime start;
+        public readonly DateTime finish;
+
+        public GanttRowBar(string code, string name, int depth, bool isWbsNode, DateTime start, DateTime finish)
+        {
+            this.code = code;
+            this.name = name;
+            this.depth = depth;
+            this.isWbsNode = isWbsNode;
+            this.start = start;
+            this.finish = finish;
+        }
+    }
+
+    /// What the program holds and drives for the Gantt control: the rows the Gantt shows (from the view state) with what
+    /// it draws for them, the selected and highlighted rows and the bar to bring into view.
     public partial class GanttController
     {
         private readonly List<Gantt.GanttRowData> rows = new List<Gantt.GanttRowData>();
+        private readonly List<GanttRowBar> bars = new List<GanttRowBar>();
         private int? selectedRowId;
         private int? highlightedRowId;
 
@@ -22,15 +45,18 @@ namespace Da.Views
         public event Action Changed;
 
         public IReadOnlyList<Gantt.GanttRowData> Rows => rows;
+        public IReadOnlyList<GanttRowBar> Bars => bars;
         public int? SelectedRowId => selectedRowId;
         public int? HighlightedRowId => highlightedRowId;
         public BarFocusArgs? FocusedBar { get; private set; }
 
-        /// Shows these rows (row id = index), dropping a selection that no longer points at a row.
-        public void SetRows(IEnumerable<Gantt.GanttRowData> newRows)
+        /// Shows these rows (row id = index) with their bars (one per row), dropping a selection that no longer points at a row.
+        public void SetRows(IEnumerable<Gantt.GanttRowData> newRows, IEnumerable<GanttRowBar> newBars)
         {
             rows.Clear();
             rows.AddRange(newRows);
+            bars.Clear();
+            bars.AddRange(newBars);
             if (selectedRowId.HasValue && selectedRowId.Value >= rows.Count)
                 SelectRow(null);
             Changed?.Invoke();

@@ -24,12 +24,14 @@ namespace Da
             new Annotations.DatasetModel<Gantt.GanttViewState>(d.id, d.name, d.simulationSettings, d.unifiedSchedule, d.partitioned,
                 d.timelineState, d.scheduleCache, d.reportView, network, d.ganttView, d.scheduleElementViews, d.activityFind);
 
-        /// UpdateGanttStructure (the Gantt control asks for its rows again): hands the Gantt view state's rows to the controller.
+        /// UpdateGanttStructure (the Gantt control asks for its rows again): hands the Gantt view state's rows to the controller,
+        /// with their bars at the selected event.
         internal sealed partial class DatasetModelUpdate
         {
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
-                model.ganttController.SetRows(dataset.ganttView.rows);
+                Gantt.GanttRowData[] rows = dataset.ganttView.rows;
+                model.ganttController.SetRows(rows, Gantt.computeRowBars(dataset.partitioned, dataset.timelineState.selectedTimelineEventPtr, rows));
                 return new UpdateResult(model, MsgCommands.Empty);
             }
         }

@@ -59,7 +59,7 @@ namespace Da
 
             model.timelineListBox.Clear();
             TimelineModule.addToListBox(model.timelineListBox, TimelineModule.IsCollapsedChoice.None, timelineState.revisionSortKeys, timeline);
-            model.ganttController.SetRows(ganttView.rows);
+            model.ganttController.SetRows(ganttView.rows, Gantt.computeRowBars(partitioned, firstEventPtr, ganttView.rows));
 
             var newModel = new Model(model.title, model.paneStates, model.ganttColumns, ModalDisplay.NoModal,
                 FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(dataset), model.ganttController,

@@ -258,13 +258,13 @@ namespace Da
         }
 
         /// The view state over a dataset analysed again: the rows at the event (the first event of the dataset when none
-        /// is given), handed to the Gantt's controller.
+        /// is given), handed to the Gantt's controller with their bars.
         public static GanttViewState updateViewStateAfterReanalysis(Da.Views.GanttController controller, DelayCalculation.PartitionedDataset partitioned,
             FSharpValueOption<TimelineEventPtr> eventPtr, GanttViewState gvs)
         {
             var ptr = eventPtr.IsSome ? eventPtr.Value : new TimelineEventPtr(partitioned.timeline, 0, 0, 0);
             var updated = gvs.With(rows: computeRows(partitioned, ptr, gvs.options));
-            controller.SetRows(updated.rows);
+            controller.SetRows(updated.rows, computeRowBars(partitioned, ptr, updated.rows));
             return updated;
         }
     }
