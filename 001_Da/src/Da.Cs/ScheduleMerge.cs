@@ -328,9 +328,12 @@ public static partial class ScheduleMerge
         var CalendarFields = new FSharpRef<string>("");
         var ReorderKey = new Dictionary<CalendarLookupKey, Tuple<string, int>>();
 
-        var CalendarRecords = Microsoft.FSharp.Collections.ArrayModule.Collect(
+        // A file that holds projects of several data dates gives its calendars to each: each (file, calendar) counts once
+        var CalendarRecords = Microsoft.FSharp.Collections.ArrayModule.DistinctBy(
+            FuncConvert.FromFunc<Tuple<CalendarFullLookupKey, string>, CalendarLookupKey>(r => new CalendarLookupKey(r.Item1.path, r.Item1.clndrId)),
+            Microsoft.FSharp.Collections.ArrayModule.Collect(
             FuncConvert.FromFunc<mergedSchedule, Tuple<CalendarFullLookupKey, string>[]>(schedule =>
-                getCalendarRecords(CalendarFields, schedule)), collection);
+                getCalendarRecords(CalendarFields, schedule)), collection));
 
         var CalendarNumsByContent = new Dictionary<string, int>();
 

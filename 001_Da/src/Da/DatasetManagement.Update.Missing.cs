@@ -189,18 +189,22 @@ namespace Da
             }
         }
 
-        /// Writes an obfuscated copy of each XER file into the output folder (the sensitive names of all files are
-        /// gathered first); gives the number of files that failed.
+        /// Writes an obfuscated copy of each XER file into the output folder, under the name of the file's folder (the
+        /// sensitive names of all files are gathered first), and each file that failed with its error into
+        /// obfuscation-log.txt there; gives the number of files that failed.
         internal static int obfuscateFiles(string outputDir, string[] files)
         {
             var set = ObfuscationByteStringsSet.Create();
-            var failed = new HashSet<string>();
+            var failed = new Dictionary<string, string>();
             foreach (var file in files)
-                if (Drarotro.XerObfuscator.gatherSensitiveByteStrings(CancellationToken.None, set.calendarName, set.taskCode, set.taskName, set.wbsShortName, set.wbsName, file).IsError)
-                    failed.Add(file);
+                if (Drarotro.XerObfuscator.gatherSensitiveByteStrings(CancellationToken.None, set.calendarName, set.taskCode, set.taskName, set.wbsShortName, set.wbsName, file) is { IsError: true } gathered)
+                    failed[file] = gathered.ErrorValue.ToString();
             foreach (var file in files)
-                if (!failed.Contains(file) && Drarotro.XerObfuscator.obfuscateSchedule(CancellationToken.None, set.calendarName, set.taskCode, set.taskName, set.wbsShortName, set.wbsName, file, Path.Combine(outputDir, Path.GetFileName(file))).IsError)
-                    failed.Add(file);
+                if (!failed.ContainsKey(file) && Drarotro.XerObfuscator.obfuscateSchedule(CancellationToken.None, set.calendarName, set.taskCode, set.taskName, set.wbsShortName, set.wbsName, file,
+                        Path.Combine(Directory.CreateDirectory(Path.Combine(outputDir, Path.GetFileName(Path.GetDirectoryName(file)))).FullName, Path.GetFileName(file))) is { IsError: true } written)
+                    failed[file] = written.ErrorValue.ToString();
+            if (failed.Count > 0)
+                File.WriteAllLines(Path.Combine(outputDir, "obfuscation-log.txt"), failed.Select(f => f.Key + ": " + f.Value));
             return failed.Count;
         }
 

@@ -326,10 +326,14 @@ public static partial class ScheduleMerge
             }
         }
 
+        // The values that differ between the files of this data date, under the files compared and the table
+        var comparedFiles = FSharpOption<string>.Some(string.Join(", ", infiles.Keys));
         var valueErrors = compareProjTableValues(projects, fProj.Split('\t').Skip(1).ToArray());
-        valueErrors.AddRange(compareSOTableValues(schedOpts, fSo.Split('\t').Skip(1).ToArray()));
         if (valueErrors.Count > 0)
-            outfileResults.Add(new FileErrorCollection(null, FSharpOption<int>.Some(projId), FSharpOption<string>.Some(dataDate.ToString("dd-MMM-yy")), valueErrors));
+            outfileResults.Add(new FileErrorCollection(comparedFiles, FSharpOption<int>.Some(projId), FSharpOption<string>.Some("PROJECT"), valueErrors));
+        var soErrors = compareSOTableValues(schedOpts, fSo.Split('\t').Skip(1).ToArray());
+        if (soErrors.Count > 0)
+            outfileResults.Add(new FileErrorCollection(comparedFiles, FSharpOption<int>.Some(projId), FSharpOption<string>.Some("SCHEDOPTIONS"), soErrors));
         var mergedName = "MERGED-" + dataDate.ToString("yyyyMMdd");
         return FSharpResult<mergedSchedule, FileErrorCollection[]>.NewOk(new mergedSchedule(projId.ToString(), mergedName, projId, dataDate, ListModule.OfSeq(constituents),
             System.Tuple.Create(projects, fProj), System.Tuple.Create(schedOpts, fSo), System.Tuple.Create(tasks, fTask), System.Tuple.Create(calendars, fCal), System.Tuple.Create(preds, fPred), System.Tuple.Create(wbs, fWbs),
@@ -545,6 +549,8 @@ public static partial class ScheduleMerge
             lineages = new Dictionary<int, List<MergeLineage>>();
             errors = new List<FileErrorCollection>();
             var folders = Directory.GetDirectories(inputDir).OrderBy(d => d, StringComparer.Ordinal).ToArray();
+            if (folders.Length == 0)
+                throw new ErrorMessageException("Merge failed: Manual mode takes each sub-folder of the .xers folder as one sub-project, and the folder has no sub-folders.");
             for (int l = 0; l < folders.Length; l++)
             {
                 var (folderDates, folderLineages, folderErrors) = findLineagesFromCsharpCaller(token, outputDir, folders[l], encoding, null);
@@ -604,8 +610,10 @@ public static partial class ScheduleMerge
         {
             var (key, row) = m.projects.Item1[0];
             var newClndr = calLookup.TryGetValue(new CalendarLookupKey(key.path, key.calendarId), out var c) ? c.Item2 : key.calendarId;
+            // The merged schedule finishes with its latest-finishing constituent
+            var finish = getFieldValueFromRow("scd_end_date", m.projects.Item2, m.projects.Item1.MaxBy(p => p.Item1.projEnd).Item2);
             fs.Write(modifyTableRowByteArray(encoding, new[] { Tuple.Create("proj_id", m.projectId.ToString()), Tuple.Create("proj_short_name", m.projectShortNameString),
-                Tuple.Create("clndr_id", newClndr.ToString()), Tuple.Create("last_recalc_date", m.dataDate.ToString("yyyy-MM-dd HH:mm")) }, first.projects.Item2, row));
+                Tuple.Create("clndr_id", newClndr.ToString()), Tuple.Create("last_recalc_date", m.dataDate.ToString("yyyy-MM-dd HH:mm")), Tuple.Create("scd_end_date", finish) }, first.projects.Item2, row));
             fs.Write(newLineBytes);
         }
 

@@ -162,6 +162,29 @@ namespace Da.Tests.Da
             });
         }
 
+        /// Obfuscating same-named files of different folders writes each under its folder's name; a file that is no
+        /// schedule is counted and logged with its error.
+        [Fact]
+        public void ObfuscatingKeepsSameNamedFilesApartAndLogsTheFailedOne()
+        {
+            withXers((paths, database) =>
+            {
+                string dir = Path.GetDirectoryName(paths[0]), output = Path.Combine(dir, "obfuscated");
+                var files = new[] { "civil", "mep", "notes" }.Select(folder => Path.Combine(Directory.CreateDirectory(Path.Combine(dir, folder)).FullName, "week1.xer")).ToArray();
+                File.WriteAllText(files[0], Xer("P1", "2024-03-04 08:00"));
+                File.WriteAllText(files[1], Xer("P2", "2024-03-11 08:00"));
+                File.WriteAllText(files[2], "these are meeting notes, not a schedule\r\n");
+                Directory.CreateDirectory(output);
+
+                Assert.Equal(1, DatasetManagement.obfuscateFiles(output, files));
+
+                Assert.Contains("2024-03-04 08:00", File.ReadAllText(Path.Combine(output, "civil", "week1.xer")));
+                Assert.Contains("2024-03-11 08:00", File.ReadAllText(Path.Combine(output, "mep", "week1.xer")));
+                Assert.False(Directory.Exists(Path.Combine(output, "notes")));
+                Assert.StartsWith(files[2] + ": ", Assert.Single(File.ReadAllLines(Path.Combine(output, "obfuscation-log.txt"))));
+            });
+        }
+
         /// Saving a stored analysis set writes, in its folder, the info file that the stored sets' load reads back
         /// (`loadAllStoredDatasets` itself reads static fields of `DatasetManagement`, whose WPF views cannot start here).
         [Fact]

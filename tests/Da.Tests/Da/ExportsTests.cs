@@ -57,10 +57,13 @@ namespace Da.Tests.Da
         public void CatalogWorkbookListsEachProjectWithItsDataDateAndLastActivity()
         {
             var dir = TempDir();
+            // Each file also holds the other project as a stub, which the catalogue neither lists nor counts
             WriteXer(Path.Combine(dir, "civil.xer"), new[] { new Proj(1, "CIV", "2024-03-04 08:00", true,
-                (101, "C1", "Excavate", "2024-03-05 17:00"), (102, "C2", "Civil complete", "2024-03-08 17:00")) }, (102, 101, 1, 1));
+                (101, "C1", "Excavate", "2024-03-05 17:00"), (102, "C2", "Civil complete", "2024-03-08 17:00")), new Proj(2, "MEP", "", false, (201, "M1", "Pull cables", "2024-04-03 17:00")) },
+                (102, 101, 1, 1), (201, 102, 2, 1));
             WriteXer(Path.Combine(dir, "mep.xer"), new[] { new Proj(2, "MEP", "2024-04-01 08:00", true,
-                (201, "M1", "Pull cables", "2024-04-03 17:00"), (202, "M2", "Commission", "2024-04-10 17:00")) }, (202, 201, 2, 2));
+                (201, "M1", "Pull cables", "2024-04-03 17:00"), (202, "M2", "Commission", "2024-04-10 17:00")), new Proj(1, "CIV", "", false, (102, "C2", "Civil complete", "2024-03-08 17:00")) },
+                (202, 201, 2, 2), (201, 102, 2, 1));
             var exportPath = Path.Combine(dir, "catalog.xlsx");
 
             var vm = new XerCatalog.ExportXerCatalogVM(0);
@@ -78,6 +81,7 @@ namespace Da.Tests.Da
             Assert.Equal("Last Activity ID", ws.Cells[1, 9].Text);
             var rows = Enumerable.Range(2, 2).ToDictionary(r => ws.Cells[r, 2].Text);
             Assert.Equal(new[] { "CIV", "MEP" }, rows.Keys.OrderBy(k => k));
+            Assert.Equal("", ws.Cells[4, 2].Text);
             Assert.Equal("civil", ws.Cells[rows["CIV"], 1].Text);
             Assert.Equal(new DateTime(2024, 3, 4, 8, 0, 0), ws.Cells[rows["CIV"], 4].GetValue<DateTime>());
             Assert.Equal("C2", ws.Cells[rows["CIV"], 9].Text);

@@ -95,6 +95,75 @@ namespace Da.Tests.Da
                 Assert.Contains(Path.Combine(input, name), text);
         }
 
+        static string Merge(string input, ScheduleMerge.ScheduleMergeOutputMode outputMode, ScheduleMerge.ScheduleMergeMode mergeMode = null)
+        {
+            var output = Path.Combine(input, "out");
+            ScheduleMerge.mergeSchedules(CancellationToken.None, output, input, outputMode, mergeMode ?? ScheduleMerge.ScheduleMergeMode.Auto, Encoding.ASCII);
+            return output;
+        }
+
+        /// The value of <paramref name="field"/> in each row of <paramref name="table"/> of an .xer.
+        static string[] Field(string xer, string table, string field)
+        {
+            var lines = File.ReadAllLines(xer).SkipWhile(l => l != "%T\t" + table).Skip(1).TakeWhile(l => !l.StartsWith("%T")).ToArray();
+            var index = Array.IndexOf(lines[0].Split('\t'), field);
+            return lines.Skip(1).Where(l => l.StartsWith("%R")).Select(l => l.Split('\t')[index]).ToArray();
+        }
+
+        [Fact]
+        public void MergingAFileWithProjectsOfTwoDataDatesGivesEachItsProjectOverOneCalendar()
+        {
+            var merged = Path.Combine(Merge(FourSnapshots(), ScheduleMerge.ScheduleMergeOutputMode.SingleFile), "Merged Schedule.xer");
+            var again = Merge(Path.GetDirectoryName(merged), ScheduleMerge.ScheduleMergeOutputMode.SingleFile);
+
+            var output = Path.Combine(again, "Merged Schedule.xer");
+            Assert.Equal(new[] { "2024-03-04 08:00", "2024-04-01 08:00" }, Field(output, "PROJECT", "last_recalc_date"));
+            Assert.Equal(new[] { "1" }, Field(output, "CALENDAR", "clndr_id"));
+            Assert.Equal(16, Field(output, "TASK", "task_id").Length);
+        }
+
+        [Fact]
+        public void ManualMergeOfAFolderWithoutSubFoldersFailsSayingSo()
+        {
+            var input = FourSnapshots();
+            foreach (var mode in new[] { ScheduleMerge.ScheduleMergeOutputMode.SingleFile, ScheduleMerge.ScheduleMergeOutputMode.ByDataDate })
+            {
+                var ex = Assert.Throws<ScheduleMerge.ErrorMessageException>(() => Merge(input, mode, ScheduleMerge.ScheduleMergeMode.Manual));
+                Assert.Contains("no sub-folders", ex.Data0);
+            }
+        }
+
+        [Fact]
+        public void MergedProjectFinishesWithItsLatestSubProject()
+        {
+            var input = FourSnapshots();
+            var mep = Path.Combine(input, "mep-2.xer");
+            File.WriteAllText(mep, File.ReadAllText(mep).Replace("2024-06-28 17:00", "2024-07-31 17:00"));
+
+            var output = Merge(input, ScheduleMerge.ScheduleMergeOutputMode.SingleFile);
+
+            Assert.Equal(new[] { "2024-06-28 17:00", "2024-07-31 17:00" }, Field(Path.Combine(output, "Merged Schedule.xer"), "PROJECT", "scd_end_date"));
+        }
+
+        [Fact]
+        public void ReportIssuesRowGivesTheComparedFilesTheTableAndTheIssue()
+        {
+            var input = FourSnapshots();
+            var mep = Path.Combine(input, "mep-1.xer");
+            File.WriteAllText(mep, File.ReadAllText(mep).Replace("\tY\tN\t0\tY", "\tY\tN\t8\tY"));
+
+            var output = Merge(input, ScheduleMerge.ScheduleMergeOutputMode.ByDataDate);
+
+            using var doc = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Open(Path.Combine(output, "Belrovel", "MergeReport.xlsx"), false);
+            var sheet = doc.WorkbookPart.Workbook.Descendants<DocumentFormat.OpenXml.Spreadsheet.Sheet>().Single(s => s.Name == "Issues");
+            var rows = ((DocumentFormat.OpenXml.Packaging.WorksheetPart)doc.WorkbookPart.GetPartById(sheet.Id)).Worksheet
+                .Descendants<DocumentFormat.OpenXml.Spreadsheet.Row>().Select(r => r.Elements<DocumentFormat.OpenXml.Spreadsheet.Cell>().Select(c => c.InnerText).ToArray()).ToArray();
+            var row = Assert.Single(rows, r => r.Length == 4 && r[2] == "Significant" && r[3].Contains("inconsistent"));
+            Assert.Equal("PROJECT", row[1]);
+            Assert.Contains(Path.Combine(input, "civil-1.xer"), row[0]);
+            Assert.Contains(mep, row[0]);
+        }
+
         [Fact]
         public void SnapshotJoinsTheLineageWhoseActivitiesItMatches()
         {

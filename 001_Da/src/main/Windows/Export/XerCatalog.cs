@@ -1357,7 +1357,7 @@ namespace Da
                     if (result.Tag == FSharpResult<Drarotro.XerCatalogParser.FileCatalog, Drarotro.XerCatalogParser.ParseFileCatalogError>.Tags.Ok)
                     {
                         Drarotro.XerCatalogParser.FileCatalog fileCatalog = result.ResultValue;
-                        projects = fileCatalog.projects.Length;
+                        projects = Array.FindAll(fileCatalog.projects, project => !project.IsExternalStub).Length;
                     }
                     else
                     {
