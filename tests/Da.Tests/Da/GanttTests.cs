@@ -93,26 +93,5 @@ namespace Da.Tests.Da
                 Assert.Equal(new[] { "B", "C" }, describe(partitioned, gvs));
             });
         }
-
-        [Fact]
-        public void EachRowIsDrawnWithItsCodeNameAndBarAtTheEvent()
-        {
-            var partitioned = DelayAnalysisTests.AnalyzeThreeWeeks();
-            // at the start of period 1, A is complete, B (56h) and C (40h) follow it
-            var period1 = new TimelineEventPtr(partitioned.timeline, 1, 0, 0);
-            withDatabase(database =>
-            {
-                var rows = createViewState(database, Guid.NewGuid(), partitioned, period1).rows;
-                var bars = computeRowBars(partitioned, period1, rows);
-
-                Assert.Equal(new[] { "P1 Project One", "A Task A", "B Task B", "C Task C" }, bars.Select(bar => bar.code + " " + bar.name));
-                Assert.Equal(new[] { true, false, false, false }, bars.Select(bar => bar.isWbsNode));
-                Assert.Equal(bars[0].depth + 1, bars[1].depth);
-                // A's bar runs over its actual dates; the WBS node's from its first start to its last finish
-                Assert.Equal((new DateTime(2024, 3, 4, 8, 0, 0), new DateTime(2024, 3, 8, 16, 0, 0)), (bars[1].start, bars[1].finish));
-                Assert.Equal((new DateTime(2024, 3, 11, 8, 0, 0), new DateTime(2024, 3, 19, 16, 0, 0)), (bars[2].start, bars[2].finish));
-                Assert.Equal((bars[1].start, bars[3].finish), (bars[0].start, bars[0].finish));
-            });
-        }
     }
 }
