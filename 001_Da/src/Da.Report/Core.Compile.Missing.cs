@@ -300,9 +300,16 @@ namespace Da.Report
             return value.IsSome ? value.Value : defaultValue;
         }
 
+        static T readGlobalSetting<T>(Types.DatabaseMetadata database, string name, FSharpFunc<string, FSharpValueOption<T>> deserialize, T defaultValue)
+        {
+            FSharpValueOption<string> stored = Database.tryReadGlobalSetting(database, name);
+            FSharpValueOption<T> value = stored.IsSome ? deserialize.Invoke(stored.Value) : FSharpValueOption<T>.ValueNone;
+            return value.IsSome ? value.Value : defaultValue;
+        }
+
         /// Compiles the report of an analysed dataset: the project overview (the periods' validation errors, the project
         /// finish and remaining duration charts), one PeriodData per period, the sections (overview, then the periods)
-        /// and the export view model; the chart modes and export settings come from the dataset's stored settings.
+        /// and the export view model; the chart modes come from the global settings, the export settings from the dataset's.
         public static ReportData compileReport(Types.DatabaseMetadata database, DelayCalculation.ScheduleInputsOutputsCache scheduleCache, Guid datasetId,
             string name, FSharpValueOption<ReportDataVM> reportVM, DelayCalculation.PartitionedDataset partitioned)
         {
@@ -379,11 +386,11 @@ namespace Da.Report
                 diffs.Length > 0 ? baseDate.AddMinutes(diffs[diffs.Length - 1].after.dataDate) : baseDate,
                 periodValidationErrors.rawArrayUnsafe.Count(bfo.ety.Invoke), numResourceDependent, network.numActivities, numUnaligned, sims.Length,
                 scheduleDateValidationErrors.rawArrayUnsafe.Count(bfn.etx.Invoke), projectFinishIntervals, projectRemDurIntervals,
-                readSetting(database, datasetId, ReportProjectFinishChartSeriesMode, DeserializeSeriesModeA.Instance, default(CurCumChartSeriesMode)),
-                readSetting(database, datasetId, ReportProjectFinishChartXAxisMode, DeserializeXAxisModeA.Instance, default(CurCumChartXAxisMode)),
-                readSetting(database, datasetId, ReportProjectRemDurChartSeriesMode, DeserializeSeriesModeB.Instance, default(CurCumChartSeriesMode)),
-                readSetting(database, datasetId, ReportProjectRemDurChartXAxisMode, DeserializeXAxisModeB.Instance, default(CurCumChartXAxisMode)),
-                readSetting(database, datasetId, ReportProjectCompressionChartXAxisMode, DeserializeXAxisModeC.Instance, default(CurCumChartXAxisMode)));
+                readGlobalSetting(database, ReportProjectFinishChartSeriesMode, DeserializeSeriesModeA.Instance, default(CurCumChartSeriesMode)),
+                readGlobalSetting(database, ReportProjectFinishChartXAxisMode, DeserializeXAxisModeA.Instance, default(CurCumChartXAxisMode)),
+                readGlobalSetting(database, ReportProjectRemDurChartSeriesMode, DeserializeSeriesModeB.Instance, default(CurCumChartSeriesMode)),
+                readGlobalSetting(database, ReportProjectRemDurChartXAxisMode, DeserializeXAxisModeB.Instance, default(CurCumChartXAxisMode)),
+                readGlobalSetting(database, ReportProjectCompressionChartXAxisMode, DeserializeXAxisModeC.Instance, default(CurCumChartXAxisMode)));
 
             FSharpValueOption<string> readString(string key) => Database.tryReadDatasetSetting(database, datasetId, key);
             var exportVM = new ExportVM(

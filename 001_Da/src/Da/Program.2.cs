@@ -170,7 +170,7 @@ public static partial class Program
                 var datasetMgmtMsg = dmMsg.item;
 
                 var openProjectModelValueOpt = model.openProjectModel;
-                if (openProjectModelValueOpt.IsNone)
+                if (openProjectModelValueOpt.IsNone || datasetMgmtMsg.IsNoOp)
                 {
                     return Tuple.Create(model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
                 }
@@ -447,38 +447,38 @@ public static partial class Program
             case 28:
                 var setGanttLockMsg = (Msg.SetGanttLock) msg;
                 var isEnabled = setGanttLockMsg.item;
-                return ifDatasetExists<Msg>(new iz(model, isEnabled), model);
+                return thenUpdateGanttStructure(ifDatasetExists<Msg>(new iz(model, isEnabled), model));
                 
             case 29:
                 var setGanttSortFieldMsg = (Msg.SetGanttSortField) msg;
                 var ganttSortField = setGanttSortFieldMsg.item;
-                return ifDatasetExists<Msg>(new ja(appCtx, model, ganttSortField), model);
+                return thenUpdateGanttStructure(ifDatasetExists<Msg>(new ja(appCtx, model, ganttSortField), model));
                 
             case 30:
                 var setGanttSortFieldIsAscendingMsg = (Msg.SetGanttSortFieldIsAscending) msg;
                 var fieldIsAscending = setGanttSortFieldIsAscendingMsg.item;
-                return ifDatasetExists<Msg>(new jb(appCtx, model, fieldIsAscending), model);
+                return thenUpdateGanttStructure(ifDatasetExists<Msg>(new jb(appCtx, model, fieldIsAscending), model));
                 
             case 31:
                 var setGanttIsGroupedByWbs = (Msg.SetGanttIsGroupedByWbs) msg;
                 var isGrouped = setGanttIsGroupedByWbs.item;
-                return ifDatasetExists<Msg>(new SetIsGroupedByWbs(appCtx, model, isGrouped), model);
+                return thenUpdateGanttStructure(ifDatasetExists<Msg>(new SetIsGroupedByWbs(appCtx, model, isGrouped), model));
 
             case 32:
                 var setGanttIsFilteringEnabled = (Msg.SetGanttIsFilteringEnabled) msg;
                 var isEnabled2 = setGanttIsFilteringEnabled.item;
-                return ifDatasetExists<Msg>(new SetIsFilteringEnabled(appCtx, model, isEnabled2), model);
+                return thenUpdateGanttStructure(ifDatasetExists<Msg>(new SetIsFilteringEnabled(appCtx, model, isEnabled2), model));
                 
             case 33:
                 var setGanttMustAllFiltersMatch = (Msg.SetGanttMustAllFiltersMatch) msg;
                 var mustMatch = setGanttMustAllFiltersMatch.item;
-                return ifDatasetExists<Msg>(new SetMustMatchAllFilters(appCtx, model, mustMatch), model);
+                return thenUpdateGanttStructure(ifDatasetExists<Msg>(new SetMustMatchAllFilters(appCtx, model, mustMatch), model));
                 
             case 34:
                 var setGanttFilterIsActive = (Msg.SetGanttFilterIsActive) msg;
                 var isActive = setGanttFilterIsActive.item2;
                 var builtInFilter = setGanttFilterIsActive.item1;
-                return ifDatasetExists<Msg>(new SetFilterIsActive(appCtx, model, isActive, builtInFilter), model);
+                return thenUpdateGanttStructure(ifDatasetExists<Msg>(new SetFilterIsActive(appCtx, model, isActive, builtInFilter), model));
                 
             case 35:
                 var setGanttShowExceptionLines = (Msg.SetGanttShowExceptionLines) msg;

@@ -76,6 +76,7 @@ public static partial class Program {
         model.timelineListBox.StoreCurrentSelectionOffset();
         model.timelineListBox.Clear();
         TimelineModule.addToListBox(model.timelineListBox, TimelineModule.IsCollapsedChoice.NewNodesInSetsAreCollapsed(collapsedNodes), timelineState.revisionSortKeys, partitioned.timeline);
+        Da.Report.Core.fillTableOfContents(model.reportTableOfContentsListBox, report);
         var selection = ValueOption.Map(FuncConvert.FromFunc<TimelineNodePtr, TimelineNodeSelection>(toNodeSelection), correspondingNode);
         return Tuple.Create(
             withEditedDataset(model, ModalDisplay.NoModal, newDataset),

@@ -177,7 +177,8 @@ namespace Da
           Database.tryReadGlobalSetting(appCtx.database, setting)));
 
     /// The first model: the panes and Gantt columns as last saved (else the defaults: panes at their default length,
-    /// every column at its default width), no dataset and no dialog open, the views' controllers, the report screen.
+    /// every column at its default width), no dataset and no dialog open, the views' controllers (the Gantt's asks for
+    /// GanttExpandAll/GanttCollapseAll), the report screen.
     /// Its commands: dispatch the user's selections in the timeline and the Gantt chart, and ask whether a newer
     /// version is out (NewVersionDetected). The licence is checked when the window has loaded (WindowLoadedCommand).
     public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>> init<a>(Types.ApplicationContext appCtx, a _arg)
@@ -190,6 +191,7 @@ namespace Da
         ValueOption.Bind(FuncConvert.FromFunc<string, FSharpValueOption<GanttColumn[]>>(deserializeGanttColumns),
           Database.tryReadGlobalSetting(appCtx.database, "gantt columns")));
       var ganttController = new GanttController();
+      ganttController.ExpandAllRequested += expand => (expand ? (FSharpFunc<Unit, Unit>)hp.cfq : hq.cfr).Invoke(null);
       var timelineListBox = new SuperListBoxController();
       var model = new Model(
         "Belrovel Delay Analyzer 0.60.2", panes, ganttColumns, ModalDisplay.NoModal,

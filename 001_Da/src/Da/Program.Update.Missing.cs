@@ -34,6 +34,11 @@ namespace Da
             }
         }
 
+        /// A change of the Gantt's toolbar (lock, sort, group, filter): its update, then UpdateGanttStructure (ho) hands the
+        /// rows it recomputed to the Gantt controller.
+        static UpdateResult thenUpdateGanttStructure(UpdateResult result) =>
+            new UpdateResult(result.Item1, ListModule.Append(result.Item2, Elmish.Cmd.OfFunc.attempt(ho.cfp, null, hd.cfe)));
+
         /// SetLabelsMode: the network view's labels mode.
         internal sealed partial class ju
         {

@@ -1,8 +1,9 @@
 // Members the Program's update closures (Da/Program.6.cs, Da/Program.7.cs, C_/.../Da.cs) call and no chunk holds,
 // written from their call sites: the F# inner functions (cax, cba: the timeline node and activity selections; cbb, cbh:
-// Async.AwaitTask of the export tasks), the report's section and chart-mode updates, and the Gantt controller's
-// expand/collapse-all requests.
+// Async.AwaitTask of the export tasks), the report's section and chart-mode updates and its table of contents, and the
+// Gantt controller's expand/collapse-all requests.
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using Controls;
 using Da.Shared;
@@ -19,7 +20,7 @@ namespace Da
     {
         /// SelectTimelineNode (the node, the instant within it, whether the list box takes the focus, how it scrolls):
         /// selects the node in the timeline list box and makes it, at that instant (its start when none is given), the
-        /// timeline's selected node and event; unless they are locked, the Gantt's rows follow the event.
+        /// timeline's selected node and event, with the node's details; unless they are locked, the Gantt's rows follow the event.
         internal static Annotations.DatasetModel<Gantt.GanttViewState> cax(Model model, FSharpValueOption<TimelineNodeSelection> props,
             Annotations.DatasetModel<Gantt.GanttViewState> dataset, Unit unitVar)
         {
@@ -30,7 +31,11 @@ namespace Da
             var nodePtr = new TimelineNodePtr(timeline, nodeId, instant.IsSome ? instant.Value : TimelineModule.getStartInstant(node));
             TimelineEventPtr eventPtr = TimelineModule.convertToEventPtr(nodePtr);
             Annotations.TimelineState t = dataset.timelineState;
-            var timelineState = new Annotations.TimelineState(FSharpValueOption<TimelineNodePtr>.NewValueSome(nodePtr), eventPtr, t.instant, t.targetFinish, t.revisionSortKeys, t.nodeDetails);
+            var visual = dataset.partitioned.customized.diffs.rawArrayUnsafe[TimelineModule.getPeriodId(node)].beforeStructure.visual;
+            using var inputsOutputs = checkOutInputsOutputs(dataset.scheduleCache, dataset.partitioned, TimelineModule.convertToSimPtr(dataset.partitioned.simulated.simulations, eventPtr));
+            ITimelineNodeDetails nodeDetails = TimelineDetails.getForNode(dataset.scheduleCache, dataset.scheduleElementViews, dataset.partitioned, inputsOutputs,
+                dataset.networkView.annotations.setId, visual.IsSome ? visual.Item.rendering : dataset.networkView.renderInputs, nodePtr);
+            var timelineState = new Annotations.TimelineState(FSharpValueOption<TimelineNodePtr>.NewValueSome(nodePtr), eventPtr, t.instant, t.targetFinish, t.revisionSortKeys, nodeDetails);
             Gantt.GanttViewState gantt = dataset.ganttView.isLocked
                 ? dataset.ganttView
                 : Gantt.updateViewStateAfterReanalysis(model.ganttController, dataset.partitioned, FSharpValueOption<TimelineEventPtr>.NewValueSome(eventPtr), dataset.ganttView);
@@ -77,6 +82,21 @@ namespace Da.Report
                 return new ReportData(report.overview, report.periods, sectionId, report.sections, report.storedTimelineAdjustments, report.vm, report.exportVM);
             }
 
+            /// The rows of the report's table of contents: one per section (row id = section index), named "Project Overview"
+            /// or "Period <number>".
+            public static SuperListBoxItem[] tableOfContentsItems(ReportData report) =>
+                report.sections.rawArrayUnsafe.Select((section, id) => new SuperListBoxItem(id,
+                    section is LoadedReportSection.Period period ? $"Period {report.periods.rawArrayUnsafe[period.Item].periodNumber}" : "Project Overview",
+                    -1, 0, true, false, false, false, false)).ToArray();
+
+            /// The report is set: its table of contents shows its sections, the loaded one selected.
+            public static void fillTableOfContents(SuperListBoxController tableOfContents, ReportData report)
+            {
+                tableOfContents.Clear();
+                tableOfContents.AddRange(tableOfContentsItems(report));
+                tableOfContents.Select(report.loadedSection, SuperListBoxSelectionOffsetMode.NoViewportTracking, false);
+            }
+
             static ReportData withOverview(ReportData report, ProjectOverviewData o,
                 CurCumChartSeriesMode finishSeries, CurCumChartXAxisMode finishXAxis, CurCumChartSeriesMode remDurSeries, CurCumChartXAxisMode remDurXAxis) =>
                 new ReportData(new ProjectOverviewData(o.ProjectName, o.PeriodErrors, o.TargetActivityId, o.FirstPeriodIndex, o.LastPeriodIndex,
@@ -85,8 +105,8 @@ namespace Da.Report
                         finishSeries, finishXAxis, remDurSeries, remDurXAxis, o.ProjectCompressionChartXAxisMode),
                     report.periods, report.loadedSection, report.sections, report.storedTimelineAdjustments, report.vm, report.exportVM);
 
-            // The chart modes: the call sites hand no dataset id, so the choice is stored as a global setting (under the
-            // key compileReport reads per dataset) and shown at once in the overview.
+            // The chart modes: the choice is stored as a global setting (which compileReport reads) and shown at once in the
+            // overview.
             public static ReportData updateProjectFinishChartSeriesMode(Types.DatabaseMetadata database, CurCumChartSeriesMode mode, ReportData report)
             {
                 Database.tryWriteGlobalSetting(database, ReportProjectFinishChartSeriesMode, Serialization.CurCumChartSeriesMode.serialize(mode));
@@ -121,13 +141,19 @@ namespace Da.Views
 {
     public partial class GanttController
     {
-        /// Raised when every WBS group of the Gantt is to be expanded (true) or collapsed (false); the control acts on it.
+        /// Raised when the toolbar asks to expand (true) or collapse (false) every WBS group of the Gantt; the program
+        /// dispatches GanttExpandAll or GanttCollapseAll.
         public event Action<bool> ExpandAllRequested;
 
-        /// GanttExpandAll (when no modal is shown).
-        public void ExpandAll(bool raise) { if (raise) ExpandAllRequested?.Invoke(true); Changed?.Invoke(); }
+        private bool isCollapsed;
 
-        /// GanttCollapseAll (when no modal is shown).
-        public void CollapseAll(bool raise) { if (raise) ExpandAllRequested?.Invoke(false); Changed?.Invoke(); }
+        /// Whether the row is shown: while every WBS group is collapsed, the activity rows under WBS nodes are not.
+        public bool IsRowShown(int rowId) => !isCollapsed || !(Rows[rowId] is Gantt.GanttRowData.ActivityRow row && row.Item2.IsSome);
+
+        /// GanttExpandAll (when no modal is shown): every WBS group shows its activities; the control redraws when asked.
+        public void ExpandAll(bool redraw) { isCollapsed = false; if (redraw) Changed?.Invoke(); }
+
+        /// GanttCollapseAll (when no modal is shown): every WBS group hides its activities; the control redraws when asked.
+        public void CollapseAll(bool redraw) { isCollapsed = true; if (redraw) Changed?.Invoke(); }
     }
 }

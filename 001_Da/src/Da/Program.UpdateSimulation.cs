@@ -18,7 +18,8 @@ namespace Da
     {
         /// The dataset is analysed (Msg.DatasetInitialized): its model (settings as analysed, views, the first timeline,
         /// network and Gantt states, the report) goes into the Model, the calculation modal closes, the timeline list box
-        /// is filled, the Gantt controller gets the rows and the first timeline node is selected.
+        /// is filled, the Gantt controller gets the rows, the report's table of contents its sections and the first timeline
+        /// node is selected.
         internal static Tuple<Model, MsgCmd> updateSimulation(Types.ApplicationContext appCtx, Msg msg, Model model, Unit unitVar)
         {
             var initialized = (Msg.DatasetInitialized)msg;
@@ -60,6 +61,7 @@ namespace Da
             model.timelineListBox.Clear();
             TimelineModule.addToListBox(model.timelineListBox, TimelineModule.IsCollapsedChoice.None, timelineState.revisionSortKeys, timeline);
             model.ganttController.SetRows(ganttView.rows);
+            Da.Report.Core.fillTableOfContents(model.reportTableOfContentsListBox, report);
 
             var newModel = new Model(model.title, model.paneStates, model.ganttColumns, ModalDisplay.NoModal,
                 FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>>.NewValueSome(dataset), model.ganttController,

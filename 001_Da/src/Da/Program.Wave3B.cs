@@ -195,9 +195,9 @@ namespace Da.Views
         CommandManagerCommand collapseAllCommand;
         CommandManagerCommand expandAllCommand;
 
-        /// The Gantt's collapse-all and expand-all commands (GanttCollapseAllCommand, GanttExpandAllCommand).
-        public CommandManagerCommand CollapseAllCommand => collapseAllCommand ??= new CommandManagerCommand(_ => CollapseAll(true), null);
-        public CommandManagerCommand ExpandAllCommand => expandAllCommand ??= new CommandManagerCommand(_ => ExpandAll(true), null);
+        /// The Gantt's collapse-all and expand-all commands (GanttCollapseAllCommand, GanttExpandAllCommand): they ask for it.
+        public CommandManagerCommand CollapseAllCommand => collapseAllCommand ??= new CommandManagerCommand(_ => ExpandAllRequested?.Invoke(false), null);
+        public CommandManagerCommand ExpandAllCommand => expandAllCommand ??= new CommandManagerCommand(_ => ExpandAllRequested?.Invoke(true), null);
     }
 
     public partial class SelectedActivityDetailsController

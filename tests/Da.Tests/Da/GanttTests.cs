@@ -21,7 +21,7 @@ namespace Da.Tests.Da
                 .ToArray();
         }
 
-        static void withDatabase(Action<Types.DatabaseMetadata> test)
+        internal static void withDatabase(Action<Types.DatabaseMetadata> test)
         {
             string dir = Path.Combine(Path.GetTempPath(), "da-gantt-" + Guid.NewGuid());
             Directory.CreateDirectory(dir);
