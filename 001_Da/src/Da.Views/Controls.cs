@@ -250,9 +250,12 @@ namespace Da.Views
             dc.DrawText(text(scaleStart.ToString("dd-MMM-yy"), 80.0, false), new Point(barsLeft, 2.0));
             var finish = text(scaleFinish.ToString("dd-MMM-yy"), 80.0, false);
             dc.DrawText(finish, new Point(Math.Max(barsLeft, barsRight - finish.Width), 2.0));
+            int line = 0;
             for (int rowId = 0; rowId < bars.Count; rowId++)
             {
-                double y = (rowId + 1) * RowHeight;
+                if (!controller.IsRowShown(rowId))
+                    continue;
+                double y = ++line * RowHeight;
                 if (controller.SelectedRowId == rowId || controller.HighlightedRowId == rowId)
                     dc.DrawRectangle(Brushes.LightSteelBlue, null, new Rect(0.0, y, ActualWidth, RowHeight));
                 var bar = bars[rowId];
