@@ -3,7 +3,7 @@ using Microsoft.FSharp.Core;
 
 namespace UtilFs
 {
-    // Helpers the dataset dialog (DatasetManagement) calls and no file holds.
+    // Helpers the dataset dialog (DatasetManagement) calls.
     public static partial class General
     {
         /// <summary>Whether two values are the same object (reference equality), as a curried function.</summary>

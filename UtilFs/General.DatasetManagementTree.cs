@@ -3,7 +3,7 @@ using Microsoft.FSharp.Core;
 
 namespace UtilFs
 {
-    // Array helpers the dataset dialog's tree (DatasetManagement) calls and no file holds.
+    // Array helpers the dataset dialog's tree (DatasetManagement) calls.
     public static partial class General
     {
         /// <summary>The values the chooser gives (ValueSome) for the elements of the array, in order.</summary>

@@ -18,7 +18,7 @@ namespace Da {
 			return node is OpenedFolder;
 		}
 
-#if DA_BINDINGS_OTHER_MODEL // reads OpenProjectModel.TreeState (expanded ids), which no file declares: the model keeps no tree state, the view's tree keeps its own
+#if DA_BINDINGS_OTHER_MODEL // reads OpenProjectModel.TreeState (expanded ids), which the model does not declare: the model keeps no tree state, the view's tree keeps its own
 		private static bool nodeIsExpanded<T>(Tuple<Tuple<T, OpenProjectModel>, IOpenedDatasetNode> args) {
 			var model = args.Item1.Item2;
 			var node = args.Item2;
@@ -166,7 +166,7 @@ namespace Da {
 			return model.processingMessage is not null;
 		}
 
-#if DA_BINDINGS_OTHER_MODEL // reads OpenProjectModel.HasChanges, which no file declares (another shape of the model); nothing calls it
+#if DA_BINDINGS_OTHER_MODEL // reads OpenProjectModel.HasChanges, which the model does not declare (another shape of the model); nothing calls it
 		private static bool modelHasChanges<T>(Tuple<T, OpenProjectModel> args) {
 			var model = args.Item2;
 			return model.HasChanges;

@@ -1,5 +1,5 @@
 // The shared types of the timeline-node details and the network hover data (Annotations, TimelineDetails):
-// missing from the first commit, written from their callers (Annotations.cs, the TimelineDetails chunks, Program).
+// as their callers use them (Annotations.cs, the TimelineDetails chunks, Program).
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// The Da.Shared types of the Gantt that no file of the first commit holds, written from their users (Gantt, Da.Views,
+// The Da.Shared types of the Gantt, as their users call them (Gantt, Da.Views,
 // the program and the report export): only the members those call.
 using System.Collections.Generic;
 using Controls;

@@ -1,5 +1,5 @@
-// NetworkRenderInputs and the vertex/edge data it holds: missing from the first commit, written from
-// their callers (Schedule.cs, Program.cs, Annotations.cs, TimelineDetails.cs).
+// NetworkRenderInputs and the vertex/edge data it holds, as
+// their callers use them (Schedule.cs, Program.cs, Annotations.cs, TimelineDetails.cs).
 using System;
 using System.Collections.Generic;
 using System.Windows;

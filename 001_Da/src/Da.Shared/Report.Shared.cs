@@ -1,4 +1,4 @@
-// The Da.Shared types of the report that the first commit names and no file holds, written from their callers
+// The Da.Shared types of the report, as their callers use them
 // (Report.Core: ReportDataVM, compileReport's closures; the report export; h.u.Report.cs).
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// The details of the timeline nodes (TimelineDetails.getForNode): missing from the first commit, written from the callers
+// The details of the timeline nodes (TimelineDetails.getForNode), as the callers use them
 // in the TimelineDetails chunks (telvetor, appaloosa, mirevik, Da/TimelineDetails.cs). Lean records: the fields the callers
 // pass, in their order; those with a callout over the network carry it as their CalloutData.
 using System;

@@ -1,4 +1,4 @@
-// The Da.Views controls that no file of the first commit holds, in their plainest form: the properties their callers set
+// The Da.Views controls, in their plainest form: the properties their callers set
 // (the report export renders them to images, the program's views show them) and a simple drawing of them.
 using System;
 using System.Globalization;

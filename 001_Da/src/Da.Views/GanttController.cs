@@ -1,4 +1,4 @@
-// The Da.Views controllers that no file of the first commit holds, written from their callers (the program, the Gantt
+// The Da.Views controllers, as their callers drive them (the program, the Gantt
 // view model). Like Controls.SuperListBoxController, a controller keeps the state the model hands it, so that it works
 // before its control attaches; it holds no WPF type, the control it drives reads it.
 using System;

@@ -9,7 +9,7 @@ using UtilFs.Collections;
 
 namespace Da
 {
-    // The customize stage of the pipeline, which no chunk of the first commit holds: it turns each period's differences
+    // The customize stage of the pipeline: it turns each period's differences
     // into the batches of schedule revisions the simulation plays back. The closures bir..bjo (F_/Delay_Analysis) are
     // pieces of it.
     public static partial class DelayCalculation

@@ -8,7 +8,7 @@ using UtilFs.Collections;
 namespace Da
 {
     // The engine's inputs and outputs of a unified snapshot, and the WBS roll-up of the outputs: the members the
-    // schedule cache (ScheduleInputsOutputsCache) and the pipeline call, which no chunk of the first commit holds.
+    // schedule cache (ScheduleInputsOutputsCache) and the pipeline call.
     public static partial class DelayCalculation
     {
         const int exists = int.MinValue;

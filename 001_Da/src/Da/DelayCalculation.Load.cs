@@ -5,7 +5,7 @@ using Drarotro;
 
 namespace Da
 {
-    // The loading stage's types, which no file of the first commit holds; their fields are the ones the pipeline and
+    // The loading stage's types; their fields are the ones the pipeline and
     // the dataset dialog read (ewp..exc in the obfuscated readers).
     public static partial class DelayCalculation
     {

@@ -9,7 +9,7 @@ using Da.Shared;
 
 namespace Da
 {
-    // The last stage of the pipeline, which no chunk of the first commit holds: the timeline of the simulated periods
+    // The last stage of the pipeline: the timeline of the simulated periods
     // (TimelineModule's chunks show its shape and do part of the job: _bin/Da/TimelineModule.cs's partitioning by scheme
     // with the stats of the partitions (bnc), Da/Da/Timeline.cs's target finish stats and improper actuals / duration
     // adjustments nodes, the push pull summary), each activity's timeline intervals and instants, and each calendar

@@ -13,7 +13,7 @@ using UtilFs.Collections;
 
 namespace Da
 {
-    // The pipeline's entry points, which no chunk of the first commit holds: loading the chosen snapshots, and running
+    // The pipeline's entry points: loading the chosen snapshots, and running
     // the stages (unify, diff, analyze the structure, customize, simulate, partition) in order. The stages take plain
     // values; only the entry points take the application context, for its databases.
     public static partial class DelayCalculation

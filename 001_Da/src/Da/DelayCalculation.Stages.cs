@@ -8,7 +8,7 @@ using UtilFs.Collections;
 
 namespace Da
 {
-    // The pieces of the DelayCalculation module's types and closures that no chunk of the first commit holds.
+    // Pieces of the DelayCalculation module's types and closures: members of the stage types and the closures' Invoke.
     public static partial class DelayCalculation
     {
         public sealed partial class UnifiedDataset

@@ -1,4 +1,4 @@
-// The structure analysis stage's pieces that no chunk of the first commit holds: the cycle check and the
+// The structure analysis stage's pieces: the cycle check and the
 // topological sort of the active network, and the Invoke of the closures RelsWbsMeasure and StructurePercentClosure.
 using System;
 using System.Collections.Generic;

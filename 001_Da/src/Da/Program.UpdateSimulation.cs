@@ -1,6 +1,6 @@
 // The handler of Msg.DatasetInitialized (updateSimulation, Program.2.cs) and the first views of an analysed dataset it
 // builds: the schedule element views (activities, calendars, constraints, WBS nodes, months), the first network and
-// timeline states and the activity find state. Missing from the first commit; written from the readers of those fields
+// timeline states and the activity find state, as the readers of those fields use them
 // (Program.cs, Annotations.cs, TimelineDetails.cs) and the helper closures hg..hs (F_/Da.Cs/Program.cs).
 using System;
 using System.Collections.Generic;

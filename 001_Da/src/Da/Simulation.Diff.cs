@@ -11,7 +11,7 @@ using static Drarotro.Scheduling.Engine;
 namespace Da
 {
     // The simulation of one period (a customized diff) and the application of its schedule revisions to the engine
-    // inputs, written from the readers of DiffSimulation (report, timeline, playback) and the interval loop
+    // inputs, for the readers of DiffSimulation (report, timeline, playback), over the interval loop
     // (SimulateIntervals/frp) it drives.
     public static partial class Simulation
     {

@@ -8,7 +8,7 @@ using static Microsoft.FSharp.Core.LanguagePrimitives.HashCompare;
 
 namespace Da
 {
-    // Functions of the Simulation module that its chunks call and none holds (written from their callers): the rest of
+    // Functions of the Simulation module that its chunks call: the rest of
     // the structural comparisons of IrregularActualStart/IrregularActualFinish/ScheduleRevisionBatch (field by field,
     // in declaration order), the recovery matcher of the event-sequence comparison, and the target finish of a pass.
     public static partial class Simulation

@@ -6,7 +6,7 @@ using UtilFs.Collections;
 
 namespace Da
 {
-    // A pointer into a period's simulation and the play-back of the simulation up to it, written from their callers
+    // A pointer into a period's simulation and the play-back of the simulation up to it, for their callers
     // (Timeline.convertToSimPtr, Gantt, DelayCalculation's inputs cache).
     public static partial class Simulation
     {

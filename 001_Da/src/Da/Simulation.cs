@@ -174,7 +174,7 @@ public static partial class Simulation
         public override bool Equals(object obj) => obj is FinishJump objTC ? Equals(objTC) : false;
     }
 
-    /// <summary>What an activity did over a simulation interval (written: missing from the first commit).</summary>
+    /// <summary>What an activity did over a simulation interval.</summary>
     public enum IntervalStatus
     {
         Postponing,

@@ -1,8 +1,8 @@
 namespace Da
 {
     /// <summary>
-    /// An output computed for one schedule snapshot, with the snapshot's id (written: missing from the first commit;
-    /// Database reads <c>output</c> and <c>snapshotId</c>).
+    /// An output computed for one schedule snapshot, with the snapshot's id
+    /// (Database reads <c>output</c> and <c>snapshotId</c>).
     /// </summary>
     public sealed class SnapshotOutput<TOutput, TSnapshotId>
     {

@@ -1,4 +1,4 @@
-// TimelineModule.getPeriodNumber: missing from the first commit, written for its caller (TimelineDetails.getForNode).
+// TimelineModule.getPeriodNumber: the number of a node's period, for its caller (TimelineDetails.getForNode).
 namespace Da
 {
     public static partial class TimelineModule

@@ -1,5 +1,5 @@
-// Framework: the application manager's members, the product key library and the licence/telemetry prompter, written
-// (missing from the first commit) from their callers: `run` (Source/Da/Program.cs) builds
+// Framework: the application manager's members, the product key library and the licence/telemetry prompter, as
+// their callers use them: `run` (Source/Da/Program.cs) builds
 // `new AppManager(KeyLibrary.Products.BelrovelDelayAnalyzer, "0.60.2", "Belrovel Delay Analyzer", <licence URL>)` and reads
 // `AppDirectory`; the Program's update (Da/Program.2.cs) calls `appCtx.TelemetryPrompter.CheckLicense(window, bool, bool)`,
 // `ShowTelemetryPrompt(window)`, `DrainTelemetryEmailsAsync` and `AbortTelemetryAsync`.

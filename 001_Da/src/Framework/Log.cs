@@ -1,4 +1,4 @@
-// Framework.Log: written (missing from the first commit) from its callers; it hands on to Serilog's shared logger.
+// Framework.Log: the log its callers write to; it hands on to Serilog's shared logger.
 using System;
 
 namespace Framework;

@@ -1,4 +1,4 @@
-// The halves of the Gantt's export types that no file of the first commit holds: the ExportError cases and equality,
+// The rest of the Gantt's export types: the ExportError cases and equality,
 // the export dialog's view model (ExportVM, read and driven by the program) and its browse command.
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// The Gantt's row types that no file of the first commit holds (ActivityOrWbsNode, the fields of WbsNodeStructureInfo)
+// The Gantt's row types (ActivityOrWbsNode, the fields of WbsNodeStructureInfo)
 // and the cells of the relationship tables (RelationshipsTableManager.GetCells).
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,7 @@ using static Microsoft.FSharp.Core.LanguagePrimitives.HashCompare;
 
 namespace Da
 {
-  // The parts of SimulationEventDetail and DurationAdjustment that the first commit's chunks leave out: the union's tag,
+  // The rest of SimulationEventDetail and DurationAdjustment: the union's tag,
   // constructor and case makers; structural comparison and hashing (by tag, then by the case's item; field by field).
   public static partial class Simulation
   {

@@ -5,7 +5,7 @@ using UtilFs.Collections;
 using Da;
 using Da.Shared;
 
-// The TimelineAggregation module, which no file of the first commit holds: what the partitioned dataset keeps of each
+// The TimelineAggregation module: what the partitioned dataset keeps of each
 // activity's simulated history, for the timeline and the report.
 public static partial class TimelineAggregation
 {

@@ -1,5 +1,5 @@
-// Trees.fzn (treeify): the schedule's network as the tree the network view draws. Missing from the first
-// commit; written from its caller (DelayCalculation.analyzeStructureOfDataset) and the Trees types.
+// Trees.fzn (treeify): the schedule's network as the tree the network view draws, for its caller
+// (DelayCalculation.analyzeStructureOfDataset), over the Trees types.
 using System.Collections.Generic;
 using Microsoft.FSharp.Core;
 using UtilFs.Collections;

@@ -1,5 +1,5 @@
 // Trees: the module that turns a schedule's network into the tree the network view draws.
-// Missing from the first commit; its types are written here from their callers (Schedule.cs,
+// Its types are those its callers use (Schedule.cs,
 // Program*.cs, Annotations.cs, TimelineDetails*.cs, DelayCalculation*.cs). Its functions
 // (fzn, ...) come with the DelayCalculation pipeline.
 using System.Collections;

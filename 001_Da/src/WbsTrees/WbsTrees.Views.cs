@@ -1,5 +1,5 @@
-// WbsTrees.WbsNodeView: the view of a WBS node the program's WBS tree and the network's WBS colours show. Missing from
-// the first commit; written from its users (Annotations.ScheduleElementViews, the program's WBS bindings).
+// WbsTrees.WbsNodeView: the view of a WBS node the program's WBS tree and the network's WBS colours show, as its
+// users read it (Annotations.ScheduleElementViews, the program's WBS bindings).
 using System;
 using Microsoft.FSharp.Collections;
 using Da;

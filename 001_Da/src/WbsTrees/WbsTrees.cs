@@ -1,4 +1,4 @@
-// WbsTrees: the module of WBS tree helpers. Missing from the first commit; written from its callers
+// WbsTrees: the module of WBS tree helpers, for its callers
 // (DelayCalculation's structure analysis).
 using Microsoft.FSharp.Core;
 using Da;

@@ -57,7 +57,7 @@ namespace Da.Tests.Da
         {
             DiffSimulation sim = TwoDaysThenModeChange();
             SimulationEventPartition[] days = TimelineModule.partitionSimulationDaily(Monday, sim);
-            // the first commit's rule (TimelineModule.targetFinishStats): a cut interval counts its overlap with the partition,
+            // the rule of TimelineModule.targetFinishStats: a cut interval counts its overlap with the partition,
             // with the sign of its change
             Assert.Equal(new TargetFinishStats(5, Day, 0, 0, 0, Day), TimelineModule.compileTargetFinishStats(sim, 5, days[0]));
             Assert.Equal(new TargetFinishStats(5, Day, 0, 100, 0, Day - 100), TimelineModule.compileTargetFinishStats(sim, 5, days[1]));

@@ -207,7 +207,7 @@ namespace Da
         return list.ToArray();
       }
 
-#if DA_PERSISTENCE_OTHER_MODEL // written against another shape of OpenProjectModel (openedFolder, datasetPath, notes, activeChainRef, isLoadingStoredDataset, ... and `with`), which no file declares: see README, "Dataset dialog"
+#if DA_PERSISTENCE_OTHER_MODEL // written against another shape of OpenProjectModel (openedFolder, datasetPath, notes, activeChainRef, isLoadingStoredDataset, ... and `with`), which the model does not declare: see README, "Dataset dialog"
       public static Task<OpenProjectModel> loadOpenProjectModel(Types.ApplicationContext appCtx, OpenProjectModel model)
       {
         return Task.FromResult(model with
@@ -460,7 +460,7 @@ namespace Da
         }
       }
       
-#if DA_PERSISTENCE_OTHER_MODEL // written against another shape of OpenProjectModel (openedFolder, datasetPath, notes, activeChainRef, isLoadingStoredDataset, ... and `with`), which no file declares: see README, "Dataset dialog"
+#if DA_PERSISTENCE_OTHER_MODEL // written against another shape of OpenProjectModel (openedFolder, datasetPath, notes, activeChainRef, isLoadingStoredDataset, ... and `with`), which the model does not declare: see README, "Dataset dialog"
       public static Task<OpenProjectModel> loadStoredDataset(int storedDatasetIdx, CancellationToken ct, OpenProjectModel openProjectModel)
       {
         return Task.FromResult(openProjectModel with
@@ -601,7 +601,7 @@ namespace Da
         }
       }
 
-#if DA_PERSISTENCE_OTHER_MODEL // written against another shape of OpenProjectModel (openedFolder, datasetPath, notes, activeChainRef, isLoadingStoredDataset, ... and `with`), which no file declares: see README, "Dataset dialog"
+#if DA_PERSISTENCE_OTHER_MODEL // written against another shape of OpenProjectModel (openedFolder, datasetPath, notes, activeChainRef, isLoadingStoredDataset, ... and `with`), which the model does not declare: see README, "Dataset dialog"
       public static async Task<ValueTuple<StoredDataset, OpenProjectModel>> createOrPromoteCurrentDataset(string persistenceRoot, OpenProjectModel openProjectModel)
       {
         var newChangeIdentifier = Guid.NewGuid();

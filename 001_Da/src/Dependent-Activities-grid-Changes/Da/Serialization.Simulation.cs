@@ -3,7 +3,7 @@ namespace Da
     public static partial class Serialization
     {
         /// <summary>
-        /// The simulation parameters as the simulations cache keys them (written: missing from the first commit; the
+        /// The simulation parameters as the simulations cache keys them (the
         /// `sim_params` column of the cache database's `simulations` table). A target activity is written by its code,
         /// which stays the same across re-unifications of a dataset, not by its index.
         /// </summary>

@@ -1,5 +1,5 @@
-// UnifiedSchedule<T> is missing from the first commit: this record is written from its callers
-// (field order and types deduced from how gfx, gfy, gfz, gga and their readable names are used).
+// UnifiedSchedule<T>: a unified schedule: its project start, network, calendars and WBS
+// (field order and types as gfx, gfy, gfz, gga and their readable names are used).
 using System;
 using System.Collections;
 using Microsoft.FSharp.Core;

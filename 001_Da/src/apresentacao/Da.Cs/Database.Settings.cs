@@ -1,5 +1,4 @@
-// The settings functions of Database that its callers use and the first commit does not hold, written from their
-// callers: the connection strings of the two SQLite databases, and the global and per-dataset settings stored in the
+// The settings functions of Database that its callers use: the connection strings of the two SQLite databases, and the global and per-dataset settings stored in the
 // main database's `settings` and `dataset_settings` tables (see the migrations in Database.cs).
 namespace Da;
 

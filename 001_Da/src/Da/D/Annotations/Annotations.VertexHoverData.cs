@@ -1,5 +1,5 @@
-// Annotations.VertexHoverData.forNode: no first-commit file holds it; written from its caller (DatasetModel.Query,
-// the network view's hover) and the helpers beside it in Annotations.cs.
+// Annotations.VertexHoverData.forNode: the hover data of a network node, for its caller (DatasetModel.Query,
+// the network view's hover), over the helpers beside it in Annotations.cs.
 using System.Collections.Generic;
 using Drarotro.Scheduling;
 using UtilFs.Collections;

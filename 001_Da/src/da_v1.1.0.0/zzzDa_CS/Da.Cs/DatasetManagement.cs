@@ -125,7 +125,7 @@ namespace Da {
             return Tuple.Create(newModel, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
         }
 
-#if DA_OTHER_LOAD_DESIGN // reads appCtx.dbPool, StoredDataset.projects/schedules and LoadedDataset.calculateUnalignedActivities/getNewSnapshots that no file declares; the load goes through DaCs.Shared's StartDatasetLoad and ProcessSnapshotsStep: see README, "Dataset dialog"
+#if DA_OTHER_LOAD_DESIGN // reads appCtx.dbPool, StoredDataset.projects/schedules and LoadedDataset.calculateUnalignedActivities/getNewSnapshots that the program does not declare; the load goes through DaCs.Shared's StartDatasetLoad and ProcessSnapshotsStep: see README, "Dataset dialog"
         internal static FSharp.Control.Tasks.TaskBuilder.Step<Tuple<StoredDataset, string, LoadedDataset, Dictionary<int, int[]>>> createOrPromoteDatasetStep(ApplicationContext appCtx, OpenProjectModel model, LoadedDataset loadedDataset, HashSet<int> newSnapshots, Unit _arg7) {
             var createOrPromoteTask = Persistence.createOrPromoteCurrentDataset(appCtx.dbPool,
 
@@ -347,7 +347,7 @@ namespace Da {
             return Tuple.Create(newModel, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
         }
 
-#if DA_OTHER_LOAD_DESIGN // reads an obfuscation history (ObfuscationState, obfuscationHistory, readFirstSevenLinesFromFile) that no file declares; obfuscateFiles (DaCs.Shared closures) does the obfuscation: see README, "Dataset dialog"
+#if DA_OTHER_LOAD_DESIGN // reads an obfuscation history (ObfuscationState, obfuscationHistory, readFirstSevenLinesFromFile) that the program does not declare; obfuscateFiles (DaCs.Shared closures) does the obfuscation: see README, "Dataset dialog"
         internal static Task<Tuple<string, int>> obfuscateEmailedProjObfuscationsTask(string[] files, string outputDir, Unit unitVar0) => Task.Run(() => {
                                                                                                                              int numOfEmailedProjObfuscationsReplacedWithCalcVals = 0;
                                                                                                                              for (int i = 0; i < files.Length; i++) {

@@ -1,0 +1,133 @@
+// Members the Program's update closures (Da/Program.6.cs, Da/Program.7.cs, C_/.../Da.cs) call,
+// as their call sites use them: the F# inner functions (cax, cba: the timeline node and activity selections; cbb, cbh:
+// Async.AwaitTask of the export tasks), the report's section and chart-mode updates, and the Gantt controller's
+// expand/collapse-all requests.
+using System;
+using System.Threading.Tasks;
+using Controls;
+using Da.Shared;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using TimelineNodeSelection = System.ValueTuple<Microsoft.FSharp.Core.FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>;
+using UpdateResult = System.Tuple<Da.Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Da.Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>;
+using MsgCommands = Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Da.Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>;
+
+namespace Da
+{
+    public static partial class Program
+    {
+        /// SelectTimelineNode (the node, the instant within it, whether the list box takes the focus, how it scrolls):
+        /// selects the node in the timeline list box and makes it, at that instant (its start when none is given), the
+        /// timeline's selected node and event; unless they are locked, the Gantt's rows follow the event.
+        internal static Annotations.DatasetModel<Gantt.GanttViewState> cax(Model model, FSharpValueOption<TimelineNodeSelection> props,
+            Annotations.DatasetModel<Gantt.GanttViewState> dataset, Unit unitVar)
+        {
+            var (instant, requestFocus, nodeId, offsetMode) = props.Value;
+            Timeline timeline = dataset.partitioned.timeline;
+            TimelineNode node = timeline.nodesLookup.rawArrayUnsafe[nodeId];
+            model.timelineListBox.Select(nodeId, offsetMode, requestFocus);
+            var nodePtr = new TimelineNodePtr(timeline, nodeId, instant.IsSome ? instant.Value : TimelineModule.getStartInstant(node));
+            TimelineEventPtr eventPtr = TimelineModule.convertToEventPtr(nodePtr);
+            Annotations.TimelineState t = dataset.timelineState;
+            var timelineState = new Annotations.TimelineState(FSharpValueOption<TimelineNodePtr>.NewValueSome(nodePtr), eventPtr, t.instant, t.targetFinish, t.revisionSortKeys, t.nodeDetails);
+            Gantt.GanttViewState gantt = dataset.ganttView.isLocked
+                ? dataset.ganttView
+                : Gantt.updateViewStateAfterReanalysis(model.ganttController, dataset.partitioned, FSharpValueOption<TimelineEventPtr>.NewValueSome(eventPtr), dataset.ganttView);
+            return new Annotations.DatasetModel<Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule,
+                dataset.partitioned, timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, gantt,
+                dataset.scheduleElementViews, dataset.activityFind);
+        }
+
+        /// SelectActivity while a timeline node is selected: selects the activity's row in the Gantt (bringing its bar
+        /// into view when asked to focus on it).
+        internal static UpdateResult cba(Model model, SelectActivityArgs args, Annotations.DatasetModel<Gantt.GanttViewState> dataset,
+            FSharpValueOption<TimelineNodePtr> selectedNode, Unit unitVar)
+        {
+            Gantt.GanttRowData[] rows = dataset.ganttView.rows;
+            int rowId = args.ActivityId.HasValue
+                ? Array.FindIndex(rows, row => row is Gantt.GanttRowData.ActivityRow a && a.Item1 == args.ActivityId.Value)
+                : -1;
+            if (rowId < 0)
+                return new UpdateResult(model, MsgCommands.Empty);
+            if (args.FocusOnActivity)
+                model.ganttController.FocusOnBar(new BarFocusArgs(rowId, BarFocusBehavior.FocusOnBar));
+            return new UpdateResult(model, Elmish.Cmd.OfFunc.result(Msg.NewGanttSelectRow(FSharpValueOption<int>.NewValueSome(rowId))));
+        }
+
+        /// Async.AwaitTask of the report export.
+        internal static FSharpAsync<Types.Cancellable<FSharpValueOption<Report.Core.ExportError>>> cbb(Task<Types.Cancellable<FSharpValueOption<Report.Core.ExportError>>> task) =>
+            FSharpAsync.AwaitTask(task);
+
+        /// Async.AwaitTask of the Gantt export.
+        internal static FSharpAsync<Types.Cancellable<FSharpValueOption<Gantt.ExportError>>> cbh(Task<Types.Cancellable<FSharpValueOption<Gantt.ExportError>>> task) =>
+            FSharpAsync.AwaitTask(task);
+    }
+
+}
+
+namespace Da.Report
+{
+        public static partial class Core
+        {
+            /// GoToReportSection: loads a section of the report (the table of contents selects it).
+            public static ReportData goToSection(SuperListBoxController tableOfContents, ReportData report, int sectionId)
+            {
+                tableOfContents.Select(sectionId, SuperListBoxSelectionOffsetMode.NoViewportTracking, false);
+                return new ReportData(report.overview, report.periods, sectionId, report.sections, report.storedTimelineAdjustments, report.vm, report.exportVM);
+            }
+
+            static ReportData withOverview(ReportData report, ProjectOverviewData o,
+                CurCumChartSeriesMode finishSeries, CurCumChartXAxisMode finishXAxis, CurCumChartSeriesMode remDurSeries, CurCumChartXAxisMode remDurXAxis) =>
+                new ReportData(new ProjectOverviewData(o.ProjectName, o.PeriodErrors, o.TargetActivityId, o.FirstPeriodIndex, o.LastPeriodIndex,
+                        o.NearCriticalThreshold, o.StartDate, o.FinishDate, o.NumPeriodsWithErrors, o.NumResourceDependentActivities, o.NumActivities,
+                        o.NumUnalignedActivities, o.PeriodCount, o.NumXerDateErrors, o.ProjectFinishIntervals, o.ProjectRemDurIntervals,
+                        finishSeries, finishXAxis, remDurSeries, remDurXAxis, o.ProjectCompressionChartXAxisMode),
+                    report.periods, report.loadedSection, report.sections, report.storedTimelineAdjustments, report.vm, report.exportVM);
+
+            // The chart modes: the call sites hand no dataset id, so the choice is stored as a global setting (under the
+            // key compileReport reads per dataset) and shown at once in the overview.
+            public static ReportData updateProjectFinishChartSeriesMode(Types.DatabaseMetadata database, CurCumChartSeriesMode mode, ReportData report)
+            {
+                Database.tryWriteGlobalSetting(database, ReportProjectFinishChartSeriesMode, Serialization.CurCumChartSeriesMode.serialize(mode));
+                var o = report.overview;
+                return withOverview(report, o, mode, o.ProjectFinishChartXAxisMode, o.ProjectRemDurChartSeriesMode, o.ProjectRemDurChartXAxisMode);
+            }
+
+            public static ReportData updateProjectFinishChartXAxisMode(Types.DatabaseMetadata database, CurCumChartXAxisMode mode, ReportData report)
+            {
+                Database.tryWriteGlobalSetting(database, ReportProjectFinishChartXAxisMode, Serialization.CurCumChartXAxisMode.serialize(mode));
+                var o = report.overview;
+                return withOverview(report, o, o.ProjectFinishChartSeriesMode, mode, o.ProjectRemDurChartSeriesMode, o.ProjectRemDurChartXAxisMode);
+            }
+
+            public static ReportData updateProjectRemDurChartSeriesMode(Types.DatabaseMetadata database, CurCumChartSeriesMode mode, ReportData report)
+            {
+                Database.tryWriteGlobalSetting(database, ReportProjectRemDurChartSeriesMode, Serialization.CurCumChartSeriesMode.serialize(mode));
+                var o = report.overview;
+                return withOverview(report, o, o.ProjectFinishChartSeriesMode, o.ProjectFinishChartXAxisMode, mode, o.ProjectRemDurChartXAxisMode);
+            }
+
+            public static ReportData updateProjectRemDurChartXAxisMode(Types.DatabaseMetadata database, CurCumChartXAxisMode mode, ReportData report)
+            {
+                Database.tryWriteGlobalSetting(database, ReportProjectRemDurChartXAxisMode, Serialization.CurCumChartXAxisMode.serialize(mode));
+                var o = report.overview;
+                return withOverview(report, o, o.ProjectFinishChartSeriesMode, o.ProjectFinishChartXAxisMode, o.ProjectRemDurChartSeriesMode, mode);
+            }
+        }
+}
+
+namespace Da.Views
+{
+    public partial class GanttController
+    {
+        /// Raised when every WBS group of the Gantt is to be expanded (true) or collapsed (false); the control acts on it.
+        public event Action<bool> ExpandAllRequested;
+
+        /// GanttExpandAll (when no modal is shown).
+        public void ExpandAll(bool raise) { if (raise) ExpandAllRequested?.Invoke(true); Changed?.Invoke(); }
+
+        /// GanttCollapseAll (when no modal is shown).
+        public void CollapseAll(bool raise) { if (raise) ExpandAllRequested?.Invoke(false); Changed?.Invoke(); }
+    }
+}

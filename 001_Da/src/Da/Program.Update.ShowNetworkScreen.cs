@@ -1,0 +1,22 @@
+// The fields of the update closure ShowNetworkScreen (GoToNetworkActivity, Da/Program.2.cs),
+// which melvatec/Da/Program.cs holds without them (its Invoke reads model and actId; ShowGanttScreen beside it has the
+// same fields plus the focus behaviour).
+using Microsoft.FSharp.Core;
+
+namespace Da
+{
+    public static partial class Program
+    {
+        internal sealed partial class ShowNetworkScreen
+        {
+            public Model model;
+            public FSharpValueOption<int> actId;
+
+            internal ShowNetworkScreen(Model model, FSharpValueOption<int> actId)
+            {
+                this.model = model;
+                this.actId = actId;
+            }
+        }
+    }
+}
