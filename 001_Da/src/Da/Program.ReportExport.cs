@@ -40,7 +40,7 @@ namespace Da.Report
 				{
 					var error = complete.item;
 					ResultMessageIsError = error.IsSome;
-					ResultMessage = error.IsSome ? "The export failed: " + error.Item : "The export is complete.";
+					ResultMessage = error.IsSome ? "The export failed: " + describe(error.Item) : "The export is complete.";
 				}
 				else
 				{
@@ -48,6 +48,15 @@ namespace Da.Report
 					ResultMessage = "The export was canceled.";
 				}
 			}
+
+			// What went wrong, from the error's case (its %+A ToString is not usable here).
+			static string describe(ExportError error) =>
+				error.IsCouldNotCreateDirectory ? "the folder could not be created."
+				: error.IsDirectoryOverwriteScanFailed ? "the folder could not be read."
+				: error.IsSaveAsFailedLockedByOtherProcess ? "a workbook is open in another program."
+				: error.IsSaveAsFailedDueToExtensionNotXLSM ? "a workbook with macros must end in .xlsm."
+				: error.IsSaveAsFailedDueToExtensionNotXLSX ? "a workbook must end in .xlsx."
+				: "an unknown error occurred.";
 
 			public void ClearResult()
 			{
