@@ -27,6 +27,13 @@ namespace Da.App
                 timeline.Controller = vm.TimelineController;
                 reportContents.Controller = vm.ReportTableOfContentsController;
                 gantt.Controller = vm.GanttController;
+                // a section the user picks in the report's contents is loaded (its row id is the section's index)
+                reportContents.Controller.SelectionChanged += (Action<Controls.SuperListBoxInteractionSource>)(source =>
+                {
+                    dynamic dataset = ((dynamic)DataContext).Dataset;
+                    if (source == Controls.SuperListBoxInteractionSource.User && reportContents.Controller.SelectedId is int id && (object)dataset != null)
+                        ((ICommand)dataset.NavigateToSectionCommand).Execute(id);
+                });
             };
         }
     }
