@@ -29,9 +29,12 @@ namespace Da
         /// 1. the irregular past actuals (actual dates revised before the period start) are set, as one event;
         /// 2. the actuals at the period start are set, the schedule switches to SDA's forward pass and progresses from the
         ///    period start to its finish (the "go", SimulateIntervals: activities start, consume duration and finish as
-        ///    the period's actuals say; every movement of the target finish is an event), then switches back to P6's;
-        /// 3. back in P6's forward pass at the period finish, the period's schedule revisions are applied batch by batch,
-        ///    each recalculated and recorded as a revision event with how much it pushed or pulled the target finish;
+        ///    the period's actuals say; every movement of the target finish is an event); at the period finish the
+        ///    remaining durations that the progress mode counts as progress and the go did not reach are adjusted, as one
+        ///    event, then the schedule switches back to P6's;
+        /// 3. back in P6's forward pass at the period finish, the half step (the point between the period's progress and
+        ///    its revisions) is recorded, then the period's schedule revisions are applied batch by batch, each
+        ///    recalculated and recorded as a revision event with how much it pushed or pulled the target finish;
         /// 4. the irregular future actuals (actual dates after the period finish) are set, as the last event.
         public static DiffSimulation simulateDiff(CancellationToken token, FSharpFunc<double, Unit> reportFraction, SimulationParameters parameters,
             Types.UnifiedSchedule<Calendars.ProcessedCalendar> unified, Customization.CustomizedDiff diff)
@@ -97,6 +100,7 @@ namespace Da
             // 2. The go
             int switchToSDAModeIdx = -1;
             int switchToP6ModeIdx = -1;
+            int durationAdjustmentsIdx = -1;
             int firstGoEventIdx = -1;
             int numGoEvents = 0;
             var syntheticActualStarts = new List<ActivityStartedEvent>();
@@ -178,11 +182,16 @@ namespace Da
                     new FSharpRef<int>(periodStart + 1440), periodStart);
                 numGoEvents = events.Count - firstGoEventIdx;
 
+                durationAdjustmentsIdx = adjustRemainingDurations(parameters.progressMode, diff.after, periodFinish, inputs, backwardPassOutputA,
+                    backwardPassOutputB, recalculate, commit, currTargetFinish);
+
                 inputs.currentForwardPassMode = ForwardPassMode.P6;
                 switchToP6ModeIdx = commit(periodFinish, recalculate(), new SimulationEventDetail.ForwardPassModeChangedTo(ForwardPassMode.P6));
             }
             inputs.dataDate = periodFinish;
             int targetFinishAfterGo = currTargetFinish.contents;
+            // the half step: the state after the period's progress is the one at the start of the next event
+            int halfStepIdx = events.Count;
 
             // 3. The schedule revisions
             int revisionsIdx = -1;
@@ -252,12 +261,12 @@ namespace Da
                 syntheticActualFinishes.ToArray(),
                 switchToSDAModeIdx,
                 switchToP6ModeIdx,
-                -1,
-                -1,
+                halfStepIdx < allEvents.Length ? halfStepIdx : -1,
+                halfStepIdx < allEvents.Length ? targetFinishAfterGo : -1,
                 revisionsIdx,
                 irregularPastActualsIdx,
                 irregularFutureActualsEventIdx,
-                -1,
+                durationAdjustmentsIdx,
                 initialTargetFinish,
                 scheduleRevisionEvents.Count > 0 ? targetFinishAfterGo : -1,
                 finalTargetFinish,
@@ -370,6 +379,51 @@ namespace Da
                 return new IrregularActualFinish(finish, beforeFloat, afterFloat, moved && Math.Min(beforeFloat, afterFloat) <= 0);
             }).ToArray();
             return commit(instant, targetFinish, new SimulationEventDetail.IrregularActuals(new IrregularActuals(phase, actualStarts, actualFinishes)));
+        }
+
+        /// At the period finish, sets the remaining duration of each activity in progress in the simulation and in the after
+        /// snapshot to the snapshot's where the go left another one and the progress mode counts the change as progress (any
+        /// change; or reductions; capped reductions are the go's own consumption, the rest is revised), and records them as
+        /// one DurationAdjustments event at `instant`; -1 when none needs it. An adjustment has an impact when the target
+        /// finish moved and the activity drives it (no float before or after).
+        static int adjustRemainingDurations(ActivityProgressMode progressMode, Types.ScheduleSnapshot after, int instant,
+            ScheduleInputs<Types.UnifiedCalendarVersion> inputs, FSharpRef<BackwardPassOutput> backwardPassOutputA,
+            FSharpRef<BackwardPassOutput> backwardPassOutputB, Func<int> recalculate, Func<int, int, SimulationEventDetail, int> commit,
+            FSharpRef<int> currTargetFinish)
+        {
+            ActivityInputs[] activities = inputs.activities.rawArrayUnsafe;
+            var adjusted = new List<(int, int, int)>();
+            for (int actId = 0; actId < activities.Length; actId++)
+            {
+                ref ActivityInputs act = ref activities[actId];
+                int afterRemainingDuration = after.activityRemainingDuration.rawArrayUnsafe[actId];
+                bool isInProgress = isScheduledIn(inputs, actId) && act.actualStartR < int.MaxValue && act.actualFinishR == int.MaxValue
+                    && DelayCalculation.isScheduled(after, actId) && after.activityActualStart.rawArrayUnsafe[actId] < int.MaxValue
+                    && after.activityActualFinish.rawArrayUnsafe[actId] == int.MaxValue;
+                bool isProgress = progressMode.IsAllRDChanges ? afterRemainingDuration != act.rd
+                    : progressMode.IsRDReductions && afterRemainingDuration < act.rd;
+                if (isInProgress && isProgress)
+                {
+                    adjusted.Add((actId, act.rd, afterRemainingDuration));
+                    act.rd = afterRemainingDuration;
+                }
+            }
+            if (adjusted.Count == 0)
+            {
+                return -1;
+            }
+            int targetFinish = recalculate();
+            bool moved = targetFinish != currTargetFinish.contents;
+            BackwardPassOutput before = backwardPassOutputA.contents;
+            BackwardPassOutput afterPass = backwardPassOutputB.contents;
+            DurationAdjustment[] adjustments = adjusted.Select(adjustment =>
+            {
+                (int actId, int beforeRemainingDuration, int afterRemainingDuration) = adjustment;
+                int beforeFloat = activityFloat(before, actId), afterFloat = activityFloat(afterPass, actId);
+                return new DurationAdjustment(actId, beforeRemainingDuration, afterRemainingDuration, beforeFloat, afterFloat,
+                    moved && Math.Min(beforeFloat, afterFloat) <= 0);
+            }).ToArray();
+            return commit(instant, targetFinish, new SimulationEventDetail.DurationAdjustments(adjustments));
         }
 
         /// A revision event with the floats its target had before and after the batch was applied.

@@ -266,7 +266,18 @@ public static partial class Simulation
                         && !(act.actualFinishR < Instant.MaxValue)
                         && actMinRemainingBeforeStall[(int)actIdx] > 0)
                     {
-                        outOfSequenceExecutingActivities.Add(actIdx);
+                        // in non-working time the remaining work of an activity in progress starts at its next working
+                        // minute: with no working time before it, it executes as it would at that minute
+                        if (!actIsBeingPushed.rawArrayUnsafe[(int)actIdx]
+                            && scheduleInputs.calendars.rawArrayUnsafe[act.calendarId].GetWorkingMinutesBetween(intervalStart, fwStart) == 0)
+                        {
+                            normallyExecutingActivities.Add(actIdx);
+                            activeActivities.Add(actIdx);
+                        }
+                        else
+                        {
+                            outOfSequenceExecutingActivities.Add(actIdx);
+                        }
                     }
                     var shiftStatus = actIsShifting.rawArrayUnsafe[(int)actIdx];
                     if ((shiftStatus.payload & 0x06) == 0 || pseudoShiftingALAPActs.Contains(actIdx))
