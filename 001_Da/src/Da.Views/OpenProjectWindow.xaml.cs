@@ -1,4 +1,7 @@
+using System;
+using System.Globalization;
 using System.Windows;
+using System.Windows.Data;
 using System.Windows.Input;
 
 namespace Da.Views
@@ -19,5 +22,13 @@ namespace Da.Views
             var command = ((dynamic)DataContext).DropFilesCommand as ICommand;
             if (command != null && command.CanExecute(e)) command.Execute(e);
         }
+    }
+
+    /// A bool and its negation, both ways (the second of two radio buttons bound to one bool).
+    public class NotConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => !(bool)value;
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => !(bool)value;
     }
 }
