@@ -11,6 +11,8 @@ namespace Da.App
         public static void Main()
         {
             var app = new App();
+            // The row templates and the templates of the shown values (Templates.xaml), for every window.
+            app.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("/Da.App;component/Templates.xaml", UriKind.Relative) });
             var window = new MainWindow();
             Da.Program.run(window);
             app.Run(window);
