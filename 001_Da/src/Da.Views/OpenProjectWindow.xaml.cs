@@ -27,8 +27,8 @@ namespace Da.Views
     /// A bool and its negation, both ways (the second of two radio buttons bound to one bool).
     public class NotConverter : IValueConverter
     {
-        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => !(bool)value;
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => value is bool b ? !b : value;
 
-        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => !(bool)value;
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => value is bool b ? !b : value;
     }
 }
