@@ -292,16 +292,15 @@ namespace Da.Report
             }
         }
 
-        static T readSetting<T>(Types.DatabaseMetadata database, Guid datasetId, string name, FSharpFunc<string, FSharpValueOption<T>> deserialize, T defaultValue)
-        {
-            FSharpValueOption<string> stored = Database.tryReadDatasetSetting(database, datasetId, name);
-            FSharpValueOption<T> value = stored.IsSome ? deserialize.Invoke(stored.Value) : FSharpValueOption<T>.ValueNone;
-            return value.IsSome ? value.Value : defaultValue;
-        }
+        static T readSetting<T>(Types.DatabaseMetadata database, Guid datasetId, string name, FSharpFunc<string, FSharpValueOption<T>> deserialize, T defaultValue) =>
+            deserializeOr(Database.tryReadDatasetSetting(database, datasetId, name), deserialize, defaultValue);
 
-        static T readGlobalSetting<T>(Types.DatabaseMetadata database, string name, FSharpFunc<string, FSharpValueOption<T>> deserialize, T defaultValue)
+        static T readGlobalSetting<T>(Types.DatabaseMetadata database, string name, FSharpFunc<string, FSharpValueOption<T>> deserialize, T defaultValue) =>
+            deserializeOr(Database.tryReadGlobalSetting(database, name), deserialize, defaultValue);
+
+        /// The stored setting's value, or the default when none is stored or it does not deserialize.
+        static T deserializeOr<T>(FSharpValueOption<string> stored, FSharpFunc<string, FSharpValueOption<T>> deserialize, T defaultValue)
         {
-            FSharpValueOption<string> stored = Database.tryReadGlobalSetting(database, name);
             FSharpValueOption<T> value = stored.IsSome ? deserialize.Invoke(stored.Value) : FSharpValueOption<T>.ValueNone;
             return value.IsSome ? value.Value : defaultValue;
         }
