@@ -92,9 +92,11 @@ public static partial class ScheduleMerge
         internal System.Tuple<string, ParseFileCatalogError>[] _parseFailures;
         internal System.Tuple<string, FileCatalog2>[] _catalogsWithFailures;
         internal string _reportPath;
+        internal List<List<Project>> _lineageProjects;
 
         public FindLineagesResult(Dictionary<DateTime, List<MergeProjectInfo>> projectsByDataDate, Dictionary<int, List<MergeLineage>> lineages,
-            List<FileErrorCollection> errors, System.Tuple<string, ParseFileCatalogError>[] parseFailures, System.Tuple<string, FileCatalog2>[] catalogsWithFailures, string reportPath)
+            List<FileErrorCollection> errors, System.Tuple<string, ParseFileCatalogError>[] parseFailures, System.Tuple<string, FileCatalog2>[] catalogsWithFailures, string reportPath,
+            List<List<Project>> lineageProjects)
         {
             _projectsByDataDate = projectsByDataDate;
             _lineages = lineages;
@@ -102,6 +104,7 @@ public static partial class ScheduleMerge
             _parseFailures = parseFailures;
             _catalogsWithFailures = catalogsWithFailures;
             _reportPath = reportPath;
+            _lineageProjects = lineageProjects;
         }
 
         public Dictionary<DateTime, List<MergeProjectInfo>> projectsByDataDate => _projectsByDataDate;
@@ -429,16 +432,15 @@ public static partial class ScheduleMerge
             }
         }
 
-        // The EPPlus lineage sheet (exportLineages) is not written here: its AutoFit needs GDI+, which is missing off Windows.
         var reportPath = Path.Combine(reportOutputDir, "Belrovel", "MergeReport.xlsx");
 
         var errors = catalogsWithFailures.Select(c => new FileErrorCollection(FSharpOption<string>.Some(c.Item1), null, null, new List<MergeError> {
             new MergeError($"{c.Item2.numFailedProjects} project(s) could not be read or have no data date; they were left out.", new ErrorFormat(Severity.Significant, null), null) })).ToList();
-        return new FindLineagesResult(byDate, lineages, errors, parseFailures, catalogsWithFailures, reportPath);
+        return new FindLineagesResult(byDate, lineages, errors, parseFailures, catalogsWithFailures, reportPath, lineageLists);
     }
 
-    internal static Tuple<Dictionary<DateTime, List<MergeProjectInfo>>, Dictionary<int, List<MergeLineage>>, List<FileErrorCollection>> toMergeLineageTables(FindLineagesResult r) =>
-        new Tuple<Dictionary<DateTime, List<MergeProjectInfo>>, Dictionary<int, List<MergeLineage>>, List<FileErrorCollection>>(r._projectsByDataDate, r._lineages, r._errors);
+    internal static Tuple<Dictionary<DateTime, List<MergeProjectInfo>>, Dictionary<int, List<MergeLineage>>, List<FileErrorCollection>, List<List<Project>>> toMergeLineageTables(FindLineagesResult r) =>
+        new Tuple<Dictionary<DateTime, List<MergeProjectInfo>>, Dictionary<int, List<MergeLineage>>, List<FileErrorCollection>, List<List<Project>>>(r._projectsByDataDate, r._lineages, r._errors, r._lineageProjects);
 
     internal static Tuple<CalendarFullLookupKey, string>[] getCalendarRecords(FSharpRef<string> calendarFields, mergedSchedule schedule)
     {
@@ -470,7 +472,10 @@ public static partial class ScheduleMerge
     /// <summary>Styles by index: 0 plain, 1 title, 2 wrapped text, 3/4 header, 5 bold, 6 group, 7 bold group, 8 date.</summary>
     static Stylesheet mergeReportStyles()
     {
-        var fonts = new Fonts(new Font(), new Font(new Bold(), new DocumentFormat.OpenXml.Spreadsheet.FontSize { Val = 16 }), new Font(new Bold()));
+        // Each font names its face and size, which EPPlus measures text with when the lineage sheet is added
+        Font font(double size, bool bold) => bold ? new Font(new Bold(), new DocumentFormat.OpenXml.Spreadsheet.FontSize { Val = size }, new FontName { Val = "Calibri" })
+            : new Font(new DocumentFormat.OpenXml.Spreadsheet.FontSize { Val = size }, new FontName { Val = "Calibri" });
+        var fonts = new Fonts(font(11, false), font(16, true), font(11, true));
         var fills = new Fills(new Fill(new PatternFill { PatternType = PatternValues.None }), new Fill(new PatternFill { PatternType = PatternValues.Gray125 }),
             new Fill(new PatternFill(new ForegroundColor { Rgb = "FFD9D9D9" }) { PatternType = PatternValues.Solid }));
         var borders = new Borders(new Border(), borderWithThickLine("thin", "thin", "thin", "thin"));
@@ -541,8 +546,9 @@ public static partial class ScheduleMerge
         Dictionary<DateTime, List<MergeProjectInfo>> byDate;
         Dictionary<int, List<MergeLineage>> lineages;
         List<FileErrorCollection> errors;
+        List<List<Project>> lineageProjects = null;
         if (mergeMode.IsAuto)
-            (byDate, lineages, errors) = findLineagesFromCsharpCaller(token, outputDir, inputDir, encoding, null);
+            (byDate, lineages, errors, lineageProjects) = findLineagesFromCsharpCaller(token, outputDir, inputDir, encoding, null);
         else
         {
             byDate = new Dictionary<DateTime, List<MergeProjectInfo>>();
@@ -553,7 +559,7 @@ public static partial class ScheduleMerge
                 throw new ErrorMessageException("Merge failed: Manual mode takes each sub-folder of the .xers folder as one sub-project, and the folder has no sub-folders.");
             for (int l = 0; l < folders.Length; l++)
             {
-                var (folderDates, folderLineages, folderErrors) = findLineagesFromCsharpCaller(token, outputDir, folders[l], encoding, null);
+                var (folderDates, folderLineages, folderErrors, _) = findLineagesFromCsharpCaller(token, outputDir, folders[l], encoding, null);
                 errors.AddRange(folderErrors);
                 lineages[l] = folderLineages.Values.SelectMany(x => x).ToList();
                 foreach (var kv in folderDates)
@@ -591,7 +597,15 @@ public static partial class ScheduleMerge
             return new SubProjectEntry(l.path, c.OriginalProjectId, c.OriginalProjectName, l.dataDate);
         }))));
         var report = new MergeExcelReport(ListModule.OfSeq(outputXers), ListModule.OfSeq(subProjects), mergeMode, outputMode, inputDir);
-        createMergeReport(encoding, Path.Combine(outputDir, "Belrovel", "MergeReport.xlsx"), report, ListModule.OfSeq(consolidateErrors(errors)));
+        var reportPath = Path.Combine(outputDir, "Belrovel", "MergeReport.xlsx");
+        createMergeReport(encoding, reportPath, report, ListModule.OfSeq(consolidateErrors(errors)));
+        // In Auto mode the report also shows the lineages found by name similarity and data date
+        if (lineageProjects != null)
+        {
+            using var package = new ExcelPackage(new FileInfo(reportPath));
+            exportLineages(lineageProjects, package.Workbook.Worksheets.Add("Lineages"), byDate);
+            package.Save();
+        }
     }
 
     /// <summary>Writes merged schedules as the projects of one .xer, with ids renumbered so that they are unique in the file.</summary>

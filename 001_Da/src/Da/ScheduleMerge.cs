@@ -262,7 +262,8 @@ public static partial class ScheduleMerge
 
     internal static Tuple<Dictionary<DateTime, List<MergeProjectInfo>>,
                           Dictionary<int, List<MergeLineage>>,
-                          List<FileErrorCollection>> findLineagesFromCsharpCaller(
+                          List<FileErrorCollection>,
+                          List<List<Project>>> findLineagesFromCsharpCaller(
         CancellationToken token
       , string outputDirectory
       , string inputDirectory

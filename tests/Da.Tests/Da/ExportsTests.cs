@@ -91,17 +91,24 @@ namespace Da.Tests.Da
             Assert.Equal(new DateTime(2024, 4, 10, 17, 0, 0), ws.Cells[rows["MEP"], 11].GetValue<DateTime>());
         }
 
+        /// The snapshots a-<paramref name="week"/>.xer and b-<paramref name="week"/>.xer of projects PA and PB: each file holds
+        /// its project in full and the other as a stub, and A's "Handover" drives B's "Install".
+        static void WriteLinkedPair(string dir, int week, string dataDate)
+        {
+            var a = new[] { (1001, "A1", "Design", "2024-03-08 17:00"), (1002, "A2", "Handover", "2024-03-15 17:00") };
+            var b = new[] { (2001, "B1", "Install", "2024-03-22 17:00"), (2002, "B2", "Test", "2024-03-29 17:00") };
+            int pa = 100 * week, pb = pa + 1;
+            WriteXer(Path.Combine(dir, $"a-{week}.xer"), new[] { new Proj(pa, "PA", dataDate, true, a), new Proj(pb, "PB", "", false, b[0]) },
+                (1002, 1001, pa, pa), (2001, 1002, pb, pa));
+            WriteXer(Path.Combine(dir, $"b-{week}.xer"), new[] { new Proj(pb, "PB", dataDate, true, b), new Proj(pa, "PA", "", false, a[1]) },
+                (2002, 2001, pb, pb), (2001, 1002, pb, pa));
+        }
+
         [Fact]
         public void ExternalsScanLinksProjectsThroughTheirExternalRelationship()
         {
-            // Each file holds its project in full and the other as a stub: A's "Handover" drives B's "Install"
             var dir = TempDir();
-            var a = new[] { (1001, "A1", "Design", "2024-03-08 17:00"), (1002, "A2", "Handover", "2024-03-15 17:00") };
-            var b = new[] { (2001, "B1", "Install", "2024-03-22 17:00"), (2002, "B2", "Test", "2024-03-29 17:00") };
-            WriteXer(Path.Combine(dir, "a.xer"), new[] { new Proj(100, "PA", "2024-03-04 08:00", true, a), new Proj(200, "PB", "", false, b[0]) },
-                (1002, 1001, 100, 100), (2001, 1002, 200, 100));
-            WriteXer(Path.Combine(dir, "b.xer"), new[] { new Proj(200, "PB", "2024-03-04 08:00", true, b), new Proj(100, "PA", "", false, a[1]) },
-                (2002, 2001, 200, 200), (2001, 1002, 200, 100));
+            WriteLinkedPair(dir, 1, "2024-03-04 08:00");
 
             var scan = ExternalsProject.scanPool(CancellationToken.None, Encoding.ASCII, false, dir);
 
@@ -129,6 +136,24 @@ namespace Da.Tests.Da
             Assert.Equal(2, scan.pool.rawArrayUnsafe.Length);
             Assert.All(scan.pool.rawArrayUnsafe, p => Assert.Empty(p.poolProjRels));
             Assert.Equal(2, scan.lineages.Count);
+        }
+
+        [Fact]
+        public void ExternalsWorkbookListsEachLineageWithItsSnapshotsFiles()
+        {
+            var dir = TempDir();
+            WriteLinkedPair(dir, 1, "2024-03-04 08:00");
+            WriteLinkedPair(dir, 2, "2024-03-11 08:00");
+
+            ExternalsProject.run(false, dir);
+
+            using var package = new ExcelPackage(new FileInfo(Path.Combine(dir, "Belrovel", "Externals.xlsx")));
+            var ws = package.Workbook.Worksheets["Lineages"];
+            var cells = ws.Cells[ws.Dimension.Address];
+            Assert.Equal(new[] { "Lineage 1", "Lineage 2" }, cells.Where(c => c.Text.StartsWith("Lineage")).Select(c => c.Text));
+            var files = cells.Where(c => c.Text == "File Name")
+                .Select(c => string.Join(",", Enumerable.Range(c.Start.Row + 1, 2).Select(r => ws.Cells[r, c.Start.Column].Text))).OrderBy(l => l);
+            Assert.Equal(new[] { "a-1,a-2", "b-1,b-2" }, files);
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Text;
 using System.Threading;
 using Drarotro;
 using Microsoft.FSharp.Core;
+using OfficeOpenXml;
 using Xunit;
 
 namespace Da.Tests.Da
@@ -87,12 +88,17 @@ namespace Da.Tests.Da
                 Assert.Equal(6, schedule.Predecessors.rawArrayUnsafe.Sum(p => p.Length));
             }
 
-            var report = Path.Combine(output, "Belrovel", "MergeReport.xlsx");
-            Assert.True(File.Exists(report));
-            using var doc = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Open(report, false);
-            var text = string.Join("\n", doc.WorkbookPart.WorksheetParts.SelectMany(p => p.Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Text>()).Select(t => t.Text));
+            using var package = new ExcelPackage(new FileInfo(Path.Combine(output, "Belrovel", "MergeReport.xlsx")));
+            var text = string.Join("\n", package.Workbook.Worksheets.SelectMany(ws => ws.Cells).Select(c => c.Text));
             foreach (var name in new[] { "civil-1.xer", "mep-1.xer", "civil-2.xer", "mep-2.xer" })
                 Assert.Contains(Path.Combine(input, name), text);
+
+            // The lineages sheet: one block of columns per lineage, each snapshot's P6 project ID under "Project ID Name"
+            var lineages = package.Workbook.Worksheets["Lineages"];
+            Assert.Equal("Merge Summary Report - Auto Mode", lineages.Cells[1, 1].Text);
+            var ids = lineages.Cells[2, 1, 2, lineages.Dimension.End.Column].Where(c => c.Text == "Project ID Name")
+                .Select(c => string.Join(",", Enumerable.Range(3, 2).Select(r => lineages.Cells[r, c.Start.Column].Text))).OrderBy(l => l);
+            Assert.Equal(new[] { "CIV,CIV", "MEP,MEP" }, ids);
         }
 
         static string Merge(string input, ScheduleMerge.ScheduleMergeOutputMode outputMode, ScheduleMerge.ScheduleMergeMode mergeMode = null)
@@ -154,11 +160,10 @@ namespace Da.Tests.Da
 
             var output = Merge(input, ScheduleMerge.ScheduleMergeOutputMode.ByDataDate);
 
-            using var doc = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Open(Path.Combine(output, "Belrovel", "MergeReport.xlsx"), false);
-            var sheet = doc.WorkbookPart.Workbook.Descendants<DocumentFormat.OpenXml.Spreadsheet.Sheet>().Single(s => s.Name == "Issues");
-            var rows = ((DocumentFormat.OpenXml.Packaging.WorksheetPart)doc.WorkbookPart.GetPartById(sheet.Id)).Worksheet
-                .Descendants<DocumentFormat.OpenXml.Spreadsheet.Row>().Select(r => r.Elements<DocumentFormat.OpenXml.Spreadsheet.Cell>().Select(c => c.InnerText).ToArray()).ToArray();
-            var row = Assert.Single(rows, r => r.Length == 4 && r[2] == "Significant" && r[3].Contains("inconsistent"));
+            using var package = new ExcelPackage(new FileInfo(Path.Combine(output, "Belrovel", "MergeReport.xlsx")));
+            var sheet = package.Workbook.Worksheets["Issues"];
+            var rows = Enumerable.Range(1, sheet.Dimension.End.Row).Select(r => Enumerable.Range(2, 4).Select(c => sheet.Cells[r, c].Text).ToArray());
+            var row = Assert.Single(rows, r => r[2] == "Significant" && r[3].Contains("inconsistent"));
             Assert.Equal("PROJECT", row[1]);
             Assert.Contains(Path.Combine(input, "civil-1.xer"), row[0]);
             Assert.Contains(mep, row[0]);
