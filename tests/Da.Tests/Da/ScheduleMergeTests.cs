@@ -88,7 +88,9 @@ namespace Da.Tests.Da
                 Assert.Equal(6, schedule.Predecessors.rawArrayUnsafe.Sum(p => p.Length));
             }
 
-            using var package = new ExcelPackage(new FileInfo(Path.Combine(output, "Belrovel", "MergeReport.xlsx")));
+            var report = Path.Combine(output, "Belrovel", "MergeReport.xlsx");
+            Assert.True(File.Exists(report));
+            using var package = new ExcelPackage(new FileInfo(report));
             var text = string.Join("\n", package.Workbook.Worksheets.SelectMany(ws => ws.Cells).Select(c => c.Text));
             foreach (var name in new[] { "civil-1.xer", "mep-1.xer", "civil-2.xer", "mep-2.xer" })
                 Assert.Contains(Path.Combine(input, name), text);
