@@ -73,7 +73,7 @@ namespace Da{
       }
 
       if(hasLatestVersion && isBeta.HasValue && errorCode.HasValue){
-        if(errorCode.Value == 200 && string.CompareOrdinal(latestVersion, version) > 0){
+        if(errorCode.Value == 200 && (System.Version.TryParse(latestVersion, out var latest) && System.Version.TryParse(version, out var current) ? latest > current : string.CompareOrdinal(latestVersion, version) > 0)){
           return Msg.NewNewVersionDetected(isBeta.Value ? latestVersion + " [BETA]" : latestVersion);
         }
       }
