@@ -301,7 +301,7 @@ public static partial class Program
         public override bool Invoke(Tuple<Model, Annotations.DatasetModel<GanttViewState>> tupledArg)
         {
             Annotations.DatasetModel<GanttViewState> dataset = tupledArg.Item2;
-            if (!dataset.ganttView.exportVM.IsExporting)
+            if (dataset.ganttView.exportVM.IsExporting)
             {
                 return true;
             }
