@@ -22,7 +22,7 @@ namespace Da.Views
         public Color ScaleStroke { get; set; }
 
         protected override Size MeasureOverride(Size constraint) =>
-            new Size(double.IsInfinity(constraint.Width) ? Width : constraint.Width, 34.0);
+            new Size(double.IsInfinity(constraint.Width) ? (double.IsNaN(Width) ? MinWidth : Width) : constraint.Width, 34.0);
 
         protected override void OnRender(DrawingContext dc)
         {
