@@ -63,7 +63,7 @@ namespace Da.Report
                 {
                     if (obj != null)
                     {
-                        return string.Equals(this.ProjectName, obj.ProjectName) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<TypedIndexArray<Core.PeriodValidationErrors>>(this.PeriodErrors, obj.PeriodErrors) && this.TargetActivityId.Equals(obj.TargetActivityId) && this.FirstPeriodIndex == obj.FirstPeriodIndex && this.LastPeriodIndex == obj.LastPeriodIndex && Core.projectOverviewDataEqualsRest(this, obj, LanguagePrimitives.GenericEqualityERComparer);
+                        return string.Equals(this.ProjectName, obj.ProjectName) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<TypedIndexArray<Core.PeriodValidationErrors>>(this.PeriodErrors, obj.PeriodErrors) && this.TargetActivityId.Equals(obj.TargetActivityId) && this.FirstPeriodIndex == obj.FirstPeriodIndex && this.LastPeriodIndex == obj.LastPeriodIndex && this.NearCriticalThreshold.Equals((object)obj.NearCriticalThreshold, LanguagePrimitives.GenericEqualityERComparer) && Core.projectOverviewDataEqualsRest(this, obj, LanguagePrimitives.GenericEqualityERComparer);
                     }
 
                     return false;
