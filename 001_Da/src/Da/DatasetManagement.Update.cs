@@ -247,7 +247,7 @@ namespace Da
                     }
                 }
                 foreach (var root in m.rootNodes) collect(root);
-                foreach (var id in inactive) m = setNodeIsActive(id, false, m);
+                foreach (var id in inactive) m = setSnapshotIsActive(id, false, setNodeIsActive(id, false, m));
                 return m;
             }
 

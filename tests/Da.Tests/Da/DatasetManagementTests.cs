@@ -158,10 +158,10 @@ namespace Da.Tests.Da
         }
 
         /// An empty open-project model on the databases, reading XER files with the default encoding.
-        static DatasetManagement.OpenProjectModel emptyModel(Types.DatabaseMetadata database) =>
+        static DatasetManagement.OpenProjectModel emptyModel(Types.DatabaseMetadata database, params DatasetManagement.StoredDataset[] storedDatasets) =>
             new DatasetManagement.OpenProjectModel(database, new Shared.IOpenedDatasetNode[0], SetModule.Empty<int>(), 0, false,
                 MapModule.Empty<int, Tuple<string, string>>(), MapModule.Empty<int, Tuple<string, string>>(), false, "", false, false,
-                null, DatasetManagement.newAnalysisSetStats, new DatasetManagement.StoredDataset[0], null, null, null,
+                null, DatasetManagement.newAnalysisSetStats, storedDatasets, null, null, null,
                 default, default, default, default, 0, default, 0, DatasetManagement.defaultEncodingIndex, DatasetManagement.defaultEncodingIndex);
 
         /// Adding a folder (the dialog's add-folder path) gives the folder's tree: its XER files (before its
@@ -282,6 +282,27 @@ namespace Da.Tests.Da
                 Assert.Equal(1, excluded.nodeStats.numActiveSnapshots);
                 var removed = DatasetManagement.removeNode(root.children[0].Id, excluded);
                 Assert.Empty(DatasetManagement.getSnapshotsToLoad(removed));
+            });
+        }
+
+        /// A stored set saved with one snapshot excluded opens with the same snapshot excluded: the load is handed the other.
+        [Fact]
+        public void OpeningAStoredSetKeepsTheSnapshotItExcludedOut()
+        {
+            withXers((paths, database) =>
+            {
+                string root = Path.GetDirectoryName(paths[0]);
+                var opened = DatasetManagement.addFilesAndFolders(new[] { (paths[0], DatasetManagement.PathType.Unknown), (paths[1], DatasetManagement.PathType.Unknown) }, emptyModel(database)).Result;
+                var week1 = (DatasetManagement.OpenedXerFile)opened.rootNodes.Single(n => n is DatasetManagement.OpenedXerFile x && x.path == paths[1]);
+                var model = DatasetManagement.setSnapshotIsActive(week1.snapshots.Single().nodeId, false, opened);
+                string path = Directory.CreateDirectory(Path.Combine(root, "dataset_" + Guid.NewGuid())).FullName;
+                var saved = new DatasetManagement.StoredDataset(Guid.NewGuid(), 0, path, DatasetManagement.defaultEncodingIndex, "Weekly updates",
+                    new DateTime(2024, 3, 4, 9, 0, 0), new DateTime(2024, 3, 11, 9, 0, 0), Tuple.Create(1, 2, 3), Tuple.Create(1, 2, 4));
+                DatasetManagement.Persistence.saveDataset(saved, model).Wait();
+
+                var reopened = DatasetManagement.Persistence.loadStoredDataset(0, CancellationToken.None, emptyModel(database, saved)).Result;
+
+                Assert.Equal(new[] { "2024-03-11" }, DatasetManagement.getSnapshotsToLoad(reopened).Select(s => s.Project.DataDate.ToString("yyyy-MM-dd")));
             });
         }
 
