@@ -51,10 +51,10 @@ namespace Da
 
                 if (exportError is { IsUnknown: true })
                 {
-                    return 0;
+                    return 1;
                 }
 
-                return 0;
+                return 1;
             }
         }
 
