@@ -85,7 +85,7 @@ namespace Da
 
                         var midChainElems = SeqModule.Skip(1, chainElems);
                         var midChainColors = SeqModule.Map(FuncConvert.FromFunc<Trees.ChainLink, Color>(chainElem => colorSetIdLookup.Invoke(chainElem.activityId)), midChainElems);
-                        var midChainClr = SeqModule.TryFind(FuncConvert.FromFunc<Color, bool>(c => c.Equals(startClr)), midChainColors);
+                        var midChainClr = SeqModule.TryFind(FuncConvert.FromFunc<Color, bool>(c => !c.Equals(startClr)), midChainColors);
 
                         if (midChainClr is null)
                         {
@@ -238,12 +238,12 @@ namespace Da
                             case Da.Shared.LabelsMode.Tags.CodeAndName:
                                 var startKey = actNames.rawArrayUnsafe[startActIdValue];
                                 var endKey = actNames.rawArrayUnsafe[endActIdValue];
-                                if (simpleChainCache.TryGetValue((startKey, chainElems.Length, endKey), out string simpleChainLabelIdsAndNames))
+                                if (simpleChainCache.TryGetValue((startActIdValue, chainElems.Length, endActIdValue), out string simpleChainLabelIdsAndNames))
                                 {
                                     vertexData.label = simpleChainLabelIdsAndNames;
                                     break;
                                 }
-                                var chainNameIndex = (startKey, chainElems.Length, endKey);
+                                var chainNameIndex = (startActIdValue, chainElems.Length, endActIdValue);
 
                                 var labelIdsAndNames = $"{actIds.rawArrayUnsafe[startActIdValue]}: {names.rawArrayUnsafe[startKey]}{(chainElems.Length == 2 ? " and " : $" ... {(chainElems.Length - 2)} ... ")}{actIds.rawArrayUnsafe[endActIdValue]}: {names.rawArrayUnsafe[endKey]}";
                                 simpleChainCache[chainNameIndex] = labelIdsAndNames;
