@@ -75,7 +75,7 @@ namespace Da.Report.Export
         internal static bool IncludeLPChartExcel(Core.PeriodValidationErrors errors)
         {
             return
-                errors.HasPeriodError;
+                !errors.HasPeriodError;
         }
 
         internal static FSharpFunc<int, Unit> reportPartialProgress(
