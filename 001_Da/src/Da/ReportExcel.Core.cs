@@ -269,12 +269,12 @@ internal static int HashProgressTableEntry(IEqualityComparer comp, ProgressTable
 
 internal static bool EqualsProgressTableEntryWith(ProgressTableEntry @this, ProgressTableEntry obj, IEqualityComparer comp, Unit unitVar)
 {
-  return @this.ActivityId == obj.ActivityId && String.Equals(@this.ActivityCode, obj.ActivityCode) && String.Equals(@this.ActivityName, obj.ActivityName) && @this.Progress == obj.Progress && @this.Stats.Equals(obj.Stats, comp) && @this.Timeline.Equals((object) obj.Timeline, comp) && @this.Comment.Equals((object) obj.Comment, comp) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<ReportDataVM>(comp, @this.ReportData, obj.ReportData);
+  return @this.IsCritical == obj.IsCritical && @this.ActivityId == obj.ActivityId && String.Equals(@this.ActivityCode, obj.ActivityCode) && String.Equals(@this.ActivityName, obj.ActivityName) && @this.Progress == obj.Progress && @this.Stats.Equals(obj.Stats, comp) && @this.Timeline.Equals((object) obj.Timeline, comp) && @this.Comment.Equals((object) obj.Comment, comp) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<ReportDataVM>(comp, @this.ReportData, obj.ReportData);
 }
 
 internal static bool EqualsProgressTableEntry(ProgressTableEntry @this, ProgressTableEntry obj, Unit unitVar)
 {
-  return @this.ActivityId == obj.ActivityId && String.Equals(@this.ActivityCode, obj.ActivityCode) && String.Equals(@this.ActivityName, obj.ActivityName) && ((@this.Progress == obj.Progress ? 1 : (@this.Progress != @this.Progress ? (obj.Progress != obj.Progress ? 1 : 0) : 0)) != 0 && @this.Stats.Equals(obj.Stats) && @this.Timeline.Equals(obj.Timeline) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpValueOption<string>>(@this.Comment, obj.Comment) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<ReportDataVM>(@this.ReportData, obj.ReportData));
+  return @this.IsCritical == obj.IsCritical && @this.ActivityId == obj.ActivityId && String.Equals(@this.ActivityCode, obj.ActivityCode) && String.Equals(@this.ActivityName, obj.ActivityName) && ((@this.Progress == obj.Progress ? 1 : (@this.Progress != @this.Progress ? (obj.Progress != obj.Progress ? 1 : 0) : 0)) != 0 && @this.Stats.Equals(obj.Stats) && @this.Timeline.Equals(obj.Timeline) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpValueOption<string>>(@this.Comment, obj.Comment) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<ReportDataVM>(@this.ReportData, obj.ReportData));
 }
 
 internal static int CompareDrivingPathInfo(DrivingPathInfo @this, DrivingPathInfo obj, Unit unitVar)
