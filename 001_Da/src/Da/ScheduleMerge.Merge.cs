@@ -293,12 +293,12 @@ public static partial class ScheduleMerge
             token.ThrowIfCancellationRequested();
             var path = kv.Key;
             var xer = readXerTables(encoding, path);
-            var (pf, prows) = xer.Table("PROJECT"); fProj = pf;
+            var (pf, prows) = xer.Table("PROJECT"); if (prows.Count > 0) fProj = pf;
             var (sf, srows) = xer.Table("SCHEDOPTIONS"); if (srows.Count > 0) fSo = sf;
-            var (tf, trows) = xer.Table("TASK"); fTask = tf;
-            var (cf, crows) = xer.Table("CALENDAR"); fCal = cf;
-            var (rf, rrows) = xer.Table("TASKPRED"); fPred = rf;
-            var (wf, wrows) = xer.Table("PROJWBS"); fWbs = wf;
+            var (tf, trows) = xer.Table("TASK"); if (trows.Count > 0) fTask = tf;
+            var (cf, crows) = xer.Table("CALENDAR"); if (crows.Count > 0) fCal = cf;
+            var (rf, rrows) = xer.Table("TASKPRED"); if (rrows.Count > 0) fPred = rf;
+            var (wf, wrows) = xer.Table("PROJWBS"); if (wrows.Count > 0) fWbs = wf;
             foreach (var c in crows)
                 calendars.Add(new Tuple<CalendarFullLookupKey, string>(new CalendarFullLookupKey(path, intField(cf, c, "clndr_id"), getFieldValueFromRow("clndr_name", cf, c),
                     getFieldValueFromRow("proj_id", cf, c), getFieldValueFromRow("base_clndr_id", cf, c), FSharpValueOption<DateTime>.ValueNone, getFieldValueFromRow("clndr_type", cf, c)), c));
