@@ -253,7 +253,7 @@ public static partial class ScheduleMerge
         var projIdVal = SeqModule.Map(FSharpFunc<Tuple<ProjLookupKey, string>, string>.FromConverter(k => k.Item2), projId);
         var projName = SeqModule.Head(projIdVal);
 
-        var projWbs = SeqModule.Filter(FSharpFunc<Tuple<WbsLookupKey, string>, bool>.FromConverter(k => id == k.Item1.projId && projName == k.Item2), wbsRecords);
+        var projWbs = SeqModule.Filter(FSharpFunc<Tuple<WbsLookupKey, string>, bool>.FromConverter(k => id == k.Item1.projId), wbsRecords);
         var projWbsVal = SeqModule.Map(FSharpFunc<Tuple<WbsLookupKey, string>, string>.FromConverter(k => k.Item2), projWbs);
         var projTitle = SeqModule.Head(projWbsVal);
 
