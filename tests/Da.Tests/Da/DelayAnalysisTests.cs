@@ -180,6 +180,22 @@ namespace Da.Tests.Da
             Assert.Equal(overrun.finalTargetFinish, revised.finalTargetFinish);
         }
 
+        /// In week 2 B -> A takes the place of A -> B: the links of both weeks together make a cycle, so the structure
+        /// of week 1 closes and week 2 starts a structure of its own.
+        [Fact]
+        public void ALinkReversedInAPeriodStartsAStructureOfItsOwn()
+        {
+            var tasks = new[] { ("A", "TK_NotStart", "", "", 40), ("B", "TK_NotStart", "", "", 40), ("C", "TK_NotStart", "", "", 40) };
+            var token = CancellationToken.None;
+            var noProgress = FuncConvert.FromAction<int>(_ => { });
+            var loaded = Load(Xer("2024-03-04 08:00", tasks), Xer("2024-03-11 08:00", tasks).Replace("%R\t1\t1002\t1001\t", "%R\t1\t1001\t1002\t"));
+
+            var diffed = DelayCalculation.diffDataset(token, noProgress, false, DelayCalculation.unifyDataset(token, noProgress, loaded));
+            var analyzed = DelayCalculation.analyzeStructureOfDataset(token, noProgress, diffed);
+
+            Assert.Equal(new[] { 0, 1 }, analyzed.structures.rawArrayUnsafe.Select(s => s.firstProject));
+        }
+
         /// B, critical, executes through the nights of the third week as through its working hours, never out of sequence.
         [Fact]
         public void ACriticalActivityInProgressStaysCriticalAcrossANight()

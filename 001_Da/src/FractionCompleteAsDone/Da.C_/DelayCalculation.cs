@@ -116,7 +116,7 @@ namespace Da
                     ScheduleStructure.applyBatchAdditions(structureChangeBatch, gatesOut, gatesIn);
                 stopwatch3.Stop();
                 stopwatch6.Start();
-                if (isValidSchedule(network, succStack, visitStates, gatesOut, gatesIn))
+                if (!isValidSchedule(network, succStack, visitStates, gatesOut, gatesIn))
                 {
                     stopwatch6.Stop();
                     stopwatch7.Start();
