@@ -245,9 +245,20 @@ namespace h
 
         internal static int CompareImproperProgressActualProps(Da.ImproperProgressActualProps @this, Da.ImproperProgressActualProps obj, Microsoft.FSharp.Core.Unit unitVar)
         {
-            int num = @this.beforeDate;
-            int num2 = obj.beforeDate;
+            int num = @this.actId;
+            int num2 = obj.actId;
             int cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
+            if (cmp < 0)
+            {
+                return cmp;
+            }
+            if (cmp > 0)
+            {
+                return cmp;
+            }
+            num = @this.beforeDate;
+            num2 = obj.beforeDate;
+            cmp = (num > num2 ? 1 : 0) - (num < num2 ? 1 : 0);
             if (cmp < 0)
             {
                 return cmp;
