@@ -154,6 +154,11 @@ namespace Da
             var appContext = new Types.ApplicationContext(prod, window, path, dbMetadata);
 
             FSharpResult<Unit, Exception> attemptResult = Database.createOrUpdateDatabases(dbMetadata);
+            if (attemptResult.IsError)
+            {
+                System.Windows.MessageBox.Show(attemptResult.ErrorValue.Message);
+                return;
+            }
             
             var elmConfig = new ElmConfig(false, false, false, 1);
             
