@@ -37,7 +37,7 @@ public class WindowRenderingTools
                 if (currentWindow != null)
                 {
                     currentWindow.Close();
-                    windows.Remove(windows.Where(x => x.Item2.GetType() == currentWindow.GetType()).Select((Tuple<string, object> t) => t).FirstOrDefault()!);
+                    windows.Remove(windows.Where(x => ReferenceEquals(x.Item2, currentWindow)).Select((Tuple<string, object> t) => t).FirstOrDefault()!);
                 }
             }
 
@@ -56,7 +56,7 @@ public class WindowRenderingTools
                     //first we need to get it out
                     try
                     {
-                        var items = windows.Where(x => x.Item2.GetType() == s.GetType()).Select((Tuple<string, object> t) => t);
+                        var items = windows.Where(x => ReferenceEquals(x.Item2, s)).Select((Tuple<string, object> t) => t);
                         windows.Remove(items.FirstOrDefault()!);
                     }
                     catch
@@ -72,7 +72,7 @@ public class WindowRenderingTools
                 {
                     //we need to remove the window from the list
                     //first we need to get it out
-                    var items = windows.Where(x => x.Item2.GetType() == s.GetType()).Select((Tuple<string, object> t) => t);
+                    var items = windows.Where(x => ReferenceEquals(x.Item2, s)).Select((Tuple<string, object> t) => t);
                     windows.Remove(items.FirstOrDefault()!);
                     windows.Add(new Tuple<string, object>(tabName, s));
                 }
