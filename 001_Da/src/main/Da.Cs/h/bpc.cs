@@ -591,7 +591,7 @@ namespace EventComparison
     {
       FSharpValueOption<Drarotro.Scheduling.ExternalEarlyStartDate> oldExternalDate = ths.OldExternalDate;
       FSharpValueOption<Drarotro.Scheduling.ExternalEarlyStartDate> newExternalDate = obj.OldExternalDate;
-      if(oldExternalDate.Equals(newExternalDate, comp))
+      if(ths.ProjId == obj.ProjId && oldExternalDate.Equals(newExternalDate, comp))
       {
         oldExternalDate = ths.NewExternalDate;
         newExternalDate = obj.NewExternalDate;
