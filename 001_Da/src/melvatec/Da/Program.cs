@@ -459,7 +459,6 @@ public static partial class Program
 		{
 			TItem item = tupledArg.Item1;
 			WbsNodeView item2 = tupledArg.Item2;
-			Debugger.Break();
 			return Msg.NewSetNodeExpansion(item2.id, isExpanded);
 		}
 
