@@ -214,7 +214,8 @@ public partial class SuperListBox:Panel
                 UpdateDataContext(e.NewItems.Cast<object>().Select((dc,idx)=>(ids[orderedIndices[e.NewStartingIndex+idx]],dc)));
             break;
         case NotifyCollectionChangedAction.Move:
-            Debugger.Break();
+            if(Debugger.IsAttached)
+                Debugger.Break();
             if(e.OldItems!=null&&e.NewItems!=null)
             {
                 if(e.OldItems.Count>1||e.NewItems.Count>1)
@@ -225,7 +226,8 @@ public partial class SuperListBox:Panel
             }
             break;
         case NotifyCollectionChangedAction.Reset:
-            Debugger.Break();
+            if(Debugger.IsAttached)
+                Debugger.Break();
             Clear();
             AddRange(ItemsSource.Cast<object>().Select((dc,idx)=>new SuperListBoxItem(id:idx,dataContext:dc,parentId:-1,templateId:0,isSelectable:true,isCollapsed:false,isFilteredOut:false,isHighlightable:false,isHighlighted:false)));
             itemsSourceNextId=ids.Count;
@@ -487,6 +489,8 @@ public partial class SuperListBox:Panel
         }
         if(itemsLengthHint.HasValue&&itemsLengthHint.Value!=count)
             throw new InvalidOperationException("the itemsLengthHint did not match the actual number of inserted items");
+        for(var jdx=orderIndex+count;jdx<orderedIndices.Count;jdx++)
+            indexToOrderIndex[orderedIndices[jdx]]=jdx;
         if(orderIndex+count<orderedIndices.Count)
         {
             var firstOldParentIdx=parentIndices[orderedIndices[orderIndex+count]];
@@ -709,12 +713,12 @@ public partial class SuperListBox:Panel
         }
 
 
+        updateVisibilityTable(updateItemDepths:false);
         // NOTE: actually restore cached selection if previous selection was removed
         if(hasSelectedItemChanged)
             select(idToSelectAfterRemove==null?null:indexById[idToSelectAfterRemove.Value],requestFocus:false);
         if(hasAnyHighlighted)
             cachedHighlightedIds=null;
-        updateVisibilityTable(updateItemDepths:false);
         InvalidateMeasure();
         ItemSetId++;
         ItemSetChanged?.Invoke(ItemSetId);
@@ -1242,10 +1246,13 @@ public partial class SuperListBox:Panel
             {
                 var idx1=lowestVisibleAncestorOfSelectedItemIndex??selIdx1;
                 var visIdx1=indexToVisibilityTableIndex[idx1];
-                var visY=visibilityTableTopYs[visIdx1];
-                var height=heights[idx1];
-                var visCenter=visY+0.5*height;
-                scrollBar.Value=visCenter-0.5*currentViewport.Height;
+                if(visIdx1>=0)
+                {
+                    var visY=visibilityTableTopYs[visIdx1];
+                    var height=heights[idx1];
+                    var visCenter=visY+0.5*height;
+                    scrollBar.Value=visCenter-0.5*currentViewport.Height;
+                }
             }
             break;
         case SuperListBoxSelectionOffsetMode.TrackCenterSubtree:
@@ -1472,7 +1479,7 @@ public partial class SuperListBox:Panel
     {
         if(filterInOtherIds)
             CollectionsMarshal.AsSpan(isFilteredOut).Fill(false);
-        var hasAnyChildren=false;
+        var hasAnyChildren=filterInOtherIds;
         foreach(var id in ids)
         {
             var idx=indexById[id];
