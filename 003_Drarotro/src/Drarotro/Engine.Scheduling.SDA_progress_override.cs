@@ -338,7 +338,7 @@ namespace Drarotro.Scheduling {
                     var isShifting = minFreeFloat == 0 || snapRemStartToDataDate;
 
                     bool startBalanceable, finishBalanceable;
-                    if (hasActualFinish
+                    if (hasActualStart
                         && actType != Drarotro.ActivityType.StartMilestone
                         && actType != Drarotro.ActivityType.FinishMilestone) {
                         startBalanceable = minFreeFloatStart == 0;
