@@ -229,7 +229,7 @@ public static class Helpers
             var result = new TypedIndexArray<TKey>(new TKey[count]);
             foreach (KeyValuePair<TKey, int> kv in dictionary)
             {
-                int index = kv.Value;
+                int index = kv.Value - firstValue;
                 result.rawArrayUnsafe[index] = kv.Key;
             }
             return result;
