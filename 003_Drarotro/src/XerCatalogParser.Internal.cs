@@ -397,12 +397,14 @@ public static partial class XerCatalogParser
             if (!otherIsPred && r.predProj != xerId)
                 continue;
             int other = otherIsPred ? r.predProj : r.succProj;
+            if (!idIndexes.TryGetValue(r.succId, out int succIdx) || !idIndexes.TryGetValue(r.predId, out int predIdx))
+                continue;
             if (!byProject.TryGetValue(other, out var lists))
                 byProject[other] = lists = (new List<CatalogExternalRelationship>(), new List<CatalogExternalRelationship>());
             if (otherIsPred)
-                lists.Item1.Add(new CatalogExternalRelationship(idIndexes[r.succId], idIndexes[r.predId], r.relType, r.relEarlyFinish, r.relLateStart));
+                lists.Item1.Add(new CatalogExternalRelationship(succIdx, predIdx, r.relType, r.relEarlyFinish, r.relLateStart));
             else
-                lists.Item2.Add(new CatalogExternalRelationship(idIndexes[r.predId], idIndexes[r.succId], r.relType, r.relEarlyFinish, r.relLateStart));
+                lists.Item2.Add(new CatalogExternalRelationship(predIdx, succIdx, r.relType, r.relEarlyFinish, r.relLateStart));
         }
         var externals = new List<CatalogExternalProjectRelationships>();
         foreach (var kv in byProject)

@@ -55,6 +55,19 @@ namespace Da.Tests.Drarotro
             Assert.Equal(("Y", "F", RelationshipType.FS),
                 (Encoding.Latin1.GetString(ids.strings[rel.actIdIndex]), Encoding.Latin1.GetString(ids.strings[rel.relatedActIdIndex]), rel.relType));
             Assert.Equal(rel.relatedActIdIndex, Assert.Single(catalog.projects[0].ExternalRelationshipProjects).succRelationships.Single().actIdIndex);
+
+            // A relationship with an activity of a project whose tasks the file does not hold leaves P1 in the catalogue
+            var withOther = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(withOther, File.ReadAllText(XerParserTests.TwoProjects).Replace("%T\tACTVTYPE", "%R\t8\t1001\t3001\t100\t300\tPR_FS\t0\r\n%T\tACTVTYPE"), Encoding.Latin1);
+                var withOtherCatalog = XerCatalogParser.ParseFileCatalog2(None, ids, names, idNames, Encoding.Latin1, withOther).ResultValue;
+                Assert.Equal(2, withOtherCatalog.projects.Length);
+            }
+            finally
+            {
+                File.Delete(withOther);
+            }
         }
 
         [Fact]
