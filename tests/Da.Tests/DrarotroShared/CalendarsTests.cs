@@ -90,6 +90,9 @@ namespace Da.Tests.DrarotroShared
             // Friday afternoon's four hours start at 13:00; as a finish, the same working time ends the morning, at 12:00.
             Assert.Equal(Min(new DateTime(2024, 3, 1, 13, 0, 0)), processed.ToRealTimeStartForPotentialNegative(-240));
             Assert.Equal(Min(new DateTime(2024, 3, 1, 12, 0, 0)), processed.ToRealTimeFinishForPotentialNegative(-240));
+            // From Friday 18:00, after the day's work, the next break is Monday's lunch: 66 hours away, as a week later.
+            Assert.Equal(66 * 60, processed.GetRealTimeDistanceToNextNonworkingPeriodForPotentialNegative(Min(new DateTime(2024, 3, 1, 18, 0, 0))));
+            Assert.Equal(66 * 60, processed.GetRealTimeDistanceToNextNonworkingPeriod(Min(new DateTime(2024, 3, 8, 18, 0, 0))));
         }
 
         [Fact]

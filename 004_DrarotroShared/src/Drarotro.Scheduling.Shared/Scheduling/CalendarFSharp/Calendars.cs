@@ -414,19 +414,22 @@ namespace Drarotro.Scheduling
       WorkShift[] todayShifts = isThereAnException ? remExceptions[0].shifts : standardShifts[(int)currDate.DayOfWeek];
       Span<CalendarException> nextBaseArray = isThereAnException ? remExceptions.Slice(1) : remExceptions;
 
+      int currMin = (int)(currDateTime - currDate).TotalMinutes;
       if (todayShifts.Length == 0)
-        return getNextNonworkingPeriodOffset(nextBaseArray, standardShifts, currDate.AddDays(1.0), true);
+        return addMinutesLeftInDay(getNextNonworkingPeriodOffset(nextBaseArray, standardShifts, currDate.AddDays(1.0), true), currMin);
 
       // If a shift today finishes after now, return the time left until it finishes
-      int currMin = (int)(currDateTime - currDate).TotalMinutes;
       int relevantIdx = Array.FindIndex(todayShifts, shift => shift.finish > currMin);
       if (relevantIdx >= 0)
         return todayShifts[relevantIdx].finish - currMin;
 
       // Otherwise, continue the search from the next midnight
-      return getNextNonworkingPeriodOffset(nextBaseArray, standardShifts, currDate.AddDays(1.0),
-        todayShifts[todayShifts.Length - 1].finish < 1440);
+      return addMinutesLeftInDay(getNextNonworkingPeriodOffset(nextBaseArray, standardShifts, currDate.AddDays(1.0),
+        todayShifts[todayShifts.Length - 1].finish < 1440), currMin);
     }
+
+    private static int addMinutesLeftInDay(int offsetFromNextMidnight, int currMin) =>
+      offsetFromNextMidnight == int.MaxValue ? int.MaxValue : offsetFromNextMidnight + (1440 - currMin);
 
     internal static DateTime getStartForwardInternal(Span<CalendarException> remExceptions, WorkShift[][] standardShifts,
       DateTime currDay, int remMinutes)
