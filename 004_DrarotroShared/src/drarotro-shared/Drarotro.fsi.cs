@@ -306,7 +306,13 @@ namespace App
         
         internal static bool EqualsRelationshipWith(ExternalRelationship _this, ExternalRelationship obj, IEqualityComparer comp, Unit unitVar)
         {
-            return _this.EarlyStart.Equals(obj.EarlyStart, comp)
+            return _this.Id == obj.Id
+                && string.Equals(_this.ProjectCode, obj.ProjectCode)
+                && string.Equals(_this.ActivityCode, obj.ActivityCode)
+                && _this.ActivityType == obj.ActivityType
+                && _this.PlannedStart.Equals(obj.PlannedStart, comp)
+                && _this.PlannedFinish.Equals(obj.PlannedFinish, comp)
+                && _this.EarlyStart.Equals(obj.EarlyStart, comp)
                 && _this.EarlyFinish.Equals(obj.EarlyFinish, comp)
                 && _this.Duration.Equals(obj.Duration, comp)
                 && _this.RelationshipType == obj.RelationshipType
@@ -317,7 +323,10 @@ namespace App
         
         internal static bool EqualsRelationship(ExternalRelationship _this, ExternalRelationship obj, Unit unitVar)
         {
-            return _this.ActivityType == obj.ActivityType
+            return _this.Id == obj.Id
+                && string.Equals(_this.ProjectCode, obj.ProjectCode)
+                && string.Equals(_this.ActivityCode, obj.ActivityCode)
+                && _this.ActivityType == obj.ActivityType
                 && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(_this.PlannedStart, obj.PlannedStart)
                 && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(_this.PlannedFinish, obj.PlannedFinish)
                 && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(_this.EarlyStart, obj.EarlyStart)
