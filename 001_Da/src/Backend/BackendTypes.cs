@@ -19,7 +19,7 @@ namespace Da
 
     public static partial class Types
     {
-        public static Tuple<int, int, int> version { get; } = Defaults.Types.defaultSettings;
+        public static Tuple<int, int, int> version { get; } = Defaults.Types.version;
 
         [Serializable]
         public sealed partial class ConnectionStrings : IEquatable<ConnectionStrings>, IStructuralEquatable, IComparable<ConnectionStrings>, IComparable, IStructuralComparable

@@ -130,13 +130,13 @@ namespace Da.Defaults
 {
     internal static class Types
     {
-        internal static readonly Tuple<int, int, int> defaultSettings;
+        internal static readonly Tuple<int, int, int> version;
         internal static readonly FileEncoding[] fileEncodings;
         internal static int currentIndex;
 
         static Types()
         {
-            defaultSettings = new Tuple<int, int, int>(0, 60, 2);
+            version = new Tuple<int, int, int>(0, 60, 2);
             RegisterProvider(CodePagesEncodingProvider.Instance);
             fileEncodings = new FileEncoding[] {
                     new FileEncoding((GetEncoding(1252)), "Windows-1252", "Belrovel Default"),
