@@ -202,7 +202,7 @@ namespace Da
     internal static Msg selectScreen(Screen screen, Model _)
       => Msg.NewSelectScreen(screen);
 
-    internal static bool isBusy(Model m)
+    internal static bool isNetworkScreenEnabled(Model m)
       => m.isNetworkScreenEnabled;
 
     internal static string datasetName(DatasetModel<GanttViewState> d)

@@ -100,7 +100,7 @@ namespace Da
     }
     internal sealed class GetIsNetworkScreenEnabled : FSharpFunc<Model, bool>
     {
-      public override bool Invoke(Model m) => isBusy(m);
+      public override bool Invoke(Model m) => isNetworkScreenEnabled(m);
       internal static readonly GetIsNetworkScreenEnabled Instance = new GetIsNetworkScreenEnabled();
     }
     internal sealed class GetOpenDatasetName : FSharpFunc<Model, string>
