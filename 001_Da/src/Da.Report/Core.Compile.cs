@@ -1,4 +1,4 @@
-// compileReport and Report.Core.update, which the program calls (Program.8.cs, Program.2.cs), with the bodies of the
+// compileReport and Report.Core.update, which the program calls (Da/Program.AnnotationPages.cs, Da/Program.Update.cs), with the bodies of the
 // closures of compileReport (bfg, bfm, CreatePeriodData), after those closures' fields and the report types.
 using System;
 using System.Collections.Generic;

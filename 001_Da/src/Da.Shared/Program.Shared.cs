@@ -1,7 +1,7 @@
 // Da.Shared types the Program module names: the screen, the network click, the Gantt focus and the select/find
 // arguments, as their callers use them
 // (Program.Msg factories and case classes, the Program's update, Da.Views/Program.cs handleNodeClick,
-// Da/Program.9.cs and Da/Program.10.cs bindings), in the shape of the unions in Da.Shared/Shared.cs.
+// Da/Program.TimelineBindings.cs and Da/Program.GanttFilterBindings.cs bindings), in the shape of the unions in Da.Shared/Shared.cs.
 using System;
 using System.Collections;
 

@@ -1,6 +1,6 @@
 // Da.Shared types the Program's views and bindings pass and read: the activate-activity options, the report section
 // type, the edge style and a CommandManager command, as their callers use them
-// (root Program.cs activateActivityWithId, Da/Program.9.cs ActivateActivity, ...), lean, in the style of Da.Shared.
+// (root Program.cs activateActivityWithId, Da/Program.TimelineBindings.cs ActivateActivity, ...), lean, in the style of Da.Shared.
 using System;
 using Microsoft.FSharp.Core;
 
@@ -18,7 +18,7 @@ namespace Da.Shared
 
 namespace Da.Shared
 {
-    /// <summary>The kind of the report section shown (Da/Program.9.cs GetReportSectionType, the dataset bindings'
+    /// <summary>The kind of the report section shown (Da/Program.TimelineBindings.cs GetReportSectionType, the dataset bindings'
     /// "ReportSectionType"): the summary or a period's section.</summary>
     [Serializable]
     public sealed class ReportSectionType : IEquatable<ReportSectionType>

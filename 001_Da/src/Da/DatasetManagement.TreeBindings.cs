@@ -6,7 +6,7 @@ using Microsoft.FSharp.Core;
 
 namespace Da
 {
-    // The bindings of the open-project dialog's tree: Da.Cs/DatasetManagement.4.cs holds their getters and
+    // The bindings of the open-project dialog's tree: Da.Cs/DatasetManagement.TreeGetters.cs holds their getters and
     // calls these lists; the snapshots' getters are the closures of DaCs.Shared.
     public static partial class DatasetManagement
     {

@@ -1,4 +1,4 @@
-// What the Program's binding closures (Da/Program.3.cs, .9.cs, .10.cs, Da.Gui/Views/Program.cs,
+// What the Program's binding closures (Da/Program.RevisionSortKeyBindings.cs, Da/Program.TimelineBindings.cs, Da/Program.GanttFilterBindings.cs, Da.Gui/Views/Program.cs,
 // main/Da/Program.cs) and Da.Cs/DaProgram.cs call: the revision groups' sort-key closures, the Gantt row's activity,
 // the Gantt export's mode, the Gantt's expand/collapse commands and the network's command parameters.
 using System;
@@ -11,8 +11,8 @@ namespace Da
 {
     public static partial class Program
     {
-        // The revision groups' sort-key bindings (Da/Program.3.cs revisionSortKeyBindings) that have no closure in
-        // Frontend/da-csharp/Da.cs or Program.2.cs: the closures of a group's key, by the group's event kind and the
+        // The revision groups' sort-key bindings (Da/Program.RevisionSortKeyBindings.cs revisionSortKeyBindings) that have no closure in
+        // Frontend/da-csharp/Da.cs or Program.RevisionSortKeyClosures.cs: the closures of a group's key, by the group's event kind and the
         // key's number (1..3), read and written through TimelineModule.getKeyArray and the ChangeRevisionSortKey(Direction)
         // messages, as those twins do.
 

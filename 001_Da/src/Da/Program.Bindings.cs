@@ -1,5 +1,5 @@
 // Program: what `run` and the top-level `bindings` (Source/Da/Program.cs) call.
-// The readable closures of the first 26 top-level bindings, over the getters of Da.Cs/Program.4.cs (their obfuscated
+// The readable closures of the first 26 top-level bindings, over the getters of Da.Cs/Program.Getters.cs (their obfuscated
 // twins are absent; the later ones are the renamed closures of Da/internal/Program.cs: CanOpen, GetDataset, ...,
 // Init, UpdateModel, GetBindings, Subscriptions, InitialEffect, HandleError), and `init`, the first model.
 using System;
@@ -169,7 +169,7 @@ namespace Da
       internal static readonly ToDatasetManagementMsg Instance = new ToDatasetManagementMsg();
     }
 
-    /// The names of the global settings that the pane setters (Da.Cs/Program.4.cs) send with UpdatePanes and that
+    /// The names of the global settings that the pane setters (Da.Cs/Program.Getters.cs) send with UpdatePanes and that
     /// `update` writes; the Gantt columns are under "gantt columns".
     static ScreenPaneState savedPaneState(Types.ApplicationContext appCtx, string setting) =>
       UtilFs.ValueOption.getOrElse<ScreenPaneState>(new ScreenPaneState(null, false),

@@ -1,5 +1,5 @@
 // The dataset calculation the Program starts when the dataset dialog hands it a loaded dataset
-// (Msg.DatasetManagement(External(DatasetLoaded)), Da/Program.2.cs): DelayCalculation.performCalculationAsync and the
+// (Msg.DatasetManagement(External(DatasetLoaded)), Da/Program.Update.cs): DelayCalculation.performCalculationAsync and the
 // pieces of its F# task. Its body is the closures of F_/Da.Cs/Program.cs: hb (the async) -> cap/ha (the
 // task) -> gz (a cancellation session of the model's manager) -> gy (records the load time and saves the dataset) -> gx
 // (reads the dataset's analysis settings, writing the defaults for those not yet stored, and runs initialPipeline).

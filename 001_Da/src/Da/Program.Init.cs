@@ -21,7 +21,7 @@ namespace Da
       internal void Invoke() => externalMsgDispatched.Trigger(msg);
     }
 
-    /// runStartupTask's body: the start-up task asks whether a newer version is out (checkForUpdate, Da.Cs/Program.2.cs).
+    /// runStartupTask's body: the start-up task asks whether a newer version is out (checkForUpdate, Da.Cs/Program.Effects.cs).
     [Serializable]
     internal sealed class ew : FSharpFunc<Unit, Step>
     {

@@ -1,6 +1,6 @@
 // The Program.Msg data cases as classes (the factories in App.cs and
-// Da/Program.4.cs build them, Cs/GanttDalbedex/Da.CS/Program.cs compares them, Da/Program.2.cs reads them):
-// written in the shape of their neighbours in Da/Program.5.cs, with the field names their readers use.
+// Da/Program.Msg.Constructors.cs build them, Cs/GanttDalbedex/Da.CS/Program.cs compares them, Da/Program.Update.cs reads them):
+// written in the shape of their neighbours in Da/Program.Msg.CaseTypes.cs, with the field names their readers use.
 using System;
 using Da.Shared;
 using Microsoft.FSharp.Core;
@@ -118,7 +118,7 @@ namespace Da
     {
         public partial class Msg
         {
-            // The constructor and accessor of the case whose field is in Da/Program.5.cs.
+            // The constructor and accessor of the case whose field is in Da/Program.Msg.CaseTypes.cs.
             public partial class SetGanttIsFilteringEnabled
             {
                 internal SetGanttIsFilteringEnabled(bool item) : base(32) { this.item = item; }

@@ -12,7 +12,7 @@ namespace Da
     public static partial class Program
     {
         /// The resimulation tasks of Da.Cs/Program.cs (nearCriticalMax, simulation parameters; the closures kx and li; twins:
-        /// reanalyseWithNearCriticalMax/analyseDataset of Da.Cs/Program.3.cs, SimulationStep of Da/Program.fs.cs): in a
+        /// reanalyseWithNearCriticalMax/analyseDataset of Da.Cs/Program.Update.NearCritical.cs, SimulationStep of Da/Program.fs.cs): in a
         /// cancellation session, once the Gantt has stopped, runs the resimulation step with the session and the dataset's
         /// partition scheme.
         internal static async Task<Types.Cancellable<DelayCalculation.PartitionedDataset>> resimulateInSession(Model model,

@@ -1,4 +1,4 @@
-// What the Program's near-critical and analysis-settings updates (Da.Cs/Program.3.cs) call: the
+// What the Program's near-critical and analysis-settings updates (Da.Cs/Program.Update.NearCritical.cs) call: the
 // analysis settings view model's constructor (the F# primary constructor of SimulationSettingsVM, from its fields and
 // its SetDefaultsCommand) and the details pane's wait for the Gantt (Da.Views/GanttController.cs).
 using System.ComponentModel;

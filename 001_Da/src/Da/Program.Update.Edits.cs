@@ -1,4 +1,4 @@
-// The Program's update: what the update (Da/Program.2.cs) and its closures call: the empty dataset dialog model
+// The Program's update: what the update (Da/Program.Update.cs) and its closures call: the empty dataset dialog model
 // (OpenDataset), the Gantt columns' serialization
 // (UpdateGanttColumns; the inverse of Serialization.GanttColumns.deserialize), the near-critical edit's start and value
 // (StartNearCriticalEdit, EditNearCritical). ShowNetworkScreen's fields are in Da/Program.Update.ShowNetworkScreen.cs.
@@ -28,7 +28,7 @@ namespace Da
                 s.treatIrregularActualsAsProgress, s.createSyntheticActuals, s.settingsVM);
 
         /// StartNearCriticalEdit: the near-critical threshold becomes editable (SubmitNearCriticalEdit,
-        /// CancelNearCriticalEdit end the edit: Da.Cs/Program.3.cs).
+        /// CancelNearCriticalEdit end the edit: Da.Cs/Program.Update.NearCritical.cs).
         public static Tuple<Model, MsgCmd> update_startNearCriticalEdit(Model model, Annotations.DatasetModel<Gantt.GanttViewState> dataset)
         {
             var settings = dataset.simulationSettings;

@@ -25,7 +25,7 @@ public static partial class Program
 
 	// Update cases 63/64 (ReanalysisCompletedAfterTargetChanged, ReanalysisCompletedAfterNearCriticalEdit): the dataset
 	// reanalysed with the settings it was edited with (the target, the near-critical maximum), through applyReanalysis
-	// (Da/Program.8.cs): the Gantt's rows filtered again on the new analysis, the timeline refilled and its node selected.
+	// (Da/Program.AnnotationPages.cs): the Gantt's rows filtered again on the new analysis, the timeline refilled and its node selected.
 	static Tuple<Model, MsgCmd> gotoFilteredActivitiesAfterAnalysis(Types.ApplicationContext appCtx, Model model,
 		DelayCalculation.PartitionedDataset partitioned, Annotations.DatasetModel<Gantt.GanttViewState> dataset) =>
 		applyReanalysis(appCtx, model, partitioned, dataset, dataset.simulationSettings);
@@ -95,7 +95,7 @@ public static partial class Program
 		return Tuple.Create(model, MsgCmd.Empty);
 	}
 
-	// runOnSelectedNode(Secondary) (Da/Program.8.cs, which nothing calls): the selected node selected again, through
+	// runOnSelectedNode(Secondary) (Da/Program.AnnotationPages.cs, which nothing calls): the selected node selected again, through
 	// SelectTimelineNode (the secondary one asks the list box for the focus).
 	static Tuple<Model, MsgCmd> handleSelectedNode(Model model, Annotations.DatasetModel<Gantt.GanttViewState> dataset, FSharpValueOption<TimelineNodePtr> selectedNode, Unit unitVar) =>
 		Tuple.Create(model, Elmish.Cmd.OfFunc.result(Msg.NewSelectTimelineNode(FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>>.NewValueSome(toNodeSelection(selectedNode.Item)))));

@@ -1,4 +1,4 @@
-// The fields of the update closure ShowNetworkScreen (GoToNetworkActivity, Da/Program.2.cs),
+// The fields of the update closure ShowNetworkScreen (GoToNetworkActivity, Da/Program.Update.cs),
 // which melvatec/Da/Program.cs holds without them (its Invoke reads model and actId; ShowGanttScreen beside it has the
 // same fields plus the focus behaviour).
 using Microsoft.FSharp.Core;

@@ -1,4 +1,4 @@
-// The handler of Msg.DatasetInitialized (updateSimulation, Program.2.cs) and the first views of an analysed dataset it
+// The handler of Msg.DatasetInitialized (updateSimulation, Da/Program.Update.cs) and the first views of an analysed dataset it
 // builds: the schedule element views (activities, calendars, constraints, WBS nodes, months), the first network and
 // timeline states and the activity find state, as the readers of those fields use them
 // (Program.cs, Annotations.cs, TimelineDetails.cs) and the helper closures hg..hs (F_/Da.Cs/Program.cs).

@@ -1,4 +1,4 @@
-// Settings: the network display settings of the Program's update (Da/Program.2.cs calls
+// Settings: the network display settings of the Program's update (Da/Program.Update.cs calls
 // `Settings.update(msg, model, Settings.Msg.DoNothing, false)` for them), as its
 // callers use it. The work is the update closures' (b1_1/.../Da/Program.cs ju, jw, jv, jy, ka, their Invoke in
 // Da/Program.Update.Closures.cs): Settings.update hands each message to its closure

@@ -1,4 +1,4 @@
-// The timeline list box's fill, which the Program's update calls (Da/Program.8.cs
+// The timeline list box's fill, which the Program's update calls (Da/Program.AnnotationPages.cs
 // applyReanalysis, b1_1/.../Da/Program.cs jy (partition scheme), melvatec/Da/Program.cs UpdateRevisionKey(Direction)),
 // puts the nodes in list order with their templates, collapsed as the timeline they replace had them.
 using System;

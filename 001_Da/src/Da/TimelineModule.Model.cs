@@ -411,7 +411,7 @@ namespace Da
             public int CompareTo(object obj, IComparer comp) => CompareTo((RevisionSortKeys)obj);
         }
 
-        /// The messages the program's update hands to the timeline (Program.2.cs: `Timeline.update(model, msg)`, its
+        /// The messages the program's update hands to the timeline (Da/Program.Update.cs: `Timeline.update(model, msg)`, its
         /// commands mapped back with Msg.NewTimeline). The program's Model and Msg live in the Program module, outside the
         /// build: these are the timeline's own cases of them, over the types that exist: the selection of a node (the
         /// instant, whether the list box takes the focus, the node's id, how the list box scrolls to it) and the changes of

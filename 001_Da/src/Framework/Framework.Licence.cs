@@ -1,7 +1,7 @@
 // Framework: the application manager's members, the product key library and the licence/telemetry prompter, as
 // their callers use them: `run` (Source/Da/Program.cs) builds
 // `new AppManager(KeyLibrary.Products.BelrovelDelayAnalyzer, "0.60.2", "Belrovel Delay Analyzer", <licence URL>)` and reads
-// `AppDirectory`; the Program's update (Da/Program.2.cs) calls `appCtx.TelemetryPrompter.CheckLicense(window, bool, bool)`,
+// `AppDirectory`; the Program's update (Da/Program.Update.cs) calls `appCtx.TelemetryPrompter.CheckLicense(window, bool, bool)`,
 // `ShowTelemetryPrompt(window)`, `DrainTelemetryEmailsAsync` and `AbortTelemetryAsync`.
 // The licence is the licence server's answer: granted ONLY on its explicit yes (HTTP 200, body `granted`); any other
 // answer, an error or no server is a refusal. No key is made here and nothing answers yes in the server's place.

@@ -1,6 +1,6 @@
 // The Gantt's view state of an analysed dataset (GanttViewState) and the functions the program changes it with
 // (Gantt.set*, updateViewStateAfterReanalysis), as the program calls them
-// (Da/Program.7.cs, Da/Program.8.cs), the setting names (Data/Src/Gantt/Gantt.cs) and FilterGroupSortOptions.
+// (Da/Program.GanttSetters.cs, Da/Program.AnnotationPages.cs), the setting names (Data/Src/Gantt/Gantt.cs) and FilterGroupSortOptions.
 using System;
 using System.Collections.Generic;
 using System.Linq;

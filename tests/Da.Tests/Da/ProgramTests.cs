@@ -73,7 +73,7 @@ namespace Da.Tests.Da
         }
 
         /// The Msg tag table: each factory builds the case its tag names, across the chunks that hold the factories
-        /// (Source/Da/Program.2.cs, App.cs, Da/Program.4.cs) and those that hold the case classes.
+        /// (Source/Da/Program.Msg.Factories.cs, App.cs, Da/Program.Msg.Constructors.cs) and those that hold the case classes.
         [Fact]
         public void FactoriesBuildTheCaseOfTheirTag()
         {

@@ -11,7 +11,7 @@ namespace Da
 {
     public static partial class Program
     {
-        // The cases this chunk adds beside Da/Program.5.cs (which holds the 19 others it repeated).
+        // The cases this chunk adds beside Da/Program.Msg.CaseTypes.cs (which holds the 19 others it repeated).
         public partial class Msg
         {
             [Serializable]
