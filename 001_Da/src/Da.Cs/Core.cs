@@ -53,7 +53,7 @@ namespace Da.Report {
       Core.buildPath(pathsSuccs, numPaths, actId, pathIdx, path);
       pathStrings.Clear();
       foreach (int act in path)
-        pathStrings.Add(new ValueTuple<string, string>(network.gft.rawArrayUnsafe[act], network.gfv.rawArrayUnsafe[inputsAndOutputs.inputs.activityNames.rawArrayUnsafe[act]]));
+        pathStrings.Add(new ValueTuple<string, string>(network._activityCodes.rawArrayUnsafe[act], network._strings.rawArrayUnsafe[inputsAndOutputs.inputs.activityNames.rawArrayUnsafe[act]]));
       return pathStrings.ToArray();
     }
 
@@ -172,7 +172,7 @@ namespace Da.Report {
     [CompilationArgumentCounts(new int[] {1, 1, 1, 1})]
     public static void traverseActsForTarget(DelayCalculation.PartitionedDataset partitioned, FSharpValueOption<int> targetActivityId, Types.ScheduleSnapshot snapshot, [InlineIfLambda] FSharpFunc<int, Unit> g) {
       if (targetActivityId.IsNone) {
-        int actCount = partitioned.eyk.exd.gfy.gfl;
+        int actCount = partitioned.eyk._schedule.gfy._numActivities;
         for (int index = 0; index < actCount; ++index)
           g.Invoke(index);
       } else
@@ -270,8 +270,8 @@ namespace Da.Report {
       if (snap.activityExists.rawArrayUnsafe[waypoint])
         stack.Push(waypoint);
       UtilFs.Collections.TypedIndexArray<bool> included = snap.relationshipExists;
-      UtilFs.Collections.TypedIndexArray<Types.RelsHandle> relsByAct = partitioned.eyk.exd.gfy.gfr;
-      Span<Types.UnifiedRel> rels = partitioned.eyk.exd.gfy.gfo.rawArrayUnsafe.AsSpan<Types.UnifiedRel>();
+      UtilFs.Collections.TypedIndexArray<Types.RelsHandle> relsByAct = partitioned.eyk._schedule.gfy._predecessorHandles;
+      Span<Types.UnifiedRel> rels = partitioned.eyk._schedule.gfy._predecessorRels.rawArrayUnsafe.AsSpan<Types.UnifiedRel>();
       while (stack.Count > 0) {
         int actIdx = stack.Pop();
         if (actExists.rawArrayUnsafe[actIdx])
@@ -301,8 +301,8 @@ namespace Da.Report {
       if (periodStartSnapshot.activityExists.rawArrayUnsafe[waypoint])
         stack.Push(waypoint);
       UtilFs.Collections.TypedIndexArray<bool> included = periodStartSnapshot.relationshipExists;
-      UtilFs.Collections.TypedIndexArray<Types.RelsHandle> relsByAct = partitioned.eyk.exd.gfy.gfr;
-      Span<Types.UnifiedRel> rels = partitioned.eyk.exd.gfy.gfo.rawArrayUnsafe.AsSpan<Types.UnifiedRel>();
+      UtilFs.Collections.TypedIndexArray<Types.RelsHandle> relsByAct = partitioned.eyk._schedule.gfy._predecessorHandles;
+      Span<Types.UnifiedRel> rels = partitioned.eyk._schedule.gfy._predecessorRels.rawArrayUnsafe.AsSpan<Types.UnifiedRel>();
       while (stack.Count > 0) {
         int actIdx = stack.Pop();
         if (periodStartSnapshot.activityExists.rawArrayUnsafe[actIdx]) {

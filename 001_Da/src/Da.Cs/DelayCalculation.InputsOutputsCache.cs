@@ -112,7 +112,7 @@ namespace Da
             internal ScheduleCalculationOutputs createUpdatedOutputs<a>(CustomizedDataset dataset, Simulation.DiffSimulation simulation, ScheduleInputs<a> inputs)
             {
                 Types.UnifiedNetwork unifiedNetwork = this.unifiedSchedule.gfy;
-                ScheduleCalculationOutputs outputs = DelayCalculation.createScheduleOutputs(unifiedNetwork.gfl, unifiedNetwork.gfm);
+                ScheduleCalculationOutputs outputs = DelayCalculation.createScheduleOutputs(unifiedNetwork._numActivities, unifiedNetwork._numRelationships);
                 Engine.schedule<a>(simulation.parameters.target, inputs, outputs.buffers, outputs.forwardPass, outputs.backwardPass);
                 return outputs;
             }

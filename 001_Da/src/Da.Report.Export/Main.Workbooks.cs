@@ -398,8 +398,8 @@ public static partial class Main
                 var path = paths[p];
                 ws.SetValue(3, col, path.Name);
                 ws.Cells[3, col].Style.Font.Bold = true;
-                var fragment = path.Activities.Select(a => new ValueTuple<string, string>(network.gft.rawArrayUnsafe[a.actId],
-                    network.gfv.rawArrayUnsafe[after.activityName.rawArrayUnsafe[a.actId]])).ToArray();
+                var fragment = path.Activities.Select(a => new ValueTuple<string, string>(network._activityCodes.rawArrayUnsafe[a.actId],
+                    network._strings.rawArrayUnsafe[after.activityName.rawArrayUnsafe[a.actId]])).ToArray();
                 makeFragmentsWriter(System.Drawing.Color.Gray, System.Drawing.Color.DimGray, new List<OfficeOpenXml.Style.ExcelRichText>(),
                     new List<OfficeOpenXml.Style.ExcelRichText>(), Core.NumPaths.NewCount(1), new[] { fragment }).Invoke(ws.Cells[5, col]);
                 eap(ws, textMeasurer, links, path.Name, col, col + 1);

@@ -7,10 +7,10 @@ namespace Da
     public static partial class ReportUtils
     {
         /// ConversionFactorInfo's comparison after its factor index: the factor before, after, then the calendar.
-        internal static int eec(ConversionFactorInfo @this, ConversionFactorInfo obj, Unit unitVar) =>
-            eed(LanguagePrimitives.GenericComparer, @this, obj, unitVar);
+        internal static int CompareConversionFactorsAfterIndex(ConversionFactorInfo @this, ConversionFactorInfo obj, Unit unitVar) =>
+            CompareConversionFactorsAfterIndexWith(LanguagePrimitives.GenericComparer, @this, obj, unitVar);
 
-        internal static int eed(IComparer comp, ConversionFactorInfo @this, ConversionFactorInfo obj, Unit unitVar)
+        internal static int CompareConversionFactorsAfterIndexWith(IComparer comp, ConversionFactorInfo @this, ConversionFactorInfo obj, Unit unitVar)
         {
             int c = @this.beforeFactor.CompareTo(obj.beforeFactor);
             if (c != 0) return c;

@@ -123,8 +123,8 @@ namespace Da.Report
                         && snapshot.activityActualFinish.rawArrayUnsafe[act] == int.MaxValue
                         && forward.actRemEarlyFinishes.rawArrayUnsafe[act] != xerFinish)
                     {
-                        mismatches.Add((baseDate.AddMinutes(xerFinish), schedule.revisionData.gft.rawArrayUnsafe[act],
-                            schedule.revisionData.gfv.rawArrayUnsafe[snapshot.activityName.rawArrayUnsafe[act]],
+                        mismatches.Add((baseDate.AddMinutes(xerFinish), schedule.revisionData._activityCodes.rawArrayUnsafe[act],
+                            schedule.revisionData._strings.rawArrayUnsafe[snapshot.activityName.rawArrayUnsafe[act]],
                             baseDate.AddMinutes(forward.actRemEarlyFinishes.rawArrayUnsafe[act])));
                     }
                 }
@@ -188,7 +188,7 @@ namespace Da.Report
                 Types.ScheduleSnapshot after = diff.after;
                 int periodStart = before.dataDate;
                 int periodFinish = after.dataDate;
-                FSharpValueOption<int> targetActivityId = targetActivityIdString.IsSome && network.gfu.TryGetValue(targetActivityIdString.Value, out int target)
+                FSharpValueOption<int> targetActivityId = targetActivityIdString.IsSome && network._activityIdsByCode.TryGetValue(targetActivityIdString.Value, out int target)
                     ? FSharpValueOption<int>.NewValueSome(target)
                     : FSharpValueOption<int>.ValueNone;
 
@@ -322,7 +322,7 @@ namespace Da.Report
                 ? FSharpValueOption<int>.NewValueSome(activity.Item)
                 : FSharpValueOption<int>.ValueNone;
             FSharpValueOption<string> targetActivityIdString = targetActivityId.IsSome
-                ? FSharpValueOption<string>.NewValueSome(network.gft.rawArrayUnsafe[targetActivityId.Value])
+                ? FSharpValueOption<string>.NewValueSome(network._activityCodes.rawArrayUnsafe[targetActivityId.Value])
                 : FSharpValueOption<string>.ValueNone;
             FSharpValueOption<string> nearCriticalThreshold = parameters.nearCriticalMax > 0
                 ? FSharpValueOption<string>.NewValueSome((parameters.nearCriticalMax / 1440d).ToString("0.#") + "d")
@@ -362,7 +362,7 @@ namespace Da.Report
                 }
             }
             var createPeriodData = new CreatePeriodData(scheduleCache, partitioned, baseDate, targetActivityIdString, nearCriticalThreshold, periodFragments,
-                network.gft, network.gfv, schedule.Definitions.processedCalendars, vm, new TypedIndexArray<int>(samplesOffset),
+                network._activityCodes, network._strings, schedule.Definitions.processedCalendars, vm, new TypedIndexArray<int>(samplesOffset),
                 new ReadOnlyMemory<ImpactChartSample>(samples.ToArray()));
             var periods = new TypedIndexArray<PeriodData>(diffs.Select((diff, i) => createPeriodData.Invoke(i, diff)).ToArray());
 

@@ -10,7 +10,7 @@ using UtilFs.Collections;
 namespace Da
 {
     // The customize stage of the pipeline: it turns each period's differences
-    // into the batches of schedule revisions the simulation plays back. The closures bir..bjo (F_/Delay_Analysis) are
+    // into the batches of schedule revisions the simulation plays back. The closures AddWbsNodeNameChangedEvent..SetInProgressActsAtPeriodStart (F_/Delay_Analysis) are
     // pieces of it.
     public static partial class DelayCalculation
     {
@@ -70,8 +70,8 @@ namespace Da
             foreach (WbsNodeAddedOrRemovedEvent evt in diff.wbsNodeAddedOrRemovedEvents)
                 defaultBatchEvents.Add(SyntheticEvent.NewWbsNodeAddedOrRemoved(evt));
             // Renames of the root node, and in merge mode of the project nodes below it, are not revisions.
-            ArrayModule.Iterate(new bir(defaultBatchEvents),
-                ArrayModule.Filter(new bis(schedule, diff.after.xerProject.IsInMergeMode),
+            ArrayModule.Iterate(new AddWbsNodeNameChangedEvent(defaultBatchEvents),
+                ArrayModule.Filter(new IsNotMergedProjectNode(schedule, diff.after.xerProject.IsInMergeMode),
                     ArrayModule.Filter(new bit(schedule), diff.wbsNodeNameChangedEvents)));
             if (diff.startToStartChangedEvent.IsSome)
                 defaultBatchEvents.Add(SyntheticEvent.NewStartToStartLagModeChanged(diff.startToStartChangedEvent.Value));
@@ -87,9 +87,9 @@ namespace Da
                 diff.irregularPastActualStarts, diff.irregularPastActualFinishes,
                 diff.irregularFutureActualStarts, diff.irregularFutureActualFinishes,
                 new int[0], new[] { defaultBatch },
-                new HashSet<int>(ArrayModule.Map(bjm.fah, diff.actualStartImproperlyChangedEvents)),
-                new HashSet<int>(ArrayModule.Map(bjn.fai, diff.actualFinishImproperlyChangedEvents)));
-            return new bjo(dataset).Invoke(customized);
+                new HashSet<int>(ArrayModule.Map(ImproperActualStartActId.Instance, diff.actualStartImproperlyChangedEvents)),
+                new HashSet<int>(ArrayModule.Map(ImproperActualFinishActId.Instance, diff.actualFinishImproperlyChangedEvents)));
+            return new SetInProgressActsAtPeriodStart(dataset).Invoke(customized);
         }
 
         /// The activities, scheduled and unfinished in both snapshots, whose remaining duration in `after` is not what

@@ -16,7 +16,7 @@ namespace Da
         internal sealed partial class DiffSnapshotsClosure
         {
             public override DiffedSnapshots Invoke(int idx, Tuple<Types.ScheduleSnapshot, Types.ScheduleSnapshot> pair) =>
-                diffSnapshots(treatIrregularActualsAsProgress, dataset.exd.gfy.gfn, idx, pair.Item1, pair.Item2);
+                diffSnapshots(treatIrregularActualsAsProgress, dataset._schedule.gfy._relationships, idx, pair.Item1, pair.Item2);
         }
 
         /// Diffs each pair of consecutive snapshots of the dataset (diff i goes from snapshot i to snapshot i + 1).
@@ -25,7 +25,7 @@ namespace Da
         {
             Stopwatch stopwatch = Stopwatch.StartNew();
             reportPercent.Invoke(0);
-            Tuple<Types.ScheduleSnapshot, Types.ScheduleSnapshot>[] pairs = ArrayModule.Pairwise(dataset.exe.rawArrayUnsafe);
+            Tuple<Types.ScheduleSnapshot, Types.ScheduleSnapshot>[] pairs = ArrayModule.Pairwise(dataset._snapshots.rawArrayUnsafe);
             DiffedSnapshots[] diffs = SeqModule.ToArray(PSeqModule.mapi(
                 new DiffSnapshotsClosure(treatIrregularActualsAsProgress, dataset),
                 PSeqModule.withCancellation(token, PSeqModule.ordered(pairs))));

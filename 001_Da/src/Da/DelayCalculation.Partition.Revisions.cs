@@ -34,7 +34,7 @@ namespace Da
         {
             Types.UnifiedNetwork network = unified.schedule.revisionData;
             RevisionTargetProps activity(int actId) =>
-                RevisionTargetProps.NewActivity(new Fields2<string, string>(network.gft.rawArrayUnsafe[actId], activityName(network, sim, actId)));
+                RevisionTargetProps.NewActivity(new Fields2<string, string>(network._activityCodes.rawArrayUnsafe[actId], activityName(network, sim, actId)));
             switch (revision)
             {
                 case AnnotatedSyntheticEvent.AnnotatedStructureChanged r:
@@ -65,7 +65,7 @@ namespace Da
                         ExternalRelationshipChange.ExternalRelModified c => c.item.after,
                         _ => null,
                     };
-                    string code = network.gft.rawArrayUnsafe[e.actId];
+                    string code = network._activityCodes.rawArrayUnsafe[e.actId];
                     string name = activityName(network, sim, e.actId);
                     return RevisionTargetProps.NewActivityWithExternal(new Fields7<string, string, string, string, string, string, string>(
                         code, name, external?.relationship.ActivityCode, external?.relationship.ProjectCode,
@@ -73,10 +73,10 @@ namespace Da
                 }
                 case AnnotatedSyntheticEvent.AnnotatedLagChanged r:
                 {
-                    Types.UnifiedRel rel = network.gfn.rawArrayUnsafe[r.item.@event.relId];
+                    Types.UnifiedRel rel = network._relationships.rawArrayUnsafe[r.item.@event.relId];
                     return RevisionTargetProps.NewRelationship(new Fields5<string, string, string, string, string>(
-                        network.gft.rawArrayUnsafe[rel.predActId], activityName(network, sim, rel.predActId), Helpers.printRelTypeAbbrev(rel.relType),
-                        network.gft.rawArrayUnsafe[rel.succActId], activityName(network, sim, rel.succActId)));
+                        network._activityCodes.rawArrayUnsafe[rel.predActId], activityName(network, sim, rel.predActId), Helpers.printRelTypeAbbrev(rel.relType),
+                        network._activityCodes.rawArrayUnsafe[rel.succActId], activityName(network, sim, rel.succActId)));
                 }
                 case AnnotatedSyntheticEvent.AnnotatedWbsNodeAddedOrRemoved r:
                 {
@@ -100,7 +100,7 @@ namespace Da
         static string activityName(Types.UnifiedNetwork network, Simulation.DiffSimulation sim, int actId)
         {
             Types.ScheduleSnapshot snapshot = sim.diff.after.activityExists.rawArrayUnsafe[actId] ? sim.diff.after : sim.diff.before;
-            return network.gfv.rawArrayUnsafe[snapshot.activityName.rawArrayUnsafe[actId]];
+            return network._strings.rawArrayUnsafe[snapshot.activityName.rawArrayUnsafe[actId]];
         }
 
         static RevisionTargetProps wbsNode(UnifiedDataset unified, int wbsNodeId, int nameId) =>

@@ -93,7 +93,7 @@ namespace Da
         /// The simulation parameters with the target activity named by its code, when the unified network holds it.
         static Simulation.SimulationParameters withTarget(Simulation.SimulationParameters parameters, FSharpValueOption<string> target,
             Types.UnifiedNetwork network) =>
-            target.IsSome && network.gfu.TryGetValue(target.Value, out var actId)
+            target.IsSome && network._activityIdsByCode.TryGetValue(target.Value, out var actId)
                 ? new Simulation.SimulationParameters(Engine.BackwardPassTarget.NewActivity(actId), parameters.nearCriticalMax,
                     parameters.progressMode, parameters.treatIrregularActualsAsProgress, parameters.createSyntheticActuals)
                 : parameters;

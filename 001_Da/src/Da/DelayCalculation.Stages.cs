@@ -13,33 +13,33 @@ namespace Da
     {
         public sealed partial class UnifiedDataset
         {
-            internal readonly Types.UnifiedSchedule<Calendars.ProcessedCalendar> exd;
-            internal readonly TypedIndexArray<Types.ScheduleSnapshot> exe;
-            internal readonly LoadedDataset exf;
-            internal readonly TypedIndexArray<TypedIndexArray<int>> exg;
-            internal readonly TimeSpan exh;
+            internal readonly Types.UnifiedSchedule<Calendars.ProcessedCalendar> _schedule;
+            internal readonly TypedIndexArray<Types.ScheduleSnapshot> _snapshots;
+            internal readonly LoadedDataset _loaded;
+            internal readonly TypedIndexArray<TypedIndexArray<int>> _activityIdsBySnapshot;
+            internal readonly TimeSpan _time;
 
             public UnifiedDataset(Types.UnifiedSchedule<Calendars.ProcessedCalendar> schedule, TypedIndexArray<Types.ScheduleSnapshot> snapshots,
                 LoadedDataset loaded, TypedIndexArray<TypedIndexArray<int>> activityIdsBySnapshot, TimeSpan time)
             {
-                exd = schedule;
-                exe = snapshots;
-                exf = loaded;
-                exg = activityIdsBySnapshot;
-                exh = time;
+                _schedule = schedule;
+                _snapshots = snapshots;
+                _loaded = loaded;
+                _activityIdsBySnapshot = activityIdsBySnapshot;
+                _time = time;
             }
 
             /// The unified network, WBS and calendars of all snapshots.
-            public Types.UnifiedSchedule<Calendars.ProcessedCalendar> schedule => exd;
+            public Types.UnifiedSchedule<Calendars.ProcessedCalendar> schedule => _schedule;
             /// Each snapshot over the unified network, in data-date order.
-            public TypedIndexArray<Types.ScheduleSnapshot> snapshots => exe;
-            public LoadedDataset loaded => exf;
+            public TypedIndexArray<Types.ScheduleSnapshot> snapshots => _snapshots;
+            public LoadedDataset loaded => _loaded;
             /// For each snapshot, the unified id of each of its activities.
-            public TypedIndexArray<TypedIndexArray<int>> activityIdsBySnapshot => exg;
-            public TimeSpan time => exh;
+            public TypedIndexArray<TypedIndexArray<int>> activityIdsBySnapshot => _activityIdsBySnapshot;
+            public TimeSpan time => _time;
 
             public bool Equals(UnifiedDataset obj, IEqualityComparer comp) => Equals(obj);
-            public override int GetHashCode() => HashCode.Combine(exd, exe, exf, exg, exh);
+            public override int GetHashCode() => HashCode.Combine(_schedule, _snapshots, _loaded, _activityIdsBySnapshot, _time);
             public int GetHashCode(IEqualityComparer comp) => GetHashCode();
         }
 

@@ -112,7 +112,7 @@ namespace Da
             {
                 var periodId = structure.Item1;
                 var topoSortedActIds = structure.Item2;
-                var ordinals = new int[network.gfl];
+                var ordinals = new int[network._numActivities];
                 Array.Fill(ordinals, -1);
                 for (int i = 0; i < topoSortedActIds.Length; i++)
                     ordinals[topoSortedActIds[i]] = i;

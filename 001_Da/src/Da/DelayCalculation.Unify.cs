@@ -576,18 +576,18 @@ namespace Da
                 Dictionary<string, int> activityIdsByCode, UtilFs.Collections.TypedIndexArray<string> strings,
                 UtilFs.Collections.TypedIndexArray<int> activityInitialNames)
             {
-                gfl = numActivities;
-                gfm = numRelationships;
-                gfn = relationships;
-                gfo = predecessorRels;
-                gfp = successorRels;
-                gfq = successorRelIndices;
-                gfr = predecessorHandles;
-                gfs = successorHandles;
-                gft = activityCodes;
-                gfu = activityIdsByCode;
-                gfv = strings;
-                gfw = activityInitialNames;
+                _numActivities = numActivities;
+                _numRelationships = numRelationships;
+                _relationships = relationships;
+                _predecessorRels = predecessorRels;
+                _successorRels = successorRels;
+                _successorRelIndices = successorRelIndices;
+                _predecessorHandles = predecessorHandles;
+                _successorHandles = successorHandles;
+                _activityCodes = activityCodes;
+                _activityIdsByCode = activityIdsByCode;
+                _strings = strings;
+                _activityInitialNames = activityInitialNames;
             }
         }
     }

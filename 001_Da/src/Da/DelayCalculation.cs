@@ -23,9 +23,9 @@ namespace Da
 
             public bool Equals(UnifiedDataset? obj)
             {
-            return (this != null) ? ((obj != null) && (this.exd.Equals(obj.exd) ? LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<Types.ScheduleSnapshot>>(this.exe, obj.exe) ? 
-                this.exf.Equals(obj.exf) ? LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<UtilFs.Collections.TypedIndexArray<int>>>(this.exg, obj.exg) ? 
-                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<TimeSpan>(this.exh, obj.exh) : false : false : false : false)) : (obj == null);
+            return (this != null) ? ((obj != null) && (this._schedule.Equals(obj._schedule) ? LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<Types.ScheduleSnapshot>>(this._snapshots, obj._snapshots) ? 
+                this._loaded.Equals(obj._loaded) ? LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<UtilFs.Collections.TypedIndexArray<int>>>(this._activityIdsBySnapshot, obj._activityIdsBySnapshot) ? 
+                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<TimeSpan>(this._time, obj._time) : false : false : false : false)) : (obj == null);
             }
             public sealed override bool Equals(Object? obj) => 
                 (obj is UnifiedDataset other) ? Equals(other) : false;

@@ -283,8 +283,8 @@ namespace Da
                         if (row is GanttRowData.ActivityRow activityRow)
                         {
                             int actId = activityRow.Item1;
-                            ws.Cells[r, 1].Value = network.gft.rawArrayUnsafe[actId];
-                            ws.Cells[r, 2].Value = network.gfv.rawArrayUnsafe[inputs.activityNames.rawArrayUnsafe[actId]];
+                            ws.Cells[r, 1].Value = network._activityCodes.rawArrayUnsafe[actId];
+                            ws.Cells[r, 2].Value = network._strings.rawArrayUnsafe[inputs.activityNames.rawArrayUnsafe[actId]];
                             ws.Cells[r, 3].Value = baseDate.AddMinutes(outputs.forwardPass.actRemEarlyStarts.rawArrayUnsafe[actId]);
                             ws.Cells[r, 4].Value = baseDate.AddMinutes(outputs.forwardPass.actRemEarlyFinishes.rawArrayUnsafe[actId]);
                             ws.Cells[r, 5].Value = Math.Min(outputs.backwardPass.actStartTotalFloats.rawArrayUnsafe[actId],

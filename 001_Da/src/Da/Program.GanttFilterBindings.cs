@@ -329,7 +329,7 @@ namespace Da
                     if (action.Equals(y, LanguagePrimitives.GenericEqualityComparer))
                     {
                         string activityId = (string)param;
-                        return FSharpValueOption<Msg>.NewValueSome(Msg.NewGoToGanttActivity(FSharpValueOption<int>.NewValueSome(d.unifiedSchedule.revisionData.gfu[activityId]), ActivityFocusBehavior.ZoomToBar));
+                        return FSharpValueOption<Msg>.NewValueSome(Msg.NewGoToGanttActivity(FSharpValueOption<int>.NewValueSome(d.unifiedSchedule.revisionData._activityIdsByCode[activityId]), ActivityFocusBehavior.ZoomToBar));
                     }
                 }
 

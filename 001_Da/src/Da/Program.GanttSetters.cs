@@ -242,7 +242,7 @@ namespace Da {
             }
 
             public override Microsoft.FSharp.Control.FSharpAsync<Types.Cancellable<Microsoft.FSharp.Core.FSharpValueOption<Gantt.ExportError>>> Invoke(Microsoft.FSharp.Core.Unit x) {
-                return Program.cbh(task);
+                return Program.awaitGanttExportTask(task);
             }
         }
 

@@ -19,7 +19,7 @@ namespace Da
                 Annotations.DatasetModel<Gantt.GanttViewState> updated;
                 if (props.IsSome)
                 {
-                    updated = Program.cax(model, props, dataset, null);
+                    updated = Program.selectTimelineNode(model, props, dataset, null);
                 }
                 else
                 {
@@ -124,7 +124,7 @@ namespace Da
                 FSharpValueOption<TimelineNodePtr> selectedNode = dataset.timelineState.selectedNode;
                 if (selectedNode.IsSome)
                 {
-                    return Program.cba(model, args, dataset, selectedNode, null);
+                    return Program.selectActivityInGantt(model, args, dataset, selectedNode, null);
                 }
 
                 return new UpdateResult(model, FSharpList<MsgCommand>.Empty);
@@ -364,7 +364,7 @@ namespace Da
 
             public override FSharpAsync<Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>>> Invoke(Unit x)
             {
-                return Program.cbb(task);
+                return Program.awaitReportExportTask(task);
             }
         }
 

@@ -1,5 +1,5 @@
 // Members the Program's update closures (Da/Program.Selection.cs, Da/Program.GanttSetters.cs, C_/.../Da.cs) call,
-// as their call sites use them: the F# inner functions (cax, cba: the timeline node and activity selections; cbb, cbh:
+// as their call sites use them: the F# inner functions (selectTimelineNode, selectActivityInGantt: the timeline node and activity selections; awaitReportExportTask, awaitGanttExportTask:
 // Async.AwaitTask of the export tasks), the report's section and chart-mode updates and its table of contents, and the
 // Gantt controller's expand/collapse-all requests.
 using System;
@@ -21,7 +21,7 @@ namespace Da
         /// SelectTimelineNode (the node, the instant within it, whether the list box takes the focus, how it scrolls):
         /// selects the node in the timeline list box and makes it, at that instant (its start when none is given), the
         /// timeline's selected node and event, with the node's details; unless they are locked, the Gantt's rows follow the event.
-        internal static Annotations.DatasetModel<Gantt.GanttViewState> cax(Model model, FSharpValueOption<TimelineNodeSelection> props,
+        internal static Annotations.DatasetModel<Gantt.GanttViewState> selectTimelineNode(Model model, FSharpValueOption<TimelineNodeSelection> props,
             Annotations.DatasetModel<Gantt.GanttViewState> dataset, Unit unitVar)
         {
             var (instant, requestFocus, nodeId, offsetMode) = props.Value;
@@ -46,7 +46,7 @@ namespace Da
 
         /// SelectActivity while a timeline node is selected: selects the activity's row in the Gantt (bringing its bar
         /// into view when asked to focus on it).
-        internal static UpdateResult cba(Model model, SelectActivityArgs args, Annotations.DatasetModel<Gantt.GanttViewState> dataset,
+        internal static UpdateResult selectActivityInGantt(Model model, SelectActivityArgs args, Annotations.DatasetModel<Gantt.GanttViewState> dataset,
             FSharpValueOption<TimelineNodePtr> selectedNode, Unit unitVar)
         {
             Gantt.GanttRowData[] rows = dataset.ganttView.rows;
@@ -61,11 +61,11 @@ namespace Da
         }
 
         /// Async.AwaitTask of the report export.
-        internal static FSharpAsync<Types.Cancellable<FSharpValueOption<Report.Core.ExportError>>> cbb(Task<Types.Cancellable<FSharpValueOption<Report.Core.ExportError>>> task) =>
+        internal static FSharpAsync<Types.Cancellable<FSharpValueOption<Report.Core.ExportError>>> awaitReportExportTask(Task<Types.Cancellable<FSharpValueOption<Report.Core.ExportError>>> task) =>
             FSharpAsync.AwaitTask(task);
 
         /// Async.AwaitTask of the Gantt export.
-        internal static FSharpAsync<Types.Cancellable<FSharpValueOption<Gantt.ExportError>>> cbh(Task<Types.Cancellable<FSharpValueOption<Gantt.ExportError>>> task) =>
+        internal static FSharpAsync<Types.Cancellable<FSharpValueOption<Gantt.ExportError>>> awaitGanttExportTask(Task<Types.Cancellable<FSharpValueOption<Gantt.ExportError>>> task) =>
             FSharpAsync.AwaitTask(task);
     }
 

@@ -125,8 +125,8 @@ namespace Da
             views[0] = newActivityView(FSharpValueOption<int>.ValueNone, "", "Project Finish", false);
             for (int actId = 0; actId < numActivities; actId++)
             {
-                views[actId + 1] = newActivityView(FSharpValueOption<int>.NewValueSome(actId), network.gft.rawArrayUnsafe[actId],
-                    network.gfv.rawArrayUnsafe[network.gfw.rawArrayUnsafe[actId]], true);
+                views[actId + 1] = newActivityView(FSharpValueOption<int>.NewValueSome(actId), network._activityCodes.rawArrayUnsafe[actId],
+                    network._strings.rawArrayUnsafe[network._activityInitialNames.rawArrayUnsafe[actId]], true);
             }
             var lookupById = new Types.GlobalActivityView[numActivities + 1];
             Array.Copy(views, 1, lookupById, 0, numActivities);

@@ -181,9 +181,9 @@ namespace Da
             var vertexDataArray = rendering.VertexData;
             var labelsMode = networkState.labelsMode;
 
-            var actIds = unifiedSchedule.gfy.gft;
+            var actIds = unifiedSchedule.gfy._activityCodes;
             var actNames = inputsOutputs.inputs.activityNames;
-            var names = unifiedSchedule.gfy.gfv;
+            var names = unifiedSchedule.gfy._strings;
 
             var twoNodesCache = networkState.chainCodeOnlyLabelCache;
             var simpleChainCache = networkState.chainCodeAndNameLabelCache;

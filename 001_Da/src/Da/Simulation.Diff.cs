@@ -710,7 +710,7 @@ namespace Da
         static void setRelationshipFromSnapshot(Types.UnifiedNetwork network, Types.ScheduleSnapshot snapshot, int relId,
             ScheduleInputs<Types.UnifiedCalendarVersion> inputs)
         {
-            Types.UnifiedRel rel = network.gfn.rawArrayUnsafe[relId];
+            Types.UnifiedRel rel = network._relationships.rawArrayUnsafe[relId];
             bool relExists = snapshot.relationshipExists.rawArrayUnsafe[relId] && isScheduledIn(inputs, rel.predActId) && isScheduledIn(inputs, rel.succActId);
             bool hasLag = inputs.lags.rawArrayUnsafe[relId] != 0;
 

@@ -31,10 +31,10 @@ namespace Da
             return result != 0 ? result : compareFloatsAndImpact(x.beforeFloat, x.afterFloat, x.hasImpact, y.beforeFloat, y.afterFloat, y.hasImpact);
         }
 
-        internal static int fra(IrregularActualFinish x, IrregularActualFinish y, Unit unitVar) =>
-            frb(LanguagePrimitives.GenericComparer, x, y, y, unitVar);
+        internal static int CompareIrregularActualFinish(IrregularActualFinish x, IrregularActualFinish y, Unit unitVar) =>
+            CompareIrregularActualFinishWith(LanguagePrimitives.GenericComparer, x, y, y, unitVar);
 
-        internal static int frb(IComparer comp, IrregularActualFinish x, object obj, IrregularActualFinish y, Unit unitVar)
+        internal static int CompareIrregularActualFinishWith(IComparer comp, IrregularActualFinish x, object obj, IrregularActualFinish y, Unit unitVar)
         {
             if (y == null) return 1;
             int result = GenericComparisonWithComparerIntrinsic(comp, x.finishEvent, y.finishEvent);
@@ -62,7 +62,7 @@ namespace Da
         }
 
         /// whether the second recovery holds the same out-of-band progress and early actuals as the first, in any order
-        internal static bool frl(Dictionary<int, (int, int, bool, bool, bool)> actuals1ByActId, Dictionary<int, (short, bool, bool)> progresses1ByActId,
+        internal static bool recoveryDetailsMatch(Dictionary<int, (int, int, bool, bool, bool)> actuals1ByActId, Dictionary<int, (short, bool, bool)> progresses1ByActId,
             RecoveryDetails recovery2, RecoveryDetails recovery1, Unit unitVar)
         {
             if (recovery1.outOfBandProgress.Length != recovery2.outOfBandProgress.Length

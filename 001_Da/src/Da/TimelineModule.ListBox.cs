@@ -13,7 +13,7 @@ namespace Da
     /// improper actuals events (period, phase), their groups (period, phase, start kind), duration adjustments events
     /// (period), revision groups (period, kind) and schedule revised events (batch).
     [Serializable]
-    public class bnu<T1, T2, T3, T4, T5, T6>
+    public class CollapsedNodeKeySets<T1, T2, T3, T4, T5, T6>
     {
         public readonly T1 periods;
         public readonly T2 improperActualsEvents;
@@ -22,7 +22,7 @@ namespace Da
         public readonly T5 revisionGroups;
         public readonly T6 scheduleRevisedEvents;
 
-        public bnu(T1 periods, T2 improperActualsEvents, T3 improperActualsGroups, T4 durationAdjustmentsEvents, T5 revisionGroups, T6 scheduleRevisedEvents)
+        public CollapsedNodeKeySets(T1 periods, T2 improperActualsEvents, T3 improperActualsGroups, T4 durationAdjustmentsEvents, T5 revisionGroups, T6 scheduleRevisedEvents)
         {
             this.periods = periods;
             this.improperActualsEvents = improperActualsEvents;
@@ -35,7 +35,7 @@ namespace Da
 
     public static partial class TimelineModule
     {
-        public sealed class CollapsedNodes : bnu<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>,
+        public sealed class CollapsedNodes : CollapsedNodeKeySets<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>,
             HashSet<ValueTuple<int, Simulation.IrregularActualsPhase, bool>>, HashSet<int>, HashSet<ValueTuple<int, SyntheticEventKind>>, HashSet<int>>
         {
             public CollapsedNodes() : base(new(), new(), new(), new(), new(), new()) { }
@@ -48,23 +48,23 @@ namespace Da
 
             public sealed class NodesInSetsAreCollapsed : IsCollapsedChoice
             {
-                public readonly bnu<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase, bool>>,
+                public readonly CollapsedNodeKeySets<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase, bool>>,
                     HashSet<int>, HashSet<ValueTuple<int, SyntheticEventKind>>, HashSet<int>> item;
 
-                public NodesInSetsAreCollapsed(bnu<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase, bool>>,
+                public NodesInSetsAreCollapsed(CollapsedNodeKeySets<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase, bool>>,
                     HashSet<int>, HashSet<ValueTuple<int, SyntheticEventKind>>, HashSet<int>> item) => this.item = item;
             }
 
             public static IsCollapsedChoice None { get; } = new NoneCollapsed();
 
-            public static IsCollapsedChoice NewNodesInSetsAreCollapsed(bnu<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>,
+            public static IsCollapsedChoice NewNodesInSetsAreCollapsed(CollapsedNodeKeySets<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>,
                 HashSet<ValueTuple<int, Simulation.IrregularActualsPhase, bool>>, HashSet<int>, HashSet<ValueTuple<int, SyntheticEventKind>>, HashSet<int>> item) =>
                 new NodesInSetsAreCollapsed(item);
 
             internal bool isCollapsed(TimelineNode node) =>
                 this is NodesInSetsAreCollapsed sets && isInSets(sets.item, node);
 
-            static bool isInSets(bnu<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase, bool>>,
+            static bool isInSets(CollapsedNodeKeySets<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase, bool>>,
                 HashSet<int>, HashSet<ValueTuple<int, SyntheticEventKind>>, HashSet<int>> sets, TimelineNode node)
             {
                 int periodId = getPeriodId(node);

@@ -56,7 +56,7 @@ namespace Da
                 {
                     int actId = activityRow.Item1;
                     int depth = activityRow.Item2.IsSome ? wbs.nodes.rawArrayUnsafe[activityRow.Item2.Value].depth + 1 : 0;
-                    bars[i] = new GanttRowBar(network.gft.rawArrayUnsafe[actId], network.gfv.rawArrayUnsafe[inputs.activityNames.rawArrayUnsafe[actId]],
+                    bars[i] = new GanttRowBar(network._activityCodes.rawArrayUnsafe[actId], network._strings.rawArrayUnsafe[inputs.activityNames.rawArrayUnsafe[actId]],
                         depth, false, baseDate.AddMinutes(startOf(actId)), baseDate.AddMinutes(finishOf(actId)));
                 }
                 else

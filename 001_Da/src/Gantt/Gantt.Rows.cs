@@ -58,7 +58,7 @@ namespace Da
                 var network = partitionedDataset.Value.unified.schedule.revisionData;
                 FSharpValueOption<Types.UnifiedRel> rel = rowId == int.MinValue
                     ? FSharpValueOption<Types.UnifiedRel>.ValueNone
-                    : FSharpValueOption<Types.UnifiedRel>.NewValueSome(network.gfn.rawArrayUnsafe[rowId >= 0 ? rowId : ~rowId]);
+                    : FSharpValueOption<Types.UnifiedRel>.NewValueSome(network._relationships.rawArrayUnsafe[rowId >= 0 ? rowId : ~rowId]);
                 foreach (var column in columns)
                 {
                     string text = "";
@@ -82,8 +82,8 @@ namespace Da
             private static string activityText(Types.UnifiedNetwork network, int actId, ActivityColumnKind kind) =>
                 kind.Tag switch
                 {
-                    0 => network.gft.rawArrayUnsafe[actId],
-                    1 => network.gfv.rawArrayUnsafe[network.gfw.rawArrayUnsafe[actId]],
+                    0 => network._activityCodes.rawArrayUnsafe[actId],
+                    1 => network._strings.rawArrayUnsafe[network._activityInitialNames.rawArrayUnsafe[actId]],
                     _ => ""
                 };
         }

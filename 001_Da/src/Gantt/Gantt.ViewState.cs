@@ -104,7 +104,7 @@ namespace Da
             var forward = outputs.forwardPass;
             var backward = outputs.backwardPass;
             int nearCriticalMax = simulation.parameters.nearCriticalMax;
-            string[] codes = network.gft.rawArrayUnsafe;
+            string[] codes = network._activityCodes.rawArrayUnsafe;
 
             int totalFloat(int actId) =>
                 Math.Min(backward.actStartTotalFloats.rawArrayUnsafe[actId], backward.actFinishTotalFloats.rawArrayUnsafe[actId]);

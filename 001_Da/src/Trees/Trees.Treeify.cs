@@ -1,4 +1,4 @@
-// Trees.fzn (treeify): the schedule's network as the tree the network view draws, for its caller
+// Trees.treeify (treeify): the schedule's network as the tree the network view draws, for its caller
 // (DelayCalculation.analyzeStructureOfDataset), over the Trees types.
 using System.Collections.Generic;
 using Microsoft.FSharp.Core;
@@ -20,7 +20,7 @@ public static partial class Trees
 	  calculationChildEdges (held by the successor's node). Drawn edges are numbered tree edges first, then the
 	  others; the edges from the Root are not drawn (-1). A relationship inside a chain is Collapsed in its node.
 	*/
-	public static TreeifiedSchedule fzn(
+	public static TreeifiedSchedule treeify(
 		FSharpFunc<IReadOnlyList<Types.UnifiedRel>, int> relsMeasure,
 		int[] order,
 		TypedIndexArray<bool> gatesOut,

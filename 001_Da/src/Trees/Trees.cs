@@ -1,7 +1,7 @@
 // Trees: the module that turns a schedule's network into the tree the network view draws.
 // Its types are those its callers use (Schedule.cs,
 // Program*.cs, Annotations.cs, TimelineDetails*.cs, DelayCalculation*.cs). Its functions
-// (fzn, ...) come with the DelayCalculation pipeline.
+// (treeify, ...) come with the DelayCalculation pipeline.
 using System.Collections;
 using System.Collections.Generic;
 using Microsoft.FSharp.Core;

@@ -41,8 +41,8 @@ namespace Da.Report
                     stack.Push(targetLocalId);
 
                 ets = this.snapshot.relationshipExists;
-                var scheduleRelArray = this.partitioned.eyk.exd.gfy.gfr;
-                var rels = this.partitioned.eyk.exd.gfy.gfo.rawArrayUnsafe.AsSpan();
+                var scheduleRelArray = this.partitioned.eyk._schedule.gfy._predecessorHandles;
+                var rels = this.partitioned.eyk._schedule.gfy._predecessorRels.rawArrayUnsafe.AsSpan();
 
                 while (stack.Count > 0)
                 {
@@ -437,7 +437,7 @@ namespace Da.Report
 
                 if (targetActivityId.IsNone)
                 {
-                    var max = this.partitioned.eyk.exd.gfy.gfl;
+                    var max = this.partitioned.eyk._schedule.gfy._numActivities;
 
                     for (var i = 0; i < max; ++i)
                     {

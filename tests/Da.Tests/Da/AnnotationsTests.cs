@@ -43,7 +43,7 @@ namespace Da.Tests.Da
             var network = unified.schedule.revisionData;
             Assert.Equal(new[] { "C", "B", "A" }, chain.activities.Select(activity => activity.code));
             var b = chain.activities[1];
-            int wbsOfB = unified.snapshots.rawArrayUnsafe[0].activityWbsNode.rawArrayUnsafe[network.gfu["B"]];
+            int wbsOfB = unified.snapshots.rawArrayUnsafe[0].activityWbsNode.rawArrayUnsafe[network._activityIdsByCode["B"]];
             Assert.Equal("node " + wbsOfB, b.wbsName);
             Assert.Equal("W" + wbsOfB, b.wbsCode);
             Assert.Equal(new Color((byte)(10 * wbsOfB), 0, 0), b.color);

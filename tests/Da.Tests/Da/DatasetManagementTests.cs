@@ -141,7 +141,7 @@ namespace Da.Tests.Da
                 var kept = analyze(false);
                 var aligned = analyze(true);
 
-                int a = kept.unified.schedule.revisionData.gfu["A"];
+                int a = kept.unified.schedule.revisionData._activityIdsByCode["A"];
                 Types.ScheduleSnapshot keptWeek2 = kept.unified.snapshots.rawArrayUnsafe[1], alignedWeek2 = aligned.unified.snapshots.rawArrayUnsafe[1];
                 // minutes from the base date, 4 March 00:00
                 Assert.Empty(keptWeek2.alignedActivities);

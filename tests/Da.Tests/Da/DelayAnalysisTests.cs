@@ -112,7 +112,7 @@ namespace Da.Tests.Da
             var partitioned = AnalyzeThreeWeeks();
             var unified = partitioned.unified;
             DateTime dateOf(int minute) => unified.schedule.projectStart.AddMinutes(minute);
-            int actB = unified.schedule.revisionData.gfu["B"];
+            int actB = unified.schedule.revisionData._activityIdsByCode["B"];
             Simulation.DiffSimulation growth = partitioned.simulated.simulations.rawArrayUnsafe[0];
             Simulation.DiffSimulation asPlanned = partitioned.simulated.simulations.rawArrayUnsafe[1];
 
@@ -162,7 +162,7 @@ namespace Da.Tests.Da
         public void AnActivityRunningPastItsRemainingDurationHasItAdjustedWhenEveryChangeIsProgress()
         {
             var partitioned = AnalyzeFourWeeks(Simulation.ActivityProgressMode.AllRDChanges);
-            int actB = partitioned.unified.schedule.revisionData.gfu["B"];
+            int actB = partitioned.unified.schedule.revisionData._activityIdsByCode["B"];
             Simulation.DiffSimulation overrun = partitioned.simulated.simulations.rawArrayUnsafe[2];
 
             Simulation.SimulationEvent evt = overrun.events.rawArrayUnsafe[overrun.durationAdjustmentsIdx];
@@ -201,7 +201,7 @@ namespace Da.Tests.Da
         public void ACriticalActivityInProgressStaysCriticalAcrossANight()
         {
             var partitioned = AnalyzeThreeWeeks();
-            int actB = partitioned.unified.schedule.revisionData.gfu["B"];
+            int actB = partitioned.unified.schedule.revisionData._activityIdsByCode["B"];
             DateTime dateOf(int minute) => partitioned.unified.schedule.projectStart.AddMinutes(minute);
             Simulation.DiffSimulation asPlanned = partitioned.simulated.simulations.rawArrayUnsafe[1];
 

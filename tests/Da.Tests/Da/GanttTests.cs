@@ -13,7 +13,7 @@ namespace Da.Tests.Da
         static string[] describe(DelayCalculation.PartitionedDataset partitioned, GanttViewState gvs)
         {
             var wbs = partitioned.unified.schedule.wbs.nodes.rawArrayUnsafe;
-            var codes = partitioned.unified.schedule.revisionData.gft.rawArrayUnsafe;
+            var codes = partitioned.unified.schedule.revisionData._activityCodes.rawArrayUnsafe;
             return gvs.rows.Select(row => row is GanttRowData.WbsRow wbsRow
                 ? "WBS " + wbs[wbsRow.Item].code
                 : codes[((GanttRowData.ActivityRow)row).Item1]

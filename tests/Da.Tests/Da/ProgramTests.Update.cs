@@ -97,7 +97,7 @@ namespace Da.Tests.Da
                 node.nodeType is TimelineNodeType.ScheduleRevision r && r.item.Code == "B" && TimelineModule.getPeriodId(node) == 0);
             var selection = (FSharpValueOption<int>.NewValueSome(0), false, revision.id, SuperListBoxSelectionOffsetMode.NoViewportTracking);
 
-            var selected = cax(ModelOf(dataset, new Views.GanttController(), new SuperListBoxController()),
+            var selected = selectTimelineNode(ModelOf(dataset, new Views.GanttController(), new SuperListBoxController()),
                 FSharpValueOption<(FSharpValueOption<int>, bool, int, SuperListBoxSelectionOffsetMode)>.NewValueSome(selection), dataset, null);
 
             var details = Assert.IsType<RemainingDurationRevisedDetails>(selected.timelineState.nodeDetails);

@@ -21,13 +21,13 @@ namespace Da.Tests.Da
                     .Select(a => new Types.RelsHandle(rels.Count(r => key(r) < a), rels.Count(r => key(r) == a))).ToArray());
 
             var network = (Types.UnifiedNetwork)RuntimeHelpers.GetUninitializedObject(typeof(Types.UnifiedNetwork));
-            network.gfl = numActivities;
-            network.gfm = rels.Length;
-            network.gfn = new TypedIndexArray<Types.UnifiedRel>(rels);
-            network.gfo = new TypedIndexArray<Types.UnifiedRel>(preds);
-            network.gfp = succs;
-            network.gfr = handles(r => r.succActId);
-            network.gfs = handles(r => r.predActId);
+            network._numActivities = numActivities;
+            network._numRelationships = rels.Length;
+            network._relationships = new TypedIndexArray<Types.UnifiedRel>(rels);
+            network._predecessorRels = new TypedIndexArray<Types.UnifiedRel>(preds);
+            network._successorRels = succs;
+            network._predecessorHandles = handles(r => r.succActId);
+            network._successorHandles = handles(r => r.predActId);
             return network;
         }
 
@@ -46,7 +46,7 @@ namespace Da.Tests.Da
 
             var order = DelayCalculation.topologicalSortSchedule(network, stack, states, activeActs, relsWithoutCycle);
             Assert.Equal(new[] { 0, 1, 2, 3, 4 }, order.OrderBy(a => a));
-            foreach (var rel in network.gfn.rawArrayUnsafe.Take(5))
+            foreach (var rel in network._relationships.rawArrayUnsafe.Take(5))
                 Assert.True(Array.IndexOf(order, rel.predActId) < Array.IndexOf(order, rel.succActId));
 
             Assert.True(DelayCalculation.isValidSchedule(network, stack, states, activeActs, relsWithoutCycle));
@@ -62,7 +62,7 @@ namespace Da.Tests.Da
             // Prefer the successor reached through activity 4.
             var measure = FuncConvert.FromFunc<IReadOnlyList<Types.UnifiedRel>, int>(rels => rels.Any(r => r.succActId == 4) ? 1 : 0);
 
-            var tree = Trees.fzn(measure, order, activeActs, relsWithoutCycle, types, network);
+            var tree = Trees.treeify(measure, order, activeActs, relsWithoutCycle, types, network);
             var nodes = tree.gbc.rawArrayUnsafe;
             Assert.Equal(5, nodes.Length);
             Assert.True(nodes[0].gak.Tag == Trees.NodeType.Tags.Root);
@@ -80,7 +80,7 @@ namespace Da.Tests.Da
 
             // A level of effort activity never joins a chain.
             types.rawArrayUnsafe[2] = global::Drarotro.ActivityType.LevelOfEffort;
-            var withLoe = Trees.fzn(measure, order, activeActs, relsWithoutCycle, types, network);
+            var withLoe = Trees.treeify(measure, order, activeActs, relsWithoutCycle, types, network);
             Assert.Empty(withLoe.gbc.rawArrayUnsafe.Select(n => n.gak).OfType<Trees.NodeType.SimpleChain>());
         }
 

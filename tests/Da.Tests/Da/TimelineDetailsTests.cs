@@ -19,7 +19,7 @@ namespace Da.Tests.Da
             var activityViews = new Annotations.GlobalActivityViews
             {
                 lookupById = Enumerable.Range(0, network.numActivities)
-                    .Select(actId => new Types.GlobalActivityView { id = FSharpValueOption<int>.NewValueSome(actId), code = network.gft.rawArrayUnsafe[actId], name = "activity " + actId })
+                    .Select(actId => new Types.GlobalActivityView { id = FSharpValueOption<int>.NewValueSome(actId), code = network._activityCodes.rawArrayUnsafe[actId], name = "activity " + actId })
                     .ToArray(),
             };
             var views = new Annotations.ScheduleElementViews(activityViews, default, null, null, default, null, null);

@@ -28,7 +28,7 @@ namespace Da
             public override Msg Invoke(Exception Item)
                 => Msg.NewErrorOccurred(Item);
 
-            internal static readonly ip cfx = new ip();
+            internal static readonly ip Instance = new ip();
         }
 
         [Serializable]
@@ -94,7 +94,7 @@ namespace Da
 
                 return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model,
                     Elmish.Cmd.OfAsync.either<Microsoft.FSharp.Core.Unit, Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>>, Msg>(
-                        new AwaitExportTask(ss), null, ExportCompleteMsg.Instance, ip.cfx));
+                        new AwaitExportTask(ss), null, ExportCompleteMsg.Instance, ip.Instance));
             }
         }
 
@@ -180,7 +180,7 @@ namespace Da
             public override int Invoke(Trees.ActivityGeometry geom)
                 => geom.box;
 
-            internal static readonly iu cfy = new iu();
+            internal static readonly iu Instance = new iu();
         }
 
         [Serializable]

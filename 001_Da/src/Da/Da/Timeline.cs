@@ -183,8 +183,8 @@ public static partial class TimelineModule {
                 startsChildrenNodes);
             foreach (var start in actuals.actualStarts) {
                 var taskId = start.startEvent.actId;
-                var taskCode = unifiedSchedule.revisionData.gft.rawArrayUnsafe[taskId];
-                var taskName = unifiedSchedule.revisionData.gfv.rawArrayUnsafe[periodBeforeSnapshot.activityName.rawArrayUnsafe[taskId]];
+                var taskCode = unifiedSchedule.revisionData._activityCodes.rawArrayUnsafe[taskId];
+                var taskName = unifiedSchedule.revisionData._strings.rawArrayUnsafe[periodBeforeSnapshot.activityName.rawArrayUnsafe[taskId]];
                 var improperActual = new ImproperProgressActualProps(
                     true,
                     taskId,
@@ -230,8 +230,8 @@ public static partial class TimelineModule {
                 finishesChildrenNodes);
             foreach (var finish in actuals.actualFinishes) {
                 var taskId = finish.finishEvent.actId;
-                var taskCode = unifiedSchedule.revisionData.gft.rawArrayUnsafe[taskId];
-                var taskName = unifiedSchedule.revisionData.gfv.rawArrayUnsafe[periodBeforeSnapshot.activityName.rawArrayUnsafe[taskId]];
+                var taskCode = unifiedSchedule.revisionData._activityCodes.rawArrayUnsafe[taskId];
+                var taskName = unifiedSchedule.revisionData._strings.rawArrayUnsafe[periodBeforeSnapshot.activityName.rawArrayUnsafe[taskId]];
                 var improperActual = new ImproperProgressActualProps(
                     false,
                     taskId,
@@ -296,8 +296,8 @@ public static partial class TimelineModule {
         for (int adjIdx = 0; adjIdx < adjustments.Length; adjIdx++) {
             var adjustment = adjustments[adjIdx];
             var taskId = adjustment.actId;
-            var taskCode = unifiedSchedule.revisionData.gft.rawArrayUnsafe[taskId];
-            var taskName = unifiedSchedule.revisionData.gfv.rawArrayUnsafe[periodBeforeSnapshot.activityName.rawArrayUnsafe[taskId]];
+            var taskCode = unifiedSchedule.revisionData._activityCodes.rawArrayUnsafe[taskId];
+            var taskName = unifiedSchedule.revisionData._strings.rawArrayUnsafe[periodBeforeSnapshot.activityName.rawArrayUnsafe[taskId]];
             var adjustmentProps = new DurationAdjustmentProps(
                 taskId,
                 adjustment.beforeRemainingDuration,

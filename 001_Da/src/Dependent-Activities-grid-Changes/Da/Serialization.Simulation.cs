@@ -15,7 +15,7 @@ namespace Da
                 using (var writer = new System.IO.BinaryWriter(stream, System.Text.Encoding.UTF8)) {
                     if (simParams.target is Drarotro.Scheduling.Engine.BackwardPassTarget.Activity activity) {
                         writer.Write(true);
-                        writer.Write(unified.revisionData.gft.rawArrayUnsafe[activity.Item]);
+                        writer.Write(unified.revisionData._activityCodes.rawArrayUnsafe[activity.Item]);
                     }
                     else {
                         writer.Write(false);

@@ -171,12 +171,12 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class bir : FSharpFunc<WbsNodeNameChangedEvent, Unit>
+        internal sealed class AddWbsNodeNameChangedEvent : FSharpFunc<WbsNodeNameChangedEvent, Unit>
         {
             public List<SyntheticEvent> defaultBatchEvents;
 
             [DebuggerNonUserCode]
-            internal bir(List<SyntheticEvent> defaultBatchEvents)
+            internal AddWbsNodeNameChangedEvent(List<SyntheticEvent> defaultBatchEvents)
             {
                 this.defaultBatchEvents = defaultBatchEvents;
             }
@@ -189,13 +189,13 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class bis : FSharpFunc<WbsNodeNameChangedEvent, bool>
+        internal sealed class IsNotMergedProjectNode : FSharpFunc<WbsNodeNameChangedEvent, bool>
         {
             public Types.UnifiedSchedule<Drarotro.Scheduling.Calendars.ProcessedCalendar> unifiedSchedule;
             public bool isInMergeMode;
 
             [DebuggerNonUserCode]
-            internal bis(Types.UnifiedSchedule<Drarotro.Scheduling.Calendars.ProcessedCalendar> unifiedSchedule, bool isInMergeMode)
+            internal IsNotMergedProjectNode(Types.UnifiedSchedule<Drarotro.Scheduling.Calendars.ProcessedCalendar> unifiedSchedule, bool isInMergeMode)
             {
                 this.unifiedSchedule = unifiedSchedule;
                 this.isInMergeMode = isInMergeMode;
@@ -225,12 +225,12 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class biu : FSharpFunc<int, Unit>
+        internal sealed class RecordActivityAdded : FSharpFunc<int, Unit>
         {
             public List<ValueTuple<int, bool>> actExistenceChanges;
 
             [DebuggerNonUserCode]
-            internal biu(List<ValueTuple<int, bool>> actExistenceChanges)
+            internal RecordActivityAdded(List<ValueTuple<int, bool>> actExistenceChanges)
             {
                 this.actExistenceChanges = actExistenceChanges;
             }
@@ -243,12 +243,12 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class biv : FSharpFunc<int, Unit>
+        internal sealed class RecordActivityRemoved : FSharpFunc<int, Unit>
         {
             public List<ValueTuple<int, bool>> actExistenceChanges;
 
             [DebuggerNonUserCode]
-            internal biv(List<ValueTuple<int, bool>> actExistenceChanges)
+            internal RecordActivityRemoved(List<ValueTuple<int, bool>> actExistenceChanges)
             {
                 this.actExistenceChanges = actExistenceChanges;
             }
@@ -261,12 +261,12 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class biw : FSharpFunc<int, Unit>
+        internal sealed class RecordRelationshipAdded : FSharpFunc<int, Unit>
         {
             public List<ValueTuple<int, bool>> relExistenceChanges;
 
             [DebuggerNonUserCode]
-            internal biw(List<ValueTuple<int, bool>> relExistenceChanges)
+            internal RecordRelationshipAdded(List<ValueTuple<int, bool>> relExistenceChanges)
             {
                 this.relExistenceChanges = relExistenceChanges;
             }
@@ -279,12 +279,12 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class bix : FSharpFunc<int, Unit>
+        internal sealed class RecordRelationshipRemoved : FSharpFunc<int, Unit>
         {
             public List<ValueTuple<int, bool>> relExistenceChanges;
 
             [DebuggerNonUserCode]
-            internal bix(List<ValueTuple<int, bool>> relExistenceChanges)
+            internal RecordRelationshipRemoved(List<ValueTuple<int, bool>> relExistenceChanges)
             {
                 this.relExistenceChanges = relExistenceChanges;
             }
@@ -297,10 +297,10 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class biy : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<bool>>
+        internal sealed class GetActivityExists : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<bool>>
         {
             [DebuggerNonUserCode]
-            internal biy()
+            internal GetActivityExists()
             {
             }
 
@@ -309,14 +309,14 @@ namespace Da
                 return snapshot.activityExists;
             }
 
-            internal static readonly biy ezt = new DelayCalculation.biy();
+            internal static readonly GetActivityExists Instance = new DelayCalculation.GetActivityExists();
         }
 
         [Serializable]
-        internal sealed class biz : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
+        internal sealed class GetRelationshipLag : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
         {
             [DebuggerNonUserCode]
-            internal biz()
+            internal GetRelationshipLag()
             {
             }
 
@@ -325,14 +325,14 @@ namespace Da
                 return snapshot.relationshipLag;
             }
 
-            internal static readonly biz ezu = new DelayCalculation.biz();
+            internal static readonly GetRelationshipLag Instance = new DelayCalculation.GetRelationshipLag();
         }
 
         [Serializable]
-        internal sealed class bja : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<Types.UnifiedCalendarVersion>>
+        internal sealed class GetCalendarVersion : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<Types.UnifiedCalendarVersion>>
         {
             [DebuggerNonUserCode]
-            internal bja()
+            internal GetCalendarVersion()
             {
             }
 
@@ -341,14 +341,14 @@ namespace Da
                 return snapshot.calendarVersion;
             }
 
-            internal static readonly bja ezv = new DelayCalculation.bja();
+            internal static readonly GetCalendarVersion Instance = new DelayCalculation.GetCalendarVersion();
         }
 
         [Serializable]
-        internal sealed class bjb : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<bool>>
+        internal sealed class GetWbsNodeExists : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<bool>>
         {
             [DebuggerNonUserCode]
-            internal bjb()
+            internal GetWbsNodeExists()
             {
             }
 
@@ -357,14 +357,14 @@ namespace Da
                 return snapshot.wbsNodeExists;
             }
 
-            internal static readonly bjb ezw = new DelayCalculation.bjb();
+            internal static readonly GetWbsNodeExists Instance = new DelayCalculation.GetWbsNodeExists();
         }
 
         [Serializable]
-        internal sealed class bjc : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
+        internal sealed class GetWbsNodeName : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
         {
             [DebuggerNonUserCode]
-            internal bjc()
+            internal GetWbsNodeName()
             {
             }
 
@@ -373,14 +373,14 @@ namespace Da
                 return snapshot.wbsNodeName;
             }
 
-            internal static readonly bjc ezx = new DelayCalculation.bjc();
+            internal static readonly GetWbsNodeName Instance = new DelayCalculation.GetWbsNodeName();
         }
 
         [Serializable]
-        internal sealed class bjd : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<Drarotro.ActivityType>>
+        internal sealed class GetActivityType : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<Drarotro.ActivityType>>
         {
             [DebuggerNonUserCode]
-            internal bjd()
+            internal GetActivityType()
             {
             }
 
@@ -389,14 +389,14 @@ namespace Da
                 return snapshot.activityType;
             }
 
-            internal static readonly bjd ezy = new DelayCalculation.bjd();
+            internal static readonly GetActivityType Instance = new DelayCalculation.GetActivityType();
         }
 
         [Serializable]
-        internal sealed class bje : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<Drarotro.ActivityConstraint>>
+        internal sealed class GetActivityConstraint : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<Drarotro.ActivityConstraint>>
         {
             [DebuggerNonUserCode]
-            internal bje()
+            internal GetActivityConstraint()
             {
             }
 
@@ -405,14 +405,14 @@ namespace Da
                 return snapshot.activityConstraint;
             }
 
-            internal static readonly bje ezz = new DelayCalculation.bje();
+            internal static readonly GetActivityConstraint Instance = new DelayCalculation.GetActivityConstraint();
         }
 
         [Serializable]
-        internal sealed class bjf : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
+        internal sealed class GetActivityRemainingDuration : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
         {
             [DebuggerNonUserCode]
-            internal bjf()
+            internal GetActivityRemainingDuration()
             {
             }
 
@@ -421,14 +421,14 @@ namespace Da
                 return snapshot.activityRemainingDuration;
             }
 
-            internal static readonly bjf faa = new DelayCalculation.bjf();
+            internal static readonly GetActivityRemainingDuration Instance = new DelayCalculation.GetActivityRemainingDuration();
         }
 
         [Serializable]
-        internal sealed class bjg : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
+        internal sealed class GetActivityActualStart : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
         {
             [DebuggerNonUserCode]
-            internal bjg()
+            internal GetActivityActualStart()
             {
             }
 
@@ -437,14 +437,14 @@ namespace Da
                 return snapshot.activityActualStart;
             }
 
-            internal static readonly bjg fab = new DelayCalculation.bjg();
+            internal static readonly GetActivityActualStart Instance = new DelayCalculation.GetActivityActualStart();
         }
 
         [Serializable]
-        internal sealed class bjh : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
+        internal sealed class GetActivityActualFinish : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
         {
             [DebuggerNonUserCode]
-            internal bjh()
+            internal GetActivityActualFinish()
             {
             }
 
@@ -453,14 +453,14 @@ namespace Da
                 return snapshot.activityActualFinish;
             }
 
-            internal static readonly bjh fac = new DelayCalculation.bjh();
+            internal static readonly GetActivityActualFinish Instance = new DelayCalculation.GetActivityActualFinish();
         }
 
         [Serializable]
-        internal sealed class bji : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
+        internal sealed class GetActivityWbsNode : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
         {
             [DebuggerNonUserCode]
-            internal bji()
+            internal GetActivityWbsNode()
             {
             }
 
@@ -469,14 +469,14 @@ namespace Da
                 return snapshot.activityWbsNode;
             }
 
-            internal static readonly bji fad = new DelayCalculation.bji();
+            internal static readonly GetActivityWbsNode Instance = new DelayCalculation.GetActivityWbsNode();
         }
 
         [Serializable]
-        internal sealed class bjj : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
+        internal sealed class GetActivityName : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
         {
             [DebuggerNonUserCode]
-            internal bjj()
+            internal GetActivityName()
             {
             }
 
@@ -485,14 +485,14 @@ namespace Da
                 return snapshot.activityName;
             }
 
-            internal static readonly bjj fae = new DelayCalculation.bjj();
+            internal static readonly GetActivityName Instance = new DelayCalculation.GetActivityName();
         }
 
         [Serializable]
-        internal sealed class bjk : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<bool>>
+        internal sealed class GetRelationshipExists : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<bool>>
         {
             [DebuggerNonUserCode]
-            internal bjk()
+            internal GetRelationshipExists()
             {
             }
 
@@ -501,14 +501,14 @@ namespace Da
                 return snapshot.relationshipExists;
             }
 
-            internal static readonly bjk faf = new DelayCalculation.bjk();
+            internal static readonly GetRelationshipExists Instance = new DelayCalculation.GetRelationshipExists();
         }
 
         [Serializable]
-        internal sealed class bjl : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
+        internal sealed class GetActivityXerIds : FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<int>>
         {
             [DebuggerNonUserCode]
-            internal bjl()
+            internal GetActivityXerIds()
             {
             }
 
@@ -517,14 +517,14 @@ namespace Da
                 return snapshot.activityXerIds;
             }
 
-            internal static readonly bjl fag = new DelayCalculation.bjl();
+            internal static readonly GetActivityXerIds Instance = new DelayCalculation.GetActivityXerIds();
         }
 
         [Serializable]
-        internal sealed class bjm : FSharpFunc<ActualStartImproperlyChangedEvent, int>
+        internal sealed class ImproperActualStartActId : FSharpFunc<ActualStartImproperlyChangedEvent, int>
         {
             [DebuggerNonUserCode]
-            internal bjm()
+            internal ImproperActualStartActId()
             {
             }
 
@@ -533,14 +533,14 @@ namespace Da
                 return evt.actId;
             }
 
-            internal static readonly bjm fah = new DelayCalculation.bjm();
+            internal static readonly ImproperActualStartActId Instance = new DelayCalculation.ImproperActualStartActId();
         }
 
         [Serializable]
-        internal sealed class bjn : FSharpFunc<ActualFinishImproperlyChangedEvent, int>
+        internal sealed class ImproperActualFinishActId : FSharpFunc<ActualFinishImproperlyChangedEvent, int>
         {
             [DebuggerNonUserCode]
-            internal bjn()
+            internal ImproperActualFinishActId()
             {
             }
 
@@ -549,16 +549,16 @@ namespace Da
                 return evt.actId;
             }
 
-            internal static readonly bjn fai = new DelayCalculation.bjn();
+            internal static readonly ImproperActualFinishActId Instance = new DelayCalculation.ImproperActualFinishActId();
         }
 
         [Serializable]
-        internal sealed class bjo : FSharpFunc<Customization.CustomizedDiff, Customization.CustomizedDiff>
+        internal sealed class SetInProgressActsAtPeriodStart : FSharpFunc<Customization.CustomizedDiff, Customization.CustomizedDiff>
         {
             public StructureAnalyzedDataset dataset;
 
             [DebuggerNonUserCode]
-            internal bjo(StructureAnalyzedDataset dataset)
+            internal SetInProgressActsAtPeriodStart(StructureAnalyzedDataset dataset)
             {
                 this.dataset = dataset;
             }
@@ -595,12 +595,12 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class bjp : FSharpFunc<int, int>
+        internal sealed class GetWbsNodeGroup : FSharpFunc<int, int>
         {
             public ScheduleStructure.StructureCloneSet structure;
 
             [DebuggerNonUserCode]
-            internal bjp(ScheduleStructure.StructureCloneSet structure)
+            internal GetWbsNodeGroup(ScheduleStructure.StructureCloneSet structure)
             {
                 this.structure = structure;
             }
@@ -612,12 +612,12 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class bjq : FSharpFunc<int, int>
+        internal sealed class GetWbsNodeGroup2 : FSharpFunc<int, int>
         {
             public ScheduleStructure.StructureCloneSet structure;
 
             [DebuggerNonUserCode]
-            internal bjq(ScheduleStructure.StructureCloneSet structure)
+            internal GetWbsNodeGroup2(ScheduleStructure.StructureCloneSet structure)
             {
                 this.structure = structure;
             }

@@ -75,15 +75,15 @@ namespace Da
             double buf = 80.0;
             Stopwatch stopwatch1 = Stopwatch.StartNew();
             reportPercent.Invoke(0);
-            UnifiedNetwork network = dataset.unified.exd.gfy;
+            UnifiedNetwork network = dataset.unified._schedule.gfy;
             Stack<int> succStack = new Stack<int>();
-            TypedIndexArray<VisitState> visitStates = new TypedIndexArray<VisitState>(new VisitState[network.gfl]);
-            TypedIndexArray<UnifiedWbsNode> wbsNodes = dataset.unified.exd.gga.nodes;
-            TypedIndexArray<bool> rawArrayUnsafe1 = dataset.unified.exe.rawArrayUnsafe[0].activityExists;
+            TypedIndexArray<VisitState> visitStates = new TypedIndexArray<VisitState>(new VisitState[network._numActivities]);
+            TypedIndexArray<UnifiedWbsNode> wbsNodes = dataset.unified._schedule.gga.nodes;
+            TypedIndexArray<bool> rawArrayUnsafe1 = dataset.unified._snapshots.rawArrayUnsafe[0].activityExists;
             bool[] dst1 = new bool[rawArrayUnsafe1.rawArrayUnsafe.Length];
             Array.Copy((Array)rawArrayUnsafe1.rawArrayUnsafe, (Array)dst1, dst1.Length);
             TypedIndexArray<bool> gatesOut = new TypedIndexArray<bool>(dst1);
-            TypedIndexArray<bool> rawArrayUnsafe2 = dataset.unified.exe.rawArrayUnsafe[0].relationshipExists;
+            TypedIndexArray<bool> rawArrayUnsafe2 = dataset.unified._snapshots.rawArrayUnsafe[0].relationshipExists;
             bool[] dst2 = new bool[rawArrayUnsafe2.rawArrayUnsafe.Length];
             Array.Copy((Array)rawArrayUnsafe2.rawArrayUnsafe, (Array)dst2, dst2.Length);
             TypedIndexArray<bool> gatesIn = new TypedIndexArray<bool>(dst2);
@@ -91,7 +91,7 @@ namespace Da
             TypedIndexArray<bool> typedIndexArray2 = new TypedIndexArray<bool>(new bool[gatesIn.rawArrayUnsafe.Length]);
             List<Tuple<int, int[], FSharpValueOption<Trees.TreeifiedSchedule>>> tupleList = new List<Tuple<int, int[], FSharpValueOption<Trees.TreeifiedSchedule>>>();
             int periodId = 0;
-            bool flag1 = dataset.unified.exd.gfy.gfl <= 4000;
+            bool flag1 = dataset.unified._schedule.gfy._numActivities <= 4000;
             Stopwatch stopwatch2 = new Stopwatch();
             Stopwatch stopwatch3 = new Stopwatch();
             Stopwatch stopwatch4 = new Stopwatch();
@@ -125,11 +125,11 @@ namespace Da
                     FSharpValueOption<Trees.TreeifiedSchedule> fsharpValueOption;
                     if (flag1)
                     {
-                        TypedIndexArray<Drarotro.ActivityType> typeOfActivity = dataset.unified.exe.rawArrayUnsafe[periodId].activityType;
-                        TypedIndexArray<int> wbsNodeOfActivity = dataset.unified.exe.rawArrayUnsafe[periodId].activityWbsNode;
+                        TypedIndexArray<Drarotro.ActivityType> typeOfActivity = dataset.unified._snapshots.rawArrayUnsafe[periodId].activityType;
+                        TypedIndexArray<int> wbsNodeOfActivity = dataset.unified._snapshots.rawArrayUnsafe[periodId].activityWbsNode;
                         stopwatch5.Start();
                         FSharpFunc<IEnumerable<UnifiedRel>, int> func = ewf(wbsNodes, wbsNodeOfActivity);
-                        Trees.TreeifiedSchedule treeifiedSchedule = Trees.fzn(new ReadOnlyRelsAdapter1(func), indexesInTopologicalOrder, typedIndexArray1, typedIndexArray2, typeOfActivity, network);
+                        Trees.TreeifiedSchedule treeifiedSchedule = Trees.treeify(new ReadOnlyRelsAdapter1(func), indexesInTopologicalOrder, typedIndexArray1, typedIndexArray2, typeOfActivity, network);
                         stopwatch5.Stop();
                         fsharpValueOption = FSharpValueOption<Trees.TreeifiedSchedule>.NewValueSome(treeifiedSchedule);
                     }
@@ -153,10 +153,10 @@ namespace Da
             FSharpValueOption<Trees.TreeifiedSchedule> fsharpValueOption2;
             if (flag1)
             {
-                TypedIndexArray<Drarotro.ActivityType> typeOfActivity = dataset.unified.exe.rawArrayUnsafe[periodId].activityType;
-                TypedIndexArray<int> wbsNodeOfActivity = dataset.unified.exe.rawArrayUnsafe[periodId].activityWbsNode;
+                TypedIndexArray<Drarotro.ActivityType> typeOfActivity = dataset.unified._snapshots.rawArrayUnsafe[periodId].activityType;
+                TypedIndexArray<int> wbsNodeOfActivity = dataset.unified._snapshots.rawArrayUnsafe[periodId].activityWbsNode;
                 FSharpFunc<IEnumerable<UnifiedRel>, int> func = ewf(wbsNodes, wbsNodeOfActivity);
-                fsharpValueOption2 = FSharpValueOption<Trees.TreeifiedSchedule>.NewValueSome(Trees.fzn(new ReadOnlyRelsAdapter2(func), numArray, gatesOut, gatesIn, typeOfActivity, network));
+                fsharpValueOption2 = FSharpValueOption<Trees.TreeifiedSchedule>.NewValueSome(Trees.treeify(new ReadOnlyRelsAdapter2(func), numArray, gatesOut, gatesIn, typeOfActivity, network));
             }
             else
                 fsharpValueOption2 = FSharpValueOption<Trees.TreeifiedSchedule>.ValueNone;
@@ -166,7 +166,7 @@ namespace Da
             Dictionary<int, double> percentCompleteByStructure = new Dictionary<int, double>();
             SeqModule.IterateIndexed(new InitPercentComplete(percentCompleteByStructure), (IEnumerable<Tuple<int, int[], FSharpValueOption<Trees.TreeifiedSchedule>>>)tupleList);
             TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual> rawArrayUnsafe4 = new TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual>(SeqModule.ToArray(PSeqModule.mapi(new StructurePercentClosure(reportPercent, dataset, network, wbsNodes, percentCompleteByStructure), PSeqModule.withCancellation(token, PSeqModule.ordered((IEnumerable<Tuple<int, int[], FSharpValueOption<Trees.TreeifiedSchedule>>>)tupleList)))));
-            int length = dataset.unified.exe.rawArrayUnsafe.Length;
+            int length = dataset.unified._snapshots.rawArrayUnsafe.Length;
             TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual> typedIndexArray3 = new TypedIndexArray<ScheduleStructure.TreeifiedScheduleWithVisual>(new ScheduleStructure.TreeifiedScheduleWithVisual[length]);
             int upperBound2 = rawArrayUnsafe4.rawArrayUnsafe.Length - 2;
             for (int index3 = 0; index3 <= upperBound2; ++index3)

@@ -7,18 +7,18 @@ namespace Da
     {
         public sealed partial class UnifiedNetwork
         {
-            public UtilFs.Collections.TypedIndexArray<UnifiedRel> predecessorRels => gfo;
-            public UnifiedRel[] successorRels => gfp;
-            public UtilFs.Collections.TypedIndexArray<RelsHandle> predecessorHandles => gfr;
-            public UtilFs.Collections.TypedIndexArray<RelsHandle> successorHandles => gfs;
+            public UtilFs.Collections.TypedIndexArray<UnifiedRel> predecessorRels => _predecessorRels;
+            public UnifiedRel[] successorRels => _successorRels;
+            public UtilFs.Collections.TypedIndexArray<RelsHandle> predecessorHandles => _predecessorHandles;
+            public UtilFs.Collections.TypedIndexArray<RelsHandle> successorHandles => _successorHandles;
 
             public bool Equals(UnifiedNetwork obj, IEqualityComparer comp) =>
-                obj != null && gfl == obj.gfl && gfm == obj.gfm
-                && GenericEqualityWithComparerIntrinsic(comp, gfn, obj.gfn) && GenericEqualityWithComparerIntrinsic(comp, gfo, obj.gfo)
-                && GenericEqualityWithComparerIntrinsic(comp, gfp, obj.gfp) && GenericEqualityWithComparerIntrinsic(comp, gfq, obj.gfq)
-                && GenericEqualityWithComparerIntrinsic(comp, gfr, obj.gfr) && GenericEqualityWithComparerIntrinsic(comp, gfs, obj.gfs)
-                && GenericEqualityWithComparerIntrinsic(comp, gft, obj.gft) && GenericEqualityWithComparerIntrinsic(comp, gfu, obj.gfu)
-                && GenericEqualityWithComparerIntrinsic(comp, gfv, obj.gfv) && GenericEqualityWithComparerIntrinsic(comp, gfw, obj.gfw);
+                obj != null && _numActivities == obj._numActivities && _numRelationships == obj._numRelationships
+                && GenericEqualityWithComparerIntrinsic(comp, _relationships, obj._relationships) && GenericEqualityWithComparerIntrinsic(comp, _predecessorRels, obj._predecessorRels)
+                && GenericEqualityWithComparerIntrinsic(comp, _successorRels, obj._successorRels) && GenericEqualityWithComparerIntrinsic(comp, _successorRelIndices, obj._successorRelIndices)
+                && GenericEqualityWithComparerIntrinsic(comp, _predecessorHandles, obj._predecessorHandles) && GenericEqualityWithComparerIntrinsic(comp, _successorHandles, obj._successorHandles)
+                && GenericEqualityWithComparerIntrinsic(comp, _activityCodes, obj._activityCodes) && GenericEqualityWithComparerIntrinsic(comp, _activityIdsByCode, obj._activityIdsByCode)
+                && GenericEqualityWithComparerIntrinsic(comp, _strings, obj._strings) && GenericEqualityWithComparerIntrinsic(comp, _activityInitialNames, obj._activityInitialNames);
 
             public bool Equals(object obj, IEqualityComparer comp) => Equals(obj as UnifiedNetwork, comp);
 
@@ -29,7 +29,7 @@ namespace Da
             public int GetHashCode(IEqualityComparer comp)
             {
                 int hash = 0;
-                foreach (object field in new object[] { gfw, gfv, gfu, gft, gfs, gfr, gfq, gfp, gfo, gfn, gfm, gfl })
+                foreach (object field in new object[] { _activityInitialNames, _strings, _activityIdsByCode, _activityCodes, _successorHandles, _predecessorHandles, _successorRelIndices, _successorRels, _predecessorRels, _relationships, _numRelationships, _numActivities })
                     hash = -1640531527 + (GenericHashWithComparerIntrinsic(comp, field) + ((hash << 6) + (hash >> 2)));
                 return hash;
             }

@@ -405,23 +405,23 @@ namespace Da
     [Microsoft.FSharp.Core.CompilationMappingAttribute(Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
     public sealed partial class UnifiedNetwork : System.IEquatable<UnifiedNetwork>, System.Collections.IStructuralEquatable
     {
-      internal int gfl;
-      internal int gfm;
-      internal UtilFs.Collections.TypedIndexArray<UnifiedRel> gfn;
-      internal UtilFs.Collections.TypedIndexArray<UnifiedRel> gfo;
-      internal UnifiedRel[] gfp;
-      internal UtilFs.Collections.TypedIndexArray<int> gfq;
-      internal UtilFs.Collections.TypedIndexArray<RelsHandle> gfr;
-      internal UtilFs.Collections.TypedIndexArray<RelsHandle> gfs;
-      internal UtilFs.Collections.TypedIndexArray<string> gft;
-      internal Dictionary<string, int> gfu;
-      internal UtilFs.Collections.TypedIndexArray<string> gfv;
-      internal UtilFs.Collections.TypedIndexArray<int> gfw;
+      internal int _numActivities;
+      internal int _numRelationships;
+      internal UtilFs.Collections.TypedIndexArray<UnifiedRel> _relationships;
+      internal UtilFs.Collections.TypedIndexArray<UnifiedRel> _predecessorRels;
+      internal UnifiedRel[] _successorRels;
+      internal UtilFs.Collections.TypedIndexArray<int> _successorRelIndices;
+      internal UtilFs.Collections.TypedIndexArray<RelsHandle> _predecessorHandles;
+      internal UtilFs.Collections.TypedIndexArray<RelsHandle> _successorHandles;
+      internal UtilFs.Collections.TypedIndexArray<string> _activityCodes;
+      internal Dictionary<string, int> _activityIdsByCode;
+      internal UtilFs.Collections.TypedIndexArray<string> _strings;
+      internal UtilFs.Collections.TypedIndexArray<int> _activityInitialNames;
 
       [Microsoft.FSharp.Core.CompilationMappingAttribute(Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
-      public int numActivities => gfl;
+      public int numActivities => _numActivities;
       [Microsoft.FSharp.Core.CompilationMappingAttribute(Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
-      public int numRelationships => gfm;
+      public int numRelationships => _numRelationships;
     }
   }
 }

@@ -186,7 +186,7 @@ public static partial class Gantt {
                 var wbsUnifierLookup = wbsUnificationTree.activityRowSegments;
 
                 var unifiedWbsNodes = wbsUnificationTree.flattenedActivityRowIds;
-                var unifiedRels = pds1.unified.schedule.revisionData.gfn;
+                var unifiedRels = pds1.unified.schedule.revisionData._relationships;
                 intBuffer.Clear();
                 intBuffer2.Clear();
                 // intBuffer2 holds the row ids of the grid

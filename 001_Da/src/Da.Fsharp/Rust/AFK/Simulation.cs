@@ -35,7 +35,7 @@ namespace Da
                 {
                     return obj == null ?
                         1
-                        : Simulation.fra(this, obj, null);
+                        : Simulation.CompareIrregularActualFinish(this, obj, null);
                 }
 
                 return obj == null ? 0 : -1;
@@ -49,7 +49,7 @@ namespace Da
                 IrregularActualFinish obj2 = (IrregularActualFinish)obj;
                 if (this != null)
                 {
-                    return Simulation.frb(comp, this, obj, obj2, null);
+                    return Simulation.CompareIrregularActualFinishWith(comp, this, obj, obj2, null);
                 }
 
                 return (object)((IrregularActualFinish)obj) == null ? 0 : -1;

@@ -3861,8 +3861,8 @@ namespace Da
                     isFound = model.activityFind.isActive && actId == activityToFind.Item.activityId.Item;
                 }
 
-                string code = globalNetwork.gft.rawArrayUnsafe[actId];
-                string name = globalNetwork.gfv.rawArrayUnsafe[inputs.activityNames.rawArrayUnsafe[actId]];
+                string code = globalNetwork._activityCodes.rawArrayUnsafe[actId];
+                string name = globalNetwork._strings.rawArrayUnsafe[inputs.activityNames.rawArrayUnsafe[actId]];
                 bool showActualStart = hasActualStart && !DateTime.Equals(start, DateTime.MaxValue);
                 bool showActualFinish = hasActualFinish && !DateTime.Equals(finish, DateTime.MaxValue);
                 return new ActivityViewModel(FSharpValueOption<int>.NewValueSome(actId), code, name, color, wbsCode, wbsName, calendarName, constraintLabel, start, finish, showActualStart, showActualFinish, totalFloat, remainingDuration, glowStyle, predEdgeStyle, isFound);

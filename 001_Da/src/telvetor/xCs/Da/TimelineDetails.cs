@@ -73,7 +73,7 @@ namespace Da
                 {
                     var change = activityNameChanged.item.@event;
                     var vm = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(change.actId)), IconMode.None, Drarotro.RelationshipType.FS);
-                    var texts = partitioned.unified.schedule.revisionData.gfv;
+                    var texts = partitioned.unified.schedule.revisionData._strings;
                     var old = "Name: " + texts.rawArrayUnsafe[change.beforeName] + " → " + texts.rawArrayUnsafe[change.afterName];
                     var activityCallout = activityGeometryLookup.IsSome
                         ? getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[change.actId].box, calloutBarScalar, vm.activityView, old)

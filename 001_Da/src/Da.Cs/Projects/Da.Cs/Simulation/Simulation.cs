@@ -504,7 +504,7 @@ namespace Da
                         {
                             Simulation.RecoveryDetails secondRecovery = ((Simulation.SimulationEventDetail.Recovery)secondDetail).item;
                             Simulation.RecoveryDetails firstRecovery = ((Simulation.SimulationEventDetail.Recovery)firstDetail).item;
-                            detailsMatch = Simulation.frl(this.actuals1ByActId, this.progresses1ByActId, secondRecovery, firstRecovery, null);
+                            detailsMatch = Simulation.recoveryDetailsMatch(this.actuals1ByActId, this.progresses1ByActId, secondRecovery, firstRecovery, null);
                         }
                         break;
                     case 3:

@@ -397,7 +397,7 @@ public static partial class ScheduleStructure
 		{
 			foreach (var relIdx in fragnet.externalPredRelationships)
 			{
-				var rel = network.gfn.rawArrayUnsafe[relIdx];
+				var rel = network._relationships.rawArrayUnsafe[relIdx];
 				var endpointActIdx = getPredEndpoint(rel);
 				floatMin = System.Math.Min(
 					floatMin, System.Math.Min(
@@ -407,7 +407,7 @@ public static partial class ScheduleStructure
 
 			foreach (var relIdx in fragnet.externalSuccRelationships)
 			{
-				var rel = network.gfn.rawArrayUnsafe[relIdx];
+				var rel = network._relationships.rawArrayUnsafe[relIdx];
 				var endpointActIdx = getSuccEndpoint(rel);
 				floatMin = System.Math.Min(
 					floatMin, System.Math.Min(
@@ -418,7 +418,7 @@ public static partial class ScheduleStructure
 
 		foreach (var relIdx in batch.addedSingleRelationships)
 		{
-			var rel = network.gfn.rawArrayUnsafe[relIdx];
+			var rel = network._relationships.rawArrayUnsafe[relIdx];
 			floatMin = System.Math.Min(
 				floatMin, System.Math.Min(
 					beforeStartFloats.rawArrayUnsafe[rel.predActId],
@@ -433,7 +433,7 @@ public static partial class ScheduleStructure
 		{
 			foreach (var relIdx in fragnet.externalPredRelationships)
 			{
-				var rel = network.gfn.rawArrayUnsafe[relIdx];
+				var rel = network._relationships.rawArrayUnsafe[relIdx];
 				var endpointActIdx = getPredEndpoint(rel);
 				floatMin = System.Math.Min(
 					floatMin, System.Math.Min(
@@ -443,7 +443,7 @@ public static partial class ScheduleStructure
 
 			foreach (var relIdx in fragnet.externalSuccRelationships)
 			{
-				var rel = network.gfn.rawArrayUnsafe[relIdx];
+				var rel = network._relationships.rawArrayUnsafe[relIdx];
 				var endpointActIdx = getSuccEndpoint(rel);
 				floatMin = System.Math.Min(
 					floatMin, System.Math.Min(
@@ -462,7 +462,7 @@ public static partial class ScheduleStructure
 
 		foreach (var relIdx in batch.removedSingleRelationships)
 		{
-			var rel = network.gfn.rawArrayUnsafe[relIdx];
+			var rel = network._relationships.rawArrayUnsafe[relIdx];
 			floatMin = System.Math.Min(
 				floatMin, System.Math.Min(
 					beforeStartFloats.rawArrayUnsafe[rel.predActId],
@@ -490,7 +490,7 @@ public static partial class ScheduleStructure
 		{
 			foreach (var relIdx in fragnet.externalPredRelationships)
 			{
-				var rel = network.gfn.rawArrayUnsafe[relIdx];
+				var rel = network._relationships.rawArrayUnsafe[relIdx];
 				var endpointActIdx = getPredEndpoint(rel);
 				floatMin = System.Math.Min(
 					floatMin,
@@ -501,7 +501,7 @@ public static partial class ScheduleStructure
 
 			foreach (var relIdx in fragnet.externalSuccRelationships)
 			{
-				var rel = network.gfn.rawArrayUnsafe[relIdx];
+				var rel = network._relationships.rawArrayUnsafe[relIdx];
 				var endpointActIdx = getSuccEndpoint(rel);
 				floatMin = System.Math.Min(
 					floatMin, System.Math.Min(
@@ -520,7 +520,7 @@ public static partial class ScheduleStructure
 
 		foreach (var relIdx in batch.addedSingleRelationships)
 		{
-			var rel = network.gfn.rawArrayUnsafe[relIdx];
+			var rel = network._relationships.rawArrayUnsafe[relIdx];
 			floatMin = System.Math.Min(
 				floatMin, System.Math.Min(
 					afterStartFloats.rawArrayUnsafe[rel.predActId], afterFinishFloats.rawArrayUnsafe[rel.predActId]));
@@ -534,7 +534,7 @@ public static partial class ScheduleStructure
 		{
 			foreach (var relIdx in fragnet.externalPredRelationships)
 			{
-				var rel = network.gfn.rawArrayUnsafe[relIdx];
+				var rel = network._relationships.rawArrayUnsafe[relIdx];
 				var endpointActIdx = getPredEndpoint(rel);
 				floatMin = System.Math.Min(
 					floatMin, System.Math.Min(
@@ -544,7 +544,7 @@ public static partial class ScheduleStructure
 
 			foreach (var relIdx in fragnet.externalSuccRelationships)
 			{
-				var rel = network.gfn.rawArrayUnsafe[relIdx];
+				var rel = network._relationships.rawArrayUnsafe[relIdx];
 				var endpointActIdx = getSuccEndpoint(rel);
 				floatMin = System.Math.Min(
 					floatMin, System.Math.Min(
@@ -555,7 +555,7 @@ public static partial class ScheduleStructure
 
 		foreach (var relIdx in batch.removedSingleRelationships)
 		{
-			var rel = network.gfn.rawArrayUnsafe[relIdx];
+			var rel = network._relationships.rawArrayUnsafe[relIdx];
 			floatMin = System.Math.Min(
 				floatMin,
 				System.Math.Min(

@@ -1381,7 +1381,7 @@ namespace Da {
                             return i_convFactorIdx;
                         }
 
-                        return ReportUtils.eec(this, obj, null);
+                        return ReportUtils.CompareConversionFactorsAfterIndex(this, obj, null);
                     }
 
                     return 1;
@@ -1413,7 +1413,7 @@ namespace Da {
                             return i_convFactorIdx;
                         }
 
-                        return ReportUtils.eed(comp, this, conversionFactorInfo, null);
+                        return ReportUtils.CompareConversionFactorsAfterIndexWith(comp, this, conversionFactorInfo, null);
                     }
 
                     return 1;

@@ -188,7 +188,7 @@ public static partial class Program
       global::Da.Annotations.NetworkViewState networkViewState2 = new global::Da.Annotations.NetworkViewState(isExpanded, colorsMode, labelsMode, annotationState, networkViewState1.renderInputs, networkViewState1.chainCodeOnlyLabelCache, networkViewState1.chainCodeAndNameLabelCache);
       global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> datasetModel = new global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, partitionedDataset1, timelineState2, dataset.scheduleCache, dataset.reportView, networkViewState2, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
       dataset.networkView.annotations.cachedSelectedPageByTimelineNode.Clear();
-      bnu<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase, bool>>, HashSet<int>, HashSet<ValueTuple<int, SyntheticEventKind>>, HashSet<int>> choice = TimelineModule.getCollapsedNodes(dataset.partitioned.eyl);
+      CollapsedNodeKeySets<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase, bool>>, HashSet<int>, HashSet<ValueTuple<int, SyntheticEventKind>>, HashSet<int>> choice = TimelineModule.getCollapsedNodes(dataset.partitioned.eyl);
       this.model.timelineListBox.StoreCurrentSelectionOffset();
       this.model.timelineListBox.Clear();
       TimelineModule.addToListBox(this.model.timelineListBox, TimelineModule.IsCollapsedChoice.NewNodesInSetsAreCollapsed(choice), timelineState1.revisionSortKeys, partitionedDataset1.eyl);
