@@ -186,9 +186,9 @@ public static partial class Main
     /// The plus and minus icons and the period table legend, rendered on the dispatcher.
     internal static (MemoryStream plus, MemoryStream minus, MemoryStream legend) renderExportImages(Dispatcher dispatcher, bool showNearCritical)
     {
-        var icons = dispatcher.Invoke(() => aws.Invoke());
+        var icons = dispatcher.Invoke(() => RenderPlusCrossIcons.Invoke());
         var legend = new MemoryStream();
-        dispatcher.Invoke(() => new awu(showNearCritical, legend).Invoke());
+        dispatcher.Invoke(() => new RenderPeriodTableLegend(showNearCritical, legend).Invoke());
         return (icons.plusStream, icons.crossStream, legend);
     }
 
@@ -252,7 +252,7 @@ public static partial class Main
         FSharpFunc<Core.WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<int, FSharpFunc<Core.PeriodData, FSharpFunc<int, FSharpFunc<int, FSharpFunc<List<ValueTuple<bool, ExcelShape>>, FSharpFunc<ExcelWorksheet, Unit>>>>>>>> buildPeriodTableOfContents,
         Revisions.PrecomputedMetadata metadata, string path)
     {
-        var workbookPaths = new awv { path = path, fileName = Path.GetFileName(path) };
+        var workbookPaths = new ConsolidatedWorkbookPaths { path = path, fileName = Path.GetFileName(path) };
         var (plus, minus, legend) = renderExportImages(dispatcher, showNearCritical);
         using var package = new ExcelPackage();
         writeOverviewWorksheets(package, partitioned, reportData, metadata.revisionOutputs, includeProjectOverviewRevisions, workbookPaths, token);
@@ -371,7 +371,7 @@ public static partial class Main
 
     /// A period's longest-paths sheet: the driving paths side by side (the middle ones left out when there are more
     /// than maxNumPaths), each with its activities, the rendered tiles, and links to the paths' columns.
-    internal sealed partial class awr
+    internal sealed partial class WriteLongestPathsSheet
     {
         public override Unit Invoke(Stream plusIcon, Stream minusIcon, Core.PeriodData period, ExcelWorksheet ws)
         {
@@ -412,11 +412,11 @@ public static partial class Main
         }
     }
 
-    /// axd: eag curried on the cancellation token, its streams widened to memory streams.
-    internal sealed partial class axd
+    /// ProgressImpactsCancellationArgClosure: eag curried on the cancellation token, its streams widened to memory streams.
+    internal sealed partial class ProgressImpactsCancellationArgClosure
     {
         public override FSharpFunc<Core.WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>> Invoke(CancellationToken token) =>
-            new axc(eag(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token));
+            new ProgressImpactsWorkbookPathsArgClosure(eag(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token));
     }
 
     /// A part of the export reports its percent done; the whole's is the mean of the parts' mapped onto [a, b].

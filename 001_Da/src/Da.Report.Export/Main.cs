@@ -22,7 +22,7 @@ namespace Da.Report.Export;
 public static partial class Main
 {
     [Serializable]
-    internal sealed class awq
+    internal sealed class ApplyLongestPathsSheetOptions
         : FSharpFunc<Core.WorkbookPaths, FSharpValueOption<string>, int, bool, Stack<GanttControlGeometry.ComputeTileGeometryArgs>, FSharpFunc<Stream, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<ExcelWorksheet, Unit>>>>>
     {
         public Dispatcher dispatcher;
@@ -40,7 +40,7 @@ public static partial class Main
         public CancellationToken token;
 
         [DebuggerNonUserCode]
-        internal awq(Dispatcher dispatcher, PartitionedDataset partitioned, ScheduleInputsOutputsCache inputsOutputsCache, DpiScale dpiScale, Core.ReportData reportData, bool includeIntermediateLPs, CancellationToken token)
+        internal ApplyLongestPathsSheetOptions(Dispatcher dispatcher, PartitionedDataset partitioned, ScheduleInputsOutputsCache inputsOutputsCache, DpiScale dpiScale, Core.ReportData reportData, bool includeIntermediateLPs, CancellationToken token)
         {
             this.dispatcher = dispatcher;
             this.partitioned = partitioned;
@@ -54,12 +54,12 @@ public static partial class Main
         [DebuggerNonUserCode]
         public override FSharpFunc<Stream, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<ExcelWorksheet, Unit>>>> Invoke(Core.WorkbookPaths workbookPaths, FSharpValueOption<string> firstRevTableLabel, int maxNumPaths, bool alignVertically, Stack<GanttControlGeometry.ComputeTileGeometryArgs> computeTileGeometryArgsPool)
         {
-            return new awr(dispatcher, partitioned, inputsOutputsCache, dpiScale, reportData, includeIntermediateLPs, token, this, workbookPaths, firstRevTableLabel, maxNumPaths, alignVertically, computeTileGeometryArgsPool);
+            return new WriteLongestPathsSheet(dispatcher, partitioned, inputsOutputsCache, dpiScale, reportData, includeIntermediateLPs, token, this, workbookPaths, firstRevTableLabel, maxNumPaths, alignVertically, computeTileGeometryArgsPool);
         }
     }
 
     [Serializable]
-    internal sealed partial class awr
+    internal sealed partial class WriteLongestPathsSheet
         : FSharpFunc<Stream, Stream, Core.PeriodData, ExcelWorksheet, Unit>
     {
         public Dispatcher dispatcher;
@@ -77,7 +77,7 @@ public static partial class Main
         public CancellationToken token;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public awq parent;
+        public ApplyLongestPathsSheetOptions parent;
 
         public Core.WorkbookPaths workbookPaths;
 
@@ -90,7 +90,7 @@ public static partial class Main
         public Stack<GanttControlGeometry.ComputeTileGeometryArgs> computeTileGeometryArgsPool;
 
         [DebuggerNonUserCode]
-        internal awr(Dispatcher dispatcher, PartitionedDataset partitioned, ScheduleInputsOutputsCache inputsOutputsCache, DpiScale dpiScale, Core.ReportData reportData, bool includeIntermediateLPs, CancellationToken token, awq parentClosure, Core.WorkbookPaths workbookPaths, FSharpValueOption<string> firstRevTableLabel, int maxNumPaths, bool alignVertically, Stack<GanttControlGeometry.ComputeTileGeometryArgs> computeTileGeometryArgsPool)
+        internal WriteLongestPathsSheet(Dispatcher dispatcher, PartitionedDataset partitioned, ScheduleInputsOutputsCache inputsOutputsCache, DpiScale dpiScale, Core.ReportData reportData, bool includeIntermediateLPs, CancellationToken token, ApplyLongestPathsSheetOptions parentClosure, Core.WorkbookPaths workbookPaths, FSharpValueOption<string> firstRevTableLabel, int maxNumPaths, bool alignVertically, Stack<GanttControlGeometry.ComputeTileGeometryArgs> computeTileGeometryArgsPool)
         {
             this.dispatcher = dispatcher;
             this.partitioned = partitioned;
@@ -110,13 +110,13 @@ public static partial class Main
 
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable]
-    internal sealed class awu
+    internal sealed class RenderPeriodTableLegend
     {
         public bool showNearCritical;
 
         public MemoryStream stream;
 
-        public awu(bool showNearCritical, MemoryStream stream)
+        public RenderPeriodTableLegend(bool showNearCritical, MemoryStream stream)
         {
             this.showNearCritical = showNearCritical;
             this.stream = stream;
@@ -144,7 +144,7 @@ public static partial class Main
 
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable]
-    internal static class aws
+    internal static class RenderPlusCrossIcons
     {
         internal static (MemoryStream plusStream, MemoryStream crossStream) Invoke()
         {
@@ -222,7 +222,7 @@ public static partial class Main
 
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable]
-    internal sealed class awv
+    internal sealed class ConsolidatedWorkbookPaths
         : Core.WorkbookPaths
     {
         public string path;
@@ -258,13 +258,13 @@ public static partial class Main
     }
 
     [Serializable]
-    internal sealed class aww : FSharpFunc<string, ExcelWorksheet>
+    internal sealed class AddWorksheet : FSharpFunc<string, ExcelWorksheet>
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public ExcelWorksheets objectArg;
 
         [DebuggerNonUserCode]
-        internal aww(ExcelWorksheets objectArg)
+        internal AddWorksheet(ExcelWorksheets objectArg)
         {
             this.objectArg = objectArg;
         }
@@ -276,13 +276,13 @@ public static partial class Main
     }
 
     [Serializable]
-    internal sealed class awx : FSharpFunc<ExcelWorksheet, Unit>
+    internal sealed class ProgressImpactsWorksheetArgClosure : FSharpFunc<ExcelWorksheet, Unit>
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<ExcelWorksheet, Unit> inner;
 
         [DebuggerNonUserCode]
-        internal awx(FSharpFunc<ExcelWorksheet, Unit> inner)
+        internal ProgressImpactsWorksheetArgClosure(FSharpFunc<ExcelWorksheet, Unit> inner)
         {
             this.inner = inner;
         }
@@ -294,13 +294,13 @@ public static partial class Main
     }
 
     [Serializable]
-    internal sealed class awy : FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>
+    internal sealed class ProgressImpactsMetadataArgClosure : FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>> inner;
 
         [DebuggerNonUserCode]
-        internal awy(FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>> inner)
+        internal ProgressImpactsMetadataArgClosure(FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>> inner)
         {
             this.inner = inner;
         }
@@ -308,18 +308,18 @@ public static partial class Main
         public override FSharpFunc<ExcelWorksheet, Unit> Invoke(Revisions.PrecomputedMetadata metadata)
         {
             FSharpFunc<ExcelWorksheet, Unit> arg = inner.Invoke(metadata);
-            return new awx(arg);
+            return new ProgressImpactsWorksheetArgClosure(arg);
         }
     }
 
     [Serializable]
-    internal sealed class awz : FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>
+    internal sealed class ProgressImpactsPeriodArgClosure : FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>> inner;
 
         [DebuggerNonUserCode]
-        internal awz(FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>> inner)
+        internal ProgressImpactsPeriodArgClosure(FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>> inner)
         {
             this.inner = inner;
         }
@@ -327,18 +327,18 @@ public static partial class Main
         public override FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>> Invoke(Core.PeriodData periodData)
         {
             FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>> arg = inner.Invoke(periodData);
-            return new awy(arg);
+            return new ProgressImpactsMetadataArgClosure(arg);
         }
     }
 
     [Serializable]
-    internal sealed class axa : FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>
+    internal sealed class ProgressImpactsStreamArgClosure : FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>> inner;
 
         [DebuggerNonUserCode]
-        internal axa(FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>> inner)
+        internal ProgressImpactsStreamArgClosure(FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>> inner)
         {
             this.inner = inner;
         }
@@ -346,18 +346,18 @@ public static partial class Main
         public override FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>> Invoke(MemoryStream stream)
         {
             FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>> arg = inner.Invoke(stream);
-            return new awz(arg);
+            return new ProgressImpactsPeriodArgClosure(arg);
         }
     }
 
     [Serializable]
-    internal sealed class axb : FSharpFunc<FSharpValueOption<string>, FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>
+    internal sealed class ProgressImpactsLabelArgClosure : FSharpFunc<FSharpValueOption<string>, FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>> inner;
 
         [DebuggerNonUserCode]
-        internal axb(FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>> inner)
+        internal ProgressImpactsLabelArgClosure(FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>> inner)
         {
             this.inner = inner;
         }
@@ -365,18 +365,18 @@ public static partial class Main
         public override FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>> Invoke(FSharpValueOption<string> firstRevTableLabel)
         {
             FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>> arg = inner.Invoke(firstRevTableLabel);
-            return new axa(arg);
+            return new ProgressImpactsStreamArgClosure(arg);
         }
     }
 
     [Serializable]
-    internal sealed class axc : FSharpFunc<Core.WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>>
+    internal sealed class ProgressImpactsWorkbookPathsArgClosure : FSharpFunc<Core.WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>>
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Core.WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>> inner;
 
         [DebuggerNonUserCode]
-        internal axc(FSharpFunc<Core.WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>> inner)
+        internal ProgressImpactsWorkbookPathsArgClosure(FSharpFunc<Core.WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>> inner)
         {
             this.inner = inner;
         }
@@ -384,12 +384,12 @@ public static partial class Main
         public override FSharpFunc<FSharpValueOption<string>, FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>> Invoke(Core.WorkbookPaths workbookPaths)
         {
             FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>> arg = inner.Invoke(workbookPaths);
-            return new axb(arg);
+            return new ProgressImpactsLabelArgClosure(arg);
         }
     }
 
     [Serializable]
-    internal sealed partial class axd : FSharpFunc<CancellationToken, FSharpFunc<Core.WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>>>
+    internal sealed partial class ProgressImpactsCancellationArgClosure : FSharpFunc<CancellationToken, FSharpFunc<Core.WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>>>
     {
         public Dispatcher dispatcher;
 

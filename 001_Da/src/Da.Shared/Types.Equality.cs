@@ -38,6 +38,6 @@ namespace Da
 
         /// <summary>UnifiedWbsNode's hash, over its own fields: its parent and children lead back to it.</summary>
         internal static int gcm(IEqualityComparer comp, UnifiedWbsNode x, Unit unitVar) =>
-            hashFields(comp, new object[] { x.geu, x.gev, x.gew, x.gex, x.gey });
+            hashFields(comp, new object[] { x._id, x._code, x._fullCode, x._initialName, x._depth });
     }
 }

@@ -391,53 +391,53 @@ namespace Da
         public sealed partial class UnifiedWbsNode : global::System.IEquatable<global::Da.Types.UnifiedWbsNode>, global::System.Collections.IStructuralEquatable
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            internal int geu;
+            internal int _id;
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            internal string gev;
+            internal string _code;
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            internal string gew;
+            internal string _fullCode;
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            internal int gex;
+            internal int _initialName;
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            internal int gey;
+            internal int _depth;
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            internal global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Types.UnifiedWbsNode> gez;
+            internal global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Types.UnifiedWbsNode> _parent;
 
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            internal global::System.Collections.Generic.IReadOnlyList<global::Da.Types.UnifiedWbsNode> gfa;
+            internal global::System.Collections.Generic.IReadOnlyList<global::Da.Types.UnifiedWbsNode> _children;
 
             [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field)]
             [global::System.Diagnostics.DebuggerNonUserCode]
-            public int id => this.geu;
+            public int id => this._id;
 
             [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
             [global::System.Diagnostics.DebuggerNonUserCode]
-            public string code => this.gev;
+            public string code => this._code;
 
             [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2)]
             [global::System.Diagnostics.DebuggerNonUserCode]
-            public string fullCode => this.gew;
+            public string fullCode => this._fullCode;
 
             [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 3)]
             [global::System.Diagnostics.DebuggerNonUserCode]
-public int initialName => this.gex;
+public int initialName => this._initialName;
 
 [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4)]
 [global::System.Diagnostics.DebuggerNonUserCode]
-public int depth => this.gey;
+public int depth => this._depth;
 
 [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 5)]
 [global::System.Diagnostics.DebuggerNonUserCode]
-public global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Types.UnifiedWbsNode> parent => this.gez;
+public global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Types.UnifiedWbsNode> parent => this._parent;
 
 [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 6)]
 [global::System.Diagnostics.DebuggerNonUserCode]
-public global::System.Collections.Generic.IReadOnlyList<global::Da.Types.UnifiedWbsNode> children => this.gfa;
+public global::System.Collections.Generic.IReadOnlyList<global::Da.Types.UnifiedWbsNode> children => this._children;
 }
 }
 }

@@ -10,8 +10,8 @@ namespace Da {
                                                    Annotations.DatasetModel<Gantt.GanttViewState> dataset,
                                                    FSharpValueOption<ScheduleStructure.VisualStructure> matchValue, Unit unitVar) {
             ScheduleStructure.VisualStructure visualStructure = matchValue.Value;
-            Trees.TreeNode node = visualStructure.tree.gbc.rawArrayUnsafe[nodeId];
-            FSharpValueOption<int> activityId = nodeActivityId(node.gak);
+            Trees.TreeNode node = visualStructure.tree.nodes.rawArrayUnsafe[nodeId];
+            FSharpValueOption<int> activityId = nodeActivityId(node.nodeType);
 
             FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>> cmd;
             if (activityId.IsNone) {

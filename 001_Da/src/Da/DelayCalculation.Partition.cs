@@ -11,7 +11,7 @@ namespace Da
 {
     // The last stage of the pipeline: the timeline of the simulated periods
     // (TimelineModule's chunks show its shape and do part of the job: _bin/Da/TimelineModule.cs's partitioning by scheme
-    // with the stats of the partitions (bnc), Da/Da/Timeline.cs's target finish stats and improper actuals / duration
+    // with the stats of the partitions (PartitionSimulationWithStats), Da/Da/Timeline.cs's target finish stats and improper actuals / duration
     // adjustments nodes, the push pull summary), each activity's timeline intervals and instants, and each calendar
     // version's working intervals.
     public static partial class DelayCalculation
@@ -36,7 +36,7 @@ namespace Da
                 token.ThrowIfCancellationRequested();
                 Simulation.DiffSimulation sim = sims[periodId];
                 // the period's partitions by scheme and their stats, each from the target finish the ones before left
-                (SimulationEventPartition[] partitions, TargetFinishStats[] stats, _) = new TimelineModule.bnc(scheme, baseDate).Invoke(sim);
+                (SimulationEventPartition[] partitions, TargetFinishStats[] stats, _) = new TimelineModule.PartitionSimulationWithStats(scheme, baseDate).Invoke(sim);
                 (periodRoots[periodId], eventNodesByPeriod[periodId]) =
                     makePeriodNodes(unified, baseDate, nodesLookup, periodId, sim, partitions, stats);
                 TargetFinishStats periodStats = ((TimelineNodeType.TimelinePeriod)periodRoots[periodId].nodeType).Item.targetFinishStats;

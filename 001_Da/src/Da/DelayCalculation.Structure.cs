@@ -145,7 +145,7 @@ namespace Da
             FSharpFunc<int, string> wbsNameOfActivity,
             FSharpFunc<Trees.ChainLink[], string> wbsNameOfChain)
         {
-            var nodes = tree.gbc.rawArrayUnsafe;
+            var nodes = tree.nodes.rawArrayUnsafe;
             var depth = new int[nodes.Length];
             var row = new double[nodes.Length];
 
@@ -187,11 +187,11 @@ namespace Da
             {
                 var treeNode = nodes[node];
                 var center = new Da.Shared.NetworkPoint((maxDepth - depth[node]) * 160.0, row[node] * 48.0);
-                var isRoot = treeNode.gak.Tag == Trees.NodeType.Tags.Root;
+                var isRoot = treeNode.nodeType.Tag == Trees.NodeType.Tags.Root;
                 vertices[node] = new Shared.VertexData(center, isRoot ? Shared.VertexStyle.SurrogatedOnly : Shared.VertexStyle.Normal);
-                if (treeNode.gak is Trees.NodeType.Activity activity)
+                if (treeNode.nodeType is Trees.NodeType.Activity activity)
                     vertices[node].label = wbsNameOfActivity.Invoke(activity.item);
-                else if (treeNode.gak is Trees.NodeType.SimpleChain chain)
+                else if (treeNode.nodeType is Trees.NodeType.SimpleChain chain)
                     vertices[node].label = wbsNameOfChain.Invoke(chain.item);
 
                 foreach (var edge in treeNode.twrChildEdges)

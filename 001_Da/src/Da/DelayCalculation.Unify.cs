@@ -90,7 +90,7 @@ namespace Da
         }
 
         /// The snapshot at index idx of the dataset over the unified network, and the unified id of each of its activities.
-        internal static Tuple<Types.ScheduleSnapshot, TypedIndexArray<int>> ewa(
+        internal static Tuple<Types.ScheduleSnapshot, TypedIndexArray<int>> unifySnapshot(
             LoadedDataset dataset,
             TypedIndexArray<Types.UnifiedCalendar> globalCalendars,
             TypedIndexArray<Types.UnifiedCalendarVersion> versions,

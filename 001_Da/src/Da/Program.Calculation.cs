@@ -29,7 +29,7 @@ namespace Da
             new ha(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress).Invoke();
 
         /// Async.AwaitTask of the calculation task.
-        internal static FSharpAsync<CalculationResult> caq(Task<CalculationResult> task) => FSharpAsync.AwaitTask(task);
+        internal static FSharpAsync<CalculationResult> awaitCalculationTask(Task<CalculationResult> task) => FSharpAsync.AwaitTask(task);
 
         /// The node id of a snapshot to load (the ids whose last successful load time is set).
         [Serializable]
@@ -37,7 +37,7 @@ namespace Da
         {
             public override int Invoke(DelayCalculation.SnapshotToLoad snapshot) => snapshot.SnapshotId;
 
-            internal static readonly gs cez = new gs();
+            internal static readonly gs Instance = new gs();
         }
 
         /// A stored "activity progress mode (RD changes)" setting.
@@ -46,7 +46,7 @@ namespace Da
         {
             public override FSharpValueOption<Simulation.ActivityProgressMode> Invoke(string str) => Serialization.ActivityProgressMode.deserialize(str);
 
-            internal static readonly gt cfa = new gt();
+            internal static readonly gt Instance = new gt();
         }
 
         /// A stored "treat irregular actuals as progress" setting.
@@ -55,7 +55,7 @@ namespace Da
         {
             public override FSharpValueOption<bool> Invoke(string str) => Serialization.Bool.deserialize(str);
 
-            internal static readonly gu cfb = new gu();
+            internal static readonly gu Instance = new gu();
         }
     }
 }

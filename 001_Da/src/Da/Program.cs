@@ -53,7 +53,7 @@ namespace Da
                 var vertexData = vertexDataArray[i];
                 var treeNode = treeNodesLookup.rawArrayUnsafe[i];
 
-                switch (treeNode.gak)
+                switch (treeNode.nodeType)
                 {
                     case Trees.NodeType.Activity actId:
                         int actIdValue = actId.item;
@@ -118,7 +118,7 @@ namespace Da
             var statusDate = unifiedSchedule.gfx;
             var rendering = visualStructure.rendering;
             var nsStructure = visualStructure.tree;
-            var treeNodesLookup = nsStructure.gbc;
+            var treeNodesLookup = nsStructure.nodes;
 
             var activityWebLkp = views.activityViews;
 
@@ -176,7 +176,7 @@ namespace Da
             var rendering = visualStructure.rendering;
 
             var nsStructure = visualStructure.tree;
-            var treeNodesLookup = nsStructure.gbc;
+            var treeNodesLookup = nsStructure.nodes;
 
             var vertexDataArray = rendering.VertexData;
             var labelsMode = networkState.labelsMode;
@@ -193,7 +193,7 @@ namespace Da
                 var vertexData = vertexDataArray[vertexDataId];
                 var treeNode = treeNodesLookup.rawArrayUnsafe[vertexDataId];
 
-                switch (treeNode.gak)
+                switch (treeNode.nodeType)
                 {
                     case Trees.NodeType.Activity actId:
                         int actIdValue = actId.item;

@@ -42,7 +42,7 @@ public static partial class ScheduleMerge
         {
             var total = 0;
             foreach (var subProject in report.SubProjectInfos)
-                total += subProject.ekd.Length;
+                total += subProject._snapshots.Length;
             var items = ListModule.Collect(FSharpFunc<MergedProjectInfo, FSharpList<ConstituentEntry>>.FromConverter(k => k.Constituents),
                 ListModule.Collect(FSharpFunc<OutputMergedXer, FSharpList<MergedProjectInfo>>.FromConverter(k => k.ProjectSnapshots), report.MergedProjectInfos));
             var xerCount = ListModule.Distinct(ListModule.Map(FSharpFunc<ConstituentEntry, string>.FromConverter(k => k.XERPath), items)).Length;
@@ -73,10 +73,10 @@ public static partial class ScheduleMerge
             // sub-project name in the first column
             currentCol = 2;
             var row14 = sheetData.AppendChild(mkRow(currentRow,
-                FSharpList<Cell>.Cons(strCell($"{getCellRef(currentRow++, currentCol++)}", 7, $"Sub-Project #{lineage.ekc}"), FSharpList<Cell>.Empty)));
+                FSharpList<Cell>.Cons(strCell($"{getCellRef(currentRow++, currentCol++)}", 7, $"Sub-Project #{lineage._lineageId}"), FSharpList<Cell>.Empty)));
 
             // sub-project snapshot inputs
-            foreach (var item in lineage.ekd)
+            foreach (var item in lineage._snapshots)
             {
                 currentCol = 3;
                 var row15 = sheetData.AppendChild(mkRow(currentRow,

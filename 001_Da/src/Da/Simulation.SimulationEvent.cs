@@ -20,11 +20,11 @@ public static partial class Simulation
             }
         }
 
-        internal class boi
+        internal class DurationAdjustmentsDebugTypeProxy
         {
             internal SimulationEventDetail.DurationAdjustments _obj;
 
-            public boi(SimulationEventDetail.DurationAdjustments obj)
+            public DurationAdjustmentsDebugTypeProxy(SimulationEventDetail.DurationAdjustments obj)
             {
                 this._obj = obj;
             }

@@ -17,62 +17,62 @@ namespace Da
             {
                 case 0: // StructureChanged
                 case 1: // StructureInverted
-                    keyArray.Add(sortKeys.fkn);
-                    keyArray.Add(sortKeys.fko);
-                    keyArray.Add(sortKeys.fkp);
+                    keyArray.Add(sortKeys.networkRevised1);
+                    keyArray.Add(sortKeys.networkRevised2);
+                    keyArray.Add(sortKeys.networkRevised3);
                     break;
                 case 2: // CalendarEdited
-                    keyArray.Add(sortKeys.fkq);
+                    keyArray.Add(sortKeys.calendarDefinitionRevised1);
                     break;
                 case 3: // CalendarReassigned
-                    keyArray.Add(sortKeys.fkr);
-                    keyArray.Add(sortKeys.fks);
+                    keyArray.Add(sortKeys.calendarAssignmentRevised1);
+                    keyArray.Add(sortKeys.calendarAssignmentRevised2);
                     break;
                 case 4: // ActivityTypeChanged
-                    keyArray.Add(sortKeys.fkt);
-                    keyArray.Add(sortKeys.fku);
+                    keyArray.Add(sortKeys.activityTypeRevised1);
+                    keyArray.Add(sortKeys.activityTypeRevised2);
                     break;
                 case 5: // ConstraintChanged
-                    keyArray.Add(sortKeys.fkv);
-                    keyArray.Add(sortKeys.fkw);
+                    keyArray.Add(sortKeys.constraintRevised1);
+                    keyArray.Add(sortKeys.constraintRevised2);
                     break;
                 case 6: // ActualStartImproperlyChanged
-                    keyArray.Add(sortKeys.fkx);
-                    keyArray.Add(sortKeys.fky);
+                    keyArray.Add(sortKeys.actualStartRevised1);
+                    keyArray.Add(sortKeys.actualStartRevised2);
                     break;
                 case 7: // ActualFinishImproperlyChanged
-                    keyArray.Add(sortKeys.fkz);
-                    keyArray.Add(sortKeys.fla);
+                    keyArray.Add(sortKeys.actualFinishRevised1);
+                    keyArray.Add(sortKeys.actualFinishRevised2);
                     break;
                 case 8: // ForecastDurationChanged
-                    keyArray.Add(sortKeys.flb);
-                    keyArray.Add(sortKeys.flc);
-                    keyArray.Add(sortKeys.fle);
+                    keyArray.Add(sortKeys.remainingDurationRevised1);
+                    keyArray.Add(sortKeys.remainingDurationRevised2);
+                    keyArray.Add(sortKeys.remainingDurationRevised3);
                     break;
                 case 9: // SuspendResumeChanged
-                    keyArray.Add(sortKeys.flf);
-                    keyArray.Add(sortKeys.flg);
+                    keyArray.Add(sortKeys.suspendResumeRevised1);
+                    keyArray.Add(sortKeys.suspendResumeRevised2);
                     break;
                 case 12: // ActivityExternalEarlyStartChanged
-                    keyArray.Add(sortKeys.flh);
-                    keyArray.Add(sortKeys.fli);
+                    keyArray.Add(sortKeys.externalEarlyStartRevised1);
+                    keyArray.Add(sortKeys.externalEarlyStartRevised2);
                     break;
                 case 13: // ActivityExternalPredecessorModified
-                    keyArray.Add(sortKeys.flj);
-                    keyArray.Add(sortKeys.flk);
+                    keyArray.Add(sortKeys.externalPredModified1);
+                    keyArray.Add(sortKeys.externalPredModified2);
                     break;
                 case 10: // ActivityWbsNodeChanged
-                    keyArray.Add(sortKeys.fll);
-                    keyArray.Add(sortKeys.flm);
+                    keyArray.Add(sortKeys.wbsAssignmentRevised1);
+                    keyArray.Add(sortKeys.wbsAssignmentRevised2);
                     break;
                 case 11: // ActivityNameChanged
-                    keyArray.Add(sortKeys.fln);
-                    keyArray.Add(sortKeys.flo);
+                    keyArray.Add(sortKeys.activityRenamed1);
+                    keyArray.Add(sortKeys.activityRenamed2);
                     break;
                 case 14: // LagChanged
-                    keyArray.Add(sortKeys.flp);
-                    keyArray.Add(sortKeys.flq);
-                    keyArray.Add(sortKeys.flr);
+                    keyArray.Add(sortKeys.lagRevised1);
+                    keyArray.Add(sortKeys.lagRevised2);
+                    keyArray.Add(sortKeys.lagRevised3);
                     break;
                 default:
                     break;
@@ -92,226 +92,226 @@ namespace Da
                 case 1: // StructureInverted
                     return new RevisionSortKeys(
                         keyArray[0], keyArray[1], keyArray[2], //unchanged activity
-                        sortKeys.fkq,
-                        sortKeys.fkr, sortKeys.fks,
-                        sortKeys.fkt, sortKeys.fku,
-                        sortKeys.fkv, sortKeys.fkw,
-                        sortKeys.fkx, sortKeys.fky,
-                        sortKeys.fkz, sortKeys.fla,
-                        sortKeys.flb, sortKeys.flc, sortKeys.fle,
-                        sortKeys.flf, sortKeys.flg,
-                        sortKeys.flh, sortKeys.fli,
-                        sortKeys.flj, sortKeys.flk,
-                        sortKeys.fll, sortKeys.flm,
-                        sortKeys.fln, sortKeys.flo,
-                        sortKeys.flp, sortKeys.flq, sortKeys.flr);
+                        sortKeys.calendarDefinitionRevised1,
+                        sortKeys.calendarAssignmentRevised1, sortKeys.calendarAssignmentRevised2,
+                        sortKeys.activityTypeRevised1, sortKeys.activityTypeRevised2,
+                        sortKeys.constraintRevised1, sortKeys.constraintRevised2,
+                        sortKeys.actualStartRevised1, sortKeys.actualStartRevised2,
+                        sortKeys.actualFinishRevised1, sortKeys.actualFinishRevised2,
+                        sortKeys.remainingDurationRevised1, sortKeys.remainingDurationRevised2, sortKeys.remainingDurationRevised3,
+                        sortKeys.suspendResumeRevised1, sortKeys.suspendResumeRevised2,
+                        sortKeys.externalEarlyStartRevised1, sortKeys.externalEarlyStartRevised2,
+                        sortKeys.externalPredModified1, sortKeys.externalPredModified2,
+                        sortKeys.wbsAssignmentRevised1, sortKeys.wbsAssignmentRevised2,
+                        sortKeys.activityRenamed1, sortKeys.activityRenamed2,
+                        sortKeys.lagRevised1, sortKeys.lagRevised2, sortKeys.lagRevised3);
                 case 2: // CalendarEdited
                     return new RevisionSortKeys(
-                        sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
+                        sortKeys.networkRevised1, sortKeys.networkRevised2, sortKeys.networkRevised3,
                         keyArray[0], //additions
-                        sortKeys.fkr, sortKeys.fks,
-                        sortKeys.fkt, sortKeys.fku,
-                        sortKeys.fkv, sortKeys.fkw,
-                        sortKeys.fkx, sortKeys.fky,
-                        sortKeys.fkz, sortKeys.fla,
-                        sortKeys.flb, sortKeys.flc, sortKeys.fle,
-                        sortKeys.flf, sortKeys.flg,
-                        sortKeys.flh, sortKeys.fli,
-                        sortKeys.flj, sortKeys.flk,
-                        sortKeys.fll, sortKeys.flm,
-                        sortKeys.fln, sortKeys.flo,
-                        sortKeys.flp, sortKeys.flq, sortKeys.flr);
+                        sortKeys.calendarAssignmentRevised1, sortKeys.calendarAssignmentRevised2,
+                        sortKeys.activityTypeRevised1, sortKeys.activityTypeRevised2,
+                        sortKeys.constraintRevised1, sortKeys.constraintRevised2,
+                        sortKeys.actualStartRevised1, sortKeys.actualStartRevised2,
+                        sortKeys.actualFinishRevised1, sortKeys.actualFinishRevised2,
+                        sortKeys.remainingDurationRevised1, sortKeys.remainingDurationRevised2, sortKeys.remainingDurationRevised3,
+                        sortKeys.suspendResumeRevised1, sortKeys.suspendResumeRevised2,
+                        sortKeys.externalEarlyStartRevised1, sortKeys.externalEarlyStartRevised2,
+                        sortKeys.externalPredModified1, sortKeys.externalPredModified2,
+                        sortKeys.wbsAssignmentRevised1, sortKeys.wbsAssignmentRevised2,
+                        sortKeys.activityRenamed1, sortKeys.activityRenamed2,
+                        sortKeys.lagRevised1, sortKeys.lagRevised2, sortKeys.lagRevised3);
                 case 3: // CalendarReassigned
                     return new RevisionSortKeys(
-                        sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
-                        sortKeys.fkq, //deletions inline
+                        sortKeys.networkRevised1, sortKeys.networkRevised2, sortKeys.networkRevised3,
+                        sortKeys.calendarDefinitionRevised1, //deletions inline
                         keyArray[0], keyArray[1],
-                        sortKeys.fkt, sortKeys.fku,
-                        sortKeys.fkv, sortKeys.fkw,
-                        sortKeys.fkx, sortKeys.fky,
-                        sortKeys.fkz, sortKeys.fla,
-                        sortKeys.flb, sortKeys.flc, sortKeys.fle,
-                        sortKeys.flf, sortKeys.flg,
-                        sortKeys.flh, sortKeys.fli,
-                        sortKeys.flj, sortKeys.flk,
-                        sortKeys.fll, sortKeys.flm,
-                        sortKeys.fln, sortKeys.flo,
-                        sortKeys.flp, sortKeys.flq, sortKeys.flr);
+                        sortKeys.activityTypeRevised1, sortKeys.activityTypeRevised2,
+                        sortKeys.constraintRevised1, sortKeys.constraintRevised2,
+                        sortKeys.actualStartRevised1, sortKeys.actualStartRevised2,
+                        sortKeys.actualFinishRevised1, sortKeys.actualFinishRevised2,
+                        sortKeys.remainingDurationRevised1, sortKeys.remainingDurationRevised2, sortKeys.remainingDurationRevised3,
+                        sortKeys.suspendResumeRevised1, sortKeys.suspendResumeRevised2,
+                        sortKeys.externalEarlyStartRevised1, sortKeys.externalEarlyStartRevised2,
+                        sortKeys.externalPredModified1, sortKeys.externalPredModified2,
+                        sortKeys.wbsAssignmentRevised1, sortKeys.wbsAssignmentRevised2,
+                        sortKeys.activityRenamed1, sortKeys.activityRenamed2,
+                        sortKeys.lagRevised1, sortKeys.lagRevised2, sortKeys.lagRevised3);
                 case 4: // ActivityTypeChanged
                     return new RevisionSortKeys(
-                        sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
-                        sortKeys.fkq,
-                        sortKeys.fkr, sortKeys.fks,
+                        sortKeys.networkRevised1, sortKeys.networkRevised2, sortKeys.networkRevised3,
+                        sortKeys.calendarDefinitionRevised1,
+                        sortKeys.calendarAssignmentRevised1, sortKeys.calendarAssignmentRevised2,
                         keyArray[0], keyArray[1],
-                        sortKeys.fkv, sortKeys.fkw,
-                        sortKeys.fkx, sortKeys.fky,
-                        sortKeys.fkz, sortKeys.fla,
-                        sortKeys.flb, sortKeys.flc, sortKeys.fle,
-                        sortKeys.flf, sortKeys.flg,
-                        sortKeys.flh, sortKeys.fli,
-                        sortKeys.flj, sortKeys.flk,
-                        sortKeys.fll, sortKeys.flm,
-                        sortKeys.fln, sortKeys.flo,
-                        sortKeys.flp, sortKeys.flq, sortKeys.flr);
+                        sortKeys.constraintRevised1, sortKeys.constraintRevised2,
+                        sortKeys.actualStartRevised1, sortKeys.actualStartRevised2,
+                        sortKeys.actualFinishRevised1, sortKeys.actualFinishRevised2,
+                        sortKeys.remainingDurationRevised1, sortKeys.remainingDurationRevised2, sortKeys.remainingDurationRevised3,
+                        sortKeys.suspendResumeRevised1, sortKeys.suspendResumeRevised2,
+                        sortKeys.externalEarlyStartRevised1, sortKeys.externalEarlyStartRevised2,
+                        sortKeys.externalPredModified1, sortKeys.externalPredModified2,
+                        sortKeys.wbsAssignmentRevised1, sortKeys.wbsAssignmentRevised2,
+                        sortKeys.activityRenamed1, sortKeys.activityRenamed2,
+                        sortKeys.lagRevised1, sortKeys.lagRevised2, sortKeys.lagRevised3);
                 case 5: // ConstraintChanged
                     return new RevisionSortKeys(
-                        sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
-                        sortKeys.fkq,
-                        sortKeys.fkr, sortKeys.fks,
-                        sortKeys.fkt, sortKeys.fku,
+                        sortKeys.networkRevised1, sortKeys.networkRevised2, sortKeys.networkRevised3,
+                        sortKeys.calendarDefinitionRevised1,
+                        sortKeys.calendarAssignmentRevised1, sortKeys.calendarAssignmentRevised2,
+                        sortKeys.activityTypeRevised1, sortKeys.activityTypeRevised2,
                         keyArray[0], keyArray[1],
-                        sortKeys.fkx, sortKeys.fky,
-                        sortKeys.fkz, sortKeys.fla,
-                        sortKeys.flb, sortKeys.flc, sortKeys.fle,
-                        sortKeys.flf, sortKeys.flg,
-                        sortKeys.flh, sortKeys.fli,
-                        sortKeys.flj, sortKeys.flk,
-                        sortKeys.fll, sortKeys.flm,
-                        sortKeys.fln, sortKeys.flo,
-                        sortKeys.flp, sortKeys.flq, sortKeys.flr);
+                        sortKeys.actualStartRevised1, sortKeys.actualStartRevised2,
+                        sortKeys.actualFinishRevised1, sortKeys.actualFinishRevised2,
+                        sortKeys.remainingDurationRevised1, sortKeys.remainingDurationRevised2, sortKeys.remainingDurationRevised3,
+                        sortKeys.suspendResumeRevised1, sortKeys.suspendResumeRevised2,
+                        sortKeys.externalEarlyStartRevised1, sortKeys.externalEarlyStartRevised2,
+                        sortKeys.externalPredModified1, sortKeys.externalPredModified2,
+                        sortKeys.wbsAssignmentRevised1, sortKeys.wbsAssignmentRevised2,
+                        sortKeys.activityRenamed1, sortKeys.activityRenamed2,
+                        sortKeys.lagRevised1, sortKeys.lagRevised2, sortKeys.lagRevised3);
                 case 6: // ActualStartImproperlyChanged
                     return new RevisionSortKeys(
-                        sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
-                        sortKeys.fkq,
-                        sortKeys.fkr, sortKeys.fks,
-                        sortKeys.fkt, sortKeys.fku,
-                        sortKeys.fkv, sortKeys.fkw,
+                        sortKeys.networkRevised1, sortKeys.networkRevised2, sortKeys.networkRevised3,
+                        sortKeys.calendarDefinitionRevised1,
+                        sortKeys.calendarAssignmentRevised1, sortKeys.calendarAssignmentRevised2,
+                        sortKeys.activityTypeRevised1, sortKeys.activityTypeRevised2,
+                        sortKeys.constraintRevised1, sortKeys.constraintRevised2,
                         keyArray[0], keyArray[1],
-                        sortKeys.fkz, sortKeys.fla,
-                        sortKeys.flb, sortKeys.flc, sortKeys.fle,
-                        sortKeys.flf, sortKeys.flg,
-                        sortKeys.flh, sortKeys.fli,
-                        sortKeys.flj, sortKeys.flk,
-                        sortKeys.fll, sortKeys.flm,
-                        sortKeys.fln, sortKeys.flo,
-                        sortKeys.flp, sortKeys.flq, sortKeys.flr);
+                        sortKeys.actualFinishRevised1, sortKeys.actualFinishRevised2,
+                        sortKeys.remainingDurationRevised1, sortKeys.remainingDurationRevised2, sortKeys.remainingDurationRevised3,
+                        sortKeys.suspendResumeRevised1, sortKeys.suspendResumeRevised2,
+                        sortKeys.externalEarlyStartRevised1, sortKeys.externalEarlyStartRevised2,
+                        sortKeys.externalPredModified1, sortKeys.externalPredModified2,
+                        sortKeys.wbsAssignmentRevised1, sortKeys.wbsAssignmentRevised2,
+                        sortKeys.activityRenamed1, sortKeys.activityRenamed2,
+                        sortKeys.lagRevised1, sortKeys.lagRevised2, sortKeys.lagRevised3);
                 case 7: // ActualFinishImproperlyChanged
                     return new RevisionSortKeys(
-                        sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
-                        sortKeys.fkq,
-                        sortKeys.fkr, sortKeys.fks,
-                        sortKeys.fkt, sortKeys.fku,
-                        sortKeys.fkv, sortKeys.fkw,
-                        sortKeys.fkx, sortKeys.fky,
+                        sortKeys.networkRevised1, sortKeys.networkRevised2, sortKeys.networkRevised3,
+                        sortKeys.calendarDefinitionRevised1,
+                        sortKeys.calendarAssignmentRevised1, sortKeys.calendarAssignmentRevised2,
+                        sortKeys.activityTypeRevised1, sortKeys.activityTypeRevised2,
+                        sortKeys.constraintRevised1, sortKeys.constraintRevised2,
+                        sortKeys.actualStartRevised1, sortKeys.actualStartRevised2,
                         keyArray[0], keyArray[1],
-                        sortKeys.flb, sortKeys.flc, sortKeys.fle,
-                        sortKeys.flf, sortKeys.flg,
-                        sortKeys.flh, sortKeys.fli,
-                        sortKeys.flj, sortKeys.flk,
-                        sortKeys.fll, sortKeys.flm,
-                        sortKeys.fln, sortKeys.flo,
-                        sortKeys.flp, sortKeys.flq, sortKeys.flr);
+                        sortKeys.remainingDurationRevised1, sortKeys.remainingDurationRevised2, sortKeys.remainingDurationRevised3,
+                        sortKeys.suspendResumeRevised1, sortKeys.suspendResumeRevised2,
+                        sortKeys.externalEarlyStartRevised1, sortKeys.externalEarlyStartRevised2,
+                        sortKeys.externalPredModified1, sortKeys.externalPredModified2,
+                        sortKeys.wbsAssignmentRevised1, sortKeys.wbsAssignmentRevised2,
+                        sortKeys.activityRenamed1, sortKeys.activityRenamed2,
+                        sortKeys.lagRevised1, sortKeys.lagRevised2, sortKeys.lagRevised3);
                 case 8: // ForecastDurationChanged
                     return new RevisionSortKeys(
-                        sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
-                        sortKeys.fkq,
-                        sortKeys.fkr, sortKeys.fks,
-                        sortKeys.fkt, sortKeys.fku,
-                        sortKeys.fkv, sortKeys.fkw,
-                        sortKeys.fkx, sortKeys.fky,
-                        sortKeys.fkz, sortKeys.fla,
+                        sortKeys.networkRevised1, sortKeys.networkRevised2, sortKeys.networkRevised3,
+                        sortKeys.calendarDefinitionRevised1,
+                        sortKeys.calendarAssignmentRevised1, sortKeys.calendarAssignmentRevised2,
+                        sortKeys.activityTypeRevised1, sortKeys.activityTypeRevised2,
+                        sortKeys.constraintRevised1, sortKeys.constraintRevised2,
+                        sortKeys.actualStartRevised1, sortKeys.actualStartRevised2,
+                        sortKeys.actualFinishRevised1, sortKeys.actualFinishRevised2,
                         keyArray[0], keyArray[1], keyArray[2],
-                        sortKeys.flf, sortKeys.flg,
-                        sortKeys.flh, sortKeys.fli,
-                        sortKeys.flj, sortKeys.flk,
-                        sortKeys.fll, sortKeys.flm,
-                        sortKeys.fln, sortKeys.flo,
-                        sortKeys.flp, sortKeys.flq, sortKeys.flr);
+                        sortKeys.suspendResumeRevised1, sortKeys.suspendResumeRevised2,
+                        sortKeys.externalEarlyStartRevised1, sortKeys.externalEarlyStartRevised2,
+                        sortKeys.externalPredModified1, sortKeys.externalPredModified2,
+                        sortKeys.wbsAssignmentRevised1, sortKeys.wbsAssignmentRevised2,
+                        sortKeys.activityRenamed1, sortKeys.activityRenamed2,
+                        sortKeys.lagRevised1, sortKeys.lagRevised2, sortKeys.lagRevised3);
                 case 9: // SuspendResumeChanged
                     return new RevisionSortKeys(
-                        sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
-                        sortKeys.fkq,
-                        sortKeys.fkr, sortKeys.fks,
-                        sortKeys.fkt, sortKeys.fku,
-                        sortKeys.fkv, sortKeys.fkw,
-                        sortKeys.fkx, sortKeys.fky,
-                        sortKeys.fkz, sortKeys.fla,
-                        sortKeys.flb, sortKeys.flc, sortKeys.fle,
+                        sortKeys.networkRevised1, sortKeys.networkRevised2, sortKeys.networkRevised3,
+                        sortKeys.calendarDefinitionRevised1,
+                        sortKeys.calendarAssignmentRevised1, sortKeys.calendarAssignmentRevised2,
+                        sortKeys.activityTypeRevised1, sortKeys.activityTypeRevised2,
+                        sortKeys.constraintRevised1, sortKeys.constraintRevised2,
+                        sortKeys.actualStartRevised1, sortKeys.actualStartRevised2,
+                        sortKeys.actualFinishRevised1, sortKeys.actualFinishRevised2,
+                        sortKeys.remainingDurationRevised1, sortKeys.remainingDurationRevised2, sortKeys.remainingDurationRevised3,
                         keyArray[0], keyArray[1],
-                        sortKeys.flh, sortKeys.fli,
-                        sortKeys.flj, sortKeys.flk,
-                        sortKeys.fll, sortKeys.flm,
-                        sortKeys.fln, sortKeys.flo,
-                        sortKeys.flp, sortKeys.flq, sortKeys.flr);
+                        sortKeys.externalEarlyStartRevised1, sortKeys.externalEarlyStartRevised2,
+                        sortKeys.externalPredModified1, sortKeys.externalPredModified2,
+                        sortKeys.wbsAssignmentRevised1, sortKeys.wbsAssignmentRevised2,
+                        sortKeys.activityRenamed1, sortKeys.activityRenamed2,
+                        sortKeys.lagRevised1, sortKeys.lagRevised2, sortKeys.lagRevised3);
                 case 12: // ActivityExternalEarlyStartChanged
                     return new RevisionSortKeys(
-                        sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
-                        sortKeys.fkq,
-                        sortKeys.fkr, sortKeys.fks,
-                        sortKeys.fkt, sortKeys.fku,
-                        sortKeys.fkv, sortKeys.fkw,
-                        sortKeys.fkx, sortKeys.fky,
-                        sortKeys.fkz, sortKeys.fla,
-                        sortKeys.flb, sortKeys.flc, sortKeys.fle,
-                        sortKeys.flf, sortKeys.flg,
+                        sortKeys.networkRevised1, sortKeys.networkRevised2, sortKeys.networkRevised3,
+                        sortKeys.calendarDefinitionRevised1,
+                        sortKeys.calendarAssignmentRevised1, sortKeys.calendarAssignmentRevised2,
+                        sortKeys.activityTypeRevised1, sortKeys.activityTypeRevised2,
+                        sortKeys.constraintRevised1, sortKeys.constraintRevised2,
+                        sortKeys.actualStartRevised1, sortKeys.actualStartRevised2,
+                        sortKeys.actualFinishRevised1, sortKeys.actualFinishRevised2,
+                        sortKeys.remainingDurationRevised1, sortKeys.remainingDurationRevised2, sortKeys.remainingDurationRevised3,
+                        sortKeys.suspendResumeRevised1, sortKeys.suspendResumeRevised2,
                         keyArray[0], keyArray[1],
-                        sortKeys.flj, sortKeys.flk,
-                        sortKeys.fll, sortKeys.flm,
-                        sortKeys.fln, sortKeys.flo,
-                        sortKeys.flp, sortKeys.flq, sortKeys.flr);
+                        sortKeys.externalPredModified1, sortKeys.externalPredModified2,
+                        sortKeys.wbsAssignmentRevised1, sortKeys.wbsAssignmentRevised2,
+                        sortKeys.activityRenamed1, sortKeys.activityRenamed2,
+                        sortKeys.lagRevised1, sortKeys.lagRevised2, sortKeys.lagRevised3);
                 case 13: // ActivityExternalPredecessorModified
                     return new RevisionSortKeys(
-                        sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
-                        sortKeys.fkq,
-                        sortKeys.fkr, sortKeys.fks,
-                        sortKeys.fkt, sortKeys.fku,
-                        sortKeys.fkv, sortKeys.fkw,
-                        sortKeys.fkx, sortKeys.fky,
-                        sortKeys.fkz, sortKeys.fla,
-                        sortKeys.flb, sortKeys.flc, sortKeys.fle,
-                        sortKeys.flf, sortKeys.flg,
-                        sortKeys.flh, sortKeys.fli,
+                        sortKeys.networkRevised1, sortKeys.networkRevised2, sortKeys.networkRevised3,
+                        sortKeys.calendarDefinitionRevised1,
+                        sortKeys.calendarAssignmentRevised1, sortKeys.calendarAssignmentRevised2,
+                        sortKeys.activityTypeRevised1, sortKeys.activityTypeRevised2,
+                        sortKeys.constraintRevised1, sortKeys.constraintRevised2,
+                        sortKeys.actualStartRevised1, sortKeys.actualStartRevised2,
+                        sortKeys.actualFinishRevised1, sortKeys.actualFinishRevised2,
+                        sortKeys.remainingDurationRevised1, sortKeys.remainingDurationRevised2, sortKeys.remainingDurationRevised3,
+                        sortKeys.suspendResumeRevised1, sortKeys.suspendResumeRevised2,
+                        sortKeys.externalEarlyStartRevised1, sortKeys.externalEarlyStartRevised2,
                         keyArray[0], keyArray[1],
-                        sortKeys.fll, sortKeys.flm,
-                        sortKeys.fln, sortKeys.flo,
-                        sortKeys.flp, sortKeys.flq, sortKeys.flr);
+                        sortKeys.wbsAssignmentRevised1, sortKeys.wbsAssignmentRevised2,
+                        sortKeys.activityRenamed1, sortKeys.activityRenamed2,
+                        sortKeys.lagRevised1, sortKeys.lagRevised2, sortKeys.lagRevised3);
                 case 10: // ActivityWbsNodeChanged
                     return new RevisionSortKeys(
-                        sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
-                        sortKeys.fkq,
-                        sortKeys.fkr, sortKeys.fks,
-                        sortKeys.fkt, sortKeys.fku,
-                        sortKeys.fkv, sortKeys.fkw,
-                        sortKeys.fkx, sortKeys.fky,
-                        sortKeys.fkz, sortKeys.fla,
-                        sortKeys.flb, sortKeys.flc, sortKeys.fle,
-                        sortKeys.flf, sortKeys.flg,
-                        sortKeys.flh, sortKeys.fli,
-                        sortKeys.flj, sortKeys.flk,
+                        sortKeys.networkRevised1, sortKeys.networkRevised2, sortKeys.networkRevised3,
+                        sortKeys.calendarDefinitionRevised1,
+                        sortKeys.calendarAssignmentRevised1, sortKeys.calendarAssignmentRevised2,
+                        sortKeys.activityTypeRevised1, sortKeys.activityTypeRevised2,
+                        sortKeys.constraintRevised1, sortKeys.constraintRevised2,
+                        sortKeys.actualStartRevised1, sortKeys.actualStartRevised2,
+                        sortKeys.actualFinishRevised1, sortKeys.actualFinishRevised2,
+                        sortKeys.remainingDurationRevised1, sortKeys.remainingDurationRevised2, sortKeys.remainingDurationRevised3,
+                        sortKeys.suspendResumeRevised1, sortKeys.suspendResumeRevised2,
+                        sortKeys.externalEarlyStartRevised1, sortKeys.externalEarlyStartRevised2,
+                        sortKeys.externalPredModified1, sortKeys.externalPredModified2,
                         keyArray[0], keyArray[1],
-                        sortKeys.fln, sortKeys.flo,
-                        sortKeys.flp, sortKeys.flq, sortKeys.flr);
+                        sortKeys.activityRenamed1, sortKeys.activityRenamed2,
+                        sortKeys.lagRevised1, sortKeys.lagRevised2, sortKeys.lagRevised3);
                 case 11: // ActivityNameChanged
                     return new RevisionSortKeys(
-                        sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
-                        sortKeys.fkq,
-                        sortKeys.fkr, sortKeys.fks,
-                        sortKeys.fkt, sortKeys.fku,
-                        sortKeys.fkv, sortKeys.fkw,
-                        sortKeys.fkx, sortKeys.fky,
-                        sortKeys.fkz, sortKeys.fla,
-                        sortKeys.flb, sortKeys.flc, sortKeys.fle,
-                        sortKeys.flf, sortKeys.flg,
-                        sortKeys.flh, sortKeys.fli,
-                        sortKeys.flj, sortKeys.flk,
-                        sortKeys.fll, sortKeys.flm,
+                        sortKeys.networkRevised1, sortKeys.networkRevised2, sortKeys.networkRevised3,
+                        sortKeys.calendarDefinitionRevised1,
+                        sortKeys.calendarAssignmentRevised1, sortKeys.calendarAssignmentRevised2,
+                        sortKeys.activityTypeRevised1, sortKeys.activityTypeRevised2,
+                        sortKeys.constraintRevised1, sortKeys.constraintRevised2,
+                        sortKeys.actualStartRevised1, sortKeys.actualStartRevised2,
+                        sortKeys.actualFinishRevised1, sortKeys.actualFinishRevised2,
+                        sortKeys.remainingDurationRevised1, sortKeys.remainingDurationRevised2, sortKeys.remainingDurationRevised3,
+                        sortKeys.suspendResumeRevised1, sortKeys.suspendResumeRevised2,
+                        sortKeys.externalEarlyStartRevised1, sortKeys.externalEarlyStartRevised2,
+                        sortKeys.externalPredModified1, sortKeys.externalPredModified2,
+                        sortKeys.wbsAssignmentRevised1, sortKeys.wbsAssignmentRevised2,
                         keyArray[0], keyArray[1],
-                        sortKeys.flp, sortKeys.flq, sortKeys.flr);
+                        sortKeys.lagRevised1, sortKeys.lagRevised2, sortKeys.lagRevised3);
                 case 14: // LagChanged
                     return new RevisionSortKeys(
-                        sortKeys.fkn, sortKeys.fko, sortKeys.fkp,
-                        sortKeys.fkq,
-                        sortKeys.fkr, sortKeys.fks,
-                        sortKeys.fkt, sortKeys.fku,
-                        sortKeys.fkv, sortKeys.fkw,
-                        sortKeys.fkx, sortKeys.fky,
-                        sortKeys.fkz, sortKeys.fla,
-                        sortKeys.flb, sortKeys.flc, sortKeys.fle,
-                        sortKeys.flf, sortKeys.flg,
-                        sortKeys.flh, sortKeys.fli,
-                        sortKeys.flj, sortKeys.flk,
-                        sortKeys.fll, sortKeys.flm,
-                        sortKeys.fln, sortKeys.flo,
+                        sortKeys.networkRevised1, sortKeys.networkRevised2, sortKeys.networkRevised3,
+                        sortKeys.calendarDefinitionRevised1,
+                        sortKeys.calendarAssignmentRevised1, sortKeys.calendarAssignmentRevised2,
+                        sortKeys.activityTypeRevised1, sortKeys.activityTypeRevised2,
+                        sortKeys.constraintRevised1, sortKeys.constraintRevised2,
+                        sortKeys.actualStartRevised1, sortKeys.actualStartRevised2,
+                        sortKeys.actualFinishRevised1, sortKeys.actualFinishRevised2,
+                        sortKeys.remainingDurationRevised1, sortKeys.remainingDurationRevised2, sortKeys.remainingDurationRevised3,
+                        sortKeys.suspendResumeRevised1, sortKeys.suspendResumeRevised2,
+                        sortKeys.externalEarlyStartRevised1, sortKeys.externalEarlyStartRevised2,
+                        sortKeys.externalPredModified1, sortKeys.externalPredModified2,
+                        sortKeys.wbsAssignmentRevised1, sortKeys.wbsAssignmentRevised2,
+                        sortKeys.activityRenamed1, sortKeys.activityRenamed2,
                         keyArray[0], keyArray[1], keyArray[2]);
                 default:
                     return sortKeys;

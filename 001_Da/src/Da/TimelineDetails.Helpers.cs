@@ -42,13 +42,13 @@ namespace Da
         internal static Dictionary<int, Trees.ActivityGeometry> activityGeometries(Trees.TreeifiedSchedule tree)
         {
             var geometries = new Dictionary<int, Trees.ActivityGeometry>();
-            foreach (Trees.TreeNode node in tree.gbc.rawArrayUnsafe)
+            foreach (Trees.TreeNode node in tree.nodes.rawArrayUnsafe)
             {
-                if (node.gak is Trees.NodeType.Activity activity)
+                if (node.nodeType is Trees.NodeType.Activity activity)
                 {
                     geometries[activity.item] = new Trees.ActivityGeometry(node.node);
                 }
-                else if (node.gak is Trees.NodeType.SimpleChain chain)
+                else if (node.nodeType is Trees.NodeType.SimpleChain chain)
                 {
                     foreach (Trees.ChainLink link in chain.item)
                     {

@@ -147,26 +147,26 @@ namespace Da
       Types.UnifiedWbsNode unifiedWbsNode2 = typedIndexArray.rawArrayUnsafe[index];
       UtilFs.Collections.TypedIndexArray<string> gfe1 = partitioned.eyk._schedule.gga.nodeNames;
       UtilFs.Collections.TypedIndexArray<int> ggu1 = diff.before.wbsNodeName;
-      index = (int)unifiedWbsNode1.geu;
+      index = (int)unifiedWbsNode1._id;
       int index1 = ggu1.rawArrayUnsafe[index];
       string name1 = gfe1.rawArrayUnsafe[index1];
       UtilFs.Collections.TypedIndexArray<string> gfe2 = partitioned.eyk._schedule.gga.nodeNames;
       UtilFs.Collections.TypedIndexArray<int> ggu2 = diff.after.wbsNodeName;
-      index = (int)unifiedWbsNode2.geu;
+      index = (int)unifiedWbsNode2._id;
       int index2 = ggu2.rawArrayUnsafe[index];
       string name2 = gfe2.rawArrayUnsafe[index2];
       string str = "WBS: " + name1 + " → " + name2;
       TimelineDetails.NetworkRevisionDetailActivityDataContext activityContext = dataContext;
-      string code1 = unifiedWbsNode1.gew;
+      string code1 = unifiedWbsNode1._fullCode;
       UtilFs.Collections.TypedIndexArray<string> gfe3 = partitioned.eyk._schedule.gga.nodeNames;
       UtilFs.Collections.TypedIndexArray<int> ggu3 = diff.before.wbsNodeName;
-      index = (int)unifiedWbsNode1.geu;
+      index = (int)unifiedWbsNode1._id;
       int index3 = ggu3.rawArrayUnsafe[index];
       string name3 = gfe3.rawArrayUnsafe[index3];
-      string code2 = unifiedWbsNode2.gew;
+      string code2 = unifiedWbsNode2._fullCode;
       UtilFs.Collections.TypedIndexArray<string> gfe4 = partitioned.eyk._schedule.gga.nodeNames;
       UtilFs.Collections.TypedIndexArray<int> ggu4 = diff.after.wbsNodeName;
-      index = (int)unifiedWbsNode2.geu;
+      index = (int)unifiedWbsNode2._id;
       int index4 = ggu4.rawArrayUnsafe[index];
       string name4 = gfe4.rawArrayUnsafe[index4];
       GeometryCalloutData simpleActivityCalloutData;
@@ -185,7 +185,7 @@ namespace Da
     internal static GeometryCalloutData getLagCalloutData(Guid annotationSetId, NetworkRenderInputs rendering, TimelineNode node, double calloutBarScalar, FSharpValueOption<ScheduleStructure.VisualStructure> visualStructure, EventTriple<int, int, LagChangedEvent> props, RelationshipType relType, TimelineDetails.NetworkRevisionDetailActivityDataContext predView, TimelineDetails.NetworkRevisionDetailActivityDataContext succView, double beforeLagHours, double beforeLagWorkDays, double afterLagHours, double afterLagWorkDays, Unit unitVar)
     {
       ScheduleStructure.VisualStructure visualStructure1 = visualStructure.Item;
-      Dictionary<int, Trees.RelationshipGeometry> relationshipGeometryLookup = visualStructure1.tree.gbd;
+      Dictionary<int, Trees.RelationshipGeometry> relationshipGeometryLookup = visualStructure1.tree.relationshipGeometries;
       Trees.RelationshipGeometry relationshipGeometry1 = relationshipGeometryLookup[props.@event.relId];
       Trees.RelationshipGeometry relationshipGeometry2 = relationshipGeometry1;
       int num;

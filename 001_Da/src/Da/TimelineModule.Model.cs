@@ -8,13 +8,13 @@ using Microsoft.FSharp.Core;
 namespace Da
 {
     // TimelineModule's model, messages and update, with the column header records of the
-    // revision groups, the rest of RevisionSortKeys and of the closure bmx, the partitioning of a period's simulation events
-    // by scheme (which _bin/Da/TimelineModule.cs's bnc calls), the push pull summary of a node's stats, and the questions on
+    // revision groups, the rest of RevisionSortKeys and of the closure IsNotFilteredOut, the partitioning of a period's simulation events
+    // by scheme (which _bin/Da/TimelineModule.cs's PartitionSimulationWithStats calls), the push pull summary of a node's stats, and the questions on
     // a node (its period, its event index, its batch, whether it is selectable).
     public static partial class TimelineModule
     {
-        // bmx (_bin/Da/TimelineModule.cs): the timeline its constructor captures
-        internal sealed partial class bmx
+        // IsNotFilteredOut (_bin/Da/TimelineModule.cs): the timeline its constructor captures
+        internal sealed partial class IsNotFilteredOut
         {
             internal Timeline timeline;
         }
@@ -302,70 +302,70 @@ namespace Da
         public sealed partial class RevisionSortKeys
         {
             public RevisionSortKeys(
-            ValueTuple<RevisionKey, RevisionKeyDirection> fkn,
-            ValueTuple<RevisionKey, RevisionKeyDirection> fko,
-            ValueTuple<RevisionKey, RevisionKeyDirection> fkp,
-            ValueTuple<RevisionKey, RevisionKeyDirection> fkq,
-            ValueTuple<RevisionKey, RevisionKeyDirection> fkr,
-            ValueTuple<RevisionKey, RevisionKeyDirection> fks,
-            ValueTuple<RevisionKey, RevisionKeyDirection> fkt,
-            ValueTuple<RevisionKey, RevisionKeyDirection> fku,
-            ValueTuple<RevisionKey, RevisionKeyDirection> fkv,
-            ValueTuple<RevisionKey, RevisionKeyDirection> fkw,
-            ValueTuple<RevisionKey, RevisionKeyDirection> fkx,
-            ValueTuple<RevisionKey, RevisionKeyDirection> fky,
-            ValueTuple<RevisionKey, RevisionKeyDirection> fkz,
-            ValueTuple<RevisionKey, RevisionKeyDirection> fla,
-            ValueTuple<RevisionKey, RevisionKeyDirection> flb,
-            ValueTuple<RevisionKey, RevisionKeyDirection> flc,
-            ValueTuple<RevisionKey, RevisionKeyDirection> fle,
-            ValueTuple<RevisionKey, RevisionKeyDirection> flf,
-            ValueTuple<RevisionKey, RevisionKeyDirection> flg,
-            ValueTuple<RevisionKey, RevisionKeyDirection> flh,
-            ValueTuple<RevisionKey, RevisionKeyDirection> fli,
-            ValueTuple<RevisionKey, RevisionKeyDirection> flj,
-            ValueTuple<RevisionKey, RevisionKeyDirection> flk,
-            ValueTuple<RevisionKey, RevisionKeyDirection> fll,
-            ValueTuple<RevisionKey, RevisionKeyDirection> flm,
-            ValueTuple<RevisionKey, RevisionKeyDirection> fln,
-            ValueTuple<RevisionKey, RevisionKeyDirection> flo,
-            ValueTuple<RevisionKey, RevisionKeyDirection> flp,
-            ValueTuple<RevisionKey, RevisionKeyDirection> flq,
-            ValueTuple<RevisionKey, RevisionKeyDirection> flr)
+            ValueTuple<RevisionKey, RevisionKeyDirection> networkRevised1,
+            ValueTuple<RevisionKey, RevisionKeyDirection> networkRevised2,
+            ValueTuple<RevisionKey, RevisionKeyDirection> networkRevised3,
+            ValueTuple<RevisionKey, RevisionKeyDirection> calendarDefinitionRevised1,
+            ValueTuple<RevisionKey, RevisionKeyDirection> calendarAssignmentRevised1,
+            ValueTuple<RevisionKey, RevisionKeyDirection> calendarAssignmentRevised2,
+            ValueTuple<RevisionKey, RevisionKeyDirection> activityTypeRevised1,
+            ValueTuple<RevisionKey, RevisionKeyDirection> activityTypeRevised2,
+            ValueTuple<RevisionKey, RevisionKeyDirection> constraintRevised1,
+            ValueTuple<RevisionKey, RevisionKeyDirection> constraintRevised2,
+            ValueTuple<RevisionKey, RevisionKeyDirection> actualStartRevised1,
+            ValueTuple<RevisionKey, RevisionKeyDirection> actualStartRevised2,
+            ValueTuple<RevisionKey, RevisionKeyDirection> actualFinishRevised1,
+            ValueTuple<RevisionKey, RevisionKeyDirection> actualFinishRevised2,
+            ValueTuple<RevisionKey, RevisionKeyDirection> remainingDurationRevised1,
+            ValueTuple<RevisionKey, RevisionKeyDirection> remainingDurationRevised2,
+            ValueTuple<RevisionKey, RevisionKeyDirection> remainingDurationRevised3,
+            ValueTuple<RevisionKey, RevisionKeyDirection> suspendResumeRevised1,
+            ValueTuple<RevisionKey, RevisionKeyDirection> suspendResumeRevised2,
+            ValueTuple<RevisionKey, RevisionKeyDirection> externalEarlyStartRevised1,
+            ValueTuple<RevisionKey, RevisionKeyDirection> externalEarlyStartRevised2,
+            ValueTuple<RevisionKey, RevisionKeyDirection> externalPredModified1,
+            ValueTuple<RevisionKey, RevisionKeyDirection> externalPredModified2,
+            ValueTuple<RevisionKey, RevisionKeyDirection> wbsAssignmentRevised1,
+            ValueTuple<RevisionKey, RevisionKeyDirection> wbsAssignmentRevised2,
+            ValueTuple<RevisionKey, RevisionKeyDirection> activityRenamed1,
+            ValueTuple<RevisionKey, RevisionKeyDirection> activityRenamed2,
+            ValueTuple<RevisionKey, RevisionKeyDirection> lagRevised1,
+            ValueTuple<RevisionKey, RevisionKeyDirection> lagRevised2,
+            ValueTuple<RevisionKey, RevisionKeyDirection> lagRevised3)
             {
-                this.fkn = fkn;
-                this.fko = fko;
-                this.fkp = fkp;
-                this.fkq = fkq;
-                this.fkr = fkr;
-                this.fks = fks;
-                this.fkt = fkt;
-                this.fku = fku;
-                this.fkv = fkv;
-                this.fkw = fkw;
-                this.fkx = fkx;
-                this.fky = fky;
-                this.fkz = fkz;
-                this.fla = fla;
-                this.flb = flb;
-                this.flc = flc;
-                this.fle = fle;
-                this.flf = flf;
-                this.flg = flg;
-                this.flh = flh;
-                this.fli = fli;
-                this.flj = flj;
-                this.flk = flk;
-                this.fll = fll;
-                this.flm = flm;
-                this.fln = fln;
-                this.flo = flo;
-                this.flp = flp;
-                this.flq = flq;
-                this.flr = flr;
+                this.networkRevised1 = networkRevised1;
+                this.networkRevised2 = networkRevised2;
+                this.networkRevised3 = networkRevised3;
+                this.calendarDefinitionRevised1 = calendarDefinitionRevised1;
+                this.calendarAssignmentRevised1 = calendarAssignmentRevised1;
+                this.calendarAssignmentRevised2 = calendarAssignmentRevised2;
+                this.activityTypeRevised1 = activityTypeRevised1;
+                this.activityTypeRevised2 = activityTypeRevised2;
+                this.constraintRevised1 = constraintRevised1;
+                this.constraintRevised2 = constraintRevised2;
+                this.actualStartRevised1 = actualStartRevised1;
+                this.actualStartRevised2 = actualStartRevised2;
+                this.actualFinishRevised1 = actualFinishRevised1;
+                this.actualFinishRevised2 = actualFinishRevised2;
+                this.remainingDurationRevised1 = remainingDurationRevised1;
+                this.remainingDurationRevised2 = remainingDurationRevised2;
+                this.remainingDurationRevised3 = remainingDurationRevised3;
+                this.suspendResumeRevised1 = suspendResumeRevised1;
+                this.suspendResumeRevised2 = suspendResumeRevised2;
+                this.externalEarlyStartRevised1 = externalEarlyStartRevised1;
+                this.externalEarlyStartRevised2 = externalEarlyStartRevised2;
+                this.externalPredModified1 = externalPredModified1;
+                this.externalPredModified2 = externalPredModified2;
+                this.wbsAssignmentRevised1 = wbsAssignmentRevised1;
+                this.wbsAssignmentRevised2 = wbsAssignmentRevised2;
+                this.activityRenamed1 = activityRenamed1;
+                this.activityRenamed2 = activityRenamed2;
+                this.lagRevised1 = lagRevised1;
+                this.lagRevised2 = lagRevised2;
+                this.lagRevised3 = lagRevised3;
             }
 
-            ValueTuple<RevisionKey, RevisionKeyDirection>[] fields() => new[] { fkn, fko, fkp, fkq, fkr, fks, fkt, fku, fkv, fkw, fkx, fky, fkz, fla, flb, flc, fle, flf, flg, flh, fli, flj, flk, fll, flm, fln, flo, flp, flq, flr };
+            ValueTuple<RevisionKey, RevisionKeyDirection>[] fields() => new[] { networkRevised1, networkRevised2, networkRevised3, calendarDefinitionRevised1, calendarAssignmentRevised1, calendarAssignmentRevised2, activityTypeRevised1, activityTypeRevised2, constraintRevised1, constraintRevised2, actualStartRevised1, actualStartRevised2, actualFinishRevised1, actualFinishRevised2, remainingDurationRevised1, remainingDurationRevised2, remainingDurationRevised3, suspendResumeRevised1, suspendResumeRevised2, externalEarlyStartRevised1, externalEarlyStartRevised2, externalPredModified1, externalPredModified2, wbsAssignmentRevised1, wbsAssignmentRevised2, activityRenamed1, activityRenamed2, lagRevised1, lagRevised2, lagRevised3 };
 
             public bool Equals(RevisionSortKeys obj)
             {

@@ -382,7 +382,7 @@ namespace Da
       }
 
       [Serializable]
-      [DebuggerTypeProxy(typeof(boi))]
+      [DebuggerTypeProxy(typeof(DurationAdjustmentsDebugTypeProxy))]
       [DebuggerDisplay("{__DebugDisplay(),nq}")]
       [SpecialName]
       public class DurationAdjustments : SimulationEventDetail

@@ -151,7 +151,7 @@ public static partial class Trees
 		public int node { get; }
 
 		[CompilationMapping(SourceConstructFlags.Field, 1)]
-		public NodeType gak { get; }
+		public NodeType nodeType { get; }
 
 		[CompilationMapping(SourceConstructFlags.Field, 2)]
 		public List<TreeEdge> twrChildEdges { get; }
@@ -159,10 +159,10 @@ public static partial class Trees
 		[CompilationMapping(SourceConstructFlags.Field, 3)]
 		public List<TreeEdge> calculationChildEdges { get; }
 
-		public TreeNode(int node, NodeType gak, List<TreeEdge> twrChildEdges, List<TreeEdge> calculationChildEdges)
+		public TreeNode(int node, NodeType nodeType, List<TreeEdge> twrChildEdges, List<TreeEdge> calculationChildEdges)
 		{
 			this.node = node;
-			this.gak = gak;
+			this.nodeType = nodeType;
 			this.twrChildEdges = twrChildEdges;
 			this.calculationChildEdges = calculationChildEdges;
 		}
@@ -237,22 +237,22 @@ public static partial class Trees
 	public sealed class TreeifiedSchedule : IStructuralEquatable
 	{
 		[CompilationMapping(SourceConstructFlags.Field, 0)]
-		public UtilFs.Collections.TypedIndexArray<TreeNode> gbc { get; }
+		public UtilFs.Collections.TypedIndexArray<TreeNode> nodes { get; }
 
 		[CompilationMapping(SourceConstructFlags.Field, 1)]
-		public Dictionary<int, RelationshipGeometry> gbd { get; }
+		public Dictionary<int, RelationshipGeometry> relationshipGeometries { get; }
 
-		public TreeifiedSchedule(UtilFs.Collections.TypedIndexArray<TreeNode> gbc, Dictionary<int, RelationshipGeometry> gbd)
+		public TreeifiedSchedule(UtilFs.Collections.TypedIndexArray<TreeNode> nodes, Dictionary<int, RelationshipGeometry> relationshipGeometries)
 		{
-			this.gbc = gbc;
-			this.gbd = gbd;
+			this.nodes = nodes;
+			this.relationshipGeometries = relationshipGeometries;
 		}
 
 		public int GetHashCode(IEqualityComparer comp)
 		{
 			var hash = 0;
-			hash = CombineHash(hash, GenericHashWithComparerIntrinsic(comp, gbd));
-			hash = CombineHash(hash, GenericHashWithComparerIntrinsic(comp, gbc));
+			hash = CombineHash(hash, GenericHashWithComparerIntrinsic(comp, relationshipGeometries));
+			hash = CombineHash(hash, GenericHashWithComparerIntrinsic(comp, nodes));
 			return hash;
 		}
 
@@ -261,8 +261,8 @@ public static partial class Trees
 
 		public bool Equals(TreeifiedSchedule obj, IEqualityComparer comp) =>
 			obj is not null
-			&& GenericEqualityWithComparerIntrinsic(comp, gbc, obj.gbc)
-			&& GenericEqualityWithComparerIntrinsic(comp, gbd, obj.gbd);
+			&& GenericEqualityWithComparerIntrinsic(comp, nodes, obj.nodes)
+			&& GenericEqualityWithComparerIntrinsic(comp, relationshipGeometries, obj.relationshipGeometries);
 
 		public bool Equals(object obj, IEqualityComparer comp) =>
 			obj is TreeifiedSchedule other && Equals(other, comp);

@@ -63,25 +63,25 @@ namespace Da.Tests.Da
             var measure = FuncConvert.FromFunc<IReadOnlyList<Types.UnifiedRel>, int>(rels => rels.Any(r => r.succActId == 4) ? 1 : 0);
 
             var tree = Trees.treeify(measure, order, activeActs, relsWithoutCycle, types, network);
-            var nodes = tree.gbc.rawArrayUnsafe;
+            var nodes = tree.nodes.rawArrayUnsafe;
             Assert.Equal(5, nodes.Length);
-            Assert.True(nodes[0].gak.Tag == Trees.NodeType.Tags.Root);
-            var chain = nodes.Select(n => n.gak).OfType<Trees.NodeType.SimpleChain>().Single();
+            Assert.True(nodes[0].nodeType.Tag == Trees.NodeType.Tags.Root);
+            var chain = nodes.Select(n => n.nodeType).OfType<Trees.NodeType.SimpleChain>().Single();
             Assert.Equal(new[] { 1, 2 }, chain.item.Select(l => l.activityId));
 
-            int nodeOf(int actId) => nodes.Single(n => n.gak is Trees.NodeType.Activity a && a.item == actId).node;
+            int nodeOf(int actId) => nodes.Single(n => n.nodeType is Trees.NodeType.Activity a && a.item == actId).node;
             Assert.Equal(nodeOf(3), nodes[0].twrChildEdges.Single().childNode.node);
             Assert.Empty(nodes[nodeOf(0)].twrChildEdges);
             Assert.Equal(nodeOf(0), nodes[nodeOf(4)].twrChildEdges.Single().childNode.node);
-            Assert.IsType<Trees.RelationshipGeometry.Collapsed>(tree.gbd[1]);
-            Assert.IsType<Trees.RelationshipGeometry.NonTreeEdge>(tree.gbd[0]);
-            Assert.IsType<Trees.RelationshipGeometry.TreeEdge>(tree.gbd[3]);
-            Assert.False(tree.gbd.ContainsKey(5));
+            Assert.IsType<Trees.RelationshipGeometry.Collapsed>(tree.relationshipGeometries[1]);
+            Assert.IsType<Trees.RelationshipGeometry.NonTreeEdge>(tree.relationshipGeometries[0]);
+            Assert.IsType<Trees.RelationshipGeometry.TreeEdge>(tree.relationshipGeometries[3]);
+            Assert.False(tree.relationshipGeometries.ContainsKey(5));
 
             // A level of effort activity never joins a chain.
             types.rawArrayUnsafe[2] = global::Drarotro.ActivityType.LevelOfEffort;
             var withLoe = Trees.treeify(measure, order, activeActs, relsWithoutCycle, types, network);
-            Assert.Empty(withLoe.gbc.rawArrayUnsafe.Select(n => n.gak).OfType<Trees.NodeType.SimpleChain>());
+            Assert.Empty(withLoe.nodes.rawArrayUnsafe.Select(n => n.nodeType).OfType<Trees.NodeType.SimpleChain>());
         }
 
         [Fact]

@@ -358,15 +358,15 @@ namespace Da
         {
             /* `SubProjectInfo` type with arguments `lineageId`, `snapshots` */
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            internal int ekc;
+            internal int _lineageId;
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            internal FSharpList<SubProjectEntry> ekd;
+            internal FSharpList<SubProjectEntry> _snapshots;
 
             [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(SubProjectInfo))]
             public SubProjectInfo(int lineageId, FSharpList<SubProjectEntry> snapshots)
             {
-                ekc = lineageId;
-                ekd = snapshots;
+                _lineageId = lineageId;
+                _snapshots = snapshots;
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 0)]
@@ -375,7 +375,7 @@ namespace Da
                 [System.Diagnostics.DebuggerNonUserCode()]
                 get
                 {
-                    return ekc;
+                    return _lineageId;
                 }
             }
 
@@ -385,7 +385,7 @@ namespace Da
                 [System.Diagnostics.DebuggerNonUserCode()]
                 get
                 {
-                    return ekd;
+                    return _snapshots;
                 }
             }
 
@@ -402,8 +402,8 @@ namespace Da
                     {
                         int c;
                         System.Collections.IComparer compArg = LanguagePrimitives.GenericComparer;
-                        int i1 = ekc;
-                        int i2 = obj.ekc;
+                        int i1 = _lineageId;
+                        int i2 = obj._lineageId;
                         c = (i1 > i2 ? 1 : 0) - (i1 < i2 ? 1 : 0);
                         if (c < 0)
                         {
@@ -418,7 +418,7 @@ namespace Da
                             else
                             {
                                 compArg = LanguagePrimitives.GenericComparer;
-                                return ekd.CompareTo((object)(obj.ekd), compArg);
+                                return _snapshots.CompareTo((object)(obj._snapshots), compArg);
                             }
                         }
                     }
@@ -453,8 +453,8 @@ namespace Da
                     if ((SubProjectInfo)obj != null)
                     {
                         int c;
-                        int i1 = ekc;
-                        int i2 = other.ekc;
+                        int i1 = _lineageId;
+                        int i2 = other._lineageId;
                         c = (i1 > i2 ? 1 : 0) - (i1 < i2 ? 1 : 0);
                         if (c < 0)
                         {
@@ -468,7 +468,7 @@ namespace Da
                             }
                             else
                             {
-                                return ekd.CompareTo((object)(other.ekd), comp);
+                                return _snapshots.CompareTo((object)(other._snapshots), comp);
                             }
                         }
                     }
@@ -495,8 +495,8 @@ namespace Da
                 if (this != null)
                 {
                     int acc = 0;
-                    acc = (-1640531527 + (ekd.GetHashCode(comp))) + ((acc << 6) + (acc >> 2));
-                    acc = (-1640531527 + (ekc)) + ((acc << 6) + (acc >> 2));
+                    acc = (-1640531527 + (_snapshots.GetHashCode(comp))) + ((acc << 6) + (acc >> 2));
+                    acc = (-1640531527 + (_lineageId)) + ((acc << 6) + (acc >> 2));
                     return acc;
                 }
                 else
@@ -516,9 +516,9 @@ namespace Da
                 {
                     if (obj != null)
                     {
-                        if (ekc == obj.ekc)
+                        if (_lineageId == obj._lineageId)
                         {
-                            return ekd.Equals((object)(obj.ekd), comp);
+                            return _snapshots.Equals((object)(obj._snapshots), comp);
                         }
                         else
                         {

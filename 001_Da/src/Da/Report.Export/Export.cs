@@ -30,7 +30,7 @@ namespace Da.Report.Export
                 bool includeIntermediateLPs,
                 CancellationToken token)
         {
-            return new awq(
+            return new ApplyLongestPathsSheetOptions(
                 dispatcher,
                 partitioned,
                 inputsOutputsCache,

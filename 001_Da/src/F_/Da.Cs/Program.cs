@@ -77,7 +77,7 @@ public static partial class Program
 
             Simulation.ActivityProgressMode depictionProgressMode;
 
-            FSharpValueOption<Simulation.ActivityProgressMode> activityProgressMode = ValueOption.Bind<string, Simulation.ActivityProgressMode>(gt.cfa, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "activity progress mode (RD changes)"));
+            FSharpValueOption<Simulation.ActivityProgressMode> activityProgressMode = ValueOption.Bind<string, Simulation.ActivityProgressMode>(gt.Instance, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "activity progress mode (RD changes)"));
 
             if (activityProgressMode.IsNone)
             {
@@ -88,7 +88,7 @@ public static partial class Program
 
             bool irregularProgressHandling;
 
-            FSharpValueOption<bool> storedIrregularProgressHandling = ValueOption.Bind<string, bool>(gu.cfb, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "treat irregular actuals as progress"));
+            FSharpValueOption<bool> storedIrregularProgressHandling = ValueOption.Bind<string, bool>(gu.Instance, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "treat irregular actuals as progress"));
 
             if (storedIrregularProgressHandling.IsNone)
             {
@@ -146,7 +146,7 @@ public static partial class Program
 
         public override TaskBuilder.Step<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>> Invoke(Helpers.CancellationSession cancellationSession)
         {
-            HashSet<int> ids = new HashSet<int>(SeqModule.Map<DelayCalculation.SnapshotToLoad, int>(gs.cez, loadedDataset.snapshots));
+            HashSet<int> ids = new HashSet<int>(SeqModule.Map<DelayCalculation.SnapshotToLoad, int>(gs.Instance, loadedDataset.snapshots));
             DatasetManagement.OpenProjectModel openProjectModel = DatasetManagement.setLastSuccessfulLoadTimes(ids, FSharpValueOption<DateTime>.NewValueSome(DateTime.UtcNow), this.openProjectModel);
             System.Threading.Tasks.Task<Unit> task = DatasetManagement.Persistence.saveDataset(storedDataset, openProjectModel);
 
@@ -248,7 +248,7 @@ public static partial class Program
             this.progress = progress;
         }
 
-        public override FSharpAsync<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>> Invoke(Unit x) => Program.caq(Program.cap(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress, x));
+        public override FSharpAsync<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>> Invoke(Unit x) => Program.awaitCalculationTask(Program.cap(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress, x));
     }
 
     [Serializable]

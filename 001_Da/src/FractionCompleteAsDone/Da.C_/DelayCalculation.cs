@@ -31,7 +31,7 @@ namespace Da
             int index2 = actWbsNodes.rawArrayUnsafe[index1];
             return WbsTrees.getDeepestCommonAncestor(
                 globalWbsNodes.rawArrayUnsafe[index2],
-                globalWbsNodes.rawArrayUnsafe[actWbsNodes.rawArrayUnsafe[succRel.succActId]]).gey;
+                globalWbsNodes.rawArrayUnsafe[actWbsNodes.rawArrayUnsafe[succRel.succActId]])._depth;
         }
 
         internal static FSharpFunc<IEnumerable<UnifiedRel>, int> ewf(

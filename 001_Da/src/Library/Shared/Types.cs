@@ -15,13 +15,13 @@ namespace Da
       [global::System.Diagnostics.CodeAnalysis.DynamicDependencyAttribute(global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties | global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(global::Da.Types.UnifiedWbsNode))]
       public UnifiedWbsNode(int id, string code, string fullCode, int initialName, int depth, FSharpValueOption<UnifiedWbsNode> parent, System.Collections.Generic.IReadOnlyList<UnifiedWbsNode> children)
       {
-        geu = id;
-        gev = code;
-        gew = fullCode;
-        gex = initialName;
-        gey = depth;
-        gez = parent;
-        gfa = children;
+        _id = id;
+        _code = code;
+        _fullCode = fullCode;
+        _initialName = initialName;
+        _depth = depth;
+        _parent = parent;
+        _children = children;
       }
 
       public override string ToString() => Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString<Microsoft.FSharp.Core.FSharpFunc<UnifiedWbsNode, string>>(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<UnifiedWbsNode, string>, Microsoft.FSharp.Core.Unit, string, string, UnifiedWbsNode>("%+A")).Invoke(this);

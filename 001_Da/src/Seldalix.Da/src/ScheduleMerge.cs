@@ -200,7 +200,7 @@ namespace Da
             int cnt = 0;
             foreach (var i in report.SubProjectInfos)
             {
-                cnt = checked(cnt + i.ekd.Length);
+                cnt = checked(cnt + i._snapshots.Length);
             }
             string sourceProjectsNumStr = convertNumToStr(cnt);
             int distinctDataDatesCnt = report.MergedProjectInfos.SelectMany(x => x.ProjectSnapshots).Select(y => y.DataDate).Distinct().Count();

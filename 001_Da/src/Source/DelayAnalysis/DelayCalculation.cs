@@ -57,7 +57,7 @@ namespace Da
             {
          
                 return
-                    global::Da.DelayCalculation.ewa(
+                    global::Da.DelayCalculation.unifySnapshot(
                         this.dataset,
                         this.globalCalendars,
                         this.versions,
@@ -448,7 +448,7 @@ namespace Da
                 int actIdIdx =
                     this.actWbsNodes.rawArrayUnsafe[globalActId];
                 return
-                    this.globalWbsNodes.rawArrayUnsafe[actIdIdx].gew;
+                    this.globalWbsNodes.rawArrayUnsafe[actIdIdx]._fullCode;
             }
         }
 
@@ -477,7 +477,7 @@ namespace Da
                 int idx = chainLinks[0].activityId;
                 int actIdIdx = this.actWbsNodes.rawArrayUnsafe[idx];
                 return
-                    this.globalWbsNodes.rawArrayUnsafe[actIdIdx].gew;
+                    this.globalWbsNodes.rawArrayUnsafe[actIdIdx]._fullCode;
             }
         }
 

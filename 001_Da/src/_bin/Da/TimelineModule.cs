@@ -11,10 +11,10 @@ namespace Da
   [CompilationMapping(SourceConstructFlags.Module)]
   public static partial class TimelineModule
   {
-    internal sealed partial class bmx : FSharpFunc<TimelineNode, bool>
+    internal sealed partial class IsNotFilteredOut : FSharpFunc<TimelineNode, bool>
     {
       [DebuggerNonUserCode]
-      internal bmx(Timeline timeline)
+      internal IsNotFilteredOut(Timeline timeline)
       {
         this.timeline = timeline;
       }
@@ -25,12 +25,12 @@ namespace Da
     }
 
     [Serializable]
-    internal sealed class bmy : FSharpFunc<TimelineNode, bool>
+    internal sealed class IsUnfilteredPrevCandidate : FSharpFunc<TimelineNode, bool>
     {
       public TimelineNodePtr current;
       public TimelineNode currentNode;
       [DebuggerNonUserCode]
-      internal bmy(TimelineNodePtr current, TimelineNode currentNode)
+      internal IsUnfilteredPrevCandidate(TimelineNodePtr current, TimelineNode currentNode)
       {
         this.current = current;
         this.currentNode = currentNode;
@@ -46,12 +46,12 @@ namespace Da
     }
 
     [Serializable]
-    internal sealed class bmz : FSharpFunc<TimelineNode, bool>
+    internal sealed class IsUnfilteredNextCandidate : FSharpFunc<TimelineNode, bool>
     {
       public TimelineNodePtr current;
       public TimelineNode currentNode;
       [DebuggerNonUserCode]
-      internal bmz(TimelineNodePtr current, TimelineNode currentNode)
+      internal IsUnfilteredNextCandidate(TimelineNodePtr current, TimelineNode currentNode)
       {
         this.current = current;
         this.currentNode = currentNode;
@@ -67,12 +67,12 @@ namespace Da
     }
 
     [Serializable]
-    internal sealed class bna : FSharpFunc<TimelineNode, bool>
+    internal sealed class NodeContainsInstant : FSharpFunc<TimelineNode, bool>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public int instant;
       [DebuggerNonUserCode]
-      internal bna(int instant)
+      internal NodeContainsInstant(int instant)
       {
         this.instant = instant;
       }
@@ -83,11 +83,11 @@ namespace Da
     }
 
     [Serializable]
-    internal sealed class bnb : OptimizedClosures.FSharpFunc<int, SimulationEventPartition, Tuple<TargetFinishStats, int>>
+    internal sealed class AccumulateTargetFinishStats : OptimizedClosures.FSharpFunc<int, SimulationEventPartition, Tuple<TargetFinishStats, int>>
     {
       public Simulation.DiffSimulation sim;
       [DebuggerNonUserCode]
-      internal bnb(Simulation.DiffSimulation sim)
+      internal AccumulateTargetFinishStats(Simulation.DiffSimulation sim)
       {
         this.sim = sim;
       }
@@ -99,12 +99,12 @@ namespace Da
     }
 
     [Serializable]
-    internal sealed class bnc : FSharpFunc<Simulation.DiffSimulation, ValueTuple<SimulationEventPartition[], TargetFinishStats[], Simulation.DiffSimulation>>
+    internal sealed class PartitionSimulationWithStats : FSharpFunc<Simulation.DiffSimulation, ValueTuple<SimulationEventPartition[], TargetFinishStats[], Simulation.DiffSimulation>>
     {
       public TimelinePartitionScheme partitionScheme;
       public DateTime baseDate;
       [DebuggerNonUserCode]
-      internal bnc(TimelinePartitionScheme partitionScheme, DateTime baseDate)
+      internal PartitionSimulationWithStats(TimelinePartitionScheme partitionScheme, DateTime baseDate)
       {
         this.partitionScheme = partitionScheme;
         this.baseDate = baseDate;
@@ -131,14 +131,14 @@ namespace Da
               break;
             }
         }
-        return new ValueTuple<SimulationEventPartition[], TargetFinishStats[], Simulation.DiffSimulation>(partitions, ArrayModule.MapFold<SimulationEventPartition, int, TargetFinishStats>((FSharpFunc<int, FSharpFunc<SimulationEventPartition, Tuple<TargetFinishStats, int>>>)new TimelineModule.bnb(sim), sim.initialTargetFinish, partitions).Item1, sim);
+        return new ValueTuple<SimulationEventPartition[], TargetFinishStats[], Simulation.DiffSimulation>(partitions, ArrayModule.MapFold<SimulationEventPartition, int, TargetFinishStats>((FSharpFunc<int, FSharpFunc<SimulationEventPartition, Tuple<TargetFinishStats, int>>>)new TimelineModule.AccumulateTargetFinishStats(sim), sim.initialTargetFinish, partitions).Item1, sim);
       }
     }
 
     [Serializable]
     internal sealed class bnd : FSharpFunc<TimelineNode, int>
     {
-      internal static readonly TimelineModule.bnd fkm = new TimelineModule.bnd();
+      internal static readonly TimelineModule.bnd Instance = new TimelineModule.bnd();
       [DebuggerNonUserCode]
       internal bnd()
       {
@@ -172,94 +172,94 @@ namespace Da
     public sealed partial class RevisionSortKeys : IEquatable<RevisionSortKeys>, IStructuralEquatable, IComparable<RevisionSortKeys>, IComparable, IStructuralComparable
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fkn;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> networkRevised1;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fko;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> networkRevised2;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fkp;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> networkRevised3;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fkq;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> calendarDefinitionRevised1;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fkr;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> calendarAssignmentRevised1;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fks;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> calendarAssignmentRevised2;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fkt;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> activityTypeRevised1;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fku;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> activityTypeRevised2;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fkv;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> constraintRevised1;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fkw;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> constraintRevised2;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fkx;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> actualStartRevised1;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fky;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> actualStartRevised2;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fkz;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> actualFinishRevised1;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fla;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> actualFinishRevised2;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> flb;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> remainingDurationRevised1;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> flc;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> remainingDurationRevised2;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fle;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> remainingDurationRevised3;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> flf;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> suspendResumeRevised1;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> flg;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> suspendResumeRevised2;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> flh;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> externalEarlyStartRevised1;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fli;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> externalEarlyStartRevised2;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> flj;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> externalPredModified1;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> flk;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> externalPredModified2;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fll;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> wbsAssignmentRevised1;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> flm;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> wbsAssignmentRevised2;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> fln;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> activityRenamed1;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> flo;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> activityRenamed2;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> flp;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> lagRevised1;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> flq;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> lagRevised2;
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal ValueTuple<RevisionKey, RevisionKeyDirection> flr;
+      internal ValueTuple<RevisionKey, RevisionKeyDirection> lagRevised3;
 
       [CompilationMapping(SourceConstructFlags.Field, 0)]
       public ValueTuple<RevisionKey, RevisionKeyDirection> NetworkRevised1
@@ -267,7 +267,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fkn;
+          return this.networkRevised1;
         }
       }
 
@@ -277,7 +277,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fko;
+          return this.networkRevised2;
         }
       }
 
@@ -287,7 +287,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fkp;
+          return this.networkRevised3;
         }
       }
 
@@ -297,7 +297,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fkq;
+          return this.calendarDefinitionRevised1;
         }
       }
 
@@ -307,7 +307,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fkr;
+          return this.calendarAssignmentRevised1;
         }
       }
 
@@ -317,7 +317,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fks;
+          return this.calendarAssignmentRevised2;
         }
       }
 
@@ -327,7 +327,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fkt;
+          return this.activityTypeRevised1;
         }
       }
 
@@ -337,7 +337,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fku;
+          return this.activityTypeRevised2;
         }
       }
 
@@ -347,7 +347,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fkv;
+          return this.constraintRevised1;
         }
       }
 
@@ -357,7 +357,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fkw;
+          return this.constraintRevised2;
         }
       }
 
@@ -367,7 +367,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fkx;
+          return this.actualStartRevised1;
         }
       }
 
@@ -377,7 +377,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fky;
+          return this.actualStartRevised2;
         }
       }
 
@@ -387,7 +387,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fkz;
+          return this.actualFinishRevised1;
         }
       }
 
@@ -397,7 +397,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fla;
+          return this.actualFinishRevised2;
         }
       }
 
@@ -407,7 +407,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.flb;
+          return this.remainingDurationRevised1;
         }
       }
 
@@ -417,7 +417,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.flc;
+          return this.remainingDurationRevised2;
         }
       }
 
@@ -427,7 +427,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fle;
+          return this.remainingDurationRevised3;
         }
       }
 
@@ -437,7 +437,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.flf;
+          return this.suspendResumeRevised1;
         }
       }
 
@@ -447,7 +447,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.flg;
+          return this.suspendResumeRevised2;
         }
       }
 
@@ -457,7 +457,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.flh;
+          return this.externalEarlyStartRevised1;
         }
       }
 
@@ -467,7 +467,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fli;
+          return this.externalEarlyStartRevised2;
         }
       }
 
@@ -477,7 +477,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.flj;
+          return this.externalPredModified1;
         }
       }
 
@@ -487,7 +487,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.flk;
+          return this.externalPredModified2;
         }
       }
 
@@ -497,7 +497,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fll;
+          return this.wbsAssignmentRevised1;
         }
       }
 
@@ -507,7 +507,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.flm;
+          return this.wbsAssignmentRevised2;
         }
       }
 
@@ -517,7 +517,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.fln;
+          return this.activityRenamed1;
         }
       }
 
@@ -527,7 +527,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.flo;
+          return this.activityRenamed2;
         }
       }
 
@@ -537,7 +537,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.flp;
+          return this.lagRevised1;
         }
       }
 
@@ -547,7 +547,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.flq;
+          return this.lagRevised2;
         }
       }
 
@@ -557,7 +557,7 @@ namespace Da
         [DebuggerNonUserCode]
         get
         {
-          return this.flr;
+          return this.lagRevised3;
         }
       }
     }

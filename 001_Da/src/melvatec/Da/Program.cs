@@ -692,7 +692,7 @@ public static partial class Program
 		public override bool Invoke(RevisionKey key)
 		{
 			RevisionKey item;
-			(item, _) = r.fkn;
+			(item, _) = r.networkRevised1;
 			return key.Equals(item, LanguagePrimitives.GenericEqualityComparer);
 		}
 

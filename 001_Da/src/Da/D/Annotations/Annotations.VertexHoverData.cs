@@ -28,8 +28,8 @@ namespace Da
                     return empty;
                 }
 
-                TreeNode treeNode = visual.Value.tree.gbc.rawArrayUnsafe[vertexId];
-                NodeType nodeType = treeNode.gak;
+                TreeNode treeNode = visual.Value.tree.nodes.rawArrayUnsafe[vertexId];
+                NodeType nodeType = treeNode.nodeType;
                 if (nodeType.Tag != NodeType.Tags.Activity && nodeType.Tag != NodeType.Tags.SimpleChain)
                 {
                     return empty;
@@ -66,7 +66,7 @@ namespace Da
                 // the edges that have the vertex as their child: its tree edge and the other edges its successors hold
                 var successorIdPairs = new List<VertexEdgeIdPair>();
                 var addSuccessorIdPair = new AddSuccessorIdPair(inputs.predecessorRelationships, visual.Value, rendering, successorIdPairs);
-                foreach (TreeNode node in visual.Value.tree.gbc.rawArrayUnsafe)
+                foreach (TreeNode node in visual.Value.tree.nodes.rawArrayUnsafe)
                 {
                     foreach (TreeEdge edge in node.twrChildEdges)
                     {

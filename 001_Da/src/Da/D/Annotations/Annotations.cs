@@ -3947,7 +3947,7 @@ namespace Da
                         return null;
                     }
 
-                    int wbsRoot = visual.tree.gbc.rawArrayUnsafe[0].node;
+                    int wbsRoot = visual.tree.nodes.rawArrayUnsafe[0].node;
                     successorIdPairs.Add(new VertexEdgeIdPair(wbsRoot, default(int?)));
                     return null;
                 }

@@ -26,9 +26,9 @@ namespace Da
         {
           if (obj != null)
           {
-            if (this.ekc == obj.ekc)
+            if (this._lineageId == obj._lineageId)
             {
-              return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<ScheduleMerge.SubProjectEntry>>(this.ekd, obj.ekd);
+              return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<ScheduleMerge.SubProjectEntry>>(this._snapshots, obj._snapshots);
             }
 
             return false;

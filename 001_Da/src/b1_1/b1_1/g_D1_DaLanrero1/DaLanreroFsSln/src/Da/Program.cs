@@ -146,7 +146,7 @@ public static partial class Program
   [global::System.Serializable]
   internal sealed class jx : FSharpFunc<TimelineNodePtr, ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>>
   {
-    internal static readonly global::Da.Program.jx cgb = new global::Da.Program.jx();
+    internal static readonly global::Da.Program.jx Instance = new global::Da.Program.jx();
 
     [global::System.Diagnostics.DebuggerNonUserCode]
     internal jx()
@@ -193,7 +193,7 @@ public static partial class Program
       this.model.timelineListBox.Clear();
       TimelineModule.addToListBox(this.model.timelineListBox, TimelineModule.IsCollapsedChoice.NewNodesInSetsAreCollapsed(choice), timelineState1.revisionSortKeys, partitionedDataset1.eyl);
       FSharpValueOption<TimelineNodePtr> correspondingNodeInNewTimeline = global::Da.Program.getCorrespondingNodeInNewTimeline<global::Da.Gantt.GanttViewState>(dataset, partitionedDataset1);
-      FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> valueOption = ValueOption.Map<TimelineNodePtr, ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>>(global::Da.Program.jx.cgb, correspondingNodeInNewTimeline);
+      FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> valueOption = ValueOption.Map<TimelineNodePtr, ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>>(global::Da.Program.jx.Instance, correspondingNodeInNewTimeline);
       return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.title, this.model.paneStates, this.model.ganttColumns, this.model.modalDisplay, FSharpValueOption<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>>.NewValueSome(datasetModel), this.model.ganttController, this.model.ganttSelectedActivityDetailsController, this.model.ganttSelectedWbsNodeDetailsController, this.model.ganttPredecessorsController, this.model.ganttSuccessorsController, this.model.ganttSlimController, this.model.ganttScheduleDetailsController, this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.screen, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM, this.model.newVersion), Cmd.OfFunc.result<global::Da.Program.Msg>(global::Da.Program.Msg.NewSelectTimelineNode(valueOption)));
     }
   }
@@ -268,7 +268,7 @@ public static partial class Program
   [global::System.Serializable]
   internal sealed class kb : FSharpFunc<Trees.ActivityGeometry, int>
   {
-    internal static readonly global::Da.Program.kb cgc = new global::Da.Program.kb();
+    internal static readonly global::Da.Program.kb Instance = new global::Da.Program.kb();
 
     [global::System.Diagnostics.DebuggerNonUserCode]
     internal kb()
@@ -284,7 +284,7 @@ public static partial class Program
   [global::System.Serializable]
   internal sealed class kc : FSharpFunc<int, int>
   {
-    internal static readonly global::Da.Program.kc cgd = new global::Da.Program.kc();
+    internal static readonly global::Da.Program.kc Instance = new global::Da.Program.kc();
 
     [global::System.Diagnostics.DebuggerNonUserCode]
     internal kc()
