@@ -42,7 +42,7 @@ namespace Da
       while (index < roots.Length)
       {
         IOpenedDatasetNode root = roots[index];
-        dfw<TStorageError, TDataError>(inactiveIds, storageErrors, dataErrors, dataDateToActiveSnapshot, activePaths, activeSnapshots, xerFileCount, invalidCount, activeCount, true, root);
+        collectNodeStats<TStorageError, TDataError>(inactiveIds, storageErrors, dataErrors, dataDateToActiveSnapshot, activePaths, activeSnapshots, xerFileCount, invalidCount, activeCount, true, root);
         ++index;
       }
       FSharpSet<int> datedSnapshots = new FSharpSet<int>(SeqModule.Collect<KeyValuePair<DateTime, IReadOnlyCollection<int>>, IEnumerable<int>, int>(DatasetManagement.SnapshotsOfDataDate.Instance, dataDateToActiveSnapshot));

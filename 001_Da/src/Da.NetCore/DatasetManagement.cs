@@ -33,7 +33,7 @@ namespace Da {
           FuncConvert.FromFunc<IOpenedDatasetNode,int>(openedNodeId),
           FuncConvert.FromFunc<Unit,FSharpList<Binding<Tuple<Tuple<T,OpenProjectModel>,IOpenedDatasetNode>,Msg>>>(rootNodeBindings<T>)).Invoke("RootNodes"),
         Binding.oneWay<Tuple<T,OpenProjectModel>,bool,Msg>(Get(modelHasNodes<T>)).Invoke("HasNodes"),
-        Binding.cmdParamIf<Tuple<T,OpenProjectModel>,Msg>(aoy<T>.Instance, null, noWrap).Invoke("RemoveCommand"),
+        Binding.cmdParamIf<Tuple<T,OpenProjectModel>,Msg>(ToRemoveNodeMsg<T>.Instance, null, noWrap).Invoke("RemoveCommand"),
         Binding.cmdIf<Tuple<T,OpenProjectModel>,Msg>(Get(_ => Msg.LoadDataset), DatasetCheckGetter<T>.Instance, noWrap).Invoke("SubmitCommand"),
         Binding.oneWayOpt<Tuple<T,OpenProjectModel>,string,Msg>(StatusTextGetter<T>.Instance).Invoke("ProcessingMessage"),
         Binding.oneWay<Tuple<T,OpenProjectModel>,int,Msg>(ProjectCountGetter<T>.Instance).Invoke("NumSnapshots"),

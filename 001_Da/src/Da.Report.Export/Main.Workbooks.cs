@@ -126,7 +126,7 @@ public static partial class Main
             ws.Cells[r, 2, r, 8].Style.Border.Bottom.Color.SetColor(tableDividerColor);
         }
 
-        dzx(partitioned, token, package.Workbook.Worksheets.Add("Settings"));
+        writeSettingsWorksheet(partitioned, token, package.Workbook.Worksheets.Add("Settings"));
     }
 
     /// Writes a period's three sheets (progress, revisions, longest paths) into the package.
@@ -136,10 +136,10 @@ public static partial class Main
         CancellationToken token, Core.WorkbookPaths workbookPaths, Core.PeriodData period)
     {
         var revisionLabel = firstRevisionTableLabel(period);
-        eag(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token)
+        exportProgressImpactsAsExcelWorksheet(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token)
             .Invoke(workbookPaths).Invoke(revisionLabel).Invoke(periodSummaryTableLegend).Invoke(period).Invoke(metadata)
             .Invoke(package.Workbook.Worksheets.Add(periodSheetName(period, "Progress Impacts")));
-        eah(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token)
+        exportRevisionsAsExcelWorksheet(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token)
             .Invoke(workbookPaths).Invoke(revisionLabel).Invoke(periodSummaryTableLegend).Invoke(period).Invoke(metadata)
             .Invoke(package.Workbook.Worksheets.Add(periodSheetName(period, "Revisions")));
         exportPeriodAsExcelWorksheet(dispatcher, partitioned, inputsOutputsCache, dpiScale, reportData, includeIntermediateLPs, token)
@@ -149,7 +149,7 @@ public static partial class Main
     }
 
     /// The project overview workbook of a separated export.
-    internal static FSharpValueOption<Core.ExportError> ebb(Dispatcher dispatcher, PartitionedDataset partitioned, Core.ReportData reportData,
+    internal static FSharpValueOption<Core.ExportError> exportOverviewWorkbook(Dispatcher dispatcher, PartitionedDataset partitioned, Core.ReportData reportData,
         int maxLongestPathFragments, bool enableMacros, bool includeProjectOverviewRevisions, bool includeProjectOverviewLPs,
         FSharpValueOption<string> exportPrefix, ExportMode mode, List<ReportUtils.PeriodRevisionInfo> revisionOutputs, CancellationToken token,
         FSharpFunc<int, Unit> reportProgress, Core.WorkbookPaths workbookPaths)
@@ -164,7 +164,7 @@ public static partial class Main
     }
 
     /// A period's workbook of a separated export.
-    internal static FSharpValueOption<Core.ExportError> ebc(Dispatcher dispatcher, PartitionedDataset partitioned, ScheduleInputsOutputsCache inputsOutputsCache,
+    internal static FSharpValueOption<Core.ExportError> exportPeriodWorkbook(Dispatcher dispatcher, PartitionedDataset partitioned, ScheduleInputsOutputsCache inputsOutputsCache,
         DpiScale dpiScale, Core.ReportData reportData, bool enableMacros, bool includeIntermediateLPs, FSharpValueOption<string> exportPrefix,
         ExportMode mode, double barScalar,
         FSharpFunc<Core.WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<int, FSharpFunc<Core.PeriodData, FSharpFunc<int, FSharpFunc<int, FSharpFunc<List<ValueTuple<bool, ExcelShape>>, FSharpFunc<ExcelWorksheet, Unit>>>>>>>> buildPeriodTableOfContents,
@@ -221,7 +221,7 @@ public static partial class Main
         const double a = 10.0, b = 100.0;
         var steps = new List<FSharpFunc<Unit, FSharpValueOption<Core.ExportError>>>
         {
-            new ayz(dispatcher, reportProgressPercent, partitioned, reportData, maxLongestPathFragments, enableMacros, includeProjectOverviewRevisions,
+            new ExportOverviewWorkbookStep(dispatcher, reportProgressPercent, partitioned, reportData, maxLongestPathFragments, enableMacros, includeProjectOverviewRevisions,
                 includeProjectOverviewLPs, exportPrefix, mode, metadata.revisionOutputs, percentCompleteByFuncIndex, a, b, linkedCts, workbookPaths),
         };
         foreach (var period in periods)
@@ -272,7 +272,7 @@ public static partial class Main
 
     /// A period's progress sheet (isProgressSheet) or revisions sheet: the table of contents, the push/pull gauges
     /// and the progress table, or the period's revision tables with their counts.
-    internal static void eaf(Dispatcher dispatcher, PartitionedDataset partitioned, ScheduleInputsOutputsCache inputsOutputsCache,
+    internal static void writeProgressOrRevisionsSheet(Dispatcher dispatcher, PartitionedDataset partitioned, ScheduleInputsOutputsCache inputsOutputsCache,
         Core.ReportData reportData, bool enableMacros, ExportMode mode, double barScalar, CancellationToken token, bool isProgressSheet,
         Core.WorkbookPaths workbookPaths, FSharpValueOption<string> firstRevTableLabel, Stream periodSummaryTableLegend, Core.PeriodData period,
         Revisions.PrecomputedMetadata metadata, ExcelWorksheet ws)
@@ -287,7 +287,7 @@ public static partial class Main
         {
             int progressDelay = (int)Math.Round(Math.Max(0.0, period.progressImpactDays));
             int progressRecovery = (int)Math.Round(Math.Min(0.0, period.progressImpactDays));
-            var gauge = renderOnDispatcher(dispatcher, stream => new avz(barScalar, progressDelay, progressRecovery, stream).Invoke());
+            var gauge = renderOnDispatcher(dispatcher, stream => new RenderProgressGauge(barScalar, progressDelay, progressRecovery, stream).Invoke());
             addPngPicture(ws, "progressGauge", gauge, 4, 3);
             addPngPicture(ws, "periodTableLegend", periodSummaryTableLegend, 8, 3);
             string[] headers = { "Activity ID", "Activity Name", "Progress (days)", "Critical" };
@@ -321,9 +321,9 @@ public static partial class Main
         }
     }
 
-    /// Renders one driving path's tile: its activities as bars in their lanes (the y coordinates eam gives), over the
+    /// Renders one driving path's tile: its activities as bars in their lanes (the y coordinates computeActYCoordinate gives), over the
     /// path's dates; none for a path without activities.
-    internal static ValueTuple<FSharpValueOption<List<ValueTuple<MemoryStream, int>>>, ComputeTileGeometryArgs> eao(PartitionedDataset partitioned,
+    internal static ValueTuple<FSharpValueOption<List<ValueTuple<MemoryStream, int>>>, ComputeTileGeometryArgs> renderPathTile(PartitionedDataset partitioned,
         ScheduleInputsOutputsCache inputsOutputsCache, DpiScale dpiScale, DateTime baseDate, Simulation.DiffSimulation simulation,
         Dictionary<int, int>[] pathActIndexLookups, List<int>[] actYCoordinateLookups, LaneShadingProfile[] laneShadingProfiles, Matrix ISToRS,
         Matrix RSToIS, int idx, Core.DrivingPathInfo path, ComputeTileGeometryArgs tileCgArgs, Unit unitVar)
@@ -378,8 +378,8 @@ public static partial class Main
             token.ThrowIfCancellationRequested();
             ws.View.ShowGridLines = false;
             var (paths, shownBefore, hidden) =
-                period.drivingPaths.Length > maxNumPaths && maxNumPaths >= 2 ? eaj(maxNumPaths, period, null)
-                : period.drivingPaths.Length > 3 && !includeIntermediateLPs ? eal(period, null)
+                period.drivingPaths.Length > maxNumPaths && maxNumPaths >= 2 ? hideMiddlePaths(maxNumPaths, period, null)
+                : period.drivingPaths.Length > 3 && !includeIntermediateLPs ? dropIntermediatePaths(period, null)
                 : (period.drivingPaths, FSharpValueOption<int>.ValueNone, FSharpValueOption<ValueTuple<string, int, int, string, int>>.ValueNone);
             tableOfContentsLevel(workbookPaths, firstRevTableLabel, 4, period, 2, 220, new List<(bool, ExcelShape)>()).Invoke(ws);
             var network = partitioned.unified.schedule.revisionData;
@@ -389,7 +389,7 @@ public static partial class Main
             if (alignVertically)
                 for (int p = 0; p < paths.Length; p++)
                     for (int i = yLookups[p].Count; i < paths[p].Activities.Length; i = Math.Max(i + 1, yLookups[p].Count))
-                        eam(paths, lookups, yLookups, p, 0, paths[p].Activities[i].actId);
+                        computeActYCoordinate(paths, lookups, yLookups, p, 0, paths[p].Activities[i].actId);
             var links = new List<(bool, ExcelShape)>();
             using var textMeasurer = new Core.TextMeasurer("Segoe UI", 9f);
             for (int p = 0; p < paths.Length; p++)
@@ -412,11 +412,11 @@ public static partial class Main
         }
     }
 
-    /// ProgressImpactsCancellationArgClosure: eag curried on the cancellation token, its streams widened to memory streams.
+    /// ProgressImpactsCancellationArgClosure: exportProgressImpactsAsExcelWorksheet curried on the cancellation token, its streams widened to memory streams.
     internal sealed partial class ProgressImpactsCancellationArgClosure
     {
         public override FSharpFunc<Core.WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>> Invoke(CancellationToken token) =>
-            new ProgressImpactsWorkbookPathsArgClosure(eag(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token));
+            new ProgressImpactsWorkbookPathsArgClosure(exportProgressImpactsAsExcelWorksheet(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token));
     }
 
     /// A part of the export reports its percent done; the whole's is the mean of the parts' mapped onto [a, b].
@@ -435,22 +435,22 @@ public static partial class Main
     }
 
     /// The fields of the stream-widening closure of exportPeriodAsExcelWorksheet (R3 holds its Invoke).
-    internal sealed partial class ayp
+    internal sealed partial class PlusIconArgClosure
     {
         public FSharpFunc<Stream, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<ExcelWorksheet, Unit>>>> clo6;
 
-        internal ayp(FSharpFunc<Stream, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<ExcelWorksheet, Unit>>>> clo6)
+        internal PlusIconArgClosure(FSharpFunc<Stream, FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<ExcelWorksheet, Unit>>>> clo6)
         {
             this.clo6 = clo6;
         }
     }
 
     /// Widens a function of a stream to one of a memory stream.
-    internal sealed class ayo : FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<ExcelWorksheet, Unit>>>
+    internal sealed class MinusIconArgClosure : FSharpFunc<MemoryStream, FSharpFunc<Core.PeriodData, FSharpFunc<ExcelWorksheet, Unit>>>
     {
         public FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<ExcelWorksheet, Unit>>> clo7;
 
-        internal ayo(FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<ExcelWorksheet, Unit>>> clo7)
+        internal MinusIconArgClosure(FSharpFunc<Stream, FSharpFunc<Core.PeriodData, FSharpFunc<ExcelWorksheet, Unit>>> clo7)
         {
             this.clo7 = clo7;
         }
@@ -459,7 +459,7 @@ public static partial class Main
     }
 
     /// The fields of the push/pull gauge renderer (SoldaRel-Core holds its constructor and Invoke).
-    internal sealed partial class avz
+    internal sealed partial class RenderProgressGauge
     {
         public double barScalar;
         public int progressDelay;

@@ -406,23 +406,23 @@ namespace Da.Report
         [Serializable]
         public sealed partial class PeriodSummaryDrivingPathsInfo : IComparable
         {
-            internal readonly bool esh;
-            internal readonly int esi;
-            internal readonly int[] esj;
-            internal readonly NumPaths esk;
+            internal readonly bool _isTruncated;
+            internal readonly int _numActivities;
+            internal readonly int[] _activities;
+            internal readonly NumPaths _numPaths;
 
             public PeriodSummaryDrivingPathsInfo(bool isTruncated, int numActivities, int[] activities, NumPaths numPaths)
             {
-                esh = isTruncated;
-                esi = numActivities;
-                esj = activities;
-                esk = numPaths;
+                _isTruncated = isTruncated;
+                _numActivities = numActivities;
+                _activities = activities;
+                _numPaths = numPaths;
             }
 
-            public bool isTruncated => esh;
-            public int numActivities => esi;
-            public int[] activities => esj;
-            public NumPaths numPaths => esk;
+            public bool isTruncated => _isTruncated;
+            public int numActivities => _numActivities;
+            public int[] activities => _activities;
+            public NumPaths numPaths => _numPaths;
 
             public int CompareTo(object obj) => CompareTo(obj, LanguagePrimitives.GenericComparer);
         }

@@ -19,25 +19,25 @@ public static partial class Core
       var other = (PeriodSummaryDrivingPathsInfo)obj;
       if (other is null) return 1;
 
-      var result = esh.CompareTo(other.esh);
+      var result = _isTruncated.CompareTo(other._isTruncated);
       if (result != 0) return result;
 
-      result = esi.CompareTo(other.esi);
+      result = _numActivities.CompareTo(other._numActivities);
       if (result != 0) return result;
 
-      result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, esj, other.esj);
+      result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, _activities, other._activities);
       if (result != 0) return result;
 
-      return esk.CompareTo((object)other.esk, comp);
+      return _numPaths.CompareTo((object)other._numPaths, comp);
     }
 
     public int GetHashCode(IEqualityComparer comp)
     {
       var hash = 0;
-      hash = -1640531527 + (esk.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
-      hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, esj) + ((hash << 6) + (hash >> 2)));
-      hash = -1640531527 + (esi + ((hash << 6) + (hash >> 2)));
-      hash = -1640531527 + ((esh ? 1 : 0) + ((hash << 6) + (hash >> 2)));
+      hash = -1640531527 + (_numPaths.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+      hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _activities) + ((hash << 6) + (hash >> 2)));
+      hash = -1640531527 + (_numActivities + ((hash << 6) + (hash >> 2)));
+      hash = -1640531527 + ((_isTruncated ? 1 : 0) + ((hash << 6) + (hash >> 2)));
       return hash;
     }
 
@@ -45,20 +45,20 @@ public static partial class Core
 
     public bool Equals(PeriodSummaryDrivingPathsInfo obj, IEqualityComparer comp) =>
       obj is not null
-      && esh == obj.esh
-      && esi == obj.esi
-      && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, esj, obj.esj)
-      && esk.Equals(obj.esk, comp);
+      && _isTruncated == obj._isTruncated
+      && _numActivities == obj._numActivities
+      && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, _activities, obj._activities)
+      && _numPaths.Equals(obj._numPaths, comp);
 
     public bool Equals(object obj, IEqualityComparer comp) =>
       obj is PeriodSummaryDrivingPathsInfo other && Equals(other, comp);
 
     public bool Equals(PeriodSummaryDrivingPathsInfo obj) =>
       obj is not null
-      && esh == obj.esh
-      && esi == obj.esi
-      && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(esj, obj.esj)
-      && esk.Equals(obj.esk);
+      && _isTruncated == obj._isTruncated
+      && _numActivities == obj._numActivities
+      && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(_activities, obj._activities)
+      && _numPaths.Equals(obj._numPaths);
 
     public override bool Equals(object obj) =>
       obj is PeriodSummaryDrivingPathsInfo other && Equals(other);

@@ -189,7 +189,7 @@ namespace Da
         }
 
         /// The common prefix of the strings ("" for none).
-        internal static string getCommonPrefix(IReadOnlyList<string> strs) => strs.Count == 0 ? "" : dfv(strs, null);
+        internal static string getCommonPrefix(IReadOnlyList<string> strs) => strs.Count == 0 ? "" : longestCommonPrefix(strs, null);
 
         /// The order of a file's snapshots: by project id, then by the project's id in the file.
         internal static int compareProjectInfos(Types.ProjectInfoSDA a, Types.ProjectInfoSDA b)
@@ -341,13 +341,13 @@ namespace Da
         }
 
         /// The StoredDataset comparison's last fields (after lastLoad): the versions it was created and migrated with.
-        internal static int dfl(StoredDataset @this, StoredDataset obj, Unit unitVar)
+        internal static int compareStoredDatasetVersions(StoredDataset @this, StoredDataset obj, Unit unitVar)
         {
             int c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(LanguagePrimitives.GenericComparer, @this.createdVersion, obj.createdVersion);
             return c != 0 ? c : LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(LanguagePrimitives.GenericComparer, @this.migratedVersion, obj.migratedVersion);
         }
 
-        internal static int dfn(StoredDataset @this, StoredDataset obj, Unit unitVar) => dfl(@this, obj, unitVar);
+        internal static int compareStoredDatasetVersionsStructural(StoredDataset @this, StoredDataset obj, Unit unitVar) => compareStoredDatasetVersions(@this, obj, unitVar);
 
         /// The snapshot with the id in a node (tryGetSnapshot's search).
         [Serializable]
@@ -374,15 +374,15 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class agp : FSharpFunc<FSharpValueOption<OpenedSnapshot>, FSharpValueOption<OpenedSnapshot>>
+        internal sealed class SnapshotOptionIdentity : FSharpFunc<FSharpValueOption<OpenedSnapshot>, FSharpValueOption<OpenedSnapshot>>
         {
-            internal static readonly agp dkn = new agp();
+            internal static readonly SnapshotOptionIdentity Instance = new SnapshotOptionIdentity();
             public override FSharpValueOption<OpenedSnapshot> Invoke(FSharpValueOption<OpenedSnapshot> x) => x;
         }
 
-        /// The visit of `collectNodeStats` (dfw) for the children of a folder.
+        /// The visit of `collectNodeStats` (collectNodeStats) for the children of a folder.
         [Serializable]
-        internal sealed class agq<TStorageError, TDataError> : OptimizedClosures.FSharpFunc<bool, IOpenedDatasetNode, bool>
+        internal sealed class CollectChildNodeStats<TStorageError, TDataError> : OptimizedClosures.FSharpFunc<bool, IOpenedDatasetNode, bool>
         {
             readonly FSharpSet<int> inactiveIds;
             readonly FSharpMap<int, TStorageError> storageErrors;
@@ -392,7 +392,7 @@ namespace Da
             readonly List<int> removableNodes;
             readonly FSharpRef<int> numActiveSnapshots, numActiveNodesWithStorageErrors, numActiveSnapshotsWithDataErrors;
 
-            internal agq(FSharpSet<int> inactiveIds, FSharpMap<int, TStorageError> storageErrors, FSharpMap<int, TDataError> dataErrors,
+            internal CollectChildNodeStats(FSharpSet<int> inactiveIds, FSharpMap<int, TStorageError> storageErrors, FSharpMap<int, TDataError> dataErrors,
                 MultiValueDictionary<DateTime, int> activeIdsByDataDate, List<string> snapshotNames, List<int> removableNodes,
                 FSharpRef<int> numActiveSnapshots, FSharpRef<int> numActiveNodesWithStorageErrors, FSharpRef<int> numActiveSnapshotsWithDataErrors)
             {
@@ -408,14 +408,14 @@ namespace Da
             }
 
             public override bool Invoke(bool isRoot, IOpenedDatasetNode node) =>
-                dfw(inactiveIds, storageErrors, dataErrors, activeIdsByDataDate, snapshotNames, removableNodes,
+                collectNodeStats(inactiveIds, storageErrors, dataErrors, activeIdsByDataDate, snapshotNames, removableNodes,
                     numActiveSnapshots, numActiveNodesWithStorageErrors, numActiveSnapshotsWithDataErrors, isRoot, node);
         }
 
         [Serializable]
-        internal sealed class agr : FSharpFunc<bool, bool>
+        internal sealed class IsRemovableChild : FSharpFunc<bool, bool>
         {
-            internal static readonly agr dko = new agr();
+            internal static readonly IsRemovableChild Instance = new IsRemovableChild();
             public override bool Invoke(bool removable) => removable;
         }
     }

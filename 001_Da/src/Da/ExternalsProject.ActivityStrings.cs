@@ -390,25 +390,25 @@ namespace Da {
     [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
     public sealed partial class LinkedPoolProjectTrackingInfo : IEquatable<LinkedPoolProjectTrackingInfo>, global::System.Collections.IStructuralEquatable {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public FSharpValueOption<LineageWorksheetRef> cyz;
+      public FSharpValueOption<LineageWorksheetRef> _destination;
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal List<LineageWorksheetRef> cza;
+      internal List<LineageWorksheetRef> _sources;
 
       [CompilationMapping(SourceConstructFlags.Field, 0)]
       public FSharpValueOption<LineageWorksheetRef> destination {
-        [DebuggerNonUserCode] get => this.cyz;
-        [DebuggerNonUserCode] set => this.cyz = value;
+        [DebuggerNonUserCode] get => this._destination;
+        [DebuggerNonUserCode] set => this._destination = value;
       }
 
       [CompilationMapping(SourceConstructFlags.Field, 1)]
       public List<LineageWorksheetRef> sources {
-        [DebuggerNonUserCode] get => this.cza;
+        [DebuggerNonUserCode] get => this._sources;
       }
 
       [DynamicDependency(DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicProperties | DynamicallyAccessedMemberTypes.PublicProperties, typeof (LinkedPoolProjectTrackingInfo))]
       public LinkedPoolProjectTrackingInfo(FSharpValueOption<LineageWorksheetRef> destination, List<LineageWorksheetRef> sources) {
-        this.cyz = destination;
-        this.cza = sources;
+        this._destination = destination;
+        this._sources = sources;
       }
 
       public override string ToString() => PrintFormatToString(new PrintfFormat<FSharpFunc<LinkedPoolProjectTrackingInfo, string>, Unit, string, string, LinkedPoolProjectTrackingInfo>("%+A")).Invoke(this);
@@ -416,8 +416,8 @@ namespace Da {
       public int GetHashCode(global::System.Collections.IEqualityComparer comp) {
         if ((object) this != null) {
           int num = 0;
-          num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic(comp, this.cza) + ((num << 6) + (num >> 2)));
-          FSharpValueOption<LineageWorksheetRef> fsharpValueOption = this.cyz;
+          num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic(comp, this._sources) + ((num << 6) + (num >> 2)));
+          FSharpValueOption<LineageWorksheetRef> fsharpValueOption = this._destination;
           num = -1640531527 + (fsharpValueOption.GetHashCode(comp) + ((num << 6) + (num >> 2)));
           return num;
         }

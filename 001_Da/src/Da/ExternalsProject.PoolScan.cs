@@ -258,7 +258,7 @@ namespace Da
         public sealed partial class LinkedPoolProjectTrackingInfo
         {
             public bool Equals(LinkedPoolProjectTrackingInfo obj, IEqualityComparer comp) =>
-                obj is not null && cyz.Equals(obj.cyz, comp) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, cza, obj.cza);
+                obj is not null && _destination.Equals(obj._destination, comp) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, _sources, obj._sources);
 
             public bool Equals(object obj, IEqualityComparer comp) => obj is LinkedPoolProjectTrackingInfo other && Equals(other, comp);
 

@@ -82,7 +82,7 @@ namespace Da
       public static FSharpValueOption<Da.Shared.ScreenPaneState> deserialize(string str)
       {
         int spaceIdx = str.IndexOf(' ');
-        return spaceIdx < 0 ? FSharpValueOption<Da.Shared.ScreenPaneState>.ValueNone : fdp(str, spaceIdx, null);
+        return spaceIdx < 0 ? FSharpValueOption<Da.Shared.ScreenPaneState>.ValueNone : parseLengthAndState(str, spaceIdx, null);
       }
     }
   }

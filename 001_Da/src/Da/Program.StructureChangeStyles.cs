@@ -10,7 +10,7 @@ namespace Da
         /// (a tree edge and a non-tree edge index the same edge arrays, as in TimelineDetails.getLagCalloutData); the
         /// vertices of the activities it adds are drawn in full and those of the activities it removes as surrogates only.
         /// Relationships and activities that are not drawn (no geometry, or collapsed into a node) are left alone.
-        internal static void caj(Da.Shared.VertexData[] vertices, Da.Shared.EdgeStyle[] edgeStyles, bool[] edgeVisibility,
+        internal static void applyStructureChangeStyles(Da.Shared.VertexData[] vertices, Da.Shared.EdgeStyle[] edgeStyles, bool[] edgeVisibility,
             Dictionary<int, Trees.ActivityGeometry> actGeoLookup, Dictionary<int, Trees.RelationshipGeometry> relGeoLookup,
             ScheduleStructure.StructureChangeBatch batch)
         {

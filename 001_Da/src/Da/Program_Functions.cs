@@ -127,7 +127,7 @@ public static partial class Program
 
         public override Unit Invoke(ScheduleStructure.StructureChangeBatch batch)
         {
-            caj(vertices, edgeStyles, edgeVisibility, actGeoLookup, relGeoLookup, batch);
+            applyStructureChangeStyles(vertices, edgeStyles, edgeVisibility, actGeoLookup, relGeoLookup, batch);
             return null;
         }
     }

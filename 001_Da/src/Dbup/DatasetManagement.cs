@@ -30,12 +30,12 @@ namespace Da {
     public static System.Windows.Data.ListCollectionView encodingsWithGrouping => extendedEncodingsView;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static System.Windows.Data.ListCollectionView gjd => encodingsView;
+    internal static System.Windows.Data.ListCollectionView encodingsWithoutGrouping => encodingsView;
 
     [CompilationMapping(SourceConstructFlags.Value)]
     public static int appDefaultEncodingIdx => defaultEncodingIndex;
 
-    internal static int dfj(NodeStats @this, NodeStats obj, Unit unitVar)
+    internal static int compareNodeStatsTail(NodeStats @this, NodeStats obj, Unit unitVar)
     {
       int numFolders = @this.numActiveNodesWithStorageErrors;
       int otherNumFolders = obj.numActiveNodesWithStorageErrors;
@@ -72,7 +72,7 @@ namespace Da {
       }
     }
 
-    internal static int dfk(IComparer comp, NodeStats @this, NodeStats objTemp, Unit unitVar)
+    internal static int compareNodeStatsTailWith(IComparer comp, NodeStats @this, NodeStats objTemp, Unit unitVar)
     {
       int numFolders = @this.numActiveNodesWithStorageErrors;
       int otherNumFolders = objTemp.numActiveNodesWithStorageErrors;
@@ -109,7 +109,7 @@ namespace Da {
       }
     }
 
-    internal static int dfm(StoredDataset @this, StoredDataset obj, Unit unitVar)
+    internal static int compareStoredDatasetTail(StoredDataset @this, StoredDataset obj, Unit unitVar)
     {
       int currentSnapshotOpenedId = @this.encodingIdx;
       int otherCurrentSnapshotOpenedId = obj.encodingIdx;
@@ -137,14 +137,14 @@ namespace Da {
             } else if (num4 > 0) {
               return num4;
             } else {
-              return dfl(@this, obj, null);
+              return compareStoredDatasetVersions(@this, obj, null);
             }
           }
         }
       }
     }
 
-    internal static int dfo(StoredDataset @this, StoredDataset objTemp, int n, Unit unitVar)
+    internal static int compareStoredDatasetTailStructural(StoredDataset @this, StoredDataset objTemp, int n, Unit unitVar)
     {
       if (n > 0) {
         return n;
@@ -175,14 +175,14 @@ namespace Da {
             } else if (num4 > 0) {
               return num4;
             } else {
-              return dfn(@this, objTemp, null);
+              return compareStoredDatasetVersionsStructural(@this, objTemp, null);
             }
           }
         }
       }
     }
 
-    internal static int dfp(IEqualityComparer comp, StoredDataset @this, Unit unitVar)
+    internal static int hashStoredDataset(IEqualityComparer comp, StoredDataset @this, Unit unitVar)
     {
       int Combine(int hash, int value) => -1640531527 + (value + ((hash << 6) + (hash >> 2)));
       int HashTriple(Tuple<int, int, int> triple)
@@ -204,7 +204,7 @@ namespace Da {
       return num;
     }
 
-    internal static bool dfr(StoredDataset @this, StoredDataset obj, Unit unitVar)
+    internal static bool equalsStoredDataset(StoredDataset @this, StoredDataset obj, Unit unitVar)
     {
       bool flag;
       if (object.ReferenceEquals(obj, null)) {
@@ -233,7 +233,7 @@ namespace Da {
       return flag;
     }
 
-    internal static FSharp.Control.Tasks.TaskBuilder.Step<Unit> dfs(ScheduleMergeVM @this, CancellationToken token, IProgress<int> progress, Unit _arg7)
+    internal static FSharp.Control.Tasks.TaskBuilder.Step<Unit> completeScheduleMergeStep(ScheduleMergeVM @this, CancellationToken token, IProgress<int> progress, Unit _arg7)
     {
       ScheduleMergeVM scheduleMergeVM = @this;
       scheduleMergeVM.pendingOperation = FSharpValueOption<System.Threading.Tasks.Task>.ValueNone;
@@ -244,7 +244,7 @@ namespace Da {
       return FSharp.Control.Tasks.V2.ContextSensitive.task.Zero();
     }
 
-    internal static bool dft(OpenProjectModel @this, OpenProjectModel obj, IEqualityComparer comp, Unit unitVar)
+    internal static bool equalsOpenProjectModelTail(OpenProjectModel @this, OpenProjectModel obj, IEqualityComparer comp, Unit unitVar)
     {
       FSharpValueOption<global::Controls.SuperListBoxItem[]> items = @this.unalignedActivityItems;
       FSharpValueOption<global::Controls.SuperListBoxItem[]> otherItems = obj.unalignedActivityItems;
@@ -431,10 +431,10 @@ namespace Da {
     internal static FSharpValueOption<OpenedSnapshot> tryGetSnapshot(int id, IOpenedDatasetNode[] rootNodes)
     {
       FSharpFunc<IOpenedDatasetNode, FSharpValueOption<OpenedSnapshot>> findSnapshot = new ago(id);
-      return global::UtilFs.Collections.Seq.tryPickv<FSharpValueOption<OpenedSnapshot>, OpenedSnapshot>(agp.dkn, SeqModule.Map<IOpenedDatasetNode, FSharpValueOption<OpenedSnapshot>>(findSnapshot, rootNodes));
+      return global::UtilFs.Collections.Seq.tryPickv<FSharpValueOption<OpenedSnapshot>, OpenedSnapshot>(SnapshotOptionIdentity.Instance, SeqModule.Map<IOpenedDatasetNode, FSharpValueOption<OpenedSnapshot>>(findSnapshot, rootNodes));
     }
 
-    internal static string dfv(IReadOnlyList<string> strs, Unit unitVar)
+    internal static string longestCommonPrefix(IReadOnlyList<string> strs, Unit unitVar)
     {
       int minLength = strs[0].Length;
       for (int k = 1; k < strs.Count; k++) {
@@ -457,9 +457,9 @@ namespace Da {
       }
     }
 
-    internal static bool dfw<TStorageError, TDataError>(FSharpSet<int> inactiveIds, FSharpMap<int, TStorageError> storageErrors, FSharpMap<int, TDataError> dataErrors, MultiValueDictionary<DateTime, int> activeIdsByDataDate, List<string> snapshotNames, List<int> removableNodes, FSharpRef<int> numActiveSnapshots, FSharpRef<int> numActiveNodesWithStorageErrors, FSharpRef<int> numActiveSnapshotsWithDataErrors, bool isRoot, IOpenedDatasetNode node)
+    internal static bool collectNodeStats<TStorageError, TDataError>(FSharpSet<int> inactiveIds, FSharpMap<int, TStorageError> storageErrors, FSharpMap<int, TDataError> dataErrors, MultiValueDictionary<DateTime, int> activeIdsByDataDate, List<string> snapshotNames, List<int> removableNodes, FSharpRef<int> numActiveSnapshots, FSharpRef<int> numActiveNodesWithStorageErrors, FSharpRef<int> numActiveSnapshotsWithDataErrors, bool isRoot, IOpenedDatasetNode node)
     {
-      FSharpFunc<bool, FSharpFunc<IOpenedDatasetNode, bool>> visit = new agq<TStorageError, TDataError>(inactiveIds, storageErrors, dataErrors, activeIdsByDataDate, snapshotNames, removableNodes, numActiveSnapshots, numActiveNodesWithStorageErrors, numActiveSnapshotsWithDataErrors);
+      FSharpFunc<bool, FSharpFunc<IOpenedDatasetNode, bool>> visit = new CollectChildNodeStats<TStorageError, TDataError>(inactiveIds, storageErrors, dataErrors, activeIdsByDataDate, snapshotNames, removableNodes, numActiveSnapshots, numActiveNodesWithStorageErrors, numActiveSnapshotsWithDataErrors);
       bool removable;
       if (node is OpenedFolder openedFolder) {
         if (inactiveIds.Contains(openedFolder.nodeId)) {
@@ -469,7 +469,7 @@ namespace Da {
           removable = true;
         } else {
           IOpenedDatasetNode[] children = openedFolder.children;
-          int numRemovableChildren = SeqModule.Length<bool>(SeqModule.Filter<bool>(agr.dko, SeqModule.Map<IOpenedDatasetNode, bool>(visit.Invoke(false), children)));
+          int numRemovableChildren = SeqModule.Length<bool>(SeqModule.Filter<bool>(IsRemovableChild.Instance, SeqModule.Map<IOpenedDatasetNode, bool>(visit.Invoke(false), children)));
           if (!isRoot && openedFolder.children.Length != 0) {
             if (openedFolder.children.Length > 1) {
               removable = numRemovableChildren == openedFolder.children.Length;

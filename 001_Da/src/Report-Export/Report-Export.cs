@@ -21,7 +21,7 @@ using static Drarotro.Scheduling.Engine;
 
 public static partial class Main
 {
-  internal static void dzx(PartitionedDataset partitioned, CancellationToken token, ExcelWorksheet ws)
+  internal static void writeSettingsWorksheet(PartitionedDataset partitioned, CancellationToken token, ExcelWorksheet ws)
   {
     var row = new FSharpRef<int>(3);
     var col = new FSharpRef<int>(2);
@@ -100,12 +100,12 @@ public static partial class Main
     ws.View.ShowGridLines = false;
   }
 
-  internal static FSharpFunc<ExcelRange, Unit> ead(bool setHorizontalAlignment, Color background)
+  internal static FSharpFunc<ExcelRange, Unit> makeHeaderStyler(bool setHorizontalAlignment, Color background)
   {
     return groupedColumns(setHorizontalAlignment, background);
   }
 
-  internal static void eae<a>(PeriodData period, TextMeasurer textMeasurer, List<ValueTuple<bool, ExcelShape>> sidebarLinks, ExcelWorksheet ws, string text, a linkLabel, bool isCurrentSheet)
+  internal static void addSidebarLink<a>(PeriodData period, TextMeasurer textMeasurer, List<ValueTuple<bool, ExcelShape>> sidebarLinks, ExcelWorksheet ws, string text, a linkLabel, bool isCurrentSheet)
   {
     var excelShape = ws.Drawings.AddShape(PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, int>("sidebarLink%P()", new object[]
     {
@@ -123,26 +123,26 @@ public static partial class Main
     sidebarLinks.Add(new ValueTuple<bool, ExcelShape>(isCurrentSheet, excelShape));
   }
 
-  internal static FSharpFunc<WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<PeriodData, FSharpFunc<PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>> eag(Dispatcher dispatcher, PartitionedDataset partitioned, ScheduleInputsOutputsCache inputsOutputsCache, ReportData reportData, bool enableMacros, ExportMode mode, double barScalar, CancellationToken token)
+  internal static FSharpFunc<WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<PeriodData, FSharpFunc<PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>> exportProgressImpactsAsExcelWorksheet(Dispatcher dispatcher, PartitionedDataset partitioned, ScheduleInputsOutputsCache inputsOutputsCache, ReportData reportData, bool enableMacros, ExportMode mode, double barScalar, CancellationToken token)
   {
-    return new Main.awa(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token);
+    return new Main.MakeProgressImpactsSheetWriter(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token);
   }
 
-  internal static FSharpFunc<WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<PeriodData, FSharpFunc<PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>> eah(Dispatcher dispatcher, PartitionedDataset partitioned, ScheduleInputsOutputsCache inputsOutputsCache, ReportData reportData, bool enableMacros, ExportMode mode, double barScalar, CancellationToken token)
+  internal static FSharpFunc<WorkbookPaths, FSharpFunc<FSharpValueOption<string>, FSharpFunc<Stream, FSharpFunc<PeriodData, FSharpFunc<PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>>>>> exportRevisionsAsExcelWorksheet(Dispatcher dispatcher, PartitionedDataset partitioned, ScheduleInputsOutputsCache inputsOutputsCache, ReportData reportData, bool enableMacros, ExportMode mode, double barScalar, CancellationToken token)
   {
-    return new Main.awc(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token);
+    return new Main.MakeRevisionsSheetWriter(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token);
   }
 
-  internal static ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<ValueTuple<string, int, int, string, int>>> eaj(int maxNumPaths, PeriodData period, Unit unitVar)
+  internal static ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<ValueTuple<string, int, int, string, int>>> hideMiddlePaths(int maxNumPaths, PeriodData period, Unit unitVar)
   {
     var shownBefore = maxNumPaths / 2;
     var hiddenCount = period.drivingPaths.Length - maxNumPaths;
     var lastBefore = period.drivingPaths[shownBefore - 1];
     var firstAfter = period.drivingPaths[shownBefore + hiddenCount];
     var afterShared = new HashSet<int>();
-    Main.addSharedActIds(SeqModule.Map<DrivingPathActInfo, int>(Main.awe.ebq, firstAfter.Activities), SeqModule.Map<DrivingPathActInfo, int>(Main.awf.ebr, lastBefore.Activities), afterShared);
+    Main.addSharedActIds(SeqModule.Map<DrivingPathActInfo, int>(Main.FirstAfterActIdForAfterShared.Instance, firstAfter.Activities), SeqModule.Map<DrivingPathActInfo, int>(Main.LastBeforeActIdForAfterShared.Instance, lastBefore.Activities), afterShared);
     var beforeShared = new HashSet<int>();
-    Main.addSharedActIds(SeqModule.Map<DrivingPathActInfo, int>(Main.awg.ebs, lastBefore.Activities), SeqModule.Map<DrivingPathActInfo, int>(Main.awh.ebt, firstAfter.Activities), beforeShared);
+    Main.addSharedActIds(SeqModule.Map<DrivingPathActInfo, int>(Main.LastBeforeActIdForBeforeShared.Instance, lastBefore.Activities), SeqModule.Map<DrivingPathActInfo, int>(Main.FirstAfterActIdForBeforeShared.Instance, firstAfter.Activities), beforeShared);
     var before = new DrivingPathInfo(lastBefore.Name, lastBefore.Start, lastBefore.Finish, lastBefore.StartActivityId, lastBefore.FinishActivityId, lastBefore.Length, lastBefore.Index, lastBefore.IsDriving,
       Array.ConvertAll(lastBefore.Activities, act => new DrivingPathActInfo(act.actId, act.sharedWithPrevious, beforeShared.Contains(act.actId))),
       lastBefore.IsFirst, lastBefore.IsLast);
@@ -160,14 +160,14 @@ public static partial class Main
     return new ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<ValueTuple<string, int, int, string, int>>>(paths, FSharpValueOption<int>.NewValueSome(shownBefore), FSharpValueOption<ValueTuple<string, int, int, string, int>>.NewValueSome(hiddenPathSpan));
   }
 
-  internal static ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<ValueTuple<string, int, int, string, int>>> eal(PeriodData period, Unit unitVar)
+  internal static ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<ValueTuple<string, int, int, string, int>>> dropIntermediatePaths(PeriodData period, Unit unitVar)
   {
     var first = period.drivingPaths[0];
     var secondToLast = period.drivingPaths[period.drivingPaths.Length - 2];
     var secondToLastShared = new HashSet<int>();
-    Main.addSharedActIds(SeqModule.Map<DrivingPathActInfo, int>(Main.awi.ebu, secondToLast.Activities), SeqModule.Map<DrivingPathActInfo, int>(Main.awj.ebv, first.Activities), secondToLastShared);
+    Main.addSharedActIds(SeqModule.Map<DrivingPathActInfo, int>(Main.SecondToLastActIdForSecondToLastShared.Instance, secondToLast.Activities), SeqModule.Map<DrivingPathActInfo, int>(Main.FirstActIdForSecondToLastShared.Instance, first.Activities), secondToLastShared);
     var firstShared = new HashSet<int>();
-    Main.addSharedActIds(SeqModule.Map<DrivingPathActInfo, int>(Main.awk.ebw, first.Activities), SeqModule.Map<DrivingPathActInfo, int>(Main.awl.ebx, secondToLast.Activities), firstShared);
+    Main.addSharedActIds(SeqModule.Map<DrivingPathActInfo, int>(Main.FirstActIdForFirstShared.Instance, first.Activities), SeqModule.Map<DrivingPathActInfo, int>(Main.SecondToLastActIdForFirstShared.Instance, secondToLast.Activities), firstShared);
     var firstPath = new DrivingPathInfo(first.Name, first.Start, first.Finish, first.StartActivityId, first.FinishActivityId, first.Length, first.Index, first.IsDriving,
       Array.ConvertAll(first.Activities, act => new DrivingPathActInfo(act.actId, act.sharedWithPrevious, firstShared.Contains(act.actId))),
       first.IsFirst, first.IsLast);
@@ -183,7 +183,7 @@ public static partial class Main
     return new ValueTuple<DrivingPathInfo[], FSharpValueOption<int>, FSharpValueOption<ValueTuple<string, int, int, string, int>>>(paths, FSharpValueOption<int>.ValueNone, FSharpValueOption<ValueTuple<string, int, int, string, int>>.ValueNone);
   }
 
-  internal static int eam(DrivingPathInfo[] drivingPaths, Dictionary<int, int>[] pathActIndexLookups, List<int>[] actYCoordinateLookups, int pathIdx, int minYCoord, int actId)
+  internal static int computeActYCoordinate(DrivingPathInfo[] drivingPaths, Dictionary<int, int>[] pathActIndexLookups, List<int>[] actYCoordinateLookups, int pathIdx, int minYCoord, int actId)
   {
     var acts = drivingPaths[pathIdx].Activities;
     var actIndexLookup = pathActIndexLookups[pathIdx];
@@ -214,7 +214,7 @@ public static partial class Main
       var precedingActId = acts[i].actId;
       if (nextActIndexLookup.ContainsKey(precedingActId))
       {
-        var yCoord = Main.eam(drivingPaths, pathActIndexLookups, actYCoordinateLookups, nextPathIdx, nextYCoord, precedingActId);
+        var yCoord = Main.computeActYCoordinate(drivingPaths, pathActIndexLookups, actYCoordinateLookups, nextPathIdx, nextYCoord, precedingActId);
         yCoords.Add(yCoord);
         nextYCoord = yCoord + 1;
       }
@@ -228,7 +228,7 @@ public static partial class Main
     var actYCoord = Math.Max(nextYCoord, minYCoord);
     if (nextActIndexLookup.ContainsKey(actId))
     {
-      yCoords.Add(Main.eam(drivingPaths, pathActIndexLookups, actYCoordinateLookups, nextPathIdx, actYCoord, actId));
+      yCoords.Add(Main.computeActYCoordinate(drivingPaths, pathActIndexLookups, actYCoordinateLookups, nextPathIdx, actYCoord, actId));
     }
     else
     {
@@ -238,7 +238,7 @@ public static partial class Main
     return yCoords[actIndex];
   }
 
-  internal static ValueTuple<double, double> ean(double startXIS, double finishXIS, double startMarginXRS, double finishMarginXRS)
+  internal static ValueTuple<double, double> computeXScaleAndOffset(double startXIS, double finishXIS, double startMarginXRS, double finishMarginXRS)
   {
     ValueTuple<double, double> range;
     if (startXIS == finishXIS)

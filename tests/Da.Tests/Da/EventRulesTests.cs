@@ -41,13 +41,13 @@ namespace Da.Tests.Da
         {
             string text = Serialization.ScreenPaneState.serialize(new ScreenPaneState(null, true));
             Assert.Equal("default collapsed", text);
-            var state = Serialization.ScreenPaneState.fdp(text, text.IndexOf(' '), null).Value;
+            var state = Serialization.ScreenPaneState.parseLengthAndState(text, text.IndexOf(' '), null).Value;
             Assert.Null(state.uncollapsedLength);
             Assert.True(state.isCollapsed);
 
             string sized = Serialization.ScreenPaneState.serialize(new ScreenPaneState(250.0, false));
-            Assert.Equal(250.0, Serialization.ScreenPaneState.fdp(sized, sized.IndexOf(' '), null).Value.uncollapsedLength);
-            Assert.True(Serialization.ScreenPaneState.fdp("250 folded", 3, null).IsNone);
+            Assert.Equal(250.0, Serialization.ScreenPaneState.parseLengthAndState(sized, sized.IndexOf(' '), null).Value.uncollapsedLength);
+            Assert.True(Serialization.ScreenPaneState.parseLengthAndState("250 folded", 3, null).IsNone);
         }
     }
 }

@@ -3,7 +3,7 @@ namespace Da {
 public static partial class Serialization
 {
     [Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] { 1, 1 })]
-    public static void fdl(System.IO.BinaryWriter @this, Microsoft.FSharp.Core.FSharpValueOption<System.DateTime> value)
+    public static void writeDateTimeValueOption(System.IO.BinaryWriter @this, Microsoft.FSharp.Core.FSharpValueOption<System.DateTime> value)
     {
         if (value.Tag == 0 /* ValueNone */)
         {
@@ -442,7 +442,7 @@ public static partial class Serialization
             return lengthText + separator + stateText;
         }
 
-        internal static Microsoft.FSharp.Core.FSharpValueOption<Da.Shared.ScreenPaneState> fdp(
+        internal static Microsoft.FSharp.Core.FSharpValueOption<Da.Shared.ScreenPaneState> parseLengthAndState(
             string str,
             int spaceIdx,
             Microsoft.FSharp.Core.Unit unitVar)

@@ -9,7 +9,7 @@ namespace Da;
 
 public static partial class DatasetManagement
 {
-	internal sealed partial class aoy<a> : OptimizedClosures.FSharpFunc<object, Tuple<a, OpenProjectModel>, FSharpValueOption<Msg>>
+	internal sealed partial class ToRemoveNodeMsg<a> : OptimizedClosures.FSharpFunc<object, Tuple<a, OpenProjectModel>, FSharpValueOption<Msg>>
 	{
         public override FSharpValueOption<Msg> Invoke(object param, Tuple<a, OpenProjectModel> tupledArg)
 		{
@@ -24,7 +24,7 @@ public static partial class DatasetManagement
 			return FSharpValueOption<Msg>.ValueNone;
 		}
 
-		internal static readonly aoy<a> Instance = new aoy<a>();
+		internal static readonly ToRemoveNodeMsg<a> Instance = new ToRemoveNodeMsg<a>();
 	}
 
 	[Serializable]

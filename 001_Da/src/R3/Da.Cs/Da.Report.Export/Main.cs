@@ -22,12 +22,12 @@ using WorkbookPaths = Core.WorkbookPaths;
 
 public static partial class Main
 {
-    internal sealed partial class ayp : global::Microsoft.FSharp.Core.FSharpFunc<MemoryStream, FSharpFunc<MemoryStream, FSharpFunc<PeriodData, FSharpFunc<ExcelWorksheet, Unit>>>>
+    internal sealed partial class PlusIconArgClosure : global::Microsoft.FSharp.Core.FSharpFunc<MemoryStream, FSharpFunc<MemoryStream, FSharpFunc<PeriodData, FSharpFunc<ExcelWorksheet, Unit>>>>
     {
         public override FSharpFunc<MemoryStream, FSharpFunc<PeriodData, FSharpFunc<ExcelWorksheet, Unit>>> Invoke(MemoryStream arg60)
         {
             FSharpFunc<Stream, FSharpFunc<PeriodData, FSharpFunc<ExcelWorksheet, Unit>>> clo7 = this.clo6.Invoke(arg60);
-            return new Main.ayo(clo7);
+            return new Main.MinusIconArgClosure(clo7);
         }
     }
 
@@ -46,7 +46,7 @@ public static partial class Main
         public override FSharpFunc<MemoryStream, FSharpFunc<MemoryStream, FSharpFunc<PeriodData, FSharpFunc<ExcelWorksheet, Unit>>>> Invoke(Stack<ComputeTileGeometryArgs> arg50)
         {
             FSharpFunc<Stream, FSharpFunc<Stream, FSharpFunc<PeriodData, FSharpFunc<ExcelWorksheet, Unit>>>> clo7 = this.clo5.Invoke(arg50);
-            return new Main.ayp(clo7);
+            return new Main.PlusIconArgClosure(clo7);
         }
     }
 
@@ -249,7 +249,7 @@ public static partial class Main
     }
 
     [global::System.Serializable]
-    internal sealed partial class ayz : FSharpFunc<Unit, FSharpValueOption<ExportError>>
+    internal sealed partial class ExportOverviewWorkbookStep : FSharpFunc<Unit, FSharpValueOption<ExportError>>
     {
         public global::System.Windows.Threading.Dispatcher dispatcher;
         public FSharpFunc<int, Unit> reportProgressPercent;
@@ -269,7 +269,7 @@ public static partial class Main
         public WorkbookPaths workbookPaths;
 
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal ayz(
+        internal ExportOverviewWorkbookStep(
             global::System.Windows.Threading.Dispatcher dispatcher,
             FSharpFunc<int, Unit> reportProgressPercent,
             PartitionedDataset partitioned,

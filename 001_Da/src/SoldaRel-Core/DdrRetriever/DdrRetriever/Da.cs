@@ -20,9 +20,9 @@ namespace Da.Report.Export
 {
     public static partial class Main
     {
-        internal sealed partial class avz
+        internal sealed partial class RenderProgressGauge
         {
-            public avz(double barScalar, int progressDelay, int progressRecovery, MemoryStream stream)
+            public RenderProgressGauge(double barScalar, int progressDelay, int progressRecovery, MemoryStream stream)
             {
                 this.barScalar = barScalar;
                 this.progressDelay = progressDelay;
@@ -65,7 +65,7 @@ namespace Da.Report.Export
         }
 
         [Serializable]
-        internal sealed class awa : OptimizedClosures.FSharpFunc<Core.WorkbookPaths, FSharpValueOption<string>, Stream, Core.PeriodData, Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>
+        internal sealed class MakeProgressImpactsSheetWriter : OptimizedClosures.FSharpFunc<Core.WorkbookPaths, FSharpValueOption<string>, Stream, Core.PeriodData, Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Dispatcher dispatcher;
@@ -91,7 +91,7 @@ namespace Da.Report.Export
             public CancellationToken token;
 
             [DebuggerNonUserCode]
-            internal awa(Dispatcher dispatcher, DelayCalculation.PartitionedDataset partitioned, DelayCalculation.ScheduleInputsOutputsCache inputsOutputsCache, Core.ReportData reportData, bool enableMacros, ExportMode mode, double barScalar, CancellationToken token)
+            internal MakeProgressImpactsSheetWriter(Dispatcher dispatcher, DelayCalculation.PartitionedDataset partitioned, DelayCalculation.ScheduleInputsOutputsCache inputsOutputsCache, Core.ReportData reportData, bool enableMacros, ExportMode mode, double barScalar, CancellationToken token)
             {
                 this.dispatcher = dispatcher;
                 this.partitioned = partitioned;
@@ -106,12 +106,12 @@ namespace Da.Report.Export
             [DebuggerNonUserCode]
             public override FSharpFunc<ExcelWorksheet, Unit> Invoke(Core.WorkbookPaths workbookPaths, FSharpValueOption<string> firstRevTableLabel, Stream periodSummaryTableLegend, Core.PeriodData period, Revisions.PrecomputedMetadata metadata)
             {
-                return new awb(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token, this, workbookPaths, firstRevTableLabel, periodSummaryTableLegend, period, metadata);
+                return new WriteProgressImpactsSheet(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token, this, workbookPaths, firstRevTableLabel, periodSummaryTableLegend, period, metadata);
             }
         }
 
         [Serializable]
-        internal sealed class awb : FSharpFunc<ExcelWorksheet, Unit>
+        internal sealed class WriteProgressImpactsSheet : FSharpFunc<ExcelWorksheet, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Dispatcher dispatcher;
@@ -137,7 +137,7 @@ namespace Da.Report.Export
             public CancellationToken token;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public awa parent;
+            public MakeProgressImpactsSheetWriter parent;
 
             public Core.WorkbookPaths workbookPaths;
 
@@ -150,7 +150,7 @@ namespace Da.Report.Export
             public Revisions.PrecomputedMetadata metadata;
 
             [DebuggerNonUserCode]
-            internal awb(Dispatcher dispatcher, DelayCalculation.PartitionedDataset partitioned, DelayCalculation.ScheduleInputsOutputsCache inputsOutputsCache, Core.ReportData reportData, bool enableMacros, ExportMode mode, double barScalar, CancellationToken token, awa parent, Core.WorkbookPaths workbookPaths, FSharpValueOption<string> firstRevTableLabel, Stream periodSummaryTableLegend, Core.PeriodData period, Revisions.PrecomputedMetadata metadata)
+            internal WriteProgressImpactsSheet(Dispatcher dispatcher, DelayCalculation.PartitionedDataset partitioned, DelayCalculation.ScheduleInputsOutputsCache inputsOutputsCache, Core.ReportData reportData, bool enableMacros, ExportMode mode, double barScalar, CancellationToken token, MakeProgressImpactsSheetWriter parent, Core.WorkbookPaths workbookPaths, FSharpValueOption<string> firstRevTableLabel, Stream periodSummaryTableLegend, Core.PeriodData period, Revisions.PrecomputedMetadata metadata)
             {
                 this.dispatcher = dispatcher;
                 this.partitioned = partitioned;
@@ -170,20 +170,20 @@ namespace Da.Report.Export
 
             public override Unit Invoke(ExcelWorksheet ws)
             {
-                awa closure = parent;
+                MakeProgressImpactsSheetWriter closure = parent;
                 Core.WorkbookPaths inputWorkbookPath = workbookPaths;
                 FSharpValueOption<string> firstRevTableLabel = this.firstRevTableLabel;
                 Stream periodSummaryTableLegend = this.periodSummaryTableLegend;
                 Core.PeriodData period = this.period;
                 Revisions.PrecomputedMetadata metadata = this.metadata;
-                eaf(closure.dispatcher, closure.partitioned, closure.inputsOutputsCache, closure.reportData, closure.enableMacros, closure.mode, closure.barScalar, closure.token, true, 
+                writeProgressOrRevisionsSheet(closure.dispatcher, closure.partitioned, closure.inputsOutputsCache, closure.reportData, closure.enableMacros, closure.mode, closure.barScalar, closure.token, true, 
                     inputWorkbookPath, firstRevTableLabel, periodSummaryTableLegend, period, metadata,ws);
                 return null;
             }
         }
 
         [Serializable]
-        internal sealed class awc : OptimizedClosures.FSharpFunc<Core.WorkbookPaths, FSharpValueOption<string>, Stream, Core.PeriodData, Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>
+        internal sealed class MakeRevisionsSheetWriter : OptimizedClosures.FSharpFunc<Core.WorkbookPaths, FSharpValueOption<string>, Stream, Core.PeriodData, Revisions.PrecomputedMetadata, FSharpFunc<ExcelWorksheet, Unit>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Dispatcher dispatcher;
@@ -209,7 +209,7 @@ namespace Da.Report.Export
             public CancellationToken token;
 
             [DebuggerNonUserCode]
-            internal awc(Dispatcher dispatcher, DelayCalculation.PartitionedDataset partitioned, DelayCalculation.ScheduleInputsOutputsCache inputsOutputsCache, Core.ReportData reportData, bool enableMacros, ExportMode mode, double barScalar, CancellationToken token)
+            internal MakeRevisionsSheetWriter(Dispatcher dispatcher, DelayCalculation.PartitionedDataset partitioned, DelayCalculation.ScheduleInputsOutputsCache inputsOutputsCache, Core.ReportData reportData, bool enableMacros, ExportMode mode, double barScalar, CancellationToken token)
             {
                 this.dispatcher = dispatcher;
                 this.partitioned = partitioned;
@@ -224,12 +224,12 @@ namespace Da.Report.Export
             [DebuggerNonUserCode]
             public override FSharpFunc<ExcelWorksheet, Unit> Invoke(Core.WorkbookPaths workbookPaths, FSharpValueOption<string> firstRevTableLabel, Stream periodSummaryTableLegend, Core.PeriodData period, Revisions.PrecomputedMetadata metadata)
             {
-                return new awd(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token, this, workbookPaths, firstRevTableLabel, periodSummaryTableLegend, period, metadata);
+                return new WriteRevisionsSheet(dispatcher, partitioned, inputsOutputsCache, reportData, enableMacros, mode, barScalar, token, this, workbookPaths, firstRevTableLabel, periodSummaryTableLegend, period, metadata);
             }
         }
 
         [Serializable]
-        internal sealed class awd : FSharpFunc<ExcelWorksheet, Unit>
+        internal sealed class WriteRevisionsSheet : FSharpFunc<ExcelWorksheet, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Dispatcher dispatcher;
@@ -255,7 +255,7 @@ namespace Da.Report.Export
             public CancellationToken token;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public awc parent;
+            public MakeRevisionsSheetWriter parent;
 
             public Core.WorkbookPaths workbookPaths;
 
@@ -268,7 +268,7 @@ namespace Da.Report.Export
             public Revisions.PrecomputedMetadata metadata;
 
             [DebuggerNonUserCode]
-            internal awd(Dispatcher dispatcher, DelayCalculation.PartitionedDataset partitioned, DelayCalculation.ScheduleInputsOutputsCache inputsOutputsCache, Core.ReportData reportData, bool enableMacros, ExportMode mode, double barScalar, CancellationToken token, awc parent, Core.WorkbookPaths workbookPaths, FSharpValueOption<string> firstRevTableLabel, Stream periodSummaryTableLegend, Core.PeriodData period, Revisions.PrecomputedMetadata metadata)
+            internal WriteRevisionsSheet(Dispatcher dispatcher, DelayCalculation.PartitionedDataset partitioned, DelayCalculation.ScheduleInputsOutputsCache inputsOutputsCache, Core.ReportData reportData, bool enableMacros, ExportMode mode, double barScalar, CancellationToken token, MakeRevisionsSheetWriter parent, Core.WorkbookPaths workbookPaths, FSharpValueOption<string> firstRevTableLabel, Stream periodSummaryTableLegend, Core.PeriodData period, Revisions.PrecomputedMetadata metadata)
             {
                 this.dispatcher = dispatcher;
                 this.partitioned = partitioned;
@@ -288,24 +288,24 @@ namespace Da.Report.Export
 
             public override Unit Invoke(ExcelWorksheet ws)
             {
-                awc closure = parent;
+                MakeRevisionsSheetWriter closure = parent;
                 Core.WorkbookPaths inputWorkbookPath = workbookPaths;
                 FSharpValueOption<string> firstRevTableLabel = this.firstRevTableLabel;
                 Stream periodSummaryTableLegend = this.periodSummaryTableLegend;
                 Core.PeriodData period = this.period;
                 Revisions.PrecomputedMetadata metadata = this.metadata;
-                eaf(closure.dispatcher, closure.partitioned, closure.inputsOutputsCache, closure.reportData, closure.enableMacros, closure.mode, closure.barScalar, closure.token, false, 
+                writeProgressOrRevisionsSheet(closure.dispatcher, closure.partitioned, closure.inputsOutputsCache, closure.reportData, closure.enableMacros, closure.mode, closure.barScalar, closure.token, false, 
                     inputWorkbookPath, firstRevTableLabel, periodSummaryTableLegend, period, metadata,ws);
                 return null;
             }
         }
         [Serializable]
-        internal sealed class awe : FSharpFunc<Core.DrivingPathActInfo, int>
+        internal sealed class FirstAfterActIdForAfterShared : FSharpFunc<Core.DrivingPathActInfo, int>
         {
-            internal static readonly awe ebq = new awe();
+            internal static readonly FirstAfterActIdForAfterShared Instance = new FirstAfterActIdForAfterShared();
 
             [DebuggerNonUserCode]
-            internal awe()
+            internal FirstAfterActIdForAfterShared()
             {
             }
 
@@ -316,12 +316,12 @@ namespace Da.Report.Export
         }
 
         [Serializable]
-        internal sealed class awf : FSharpFunc<Core.DrivingPathActInfo, int>
+        internal sealed class LastBeforeActIdForAfterShared : FSharpFunc<Core.DrivingPathActInfo, int>
         {
-            internal static readonly awf ebr = new awf();
+            internal static readonly LastBeforeActIdForAfterShared Instance = new LastBeforeActIdForAfterShared();
 
             [DebuggerNonUserCode]
-            internal awf()
+            internal LastBeforeActIdForAfterShared()
             {
             }
 
@@ -332,12 +332,12 @@ namespace Da.Report.Export
         }
 
         [Serializable]
-        internal sealed class awg : FSharpFunc<Core.DrivingPathActInfo, int>
+        internal sealed class LastBeforeActIdForBeforeShared : FSharpFunc<Core.DrivingPathActInfo, int>
         {
-            internal static readonly awg ebs = new awg();
+            internal static readonly LastBeforeActIdForBeforeShared Instance = new LastBeforeActIdForBeforeShared();
 
             [DebuggerNonUserCode]
-            internal awg()
+            internal LastBeforeActIdForBeforeShared()
             {
             }
 
@@ -348,12 +348,12 @@ namespace Da.Report.Export
         }
 
         [Serializable]
-        internal sealed class awh : FSharpFunc<Core.DrivingPathActInfo, int>
+        internal sealed class FirstAfterActIdForBeforeShared : FSharpFunc<Core.DrivingPathActInfo, int>
         {
-            internal static readonly awh ebt = new awh();
+            internal static readonly FirstAfterActIdForBeforeShared Instance = new FirstAfterActIdForBeforeShared();
 
             [DebuggerNonUserCode]
-            internal awh()
+            internal FirstAfterActIdForBeforeShared()
             {
             }
 
@@ -364,12 +364,12 @@ namespace Da.Report.Export
         }
 
         [Serializable]
-        internal sealed class awi : FSharpFunc<Core.DrivingPathActInfo, int>
+        internal sealed class SecondToLastActIdForSecondToLastShared : FSharpFunc<Core.DrivingPathActInfo, int>
         {
-            internal static readonly awi ebu = new awi();
+            internal static readonly SecondToLastActIdForSecondToLastShared Instance = new SecondToLastActIdForSecondToLastShared();
 
             [DebuggerNonUserCode]
-            internal awi()
+            internal SecondToLastActIdForSecondToLastShared()
             {
             }
 
@@ -380,12 +380,12 @@ namespace Da.Report.Export
         }
 
         [Serializable]
-        internal sealed class awj : FSharpFunc<Core.DrivingPathActInfo, int>
+        internal sealed class FirstActIdForSecondToLastShared : FSharpFunc<Core.DrivingPathActInfo, int>
         {
-            internal static readonly awj ebv = new awj();
+            internal static readonly FirstActIdForSecondToLastShared Instance = new FirstActIdForSecondToLastShared();
 
             [DebuggerNonUserCode]
-            internal awj()
+            internal FirstActIdForSecondToLastShared()
             {
             }
 
@@ -396,12 +396,12 @@ namespace Da.Report.Export
         }
 
         [Serializable]
-        internal sealed class awk : FSharpFunc<Core.DrivingPathActInfo, int>
+        internal sealed class FirstActIdForFirstShared : FSharpFunc<Core.DrivingPathActInfo, int>
         {
-            internal static readonly awk ebw = new awk();
+            internal static readonly FirstActIdForFirstShared Instance = new FirstActIdForFirstShared();
 
             [DebuggerNonUserCode]
-            internal awk()
+            internal FirstActIdForFirstShared()
             {
             }
 
@@ -412,12 +412,12 @@ namespace Da.Report.Export
         }
 
         [Serializable]
-        internal sealed class awl : FSharpFunc<Core.DrivingPathActInfo, int>
+        internal sealed class SecondToLastActIdForFirstShared : FSharpFunc<Core.DrivingPathActInfo, int>
         {
-            internal static readonly awl ebx = new awl();
+            internal static readonly SecondToLastActIdForFirstShared Instance = new SecondToLastActIdForFirstShared();
 
             [DebuggerNonUserCode]
-            internal awl()
+            internal SecondToLastActIdForFirstShared()
             {
             }
 
@@ -428,12 +428,12 @@ namespace Da.Report.Export
         }
 
         [Serializable]
-        internal sealed class awm : FSharpFunc<Simulation.SimulationEvent, bool>
+        internal sealed class IsIntervalEvent : FSharpFunc<Simulation.SimulationEvent, bool>
         {
-            internal static readonly awm eby = new awm();
+            internal static readonly IsIntervalEvent Instance = new IsIntervalEvent();
 
             [DebuggerNonUserCode]
-            internal awm()
+            internal IsIntervalEvent()
             {
             }
 
@@ -450,7 +450,7 @@ namespace Da.Report.Export
         }
 
         [Serializable]
-        internal sealed class awn : OptimizedClosures.FSharpFunc<int, global::System.ValueTuple<Core.DrivingPathInfo, ComputeTileGeometryArgs>, 
+        internal sealed class TryRenderPathTile : OptimizedClosures.FSharpFunc<int, global::System.ValueTuple<Core.DrivingPathInfo, ComputeTileGeometryArgs>, 
             global::System.ValueTuple<FSharpValueOption<List<global::System.ValueTuple<MemoryStream, int>>>, ComputeTileGeometryArgs>>
         {
             public DelayCalculation.PartitionedDataset partitioned;
@@ -476,7 +476,7 @@ namespace Da.Report.Export
             public Matrix RSToIS;
 
             [DebuggerNonUserCode]
-            internal awn(DelayCalculation.PartitionedDataset partitioned, DelayCalculation.ScheduleInputsOutputsCache inputsOutputsCache, DpiScale dpiScale, CancellationToken token, DateTime baseDate, Simulation.DiffSimulation simulation, Dictionary<int, int>[] pathActIndexLookups, List<int>[] actYCoordinateLookups, LaneShadingProfile[] laneShadingProfiles, Matrix ISToRS, Matrix RSToIS)
+            internal TryRenderPathTile(DelayCalculation.PartitionedDataset partitioned, DelayCalculation.ScheduleInputsOutputsCache inputsOutputsCache, DpiScale dpiScale, CancellationToken token, DateTime baseDate, Simulation.DiffSimulation simulation, Dictionary<int, int>[] pathActIndexLookups, List<int>[] actYCoordinateLookups, LaneShadingProfile[] laneShadingProfiles, Matrix ISToRS, Matrix RSToIS)
             {
                 this.partitioned = partitioned;
                 this.inputsOutputsCache = inputsOutputsCache;
@@ -503,18 +503,18 @@ namespace Da.Report.Export
                         new global::System.ValueTuple<FSharpValueOption<List<global::System.ValueTuple<MemoryStream, int>>>, ComputeTileGeometryArgs>
                         (FSharpValueOption<List<global::System.ValueTuple<MemoryStream, int>>>.ValueNone, tileCgArgs);
                 }
-                return eao(this.partitioned, this.inputsOutputsCache, this.dpiScale, this.baseDate, this.simulation, this.pathActIndexLookups, 
+                return renderPathTile(this.partitioned, this.inputsOutputsCache, this.dpiScale, this.baseDate, this.simulation, this.pathActIndexLookups, 
                     this.actYCoordinateLookups, this.laneShadingProfiles, this.ISToRS, this.RSToIS, idx, path, tileCgArgs, null);
             }
         }
 
         [Serializable]
-        internal sealed class awo : FSharpFunc<Core.DrivingPathInfo, global::System.ValueTuple<Core.DrivingPathInfo, ComputeTileGeometryArgs>>
+        internal sealed class PairPathWithPooledTileArgs : FSharpFunc<Core.DrivingPathInfo, global::System.ValueTuple<Core.DrivingPathInfo, ComputeTileGeometryArgs>>
         {
             public Stack<ComputeTileGeometryArgs> computeTileGeometryArgsPool;
 
             [DebuggerNonUserCode]
-            internal awo(Stack<ComputeTileGeometryArgs> computeTileGeometryArgsPool)
+            internal PairPathWithPooledTileArgs(Stack<ComputeTileGeometryArgs> computeTileGeometryArgsPool)
             {
                 this.computeTileGeometryArgsPool = computeTileGeometryArgsPool;
             }
@@ -531,13 +531,13 @@ namespace Da.Report.Export
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
         [SpecialName]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class awp
+        internal sealed class RenderTimescale
         {
             public TimescaleRange timescaleRange;
 
             public MemoryStream stream;
 
-            public awp(TimescaleRange timescaleRange, MemoryStream stream)
+            public RenderTimescale(TimescaleRange timescaleRange, MemoryStream stream)
             {
                 this.timescaleRange = timescaleRange;
                 this.stream = stream;

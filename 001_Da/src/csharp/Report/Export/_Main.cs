@@ -15,11 +15,11 @@ namespace Da.Report.Export;
 #nullable enable
 public static partial class Main
 {
-  internal sealed partial class ayz : FSharpFunc<Unit, FSharpValueOption<Core.ExportError>>
+  internal sealed partial class ExportOverviewWorkbookStep : FSharpFunc<Unit, FSharpValueOption<Core.ExportError>>
   {
     public override FSharpValueOption<Core.ExportError> Invoke(Unit unitVar0)
     {
-      FSharpValueOption<Core.ExportError> result = ebb(dispatcher, partitioned, reportData,
+      FSharpValueOption<Core.ExportError> result = exportOverviewWorkbook(dispatcher, partitioned, reportData,
         maxLongestPathFragments, enableMacros, includeProjectOverviewRevisions, includeProjectOverviewLPs,
         exportPrefix, mode, revisionOutputs, linkedCts.Token, reportPartialProgress(reportProgressPercent,
           percentCompleteByFuncIndex, a, b, 0), workbookPaths);
@@ -94,7 +94,7 @@ public static partial class Main
 
     public override FSharpValueOption<Core.ExportError> Invoke(Unit unitVar0)
     {
-      FSharpValueOption<Core.ExportError> result = ebc(dispatcher, partitioned, inputsOutputsCache,
+      FSharpValueOption<Core.ExportError> result = exportPeriodWorkbook(dispatcher, partitioned, inputsOutputsCache,
         dpiScale, reportData, enableMacros, includeIntermediateLPs, exportPrefix, mode, barScalar,
         buildPeriodTableOfContents, metadata, plusIcon, minusIcon, periodSummaryTableLegend,
         revisionOutputs, linkedCts.Token, reportPartialProgress(reportProgressPercent, percentCompleteByFuncIndex, a, b,
