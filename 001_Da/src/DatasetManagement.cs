@@ -287,7 +287,7 @@ public static partial class DatasetManagement {
             return new UpdateResult(model, Commands.Empty);
           }
         } else if (msg.IsObfuscateDatasetCompleted){
-          return dib(msg, model, null);
+          return onObfuscateDatasetCompleted(msg, model, null);
         } else if (msg.IsOperationCompleted){
           Msg.OperationCompleted completed = (Msg.OperationCompleted)msg;
           OpenProjectModel result = completed.item1;
@@ -301,7 +301,7 @@ public static partial class DatasetManagement {
             return new UpdateResult(result, Commands.Empty);
           }
         } else if (msg.IsOperationCompletedOrCanceled){
-          return dic(msg, model, null);
+          return onOperationCompletedOrCanceled(msg, model, null);
         } else if (msg.IsNoOp){
           throw new Exception("should never handled by this update function");
         } else if (msg.IsExternal){

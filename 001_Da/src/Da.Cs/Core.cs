@@ -172,11 +172,11 @@ namespace Da.Report {
     [CompilationArgumentCounts(new int[] {1, 1, 1, 1})]
     public static void traverseActsForTarget(DelayCalculation.PartitionedDataset partitioned, FSharpValueOption<int> targetActivityId, Types.ScheduleSnapshot snapshot, [InlineIfLambda] FSharpFunc<int, Unit> g) {
       if (targetActivityId.IsNone) {
-        int actCount = partitioned.eyk._schedule.gfy._numActivities;
+        int actCount = partitioned.eyk._schedule._revisionData._numActivities;
         for (int index = 0; index < actCount; ++index)
           g.Invoke(index);
       } else
-        new Core.bfc(partitioned, targetActivityId, snapshot, g).Invoke(null);
+        new Core.TraverseTargetPredecessors(partitioned, targetActivityId, snapshot, g).Invoke(null);
     }
 
     internal static Da.Shared.TextFragment[] periodLabel(DateTime baseDate, int idx, Customization.CustomizedDiff diff) {
@@ -270,8 +270,8 @@ namespace Da.Report {
       if (snap.activityExists.rawArrayUnsafe[waypoint])
         stack.Push(waypoint);
       UtilFs.Collections.TypedIndexArray<bool> included = snap.relationshipExists;
-      UtilFs.Collections.TypedIndexArray<Types.RelsHandle> relsByAct = partitioned.eyk._schedule.gfy._predecessorHandles;
-      Span<Types.UnifiedRel> rels = partitioned.eyk._schedule.gfy._predecessorRels.rawArrayUnsafe.AsSpan<Types.UnifiedRel>();
+      UtilFs.Collections.TypedIndexArray<Types.RelsHandle> relsByAct = partitioned.eyk._schedule._revisionData._predecessorHandles;
+      Span<Types.UnifiedRel> rels = partitioned.eyk._schedule._revisionData._predecessorRels.rawArrayUnsafe.AsSpan<Types.UnifiedRel>();
       while (stack.Count > 0) {
         int actIdx = stack.Pop();
         if (actExists.rawArrayUnsafe[actIdx])
@@ -301,8 +301,8 @@ namespace Da.Report {
       if (periodStartSnapshot.activityExists.rawArrayUnsafe[waypoint])
         stack.Push(waypoint);
       UtilFs.Collections.TypedIndexArray<bool> included = periodStartSnapshot.relationshipExists;
-      UtilFs.Collections.TypedIndexArray<Types.RelsHandle> relsByAct = partitioned.eyk._schedule.gfy._predecessorHandles;
-      Span<Types.UnifiedRel> rels = partitioned.eyk._schedule.gfy._predecessorRels.rawArrayUnsafe.AsSpan<Types.UnifiedRel>();
+      UtilFs.Collections.TypedIndexArray<Types.RelsHandle> relsByAct = partitioned.eyk._schedule._revisionData._predecessorHandles;
+      Span<Types.UnifiedRel> rels = partitioned.eyk._schedule._revisionData._predecessorRels.rawArrayUnsafe.AsSpan<Types.UnifiedRel>();
       while (stack.Count > 0) {
         int actIdx = stack.Pop();
         if (periodStartSnapshot.activityExists.rawArrayUnsafe[actIdx]) {

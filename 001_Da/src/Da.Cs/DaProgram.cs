@@ -12,13 +12,13 @@ namespace Da;
 
 public static partial class Program
 {
-    public static ElementHandle emptyHandle => h.u.Program.cum;
+    public static ElementHandle emptyHandle => h.u.Program.emptyHandle;
 
-    public static LabelsMode[] labelModes => h.u.Program.cun;
+    public static LabelsMode[] labelModes => h.u.Program.labelModes;
 
-    public static ColorsMode[] colorModes => h.u.Program.cuo;
+    public static ColorsMode[] colorModes => h.u.Program.colorModes;
 
-    public static TimelinePartitionScheme[] partitionSchemes => h.u.Program.cup;
+    public static TimelinePartitionScheme[] partitionSchemes => h.u.Program.partitionSchemes;
 
     public static FSharpValueOption<TimelineNode[]> getTwoPrevNodes<a>(SuperListBoxController listBox, Annotations.DatasetModel<a> datasetModel)
     {
@@ -47,24 +47,24 @@ public static partial class Program
                                 FSharpList<Binding<Tuple<a, WbsNodeView>,Msg>>.Empty))))));
     }
 
-    public static RevisionKey[] networkRevisedKeys => h.u.Program.cuq;
+    public static RevisionKey[] networkRevisedKeys => h.u.Program.networkRevisedKeys;
     public static string[] networkRevisedKeyLabels => h.u.Program.cur;
-    internal static RevisionKey[] networkRevisedKeysLocal => h.u.Program.cus;
+    internal static RevisionKey[] networkRevisedKeysLocal => h.u.Program.networkRevisedKeysLocal;
     internal static string[] networkRevisedKeyLabelsLocal => h.u.Program.cut;
-    public static RevisionKey[] calendarDefinitionRevisedKeys => h.u.Program.cuu;
-    public static string[] calendarDefinitionRevisedKeyLabels => h.u.Program.cuv;
-    internal static RevisionKey[] calendarDefinitionRevisedKeysLocal => h.u.Program.cuw;
-    internal static string[] calendarDefinitionRevisedKeyLabelsLocal => h.u.Program.cux;
-    public static RevisionKey[] forecastDurationChangedKeys => h.u.Program.cuy;
-    public static string[] forecastDurationChangedKeyLabels => h.u.Program.cuz;
-    internal static RevisionKey[] forecastDurationChangedKeysLocal => h.u.Program.cva;
-    internal static string[] forecastDurationChangedKeyLabelsLocal => h.u.Program.cvb;
-    public static RevisionKey[] activityBeforeAfterFloatKeys => h.u.Program.cvc;
-    public static string[] activityBeforeAfterFloatLabels => h.u.Program.cvd;
-    internal static RevisionKey[] activityBeforeAfterFloatKeysLocal => h.u.Program.cve;
-    internal static string[] activityBeforeAfterFloatLabelsLocal => h.u.Program.cvf;
-    public static RevisionKey[] lagChangedKeys => h.u.Program.cvg;
-    public static string[] lagChangedKeyLabels => h.u.Program.cvh;
-    internal static RevisionKey[] lagChangedKeysLocal => h.u.Program.cvi;
-    internal static string[] lagChangedKeyLabelsLocal => h.u.Program.cvj;
+    public static RevisionKey[] calendarDefinitionRevisedKeys => h.u.Program.calendarDefinitionRevisedKeys;
+    public static string[] calendarDefinitionRevisedKeyLabels => h.u.Program.calendarDefinitionRevisedKeyLabels;
+    internal static RevisionKey[] calendarDefinitionRevisedKeysLocal => h.u.Program.calendarDefinitionRevisedKeysLocal;
+    internal static string[] calendarDefinitionRevisedKeyLabelsLocal => h.u.Program.calendarDefinitionRevisedKeyLabelsLocal;
+    public static RevisionKey[] forecastDurationChangedKeys => h.u.Program.forecastDurationChangedKeys;
+    public static string[] forecastDurationChangedKeyLabels => h.u.Program.forecastDurationChangedKeyLabels;
+    internal static RevisionKey[] forecastDurationChangedKeysLocal => h.u.Program.forecastDurationChangedKeysLocal;
+    internal static string[] forecastDurationChangedKeyLabelsLocal => h.u.Program.forecastDurationChangedKeyLabelsLocal;
+    public static RevisionKey[] activityBeforeAfterFloatKeys => h.u.Program.activityBeforeAfterFloatKeys;
+    public static string[] activityBeforeAfterFloatLabels => h.u.Program.activityBeforeAfterFloatLabels;
+    internal static RevisionKey[] activityBeforeAfterFloatKeysLocal => h.u.Program.activityBeforeAfterFloatKeysLocal;
+    internal static string[] activityBeforeAfterFloatLabelsLocal => h.u.Program.activityBeforeAfterFloatLabelsLocal;
+    public static RevisionKey[] lagChangedKeys => h.u.Program.lagChangedKeys;
+    public static string[] lagChangedKeyLabels => h.u.Program.lagChangedKeyLabels;
+    internal static RevisionKey[] lagChangedKeysLocal => h.u.Program.lagChangedKeysLocal;
+    internal static string[] lagChangedKeyLabelsLocal => h.u.Program.lagChangedKeyLabelsLocal;
 }

@@ -111,7 +111,7 @@ namespace Da
 
             internal ScheduleCalculationOutputs createUpdatedOutputs<a>(CustomizedDataset dataset, Simulation.DiffSimulation simulation, ScheduleInputs<a> inputs)
             {
-                Types.UnifiedNetwork unifiedNetwork = this.unifiedSchedule.gfy;
+                Types.UnifiedNetwork unifiedNetwork = this.unifiedSchedule._revisionData;
                 ScheduleCalculationOutputs outputs = DelayCalculation.createScheduleOutputs(unifiedNetwork._numActivities, unifiedNetwork._numRelationships);
                 Engine.schedule<a>(simulation.parameters.target, inputs, outputs.buffers, outputs.forwardPass, outputs.backwardPass);
                 return outputs;

@@ -282,7 +282,7 @@ namespace Da {
           "%+A")).Invoke(this);
 
       public int GetHashCode(IEqualityComparer comp) {
-        return this != null ? TimelineDetails.dtc(comp, this, null) : 0;
+        return this != null ? TimelineDetails.calendarDiffLabeledShiftsHash(comp, this, null) : 0;
       }
 
       public sealed override int GetHashCode() => GetHashCode(LanguagePrimitives.GenericEqualityComparer);
@@ -319,7 +319,7 @@ namespace Da {
 
       public bool Equals(CalendarDiffLabeledShiftsDataContext obj) {
         if (this != null) {
-          return obj != null ? TimelineDetails.dtd(this, obj, null) : false;
+          return obj != null ? TimelineDetails.calendarDiffLabeledShiftsEquals(this, obj, null) : false;
         }
         else {
           return obj == null;

@@ -1,5 +1,5 @@
 // compileReport and Report.Core.update, which the program calls (Da/Program.AnnotationPages.cs, Da/Program.Update.cs), with the bodies of the
-// closures of compileReport (bfg, bfm, CreatePeriodData), after those closures' fields and the report types.
+// closures of compileReport (ValidateSnapshotXerDates, CreateProjectRemDurIntervalValues, CreatePeriodData), after those closures' fields and the report types.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -104,7 +104,7 @@ namespace Da.Report
 
         /// Validates a snapshot's xer dates: recalculates its schedule and compares the xer's project finish and each
         /// activity's xer finish with the calculated ones.
-        internal sealed partial class bfg
+        internal sealed partial class ValidateSnapshotXerDates
         {
             public override FSharpValueOption<XerDateValidationError> Invoke(Types.ScheduleSnapshot snapshot)
             {
@@ -148,7 +148,7 @@ namespace Da.Report
         /// A period of the remaining duration chart: the summed remaining durations (of the target's activities) at
         /// its start and finish, and the progress between: the decreases and increases of the activities' remaining
         /// durations from start to finish; the half step is the start with that progress applied.
-        internal sealed partial class bfm
+        internal sealed partial class CreateProjectRemDurIntervalValues
         {
             public override ProjectRemDurIntervalValues Invoke(int idx, Simulation.DiffSimulation sim)
             {
@@ -328,18 +328,18 @@ namespace Da.Report
                 ? FSharpValueOption<string>.NewValueSome((parameters.nearCriticalMax / 1440d).ToString("0.#") + "d")
                 : FSharpValueOption<string>.ValueNone;
 
-            var periodFragments = new TypedIndexArray<TextFragment[]>(diffs.Select((diff, i) => new bfd(baseDate).Invoke(i, diff)).ToArray());
+            var periodFragments = new TypedIndexArray<TextFragment[]>(diffs.Select((diff, i) => new CreatePeriodLabel(baseDate).Invoke(i, diff)).ToArray());
             TypedIndexArray<Types.ScheduleSnapshot> snapshots = partitioned.unified.snapshots;
             var scheduleDateValidationErrors = new TypedIndexArray<FSharpValueOption<XerDateValidationError>>(
-                snapshots.rawArrayUnsafe.Select(new bfg(scheduleCache, partitioned, baseDate, targetActivityId).Invoke).ToArray());
-            var validate = new bfh(partitioned, baseDate, scheduleDateValidationErrors);
+                snapshots.rawArrayUnsafe.Select(new ValidateSnapshotXerDates(scheduleCache, partitioned, baseDate, targetActivityId).Invoke).ToArray());
+            var validate = new CreatePeriodValidationErrors(partitioned, baseDate, scheduleDateValidationErrors);
             var periodValidationErrors = new TypedIndexArray<PeriodValidationErrors>(sims.Select((sim, i) => validate.Invoke(i, sim)).ToArray());
             int baseTargetFinish = sims.Length > 0 ? sims[0].initialTargetFinish : 0;
-            var finishIntervals = new bfk(partitioned, baseDate, targetActivityIdString, targetActivityId, periodFragments, periodValidationErrors, baseTargetFinish);
+            var finishIntervals = new CreateProjectFinishIntervalValues(partitioned, baseDate, targetActivityIdString, targetActivityId, periodFragments, periodValidationErrors, baseTargetFinish);
             ProjectFinishIntervalValues[] projectFinishIntervals = sims.Select((sim, i) => finishIntervals.Invoke(i, sim)).ToArray();
-            var totalRemDur = new bfl(partitioned, targetActivityId);
+            var totalRemDur = new SnapshotTotalRemainingDuration(partitioned, targetActivityId);
             var snapshotTotalRemDurations = new TypedIndexArray<long>(snapshots.rawArrayUnsafe.Select(totalRemDur.Invoke).ToArray());
-            var remDurIntervals = new bfm(scheduleCache, partitioned, targetActivityId, periodFragments, snapshotTotalRemDurations);
+            var remDurIntervals = new CreateProjectRemDurIntervalValues(scheduleCache, partitioned, targetActivityId, periodFragments, snapshotTotalRemDurations);
             ProjectRemDurIntervalValues[] projectRemDurIntervals = sims.Select((sim, i) => remDurIntervals.Invoke(i, sim)).ToArray();
 
             ReportDataVM vm = reportVM.IsSome
@@ -382,8 +382,8 @@ namespace Da.Report
                 nearCriticalThreshold,
                 diffs.Length > 0 ? baseDate.AddMinutes(diffs[0].before.dataDate) : baseDate,
                 diffs.Length > 0 ? baseDate.AddMinutes(diffs[diffs.Length - 1].after.dataDate) : baseDate,
-                periodValidationErrors.rawArrayUnsafe.Count(bfo.ety.Invoke), numResourceDependent, network.numActivities, numUnaligned, sims.Length,
-                scheduleDateValidationErrors.rawArrayUnsafe.Count(bfn.etx.Invoke), projectFinishIntervals, projectRemDurIntervals,
+                periodValidationErrors.rawArrayUnsafe.Count(PeriodHasError.Instance.Invoke), numResourceDependent, network.numActivities, numUnaligned, sims.Length,
+                scheduleDateValidationErrors.rawArrayUnsafe.Count(HasXerDateValidationError.Instance.Invoke), projectFinishIntervals, projectRemDurIntervals,
                 readGlobalSetting(database, ReportProjectFinishChartSeriesMode, DeserializeSeriesModeA.Instance, default(CurCumChartSeriesMode)),
                 readGlobalSetting(database, ReportProjectFinishChartXAxisMode, DeserializeXAxisModeA.Instance, default(CurCumChartXAxisMode)),
                 readGlobalSetting(database, ReportProjectRemDurChartSeriesMode, DeserializeSeriesModeB.Instance, default(CurCumChartSeriesMode)),

@@ -624,7 +624,7 @@ namespace Da.Report
     public static partial class Core
     {
         /// The fields of traverseActsForTarget's closure (agent-cs/Core.cs holds its constructor and body).
-        internal sealed partial class bfc
+        internal sealed partial class TraverseTargetPredecessors
         {
             public DelayCalculation.PartitionedDataset partitioned;
             public FSharpValueOption<int> targetActivityId;

@@ -16,7 +16,7 @@ namespace Da
         internal sealed partial class DiffSnapshotsClosure
         {
             public override DiffedSnapshots Invoke(int idx, Tuple<Types.ScheduleSnapshot, Types.ScheduleSnapshot> pair) =>
-                diffSnapshots(treatIrregularActualsAsProgress, dataset._schedule.gfy._relationships, idx, pair.Item1, pair.Item2);
+                diffSnapshots(treatIrregularActualsAsProgress, dataset._schedule._revisionData._relationships, idx, pair.Item1, pair.Item2);
         }
 
         /// Diffs each pair of consecutive snapshots of the dataset (diff i goes from snapshot i to snapshot i + 1).

@@ -98,7 +98,7 @@ namespace Da
             {
                 var measure = -1;
                 foreach (var rel in rels)
-                    measure = Math.Max(measure, ewe(globalWbsNodes, actWbsNodes, rel));
+                    measure = Math.Max(measure, relCommonWbsAncestorDepth(globalWbsNodes, actWbsNodes, rel));
                 return measure;
             }
         }
@@ -122,14 +122,14 @@ namespace Da
                 {
                     var tree = structure.Item3.Value;
                     var actWbsNodes = dataset.unified.snapshots.rawArrayUnsafe[periodId].activityWbsNode;
-                    var rendering = renderTree(tree, ewg(globalWbsNodes, actWbsNodes), ewh(globalWbsNodes, actWbsNodes));
+                    var rendering = renderTree(tree, wbsNodeNameOfActivity(globalWbsNodes, actWbsNodes), wbsNodeNameOfChain(globalWbsNodes, actWbsNodes));
                     visual = FSharpValueOption<ScheduleStructure.VisualStructure>.NewValueSome(new ScheduleStructure.VisualStructure(tree, rendering));
                 }
 
                 lock (percentCompleteByStructure)
                 {
                     percentCompleteByStructure[idx] = 1.0;
-                    ewi(reportPercent, percentCompleteByStructure, null);
+                    reportStructurePercent(reportPercent, percentCompleteByStructure, null);
                 }
 
                 return new ScheduleStructure.TreeifiedScheduleWithVisual(

@@ -113,7 +113,7 @@ namespace Da
         /// The network's vertices recoloured for its colours mode at the selected event (ka: a WBS node expanded or
         /// collapsed while the network is coloured by WBS), on the given analysis or the dataset's; nothing when the
         /// period's network is not drawn.
-        internal static void cbi(Annotations.DatasetModel<Gantt.GanttViewState> dataset, FSharpOption<DelayCalculation.PartitionedDataset> partitionedOverride)
+        internal static void refreshNetworkVertexColors(Annotations.DatasetModel<Gantt.GanttViewState> dataset, FSharpOption<DelayCalculation.PartitionedDataset> partitionedOverride)
         {
             DelayCalculation.PartitionedDataset partitioned = FSharpOption<DelayCalculation.PartitionedDataset>.get_IsSome(partitionedOverride)
                 ? partitionedOverride.Value

@@ -154,7 +154,7 @@ namespace Da {
             public override System.Tuple<Program.Model, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) {
                 TimelineEventPtr selectedEvent = dataset.timelineState.selectedTimelineEventPtr;
                 Gantt.ExportVM exportVM = dataset.ganttView.exportVM;
-                System.DateTime planStart = dataset.unifiedSchedule.gfx;
+                System.DateTime planStart = dataset.unifiedSchedule._projectStart;
                 exportVM.SelectedNodeDataDate = planStart.AddMinutes(selectedEvent.dataDate).ToString("dd-MMM-yy");
 
                 UtilFs.Collections.TypedIndexArray<PeriodTimelineEventNodes> nodesByPeriod = dataset.partitioned.eyl.timelineEventNodesByPeriod;

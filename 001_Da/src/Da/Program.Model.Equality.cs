@@ -1,6 +1,6 @@
 // The tails of Program.Model's equality that the record in system/dependency_rules/Da/Program.cs calls
-// (F# splits a long record's generated Equals into helpers): cae compares the fields after `dataset` with the
-// comparer, caf the fields after `ganttSlimController` with ER semantics. Also the comparer-taking GetHashCode of
+// (F# splits a long record's generated Equals into helpers): modelEqualsAfterDataset compares the fields after `dataset` with the
+// comparer, modelEqualsERAfterSlimController the fields after `ganttSlimController` with ER semantics. Also the comparer-taking GetHashCode of
 // Da.Shared.ScreenPaneState and TimelinePartitionScheme that PaneStates and Msg hash with.
 using System.Collections;
 using Microsoft.FSharp.Core;
@@ -10,7 +10,7 @@ namespace Da
 {
     public static partial class Program
     {
-        internal static bool cae(Model a, Model b, IEqualityComparer comp, object _) =>
+        internal static bool modelEqualsAfterDataset(Model a, Model b, IEqualityComparer comp, object _) =>
             GenericEqualityWithComparerIntrinsic(comp, a._ganttController, b._ganttController)
             && GenericEqualityWithComparerIntrinsic(comp, a._ganttSelectedActivityDetailsController, b._ganttSelectedActivityDetailsController)
             && GenericEqualityWithComparerIntrinsic(comp, a._ganttSelectedWbsNodeDetailsController, b._ganttSelectedWbsNodeDetailsController)
@@ -28,7 +28,7 @@ namespace Da
             && GenericEqualityWithComparerIntrinsic(comp, a._calculationProgressVM, b._calculationProgressVM)
             && a._newVersion.Equals(b._newVersion, comp);
 
-        internal static bool caf(Model a, Model b, object _) =>
+        internal static bool modelEqualsERAfterSlimController(Model a, Model b, object _) =>
             GenericEqualityERIntrinsic(a._ganttScheduleDetailsController, b._ganttScheduleDetailsController)
             && GenericEqualityERIntrinsic(a._timelineListBox, b._timelineListBox)
             && GenericEqualityERIntrinsic(a._reportTableOfContentsListBox, b._reportTableOfContentsListBox)

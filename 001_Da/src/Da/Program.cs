@@ -24,7 +24,7 @@ namespace Da
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpEvent<Program.Msg> externalMsgDispatched
         {
-            get => h.u.Program.cuk;
+            get => h.u.Program.externalMsgDispatched;
         }
 
 
@@ -115,7 +115,7 @@ namespace Da
                                 ScheduleStructure.VisualStructure visualStructure,
                                 DelayCalculation.CachedScheduleInputsAndOutputs inputsOutputs)
         {
-            var statusDate = unifiedSchedule.gfx;
+            var statusDate = unifiedSchedule._projectStart;
             var rendering = visualStructure.rendering;
             var nsStructure = visualStructure.tree;
             var treeNodesLookup = nsStructure.nodes;
@@ -181,9 +181,9 @@ namespace Da
             var vertexDataArray = rendering.VertexData;
             var labelsMode = networkState.labelsMode;
 
-            var actIds = unifiedSchedule.gfy._activityCodes;
+            var actIds = unifiedSchedule._revisionData._activityCodes;
             var actNames = inputsOutputs.inputs.activityNames;
-            var names = unifiedSchedule.gfy._strings;
+            var names = unifiedSchedule._revisionData._strings;
 
             var twoNodesCache = networkState.chainCodeOnlyLabelCache;
             var simpleChainCache = networkState.chainCodeAndNameLabelCache;

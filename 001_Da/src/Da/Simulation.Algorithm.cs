@@ -113,7 +113,7 @@ namespace Da
         /// period (its remaining duration down to the after snapshot's; with capped reductions, no more than the working
         /// time left in the period), then stalls. Records that amount, the instant it would finish executing normally,
         /// and the rate at which out-of-sequence execution consumes it by the last working minute of the period.
-        internal static void frn(SimulationParameters parameters, Customization.CustomizedDiff diff, int periodFinish,
+        internal static void startActivityExecution(SimulationParameters parameters, Customization.CustomizedDiff diff, int periodFinish,
             ScheduleInputs<Types.UnifiedCalendarVersion> scheduleInputs, Dictionary<int, int> normalFinishesByAct,
             Dictionary<int, int> actMinRemainingBeforeStall, TypedIndexArray<int> lastFinishMinInPeriodByCalId,
             Dictionary<int, ActProgressInfo> actProgressInfos, int intervalFinish, int actId)
@@ -139,7 +139,7 @@ namespace Da
         /// Sets the actual starts and finishes that happen at `intervalFinish` on the inputs, and records the ones that
         /// came before the forward pass forecast them, with that forecast. An activity that finishes after executing out
         /// of sequence that day stays on its finish minute.
-        internal static void fro(ScheduleInputs<Types.UnifiedCalendarVersion> scheduleInputs, ForwardPassOutput forwardPassOutput,
+        internal static void applyActualsAtIntervalFinish(ScheduleInputs<Types.UnifiedCalendarVersion> scheduleInputs, ForwardPassOutput forwardPassOutput,
             Dictionary<int, int> actDailyOutOfSequenceProgress, List<int> startingActivities, List<int> finishingActivities,
             HashSet<ValueTuple<int, int>> startingEarlyActivities, HashSet<ValueTuple<int, int>> finishingEarlyActivities,
             int intervalFinish, Unit unitVar)

@@ -131,18 +131,18 @@ namespace Da
                 var actProgressInfos = new Dictionary<int, ActProgressInfo>();
                 foreach (int actId in diff.inProgressActsAtPeriodStart)
                 {
-                    frn(parameters, diff, periodFinish, inputs, normalFinishesByAct, actMinRemainingBeforeStall, lastFinishMinInPeriodByCalId,
+                    startActivityExecution(parameters, diff, periodFinish, inputs, normalFinishesByAct, actMinRemainingBeforeStall, lastFinishMinInPeriodByCalId,
                         actProgressInfos, periodStart, actId);
                 }
 
                 // The actuals at the period start (the interval loop takes those after it): set them as the loop does
                 var startingActivities = diff.actualStarts.Where(e => e.actualStart <= periodStart).Select(e => e.actId).ToList();
                 var finishingActivities = diff.actualFinishes.Where(e => e.actualFinish <= periodStart).Select(e => e.actId).ToList();
-                fro(inputs, forwardPassOutput, new Dictionary<int, int>(), startingActivities, finishingActivities, new HashSet<(int, int)>(),
+                applyActualsAtIntervalFinish(inputs, forwardPassOutput, new Dictionary<int, int>(), startingActivities, finishingActivities, new HashSet<(int, int)>(),
                     new HashSet<(int, int)>(), periodStart, null);
                 foreach (int actId in startingActivities)
                 {
-                    frn(parameters, diff, periodFinish, inputs, normalFinishesByAct, actMinRemainingBeforeStall, lastFinishMinInPeriodByCalId,
+                    startActivityExecution(parameters, diff, periodFinish, inputs, normalFinishesByAct, actMinRemainingBeforeStall, lastFinishMinInPeriodByCalId,
                         actProgressInfos, periodStart, actId);
                 }
                 foreach (int actId in finishingActivities)

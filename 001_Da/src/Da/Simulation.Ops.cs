@@ -77,8 +77,8 @@ namespace Da
             foreach (var actual in recovery1.earlyActuals) {
                 actuals1ByActId.Add(actual.activityId, (actual.forecast, actual.workingTimeDelta, actual.isStart, actual.forcedStart, actual.hasImpact));
             }
-            return ArrayModule.ForAll(new bom(progresses1ByActId), recovery2.outOfBandProgress)
-                && ArrayModule.ForAll(new bon(actuals1ByActId), recovery2.earlyActuals);
+            return ArrayModule.ForAll(new OutOfBandProgressMatcher(progresses1ByActId), recovery2.outOfBandProgress)
+                && ArrayModule.ForAll(new EarlyActualMatcher(actuals1ByActId), recovery2.earlyActuals);
         }
 
         /// the target's finish after a forward pass: the target activity's remaining early finish, or the project finish

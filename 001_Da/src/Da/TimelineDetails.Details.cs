@@ -56,8 +56,8 @@ namespace Da
         {
             var x = ((AnnotatedSyntheticEvent.AnnotatedActivityExternalEarlyStartChanged)matchValue).item;
             var network = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(x.@event.actId)), default(IconMode), default(RelationshipType));
-            DateTime? before = ValueOption.ToNullable(ValueOption.Map(new auo(baseDate), x.@event.oldExternalEarlyStart));
-            DateTime? after = ValueOption.ToNullable(ValueOption.Map(new aup(baseDate), x.@event.newExternalEarlyStart));
+            DateTime? before = ValueOption.ToNullable(ValueOption.Map(new OldExternalEarlyStartDate(baseDate), x.@event.oldExternalEarlyStart));
+            DateTime? after = ValueOption.ToNullable(ValueOption.Map(new NewExternalEarlyStartDate(baseDate), x.@event.newExternalEarlyStart));
             string text = "External Early Start: " + (before.HasValue ? before.Value.ToString() : "N/A") + " → " + (after.HasValue ? after.Value.ToString() : "N/A");
             GeometryCalloutData callout = activityGeometryLookup.IsSome
                 ? getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Value[x.@event.actId].box, calloutBarScalar, network.activityView, text)

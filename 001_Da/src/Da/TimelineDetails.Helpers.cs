@@ -14,7 +14,7 @@ namespace Da
     {
         /// The hash of a CalendarDiffLabeledShiftsDataContext (its GetHashCode(comp)): its fields, last first, combined
         /// as F# combines a record's.
-        internal static int dtc(IEqualityComparer comp, CalendarDiffLabeledShiftsDataContext @this, Unit unitVar)
+        internal static int calendarDiffLabeledShiftsHash(IEqualityComparer comp, CalendarDiffLabeledShiftsDataContext @this, Unit unitVar)
         {
             int hash = 0;
             hash = -1640531527 + (@this._leftIndentation.GetHashCode() + ((hash << 6) + (hash >> 2)));
@@ -28,7 +28,7 @@ namespace Da
         }
 
         /// The equality of two CalendarDiffLabeledShiftsDataContexts (its Equals(obj)): field by field.
-        internal static bool dtd(CalendarDiffLabeledShiftsDataContext @this, CalendarDiffLabeledShiftsDataContext obj, Unit unitVar) =>
+        internal static bool calendarDiffLabeledShiftsEquals(CalendarDiffLabeledShiftsDataContext @this, CalendarDiffLabeledShiftsDataContext obj, Unit unitVar) =>
             string.Equals(@this._label, obj._label)
             && @this._isLabelMonospace == obj._isLabelMonospace
             && @this._labelMinWidth.Equals(obj._labelMinWidth)
@@ -60,19 +60,19 @@ namespace Da
         }
             /// The external early start before, as a date (minutes from the project start).
         [Serializable]
-        internal sealed class auo : FSharpFunc<int, DateTime>
+        internal sealed class OldExternalEarlyStartDate : FSharpFunc<int, DateTime>
         {
             public DateTime baseDate;
-            internal auo(DateTime baseDate) => this.baseDate = baseDate;
+            internal OldExternalEarlyStartDate(DateTime baseDate) => this.baseDate = baseDate;
             public override DateTime Invoke(int x) => this.baseDate.AddMinutes(x);
         }
 
         /// The external early start after, as a date (minutes from the project start).
         [Serializable]
-        internal sealed class aup : FSharpFunc<int, DateTime>
+        internal sealed class NewExternalEarlyStartDate : FSharpFunc<int, DateTime>
         {
             public DateTime baseDate;
-            internal aup(DateTime baseDate) => this.baseDate = baseDate;
+            internal NewExternalEarlyStartDate(DateTime baseDate) => this.baseDate = baseDate;
             public override DateTime Invoke(int x) => this.baseDate.AddMinutes(x);
         }
 

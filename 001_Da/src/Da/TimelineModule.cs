@@ -632,7 +632,7 @@ public static partial class TimelineModule
         return u;
     }
 
-    internal static IEnumerable<TimelineNode> fiq(bool includeExpandedParents, SuperListBoxController listBox, TimelineNode node)
+    internal static IEnumerable<TimelineNode> traverseExpandedDescendantsForward(bool includeExpandedParents, SuperListBoxController listBox, TimelineNode node)
     {
         foreach (var child in node.childNodes)
         {
@@ -641,7 +641,7 @@ public static partial class TimelineModule
                 yield return child;
             if (expanded)
             {
-                foreach (var descendant in fiq(includeExpandedParents, listBox, child))
+                foreach (var descendant in traverseExpandedDescendantsForward(includeExpandedParents, listBox, child))
                     yield return descendant;
             }
         }
@@ -661,7 +661,7 @@ public static partial class TimelineModule
                     yield return current;
                 if (expanded)
                 {
-                    foreach (var descendant in fiq(includeExpandedParents, listBox, current))
+                    foreach (var descendant in traverseExpandedDescendantsForward(includeExpandedParents, listBox, current))
                         yield return descendant;
                 }
             }

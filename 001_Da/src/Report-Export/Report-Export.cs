@@ -29,7 +29,7 @@ public static partial class Main
     string target;
     if (partitioned.eyg.simulationParameters.target is BackwardPassTarget.Activity starting)
     {
-      target = "Activity \"" + partitioned.eyk._schedule.gfy._activityCodes.rawArrayUnsafe[starting.Item] + "\"";
+      target = "Activity \"" + partitioned.eyk._schedule._revisionData._activityCodes.rawArrayUnsafe[starting.Item] + "\"";
     }
     else
     {

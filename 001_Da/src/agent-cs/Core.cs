@@ -19,10 +19,10 @@ namespace Da.Report
     {
         #region Nested Functions & Types
 
-        internal sealed partial class bfc : FSharpFunc<Unit, Unit>
+        internal sealed partial class TraverseTargetPredecessors : FSharpFunc<Unit, Unit>
         {
             [DebuggerNonUserCode]
-            internal bfc(DelayCalculation.PartitionedDataset partitioned, FSharpValueOption<int> targetActivityId, Types.ScheduleSnapshot snapshot, FSharpFunc<int, Unit> g)
+            internal TraverseTargetPredecessors(DelayCalculation.PartitionedDataset partitioned, FSharpValueOption<int> targetActivityId, Types.ScheduleSnapshot snapshot, FSharpFunc<int, Unit> g)
             {
                 this.partitioned = partitioned;
                 this.targetActivityId = targetActivityId;
@@ -41,8 +41,8 @@ namespace Da.Report
                     stack.Push(targetLocalId);
 
                 ets = this.snapshot.relationshipExists;
-                var scheduleRelArray = this.partitioned.eyk._schedule.gfy._predecessorHandles;
-                var rels = this.partitioned.eyk._schedule.gfy._predecessorRels.rawArrayUnsafe.AsSpan();
+                var scheduleRelArray = this.partitioned.eyk._schedule._revisionData._predecessorHandles;
+                var rels = this.partitioned.eyk._schedule._revisionData._predecessorRels.rawArrayUnsafe.AsSpan();
 
                 while (stack.Count > 0)
                 {
@@ -70,12 +70,12 @@ namespace Da.Report
         }
 
         [Serializable]
-        internal sealed class bfd : OptimizedClosures.FSharpFunc<int, Customization.CustomizedDiff, TextFragment[]>
+        internal sealed class CreatePeriodLabel : OptimizedClosures.FSharpFunc<int, Customization.CustomizedDiff, TextFragment[]>
         {
             public DateTime baseDate;
 
             [DebuggerNonUserCode]
-            internal bfd(DateTime baseDate)
+            internal CreatePeriodLabel(DateTime baseDate)
             {
                 this.baseDate = baseDate;
             }
@@ -87,12 +87,12 @@ namespace Da.Report
         }
 
         [Serializable]
-        internal sealed class bfe : FSharpFunc<int, DateTime>
+        internal sealed class MinutesToBaseDateA : FSharpFunc<int, DateTime>
         {
             public DateTime baseDate;
 
             [DebuggerNonUserCode]
-            internal bfe(DateTime baseDate)
+            internal MinutesToBaseDateA(DateTime baseDate)
             {
                 this.baseDate = baseDate;
             }
@@ -104,12 +104,12 @@ namespace Da.Report
         }
 
         [Serializable]
-        internal sealed class bff : FSharpFunc<int, DateTime>
+        internal sealed class MinutesToBaseDateB : FSharpFunc<int, DateTime>
         {
             public DateTime baseDate;
 
             [DebuggerNonUserCode]
-            internal bff(DateTime baseDate)
+            internal MinutesToBaseDateB(DateTime baseDate)
             {
                 this.baseDate = baseDate;
             }
@@ -121,7 +121,7 @@ namespace Da.Report
         }
 
         [Serializable]
-        internal sealed partial class bfg : FSharpFunc<Types.ScheduleSnapshot, FSharpValueOption<XerDateValidationError>>
+        internal sealed partial class ValidateSnapshotXerDates : FSharpFunc<Types.ScheduleSnapshot, FSharpValueOption<XerDateValidationError>>
         {
             public DelayCalculation.ScheduleInputsOutputsCache scheduleCache;
             public DelayCalculation.PartitionedDataset partitioned;
@@ -129,7 +129,7 @@ namespace Da.Report
             public FSharpValueOption<int> targetActivityId;
 
             [DebuggerNonUserCode]
-            internal bfg(DelayCalculation.ScheduleInputsOutputsCache scheduleCache, DelayCalculation.PartitionedDataset partitioned, System.DateTime baseDate, Microsoft.FSharp.Core.FSharpValueOption<int> targetActivityId)
+            internal ValidateSnapshotXerDates(DelayCalculation.ScheduleInputsOutputsCache scheduleCache, DelayCalculation.PartitionedDataset partitioned, System.DateTime baseDate, Microsoft.FSharp.Core.FSharpValueOption<int> targetActivityId)
             {
                 this.scheduleCache = scheduleCache;
                 this.partitioned = partitioned;
@@ -139,14 +139,14 @@ namespace Da.Report
         }
 
         [Serializable]
-        internal sealed class bfh : OptimizedClosures.FSharpFunc<int, Simulation.DiffSimulation, PeriodValidationErrors>
+        internal sealed class CreatePeriodValidationErrors : OptimizedClosures.FSharpFunc<int, Simulation.DiffSimulation, PeriodValidationErrors>
         {
             public DelayCalculation.PartitionedDataset partitioned;
             public System.DateTime baseDate;
             public UtilFs.Collections.TypedIndexArray<FSharpValueOption<XerDateValidationError>> scheduleDateValidationErrors;
 
             [DebuggerNonUserCode]
-            internal bfh(DelayCalculation.PartitionedDataset partitioned, System.DateTime baseDate, UtilFs.Collections.TypedIndexArray<Microsoft.FSharp.Core.FSharpValueOption<Core.XerDateValidationError>> scheduleDateValidationErrors)
+            internal CreatePeriodValidationErrors(DelayCalculation.PartitionedDataset partitioned, System.DateTime baseDate, UtilFs.Collections.TypedIndexArray<Microsoft.FSharp.Core.FSharpValueOption<Core.XerDateValidationError>> scheduleDateValidationErrors)
             {
                 this.partitioned = partitioned;
                 this.baseDate = baseDate;
@@ -275,12 +275,12 @@ namespace Da.Report
         }
 
         [Serializable]
-        internal sealed class bfi : FSharpFunc<int, int>
+        internal sealed class LeftTargetFinishOffset : FSharpFunc<int, int>
         {
             public int baseTargetFinish;
 
             [DebuggerNonUserCode]
-            internal bfi(int baseTargetFinish)
+            internal LeftTargetFinishOffset(int baseTargetFinish)
             {
                 this.baseTargetFinish = baseTargetFinish;
             }
@@ -292,12 +292,12 @@ namespace Da.Report
         }
 
         [Serializable]
-        internal sealed class bfj : FSharpFunc<int, int>
+        internal sealed class RightTargetFinishOffset : FSharpFunc<int, int>
         {
             public int baseTargetFinish;
 
             [DebuggerNonUserCode]
-            internal bfj(int baseTargetFinish)
+            internal RightTargetFinishOffset(int baseTargetFinish)
             {
                 this.baseTargetFinish = baseTargetFinish;
             }
@@ -309,7 +309,7 @@ namespace Da.Report
         }
 
         [Serializable]
-        internal sealed class bfk : OptimizedClosures.FSharpFunc<int, Simulation.DiffSimulation, ProjectFinishIntervalValues>
+        internal sealed class CreateProjectFinishIntervalValues : OptimizedClosures.FSharpFunc<int, Simulation.DiffSimulation, ProjectFinishIntervalValues>
         {
             public DelayCalculation.PartitionedDataset partitioned;
             public System.DateTime baseDate;
@@ -320,7 +320,7 @@ namespace Da.Report
             public int baseTargetFinish;
 
             [DebuggerNonUserCode]
-            internal bfk(DelayCalculation.PartitionedDataset partitioned, DateTime baseDate, Microsoft.FSharp.Core.FSharpValueOption<string> targetActivityIdString, Microsoft.FSharp.Core.FSharpValueOption<int> targetActivityId, UtilFs.Collections.TypedIndexArray<Da.Shared.TextFragment[]> periodFragments, UtilFs.Collections.TypedIndexArray<Core.PeriodValidationErrors> periodValidationErrors, int baseTargetFinish)
+            internal CreateProjectFinishIntervalValues(DelayCalculation.PartitionedDataset partitioned, DateTime baseDate, Microsoft.FSharp.Core.FSharpValueOption<string> targetActivityIdString, Microsoft.FSharp.Core.FSharpValueOption<int> targetActivityId, UtilFs.Collections.TypedIndexArray<Da.Shared.TextFragment[]> periodFragments, UtilFs.Collections.TypedIndexArray<Core.PeriodValidationErrors> periodValidationErrors, int baseTargetFinish)
             {
                 this.partitioned = partitioned;
                 this.baseDate = baseDate;
@@ -385,9 +385,9 @@ namespace Da.Report
                 var leftFinishVal = sim.diff.before.dataDate;
                 var rightFinishVal = sim.diff.after.dataDate;
                 var finishLabel = Microsoft.FSharp.Core.ValueOption.ToNullable(Microsoft.FSharp.Core.ValueOption.Map(
-                    new bfi(this.baseTargetFinish), leftTargetFinish));
+                    new LeftTargetFinishOffset(this.baseTargetFinish), leftTargetFinish));
                 var ss = Microsoft.FSharp.Core.ValueOption.ToNullable(Microsoft.FSharp.Core.ValueOption.Map(
-                    new bfj(this.baseTargetFinish), rightTargetFinish));
+                    new RightTargetFinishOffset(this.baseTargetFinish), rightTargetFinish));
                 var delta = new CurDeltaBreakdown(periodStats.progressPush, periodStats.syntheticPush);
                 var variance = new CurDeltaBreakdown(periodStats.progressPull, periodStats.syntheticPull);
                 var bw = periodStats.net;
@@ -416,13 +416,13 @@ namespace Da.Report
         }
 
         [Serializable]
-        internal sealed class bfl : FSharpFunc<Types.ScheduleSnapshot, long>
+        internal sealed class SnapshotTotalRemainingDuration : FSharpFunc<Types.ScheduleSnapshot, long>
         {
             public DelayCalculation.PartitionedDataset partitioned;
             public FSharpValueOption<int> targetActivityId;
 
             [DebuggerNonUserCode]
-            internal bfl(DelayCalculation.PartitionedDataset partitioned, Microsoft.FSharp.Core.FSharpValueOption<int> targetActivityId)
+            internal SnapshotTotalRemainingDuration(DelayCalculation.PartitionedDataset partitioned, Microsoft.FSharp.Core.FSharpValueOption<int> targetActivityId)
             {
                 this.partitioned = partitioned;
                 this.targetActivityId = targetActivityId;
@@ -437,7 +437,7 @@ namespace Da.Report
 
                 if (targetActivityId.IsNone)
                 {
-                    var max = this.partitioned.eyk._schedule.gfy._numActivities;
+                    var max = this.partitioned.eyk._schedule._revisionData._numActivities;
 
                     for (var i = 0; i < max; ++i)
                     {
@@ -457,7 +457,7 @@ namespace Da.Report
         }
 
         [Serializable]
-        internal sealed partial class bfm : OptimizedClosures.FSharpFunc<int, Simulation.DiffSimulation, ProjectRemDurIntervalValues>
+        internal sealed partial class CreateProjectRemDurIntervalValues : OptimizedClosures.FSharpFunc<int, Simulation.DiffSimulation, ProjectRemDurIntervalValues>
         {
             public DelayCalculation.ScheduleInputsOutputsCache scheduleCache;
             public DelayCalculation.PartitionedDataset partitioned;
@@ -466,7 +466,7 @@ namespace Da.Report
             public UtilFs.Collections.TypedIndexArray<long> snapshotTotalRemDurations;
 
             [DebuggerNonUserCode]
-            internal bfm(DelayCalculation.ScheduleInputsOutputsCache scheduleCache, DelayCalculation.PartitionedDataset partitioned, Microsoft.FSharp.Core.FSharpValueOption<int> targetActivityId, UtilFs.Collections.TypedIndexArray<Da.Shared.TextFragment[]> periodFragments, UtilFs.Collections.TypedIndexArray<long> snapshotTotalRemDurations)
+            internal CreateProjectRemDurIntervalValues(DelayCalculation.ScheduleInputsOutputsCache scheduleCache, DelayCalculation.PartitionedDataset partitioned, Microsoft.FSharp.Core.FSharpValueOption<int> targetActivityId, UtilFs.Collections.TypedIndexArray<Da.Shared.TextFragment[]> periodFragments, UtilFs.Collections.TypedIndexArray<long> snapshotTotalRemDurations)
             {
                 this.scheduleCache = scheduleCache;
                 this.partitioned = partitioned;
@@ -477,10 +477,10 @@ namespace Da.Report
         }
 
         [Serializable]
-        internal sealed class bfn : FSharpFunc<FSharpValueOption<XerDateValidationError>, bool>
+        internal sealed class HasXerDateValidationError : FSharpFunc<FSharpValueOption<XerDateValidationError>, bool>
         {
             [DebuggerNonUserCode]
-            internal bfn()
+            internal HasXerDateValidationError()
             {
             }
 
@@ -489,14 +489,14 @@ namespace Da.Report
                 return error.Tag == 1;
             }
 
-            internal static readonly Core.bfn etx = new Core.bfn();
+            internal static readonly Core.HasXerDateValidationError Instance = new Core.HasXerDateValidationError();
         }
 
         [Serializable]
-        internal sealed class bfo : FSharpFunc<PeriodValidationErrors, bool>
+        internal sealed class PeriodHasError : FSharpFunc<PeriodValidationErrors, bool>
         {
             [DebuggerNonUserCode]
-            internal bfo()
+            internal PeriodHasError()
             {
             }
             public override bool Invoke(Core.PeriodValidationErrors error)
@@ -504,7 +504,7 @@ namespace Da.Report
                 return error.HasPeriodError;
             }
 
-            internal static readonly Core.bfo ety = new Core.bfo();
+            internal static readonly Core.PeriodHasError Instance = new Core.PeriodHasError();
         }
 
         #endregion

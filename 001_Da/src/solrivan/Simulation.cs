@@ -22,7 +22,7 @@ namespace Da
             var hasStartsOrFinishes = (startingActivities.Count > 0) ? true : (finishingActivities.Count > 0);
             if (hasStartsOrFinishes)
             {
-                fro(scheduleInputs, forwardPassOutput, actDailyOutOfSequenceProgress, startingActivities, finishingActivities, startingEarlyActivities, finishingEarlyActivities, intervalFinish, null);
+                applyActualsAtIntervalFinish(scheduleInputs, forwardPassOutput, actDailyOutOfSequenceProgress, startingActivities, finishingActivities, startingEarlyActivities, finishingEarlyActivities, intervalFinish, null);
             }
 
             actOutOfBandProgressRecoveryBuffer.Clear();
@@ -272,7 +272,7 @@ namespace Da
                     {
                         while (activityEnumerator.MoveNext())
                         {
-                            frn(parameters, diff, periodFinish, scheduleInputs, normalFinishesByAct,
+                            startActivityExecution(parameters, diff, periodFinish, scheduleInputs, normalFinishesByAct,
                                 actMinRemainingBeforeStall, lastFinishMinInPeriodByCalId, actProgressInfos,
                                 intervalFinish, activityEnumerator.Current);
                         }

@@ -21,7 +21,7 @@ using System;
 
 public static partial class DatasetManagement
 {
-    internal static System.Tuple<DatasetManagement.OpenProjectModel, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<DatasetManagement.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> dib(DatasetManagement.Msg msg, DatasetManagement.OpenProjectModel model, Microsoft.FSharp.Core.Unit unitVar)
+    internal static System.Tuple<DatasetManagement.OpenProjectModel, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<DatasetManagement.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> onObfuscateDatasetCompleted(DatasetManagement.Msg msg, DatasetManagement.OpenProjectModel model, Microsoft.FSharp.Core.Unit unitVar)
     {
         var _outputDir = ((Msg.ObfuscateDatasetCompleted)(object)(msg))._outputDir;
         var _filesWithError = ((Msg.ObfuscateDatasetCompleted)(object)(msg))._filesWithError;
@@ -42,7 +42,7 @@ public static partial class DatasetManagement
         );
     }
 
-    internal static System.Tuple<DatasetManagement.OpenProjectModel, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<DatasetManagement.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> dic(DatasetManagement.Msg msg, DatasetManagement.OpenProjectModel model, Microsoft.FSharp.Core.Unit unitVar)
+    internal static System.Tuple<DatasetManagement.OpenProjectModel, Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<DatasetManagement.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> onOperationCompletedOrCanceled(DatasetManagement.Msg msg, DatasetManagement.OpenProjectModel model, Microsoft.FSharp.Core.Unit unitVar)
     {
         var completedModel = ((Msg.OperationCompletedOrCanceled)(object)(msg)).item;
         if (completedModel == null)

@@ -490,88 +490,88 @@ namespace h.u
   internal static class Program
   {
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly FSharpEvent<Da.Program.Msg> cuk = new FSharpEvent<Da.Program.Msg>();
+      internal static readonly FSharpEvent<Da.Program.Msg> externalMsgDispatched = new FSharpEvent<Da.Program.Msg>();
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.AnnotationPage cul = new Da.Shared.AnnotationPage(new int[] { });
+      internal static readonly Da.Shared.AnnotationPage emptyAnnotationPage = new Da.Shared.AnnotationPage(new int[] { });
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.ElementHandle cum = new Da.Shared.ElementHandle(0, 0);
+      internal static readonly Da.Shared.ElementHandle emptyHandle = new Da.Shared.ElementHandle(0, 0);
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.LabelsMode[] cun = new Da.Shared.LabelsMode[]{Da.Shared.LabelsMode.None, Da.Shared.LabelsMode.CodeOnly, Da.Shared.LabelsMode.CodeAndName};
+      internal static readonly Da.Shared.LabelsMode[] labelModes = new Da.Shared.LabelsMode[]{Da.Shared.LabelsMode.None, Da.Shared.LabelsMode.CodeOnly, Da.Shared.LabelsMode.CodeAndName};
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.ColorsMode[] cuo = new Da.Shared.ColorsMode[]{Da.Shared.ColorsMode.None, Da.Shared.ColorsMode.Wbs, Da.Shared.ColorsMode.Calendar, Da.Shared.ColorsMode.Constraint, Da.Shared.ColorsMode.StartDate, Da.Shared.ColorsMode.FinishDate};
+      internal static readonly Da.Shared.ColorsMode[] colorModes = new Da.Shared.ColorsMode[]{Da.Shared.ColorsMode.None, Da.Shared.ColorsMode.Wbs, Da.Shared.ColorsMode.Calendar, Da.Shared.ColorsMode.Constraint, Da.Shared.ColorsMode.StartDate, Da.Shared.ColorsMode.FinishDate};
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.TimelinePartitionScheme[] cup = new Da.Shared.TimelinePartitionScheme[]{Da.Shared.TimelinePartitionScheme.Compressed, Da.Shared.TimelinePartitionScheme.Daily, Da.Shared.TimelinePartitionScheme.Weekly};
+      internal static readonly Da.Shared.TimelinePartitionScheme[] partitionSchemes = new Da.Shared.TimelinePartitionScheme[]{Da.Shared.TimelinePartitionScheme.Compressed, Da.Shared.TimelinePartitionScheme.Daily, Da.Shared.TimelinePartitionScheme.Weekly};
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.RevisionKey[] cuq = new Da.Shared.RevisionKey[]{Da.Shared.RevisionKey.FloatBefore, Da.Shared.RevisionKey.FloatAfter, Da.Shared.RevisionKey.NumAddedActivities, Da.Shared.RevisionKey.NumRemovedActivities, Da.Shared.RevisionKey.NumAddedRelationships, Da.Shared.RevisionKey.NumRemovedRelationships};
+      internal static readonly Da.Shared.RevisionKey[] networkRevisedKeys = new Da.Shared.RevisionKey[]{Da.Shared.RevisionKey.FloatBefore, Da.Shared.RevisionKey.FloatAfter, Da.Shared.RevisionKey.NumAddedActivities, Da.Shared.RevisionKey.NumRemovedActivities, Da.Shared.RevisionKey.NumAddedRelationships, Da.Shared.RevisionKey.NumRemovedRelationships};
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
       internal static readonly string[] cur;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.RevisionKey[] cus = Da.Program.networkRevisedKeys;
+      internal static readonly Da.Shared.RevisionKey[] networkRevisedKeysLocal = Da.Program.networkRevisedKeys;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
       internal static readonly string[] cut;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.RevisionKey[] cuu = new Da.Shared.RevisionKey[]{Da.Shared.RevisionKey.NumActivitiesOnCalendarAfter};
+      internal static readonly Da.Shared.RevisionKey[] calendarDefinitionRevisedKeys = new Da.Shared.RevisionKey[]{Da.Shared.RevisionKey.NumActivitiesOnCalendarAfter};
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly string[] cuv;
+      internal static readonly string[] calendarDefinitionRevisedKeyLabels;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.RevisionKey[] cuw = Da.Program.calendarDefinitionRevisedKeys;
+      internal static readonly Da.Shared.RevisionKey[] calendarDefinitionRevisedKeysLocal = Da.Program.calendarDefinitionRevisedKeys;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly string[] cux;
+      internal static readonly string[] calendarDefinitionRevisedKeyLabelsLocal;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.RevisionKey[] cuy = new Da.Shared.RevisionKey[]{Da.Shared.RevisionKey.FloatBefore, Da.Shared.RevisionKey.FloatAfter, Da.Shared.RevisionKey.Delta, Da.Shared.RevisionKey.DeltaAbsValue, Da.Shared.RevisionKey.ActivityId};
+      internal static readonly Da.Shared.RevisionKey[] forecastDurationChangedKeys = new Da.Shared.RevisionKey[]{Da.Shared.RevisionKey.FloatBefore, Da.Shared.RevisionKey.FloatAfter, Da.Shared.RevisionKey.Delta, Da.Shared.RevisionKey.DeltaAbsValue, Da.Shared.RevisionKey.ActivityId};
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly string[] cuz;
+      internal static readonly string[] forecastDurationChangedKeyLabels;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.RevisionKey[] cva = Da.Program.forecastDurationChangedKeys;
+      internal static readonly Da.Shared.RevisionKey[] forecastDurationChangedKeysLocal = Da.Program.forecastDurationChangedKeys;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly string[] cvb;
+      internal static readonly string[] forecastDurationChangedKeyLabelsLocal;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.RevisionKey[] cvc = new Da.Shared.RevisionKey[]{Da.Shared.RevisionKey.FloatBefore, Da.Shared.RevisionKey.FloatAfter, Da.Shared.RevisionKey.ActivityId};
+      internal static readonly Da.Shared.RevisionKey[] activityBeforeAfterFloatKeys = new Da.Shared.RevisionKey[]{Da.Shared.RevisionKey.FloatBefore, Da.Shared.RevisionKey.FloatAfter, Da.Shared.RevisionKey.ActivityId};
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly string[] cvd;
+      internal static readonly string[] activityBeforeAfterFloatLabels;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.RevisionKey[] cve = Da.Program.activityBeforeAfterFloatKeys;
+      internal static readonly Da.Shared.RevisionKey[] activityBeforeAfterFloatKeysLocal = Da.Program.activityBeforeAfterFloatKeys;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly string[] cvf;
+      internal static readonly string[] activityBeforeAfterFloatLabelsLocal;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.RevisionKey[] cvg = new Da.Shared.RevisionKey[]{Da.Shared.RevisionKey.FloatBefore, Da.Shared.RevisionKey.FloatAfter, Da.Shared.RevisionKey.Delta, Da.Shared.RevisionKey.DeltaAbsValue};
+      internal static readonly Da.Shared.RevisionKey[] lagChangedKeys = new Da.Shared.RevisionKey[]{Da.Shared.RevisionKey.FloatBefore, Da.Shared.RevisionKey.FloatAfter, Da.Shared.RevisionKey.Delta, Da.Shared.RevisionKey.DeltaAbsValue};
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly string[] cvh;
+      internal static readonly string[] lagChangedKeyLabels;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.RevisionKey[] cvi = Da.Program.lagChangedKeys;
+      internal static readonly Da.Shared.RevisionKey[] lagChangedKeysLocal = Da.Program.lagChangedKeys;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly string[] cvj;
+      internal static readonly string[] lagChangedKeyLabelsLocal;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly Da.Shared.AnnotationPage cvk = new Da.Shared.AnnotationPage(new int[] { });
+      internal static readonly Da.Shared.AnnotationPage emptyPage = new Da.Shared.AnnotationPage(new int[] { });
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static int cvl;
+      internal static int initState;
 
       static Program()
       {
@@ -585,36 +585,36 @@ namespace h.u
         cur = Da.Program.networkRevisedKeyLabelsLocal;
         if (Da.Program.calendarDefinitionRevisedKeysLocal == null)
           throw new System.ArgumentNullException("array");
-        cux = new string[Da.Program.calendarDefinitionRevisedKeysLocal.Length];
+        calendarDefinitionRevisedKeyLabelsLocal = new string[Da.Program.calendarDefinitionRevisedKeysLocal.Length];
         i = 0;
 
         for (; i < Da.Program.calendarDefinitionRevisedKeyLabelsLocal.Length; i = 1 + i)
           Da.Program.calendarDefinitionRevisedKeyLabelsLocal[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.calendarDefinitionRevisedKeysLocal[i]);
-        cuv = Da.Program.calendarDefinitionRevisedKeyLabelsLocal;
+        calendarDefinitionRevisedKeyLabels = Da.Program.calendarDefinitionRevisedKeyLabelsLocal;
         if (Da.Program.forecastDurationChangedKeysLocal == null)
           throw new System.ArgumentNullException("array");
-        cvb = new string[Da.Program.forecastDurationChangedKeysLocal.Length];
+        forecastDurationChangedKeyLabelsLocal = new string[Da.Program.forecastDurationChangedKeysLocal.Length];
         i = 0;
 
         for (; i < Da.Program.forecastDurationChangedKeyLabelsLocal.Length; i = 1 + i)
           Da.Program.forecastDurationChangedKeyLabelsLocal[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.forecastDurationChangedKeysLocal[i]);
-        cuz = Da.Program.forecastDurationChangedKeyLabelsLocal;
+        forecastDurationChangedKeyLabels = Da.Program.forecastDurationChangedKeyLabelsLocal;
         if (Da.Program.activityBeforeAfterFloatKeysLocal == null)
           throw new System.ArgumentNullException("array");
-        cvf = new string[Da.Program.activityBeforeAfterFloatKeysLocal.Length];
+        activityBeforeAfterFloatLabelsLocal = new string[Da.Program.activityBeforeAfterFloatKeysLocal.Length];
         i = 0;
 
         for (; i < Da.Program.activityBeforeAfterFloatLabelsLocal.Length; i = 1 + i)
           Da.Program.activityBeforeAfterFloatLabelsLocal[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.activityBeforeAfterFloatKeysLocal[i]);
-        cvd = Da.Program.activityBeforeAfterFloatLabelsLocal;
+        activityBeforeAfterFloatLabels = Da.Program.activityBeforeAfterFloatLabelsLocal;
         if (Da.Program.lagChangedKeysLocal == null)
           throw new System.ArgumentNullException("array");
-        cvj = new string[Da.Program.lagChangedKeysLocal.Length];
+        lagChangedKeyLabelsLocal = new string[Da.Program.lagChangedKeysLocal.Length];
         i = 0;
 
         for (; i < Da.Program.lagChangedKeyLabelsLocal.Length; i = 1 + i)
           Da.Program.lagChangedKeyLabelsLocal[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.lagChangedKeysLocal[i]);
-        cvh = Da.Program.lagChangedKeyLabelsLocal;
+        lagChangedKeyLabels = Da.Program.lagChangedKeyLabelsLocal;
       }
   }
 }

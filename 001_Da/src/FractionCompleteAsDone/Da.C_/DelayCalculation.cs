@@ -22,7 +22,7 @@ namespace Da
 {
     public static partial class DelayCalculation
     {
-        internal static int ewe(
+        internal static int relCommonWbsAncestorDepth(
           TypedIndexArray<UnifiedWbsNode> globalWbsNodes,
           TypedIndexArray<int> actWbsNodes,
           UnifiedRel succRel)
@@ -34,28 +34,28 @@ namespace Da
                 globalWbsNodes.rawArrayUnsafe[actWbsNodes.rawArrayUnsafe[succRel.succActId]])._depth;
         }
 
-        internal static FSharpFunc<IEnumerable<UnifiedRel>, int> ewf(
+        internal static FSharpFunc<IEnumerable<UnifiedRel>, int> relsWbsMeasure(
           TypedIndexArray<UnifiedWbsNode> globalWbsNodes,
           TypedIndexArray<int> actWbsNodes)
         {
             return new RelsWbsMeasure(globalWbsNodes, actWbsNodes);
         }
 
-        internal static FSharpFunc<int, string> ewg(
+        internal static FSharpFunc<int, string> wbsNodeNameOfActivity(
           TypedIndexArray<UnifiedWbsNode> globalWbsNodes,
           TypedIndexArray<int> actWbsNodes)
         {
             return new WbsNodeNameOfActivity(globalWbsNodes, actWbsNodes);
         }
 
-        internal static FSharpFunc<Trees.ChainLink[], string> ewh(
+        internal static FSharpFunc<Trees.ChainLink[], string> wbsNodeNameOfChain(
           TypedIndexArray<UnifiedWbsNode> globalWbsNodes,
           TypedIndexArray<int> actWbsNodes)
         {
             return new WbsNodeNameOfChain(globalWbsNodes, actWbsNodes);
         }
 
-        internal static void ewi(
+        internal static void reportStructurePercent(
           FSharpFunc<int, Unit> reportPercent,
           Dictionary<int, double> percentCompleteByStructure, Unit unitVar0)
         {
@@ -75,10 +75,10 @@ namespace Da
             double buf = 80.0;
             Stopwatch stopwatch1 = Stopwatch.StartNew();
             reportPercent.Invoke(0);
-            UnifiedNetwork network = dataset.unified._schedule.gfy;
+            UnifiedNetwork network = dataset.unified._schedule._revisionData;
             Stack<int> succStack = new Stack<int>();
             TypedIndexArray<VisitState> visitStates = new TypedIndexArray<VisitState>(new VisitState[network._numActivities]);
-            TypedIndexArray<UnifiedWbsNode> wbsNodes = dataset.unified._schedule.gga.nodes;
+            TypedIndexArray<UnifiedWbsNode> wbsNodes = dataset.unified._schedule._wbs.nodes;
             TypedIndexArray<bool> rawArrayUnsafe1 = dataset.unified._snapshots.rawArrayUnsafe[0].activityExists;
             bool[] dst1 = new bool[rawArrayUnsafe1.rawArrayUnsafe.Length];
             Array.Copy((Array)rawArrayUnsafe1.rawArrayUnsafe, (Array)dst1, dst1.Length);
@@ -91,7 +91,7 @@ namespace Da
             TypedIndexArray<bool> typedIndexArray2 = new TypedIndexArray<bool>(new bool[gatesIn.rawArrayUnsafe.Length]);
             List<Tuple<int, int[], FSharpValueOption<Trees.TreeifiedSchedule>>> tupleList = new List<Tuple<int, int[], FSharpValueOption<Trees.TreeifiedSchedule>>>();
             int periodId = 0;
-            bool flag1 = dataset.unified._schedule.gfy._numActivities <= 4000;
+            bool flag1 = dataset.unified._schedule._revisionData._numActivities <= 4000;
             Stopwatch stopwatch2 = new Stopwatch();
             Stopwatch stopwatch3 = new Stopwatch();
             Stopwatch stopwatch4 = new Stopwatch();
@@ -128,7 +128,7 @@ namespace Da
                         TypedIndexArray<Drarotro.ActivityType> typeOfActivity = dataset.unified._snapshots.rawArrayUnsafe[periodId].activityType;
                         TypedIndexArray<int> wbsNodeOfActivity = dataset.unified._snapshots.rawArrayUnsafe[periodId].activityWbsNode;
                         stopwatch5.Start();
-                        FSharpFunc<IEnumerable<UnifiedRel>, int> func = ewf(wbsNodes, wbsNodeOfActivity);
+                        FSharpFunc<IEnumerable<UnifiedRel>, int> func = relsWbsMeasure(wbsNodes, wbsNodeOfActivity);
                         Trees.TreeifiedSchedule treeifiedSchedule = Trees.treeify(new ReadOnlyRelsAdapter1(func), indexesInTopologicalOrder, typedIndexArray1, typedIndexArray2, typeOfActivity, network);
                         stopwatch5.Stop();
                         fsharpValueOption = FSharpValueOption<Trees.TreeifiedSchedule>.NewValueSome(treeifiedSchedule);
@@ -155,7 +155,7 @@ namespace Da
             {
                 TypedIndexArray<Drarotro.ActivityType> typeOfActivity = dataset.unified._snapshots.rawArrayUnsafe[periodId].activityType;
                 TypedIndexArray<int> wbsNodeOfActivity = dataset.unified._snapshots.rawArrayUnsafe[periodId].activityWbsNode;
-                FSharpFunc<IEnumerable<UnifiedRel>, int> func = ewf(wbsNodes, wbsNodeOfActivity);
+                FSharpFunc<IEnumerable<UnifiedRel>, int> func = relsWbsMeasure(wbsNodes, wbsNodeOfActivity);
                 fsharpValueOption2 = FSharpValueOption<Trees.TreeifiedSchedule>.NewValueSome(Trees.treeify(new ReadOnlyRelsAdapter2(func), numArray, gatesOut, gatesIn, typeOfActivity, network));
             }
             else
@@ -183,7 +183,7 @@ namespace Da
             return new StructureAnalyzedDataset(dataset, dataset.unified, rawArrayUnsafe4, typedIndexArray3, stopwatch1.Elapsed);
         }
 
-        internal static TypedIndexArray<T> ewj<T>(
+        internal static TypedIndexArray<T> customizeFacetArray<T>(
           HashSet<SnapshotFacet> isCustomized,
           ScheduleSnapshot prevCustomizedSnapshot,
           ScheduleSnapshot uncustomizedSnapshot,
@@ -204,11 +204,11 @@ namespace Da
             return gatesInCustomizations;
         }
 
-        internal static ProcessedCalendar ewk(
+        internal static ProcessedCalendar processedCalendarOfVersion(
           UnifiedSchedule<ProcessedCalendar> schedule,
           UnifiedCalendarVersion calVersion)
         {
-            return schedule.gfz.processedCalendars.rawArrayUnsafe[calVersion.processedId];
+            return schedule._definitions.processedCalendars.rawArrayUnsafe[calVersion.processedId];
         }
 
         public static WbsOutputs createWbsOutputs(UnifiedWbs unifiedWbs)
@@ -241,7 +241,7 @@ namespace Da
             return node == null ? VNone<LinkedListNode<T>>() : VSome<LinkedListNode<T>>(node);
         }
 
-        internal static FSharpFunc<double, Unit> ewl(
+        internal static FSharpFunc<double, Unit> reportPeriodFraction(
           FSharpFunc<int, Unit> reportPercent,
           Dictionary<int, double> fractionCompleteByPeriod,
           double invNumPeriods,

@@ -1,5 +1,5 @@
 // UnifiedSchedule<T>: a unified schedule: its project start, network, calendars and WBS
-// (field order and types as gfx, gfy, gfz, gga and their readable names are used).
+// (field order and types as _projectStart, _revisionData, _definitions, _wbs and their readable names are used).
 using System;
 using System.Collections;
 using Microsoft.FSharp.Core;
@@ -13,32 +13,32 @@ namespace Da
         [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed partial class UnifiedSchedule<T> : IEquatable<UnifiedSchedule<T>>, IStructuralEquatable
         {
-            internal DateTime gfx;
-            internal UnifiedNetwork gfy;
-            internal UnifiedCalendars<T> gfz;
-            internal UnifiedWbs gga;
+            internal DateTime _projectStart;
+            internal UnifiedNetwork _revisionData;
+            internal UnifiedCalendars<T> _definitions;
+            internal UnifiedWbs _wbs;
 
             [CompilationMapping(SourceConstructFlags.Field, 0)]
-            public DateTime projectStart => gfx;
+            public DateTime projectStart => _projectStart;
             [CompilationMapping(SourceConstructFlags.Field, 1)]
-            public UnifiedNetwork revisionData => gfy;
+            public UnifiedNetwork revisionData => _revisionData;
             [CompilationMapping(SourceConstructFlags.Field, 2)]
-            public UnifiedCalendars<T> Definitions => gfz;
+            public UnifiedCalendars<T> Definitions => _definitions;
             [CompilationMapping(SourceConstructFlags.Field, 3)]
-            public UnifiedWbs wbs => gga;
+            public UnifiedWbs wbs => _wbs;
 
             public UnifiedSchedule(DateTime projectStart, UnifiedNetwork revisionData, UnifiedCalendars<T> Definitions, UnifiedWbs wbs)
             {
-                gfx = projectStart;
-                gfy = revisionData;
-                gfz = Definitions;
-                gga = wbs;
+                _projectStart = projectStart;
+                _revisionData = revisionData;
+                _definitions = Definitions;
+                _wbs = wbs;
             }
 
             public bool Equals(UnifiedSchedule<T> obj, IEqualityComparer comp) =>
-                obj != null && gfx.Equals(obj.gfx)
-                && GenericEqualityWithComparerIntrinsic(comp, gfy, obj.gfy) && GenericEqualityWithComparerIntrinsic(comp, gfz, obj.gfz)
-                && GenericEqualityWithComparerIntrinsic(comp, gga, obj.gga);
+                obj != null && _projectStart.Equals(obj._projectStart)
+                && GenericEqualityWithComparerIntrinsic(comp, _revisionData, obj._revisionData) && GenericEqualityWithComparerIntrinsic(comp, _definitions, obj._definitions)
+                && GenericEqualityWithComparerIntrinsic(comp, _wbs, obj._wbs);
 
             public bool Equals(object obj, IEqualityComparer comp) => Equals(obj as UnifiedSchedule<T>, comp);
 
@@ -49,7 +49,7 @@ namespace Da
             public int GetHashCode(IEqualityComparer comp)
             {
                 int hash = 0;
-                foreach (object field in new object[] { gga, gfz, gfy, gfx })
+                foreach (object field in new object[] { _wbs, _definitions, _revisionData, _projectStart })
                     hash = -1640531527 + (GenericHashWithComparerIntrinsic(comp, field) + ((hash << 6) + (hash >> 2)));
                 return hash;
             }

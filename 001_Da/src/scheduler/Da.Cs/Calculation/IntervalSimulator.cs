@@ -10,7 +10,7 @@ public static partial class Simulation
     {
         internal static readonly IndexedEventSelector Instance = new IndexedEventSelector();
 
-        public override SimulationEvent Invoke(int idx, SimulationEvent[] group) => new boq().Invoke(idx, group);
+        public override SimulationEvent Invoke(int idx, SimulationEvent[] group) => new MergeEventGroup().Invoke(idx, group);
     }
 
     [Serializable]

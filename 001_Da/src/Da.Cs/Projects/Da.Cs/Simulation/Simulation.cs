@@ -270,9 +270,9 @@ namespace Da
 
 
 		[global::System.Serializable]
-        internal sealed class boj : FSharpFunc<Simulation.SimulationEvent, bool>
+        internal sealed class IsNotRevisionOrModeChange : FSharpFunc<Simulation.SimulationEvent, bool>
         {
-            internal boj()
+            internal IsNotRevisionOrModeChange()
             {
             }
             public override bool Invoke(Simulation.SimulationEvent evt)
@@ -288,7 +288,7 @@ namespace Da
                 }
             }
 
-            internal static readonly Simulation.boj fvp = new boj();
+            internal static readonly Simulation.IsNotRevisionOrModeChange Instance = new IsNotRevisionOrModeChange();
         }
 
 
@@ -345,11 +345,11 @@ namespace Da
 
 
 		[global::System.Serializable]
-        internal sealed class bom : FSharpFunc<Simulation.OutOfBandActivityProgress, bool>
+        internal sealed class OutOfBandProgressMatcher : FSharpFunc<Simulation.OutOfBandActivityProgress, bool>
         {
             public Dictionary<int, ValueTuple<short, bool, bool>> progresses1ByActId;
 
-            internal bom(Dictionary<int, ValueTuple<short, bool, bool>> progresses1ByActId)
+            internal OutOfBandProgressMatcher(Dictionary<int, ValueTuple<short, bool, bool>> progresses1ByActId)
             {
                 this.progresses1ByActId = progresses1ByActId;
             }
@@ -375,11 +375,11 @@ namespace Da
 
 
 		[global::System.Serializable]
-        internal sealed class bon : FSharpFunc<Simulation.EarlyActual, bool>
+        internal sealed class EarlyActualMatcher : FSharpFunc<Simulation.EarlyActual, bool>
         {
             public Dictionary<int, ValueTuple<int, int, bool, bool, bool>> actuals1ByActId;
 
-            internal bon(Dictionary<int, ValueTuple<int, int, bool, bool, bool>> actuals1ByActId)
+            internal EarlyActualMatcher(Dictionary<int, ValueTuple<int, int, bool, bool, bool>> actuals1ByActId)
             {
                 this.actuals1ByActId = actuals1ByActId;
             }
@@ -440,7 +440,7 @@ namespace Da
 
 
 		[global::System.Serializable]
-        internal sealed class bop : FSharpFunc<Tuple<Simulation.SimulationEvent, Simulation.SimulationEvent>, bool>
+        internal sealed class SimulationEventPairMatcher : FSharpFunc<Tuple<Simulation.SimulationEvent, Simulation.SimulationEvent>, bool>
         {
             public Dictionary<int, ValueTuple<Simulation.IntervalStatus, Simulation.Criticality>> intervals1ByActId;
             public Dictionary<int, ValueTuple<bool, bool>> startJumps1ByActId;
@@ -448,7 +448,7 @@ namespace Da
             public Dictionary<int, ValueTuple<int, int, bool, bool, bool>> actuals1ByActId;
             public Dictionary<int, ValueTuple<short, bool, bool>> progresses1ByActId;
 
-            internal bop(Dictionary<int, ValueTuple<Simulation.IntervalStatus, Simulation.Criticality>> intervals1ByActId, Dictionary<int, ValueTuple<bool, bool>> startJumps1ByActId, Dictionary<int, ValueTuple<bool, bool>> finishJumps1ByActId, Dictionary<int, ValueTuple<int, int, bool, bool, bool>> actuals1ByActId, Dictionary<int, ValueTuple<short, bool, bool>> progresses1ByActId)
+            internal SimulationEventPairMatcher(Dictionary<int, ValueTuple<Simulation.IntervalStatus, Simulation.Criticality>> intervals1ByActId, Dictionary<int, ValueTuple<bool, bool>> startJumps1ByActId, Dictionary<int, ValueTuple<bool, bool>> finishJumps1ByActId, Dictionary<int, ValueTuple<int, int, bool, bool, bool>> actuals1ByActId, Dictionary<int, ValueTuple<short, bool, bool>> progresses1ByActId)
             {
                 this.intervals1ByActId = intervals1ByActId;
                 this.startJumps1ByActId = startJumps1ByActId;
@@ -553,9 +553,9 @@ namespace Da
 
 
 		[global::System.Serializable]
-        internal sealed partial class boq : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::System.Int32, Simulation.SimulationEvent[], Simulation.SimulationEvent>
+        internal sealed partial class MergeEventGroup : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::System.Int32, Simulation.SimulationEvent[], Simulation.SimulationEvent>
         {
-            internal boq()
+            internal MergeEventGroup()
             {
             }
             public override Simulation.SimulationEvent Invoke(int idx, Simulation.SimulationEvent[] group)
