@@ -172,7 +172,7 @@ namespace Da.Report {
     [CompilationArgumentCounts(new int[] {1, 1, 1, 1})]
     public static void traverseActsForTarget(DelayCalculation.PartitionedDataset partitioned, FSharpValueOption<int> targetActivityId, Types.ScheduleSnapshot snapshot, [InlineIfLambda] FSharpFunc<int, Unit> g) {
       if (targetActivityId.IsNone) {
-        int actCount = partitioned.eyk._schedule._revisionData._numActivities;
+        int actCount = partitioned._unified._schedule._revisionData._numActivities;
         for (int index = 0; index < actCount; ++index)
           g.Invoke(index);
       } else
@@ -211,7 +211,7 @@ namespace Da.Report {
       Unit unitVar) {
       StringBuilder stringBuilder = new StringBuilder();
       if (!startMatchesPrevFinish) {
-        int prevFinish = partitioned.eyg.simulations.rawArrayUnsafe[idx - 1].finalTargetFinish;
+        int prevFinish = partitioned._simulated.simulations.rawArrayUnsafe[idx - 1].finalTargetFinish;
         DateTime dateTime1 = baseDate.AddMinutes((double) prevFinish);
         DateTime dateTime2 = baseDate.AddMinutes((double) cumStart);
         stringBuilder.AppendLine($"The calculated target finish date at the end of the previous period ({dateTime1.ToString()}) does not match the calculated target finish date at the start of the current period ({dateTime2.ToString()}).").AppendLine();
@@ -270,8 +270,8 @@ namespace Da.Report {
       if (snap.activityExists.rawArrayUnsafe[waypoint])
         stack.Push(waypoint);
       UtilFs.Collections.TypedIndexArray<bool> included = snap.relationshipExists;
-      UtilFs.Collections.TypedIndexArray<Types.RelsHandle> relsByAct = partitioned.eyk._schedule._revisionData._predecessorHandles;
-      Span<Types.UnifiedRel> rels = partitioned.eyk._schedule._revisionData._predecessorRels.rawArrayUnsafe.AsSpan<Types.UnifiedRel>();
+      UtilFs.Collections.TypedIndexArray<Types.RelsHandle> relsByAct = partitioned._unified._schedule._revisionData._predecessorHandles;
+      Span<Types.UnifiedRel> rels = partitioned._unified._schedule._revisionData._predecessorRels.rawArrayUnsafe.AsSpan<Types.UnifiedRel>();
       while (stack.Count > 0) {
         int actIdx = stack.Pop();
         if (actExists.rawArrayUnsafe[actIdx])
@@ -301,8 +301,8 @@ namespace Da.Report {
       if (periodStartSnapshot.activityExists.rawArrayUnsafe[waypoint])
         stack.Push(waypoint);
       UtilFs.Collections.TypedIndexArray<bool> included = periodStartSnapshot.relationshipExists;
-      UtilFs.Collections.TypedIndexArray<Types.RelsHandle> relsByAct = partitioned.eyk._schedule._revisionData._predecessorHandles;
-      Span<Types.UnifiedRel> rels = partitioned.eyk._schedule._revisionData._predecessorRels.rawArrayUnsafe.AsSpan<Types.UnifiedRel>();
+      UtilFs.Collections.TypedIndexArray<Types.RelsHandle> relsByAct = partitioned._unified._schedule._revisionData._predecessorHandles;
+      Span<Types.UnifiedRel> rels = partitioned._unified._schedule._revisionData._predecessorRels.rawArrayUnsafe.AsSpan<Types.UnifiedRel>();
       while (stack.Count > 0) {
         int actIdx = stack.Pop();
         if (periodStartSnapshot.activityExists.rawArrayUnsafe[actIdx]) {

@@ -78,11 +78,11 @@ namespace Da
             internal int totalOutputsInstances() => this.outputsCache.Count + this.outputsUnusedPool.Count + this.outputsWriteAccessCheckOuts.Count;
             internal int totalWbsOutputsInstances() => this.wbsOutputsCache.Count + this.wbsOutputsUnusedPool.Count;
 
-            internal (int, int) simPtrToKey(Simulation.SimulationPtr simPtr) => (UtilFs.ValueOption.getOrElse<int>(-1, simPtr.fwd), simPtr.fwe);
+            internal (int, int) simPtrToKey(Simulation.SimulationPtr simPtr) => (UtilFs.ValueOption.getOrElse<int>(-1, simPtr.simEventIdx), simPtr.dataDate);
 
             internal ScheduleInputs<Types.UnifiedCalendarVersion> createInputsAtSimPtr(CustomizedDataset dataset, Simulation.SimulationPtr simPtr)
             {
-                ScheduleInputs<Types.UnifiedCalendarVersion> inputs = createScheduleInputs(dataset, simPtr.fwc.diff.id);
+                ScheduleInputs<Types.UnifiedCalendarVersion> inputs = createScheduleInputs(dataset, simPtr.simulation.diff.id);
                 Simulation.playBackSimulation(unifiedSchedule, dataset.snapshots, dataset.analyzed.structuresByProject, simPtr, inputs);
                 return inputs;
             }
@@ -92,7 +92,7 @@ namespace Da
 
             internal ScheduleInputs<Types.UnifiedCalendarVersion> setInputsToSimPtr(CustomizedDataset dataset, Simulation.SimulationPtr simPtr, ScheduleInputs<Types.UnifiedCalendarVersion> inputs)
             {
-                rewindScheduleInputs<Types.UnifiedCalendarVersion>(dataset, simPtr.fwc.diff.id, inputs);
+                rewindScheduleInputs<Types.UnifiedCalendarVersion>(dataset, simPtr.simulation.diff.id, inputs);
                 Simulation.playBackSimulation(unifiedSchedule, dataset.snapshots, dataset.analyzed.structuresByProject, simPtr, inputs);
                 return inputs;
             }

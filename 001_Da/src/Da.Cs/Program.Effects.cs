@@ -106,7 +106,7 @@ namespace Da{
 
     /// Loads the app.
     internal static FSharpAsync<Msg> loadApp(Unit x){
-      return cah(cag(x));
+      return awaitStartupTask(startStartupTask(x));
     }
 
     internal static Msg errorOccurred(Exception error){

@@ -22,22 +22,22 @@ namespace Da
         };
 
         /// <summary>ProjectInfoSDA's hash.</summary>
-        internal static int gch(IEqualityComparer comp, ProjectInfoSDA x, Unit unitVar) => hashFields(comp, fields(x));
+        internal static int hashProjectInfo(IEqualityComparer comp, ProjectInfoSDA x, Unit unitVar) => hashFields(comp, fields(x));
 
         /// <summary>ProjectInfoSDA's equality with a comparer.</summary>
-        internal static bool gcj(ProjectInfoSDA x, ProjectInfoSDA y, IEqualityComparer comp, Unit unitVar) =>
+        internal static bool equalsProjectInfo(ProjectInfoSDA x, ProjectInfoSDA y, IEqualityComparer comp, Unit unitVar) =>
             GenericEqualityWithComparerIntrinsic(comp, fields(x), fields(y));
 
         /// <summary>ProjectInfoSDA's equality of the fields after the project's name.</summary>
-        internal static bool gck(ProjectInfoSDA x, ProjectInfoSDA y, Unit unitVar) =>
+        internal static bool equalsProjectInfoAfterName(ProjectInfoSDA x, ProjectInfoSDA y, Unit unitVar) =>
             GenericEqualityERIntrinsic(fields(x)[5..], fields(y)[5..]);
 
         /// <summary>UnifiedCalendarVersion's hash.</summary>
-        internal static int gcl(IEqualityComparer comp, UnifiedCalendarVersion x, Unit unitVar) =>
+        internal static int hashUnifiedCalendarVersion(IEqualityComparer comp, UnifiedCalendarVersion x, Unit unitVar) =>
             hashFields(comp, new object[] { x._id, x._calId, x._processedId, x._verName, x._calName, x._conversionFactors, x._firstProject });
 
         /// <summary>UnifiedWbsNode's hash, over its own fields: its parent and children lead back to it.</summary>
-        internal static int gcm(IEqualityComparer comp, UnifiedWbsNode x, Unit unitVar) =>
+        internal static int hashUnifiedWbsNode(IEqualityComparer comp, UnifiedWbsNode x, Unit unitVar) =>
             hashFields(comp, new object[] { x._id, x._code, x._fullCode, x._initialName, x._depth });
     }
 }

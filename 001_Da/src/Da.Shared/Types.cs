@@ -15,7 +15,7 @@ namespace Da
             {
                 if (this != null)
                 {
-                    return global::Da.Types.gch(comp, this, null);
+                    return global::Da.Types.hashProjectInfo(comp, this, null);
                 }
                 return 0;
             }
@@ -28,7 +28,7 @@ namespace Da
                 {
                     if (obj != null)
                     {
-                        return global::Da.Types.gcj(this, obj, comp, null);
+                        return global::Da.Types.equalsProjectInfo(this, obj, comp, null);
                     }
                     return false;
                 }
@@ -43,7 +43,7 @@ namespace Da
                 {
                     if (obj != null)
                     {
-                        if (_xerId == obj._xerId ? string.Equals(_containingFile, obj._containingFile) ? global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::System.Text.Encoding>(_fileEncoding, obj._fileEncoding) ? string.Equals(_projectId, obj._projectId) ? string.Equals(_projectName, obj._projectName) ? global::Da.Types.gck(this, obj, null) : false : false : false : false : false)
+                        if (_xerId == obj._xerId ? string.Equals(_containingFile, obj._containingFile) ? global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::System.Text.Encoding>(_fileEncoding, obj._fileEncoding) ? string.Equals(_projectId, obj._projectId) ? string.Equals(_projectName, obj._projectName) ? global::Da.Types.equalsProjectInfoAfterName(this, obj, null) : false : false : false : false : false)
                         {
                             return true;
                         }
@@ -130,7 +130,7 @@ namespace Da
             {
                 if (this != null)
                 {
-                    return global::Da.Types.gcl(comp, this, null);
+                    return global::Da.Types.hashUnifiedCalendarVersion(comp, this, null);
                 }
                 return 0;
             }

@@ -39,7 +39,7 @@ namespace Da
         {
             /// <summary>The F# self reference (<c>as this</c>) and its initialisation flag; both are set by the constructor.</summary>
             internal FSharpRef<ScheduleMergeVM> @this = new FSharpRef<ScheduleMergeVM>(null);
-            internal int dji;
+            internal int init;
 
             internal Helpers.CancellationSession proceedSession;
 

@@ -90,21 +90,21 @@ namespace Da
         }
 
         // The tasks of the update's closures and their F# async wrappers.
-        internal static Task<FSharpOption<OpenProjectModel>> dgy(Types.ApplicationContext appCtx, OpenProjectModel model, Unit unitVar) =>
+        internal static Task<FSharpOption<OpenProjectModel>> StartLoadDatasets(Types.ApplicationContext appCtx, OpenProjectModel model, Unit unitVar) =>
             Step.run(new LoadDatasetsDebouncedStep(appCtx, model));
-        internal static FSharpAsync<FSharpOption<OpenProjectModel>> dgz(Task<FSharpOption<OpenProjectModel>> task) => FSharpAsync.AwaitTask(task);
-        internal static Step.Step<Unit> dhb(Task saveDatasetProcessing, Unit unitVar)
+        internal static FSharpAsync<FSharpOption<OpenProjectModel>> AwaitLoadedDatasets(Task<FSharpOption<OpenProjectModel>> task) => FSharpAsync.AwaitTask(task);
+        internal static Step.Step<Unit> AwaitSaveDatasetStep(Task saveDatasetProcessing, Unit unitVar)
         {
             var awt = saveDatasetProcessing.GetAwaiter();
             if (awt.IsCompleted) { awt.GetResult(); return Step.Step<Unit>.NewReturn(null); }
             return Step.Step<Unit>.NewAwait(awt, new AwaitContinuation(awt));
         }
-        internal static Task<Unit> dhc(Task saveStoredDatasetProcessing, Task saveDatasetProcessing, Unit unitVar) =>
+        internal static Task<Unit> StartSaveDatasets(Task saveStoredDatasetProcessing, Task saveDatasetProcessing, Unit unitVar) =>
             Step.run(new SaveDatasetsStep(saveStoredDatasetProcessing, saveDatasetProcessing));
-        internal static FSharpAsync<Unit> dhd(Task<Unit> task) => FSharpAsync.AwaitTask(task);
-        internal static FSharpAsync<FSharpOption<string[]>> dhe(Task<FSharpOption<string[]>> task) => FSharpAsync.AwaitTask(task);
-        internal static FSharpAsync<FSharpOption<string>> dhf(Task<FSharpOption<string>> task) => FSharpAsync.AwaitTask(task);
-        internal static FSharpAsync<OpenProjectModel> dhg(Task<OpenProjectModel> task) => FSharpAsync.AwaitTask(task);
+        internal static FSharpAsync<Unit> AwaitSavedDatasets(Task<Unit> task) => FSharpAsync.AwaitTask(task);
+        internal static FSharpAsync<FSharpOption<string[]>> AwaitBrowsedFiles(Task<FSharpOption<string[]>> task) => FSharpAsync.AwaitTask(task);
+        internal static FSharpAsync<FSharpOption<string>> AwaitBrowsedFolder(Task<FSharpOption<string>> task) => FSharpAsync.AwaitTask(task);
+        internal static FSharpAsync<OpenProjectModel> AwaitAddedFilesAndFolders(Task<OpenProjectModel> task) => FSharpAsync.AwaitTask(task);
         internal static FSharpAsync<OpenProjectModel> AwaitAddedPaths(Task<OpenProjectModel> task) => FSharpAsync.AwaitTask(task);
         internal static FSharpAsync<OpenProjectModel> AwaitDroppedPaths(Task<OpenProjectModel> task) => FSharpAsync.AwaitTask(task);
         internal static FSharpAsync<OpenProjectModel> AwaitRefreshed(Task<OpenProjectModel> task) => FSharpAsync.AwaitTask(task);
@@ -120,18 +120,18 @@ namespace Da
 
         // The load of a chosen set (LoadDatasetSucceeded): the set is saved as a stored set, then the new snapshots are
         // checked for activities not aligned on the hour.
-        internal static Task<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>> dhs(Types.ApplicationContext appCtx, OpenProjectModel model, DelayCalculation.LoadedDataset loadedDataset, Unit unitVar) =>
+        internal static Task<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>> RunDatasetLoad(Types.ApplicationContext appCtx, OpenProjectModel model, DelayCalculation.LoadedDataset loadedDataset, Unit unitVar) =>
             Step.run(new StartDatasetLoad(appCtx, model, loadedDataset));
-        internal static FSharpAsync<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>> dht(Task<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>> task) => FSharpAsync.AwaitTask(task);
-        internal static Step.Step<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>> dhq(Types.ApplicationContext appCtx, OpenProjectModel model, DelayCalculation.LoadedDataset loadedDataset, HashSet<int> newSnapshots, Unit unitVar) =>
-            dhr(appCtx, model, loadedDataset, newSnapshots, unitVar);
-        internal static Step.Step<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>> dhr(Types.ApplicationContext appCtx, OpenProjectModel model, DelayCalculation.LoadedDataset loadedDataset, HashSet<int> newSnapshots, Unit unitVar) =>
+        internal static FSharpAsync<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>> AwaitLoadedDataset(Task<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>> task) => FSharpAsync.AwaitTask(task);
+        internal static Step.Step<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>> ResumeSaveDatasetThenProcessSnapshots(Types.ApplicationContext appCtx, OpenProjectModel model, DelayCalculation.LoadedDataset loadedDataset, HashSet<int> newSnapshots, Unit unitVar) =>
+            SaveDatasetThenProcessSnapshots(appCtx, model, loadedDataset, newSnapshots, unitVar);
+        internal static Step.Step<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>> SaveDatasetThenProcessSnapshots(Types.ApplicationContext appCtx, OpenProjectModel model, DelayCalculation.LoadedDataset loadedDataset, HashSet<int> newSnapshots, Unit unitVar) =>
             Step.Step<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>>.NewReturnFrom(
                 Persistence.createOrPromoteCurrentDataset(appCtx.dataDir, model).ContinueWith(
                     t => Step.run(FuncConvert.FromFunc((Unit _) => new ProcessSnapshotsStep(model, loadedDataset, newSnapshots).Invoke(t.Result)))).Unwrap());
-        internal static FSharpAsync<OpenProjectModel> dhu(Task<OpenProjectModel> task) => FSharpAsync.AwaitTask(task);
-        internal static Task<Tuple<string, int>> dhy(string[] files, string outputDir, Unit unitVar) => Task.Run(new ObfuscateFilesJob(files, outputDir).Invoke);
-        internal static FSharpAsync<Tuple<string, int>> dhz(Task<Tuple<string, int>> task) => FSharpAsync.AwaitTask(task);
+        internal static FSharpAsync<OpenProjectModel> AwaitMergedDataErrors(Task<OpenProjectModel> task) => FSharpAsync.AwaitTask(task);
+        internal static Task<Tuple<string, int>> StartObfuscateFiles(string[] files, string outputDir, Unit unitVar) => Task.Run(new ObfuscateFilesJob(files, outputDir).Invoke);
+        internal static FSharpAsync<Tuple<string, int>> AwaitObfuscatedFiles(Task<Tuple<string, int>> task) => FSharpAsync.AwaitTask(task);
 
         internal sealed partial class ProcessSnapshotsStep
         {
@@ -144,9 +144,9 @@ namespace Da
             }
         }
 
-        internal static class amo
+        internal static class GetOpenedSnapshotId
         {
-            internal static readonly FSharpFunc<OpenedSnapshot, int> dmp = FuncConvert.FromFunc<OpenedSnapshot, int>(GetSnapshotId);
+            internal static readonly FSharpFunc<OpenedSnapshot, int> Instance = FuncConvert.FromFunc<OpenedSnapshot, int>(GetSnapshotId);
         }
 
         internal sealed class amp : FSharpFunc<int, Step.Step<Unit>>
@@ -159,10 +159,10 @@ namespace Da
             public override Step.Step<Unit> Invoke(int i) { MarkNewSnapshot(loadedDataset, newSnapshots, unaligned, i); return Step.Step<Unit>.NewReturn(null); }
         }
 
-        internal sealed class amq : FSharpFunc<Unit, Step.Step<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>>>
+        internal sealed class CollectUnalignedActivitiesStep : FSharpFunc<Unit, Step.Step<Tuple<StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>>>
         {
             readonly OpenProjectModel model; readonly DelayCalculation.LoadedDataset loadedDataset; readonly StoredDataset dataset; readonly Dictionary<int, int[]> unaligned;
-            internal amq(OpenProjectModel model, DelayCalculation.LoadedDataset loadedDataset, StoredDataset dataset, Dictionary<int, int[]> unaligned)
+            internal CollectUnalignedActivitiesStep(OpenProjectModel model, DelayCalculation.LoadedDataset loadedDataset, StoredDataset dataset, Dictionary<int, int[]> unaligned)
             {
                 this.model = model; this.loadedDataset = loadedDataset; this.dataset = dataset; this.unaligned = unaligned;
             }

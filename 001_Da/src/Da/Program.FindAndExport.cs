@@ -105,7 +105,7 @@ namespace Da
             return new DelayCalculation.CachedScheduleInputsAndOutputs
             {
                 inputs = inputs,
-                outputs = cache.createUpdatedOutputs(partitioned.customized, simPtr.fwc, inputs),
+                outputs = cache.createUpdatedOutputs(partitioned.customized, simPtr.simulation, inputs),
                 onDispose = FuncConvert.FromAction<DelayCalculation.CachedScheduleInputsAndOutputs>(_ => { })
             };
         }
@@ -269,7 +269,7 @@ namespace Da
                         return FSharpValueOption<ExportError>.ValueNone;
                     var snapshot = snapshots[i];
                     var inputs = cache.createInputsAtSimPtr(partitioned.customized, snapshot.simPtr);
-                    var outputs = cache.createUpdatedOutputs(partitioned.customized, snapshot.simPtr.fwc, inputs);
+                    var outputs = cache.createUpdatedOutputs(partitioned.customized, snapshot.simPtr.simulation, inputs);
                     GanttRowData[] rows = computeRows(partitioned, snapshot.eventPtr, gvs.options);
                     using var package = new ExcelPackage();
                     ExcelWorksheet ws = package.Workbook.Worksheets.Add("Gantt");

@@ -157,7 +157,7 @@ namespace Da {
                 System.DateTime planStart = dataset.unifiedSchedule._projectStart;
                 exportVM.SelectedNodeDataDate = planStart.AddMinutes(selectedEvent.dataDate).ToString("dd-MMM-yy");
 
-                UtilFs.Collections.TypedIndexArray<PeriodTimelineEventNodes> nodesByPeriod = dataset.partitioned.eyl.timelineEventNodesByPeriod;
+                UtilFs.Collections.TypedIndexArray<PeriodTimelineEventNodes> nodesByPeriod = dataset.partitioned._timeline.timelineEventNodesByPeriod;
                 UtilFs.Collections.TypedIndexArray<TimelineNode> periodNodes = nodesByPeriod.rawArrayUnsafe[selectedEvent.period].all;
                 TimelineNodeType nodeType = periodNodes.rawArrayUnsafe[selectedEvent.eventIdx].nodeType;
 
@@ -166,7 +166,7 @@ namespace Da {
                     isSelectedNodeFromProgress = true;
                 } else if (nodeType.IsEngineEvent) {
                     EngineEventProps engineEvent = ((TimelineNodeType.EngineEvent)nodeType).item;
-                    UtilFs.Collections.TypedIndexArray<Simulation.DiffSimulation> simulations = dataset.partitioned.eyg.simulations;
+                    UtilFs.Collections.TypedIndexArray<Simulation.DiffSimulation> simulations = dataset.partitioned._simulated.simulations;
                     UtilFs.Collections.TypedIndexArray<Simulation.SimulationEvent> events = simulations.rawArrayUnsafe[selectedEvent.period].events;
                     Simulation.SimulationEventDetail eventDetail = events.rawArrayUnsafe[engineEvent.timelineEventIdx].detail;
 

@@ -25,15 +25,15 @@ namespace Da
     [Serializable]
     internal sealed class ew : FSharpFunc<Unit, Step>
     {
-      internal static readonly ew cea = new ew();
+      internal static readonly ew Instance = new ew();
 
       public override Step Invoke(Unit unitVar) => Step.NewReturnFrom(checkForUpdate());
     }
 
-    /// loadApp's steps: run the start-up task (cag) and await it as an F# async (cah).
-    internal static System.Threading.Tasks.Task<Msg> cag(Unit x) => runStartupTask(x);
+    /// loadApp's steps: run the start-up task (startStartupTask) and await it as an F# async (awaitStartupTask).
+    internal static System.Threading.Tasks.Task<Msg> startStartupTask(Unit x) => runStartupTask(x);
 
-    internal static FSharpAsync<Msg> cah(System.Threading.Tasks.Task<Msg> startupTask) => FSharpAsync.AwaitTask(startupTask);
+    internal static FSharpAsync<Msg> awaitStartupTask(System.Threading.Tasks.Task<Msg> startupTask) => FSharpAsync.AwaitTask(startupTask);
 
     /// selectRevisionNode: the pointer to a node of the next dataset's timeline at the data date.
     [Serializable]
@@ -48,7 +48,7 @@ namespace Da
         this.dataDate = dataDate;
       }
 
-      public override TimelineNodePtr Invoke(TimelineNode node) => new TimelineNodePtr(nextPartitionedDataset.eyl, node.id, dataDate);
+      public override TimelineNodePtr Invoke(TimelineNode node) => new TimelineNodePtr(nextPartitionedDataset._timeline, node.id, dataDate);
     }
 
     /// selectRevisionNode: the revision group of the given kind under a schedule-revised node.

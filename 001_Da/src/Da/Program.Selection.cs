@@ -25,8 +25,8 @@ namespace Da
                 {
                     model.timelineListBox.Select(default(int?), Controls.SuperListBoxSelectionOffsetMode.NoViewportTracking, true);
 
-                    TimelineNode firstRoot = dataset.partitioned.eyl.periodRoots.rawArrayUnsafe[0];
-                    TimelineEventPtr startEvent = TimelineModule.convertToEventPtr(new TimelineNodePtr(dataset.partitioned.eyl, firstRoot.id, TimelineModule.getStartInstant(firstRoot)));
+                    TimelineNode firstRoot = dataset.partitioned._timeline.periodRoots.rawArrayUnsafe[0];
+                    TimelineEventPtr startEvent = TimelineModule.convertToEventPtr(new TimelineNodePtr(dataset.partitioned._timeline, firstRoot.id, TimelineModule.getStartInstant(firstRoot)));
                     Annotations.TimelineState timeline = new Annotations.TimelineState(FSharpValueOption<TimelineNodePtr>.ValueNone, startEvent, DateTime.MinValue, DateTime.MinValue, dataset.timelineState.revisionSortKeys, Annotations.TimelineNodeDetailsModule.noNodeDetails);
 
                     Annotations.NetworkViewState network = dataset.networkView;

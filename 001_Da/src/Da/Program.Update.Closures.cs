@@ -39,7 +39,7 @@ namespace Da
         /// A change of the Gantt's toolbar (lock, sort, group, filter): its update, then UpdateGanttStructure (ho) hands the
         /// rows it recomputed to the Gantt controller.
         static UpdateResult thenUpdateGanttStructure(UpdateResult result) =>
-            new UpdateResult(result.Item1, ListModule.Append(result.Item2, Elmish.Cmd.OfFunc.attempt(ho.cfp, null, hd.cfe)));
+            new UpdateResult(result.Item1, ListModule.Append(result.Item2, Elmish.Cmd.OfFunc.attempt(ho.Instance, null, hd.Instance)));
 
         /// SetLabelsMode: the network view's labels mode.
         internal sealed partial class ju

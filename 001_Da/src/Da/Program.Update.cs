@@ -289,7 +289,7 @@ public static partial class Program
                 }
                 else
                 {
-                    var t = DatasetManagement.update(appCtx, he.cff, datasetMgmtMsg, openProjectModel);
+                    var t = DatasetManagement.update(appCtx, he.Instance, datasetMgmtMsg, openProjectModel);
                     var newModel = new Model
                         ( model.title
                         , model.paneStates

@@ -49,7 +49,7 @@ namespace Da
 
             var structures = partitioned.analyzed.structures.rawArrayUnsafe;
             var networkView = createNetworkViewState(structures);
-            bool isNetworkScreenEnabled = structures.Any(hm.cfn.Invoke);
+            bool isNetworkScreenEnabled = structures.Any(hm.Instance.Invoke);
 
             var ganttView = Gantt.createViewState(appCtx.database, datasetId, partitioned, firstEventPtr);
             var report = Da.Report.Core.compileReport(appCtx.database, cache, datasetId, name, FSharpValueOption<Da.Report.Core.ReportDataVM>.ValueNone, partitioned);
@@ -88,9 +88,9 @@ namespace Da
         /// the first schedule structure that has a visual (hm, hs), empty label caches.
         internal static Annotations.NetworkViewState createNetworkViewState(ScheduleStructure.TreeifiedScheduleWithVisual[] structures)
         {
-            var withVisual = structures.FirstOrDefault(hm.cfn.Invoke);
+            var withVisual = structures.FirstOrDefault(hm.Instance.Invoke);
             var renderInputs = withVisual != null
-                ? hs.cft.Invoke(withVisual.visual.Item)
+                ? hs.Instance.Invoke(withVisual.visual.Item)
                 : new NetworkRenderInputs(Guid.NewGuid(), Array.Empty<VertexData>(), Array.Empty<EdgeStaticData>());
             var annotations = new Annotations.AnnotationState(true, Guid.NewGuid(), Array.Empty<AnnotationPage>(), -1, new Dictionary<int, int>());
             return new Annotations.NetworkViewState(true, ColorsMode.Wbs, LabelsMode.CodeOnly, annotations, renderInputs,
@@ -147,9 +147,9 @@ namespace Da
                 .Select(calendar => new Types.CalendarView(definitions.versions.rawArrayUnsafe[calendar.versions.rawArrayUnsafe[0]], paletteColor(calendar.id)))
                 .ToArray();
             var sortedCalendarViews = calendarViews
-                .GroupBy(hj.cfk.Invoke)
-                .Select(group => hi.cfj.Invoke(Tuple.Create(group.Key, (IEnumerable<Types.CalendarView>)group)))
-                .OrderBy(hg.cfh.Invoke)
+                .GroupBy(hj.Instance.Invoke)
+                .Select(group => hi.Instance.Invoke(Tuple.Create(group.Key, (IEnumerable<Types.CalendarView>)group)))
+                .OrderBy(hg.Instance.Invoke)
                 .SelectMany(group => group)
                 .ToArray();
 
@@ -200,7 +200,7 @@ namespace Da
             // months
             var sims = partitioned.simulated.simulations.rawArrayUnsafe;
             DateTime start = schedule.projectStart;
-            DateTime finish = sims.Length > 0 ? start.AddMinutes(Math.Max(0, sims.Max(hk.cfl.Invoke))) : start;
+            DateTime finish = sims.Length > 0 ? start.AddMinutes(Math.Max(0, sims.Max(hk.Instance.Invoke))) : start;
             var timeColorer = createTimeColorer(start, finish);
 
             return new Annotations.ScheduleElementViews(activityViews, new TypedIndexArray<Types.CalendarView>(calendarViews), constraintViews,

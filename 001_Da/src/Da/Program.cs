@@ -31,7 +31,7 @@ namespace Da
         public static void dispatchExternalMsg(Program.Msg msg) => Application.Current.Dispatcher.BeginInvoke(new Action(new Program.ep(msg).Invoke), Array.Empty<object>());
 
 
-        internal static Task<Program.Msg> runStartupTask(Microsoft.FSharp.Core.Unit unitVar0) => FSharp.Control.Tasks.TaskBuilder.run<Program.Msg>(Program.ew.cea);
+        internal static Task<Program.Msg> runStartupTask(Microsoft.FSharp.Core.Unit unitVar0) => FSharp.Control.Tasks.TaskBuilder.run<Program.Msg>(Program.ew.Instance);
 
         #region Annotations functions
 
@@ -311,7 +311,7 @@ namespace Da
                     int dataDate,
                     int batchId)
         {
-            var timeline = nextPartitionedDataset.eyl;
+            var timeline = nextPartitionedDataset._timeline;
             var revisedNode = TimelineModule.getScheduleRevisedEventNodeWithSyntheticBatchId(periodId, batchId, timeline);
             TimelineNode node;
             if (revisedNode.IsSome)
@@ -334,7 +334,7 @@ namespace Da
                     int batchId,
                     SyntheticEventKind revisionKind)
         {
-            var revisionNodePtr = ValueOption.Map<TimelineNode, TimelineNodePtr>(new Program.fv(nextPartitionedDataset, dataDate), ValueOption.Bind<TimelineNode, TimelineNode>(new Program.fw(revisionKind), TimelineModule.getScheduleRevisedEventNodeWithSyntheticBatchId(periodId, batchId, nextPartitionedDataset.eyl)));
+            var revisionNodePtr = ValueOption.Map<TimelineNode, TimelineNodePtr>(new Program.fv(nextPartitionedDataset, dataDate), ValueOption.Bind<TimelineNode, TimelineNode>(new Program.fw(revisionKind), TimelineModule.getScheduleRevisedEventNodeWithSyntheticBatchId(periodId, batchId, nextPartitionedDataset._timeline)));
             return revisionNodePtr.IsSome ? revisionNodePtr : selectPeriodNode(nextPartitionedDataset, periodId, dataDate, batchId);
         }
 
@@ -353,8 +353,8 @@ namespace Da
                         int prevSelectedNodePeriodId,
                         FSharpFunc<TimelineNodeType, bool> pred)
             => OptionModule.DefaultValue
-                (nextPartitionedDataset.eyl.timelineEventNodesByPeriod.rawArrayUnsafe[prevSelectedNodePeriodId].all.rawArrayUnsafe[nextPartitionedDataset.eyl.timelineEventNodesByPeriod.rawArrayUnsafe[prevSelectedNodePeriodId].all.rawArrayUnsafe.Length - 1],
+                (nextPartitionedDataset._timeline.timelineEventNodesByPeriod.rawArrayUnsafe[prevSelectedNodePeriodId].all.rawArrayUnsafe[nextPartitionedDataset._timeline.timelineEventNodesByPeriod.rawArrayUnsafe[prevSelectedNodePeriodId].all.rawArrayUnsafe.Length - 1],
                  SeqModule.TryFind<TimelineNode>(new Program.fx(pred),
-                 TimelineModule.traverseExpandedFrontierForward(nextPartitionedDataset.eyl, true, true, nextPartitionedDataset.eyl.periodRoots.rawArrayUnsafe[prevSelectedNodePeriodId])));
+                 TimelineModule.traverseExpandedFrontierForward(nextPartitionedDataset._timeline, true, true, nextPartitionedDataset._timeline.periodRoots.rawArrayUnsafe[prevSelectedNodePeriodId])));
     }
 }

@@ -144,7 +144,7 @@ public static partial class Program
         }
 
         public override TimelineNodePtr Invoke(TimelineNode newNode) =>
-            new TimelineNodePtr(nextPartitionedDataset.eyl, newNode.id, dataDate);
+            new TimelineNodePtr(nextPartitionedDataset._timeline, newNode.id, dataDate);
     }
 
     internal sealed class RevisionGroupNodeOfKind : FSharpFunc<TimelineNode, FSharpValueOption<TimelineNode>>
@@ -423,7 +423,7 @@ public static partial class Program
         }
 
         public override TimelineNodePtr Invoke(TimelineNode newNode) =>
-            new TimelineNodePtr(nextPartitionedDataset.eyl, newNode.id, prevSelectedNodePtr.dataDate);
+            new TimelineNodePtr(nextPartitionedDataset._timeline, newNode.id, prevSelectedNodePtr.dataDate);
     }
 
     internal sealed class MainViewFocuser

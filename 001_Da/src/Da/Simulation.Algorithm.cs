@@ -7,7 +7,7 @@ using static Drarotro.Scheduling.Engine;
 
 namespace Da
 {
-    // Functions of the simulation's interval loop (SimulateIntervals, frp) that its chunks call: the engine runs with an impulse, the driving paths of a backward pass, and the handling of
+    // Functions of the simulation's interval loop (SimulateIntervals, processIntervalFinish) that its chunks call: the engine runs with an impulse, the driving paths of a backward pass, and the handling of
     // actual starts and finishes at the end of an interval.
     public static partial class Simulation
     {

@@ -12,7 +12,7 @@ namespace Da
 {
     // The simulation of one period (a customized diff) and the application of its schedule revisions to the engine
     // inputs, for the readers of DiffSimulation (report, timeline, playback), over the interval loop
-    // (SimulateIntervals/frp) it drives.
+    // (SimulateIntervals/processIntervalFinish) it drives.
     public static partial class Simulation
     {
         const int existsBit = int.MinValue;

@@ -15,23 +15,23 @@ namespace Da
         public readonly struct SimulationPtr
         {
             /// the simulation of the period
-            public DiffSimulation fwc { get; }
+            public DiffSimulation simulation { get; }
 
             /// the event's index in the simulation's events; none at the period start
-            public FSharpValueOption<int> fwd { get; }
+            public FSharpValueOption<int> simEventIdx { get; }
 
             /// the event's partition in the timeline
-            public int fwe { get; }
+            public int dataDate { get; }
 
-            public SimulationPtr(DiffSimulation fwc, FSharpValueOption<int> fwd, int fwe)
+            public SimulationPtr(DiffSimulation simulation, FSharpValueOption<int> simEventIdx, int dataDate)
             {
-                this.fwc = fwc;
-                this.fwd = fwd;
-                this.fwe = fwe;
+                this.simulation = simulation;
+                this.simEventIdx = simEventIdx;
+                this.dataDate = dataDate;
             }
         }
 
-        /// Brings inputs that stand at the period start to the state at the start of the event `simPtr.fwd`: replays the
+        /// Brings inputs that stand at the period start to the state at the start of the event `simPtr.simEventIdx`: replays the
         /// events before it (the working time consumed by normally executing activities, out-of-band progress, forward
         /// pass mode changes, irregular actuals, duration adjustments) and the actual starts and finishes (the diff's and
         /// the simulation's synthetic ones) up to its start, which becomes the data date.
@@ -42,13 +42,13 @@ namespace Da
             TypedIndexArray<Types.ScheduleSnapshot> snapshots, TypedIndexArray<TStructure> structures,
             SimulationPtr simPtr, ScheduleInputs<Types.UnifiedCalendarVersion> scheduleInputs)
         {
-            if (simPtr.fwd.IsNone)
+            if (simPtr.simEventIdx.IsNone)
             {
                 return;
             }
-            DiffSimulation simulation = simPtr.fwc;
+            DiffSimulation simulation = simPtr.simulation;
             SimulationEvent[] events = simulation.events.rawArrayUnsafe;
-            int evtIdx = simPtr.fwd.Value;
+            int evtIdx = simPtr.simEventIdx.Value;
             ActivityInputs[] activities = scheduleInputs.activities.rawArrayUnsafe;
 
             // (instant, 0 for a start or 1 for a finish, activity), in time order

@@ -83,17 +83,17 @@ namespace Da
       ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string> valueTuple;
       if (props.@event.change is ExternalRelationshipChange.ExternalRelRemoved)
       {
-        ExternalRelationshipDetails removedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk._schedule, ((ExternalRelationshipChange.ExternalRelRemoved)props.@event.change).item);
+        ExternalRelationshipDetails removedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned._unified._schedule, ((ExternalRelationshipChange.ExternalRelRemoved)props.@event.change).item);
         valueTuple = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string>(removedDetails, null, "External Predecessor Removed");
       }
       else if (props.@event.change is ExternalRelationshipChange.ExternalRelModified)
       {
         OldNew<Types.ExternalRelationshipWithDrivingDate, Types.ExternalRelationshipWithDrivingDate> bpgVar = ((ExternalRelationshipChange.ExternalRelModified)props.@event.change).item;
-        valueTuple = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string>(TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk._schedule, bpgVar.before), TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk._schedule, bpgVar.after), "External Predecessor Modified");
+        valueTuple = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string>(TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned._unified._schedule, bpgVar.before), TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned._unified._schedule, bpgVar.after), "External Predecessor Modified");
       }
       else
       {
-        ExternalRelationshipDetails addedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk._schedule, ((ExternalRelationshipChange.ExternalRelAdded)props.@event.change).item);
+        ExternalRelationshipDetails addedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned._unified._schedule, ((ExternalRelationshipChange.ExternalRelAdded)props.@event.change).item);
         valueTuple = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string>(null, addedDetails, "External Predecessor Added");
       }
       ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails, string> tuple1 = valueTuple;
@@ -101,17 +101,17 @@ namespace Da
       ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails> tuple2;
       if (props.@event.change is ExternalRelationshipChange.ExternalRelRemoved)
       {
-        ExternalRelationshipDetails removedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk._schedule, ((ExternalRelationshipChange.ExternalRelRemoved)props.@event.change).item);
+        ExternalRelationshipDetails removedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned._unified._schedule, ((ExternalRelationshipChange.ExternalRelRemoved)props.@event.change).item);
         tuple2 = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails>(removedDetails, null);
       }
       else if (props.@event.change is ExternalRelationshipChange.ExternalRelModified)
       {
         OldNew<Types.ExternalRelationshipWithDrivingDate, Types.ExternalRelationshipWithDrivingDate> bpgVar = ((ExternalRelationshipChange.ExternalRelModified)props.@event.change).item;
-        tuple2 = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails>(TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk._schedule, bpgVar.before), TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk._schedule, bpgVar.after));
+        tuple2 = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails>(TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned._unified._schedule, bpgVar.before), TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned._unified._schedule, bpgVar.after));
       }
       else
       {
-        ExternalRelationshipDetails addedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned.eyk._schedule, ((ExternalRelationshipChange.ExternalRelAdded)props.@event.change).item);
+        ExternalRelationshipDetails addedDetails = TimelineDetails.mapExternalRelationshipDetails<Drarotro.Scheduling.Calendars.ProcessedCalendar>(partitioned._unified._schedule, ((ExternalRelationshipChange.ExternalRelAdded)props.@event.change).item);
         tuple2 = new ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails>(null, addedDetails);
       }
       ValueTuple<ExternalRelationshipDetails, ExternalRelationshipDetails> tuple3 = tuple2;
@@ -141,16 +141,16 @@ namespace Da
       AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged wbsNodeChanged = (AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged)matchValue;
       EventTriple<int, int, ActivityWbsNodeChangedEvent> props = wbsNodeChanged.item;
       TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.actId)), default(IconMode), default(RelationshipType));
-      Types.UnifiedWbsNode unifiedWbsNode1 = partitioned.eyk._schedule._wbs.nodes.rawArrayUnsafe[props.@event.beforeNode];
-      UtilFs.Collections.TypedIndexArray<Types.UnifiedWbsNode> typedIndexArray = partitioned.eyk._schedule._wbs.nodes;
+      Types.UnifiedWbsNode unifiedWbsNode1 = partitioned._unified._schedule._wbs.nodes.rawArrayUnsafe[props.@event.beforeNode];
+      UtilFs.Collections.TypedIndexArray<Types.UnifiedWbsNode> typedIndexArray = partitioned._unified._schedule._wbs.nodes;
       int index = props.@event.afterNode;
       Types.UnifiedWbsNode unifiedWbsNode2 = typedIndexArray.rawArrayUnsafe[index];
-      UtilFs.Collections.TypedIndexArray<string> gfe1 = partitioned.eyk._schedule._wbs.nodeNames;
+      UtilFs.Collections.TypedIndexArray<string> gfe1 = partitioned._unified._schedule._wbs.nodeNames;
       UtilFs.Collections.TypedIndexArray<int> ggu1 = diff.before.wbsNodeName;
       index = (int)unifiedWbsNode1._id;
       int index1 = ggu1.rawArrayUnsafe[index];
       string name1 = gfe1.rawArrayUnsafe[index1];
-      UtilFs.Collections.TypedIndexArray<string> gfe2 = partitioned.eyk._schedule._wbs.nodeNames;
+      UtilFs.Collections.TypedIndexArray<string> gfe2 = partitioned._unified._schedule._wbs.nodeNames;
       UtilFs.Collections.TypedIndexArray<int> ggu2 = diff.after.wbsNodeName;
       index = (int)unifiedWbsNode2._id;
       int index2 = ggu2.rawArrayUnsafe[index];
@@ -158,13 +158,13 @@ namespace Da
       string str = "WBS: " + name1 + " → " + name2;
       TimelineDetails.NetworkRevisionDetailActivityDataContext activityContext = dataContext;
       string code1 = unifiedWbsNode1._fullCode;
-      UtilFs.Collections.TypedIndexArray<string> gfe3 = partitioned.eyk._schedule._wbs.nodeNames;
+      UtilFs.Collections.TypedIndexArray<string> gfe3 = partitioned._unified._schedule._wbs.nodeNames;
       UtilFs.Collections.TypedIndexArray<int> ggu3 = diff.before.wbsNodeName;
       index = (int)unifiedWbsNode1._id;
       int index3 = ggu3.rawArrayUnsafe[index];
       string name3 = gfe3.rawArrayUnsafe[index3];
       string code2 = unifiedWbsNode2._fullCode;
-      UtilFs.Collections.TypedIndexArray<string> gfe4 = partitioned.eyk._schedule._wbs.nodeNames;
+      UtilFs.Collections.TypedIndexArray<string> gfe4 = partitioned._unified._schedule._wbs.nodeNames;
       UtilFs.Collections.TypedIndexArray<int> ggu4 = diff.after.wbsNodeName;
       index = (int)unifiedWbsNode2._id;
       int index4 = ggu4.rawArrayUnsafe[index];
@@ -232,11 +232,11 @@ namespace Da
       AnnotatedSyntheticEvent.AnnotatedLagChanged annotatedLagChanged = (AnnotatedSyntheticEvent.AnnotatedLagChanged)matchValue;
       EventTriple<int, int, LagChangedEvent> props = annotatedLagChanged.item;
       TimeConversionFactors conversionFactors = inputs.calendars.rawArrayUnsafe[inputs.activities.rawArrayUnsafe[props.@event.predId].calendarId].SourceCalendar.ConversionFactors;
-      RelationshipType relType = partitioned.eyk._schedule._revisionData._relationships.rawArrayUnsafe[props.@event.relId].relType;
+      RelationshipType relType = partitioned._unified._schedule._revisionData._relationships.rawArrayUnsafe[props.@event.relId].relType;
       TimelineDetails.NetworkRevisionDetailActivityDataContext dataContext1 = new TimelineDetails.NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.predId)), default(IconMode), default(RelationshipType));
       Types.GlobalActivityView activityView = views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(props.@event.succId));
       IconMode iconMode = IconMode.Successor;
-      Types.UnifiedRel unifiedRel = partitioned.eyk._schedule._revisionData._relationships.rawArrayUnsafe[props.@event.relId];
+      Types.UnifiedRel unifiedRel = partitioned._unified._schedule._revisionData._relationships.rawArrayUnsafe[props.@event.relId];
       TimelineDetails.NetworkRevisionDetailActivityDataContext activityContext = new TimelineDetails.NetworkRevisionDetailActivityDataContext(activityView, iconMode, unifiedRel.relType);
       double beforeLagHours = (double)props.@event.beforeLag / 60.0;
       double beforeLagWorkDays = (double)props.@event.beforeLag / ((double)conversionFactors.HoursPerDay * 60.0);

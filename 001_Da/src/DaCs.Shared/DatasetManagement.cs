@@ -27,7 +27,7 @@ public static partial class DatasetManagement
                 TaskBuilder.forLoop(
                     Operators.OperatorIntrinsics.RangeInt32(1, 1, snapshots.Length - 1),
                     new DatasetManagement.amp(loadedDataset, newSnapshots, unalignedActivities)),
-                new DatasetManagement.amq(model, loadedDataset, dataset, unalignedActivities));
+                new DatasetManagement.CollectUnalignedActivitiesStep(model, loadedDataset, dataset, unalignedActivities));
         }
     }
 
@@ -56,7 +56,7 @@ public static partial class DatasetManagement
         public override TaskBuilder.Step<Tuple<DatasetManagement.StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>> Invoke(Unit unitVar0)
         {
             awt.GetResult();
-            return DatasetManagement.dhq(appCtx, model, loadedDataset, newSnapshots, null);
+            return DatasetManagement.ResumeSaveDatasetThenProcessSnapshots(appCtx, model, loadedDataset, newSnapshots, null);
         }
     }
 
@@ -85,7 +85,7 @@ public static partial class DatasetManagement
         public override TaskBuilder.Step<Tuple<DatasetManagement.StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>> Invoke(Unit unitVar0)
         {
             awt.GetResult();
-            return DatasetManagement.dhr(appCtx, model, loadedDataset, newSnapshots, null);
+            return DatasetManagement.SaveDatasetThenProcessSnapshots(appCtx, model, loadedDataset, newSnapshots, null);
         }
     }
 
@@ -108,12 +108,12 @@ public static partial class DatasetManagement
         public override TaskBuilder.Step<Tuple<DatasetManagement.StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>> Invoke(Unit unitVar)
         {
             var failedSnapshots = DatasetManagement.getSnapshotsWithNoSuccessfulLoad(model);
-            var newSnapshots = new HashSet<int>(SeqModule.Map(DatasetManagement.amo.dmp, failedSnapshots));
+            var newSnapshots = new HashSet<int>(SeqModule.Map(DatasetManagement.GetOpenedSnapshotId.Instance, failedSnapshots));
             var awaiter = DatasetManagement.saveStoredDatasetDebouncer.Processing.GetAwaiter();
             if (awaiter.IsCompleted)
             {
                 awaiter.GetResult();
-                return DatasetManagement.dhr(appCtx, model, loadedDataset, newSnapshots, null);
+                return DatasetManagement.SaveDatasetThenProcessSnapshots(appCtx, model, loadedDataset, newSnapshots, null);
             }
 
             return TaskBuilder.Step<Tuple<DatasetManagement.StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>>.NewAwait(
@@ -184,7 +184,7 @@ public static partial class DatasetManagement
 
         public override FSharpAsync<Tuple<DatasetManagement.StoredDataset, string, DelayCalculation.LoadedDataset, Dictionary<int, int[]>>> Invoke(Unit x)
         {
-            return DatasetManagement.dht(DatasetManagement.dhs(appCtx, model, loadedDataset, x));
+            return DatasetManagement.AwaitLoadedDataset(DatasetManagement.RunDatasetLoad(appCtx, model, loadedDataset, x));
         }
     }
 
@@ -218,7 +218,7 @@ public static partial class DatasetManagement
 
         public override FSharpAsync<DatasetManagement.OpenProjectModel> Invoke(Unit x)
         {
-            return DatasetManagement.dhu(DatasetManagement.mergeDataErrors(loadFailureInfo.failures, model));
+            return DatasetManagement.AwaitMergedDataErrors(DatasetManagement.mergeDataErrors(loadFailureInfo.failures, model));
         }
     }
 
@@ -342,7 +342,7 @@ public static partial class DatasetManagement
 
         public override FSharpAsync<Tuple<string, int>> Invoke(Unit x)
         {
-            return DatasetManagement.dhz(DatasetManagement.dhy(files, outputDir, x));
+            return DatasetManagement.AwaitObfuscatedFiles(DatasetManagement.StartObfuscateFiles(files, outputDir, x));
         }
     }
 

@@ -27,11 +27,11 @@ namespace Da {
 
     event PropertyChangedEventHandler INotifyPropertyChanged.PropertyChanged {
       add {
-        if (dji < 1) LanguagePrimitives.IntrinsicFunctions.FailInit();
+        if (init < 1) LanguagePrimitives.IntrinsicFunctions.FailInit();
         ev.Publish.AddHandler(value);
       }
       remove {
-        if (dji < 1) LanguagePrimitives.IntrinsicFunctions.FailInit();
+        if (init < 1) LanguagePrimitives.IntrinsicFunctions.FailInit();
         ev.Publish.RemoveHandler(value);
       }
     }

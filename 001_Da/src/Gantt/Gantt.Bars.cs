@@ -19,7 +19,7 @@ namespace Da
             var cache = new DelayCalculation.ScheduleInputsOutputsCache(unified.schedule);
             Simulation.SimulationPtr simPtr = TimelineModule.convertToSimPtr(partitioned.simulated.simulations, eventPtr);
             var inputs = cache.createInputsAtSimPtr(partitioned.customized, simPtr);
-            var forward = cache.createUpdatedOutputs(partitioned.customized, simPtr.fwc, inputs).forwardPass;
+            var forward = cache.createUpdatedOutputs(partitioned.customized, simPtr.simulation, inputs).forwardPass;
 
             int startOf(int actId)
             {

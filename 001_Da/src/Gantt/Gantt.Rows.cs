@@ -103,7 +103,7 @@ namespace Da
         }
 
         /// The structural hash of a unification tree (the hash helper F# generates for the record).
-        internal static int dbd(System.Collections.IEqualityComparer comp, GanttWbsActivityUnificationTree tree, object _)
+        internal static int hashUnificationTree(System.Collections.IEqualityComparer comp, GanttWbsActivityUnificationTree tree, object _)
         {
             int h = 0;
             h = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, tree._activityRowSegments) + ((h << 6) + (h >> 2)));

@@ -27,9 +27,9 @@ public static partial class Main
     var col = new FSharpRef<int>(2);
     var labelBackground = Color.FromArgb(224, 224, 224);
     string target;
-    if (partitioned.eyg.simulationParameters.target is BackwardPassTarget.Activity starting)
+    if (partitioned._simulated.simulationParameters.target is BackwardPassTarget.Activity starting)
     {
-      target = "Activity \"" + partitioned.eyk._schedule._revisionData._activityCodes.rawArrayUnsafe[starting.Item] + "\"";
+      target = "Activity \"" + partitioned._unified._schedule._revisionData._activityCodes.rawArrayUnsafe[starting.Item] + "\"";
     }
     else
     {
@@ -37,19 +37,19 @@ public static partial class Main
     }
     
     writeSettingRow(ws, labelBackground, row, col, "Analysis Target", target);
-    if (partitioned.eyg.simulationParameters.nearCriticalMax > 0)
+    if (partitioned._simulated.simulationParameters.nearCriticalMax > 0)
     {
       var threshold = PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, double>("%0.1f%P() hrs", new object[]
       {
-        ((double)partitioned.eyg.simulationParameters.nearCriticalMax / 60.0)
+        ((double)partitioned._simulated.simulationParameters.nearCriticalMax / 60.0)
       }, null));
       writeSettingRow(ws, labelBackground, row, col, "Near-Critical Threshold", threshold);
     }
     
-    var remainingDurations = partitioned.eyg.simulationParameters.progressMode.IsAllRDChanges ? "All RD changes" : partitioned.eyg.simulationParameters.progressMode.IsRDReductions ? "RD decreases only" : "RD decreases only, but capped to working time";
+    var remainingDurations = partitioned._simulated.simulationParameters.progressMode.IsAllRDChanges ? "All RD changes" : partitioned._simulated.simulationParameters.progressMode.IsRDReductions ? "RD decreases only" : "RD decreases only, but capped to working time";
     writeSettingRow(ws, labelBackground, row, col, "Half Step: Remaining Durations", remainingDurations);
     string actualDates;
-    if (!partitioned.eyg.simulationParameters.treatIrregularActualsAsProgress)
+    if (!partitioned._simulated.simulationParameters.treatIrregularActualsAsProgress)
     {
       actualDates = "\"Regular\" actual date changes only";
     }
@@ -60,7 +60,7 @@ public static partial class Main
     
     writeSettingRow(ws, labelBackground, row, col, "Half Step: Actual Dates", actualDates);
     string deletedActivities;
-    if (partitioned.eyg.simulationParameters.createSyntheticActuals)
+    if (partitioned._simulated.simulationParameters.createSyntheticActuals)
     {
       deletedActivities = "Create synthetic actuals";
     }

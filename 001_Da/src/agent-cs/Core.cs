@@ -41,8 +41,8 @@ namespace Da.Report
                     stack.Push(targetLocalId);
 
                 ets = this.snapshot.relationshipExists;
-                var scheduleRelArray = this.partitioned.eyk._schedule._revisionData._predecessorHandles;
-                var rels = this.partitioned.eyk._schedule._revisionData._predecessorRels.rawArrayUnsafe.AsSpan();
+                var scheduleRelArray = this.partitioned._unified._schedule._revisionData._predecessorHandles;
+                var rels = this.partitioned._unified._schedule._revisionData._predecessorRels.rawArrayUnsafe.AsSpan();
 
                 while (stack.Count > 0)
                 {
@@ -162,19 +162,19 @@ namespace Da.Report
 
                 FSharpValueOption<DateAligmentValidationError> currentValidation;
                 
-                if (idx == partitioned.eyg.simulations.rawArrayUnsafe.Length - 1
-                    || sim.finalTargetFinish == partitioned.eyg.simulations.rawArrayUnsafe[idx + 1].initialTargetFinish)
+                if (idx == partitioned._simulated.simulations.rawArrayUnsafe.Length - 1
+                    || sim.finalTargetFinish == partitioned._simulated.simulations.rawArrayUnsafe[idx + 1].initialTargetFinish)
                 {
                     currentValidation = FSharpValueOption<DateAligmentValidationError>.ValueNone;
                 }
                 else
                 {
                     var first = baseDate.AddMinutes(sim.finalTargetFinish);
-                    var second = baseDate.AddMinutes(partitioned.eyg.simulations.rawArrayUnsafe[idx + 1].initialTargetFinish);
+                    var second = baseDate.AddMinutes(partitioned._simulated.simulations.rawArrayUnsafe[idx + 1].initialTargetFinish);
                     currentValidation = FSharpValueOption<DateAligmentValidationError>.NewValueSome(new DateAligmentValidationError(first, second));
                 }
 
-                var periodStats = partitioned.eyl.periodRoots.rawArrayUnsafe[sim.diff.id].nodeType switch
+                var periodStats = partitioned._timeline.periodRoots.rawArrayUnsafe[sim.diff.id].nodeType switch
                 {
                     TimelineNodeType.TimelinePeriod tp => tp.item.targetFinishStats,
                     _ => throw new Exception("impossible")
@@ -333,7 +333,7 @@ namespace Da.Report
 
             public override ProjectFinishIntervalValues Invoke(int idx, Simulation.DiffSimulation sim)
             {
-                var periodStats = this.partitioned.eyl.periodRoots.rawArrayUnsafe[sim.diff.id].nodeType switch
+                var periodStats = this.partitioned._timeline.periodRoots.rawArrayUnsafe[sim.diff.id].nodeType switch
                 {
                     TimelineNodeType.TimelinePeriod tp => tp.item.targetFinishStats,
                     _ => throw new Exception("impossible")
@@ -368,7 +368,7 @@ namespace Da.Report
                     : FSharpValueOption<int>.NewValueSome(tfrt);
                 }
 
-                var flag1 = idx == 0 || this.partitioned.eyg.simulations.rawArrayUnsafe[idx - 1].finalTargetFinish == sim.initialTargetFinish;
+                var flag1 = idx == 0 || this.partitioned._simulated.simulations.rawArrayUnsafe[idx - 1].finalTargetFinish == sim.initialTargetFinish;
 
                 var flag3 = leftTargetFinish.IsNone || leftTargetFinish.Equals(FSharpValueOption<int>.NewValueSome(tfl));
 
@@ -437,7 +437,7 @@ namespace Da.Report
 
                 if (targetActivityId.IsNone)
                 {
-                    var max = this.partitioned.eyk._schedule._revisionData._numActivities;
+                    var max = this.partitioned._unified._schedule._revisionData._numActivities;
 
                     for (var i = 0; i < max; ++i)
                     {

@@ -19,11 +19,11 @@ namespace Da
         };
 
         /// <summary>ScheduleSnapshot's equality with a comparer, from the project's finish on.</summary>
-        internal static bool gdc(ScheduleSnapshot x, ScheduleSnapshot y, IEqualityComparer comp, Unit unitVar) =>
+        internal static bool equalsScheduleSnapshotFromProjectFinish(ScheduleSnapshot x, ScheduleSnapshot y, IEqualityComparer comp, Unit unitVar) =>
             GenericEqualityWithComparerIntrinsic(comp, fields(x)[4..], fields(y)[4..]);
 
         /// <summary>ScheduleSnapshot's equality from the activities' calendar ids on.</summary>
-        internal static bool gdf(ScheduleSnapshot x, ScheduleSnapshot y, Unit unitVar) =>
+        internal static bool equalsScheduleSnapshotFromActivityCalendarIds(ScheduleSnapshot x, ScheduleSnapshot y, Unit unitVar) =>
             GenericEqualityERIntrinsic(fields(x)[9..], fields(y)[9..]);
     }
 }

@@ -149,7 +149,7 @@ namespace Da
             public global::Da.DatasetManagement.OpenProjectModel model;
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal LoadDatasetsAsync(global::Da.Types.ApplicationContext appCtx, global::Da.DatasetManagement.OpenProjectModel model) { this.appCtx = appCtx; this.model = model; }
-            public override global::Microsoft.FSharp.Control.FSharpAsync<FSharpOption<global::Da.DatasetManagement.OpenProjectModel>> Invoke(global::Microsoft.FSharp.Core.Unit x) { return global::Da.DatasetManagement.dgz(global::Da.DatasetManagement.dgy(this.appCtx, this.model, x)); }
+            public override global::Microsoft.FSharp.Control.FSharpAsync<FSharpOption<global::Da.DatasetManagement.OpenProjectModel>> Invoke(global::Microsoft.FSharp.Core.Unit x) { return global::Da.DatasetManagement.AwaitLoadedDatasets(global::Da.DatasetManagement.StartLoadDatasets(this.appCtx, this.model, x)); }
         }
 
         [Serializable]
@@ -200,7 +200,7 @@ namespace Da
             public global::System.Runtime.CompilerServices.TaskAwaiter awt;
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal SaveStoredDatasetContinuation(global::System.Threading.Tasks.Task saveDatasetProcessing, global::System.Runtime.CompilerServices.TaskAwaiter awt) { this.saveDatasetProcessing = saveDatasetProcessing; this.awt = awt; }
-            public override global::FSharp.Control.Tasks.TaskBuilder.Step<global::Microsoft.FSharp.Core.Unit> Invoke(global::Microsoft.FSharp.Core.Unit unitVar0) { global::System.Threading.Tasks.Task tupledArg0 = this.saveDatasetProcessing; this.awt.GetResult(); return global::Da.DatasetManagement.dhb(tupledArg0, null); }
+            public override global::FSharp.Control.Tasks.TaskBuilder.Step<global::Microsoft.FSharp.Core.Unit> Invoke(global::Microsoft.FSharp.Core.Unit unitVar0) { global::System.Threading.Tasks.Task tupledArg0 = this.saveDatasetProcessing; this.awt.GetResult(); return global::Da.DatasetManagement.AwaitSaveDatasetStep(tupledArg0, null); }
         }
 
         [Serializable]
@@ -210,7 +210,7 @@ namespace Da
             public global::System.Threading.Tasks.Task saveDatasetProcessing;
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal SaveDatasetsStep(global::System.Threading.Tasks.Task saveStoredDatasetProcessing, global::System.Threading.Tasks.Task saveDatasetProcessing) { this.saveStoredDatasetProcessing = saveStoredDatasetProcessing; this.saveDatasetProcessing = saveDatasetProcessing; }
-            public override global::FSharp.Control.Tasks.TaskBuilder.Step<global::Microsoft.FSharp.Core.Unit> Invoke(global::Microsoft.FSharp.Core.Unit unitVar) { IComparable _arg2 = global::FSharp.Control.Tasks.TaskBuilder.BindS.Priority1; global::System.Runtime.CompilerServices.TaskAwaiter awt = this.saveStoredDatasetProcessing.GetAwaiter(); if (awt.IsCompleted) { global::System.Threading.Tasks.Task tupledArg0 = this.saveDatasetProcessing; awt.GetResult(); return global::Da.DatasetManagement.dhb(tupledArg0, null); } else { return global::FSharp.Control.Tasks.TaskBuilder.Step<global::Microsoft.FSharp.Core.Unit>.NewAwait(awt, new global::Da.DatasetManagement.SaveStoredDatasetContinuation(this.saveDatasetProcessing, awt)); } }
+            public override global::FSharp.Control.Tasks.TaskBuilder.Step<global::Microsoft.FSharp.Core.Unit> Invoke(global::Microsoft.FSharp.Core.Unit unitVar) { IComparable _arg2 = global::FSharp.Control.Tasks.TaskBuilder.BindS.Priority1; global::System.Runtime.CompilerServices.TaskAwaiter awt = this.saveStoredDatasetProcessing.GetAwaiter(); if (awt.IsCompleted) { global::System.Threading.Tasks.Task tupledArg0 = this.saveDatasetProcessing; awt.GetResult(); return global::Da.DatasetManagement.AwaitSaveDatasetStep(tupledArg0, null); } else { return global::FSharp.Control.Tasks.TaskBuilder.Step<global::Microsoft.FSharp.Core.Unit>.NewAwait(awt, new global::Da.DatasetManagement.SaveStoredDatasetContinuation(this.saveDatasetProcessing, awt)); } }
         }
 
         [Serializable]
@@ -220,7 +220,7 @@ namespace Da
             public global::System.Threading.Tasks.Task saveDatasetProcessing;
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal SaveDatasetsAsync(global::System.Threading.Tasks.Task saveStoredDatasetProcessing, global::System.Threading.Tasks.Task saveDatasetProcessing) { this.saveStoredDatasetProcessing = saveStoredDatasetProcessing; this.saveDatasetProcessing = saveDatasetProcessing; }
-            public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::Microsoft.FSharp.Core.Unit x) { return global::Da.DatasetManagement.dhd(global::Da.DatasetManagement.dhc(this.saveStoredDatasetProcessing, this.saveDatasetProcessing, x)); }
+            public override global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> Invoke(global::Microsoft.FSharp.Core.Unit x) { return global::Da.DatasetManagement.AwaitSavedDatasets(global::Da.DatasetManagement.StartSaveDatasets(this.saveStoredDatasetProcessing, this.saveDatasetProcessing, x)); }
         }
 
         [Serializable]
@@ -248,7 +248,7 @@ namespace Da
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal BrowseForFilesAsync() { }
-            public override global::Microsoft.FSharp.Control.FSharpAsync<FSharpOption<string[]>> Invoke(global::Microsoft.FSharp.Core.Unit x) { return global::Da.DatasetManagement.dhe(global::Da.DatasetManagement.browseForFiles()); }
+            public override global::Microsoft.FSharp.Control.FSharpAsync<FSharpOption<string[]>> Invoke(global::Microsoft.FSharp.Core.Unit x) { return global::Da.DatasetManagement.AwaitBrowsedFiles(global::Da.DatasetManagement.browseForFiles()); }
             internal static readonly global::Da.DatasetManagement.BrowseForFilesAsync Instance;
             static BrowseForFilesAsync() { Instance = new global::Da.DatasetManagement.BrowseForFilesAsync(); }
         }
@@ -278,7 +278,7 @@ namespace Da
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal BrowseForFolderAsync() { }
-            public override global::Microsoft.FSharp.Control.FSharpAsync<FSharpOption<string>> Invoke(global::Microsoft.FSharp.Core.Unit x) { return global::Da.DatasetManagement.dhf(global::Da.DatasetManagement.browseForFolder()); }
+            public override global::Microsoft.FSharp.Control.FSharpAsync<FSharpOption<string>> Invoke(global::Microsoft.FSharp.Core.Unit x) { return global::Da.DatasetManagement.AwaitBrowsedFolder(global::Da.DatasetManagement.browseForFolder()); }
             internal static readonly global::Da.DatasetManagement.BrowseForFolderAsync Instance;
             static BrowseForFolderAsync() { Instance = new global::Da.DatasetManagement.BrowseForFolderAsync(); }
         }
@@ -310,7 +310,7 @@ namespace Da
             public global::System.ValueTuple<string, global::Da.DatasetManagement.PathType>[] paths;
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal AddFilesAndFoldersAsync(global::Da.DatasetManagement.OpenProjectModel model, global::System.ValueTuple<string, global::Da.DatasetManagement.PathType>[] paths) { this.model = model; this.paths = paths; }
-            public override global::Microsoft.FSharp.Control.FSharpAsync<global::Da.DatasetManagement.OpenProjectModel> Invoke(global::Microsoft.FSharp.Core.Unit x) { return global::Da.DatasetManagement.dhg(global::Da.DatasetManagement.addFilesAndFolders(this.paths, this.model)); }
+            public override global::Microsoft.FSharp.Control.FSharpAsync<global::Da.DatasetManagement.OpenProjectModel> Invoke(global::Microsoft.FSharp.Core.Unit x) { return global::Da.DatasetManagement.AwaitAddedFilesAndFolders(global::Da.DatasetManagement.addFilesAndFolders(this.paths, this.model)); }
         }
 
         [Serializable]

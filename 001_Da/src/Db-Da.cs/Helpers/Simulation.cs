@@ -754,7 +754,7 @@ public static partial class Simulation
                 currTargetFinish.contents = targetFinish;
             }
 
-            frp(
+            processIntervalFinish(
                 parameters, diff, events, periodFinish, scheduleInputs, engineBuffers, forwardPassOutput,
                 normalFinishesByAct, actMinRemainingBeforeStall, lastFinishMinInPeriodByCalId,
                 actProgressInfos, actDailyTotalWorkingMin, actDailyOutOfSequenceProgress,

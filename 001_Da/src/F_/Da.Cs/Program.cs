@@ -24,7 +24,7 @@ public static partial class Program
 
         public override FSharpValueOption<bool> Invoke(string str) => Serialization.Bool.deserialize(str);
 
-        internal static readonly gv cfc = new gv();
+        internal static readonly gv Instance = new gv();
     }
 
     [Serializable]
@@ -37,7 +37,7 @@ public static partial class Program
 
         public override bool Invoke(string x) => !string.IsNullOrEmpty(x);
 
-        internal static readonly gw cfd = new gw();
+        internal static readonly gw Instance = new gw();
     }
 
     [Serializable]
@@ -99,7 +99,7 @@ public static partial class Program
 
             bool createSynthActuals;
 
-            FSharpValueOption<bool> storedCreateSynthActuals = ValueOption.Bind<string, bool>(gv.cfc, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "create synthetic actuals"));
+            FSharpValueOption<bool> storedCreateSynthActuals = ValueOption.Bind<string, bool>(gv.Instance, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "create synthetic actuals"));
 
             if (storedCreateSynthActuals.IsNone)
             {
@@ -108,7 +108,7 @@ public static partial class Program
             }
             else createSynthActuals = storedCreateSynthActuals.Value;
 
-            FSharpValueOption<string> target = ValueOption.Filter<string>(gw.cfd, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "target activity code"));
+            FSharpValueOption<string> target = ValueOption.Filter<string>(gw.Instance, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "target activity code"));
 
             Simulation.SimulationParameters @params = new Simulation.SimulationParameters(Drarotro.Scheduling.Engine.BackwardPassTarget.ProjectFinish, nearCritical, depictionProgressMode, irregularProgressHandling, createSynthActuals);
 
@@ -294,7 +294,7 @@ public static partial class Program
 
         public override Msg Invoke(Exception Item) => Msg.NewErrorOccurred(Item);
 
-        internal static readonly hd cfe = new hd();
+        internal static readonly hd Instance = new hd();
     }
 
     [Serializable]
@@ -311,7 +311,7 @@ public static partial class Program
             return null;
         }
 
-        internal static readonly he cff = new he();
+        internal static readonly he Instance = new he();
     }
 
     [Serializable]
@@ -324,7 +324,7 @@ public static partial class Program
 
         public override Msg Invoke(DatasetManagement.Msg Item) => Msg.NewDatasetManagement(Item);
 
-        internal static readonly hf cfg = new hf();
+        internal static readonly hf Instance = new hf();
     }
 
     [Serializable]
@@ -337,7 +337,7 @@ public static partial class Program
 
         public override int Invoke(IEnumerable<Types.CalendarView> versions) => SeqModule.Head(versions).calendar.firstProject;
 
-        internal static readonly hg cfh = new hg();
+        internal static readonly hg Instance = new hg();
     }
 
     [Serializable]
@@ -350,7 +350,7 @@ public static partial class Program
 
         public override int Invoke(Types.CalendarView view) => view.calendar.firstProject;
 
-        internal static readonly hh cfi = new hh();
+        internal static readonly hh Instance = new hh();
     }
 
     [Serializable]
@@ -365,10 +365,10 @@ public static partial class Program
         {
             var (text, versions) = tupledArg;
 
-            return SeqModule.SortBy<Types.CalendarView, int>(hh.cfi, versions);
+            return SeqModule.SortBy<Types.CalendarView, int>(hh.Instance, versions);
         }
 
-        internal static readonly hi cfj = new hi();
+        internal static readonly hi Instance = new hi();
     }
 
     [Serializable]
@@ -381,7 +381,7 @@ public static partial class Program
 
         public override string Invoke(Types.CalendarView view) => view.calendar.calName;
 
-        internal static readonly hj cfk = new hj();
+        internal static readonly hj Instance = new hj();
     }
 
     [Serializable]
@@ -394,7 +394,7 @@ public static partial class Program
 
         public override int Invoke(Simulation.DiffSimulation s) => s.maxProjectFinish;
 
-        internal static readonly hk cfl = new hk();
+        internal static readonly hk Instance = new hk();
     }
 
     [Serializable]
@@ -407,7 +407,7 @@ public static partial class Program
 
         public override int Invoke(Simulation.DiffSimulation s) => s.maxActivityFloat;
 
-        internal static readonly hl cfm = new hl();
+        internal static readonly hl Instance = new hl();
     }
 
     [Serializable]
@@ -420,7 +420,7 @@ public static partial class Program
 
         public override bool Invoke(ScheduleStructure.TreeifiedScheduleWithVisual structure) => structure.visual.Tag == 1;
 
-        internal static readonly hm cfn = new hm();
+        internal static readonly hm Instance = new hm();
     }
 
     [Serializable]
@@ -433,7 +433,7 @@ public static partial class Program
 
         public override Gantt.GanttViewState Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) => dataset.ganttView;
 
-        internal static readonly hn cfo = new hn();
+        internal static readonly hn Instance = new hn();
     }
 
     [Serializable]
@@ -450,7 +450,7 @@ public static partial class Program
             return null;
         }
 
-        internal static readonly ho cfp = new ho();
+        internal static readonly ho Instance = new ho();
     }
 
     [Serializable]
@@ -467,7 +467,7 @@ public static partial class Program
             return null;
         }
 
-        internal static readonly hp cfq = new hp();
+        internal static readonly hp Instance = new hp();
     }
 
     [Serializable]
@@ -484,7 +484,7 @@ public static partial class Program
             return null;
         }
 
-        internal static readonly hq cfr = new hq();
+        internal static readonly hq Instance = new hq();
     }
 
     [Serializable]
@@ -497,7 +497,7 @@ public static partial class Program
 
         public override int Invoke(TimelineNodePtr nodePtr) => nodePtr.nodeId;
 
-        internal static readonly hr cfs = new hr();
+        internal static readonly hr Instance = new hr();
     }
 
     [Serializable]
@@ -510,7 +510,7 @@ public static partial class Program
 
         public override Da.Shared.NetworkRenderInputs Invoke(ScheduleStructure.VisualStructure visual) => visual.rendering;
 
-        internal static readonly hs cft = new hs();
+        internal static readonly hs Instance = new hs();
     }
 
     [Serializable]

@@ -26,7 +26,7 @@ namespace Da
 
       public override string ToString() => Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString<Microsoft.FSharp.Core.FSharpFunc<UnifiedWbsNode, string>>(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<UnifiedWbsNode, string>, Microsoft.FSharp.Core.Unit, string, string, UnifiedWbsNode>("%+A")).Invoke(this);
 
-      public int GetHashCode(IEqualityComparer comp) => this == null ? 0 : Types.gcm(comp, this, null);
+      public int GetHashCode(IEqualityComparer comp) => this == null ? 0 : Types.hashUnifiedWbsNode(comp, this, null);
 
       public sealed override int GetHashCode() => this.GetHashCode(LanguagePrimitives.GenericEqualityComparer);
 

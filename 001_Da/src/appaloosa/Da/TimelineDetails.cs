@@ -163,7 +163,7 @@ namespace Da
                 }
 
                 List<SuperListBoxItem> logicItems = affectedItems;
-                var calendarTables = partitioned.eyk._schedule._definitions;
+                var calendarTables = partitioned._unified._schedule._definitions;
                 var eventCalendar = calendarTables.calendars.rawArrayUnsafe[modifiedCalendarId];
                 var oldVersion = calendarTables.versions.rawArrayUnsafe[@event.beforeVersionId];
                 var newVersion = calendarTables.versions.rawArrayUnsafe[@event.afterVersionId];
@@ -490,7 +490,7 @@ namespace Da
                     new SuperListBoxItem(exceptionGroupIdx, exceptionGroup, expBaseIdx, 3, false,
                     false, false, numExceptionsChanged == 0, false);
 
-                var finalCalendarTables = partitioned.eyk._schedule._definitions;
+                var finalCalendarTables = partitioned._unified._schedule._definitions;
                 return
                     new CalendarDefinitionRevisedDetails(
                         finalCalendarTables.calendars.rawArrayUnsafe[modifiedCalendarId].name

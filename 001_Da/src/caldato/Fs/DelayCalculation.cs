@@ -59,38 +59,38 @@ namespace Da
         public sealed class PartitionedDataset : IEquatable<PartitionedDataset>, IStructuralEquatable
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly DelayCalculation.SimulatedDataset eyg;
+            internal readonly DelayCalculation.SimulatedDataset _simulated;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly DelayCalculation.CustomizedDataset eyh;
+            internal readonly DelayCalculation.CustomizedDataset _customized;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly DelayCalculation.StructureAnalyzedDataset eyi;
+            internal readonly DelayCalculation.StructureAnalyzedDataset _analyzed;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly DelayCalculation.DiffedDataset eyj;
+            internal readonly DelayCalculation.DiffedDataset _diffed;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly DelayCalculation.UnifiedDataset eyk;
+            internal readonly DelayCalculation.UnifiedDataset _unified;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Timeline eyl;
+            internal readonly Timeline _timeline;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TimelineAggregation.TimelineIntervalsAndInstants eym;
+            internal readonly TimelineAggregation.TimelineIntervalsAndInstants _timelineIntervalsAndInstants;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly UtilFs.Collections.TypedIndexArray<ReadOnlyMemory<CalendarWorkingInterval>> eyn;
+            internal readonly UtilFs.Collections.TypedIndexArray<ReadOnlyMemory<CalendarWorkingInterval>> _calendarWorkingIntervals;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly TimeSpan eyo;
+            internal readonly TimeSpan _time;
 
             [CompilationMapping(SourceConstructFlags.Field, 0)]
             public DelayCalculation.SimulatedDataset simulated
             {
                 [DebuggerNonUserCode]
                 get
-                { return this.eyg; }
+                { return this._simulated; }
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 1)]
@@ -98,7 +98,7 @@ namespace Da
             {
                 [DebuggerNonUserCode]
                 get
-                { return this.eyh; }
+                { return this._customized; }
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 2)]
@@ -106,7 +106,7 @@ namespace Da
             {
                 [DebuggerNonUserCode]
                 get
-                { return this.eyi; }
+                { return this._analyzed; }
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 3)]
@@ -114,7 +114,7 @@ namespace Da
             {
                 [DebuggerNonUserCode]
                 get
-                { return this.eyj; }
+                { return this._diffed; }
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 4)]
@@ -122,7 +122,7 @@ namespace Da
             {
                 [DebuggerNonUserCode]
                 get
-                { return this.eyk; }
+                { return this._unified; }
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 5)]
@@ -130,7 +130,7 @@ namespace Da
             {
                 [DebuggerNonUserCode]
                 get
-                { return this.eyl; }
+                { return this._timeline; }
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 6)]
@@ -138,7 +138,7 @@ namespace Da
             {
                 [DebuggerNonUserCode]
                 get
-                { return this.eym; }
+                { return this._timelineIntervalsAndInstants; }
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 7)]
@@ -146,7 +146,7 @@ namespace Da
             {
                 [DebuggerNonUserCode]
                 get
-                { return this.eyn; }
+                { return this._calendarWorkingIntervals; }
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 8)]
@@ -154,7 +154,7 @@ namespace Da
             {
                 [DebuggerNonUserCode]
                 get
-                { return this.eyo; }
+                { return this._time; }
             }
 
             [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(PartitionedDataset))]
@@ -168,15 +168,15 @@ namespace Da
               TimeSpan time)
             {
                 {
-                    this.eyg = simulated;
-                    this.eyh = customized;
-                    this.eyi = analyzed;
-                    this.eyj = diffed;
-                    this.eyk = unified;
-                    this.eyl = timeline;
-                    this.eym = timelineIntervalsAndInstants;
-                    this.eyn = calendarWorkingIntervals;
-                    this.eyo = time;
+                    this._simulated = simulated;
+                    this._customized = customized;
+                    this._analyzed = analyzed;
+                    this._diffed = diffed;
+                    this._unified = unified;
+                    this._timeline = timeline;
+                    this._timelineIntervalsAndInstants = timelineIntervalsAndInstants;
+                    this._calendarWorkingIntervals = calendarWorkingIntervals;
+                    this._time = time;
                 }
             }
 
@@ -184,15 +184,15 @@ namespace Da
             {
                 int combine(int hash, int field) => -1640531527 + (field + ((hash << 6) + (hash >> 2)));
 
-                int result = combine(0, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<TimeSpan>(comp, eyo));
-                result = combine(result, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<ReadOnlyMemory<CalendarWorkingInterval>>>(comp, eyn));
-                result = combine(result, eym.GetHashCode(comp));
-                result = combine(result, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Timeline>(comp, eyl));
-                result = combine(result, eyk.GetHashCode(comp));
-                result = combine(result, eyj.GetHashCode(comp));
-                result = combine(result, eyi.GetHashCode(comp));
-                result = combine(result, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DelayCalculation.CustomizedDataset>(comp, eyh));
-                return combine(result, eyg.GetHashCode(comp));
+                int result = combine(0, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<TimeSpan>(comp, _time));
+                result = combine(result, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<ReadOnlyMemory<CalendarWorkingInterval>>>(comp, _calendarWorkingIntervals));
+                result = combine(result, _timelineIntervalsAndInstants.GetHashCode(comp));
+                result = combine(result, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Timeline>(comp, _timeline));
+                result = combine(result, _unified.GetHashCode(comp));
+                result = combine(result, _diffed.GetHashCode(comp));
+                result = combine(result, _analyzed.GetHashCode(comp));
+                result = combine(result, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DelayCalculation.CustomizedDataset>(comp, _customized));
+                return combine(result, _simulated.GetHashCode(comp));
             }
 
             public sealed override int GetHashCode() =>
@@ -201,15 +201,15 @@ namespace Da
             public bool Equals(DelayCalculation.PartitionedDataset obj,
               IEqualityComparer comp) =>
                 null != obj &&
-                eyg.Equals(obj.eyg, comp) &&
-                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<DelayCalculation.CustomizedDataset>(comp, eyh, obj.eyh) &&
-                eyi.Equals(obj.eyi, comp) && eyj.Equals(obj.eyj, comp) &&
-                eyk.Equals(obj.eyk, comp) &&
-                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Timeline>(comp, eyl, obj.eyl) &&
-                eym.Equals(obj.eym, comp) &&
-                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<ReadOnlyMemory<CalendarWorkingInterval>>>(comp, eyn,
-                  obj.eyn) &&
-                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<TimeSpan>(comp, eyo, obj.eyo);
+                _simulated.Equals(obj._simulated, comp) &&
+                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<DelayCalculation.CustomizedDataset>(comp, _customized, obj._customized) &&
+                _analyzed.Equals(obj._analyzed, comp) && _diffed.Equals(obj._diffed, comp) &&
+                _unified.Equals(obj._unified, comp) &&
+                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Timeline>(comp, _timeline, obj._timeline) &&
+                _timelineIntervalsAndInstants.Equals(obj._timelineIntervalsAndInstants, comp) &&
+                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtilFs.Collections.TypedIndexArray<ReadOnlyMemory<CalendarWorkingInterval>>>(comp, _calendarWorkingIntervals,
+                  obj._calendarWorkingIntervals) &&
+                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<TimeSpan>(comp, _time, obj._time);
 
             public bool Equals(object obj, IEqualityComparer comp) =>
                 obj is DelayCalculation.PartitionedDataset && Equals((DelayCalculation.PartitionedDataset)obj, comp);
@@ -217,12 +217,12 @@ namespace Da
             public override string ToString() => "[PartitionedDataset]";
 
             public bool Equals(DelayCalculation.PartitionedDataset obj) =>
-                null != obj && eyg.Equals(obj.eyg) &&
-                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<DelayCalculation.CustomizedDataset>(eyh, obj.eyh) &&
-                eyi.Equals(obj.eyi) && eyj.Equals(obj.eyj) && eyk.Equals(obj.eyk) &&
-                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Timeline>(eyl, obj.eyl) && eym.Equals(obj.eym) &&
-                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<ReadOnlyMemory<CalendarWorkingInterval>>>(eyn,
-                  obj.eyn) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<TimeSpan>(eyo, obj.eyo);
+                null != obj && _simulated.Equals(obj._simulated) &&
+                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<DelayCalculation.CustomizedDataset>(_customized, obj._customized) &&
+                _analyzed.Equals(obj._analyzed) && _diffed.Equals(obj._diffed) && _unified.Equals(obj._unified) &&
+                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Timeline>(_timeline, obj._timeline) && _timelineIntervalsAndInstants.Equals(obj._timelineIntervalsAndInstants) &&
+                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<UtilFs.Collections.TypedIndexArray<ReadOnlyMemory<CalendarWorkingInterval>>>(_calendarWorkingIntervals,
+                  obj._calendarWorkingIntervals) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<TimeSpan>(_time, obj._time);
 
             public sealed override bool Equals(object obj) =>
                 obj is DelayCalculation.PartitionedDataset && this.Equals((DelayCalculation.PartitionedDataset)obj);
@@ -233,26 +233,26 @@ namespace Da
         public sealed class UnificationActivity : IEquatable<UnificationActivity>, IStructuralEquatable
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly string eyp;
+            internal readonly string _code;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly HashSet<string> eyq;
+            internal readonly HashSet<string> _names;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public DateTime eyr;
+            public DateTime _earliestActualFinish;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal readonly List<(UnificationActivity, RelationshipType)> eys;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public DelayCalculation.VisitState eyt;
+            public DelayCalculation.VisitState _visitState;
 
             [CompilationMapping(SourceConstructFlags.Field, 0)]
             public string code
             {
                 [DebuggerNonUserCode]
                 get
-                { return this.eyp; }
+                { return this._code; }
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 1)]
@@ -260,7 +260,7 @@ namespace Da
             {
                 [DebuggerNonUserCode]
                 get
-                { return this.eyq; }
+                { return this._names; }
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 2)]
@@ -268,10 +268,10 @@ namespace Da
             {
                 [DebuggerNonUserCode]
                 get
-                { return this.eyr; }
+                { return this._earliestActualFinish; }
                 [DebuggerNonUserCode]
                 set
-                { this.eyr = value; }
+                { this._earliestActualFinish = value; }
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 3)]
@@ -287,10 +287,10 @@ namespace Da
             {
                 [DebuggerNonUserCode]
                 get
-                { return this.eyt; }
+                { return this._visitState; }
                 [DebuggerNonUserCode]
                 set
-                { this.eyt = value; }
+                { this._visitState = value; }
             }
 
             [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(UnificationActivity))]
@@ -299,11 +299,11 @@ namespace Da
               DelayCalculation.VisitState visitState)
             {
                 {
-                    this.eyp = code;
-                    this.eyq = names;
-                    this.eyr = earliestActualFinish;
+                    this._code = code;
+                    this._names = names;
+                    this._earliestActualFinish = earliestActualFinish;
                     this.eys = predecessors;
-                    this.eyt = visitState;
+                    this._visitState = visitState;
                 }
             }
 
@@ -314,32 +314,32 @@ namespace Da
             {
                 int combine(int hash, int field) => -1640531527 + (field + ((hash << 6) + (hash >> 2)));
 
-                int result = combine(0, eyt.GetHashCode(comp));
+                int result = combine(0, _visitState.GetHashCode(comp));
                 result = combine(result, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<List<(UnificationActivity, RelationshipType)>>(comp, eys));
-                result = combine(result, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, eyr));
-                result = combine(result, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<HashSet<string>>(comp, eyq));
-                return combine(result, eyp == null ? 0 : eyp.GetHashCode());
+                result = combine(result, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, _earliestActualFinish));
+                result = combine(result, LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<HashSet<string>>(comp, _names));
+                return combine(result, _code == null ? 0 : _code.GetHashCode());
             }
 
             public sealed override int GetHashCode() =>
               GetHashCode(LanguagePrimitives.GenericEqualityComparer);
 
             public bool Equals(DelayCalculation.UnificationActivity obj, IEqualityComparer comp) =>
-                null != obj && string.Equals(eyp, obj.eyp) &&
-                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<HashSet<string>>(comp, eyq, obj.eyq) &&
-                DateTime.Equals(eyr, obj.eyr) &&
+                null != obj && string.Equals(_code, obj._code) &&
+                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<HashSet<string>>(comp, _names, obj._names) &&
+                DateTime.Equals(_earliestActualFinish, obj._earliestActualFinish) &&
                 LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<List<(UnificationActivity, RelationshipType)>>(comp, eys, obj.eys) &&
-                eyt.Equals(obj.eyt, comp);
+                _visitState.Equals(obj._visitState, comp);
 
             public bool Equals(object obj, IEqualityComparer comp) =>
                 obj is DelayCalculation.UnificationActivity && Equals((DelayCalculation.UnificationActivity)obj, comp);
 
             public bool Equals(UnificationActivity obj) =>
-              null != obj && string.Equals(eyp, obj.eyp) &&
-              LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<HashSet<string>>(eyq, obj.eyq) &&
-              DateTime.Equals(eyr, obj.eyr) &&
+              null != obj && string.Equals(_code, obj._code) &&
+              LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<HashSet<string>>(_names, obj._names) &&
+              DateTime.Equals(_earliestActualFinish, obj._earliestActualFinish) &&
               LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<List<(UnificationActivity, RelationshipType)>>(eys, obj.eys) &&
-              eyt.Equals(obj.eyt);
+              _visitState.Equals(obj._visitState);
 
             public sealed override bool Equals(object obj) =>
                 obj is DelayCalculation.UnificationActivity && Equals((DelayCalculation.UnificationActivity)obj);

@@ -22,7 +22,7 @@ namespace Da
             {
                 DelayCalculation.PartitionedDataset partitioned = model.partitioned;
                 Simulation.SimulationPtr simPtr = TimelineModule.convertToSimPtr(partitioned.simulated.simulations, model.timelineState.selectedTimelineEventPtr);
-                var visual = simPtr.fwc.diff.beforeStructure.visual;
+                var visual = simPtr.simulation.diff.beforeStructure.visual;
                 if (visual.IsNone)
                 {
                     return empty;
@@ -36,7 +36,7 @@ namespace Da
                 }
 
                 ScheduleInputs<UnifiedCalendarVersion> inputs = model.scheduleCache.createInputsAtSimPtr(partitioned.customized, simPtr);
-                ScheduleCalculationOutputs outputs = model.scheduleCache.createUpdatedOutputs(partitioned.customized, simPtr.fwc, inputs);
+                ScheduleCalculationOutputs outputs = model.scheduleCache.createUpdatedOutputs(partitioned.customized, simPtr.simulation, inputs);
                 ForwardPassOutput forward = outputs.forwardPass;
                 BackwardPassOutput backward = outputs.backwardPass;
                 UnifiedNetwork network = model.unifiedSchedule.revisionData;

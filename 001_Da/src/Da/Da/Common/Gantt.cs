@@ -405,7 +405,7 @@ namespace Da
 
             public int GetHashCode(IEqualityComparer comp)
             {
-                return this == null ? 0 : dbd(comp, this, null);
+                return this == null ? 0 : hashUnificationTree(comp, this, null);
             }
 
             public sealed override int GetHashCode()

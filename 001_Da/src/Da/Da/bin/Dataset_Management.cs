@@ -307,7 +307,7 @@ namespace Da
                 proceedCommand = new ProceedCommand(this);
 
                 cancelCommand = new CancelCommand(this);
-                dji = 1;
+                init = 1;
             }
 
             public void OpenExcel(string outputDir)

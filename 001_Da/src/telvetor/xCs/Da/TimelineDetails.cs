@@ -33,7 +33,7 @@ namespace Da
                 case AnnotatedSyntheticEvent.AnnotatedCalendarEdited _:
                     return calendarEditedDetails(views, partitioned, inputs, incomingLinkEvent, null);
                 case AnnotatedSyntheticEvent.AnnotatedCalendarReassigned _:
-                    return dtm(views, partitioned, annotationSetId, rendering, diff, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent, null);
+                    return getCalendarAssignmentRevisedDetails(views, partitioned, annotationSetId, rendering, diff, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent, null);
                 case AnnotatedSyntheticEvent.AnnotatedActivityTypeChanged activityTypeChanged:
                 {
                     var change = activityTypeChanged.item.@event;
@@ -64,7 +64,7 @@ namespace Da
                 case AnnotatedSyntheticEvent.AnnotatedActualFinishImproperlyChanged _:
                     return dto(views, annotationSetId, rendering, baseDate, beforeDate, afterDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent, null);
                 case AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged _:
-                    return dtp(views, annotationSetId, rendering, inputs, periodNum, diff, beforeDate, afterDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent, null);
+                    return getRemainingDurationRevisedDetails(views, annotationSetId, rendering, inputs, periodNum, diff, beforeDate, afterDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent, null);
                 case AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged _:
                     return getSuspendResumeRevisedDetails(views, annotationSetId, rendering, baseDate, calloutBarScalar, activityGeometryLookup, calloutId, incomingLinkEvent, null);
                 case AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged _:

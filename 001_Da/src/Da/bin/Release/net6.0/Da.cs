@@ -119,7 +119,7 @@ namespace Da
                                 {
                                     if (_dataDate == obj._dataDate)
                                     {
-                                        return gdc(this, obj, comp, null);
+                                        return equalsScheduleSnapshotFromProjectFinish(this, obj, comp, null);
                                     }
 
                                     return false;
@@ -174,7 +174,7 @@ namespace Da
                                                     {
                                                         if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(_activityExists, obj._activityExists))
                                                         {
-                                                            return gdf(this, obj, null);
+                                                            return equalsScheduleSnapshotFromActivityCalendarIds(this, obj, null);
                                                         }
 
                                                         return false;

@@ -18,7 +18,7 @@ namespace Da
     public static partial class TimelineDetails
     {
         #region Calendar Assignment Revised
-        internal static ITimelineNodeDetails dtm(
+        internal static ITimelineNodeDetails getCalendarAssignmentRevisedDetails(
             Annotations.ScheduleElementViews views,
             DelayCalculation.PartitionedDataset partitioned,
             Guid annotationSetId,
@@ -318,7 +318,7 @@ namespace Da
         #endregion
 
         #region Remaining Duration Revised
-        internal static ITimelineNodeDetails dtp(
+        internal static ITimelineNodeDetails getRemainingDurationRevisedDetails(
             Annotations.ScheduleElementViews views,
             Guid annotationSetId,
             NetworkRenderInputs rendering,

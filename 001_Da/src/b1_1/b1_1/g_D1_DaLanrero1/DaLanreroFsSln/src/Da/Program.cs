@@ -174,9 +174,9 @@ public static partial class Program
 
     public override global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>> Invoke(global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> dataset)
     {
-      DelayCalculation.PartitionedDataset partitionedDataset1 = DelayCalculation.partitionDataset(System.Threading.CancellationToken.None, this.model.timelineListBox, this.scheme, dataset.partitioned.eyg);
-      TimelineNode timelineNode = partitionedDataset1.eyl.periodRoots.rawArrayUnsafe[0];
-      TimelineEventPtr eventPtr = TimelineModule.convertToEventPtr(new TimelineNodePtr(partitionedDataset1.eyl, timelineNode.id, TimelineModule.getStartInstant(timelineNode)));
+      DelayCalculation.PartitionedDataset partitionedDataset1 = DelayCalculation.partitionDataset(System.Threading.CancellationToken.None, this.model.timelineListBox, this.scheme, dataset.partitioned._simulated);
+      TimelineNode timelineNode = partitionedDataset1._timeline.periodRoots.rawArrayUnsafe[0];
+      TimelineEventPtr eventPtr = TimelineModule.convertToEventPtr(new TimelineNodePtr(partitionedDataset1._timeline, timelineNode.id, TimelineModule.getStartInstant(timelineNode)));
       global::Da.Annotations.TimelineState timelineState1 = dataset.timelineState;
       global::Da.Annotations.TimelineState timelineState2 = new global::Da.Annotations.TimelineState(FSharpValueOption<TimelineNodePtr>.ValueNone, eventPtr, timelineState1.instant, timelineState1.targetFinish, timelineState1.revisionSortKeys, timelineState1.nodeDetails);
       global::Da.Annotations.NetworkViewState networkViewState1 = dataset.networkView;
@@ -188,10 +188,10 @@ public static partial class Program
       global::Da.Annotations.NetworkViewState networkViewState2 = new global::Da.Annotations.NetworkViewState(isExpanded, colorsMode, labelsMode, annotationState, networkViewState1.renderInputs, networkViewState1.chainCodeOnlyLabelCache, networkViewState1.chainCodeAndNameLabelCache);
       global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState> datasetModel = new global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, partitionedDataset1, timelineState2, dataset.scheduleCache, dataset.reportView, networkViewState2, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
       dataset.networkView.annotations.cachedSelectedPageByTimelineNode.Clear();
-      CollapsedNodeKeySets<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase, bool>>, HashSet<int>, HashSet<ValueTuple<int, SyntheticEventKind>>, HashSet<int>> choice = TimelineModule.getCollapsedNodes(dataset.partitioned.eyl);
+      CollapsedNodeKeySets<HashSet<int>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase>>, HashSet<ValueTuple<int, Simulation.IrregularActualsPhase, bool>>, HashSet<int>, HashSet<ValueTuple<int, SyntheticEventKind>>, HashSet<int>> choice = TimelineModule.getCollapsedNodes(dataset.partitioned._timeline);
       this.model.timelineListBox.StoreCurrentSelectionOffset();
       this.model.timelineListBox.Clear();
-      TimelineModule.addToListBox(this.model.timelineListBox, TimelineModule.IsCollapsedChoice.NewNodesInSetsAreCollapsed(choice), timelineState1.revisionSortKeys, partitionedDataset1.eyl);
+      TimelineModule.addToListBox(this.model.timelineListBox, TimelineModule.IsCollapsedChoice.NewNodesInSetsAreCollapsed(choice), timelineState1.revisionSortKeys, partitionedDataset1._timeline);
       FSharpValueOption<TimelineNodePtr> correspondingNodeInNewTimeline = global::Da.Program.getCorrespondingNodeInNewTimeline<global::Da.Gantt.GanttViewState>(dataset, partitionedDataset1);
       FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> valueOption = ValueOption.Map<TimelineNodePtr, ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>>(global::Da.Program.jx.Instance, correspondingNodeInNewTimeline);
       return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.title, this.model.paneStates, this.model.ganttColumns, this.model.modalDisplay, FSharpValueOption<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>>.NewValueSome(datasetModel), this.model.ganttController, this.model.ganttSelectedActivityDetailsController, this.model.ganttSelectedWbsNodeDetailsController, this.model.ganttPredecessorsController, this.model.ganttSuccessorsController, this.model.ganttSlimController, this.model.ganttScheduleDetailsController, this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.screen, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM, this.model.newVersion), Cmd.OfFunc.result<global::Da.Program.Msg>(global::Da.Program.Msg.NewSelectTimelineNode(valueOption)));
