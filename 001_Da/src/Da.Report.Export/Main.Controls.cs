@@ -1,5 +1,5 @@
 // The Da.Views controls the report export renders to images (Da.Report.Export/Main.cs, Da/Report.Export/Export.cs,
-// SoldaRel-Core/.../Da.cs), in their plainest form: the properties the
+// Da.Report.Export/Main.Sheets.cs), in their plainest form: the properties the
 // export sets and a simple drawing.
 using System;
 using System.Globalization;

@@ -458,7 +458,7 @@ public static partial class Main
         public override FSharpFunc<Core.PeriodData, FSharpFunc<ExcelWorksheet, Unit>> Invoke(MemoryStream stream) => clo7.Invoke(stream);
     }
 
-    /// The fields of the push/pull gauge renderer (SoldaRel-Core holds its constructor and Invoke).
+    /// The fields of the push/pull gauge renderer (Main.Sheets.cs holds its constructor and Invoke).
     internal sealed partial class RenderProgressGauge
     {
         public double barScalar;

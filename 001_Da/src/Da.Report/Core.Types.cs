@@ -1,6 +1,6 @@
 // The types of Report.Core, in the shape their callers read: the report's
 // validation errors, project overview, progress tables and driving paths (read by Da.Cs/Report/Core.cs,
-// agent-cs/Core.cs, Da/ReportExcel.Core.cs, Da.Cs/Core.cs and the report export), the rest of the view models, and
+// Da.Report/Core.Closures.cs, Da/ReportExcel.Core.cs, Da.Cs/Core.cs and the report export), the rest of the view models, and
 // the report's Msg.
 using System;
 using System.Collections;
@@ -623,7 +623,7 @@ namespace Da.Report
 {
     public static partial class Core
     {
-        /// The fields of traverseActsForTarget's closure (agent-cs/Core.cs holds its constructor and body).
+        /// The fields of traverseActsForTarget's closure (Da.Report/Core.Closures.cs holds its constructor and body).
         internal sealed partial class TraverseTargetPredecessors
         {
             public DelayCalculation.PartitionedDataset partitioned;

@@ -1,5 +1,5 @@
 // The details of the timeline nodes (TimelineDetails.getForNode), as the callers use them
-// in the TimelineDetails chunks (telvetor, appaloosa, mirevik, Da/TimelineDetails.cs). Lean records: the fields the callers
+// in the TimelineDetails chunks (Da/TimelineDetails.ForNode.cs, .RevisionGroups.cs, .NodeDetails.cs, Da/TimelineDetails.cs). Lean records: the fields the callers
 // pass, in their order; those with a callout over the network carry it as their CalloutData.
 using System;
 using System.Collections.Generic;

@@ -10,7 +10,7 @@ using Da.Shared;
 namespace Da
 {
     // The last stage of the pipeline: the timeline of the simulated periods
-    // (TimelineModule's chunks show its shape and do part of the job: _bin/Da/TimelineModule.cs's partitioning by scheme
+    // (TimelineModule's chunks show its shape and do part of the job: Da/TimelineModule.Closures.cs's partitioning by scheme
     // with the stats of the partitions (PartitionSimulationWithStats), Da/Da/Timeline.cs's target finish stats and improper actuals / duration
     // adjustments nodes, the push pull summary), each activity's timeline intervals and instants, and each calendar
     // version's working intervals.

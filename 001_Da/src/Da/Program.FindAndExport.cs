@@ -1,4 +1,4 @@
-// What the Program module's update closures call (Da/Program.fs.cs, b1_1/.../Da/Program.cs,
+// What the Program module's update closures call (Da/Program.fs.cs, Da/Program.DatasetContextUpdate.cs,
 // C_/Da-Gantt-CSharp/Da.cs): the find's focus, the Gantt export (its writer and its overwrite count), the network's WBS
 // recolouring and the report export's run.
 using System;
@@ -16,7 +16,7 @@ namespace Da
 {
     public static partial class Program
     {
-        /// SetIsFindActive (its twin: kd, b1_1/.../Da/Program.cs): the model and the find's new switches.
+        /// SetIsFindActive (its twin: kd, Da/Program.DatasetContextUpdate.cs): the model and the find's new switches.
         internal sealed partial class SearchActivationUpdate
         {
             public Program.Model model;

@@ -56,7 +56,7 @@ namespace Da
 
 public static partial class WbsTrees
 {
-    /// <summary>What a WBS tree item shows (the WBS bindings' "VM": Da.Cs/DaProgram.cs, melvatec/Da/Program.cs): the
+    /// <summary>What a WBS tree item shows (the WBS bindings' "VM": Da.Cs/DaProgram.cs, Da/Program.Update.ScreenClosures.cs): the
     /// node's id, code, name, colour, depth and whether it is expanded.</summary>
     public sealed class WbsNodeViewModel
     {

@@ -1,5 +1,5 @@
 // The Program.Msg data cases as classes (the factories in App.cs and
-// Da/Program.Msg.Constructors.cs build them, Cs/GanttDalbedex/Da.CS/Program.cs compares them, Da/Program.Update.cs reads them):
+// Da/Program.Msg.Constructors.cs build them, Da/Program.Msg.Comparison.cs compares them, Da/Program.Update.cs reads them):
 // written in the shape of their neighbours in Da/Program.Msg.CaseTypes.cs, with the field names their readers use.
 using System;
 using Da.Shared;
@@ -125,7 +125,7 @@ namespace Da
                 public bool Item => item;
             }
 
-            // The field and constructor of the case whose accessor is in SolsavelSaveToFileBC/Program.cs.
+            // The field and constructor of the case whose accessor is in Da/Program.Msg.ReanalysisCases.cs.
             public partial class UpdateGanttColumns
             {
                 internal readonly GanttColumn[] item;

@@ -1,5 +1,5 @@
 // The rest of Program.Msg's equality: the typed and untyped Equals over the structural
-// Equals(Msg, IEqualityComparer) of Cs/GanttDalbedex/Da.CS/Program.cs (the F# union's generated pair).
+// Equals(Msg, IEqualityComparer) of Da/Program.Msg.Comparison.cs (the F# union's generated pair).
 using Microsoft.FSharp.Core;
 
 namespace Da

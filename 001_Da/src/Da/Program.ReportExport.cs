@@ -1,12 +1,12 @@
 // The WBS tree expansion and the report export's run, as the update's closure files call them
-// (b1_1/.../Da/Program.cs ka, C_/Da-Gantt-CSharp/Da.cs iq/ir/it).
+// (Da/Program.DatasetContextUpdate.cs ka, C_/Da-Gantt-CSharp/Da.cs iq/ir/it).
 using System;
 using Microsoft.FSharp.Core;
 using Da;
 
 public static partial class WbsTrees
 {
-	// b1_1/.../Da/Program.cs (ka, SetNodeExpansion): the WBS tree with the node `id` expanded or collapsed.
+	// Da/Program.DatasetContextUpdate.cs (ka, SetNodeExpansion): the WBS tree with the node `id` expanded or collapsed.
 	public static WbsNodeView setIsExpanded(int id, bool isExpanded, WbsNodeView view) =>
 		new WbsNodeView(view.node, view.code, view.id == id ? isExpanded : view.isExpanded,
 			Microsoft.FSharp.Collections.ListModule.Map(Microsoft.FSharp.Core.FuncConvert.FromFunc<WbsNodeView, WbsNodeView>(child => setIsExpanded(id, isExpanded, child)), view.children));

@@ -1,5 +1,5 @@
 // The Invoke of the Program module's update closures (their fields stand in Da/Program.GanttSetters.cs and
-// b1_1/.../Da/Program.cs), after the messages they serve (the F# closures are numbered in the update's order),
+// Da/Program.DatasetContextUpdate.cs), after the messages they serve (the F# closures are numbered in the update's order),
 // the twin of kd in Da/Program.fs.cs (SearchActivationUpdate, another vocabulary) and the dataset model's fields.
 using System;
 using Microsoft.FSharp.Collections;

@@ -30,7 +30,7 @@ public static partial class Program
 		DelayCalculation.PartitionedDataset partitioned, Annotations.DatasetModel<Gantt.GanttViewState> dataset) =>
 		applyReanalysis(appCtx, model, partitioned, dataset, dataset.simulationSettings);
 
-	// ShowGanttScreen (melvatec/Da/Program.cs) while a timeline node is selected: brings the activity's Gantt row into
+	// ShowGanttScreen (Da/Program.Update.ScreenClosures.cs) while a timeline node is selected: brings the activity's Gantt row into
 	// view (ScrollToRow) or zooms to its bar (ZoomToBar); whether the time-now scroll resets: when the activity has no row.
 	internal static bool focusActivityOnGantt(Model model, ActivityFocusBehavior focusBehavior, FSharpValueOption<int> actId,
 		Annotations.DatasetModel<Gantt.GanttViewState> dataset, TimelineNodePtr nodePtr, Unit unitVar)
@@ -44,7 +44,7 @@ public static partial class Program
 		return false;
 	}
 
-	// The log closures of melvatec/Da/Program.cs (FlushLogsAsync, CloseLogAsync: the task and its Async).
+	// The log closures of Da/Program.Update.ScreenClosures.cs (FlushLogsAsync, CloseLogAsync: the task and its Async).
 	internal static Task<int> flushLogsWork(Types.ApplicationContext appCtx, Unit unitVar) => Task.Run(new FlushLogsAction(appCtx).Invoke);
 
 	internal static FSharpAsync<int> delayFlushLogs(Task<int> task) => FSharpAsync.AwaitTask(task);
@@ -53,7 +53,7 @@ public static partial class Program
 
 	internal static FSharpAsync<Unit> delayCloseLog(Task<Unit> task) => FSharpAsync.AwaitTask(task);
 
-	// ExceptionFilter (melvatec): an exception of the log's tasks is logged and handled.
+	// ExceptionFilter (Da/Program.Update.ScreenClosures.cs): an exception of the log's tasks is logged and handled.
 	internal static bool onException(Exception exn)
 	{
 		Framework.Log.Error(exn, "Program: {Message}", exn.Message);
@@ -61,7 +61,7 @@ public static partial class Program
 	}
 }
 
-/// The application's log as melvatec/Da/Program.cs reads it (`appCtx.log`): Serilog's shared logger.
+/// The application's log as Da/Program.Update.ScreenClosures.cs reads it (`appCtx.log`): Serilog's shared logger.
 public sealed class ApplicationLog
 {
 	public static ApplicationLog Instance { get; } = new ApplicationLog();

@@ -1,5 +1,5 @@
 // The fields of the update closure ShowNetworkScreen (GoToNetworkActivity, Da/Program.Update.cs),
-// which melvatec/Da/Program.cs holds without them (its Invoke reads model and actId; ShowGanttScreen beside it has the
+// which Da/Program.Update.ScreenClosures.cs holds without them (its Invoke reads model and actId; ShowGanttScreen beside it has the
 // same fields plus the focus behaviour).
 using Microsoft.FSharp.Core;
 

@@ -1,6 +1,6 @@
 // Settings: the network display settings of the Program's update (Da/Program.Update.cs calls
 // `Settings.update(msg, model, Settings.Msg.DoNothing, false)` for them), as its
-// callers use it. The work is the update closures' (b1_1/.../Da/Program.cs ju, jw, jv, jy, ka, their Invoke in
+// callers use it. The work is the update closures' (Da/Program.DatasetContextUpdate.cs ju, jw, jv, jy, ka, their Invoke in
 // Da/Program.Update.Closures.cs): Settings.update hands each message to its closure
 // on the opened dataset. Its commands are the Program's (the Msg union has no Settings case).
 using System;

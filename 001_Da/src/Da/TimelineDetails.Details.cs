@@ -1,5 +1,5 @@
 // The details of the timeline nodes by kind (revisions, actuals, adjustments, progress intervals), after their callers
-// (telvetor/xCs/Da/TimelineDetails.cs's getForNode and the other chunks) and the chunks beside them.
+// (Da/TimelineDetails.ForNode.cs's getForNode and the other chunks) and the chunks beside them.
 using System;
 using System.Collections.Generic;
 using Microsoft.FSharp.Core;

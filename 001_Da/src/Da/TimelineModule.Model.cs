@@ -9,11 +9,11 @@ namespace Da
 {
     // TimelineModule's model, messages and update, with the column header records of the
     // revision groups, the rest of RevisionSortKeys and of the closure IsNotFilteredOut, the partitioning of a period's simulation events
-    // by scheme (which _bin/Da/TimelineModule.cs's PartitionSimulationWithStats calls), the push pull summary of a node's stats, and the questions on
+    // by scheme (which Da/TimelineModule.Closures.cs's PartitionSimulationWithStats calls), the push pull summary of a node's stats, and the questions on
     // a node (its period, its event index, its batch, whether it is selectable).
     public static partial class TimelineModule
     {
-        // IsNotFilteredOut (_bin/Da/TimelineModule.cs): the timeline its constructor captures
+        // IsNotFilteredOut (Da/TimelineModule.Closures.cs): the timeline its constructor captures
         internal sealed partial class IsNotFilteredOut
         {
             internal Timeline timeline;
@@ -297,7 +297,7 @@ namespace Da
             public int CompareTo(object obj, IComparer comp) => CompareTo((RevisionGroup6ColumnHeaders)obj);
         }
 
-        // RevisionSortKeys: the constructor and the equality and comparison its declaration (_bin/Da/TimelineModule.cs)
+        // RevisionSortKeys: the constructor and the equality and comparison its declaration (Da/TimelineModule.Closures.cs)
         // names, field by field in declaration order.
         public sealed partial class RevisionSortKeys
         {
