@@ -6,7 +6,7 @@ namespace Drarotro.Scheduling
 {
     public static partial class Engine
     {
-        internal static ValueTuple<int, int> dk(int dataDate, ActivityInputs activity, Calendars.ProcessedCalendar calendar, int remDuration, bool hasBackwardImpulse, int inputLogicalStart, int inputLogicalFinish, Unit unitVar)
+        internal static ValueTuple<int, int> computeLateRemDates(int dataDate, ActivityInputs activity, Calendars.ProcessedCalendar calendar, int remDuration, bool hasBackwardImpulse, int inputLogicalStart, int inputLogicalFinish, Unit unitVar)
         {
             int item;
             int calFin = calendar.ToWorkingTime(inputLogicalFinish);

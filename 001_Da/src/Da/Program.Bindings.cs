@@ -191,7 +191,7 @@ namespace Da
         ValueOption.Bind(FuncConvert.FromFunc<string, FSharpValueOption<GanttColumn[]>>(deserializeGanttColumns),
           Database.tryReadGlobalSetting(appCtx.database, "gantt columns")));
       var ganttController = new GanttController();
-      ganttController.ExpandAllRequested += expand => (expand ? (FSharpFunc<Unit, Unit>)hp.Instance : hq.Instance).Invoke(null);
+      ganttController.ExpandAllRequested += expand => (expand ? (FSharpFunc<Unit, Unit>)DispatchGanttExpandAll.Instance : DispatchGanttCollapseAll.Instance).Invoke(null);
       var timelineListBox = new SuperListBoxController();
       var model = new Model(
         "Belrovel Delay Analyzer 0.60.2", panes, ganttColumns, ModalDisplay.NoModal,

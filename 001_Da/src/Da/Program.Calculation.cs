@@ -1,7 +1,7 @@
 // The dataset calculation the Program starts when the dataset dialog hands it a loaded dataset
 // (Msg.DatasetManagement(External(DatasetLoaded)), Da/Program.Update.cs): DelayCalculation.performCalculationAsync and the
-// pieces of its F# task. Its body is the closures of F_/Da.Cs/Program.cs: hb (the async) -> cap/ha (the
-// task) -> gz (a cancellation session of the model's manager) -> gy (records the load time and saves the dataset) -> gx
+// pieces of its F# task. Its body is the closures of F_/Da.Cs/Program.cs: RunCalculationAsync (the async) -> cap/RunCalculationTask (the
+// task) -> RunInCancellationSession (a cancellation session of the model's manager) -> SaveLoadTimesThenRunPipeline (records the load time and saves the dataset) -> RunInitialPipeline
 // (reads the dataset's analysis settings, writing the defaults for those not yet stored, and runs initialPipeline).
 using System;
 using System.Threading.Tasks;
@@ -17,7 +17,7 @@ namespace Da
         public static FSharpAsync<CalculationResult> performCalculationAsync(Types.ApplicationContext appCtx, Program.Model model,
             DatasetManagement.OpenProjectModel openProjectModel, DatasetManagement.StoredDataset storedDataset, LoadedDataset loadedDataset,
             Progress<CalculationProgress> progress) =>
-            new Program.hb(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress).Invoke(null);
+            new Program.RunCalculationAsync(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress).Invoke(null);
     }
 
     public static partial class Program
@@ -26,7 +26,7 @@ namespace Da
         internal static Task<CalculationResult> cap(Types.ApplicationContext appCtx, Model model, DatasetManagement.OpenProjectModel openProjectModel,
             DatasetManagement.StoredDataset storedDataset, DelayCalculation.LoadedDataset loadedDataset,
             Progress<DelayCalculation.CalculationProgress> progress, Unit unitVar) =>
-            new ha(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress).Invoke();
+            new RunCalculationTask(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress).Invoke();
 
         /// Async.AwaitTask of the calculation task.
         internal static FSharpAsync<CalculationResult> awaitCalculationTask(Task<CalculationResult> task) => FSharpAsync.AwaitTask(task);

@@ -12,7 +12,7 @@ namespace Da
 {
     public static partial class Program
     {
-        internal sealed partial class ht : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, UpdateResult>
+        internal sealed partial class SelectTimelineNodeUpdate : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, UpdateResult>
         {
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {

@@ -36,10 +36,10 @@ namespace Da
             }
         }
 
-        /// A change of the Gantt's toolbar (lock, sort, group, filter): its update, then UpdateGanttStructure (ho) hands the
+        /// A change of the Gantt's toolbar (lock, sort, group, filter): its update, then UpdateGanttStructure (DispatchUpdateGanttStructure) hands the
         /// rows it recomputed to the Gantt controller.
         static UpdateResult thenUpdateGanttStructure(UpdateResult result) =>
-            new UpdateResult(result.Item1, ListModule.Append(result.Item2, Elmish.Cmd.OfFunc.attempt(ho.Instance, null, hd.Instance)));
+            new UpdateResult(result.Item1, ListModule.Append(result.Item2, Elmish.Cmd.OfFunc.attempt(DispatchUpdateGanttStructure.Instance, null, ExceptionToErrorMsg.Instance)));
 
         /// SetLabelsMode: the network view's labels mode.
         internal sealed partial class ju

@@ -226,7 +226,7 @@ public static partial class Program
                                     , progress
                                     ))
                                 , null
-                                , new hc(model, storedDataset, loadedDataset, datasetName)
+                                , new CalculationResultToMsg(model, storedDataset, loadedDataset, datasetName)
                                 , FuncConvert.FromFunc((Exception ex) => Msg.NewErrorOccurred(ex))
                                 )
                             );
@@ -289,7 +289,7 @@ public static partial class Program
                 }
                 else
                 {
-                    var t = DatasetManagement.update(appCtx, he.Instance, datasetMgmtMsg, openProjectModel);
+                    var t = DatasetManagement.update(appCtx, DispatchDatasetManagementMsg.Instance, datasetMgmtMsg, openProjectModel);
                     var newModel = new Model
                         ( model.title
                         , model.paneStates
@@ -331,7 +331,7 @@ public static partial class Program
             case 10:
                 var selectTimelineNodeMsg = (Msg.SelectTimelineNode) msg;
                 var opt = selectTimelineNodeMsg.item;
-                return ifDatasetExists<Msg>(new ht(model, opt), model);
+                return ifDatasetExists<Msg>(new SelectTimelineNodeUpdate(model, opt), model);
                 
             case 11:
                 var selectActivityMsg = (Msg.SelectActivity) msg;

@@ -1,7 +1,7 @@
 // The handler of Msg.DatasetInitialized (updateSimulation, Da/Program.Update.cs) and the first views of an analysed dataset it
 // builds: the schedule element views (activities, calendars, constraints, WBS nodes, months), the first network and
 // timeline states and the activity find state, as the readers of those fields use them
-// (Program.cs, Annotations.cs, TimelineDetails.cs) and the helper closures hg..hs (F_/Da.Cs/Program.cs).
+// (Program.cs, Annotations.cs, TimelineDetails.cs) and the helper closures CalendarGroupFirstProject..VisualRenderInputs (F_/Da.Cs/Program.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,7 +49,7 @@ namespace Da
 
             var structures = partitioned.analyzed.structures.rawArrayUnsafe;
             var networkView = createNetworkViewState(structures);
-            bool isNetworkScreenEnabled = structures.Any(hm.Instance.Invoke);
+            bool isNetworkScreenEnabled = structures.Any(StructureHasVisual.Instance.Invoke);
 
             var ganttView = Gantt.createViewState(appCtx.database, datasetId, partitioned, firstEventPtr);
             var report = Da.Report.Core.compileReport(appCtx.database, cache, datasetId, name, FSharpValueOption<Da.Report.Core.ReportDataVM>.ValueNone, partitioned);
@@ -85,12 +85,12 @@ namespace Da
         }
 
         /// The first network view: legend expanded, coloured by WBS, labelled by code, annotations shown (none yet), drawing
-        /// the first schedule structure that has a visual (hm, hs), empty label caches.
+        /// the first schedule structure that has a visual (StructureHasVisual, VisualRenderInputs), empty label caches.
         internal static Annotations.NetworkViewState createNetworkViewState(ScheduleStructure.TreeifiedScheduleWithVisual[] structures)
         {
-            var withVisual = structures.FirstOrDefault(hm.Instance.Invoke);
+            var withVisual = structures.FirstOrDefault(StructureHasVisual.Instance.Invoke);
             var renderInputs = withVisual != null
-                ? hs.Instance.Invoke(withVisual.visual.Item)
+                ? VisualRenderInputs.Instance.Invoke(withVisual.visual.Item)
                 : new NetworkRenderInputs(Guid.NewGuid(), Array.Empty<VertexData>(), Array.Empty<EdgeStaticData>());
             var annotations = new Annotations.AnnotationState(true, Guid.NewGuid(), Array.Empty<AnnotationPage>(), -1, new Dictionary<int, int>());
             return new Annotations.NetworkViewState(true, ColorsMode.Wbs, LabelsMode.CodeOnly, annotations, renderInputs,
@@ -111,9 +111,9 @@ namespace Da
         }
 
         /// The views of a dataset's schedule elements: its activities (a phantom "Project Finish" first, then one per
-        /// activity), one view per calendar (its first version, a palette colour) and those grouped by name (hg..hj),
+        /// activity), one view per calendar (its first version, a palette colour) and those grouped by name (CalendarGroupFirstProject..CalendarViewName),
         /// the constraint kinds and their colours, the WBS nodes (each coloured as its top-level ancestor) and the months
-        /// from the project start to the latest project finish of the simulations (hk).
+        /// from the project start to the latest project finish of the simulations (SimulationMaxProjectFinish).
         internal static Annotations.ScheduleElementViews createScheduleElementViews(DelayCalculation.PartitionedDataset partitioned)
         {
             var schedule = partitioned.unified.schedule;
@@ -147,9 +147,9 @@ namespace Da
                 .Select(calendar => new Types.CalendarView(definitions.versions.rawArrayUnsafe[calendar.versions.rawArrayUnsafe[0]], paletteColor(calendar.id)))
                 .ToArray();
             var sortedCalendarViews = calendarViews
-                .GroupBy(hj.Instance.Invoke)
-                .Select(group => hi.Instance.Invoke(Tuple.Create(group.Key, (IEnumerable<Types.CalendarView>)group)))
-                .OrderBy(hg.Instance.Invoke)
+                .GroupBy(CalendarViewName.Instance.Invoke)
+                .Select(group => SortCalendarVersionsByFirstProject.Instance.Invoke(Tuple.Create(group.Key, (IEnumerable<Types.CalendarView>)group)))
+                .OrderBy(CalendarGroupFirstProject.Instance.Invoke)
                 .SelectMany(group => group)
                 .ToArray();
 
@@ -200,7 +200,7 @@ namespace Da
             // months
             var sims = partitioned.simulated.simulations.rawArrayUnsafe;
             DateTime start = schedule.projectStart;
-            DateTime finish = sims.Length > 0 ? start.AddMinutes(Math.Max(0, sims.Max(hk.Instance.Invoke))) : start;
+            DateTime finish = sims.Length > 0 ? start.AddMinutes(Math.Max(0, sims.Max(SimulationMaxProjectFinish.Instance.Invoke))) : start;
             var timeColorer = createTimeColorer(start, finish);
 
             return new Annotations.ScheduleElementViews(activityViews, new TypedIndexArray<Types.CalendarView>(calendarViews), constraintViews,

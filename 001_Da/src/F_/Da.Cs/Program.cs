@@ -15,33 +15,33 @@ using Microsoft.FSharp.Core;
 public static partial class Program
 {
     [Serializable]
-    internal sealed class gv : FSharpFunc<string, FSharpValueOption<bool>>
+    internal sealed class DeserializeCreateSynthActuals : FSharpFunc<string, FSharpValueOption<bool>>
     {
         [DebuggerNonUserCode]
-        internal gv()
+        internal DeserializeCreateSynthActuals()
         {
         }
 
         public override FSharpValueOption<bool> Invoke(string str) => Serialization.Bool.deserialize(str);
 
-        internal static readonly gv Instance = new gv();
+        internal static readonly DeserializeCreateSynthActuals Instance = new DeserializeCreateSynthActuals();
     }
 
     [Serializable]
-    internal sealed class gw : FSharpFunc<string, bool>
+    internal sealed class IsNonEmptyTargetCode : FSharpFunc<string, bool>
     {
         [DebuggerNonUserCode]
-        internal gw()
+        internal IsNonEmptyTargetCode()
         {
         }
 
         public override bool Invoke(string x) => !string.IsNullOrEmpty(x);
 
-        internal static readonly gw Instance = new gw();
+        internal static readonly IsNonEmptyTargetCode Instance = new IsNonEmptyTargetCode();
     }
 
     [Serializable]
-    internal sealed class gx : FSharpFunc<Unit, TaskBuilder.Step<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>>
+    internal sealed class RunInitialPipeline : FSharpFunc<Unit, TaskBuilder.Step<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>>
     {
         public Types.ApplicationContext appCtx;
 
@@ -58,7 +58,7 @@ public static partial class Program
         public DatasetManagement.OpenProjectModel openProjectModel;
 
         [DebuggerNonUserCode]
-        internal gx(Types.ApplicationContext appCtx, Model model, DatasetManagement.StoredDataset storedDataset, DelayCalculation.LoadedDataset loadedDataset, Progress<DelayCalculation.CalculationProgress> progress, Helpers.CancellationSession cancellationSession, DatasetManagement.OpenProjectModel openProjectModel)
+        internal RunInitialPipeline(Types.ApplicationContext appCtx, Model model, DatasetManagement.StoredDataset storedDataset, DelayCalculation.LoadedDataset loadedDataset, Progress<DelayCalculation.CalculationProgress> progress, Helpers.CancellationSession cancellationSession, DatasetManagement.OpenProjectModel openProjectModel)
         {
             this.appCtx = appCtx;
             this.model = model;
@@ -99,7 +99,7 @@ public static partial class Program
 
             bool createSynthActuals;
 
-            FSharpValueOption<bool> storedCreateSynthActuals = ValueOption.Bind<string, bool>(gv.Instance, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "create synthetic actuals"));
+            FSharpValueOption<bool> storedCreateSynthActuals = ValueOption.Bind<string, bool>(DeserializeCreateSynthActuals.Instance, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "create synthetic actuals"));
 
             if (storedCreateSynthActuals.IsNone)
             {
@@ -108,7 +108,7 @@ public static partial class Program
             }
             else createSynthActuals = storedCreateSynthActuals.Value;
 
-            FSharpValueOption<string> target = ValueOption.Filter<string>(gw.Instance, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "target activity code"));
+            FSharpValueOption<string> target = ValueOption.Filter<string>(IsNonEmptyTargetCode.Instance, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "target activity code"));
 
             Simulation.SimulationParameters @params = new Simulation.SimulationParameters(Drarotro.Scheduling.Engine.BackwardPassTarget.ProjectFinish, nearCritical, depictionProgressMode, irregularProgressHandling, createSynthActuals);
 
@@ -119,7 +119,7 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class gy : FSharpFunc<Helpers.CancellationSession, TaskBuilder.Step<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>>
+    internal sealed class SaveLoadTimesThenRunPipeline : FSharpFunc<Helpers.CancellationSession, TaskBuilder.Step<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>>
     {
         public Types.ApplicationContext appCtx;
 
@@ -134,7 +134,7 @@ public static partial class Program
         public Progress<DelayCalculation.CalculationProgress> progress;
 
         [DebuggerNonUserCode]
-        internal gy(Types.ApplicationContext appCtx, Model model, DatasetManagement.OpenProjectModel openProjectModel, DatasetManagement.StoredDataset storedDataset, DelayCalculation.LoadedDataset loadedDataset, Progress<DelayCalculation.CalculationProgress> progress)
+        internal SaveLoadTimesThenRunPipeline(Types.ApplicationContext appCtx, Model model, DatasetManagement.OpenProjectModel openProjectModel, DatasetManagement.StoredDataset storedDataset, DelayCalculation.LoadedDataset loadedDataset, Progress<DelayCalculation.CalculationProgress> progress)
         {
             this.appCtx = appCtx;
             this.model = model;
@@ -150,14 +150,14 @@ public static partial class Program
             DatasetManagement.OpenProjectModel openProjectModel = DatasetManagement.setLastSuccessfulLoadTimes(ids, FSharpValueOption<DateTime>.NewValueSome(DateTime.UtcNow), this.openProjectModel);
             System.Threading.Tasks.Task<Unit> task = DatasetManagement.Persistence.saveDataset(storedDataset, openProjectModel);
 
-            FSharpFunc<Unit, TaskBuilder.Step<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>> func = new gx(appCtx, model, storedDataset, loadedDataset, progress, cancellationSession, openProjectModel);
+            FSharpFunc<Unit, TaskBuilder.Step<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>> func = new RunInitialPipeline(appCtx, model, storedDataset, loadedDataset, progress, cancellationSession, openProjectModel);
 
             return TaskBuilder.BindS.op_GreaterGreaterEquals<Unit, Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>(TaskBuilder.BindS.Priority1, task).Invoke(func);
         }
     }
 
     [Serializable]
-    internal sealed class gz : FSharpFunc<Unit, TaskBuilder.Step<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>>
+    internal sealed class RunInCancellationSession : FSharpFunc<Unit, TaskBuilder.Step<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>>
     {
         public Types.ApplicationContext appCtx;
 
@@ -172,7 +172,7 @@ public static partial class Program
         public Progress<DelayCalculation.CalculationProgress> progress;
 
         [DebuggerNonUserCode]
-        internal gz(Types.ApplicationContext appCtx, Model model, DatasetManagement.OpenProjectModel openProjectModel, DatasetManagement.StoredDataset storedDataset, DelayCalculation.LoadedDataset loadedDataset, Progress<DelayCalculation.CalculationProgress> progress)
+        internal RunInCancellationSession(Types.ApplicationContext appCtx, Model model, DatasetManagement.OpenProjectModel openProjectModel, DatasetManagement.StoredDataset storedDataset, DelayCalculation.LoadedDataset loadedDataset, Progress<DelayCalculation.CalculationProgress> progress)
         {
             this.appCtx = appCtx;
             this.model = model;
@@ -184,7 +184,7 @@ public static partial class Program
 
         public override TaskBuilder.Step<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>> Invoke(Unit unitVar)
         {
-            return TaskBuilder.@using<Helpers.CancellationSession, Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>(model.cancellationSessionManager.StartCancellationSession(), new gy(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress));
+            return TaskBuilder.@using<Helpers.CancellationSession, Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>(model.cancellationSessionManager.StartCancellationSession(), new SaveLoadTimesThenRunPipeline(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress));
         }
     }
 
@@ -192,7 +192,7 @@ public static partial class Program
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [SpecialName]
     [CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class ha
+    internal sealed class RunCalculationTask
     {
         public Types.ApplicationContext appCtx;
 
@@ -206,7 +206,7 @@ public static partial class Program
 
         public Progress<DelayCalculation.CalculationProgress> progress;
 
-        public ha(Types.ApplicationContext appCtx, Model model, DatasetManagement.OpenProjectModel openProjectModel, DatasetManagement.StoredDataset storedDataset, DelayCalculation.LoadedDataset loadedDataset, Progress<DelayCalculation.CalculationProgress> progress)
+        public RunCalculationTask(Types.ApplicationContext appCtx, Model model, DatasetManagement.OpenProjectModel openProjectModel, DatasetManagement.StoredDataset storedDataset, DelayCalculation.LoadedDataset loadedDataset, Progress<DelayCalculation.CalculationProgress> progress)
         {
             this.appCtx = appCtx;
             this.model = model;
@@ -218,12 +218,12 @@ public static partial class Program
 
         internal System.Threading.Tasks.Task<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>> Invoke()
         {
-            return TaskBuilder.run(new gz(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress));
+            return TaskBuilder.run(new RunInCancellationSession(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress));
         }
     }
 
     [Serializable]
-    internal sealed class hb : FSharpFunc<Unit, FSharpAsync<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>>
+    internal sealed class RunCalculationAsync : FSharpFunc<Unit, FSharpAsync<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>>>
     {
         public Types.ApplicationContext appCtx;
 
@@ -238,7 +238,7 @@ public static partial class Program
         public Progress<DelayCalculation.CalculationProgress> progress;
 
         [DebuggerNonUserCode]
-        internal hb(Types.ApplicationContext appCtx, Model model, DatasetManagement.OpenProjectModel openProjectModel, DatasetManagement.StoredDataset storedDataset, DelayCalculation.LoadedDataset loadedDataset, Progress<DelayCalculation.CalculationProgress> progress)
+        internal RunCalculationAsync(Types.ApplicationContext appCtx, Model model, DatasetManagement.OpenProjectModel openProjectModel, DatasetManagement.StoredDataset storedDataset, DelayCalculation.LoadedDataset loadedDataset, Progress<DelayCalculation.CalculationProgress> progress)
         {
             this.appCtx = appCtx;
             this.model = model;
@@ -252,7 +252,7 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class hc : FSharpFunc<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>, Msg>
+    internal sealed class CalculationResultToMsg : FSharpFunc<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>, Msg>
     {
         public Model model;
 
@@ -263,7 +263,7 @@ public static partial class Program
         public string datasetName;
 
         [DebuggerNonUserCode]
-        internal hc(Model model, DatasetManagement.StoredDataset storedDataset, DelayCalculation.LoadedDataset loadedDataset, string datasetName)
+        internal CalculationResultToMsg(Model model, DatasetManagement.StoredDataset storedDataset, DelayCalculation.LoadedDataset loadedDataset, string datasetName)
         {
             this.model = model;
             this.storedDataset = storedDataset;
@@ -285,23 +285,23 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class hd : FSharpFunc<Exception, Msg>
+    internal sealed class ExceptionToErrorMsg : FSharpFunc<Exception, Msg>
     {
         [DebuggerNonUserCode]
-        internal hd()
+        internal ExceptionToErrorMsg()
         {
         }
 
         public override Msg Invoke(Exception Item) => Msg.NewErrorOccurred(Item);
 
-        internal static readonly hd Instance = new hd();
+        internal static readonly ExceptionToErrorMsg Instance = new ExceptionToErrorMsg();
     }
 
     [Serializable]
-    internal sealed class he : FSharpFunc<DatasetManagement.Msg, Unit>
+    internal sealed class DispatchDatasetManagementMsg : FSharpFunc<DatasetManagement.Msg, Unit>
     {
         [DebuggerNonUserCode]
-        internal he()
+        internal DispatchDatasetManagementMsg()
         {
         }
 
@@ -311,53 +311,53 @@ public static partial class Program
             return null;
         }
 
-        internal static readonly he Instance = new he();
+        internal static readonly DispatchDatasetManagementMsg Instance = new DispatchDatasetManagementMsg();
     }
 
     [Serializable]
-    internal sealed class hf : FSharpFunc<DatasetManagement.Msg, Msg>
+    internal sealed class DatasetManagementMsgToMsg : FSharpFunc<DatasetManagement.Msg, Msg>
     {
         [DebuggerNonUserCode]
-        internal hf()
+        internal DatasetManagementMsgToMsg()
         {
         }
 
         public override Msg Invoke(DatasetManagement.Msg Item) => Msg.NewDatasetManagement(Item);
 
-        internal static readonly hf Instance = new hf();
+        internal static readonly DatasetManagementMsgToMsg Instance = new DatasetManagementMsgToMsg();
     }
 
     [Serializable]
-    internal sealed class hg : FSharpFunc<IEnumerable<Types.CalendarView>, int>
+    internal sealed class CalendarGroupFirstProject : FSharpFunc<IEnumerable<Types.CalendarView>, int>
     {
         [DebuggerNonUserCode]
-        internal hg()
+        internal CalendarGroupFirstProject()
         {
         }
 
         public override int Invoke(IEnumerable<Types.CalendarView> versions) => SeqModule.Head(versions).calendar.firstProject;
 
-        internal static readonly hg Instance = new hg();
+        internal static readonly CalendarGroupFirstProject Instance = new CalendarGroupFirstProject();
     }
 
     [Serializable]
-    internal sealed class hh : FSharpFunc<Types.CalendarView, int>
+    internal sealed class CalendarFirstProject : FSharpFunc<Types.CalendarView, int>
     {
         [DebuggerNonUserCode]
-        internal hh()
+        internal CalendarFirstProject()
         {
         }
 
         public override int Invoke(Types.CalendarView view) => view.calendar.firstProject;
 
-        internal static readonly hh Instance = new hh();
+        internal static readonly CalendarFirstProject Instance = new CalendarFirstProject();
     }
 
     [Serializable]
-    internal sealed class hi : FSharpFunc<Tuple<string, IEnumerable<Types.CalendarView>>, IEnumerable<Types.CalendarView>>
+    internal sealed class SortCalendarVersionsByFirstProject : FSharpFunc<Tuple<string, IEnumerable<Types.CalendarView>>, IEnumerable<Types.CalendarView>>
     {
         [DebuggerNonUserCode]
-        internal hi()
+        internal SortCalendarVersionsByFirstProject()
         {
         }
 
@@ -365,82 +365,82 @@ public static partial class Program
         {
             var (text, versions) = tupledArg;
 
-            return SeqModule.SortBy<Types.CalendarView, int>(hh.Instance, versions);
+            return SeqModule.SortBy<Types.CalendarView, int>(CalendarFirstProject.Instance, versions);
         }
 
-        internal static readonly hi Instance = new hi();
+        internal static readonly SortCalendarVersionsByFirstProject Instance = new SortCalendarVersionsByFirstProject();
     }
 
     [Serializable]
-    internal sealed class hj : FSharpFunc<Types.CalendarView, string>
+    internal sealed class CalendarViewName : FSharpFunc<Types.CalendarView, string>
     {
         [DebuggerNonUserCode]
-        internal hj()
+        internal CalendarViewName()
         {
         }
 
         public override string Invoke(Types.CalendarView view) => view.calendar.calName;
 
-        internal static readonly hj Instance = new hj();
+        internal static readonly CalendarViewName Instance = new CalendarViewName();
     }
 
     [Serializable]
-    internal sealed class hk : FSharpFunc<Simulation.DiffSimulation, int>
+    internal sealed class SimulationMaxProjectFinish : FSharpFunc<Simulation.DiffSimulation, int>
     {
         [DebuggerNonUserCode]
-        internal hk()
+        internal SimulationMaxProjectFinish()
         {
         }
 
         public override int Invoke(Simulation.DiffSimulation s) => s.maxProjectFinish;
 
-        internal static readonly hk Instance = new hk();
+        internal static readonly SimulationMaxProjectFinish Instance = new SimulationMaxProjectFinish();
     }
 
     [Serializable]
-    internal sealed class hl : FSharpFunc<Simulation.DiffSimulation, int>
+    internal sealed class SimulationMaxActivityFloat : FSharpFunc<Simulation.DiffSimulation, int>
     {
         [DebuggerNonUserCode]
-        internal hl()
+        internal SimulationMaxActivityFloat()
         {
         }
 
         public override int Invoke(Simulation.DiffSimulation s) => s.maxActivityFloat;
 
-        internal static readonly hl Instance = new hl();
+        internal static readonly SimulationMaxActivityFloat Instance = new SimulationMaxActivityFloat();
     }
 
     [Serializable]
-    internal sealed class hm : FSharpFunc<ScheduleStructure.TreeifiedScheduleWithVisual, bool>
+    internal sealed class StructureHasVisual : FSharpFunc<ScheduleStructure.TreeifiedScheduleWithVisual, bool>
     {
         [DebuggerNonUserCode]
-        internal hm()
+        internal StructureHasVisual()
         {
         }
 
         public override bool Invoke(ScheduleStructure.TreeifiedScheduleWithVisual structure) => structure.visual.Tag == 1;
 
-        internal static readonly hm Instance = new hm();
+        internal static readonly StructureHasVisual Instance = new StructureHasVisual();
     }
 
     [Serializable]
-    internal sealed class hn : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Gantt.GanttViewState>
+    internal sealed class DatasetGanttView : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Gantt.GanttViewState>
     {
         [DebuggerNonUserCode]
-        internal hn()
+        internal DatasetGanttView()
         {
         }
 
         public override Gantt.GanttViewState Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset) => dataset.ganttView;
 
-        internal static readonly hn Instance = new hn();
+        internal static readonly DatasetGanttView Instance = new DatasetGanttView();
     }
 
     [Serializable]
-    internal sealed class ho : FSharpFunc<Unit, Unit>
+    internal sealed class DispatchUpdateGanttStructure : FSharpFunc<Unit, Unit>
     {
         [DebuggerNonUserCode]
-        internal ho()
+        internal DispatchUpdateGanttStructure()
         {
         }
 
@@ -450,14 +450,14 @@ public static partial class Program
             return null;
         }
 
-        internal static readonly ho Instance = new ho();
+        internal static readonly DispatchUpdateGanttStructure Instance = new DispatchUpdateGanttStructure();
     }
 
     [Serializable]
-    internal sealed class hp : FSharpFunc<Unit, Unit>
+    internal sealed class DispatchGanttExpandAll : FSharpFunc<Unit, Unit>
     {
         [DebuggerNonUserCode]
-        internal hp()
+        internal DispatchGanttExpandAll()
         {
         }
 
@@ -467,14 +467,14 @@ public static partial class Program
             return null;
         }
 
-        internal static readonly hp Instance = new hp();
+        internal static readonly DispatchGanttExpandAll Instance = new DispatchGanttExpandAll();
     }
 
     [Serializable]
-    internal sealed class hq : FSharpFunc<Unit, Unit>
+    internal sealed class DispatchGanttCollapseAll : FSharpFunc<Unit, Unit>
     {
         [DebuggerNonUserCode]
-        internal hq()
+        internal DispatchGanttCollapseAll()
         {
         }
 
@@ -484,44 +484,44 @@ public static partial class Program
             return null;
         }
 
-        internal static readonly hq Instance = new hq();
+        internal static readonly DispatchGanttCollapseAll Instance = new DispatchGanttCollapseAll();
     }
 
     [Serializable]
-    internal sealed class hr : FSharpFunc<TimelineNodePtr, int>
+    internal sealed class TimelineNodePtrId : FSharpFunc<TimelineNodePtr, int>
     {
         [DebuggerNonUserCode]
-        internal hr()
+        internal TimelineNodePtrId()
         {
         }
 
         public override int Invoke(TimelineNodePtr nodePtr) => nodePtr.nodeId;
 
-        internal static readonly hr Instance = new hr();
+        internal static readonly TimelineNodePtrId Instance = new TimelineNodePtrId();
     }
 
     [Serializable]
-    internal sealed class hs : FSharpFunc<ScheduleStructure.VisualStructure, Da.Shared.NetworkRenderInputs>
+    internal sealed class VisualRenderInputs : FSharpFunc<ScheduleStructure.VisualStructure, Da.Shared.NetworkRenderInputs>
     {
         [DebuggerNonUserCode]
-        internal hs()
+        internal VisualRenderInputs()
         {
         }
 
         public override Da.Shared.NetworkRenderInputs Invoke(ScheduleStructure.VisualStructure visual) => visual.rendering;
 
-        internal static readonly hs Instance = new hs();
+        internal static readonly VisualRenderInputs Instance = new VisualRenderInputs();
     }
 
     [Serializable]
-    internal sealed partial class ht : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>>
+    internal sealed partial class SelectTimelineNodeUpdate : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>>
     {
         public Model model;
 
         public FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> props;
 
         [DebuggerNonUserCode]
-        internal ht(Model model, FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> props)
+        internal SelectTimelineNodeUpdate(Model model, FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> props)
         {
             this.model = model;
             this.props = props;
