@@ -33,14 +33,14 @@ public static partial class XerCatalogParser
     }
 
     /// <summary>CatalogProject's hash.</summary>
-    internal static int fa(IEqualityComparer comp, CatalogProject @this, Unit unitVar) => hashFields(comp, fieldsOf(@this));
+    internal static int hashCatalogProject(IEqualityComparer comp, CatalogProject @this, Unit unitVar) => hashFields(comp, fieldsOf(@this));
 
     /// <summary>CatalogProject's fields after xerId are equal.</summary>
-    internal static bool fc(CatalogProject @this, CatalogProject obj, IEqualityComparer comp, Unit unitVar) =>
+    internal static bool equalsCatalogProjectAfterXerId(CatalogProject @this, CatalogProject obj, IEqualityComparer comp, Unit unitVar) =>
         fieldsEqual(fieldsOf(@this), fieldsOf(obj), 1, comp);
 
     /// <summary>CatalogProject's equality.</summary>
-    internal static bool fe(CatalogProject @this, CatalogProject obj, Unit unitVar) =>
+    internal static bool equalsCatalogProject(CatalogProject @this, CatalogProject obj, Unit unitVar) =>
         obj != null && fieldsEqual(fieldsOf(@this), fieldsOf(obj), 0, null);
 
     public sealed partial class CatalogProject2

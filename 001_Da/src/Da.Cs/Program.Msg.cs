@@ -14,7 +14,7 @@ namespace Da
     {
         public partial class Msg
         {
-            internal partial class dq
+            internal partial class OnGanttExportCompleteDebugTypeProxy
             {
                 [DebuggerNonUserCode]
                 public Cancellable<FSharpValueOption<ExportError>> Item
@@ -27,13 +27,13 @@ namespace Da
                 }
             }
 
-            internal class dr
+            internal class SetLabelsModeDebugTypeProxy
             {
                 internal Msg.SetLabelsMode _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public dr(Msg.SetLabelsMode obj)
+                public SetLabelsModeDebugTypeProxy(Msg.SetLabelsMode obj)
                 {
                     _obj = obj;
                 }
@@ -49,13 +49,13 @@ namespace Da
                 }
             }
 
-            internal class ds
+            internal class SetColorsModeDebugTypeProxy
             {
                 internal Msg.SetColorsMode _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public ds(Msg.SetColorsMode obj)
+                public SetColorsModeDebugTypeProxy(Msg.SetColorsMode obj)
                 {
                     _obj = obj;
                 }
@@ -71,13 +71,13 @@ namespace Da
                 }
             }
 
-            internal class du
+            internal class SetIsLegendPaneExpandedDebugTypeProxy
             {
                 internal Msg.SetIsLegendPaneExpanded _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public du(Msg.SetIsLegendPaneExpanded obj)
+                public SetIsLegendPaneExpandedDebugTypeProxy(Msg.SetIsLegendPaneExpanded obj)
                 {
                     _obj = obj;
                 }
@@ -93,13 +93,13 @@ namespace Da
                 }
             }
 
-            internal class dv
+            internal class SetPartitionSchemeDebugTypeProxy
             {
                 internal Msg.SetPartitionScheme _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public dv(Msg.SetPartitionScheme obj)
+                public SetPartitionSchemeDebugTypeProxy(Msg.SetPartitionScheme obj)
                 {
                     _obj = obj;
                 }
@@ -115,13 +115,13 @@ namespace Da
                 }
             }
 
-            internal class dw
+            internal class SetShowDelayAnnotationsDebugTypeProxy
             {
                 internal Msg.SetShowDelayAnnotations _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public dw(Msg.SetShowDelayAnnotations obj)
+                public SetShowDelayAnnotationsDebugTypeProxy(Msg.SetShowDelayAnnotations obj)
                 {
                     _obj = obj;
                 }
@@ -201,13 +201,13 @@ namespace Da
                 }
             }
 
-            internal class dz
+            internal class SetActivityToFindDebugTypeProxy
             {
                 internal Msg.SetActivityToFind _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public dz(Msg.SetActivityToFind obj)
+                public SetActivityToFindDebugTypeProxy(Msg.SetActivityToFind obj)
                 {
                     _obj = obj;
                 }
@@ -233,13 +233,13 @@ namespace Da
                 }
             }
 
-            internal class ea
+            internal class SetTargetActivityViewDebugTypeProxy
             {
                 internal Msg.SetTargetActivityView _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public ea(Msg.SetTargetActivityView obj)
+                public SetTargetActivityViewDebugTypeProxy(Msg.SetTargetActivityView obj)
                 {
                     _obj = obj;
                 }
@@ -255,13 +255,13 @@ namespace Da
                 }
             }
 
-            internal class eb
+            internal class EditNearCriticalDebugTypeProxy
             {
                 internal Msg.EditNearCritical _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public eb(Msg.EditNearCritical obj)
+                public EditNearCriticalDebugTypeProxy(Msg.EditNearCritical obj)
                 {
                     _obj = obj;
                 }
@@ -277,13 +277,13 @@ namespace Da
                 }
             }
 
-            internal class ec
+            internal class UpdatePanesDebugTypeProxy
             {
                 internal Msg.UpdatePanes _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public ec(Msg.UpdatePanes obj)
+                public UpdatePanesDebugTypeProxy(Msg.UpdatePanes obj)
                 {
                     _obj = obj;
                 }
@@ -319,13 +319,13 @@ namespace Da
                 }
             }
 
-            internal class ed
+            internal class UpdateGanttColumnsDebugTypeProxy
             {
                 internal Msg.UpdateGanttColumns _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public ed(Msg.UpdateGanttColumns obj)
+                public UpdateGanttColumnsDebugTypeProxy(Msg.UpdateGanttColumns obj)
                 {
                     _obj = obj;
                 }
@@ -341,13 +341,13 @@ namespace Da
                 }
             }
 
-            internal class ee
+            internal class ReanalysisCompletedAfterTargetChangedDebugTypeProxy
             {
                 internal Msg.ReanalysisCompletedAfterTargetChanged _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public ee(Msg.ReanalysisCompletedAfterTargetChanged obj)
+                public ReanalysisCompletedAfterTargetChangedDebugTypeProxy(Msg.ReanalysisCompletedAfterTargetChanged obj)
                 {
                     _obj = obj;
                 }
@@ -363,13 +363,13 @@ namespace Da
                 }
             }
 
-            internal class ef
+            internal class ReanalysisCompletedAfterNearCriticalEditDebugTypeProxy
             {
                 internal Msg.ReanalysisCompletedAfterNearCriticalEdit _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public ef(Msg.ReanalysisCompletedAfterNearCriticalEdit obj)
+                public ReanalysisCompletedAfterNearCriticalEditDebugTypeProxy(Msg.ReanalysisCompletedAfterNearCriticalEdit obj)
                 {
                     _obj = obj;
                 }
@@ -385,13 +385,13 @@ namespace Da
                 }
             }
 
-            internal class eg
+            internal class ReanalysisCompletedAfterAnalysisSettingsUpdatedDebugTypeProxy
             {
                 internal Msg.ReanalysisCompletedAfterAnalysisSettingsUpdated _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public eg(Msg.ReanalysisCompletedAfterAnalysisSettingsUpdated obj)
+                public ReanalysisCompletedAfterAnalysisSettingsUpdatedDebugTypeProxy(Msg.ReanalysisCompletedAfterAnalysisSettingsUpdated obj)
                 {
                     _obj = obj;
                 }
@@ -407,13 +407,13 @@ namespace Da
                 }
             }
 
-            internal class eh
+            internal class SelectNetworkNodeDebugTypeProxy
             {
                 internal Msg.SelectNetworkNode _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public eh(Msg.SelectNetworkNode obj)
+                public SelectNetworkNodeDebugTypeProxy(Msg.SelectNetworkNode obj)
                 {
                     _obj = obj;
                 }
@@ -439,13 +439,13 @@ namespace Da
                 }
             }
 
-            internal class ei
+            internal class SetAnnotationPagesDebugTypeProxy
             {
                 internal Msg.SetAnnotationPages _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public ei(Msg.SetAnnotationPages obj)
+                public SetAnnotationPagesDebugTypeProxy(Msg.SetAnnotationPages obj)
                 {
                     _obj = obj;
                 }
@@ -461,13 +461,13 @@ namespace Da
                 }
             }
 
-            internal class ej
+            internal class GoToNetworkActivityDebugTypeProxy
             {
                 internal Msg.GoToNetworkActivity _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public ej(Msg.GoToNetworkActivity obj)
+                public GoToNetworkActivityDebugTypeProxy(Msg.GoToNetworkActivity obj)
                 {
                     _obj = obj;
                 }
@@ -483,13 +483,13 @@ namespace Da
                 }
             }
 
-            internal class ek
+            internal class GoToGanttActivityDebugTypeProxy
             {
                 internal Msg.GoToGanttActivity _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public ek(Msg.GoToGanttActivity obj)
+                public GoToGanttActivityDebugTypeProxy(Msg.GoToGanttActivity obj)
                 {
                     _obj = obj;
                 }
@@ -515,13 +515,13 @@ namespace Da
                 }
             }
 
-            internal partial class el
+            internal partial class ChangeRevisionSortKeyDebugTypeProxy
             {
                 internal Msg.ChangeRevisionSortKey _obj;
 
                 [DebuggerNonUserCode]
                 [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(Msg))]
-                public el(Msg.ChangeRevisionSortKey obj)
+                public ChangeRevisionSortKeyDebugTypeProxy(Msg.ChangeRevisionSortKey obj)
                 {
                     _obj = obj;
                 }

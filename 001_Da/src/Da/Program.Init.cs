@@ -12,11 +12,11 @@ namespace Da
     /// dispatchExternalMsg's action on the WPF dispatcher: raises externalMsgDispatched with the message (InitialEffect
     /// subscribed the Elmish dispatch to it).
     [Serializable]
-    internal sealed class ep
+    internal sealed class TriggerExternalMsgDispatched
     {
       public Msg msg;
 
-      internal ep(Msg msg) => this.msg = msg;
+      internal TriggerExternalMsgDispatched(Msg msg) => this.msg = msg;
 
       internal void Invoke() => externalMsgDispatched.Trigger(msg);
     }
@@ -37,12 +37,12 @@ namespace Da
 
     /// selectRevisionNode: the pointer to a node of the next dataset's timeline at the data date.
     [Serializable]
-    internal sealed class fv : FSharpFunc<TimelineNode, TimelineNodePtr>
+    internal sealed class MakeTimelineNodePtr : FSharpFunc<TimelineNode, TimelineNodePtr>
     {
       public DelayCalculation.PartitionedDataset nextPartitionedDataset;
       public int dataDate;
 
-      internal fv(DelayCalculation.PartitionedDataset nextPartitionedDataset, int dataDate)
+      internal MakeTimelineNodePtr(DelayCalculation.PartitionedDataset nextPartitionedDataset, int dataDate)
       {
         this.nextPartitionedDataset = nextPartitionedDataset;
         this.dataDate = dataDate;
@@ -53,22 +53,22 @@ namespace Da
 
     /// selectRevisionNode: the revision group of the given kind under a schedule-revised node.
     [Serializable]
-    internal sealed class fw : FSharpFunc<TimelineNode, FSharpValueOption<TimelineNode>>
+    internal sealed class GetRevisionGroupNodeOfKind : FSharpFunc<TimelineNode, FSharpValueOption<TimelineNode>>
     {
       public SyntheticEventKind revisionKind;
 
-      internal fw(SyntheticEventKind revisionKind) => this.revisionKind = revisionKind;
+      internal GetRevisionGroupNodeOfKind(SyntheticEventKind revisionKind) => this.revisionKind = revisionKind;
 
       public override FSharpValueOption<TimelineNode> Invoke(TimelineNode node) => TimelineModule.getScheduleRevisionGroupNodeOfKind(revisionKind, node);
     }
 
     /// findNodeAfterPeriod: whether a node's type satisfies the predicate.
     [Serializable]
-    internal sealed class fx : FSharpFunc<TimelineNode, bool>
+    internal sealed class NodeTypeSatisfies : FSharpFunc<TimelineNode, bool>
     {
       public FSharpFunc<TimelineNodeType, bool> pred;
 
-      internal fx(FSharpFunc<TimelineNodeType, bool> pred) => this.pred = pred;
+      internal NodeTypeSatisfies(FSharpFunc<TimelineNodeType, bool> pred) => this.pred = pred;
 
       public override bool Invoke(TimelineNode node) => pred.Invoke(node.nodeType);
     }

@@ -133,10 +133,10 @@ namespace Da
             }
 
             // The target and constructor of the OnGanttExportComplete debug view whose accessor is in Da.Cs/Program.Msg.cs.
-            internal partial class dq
+            internal partial class OnGanttExportCompleteDebugTypeProxy
             {
                 internal Msg.OnGanttExportComplete _obj;
-                public dq(Msg.OnGanttExportComplete obj) { _obj = obj; }
+                public OnGanttExportCompleteDebugTypeProxy(Msg.OnGanttExportComplete obj) { _obj = obj; }
             }
         }
     }

@@ -22,7 +22,7 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(ee))]
+            [DebuggerTypeProxy(typeof(ReanalysisCompletedAfterTargetChangedDebugTypeProxy))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class ReanalysisCompletedAfterTargetChanged : Msg
             {
@@ -45,7 +45,7 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(ef))]
+            [DebuggerTypeProxy(typeof(ReanalysisCompletedAfterNearCriticalEditDebugTypeProxy))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class ReanalysisCompletedAfterNearCriticalEdit : Msg
             {
@@ -68,7 +68,7 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(eg))]
+            [DebuggerTypeProxy(typeof(ReanalysisCompletedAfterAnalysisSettingsUpdatedDebugTypeProxy))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class ReanalysisCompletedAfterAnalysisSettingsUpdated : Msg
             {
@@ -91,7 +91,7 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(eh))]
+            [DebuggerTypeProxy(typeof(SelectNetworkNodeDebugTypeProxy))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class SelectNetworkNode : Msg
             {
@@ -122,7 +122,7 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(ei))]
+            [DebuggerTypeProxy(typeof(SetAnnotationPagesDebugTypeProxy))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class SetAnnotationPages : Msg
             {
@@ -145,7 +145,7 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(ej))]
+            [DebuggerTypeProxy(typeof(GoToNetworkActivityDebugTypeProxy))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class GoToNetworkActivity : Msg
             {
@@ -169,7 +169,7 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(ek))]
+            [DebuggerTypeProxy(typeof(GoToGanttActivityDebugTypeProxy))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class GoToGanttActivity : Msg
             {
@@ -200,7 +200,7 @@ namespace Da
 
             [Serializable]
             [SpecialName]
-            [DebuggerTypeProxy(typeof(el))]
+            [DebuggerTypeProxy(typeof(ChangeRevisionSortKeyDebugTypeProxy))]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class ChangeRevisionSortKey : Msg
             {

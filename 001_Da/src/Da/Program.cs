@@ -28,7 +28,7 @@ namespace Da
         }
 
 
-        public static void dispatchExternalMsg(Program.Msg msg) => Application.Current.Dispatcher.BeginInvoke(new Action(new Program.ep(msg).Invoke), Array.Empty<object>());
+        public static void dispatchExternalMsg(Program.Msg msg) => Application.Current.Dispatcher.BeginInvoke(new Action(new Program.TriggerExternalMsgDispatched(msg).Invoke), Array.Empty<object>());
 
 
         internal static Task<Program.Msg> runStartupTask(Microsoft.FSharp.Core.Unit unitVar0) => FSharp.Control.Tasks.TaskBuilder.run<Program.Msg>(Program.ew.Instance);
@@ -334,7 +334,7 @@ namespace Da
                     int batchId,
                     SyntheticEventKind revisionKind)
         {
-            var revisionNodePtr = ValueOption.Map<TimelineNode, TimelineNodePtr>(new Program.fv(nextPartitionedDataset, dataDate), ValueOption.Bind<TimelineNode, TimelineNode>(new Program.fw(revisionKind), TimelineModule.getScheduleRevisedEventNodeWithSyntheticBatchId(periodId, batchId, nextPartitionedDataset._timeline)));
+            var revisionNodePtr = ValueOption.Map<TimelineNode, TimelineNodePtr>(new Program.MakeTimelineNodePtr(nextPartitionedDataset, dataDate), ValueOption.Bind<TimelineNode, TimelineNode>(new Program.GetRevisionGroupNodeOfKind(revisionKind), TimelineModule.getScheduleRevisedEventNodeWithSyntheticBatchId(periodId, batchId, nextPartitionedDataset._timeline)));
             return revisionNodePtr.IsSome ? revisionNodePtr : selectPeriodNode(nextPartitionedDataset, periodId, dataDate, batchId);
         }
 
@@ -354,7 +354,7 @@ namespace Da
                         FSharpFunc<TimelineNodeType, bool> pred)
             => OptionModule.DefaultValue
                 (nextPartitionedDataset._timeline.timelineEventNodesByPeriod.rawArrayUnsafe[prevSelectedNodePeriodId].all.rawArrayUnsafe[nextPartitionedDataset._timeline.timelineEventNodesByPeriod.rawArrayUnsafe[prevSelectedNodePeriodId].all.rawArrayUnsafe.Length - 1],
-                 SeqModule.TryFind<TimelineNode>(new Program.fx(pred),
+                 SeqModule.TryFind<TimelineNode>(new Program.NodeTypeSatisfies(pred),
                  TimelineModule.traverseExpandedFrontierForward(nextPartitionedDataset._timeline, true, true, nextPartitionedDataset._timeline.periodRoots.rawArrayUnsafe[prevSelectedNodePeriodId])));
     }
 }

@@ -136,11 +136,11 @@ namespace Da
     }
 
     [Serializable]
-    internal sealed class bnd : FSharpFunc<TimelineNode, int>
+    internal sealed class GetPeriodPushPullSize : FSharpFunc<TimelineNode, int>
     {
-      internal static readonly TimelineModule.bnd Instance = new TimelineModule.bnd();
+      internal static readonly TimelineModule.GetPeriodPushPullSize Instance = new TimelineModule.GetPeriodPushPullSize();
       [DebuggerNonUserCode]
-      internal bnd()
+      internal GetPeriodPushPullSize()
       {
       }
       public override int Invoke(TimelineNode node)

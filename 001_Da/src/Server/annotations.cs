@@ -180,7 +180,7 @@ namespace Da
                                                     if (matchValue2.IsScheduleRevision)
                                                     {
                                                         var props_12 = ((TimelineNodeType.ScheduleRevision)matchValue2).Item;
-                                                        var matchValue_12 = ValueOption.Map<TimelineNode, TimelineNodePtr>(new fv(nextPartitionedDataset, ptrToPrevNode.dataDate), TimelineModule.getScheduleRevisionNodeWithKindAndTarget(props_12.revision, nextPartitionedDataset.timeline.periodRoots.rawArrayUnsafe[periodId]));
+                                                        var matchValue_12 = ValueOption.Map<TimelineNode, TimelineNodePtr>(new MakeTimelineNodePtr(nextPartitionedDataset, ptrToPrevNode.dataDate), TimelineModule.getScheduleRevisionNodeWithKindAndTarget(props_12.revision, nextPartitionedDataset.timeline.periodRoots.rawArrayUnsafe[periodId]));
                                                         var batchId = prevNode.tryGetSyntheticBatchId().Value;
                                                         var kind = AnnotatedSyntheticEventModule.getKind(props_12.revision);
                                                         if (matchValue_12.IsSome)

@@ -413,7 +413,7 @@ namespace Drarotro
             {
                 if (this != null)
                 {
-                    return XerCatalogParser.fa(comp, this, null);
+                    return XerCatalogParser.hashCatalogProject(comp, this, null);
                 }
                 return 0;
             }
@@ -431,7 +431,7 @@ namespace Drarotro
                         if (this.xerId ==
                             obj.xerId)
                         {
-                            return XerCatalogParser.fc(this, obj, comp, null);
+                            return XerCatalogParser.equalsCatalogProjectAfterXerId(this, obj, comp, null);
                         }
                         return false;
                     }
@@ -453,7 +453,7 @@ namespace Drarotro
             {
                 if (this != null)
                 {
-                    return XerCatalogParser.fe(this, obj,
+                    return XerCatalogParser.equalsCatalogProject(this, obj,
                         null);
                 }
                 return obj == null;
