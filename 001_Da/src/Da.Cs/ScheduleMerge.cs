@@ -33,8 +33,8 @@ public static partial class ScheduleMerge
             }
 
             var i = index;
-            var ix = i.Value;
-            resultValues[ix] = newTuple.stringa;
+            var MoveGanttSelectionUp = i.Value;
+            resultValues[MoveGanttSelectionUp] = newTuple.stringa;
         }
 
         return encoding.GetBytes("%R" + "\t" + StringModule.Concat("\t", resultValues));

@@ -42,20 +42,20 @@ namespace Da
 
         /// A stored "activity progress mode (RD changes)" setting.
         [Serializable]
-        internal sealed class gt : FSharpFunc<string, FSharpValueOption<Simulation.ActivityProgressMode>>
+        internal sealed class DeserializeActivityProgressMode : FSharpFunc<string, FSharpValueOption<Simulation.ActivityProgressMode>>
         {
             public override FSharpValueOption<Simulation.ActivityProgressMode> Invoke(string str) => Serialization.ActivityProgressMode.deserialize(str);
 
-            internal static readonly gt Instance = new gt();
+            internal static readonly DeserializeActivityProgressMode Instance = new DeserializeActivityProgressMode();
         }
 
         /// A stored "treat irregular actuals as progress" setting.
         [Serializable]
-        internal sealed class gu : FSharpFunc<string, FSharpValueOption<bool>>
+        internal sealed class DeserializeIrregularActualsAsProgress : FSharpFunc<string, FSharpValueOption<bool>>
         {
             public override FSharpValueOption<bool> Invoke(string str) => Serialization.Bool.deserialize(str);
 
-            internal static readonly gu Instance = new gu();
+            internal static readonly DeserializeIrregularActualsAsProgress Instance = new DeserializeIrregularActualsAsProgress();
         }
     }
 }

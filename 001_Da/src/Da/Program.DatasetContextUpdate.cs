@@ -38,13 +38,13 @@ public static partial class Program
   }
 
   [global::System.Serializable]
-  internal sealed class js : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed class FinishGanttExport : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
     public global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>> result;
 
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal js(global::Da.Program.Model model, global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>> result)
+    internal FinishGanttExport(global::Da.Program.Model model, global::Da.Types.Cancellable<FSharpValueOption<Gantt.ExportError>> result)
     {
       this.model = model;
       this.result = result;
@@ -77,12 +77,12 @@ public static partial class Program
   }
 
   [global::System.Serializable]
-  internal sealed class jt : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed class HideGanttExport : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
 
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal jt(global::Da.Program.Model model)
+    internal HideGanttExport(global::Da.Program.Model model)
     {
       this.model = model;
     }
@@ -95,13 +95,13 @@ public static partial class Program
   }
 
   [global::System.Serializable]
-  internal sealed partial class ju : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed partial class SetNetworkLabelsMode : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
     public global::Da.Shared.LabelsMode mode;
 
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal ju(global::Da.Program.Model model, global::Da.Shared.LabelsMode mode)
+    internal SetNetworkLabelsMode(global::Da.Program.Model model, global::Da.Shared.LabelsMode mode)
     {
       this.model = model;
       this.mode = mode;
@@ -109,13 +109,13 @@ public static partial class Program
   }
 
   [global::System.Serializable]
-  internal sealed class jv : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed class SetLegendPaneExpanded : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
     public bool isExpanded;
 
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal jv(global::Da.Program.Model model, bool isExpanded)
+    internal SetLegendPaneExpanded(global::Da.Program.Model model, bool isExpanded)
     {
       this.model = model;
       this.isExpanded = isExpanded;
@@ -130,13 +130,13 @@ public static partial class Program
   }
 
   [global::System.Serializable]
-  internal sealed partial class jw : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed partial class SetNetworkColorsMode : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
     public global::Da.Shared.ColorsMode mode;
 
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal jw(global::Da.Program.Model model, global::Da.Shared.ColorsMode mode)
+    internal SetNetworkColorsMode(global::Da.Program.Model model, global::Da.Shared.ColorsMode mode)
     {
       this.model = model;
       this.mode = mode;
@@ -144,12 +144,12 @@ public static partial class Program
   }
 
   [global::System.Serializable]
-  internal sealed class jx : FSharpFunc<TimelineNodePtr, ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>>
+  internal sealed class NodePtrToTimelineSelection : FSharpFunc<TimelineNodePtr, ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>>
   {
-    internal static readonly global::Da.Program.jx Instance = new global::Da.Program.jx();
+    internal static readonly global::Da.Program.NodePtrToTimelineSelection Instance = new global::Da.Program.NodePtrToTimelineSelection();
 
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal jx()
+    internal NodePtrToTimelineSelection()
     {
     }
 
@@ -160,13 +160,13 @@ public static partial class Program
   }
 
   [global::System.Serializable]
-  internal sealed class jy : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed class ApplyPartitionScheme : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
     public global::Da.Shared.TimelinePartitionScheme scheme;
 
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal jy(global::Da.Program.Model model, global::Da.Shared.TimelinePartitionScheme scheme)
+    internal ApplyPartitionScheme(global::Da.Program.Model model, global::Da.Shared.TimelinePartitionScheme scheme)
     {
       this.model = model;
       this.scheme = scheme;
@@ -193,20 +193,20 @@ public static partial class Program
       this.model.timelineListBox.Clear();
       TimelineModule.addToListBox(this.model.timelineListBox, TimelineModule.IsCollapsedChoice.NewNodesInSetsAreCollapsed(choice), timelineState1.revisionSortKeys, partitionedDataset1._timeline);
       FSharpValueOption<TimelineNodePtr> correspondingNodeInNewTimeline = global::Da.Program.getCorrespondingNodeInNewTimeline<global::Da.Gantt.GanttViewState>(dataset, partitionedDataset1);
-      FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> valueOption = ValueOption.Map<TimelineNodePtr, ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>>(global::Da.Program.jx.Instance, correspondingNodeInNewTimeline);
+      FSharpValueOption<ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>> valueOption = ValueOption.Map<TimelineNodePtr, ValueTuple<FSharpValueOption<int>, bool, int, Controls.SuperListBoxSelectionOffsetMode>>(global::Da.Program.NodePtrToTimelineSelection.Instance, correspondingNodeInNewTimeline);
       return new Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>(new global::Da.Program.Model(this.model.title, this.model.paneStates, this.model.ganttColumns, this.model.modalDisplay, FSharpValueOption<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>>.NewValueSome(datasetModel), this.model.ganttController, this.model.ganttSelectedActivityDetailsController, this.model.ganttSelectedWbsNodeDetailsController, this.model.ganttPredecessorsController, this.model.ganttSuccessorsController, this.model.ganttSlimController, this.model.ganttScheduleDetailsController, this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.screen, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM, this.model.newVersion), Cmd.OfFunc.result<global::Da.Program.Msg>(global::Da.Program.Msg.NewSelectTimelineNode(valueOption)));
     }
   }
 
   [global::System.Serializable]
-  internal sealed class jz : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed class SetDelayAnnotationsShown : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Types.ApplicationContext appCtx;
     public global::Da.Program.Model model;
     public bool show;
 
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal jz(global::Da.Types.ApplicationContext appCtx, global::Da.Program.Model model, bool show)
+    internal SetDelayAnnotationsShown(global::Da.Types.ApplicationContext appCtx, global::Da.Program.Model model, bool show)
     {
       this.appCtx = appCtx;
       this.model = model;
@@ -238,14 +238,14 @@ public static partial class Program
   }
 
   [global::System.Serializable]
-  internal sealed class ka : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed class UpdateWbsNodeExpansion : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
     public bool isExpanded;
     public int id;
 
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal ka(global::Da.Program.Model model, bool isExpanded, int id)
+    internal UpdateWbsNodeExpansion(global::Da.Program.Model model, bool isExpanded, int id)
     {
       this.model = model;
       this.isExpanded = isExpanded;
@@ -266,12 +266,12 @@ public static partial class Program
   }
 
   [global::System.Serializable]
-  internal sealed class kb : FSharpFunc<Trees.ActivityGeometry, int>
+  internal sealed class BoxOfGeometry : FSharpFunc<Trees.ActivityGeometry, int>
   {
-    internal static readonly global::Da.Program.kb Instance = new global::Da.Program.kb();
+    internal static readonly global::Da.Program.BoxOfGeometry Instance = new global::Da.Program.BoxOfGeometry();
 
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal kb()
+    internal BoxOfGeometry()
     {
     }
 
@@ -282,12 +282,12 @@ public static partial class Program
   }
 
   [global::System.Serializable]
-  internal sealed class kc : FSharpFunc<int, int>
+  internal sealed class IntIdentity : FSharpFunc<int, int>
   {
-    internal static readonly global::Da.Program.kc Instance = new global::Da.Program.kc();
+    internal static readonly global::Da.Program.IntIdentity Instance = new global::Da.Program.IntIdentity();
 
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal kc()
+    internal IntIdentity()
     {
     }
 
@@ -298,14 +298,14 @@ public static partial class Program
   }
 
   [global::System.Serializable]
-  internal sealed partial class kd : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
+  internal sealed partial class SetFindActivation : FSharpFunc<global::Da.Annotations.DatasetModel<global::Da.Gantt.GanttViewState>, global::System.Tuple<global::Da.Program.Model, FSharpList<FSharpFunc<FSharpFunc<global::Da.Program.Msg, Unit>, Unit>>>>
   {
     public global::Da.Program.Model model;
     public bool openSearchAutomatically;
     public bool isActive;
 
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal kd(global::Da.Program.Model model, bool openSearchAutomatically, bool isActive)
+    internal SetFindActivation(global::Da.Program.Model model, bool openSearchAutomatically, bool isActive)
     {
       this.model = model;
       this.openSearchAutomatically = openSearchAutomatically;

@@ -16,7 +16,7 @@ namespace Da
 {
     public static partial class Program
     {
-        /// SetIsFindActive (its twin: kd, Da/Program.DatasetContextUpdate.cs): the model and the find's new switches.
+        /// SetIsFindActive (its twin: SetFindActivation, Da/Program.DatasetContextUpdate.cs): the model and the find's new switches.
         internal sealed partial class SearchActivationUpdate
         {
             public Program.Model model;
@@ -110,7 +110,7 @@ namespace Da
             };
         }
 
-        /// The network's vertices recoloured for its colours mode at the selected event (ka: a WBS node expanded or
+        /// The network's vertices recoloured for its colours mode at the selected event (UpdateWbsNodeExpansion: a WBS node expanded or
         /// collapsed while the network is coloured by WBS), on the given analysis or the dataset's; nothing when the
         /// period's network is not drawn.
         internal static void refreshNetworkVertexColors(Annotations.DatasetModel<Gantt.GanttViewState> dataset, FSharpOption<DelayCalculation.PartitionedDataset> partitionedOverride)
@@ -146,7 +146,7 @@ namespace Da
         /// Da.Report.Export/Main.Workbooks.cs).
         const int maxLongestPathFragments = 10;
 
-        /// The report export's run (C_/Da-Gantt-CSharp/Da.cs iq): the report exported as the export screen sets it
+        /// The report export's run (C_/Da-Gantt-CSharp/Da.cs StartReportExport): the report exported as the export screen sets it
         /// (one consolidated workbook, or separated workbooks in a directory), canceled through a cancellation session.
         internal sealed partial class ReportExportContext
         {

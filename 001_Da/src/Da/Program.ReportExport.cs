@@ -1,12 +1,12 @@
 // The WBS tree expansion and the report export's run, as the update's closure files call them
-// (Da/Program.DatasetContextUpdate.cs ka, C_/Da-Gantt-CSharp/Da.cs iq/ir/it).
+// (Da/Program.DatasetContextUpdate.cs UpdateWbsNodeExpansion, C_/Da-Gantt-CSharp/Da.cs StartReportExport/FinishReportExport/HideReportExport).
 using System;
 using Microsoft.FSharp.Core;
 using Da;
 
 public static partial class WbsTrees
 {
-	// Da/Program.DatasetContextUpdate.cs (ka, SetNodeExpansion): the WBS tree with the node `id` expanded or collapsed.
+	// Da/Program.DatasetContextUpdate.cs (UpdateWbsNodeExpansion, SetNodeExpansion): the WBS tree with the node `id` expanded or collapsed.
 	public static WbsNodeView setIsExpanded(int id, bool isExpanded, WbsNodeView view) =>
 		new WbsNodeView(view.node, view.code, view.id == id ? isExpanded : view.isExpanded,
 			Microsoft.FSharp.Collections.ListModule.Map(Microsoft.FSharp.Core.FuncConvert.FromFunc<WbsNodeView, WbsNodeView>(child => setIsExpanded(id, isExpanded, child)), view.children));
@@ -70,7 +70,7 @@ namespace Da.Report
 	{
 		public static partial class Main
 		{
-			// C_/Da-Gantt-CSharp/Da.cs (iq): how many of the files a separated export writes (the project overview and one
+			// C_/Da-Gantt-CSharp/Da.cs (StartReportExport): how many of the files a separated export writes (the project overview and one
 			// workbook per period) stand in the directory already; ValueNone when the directory cannot be read.
 			public static FSharpValueOption<int> getNumberOfFilesToOverwriteInSeparatedMode(Core.ReportData report, FSharpValueOption<string> exportPrefix, string directory)
 			{

@@ -1,6 +1,6 @@
 // The Invoke of the Program module's update closures (their fields stand in Da/Program.GanttSetters.cs and
 // Da/Program.DatasetContextUpdate.cs), after the messages they serve (the F# closures are numbered in the update's order),
-// the twin of kd in Da/Program.fs.cs (SearchActivationUpdate, another vocabulary) and the dataset model's fields.
+// the twin of SetFindActivation in Da/Program.fs.cs (SearchActivationUpdate, another vocabulary) and the dataset model's fields.
 using System;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
@@ -42,7 +42,7 @@ namespace Da
             new UpdateResult(result.Item1, ListModule.Append(result.Item2, Elmish.Cmd.OfFunc.attempt(DispatchUpdateGanttStructure.Instance, null, ExceptionToErrorMsg.Instance)));
 
         /// SetLabelsMode: the network view's labels mode.
-        internal sealed partial class ju
+        internal sealed partial class SetNetworkLabelsMode
         {
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
@@ -53,7 +53,7 @@ namespace Da
         }
 
         /// SetColorsMode: the network view's colours mode.
-        internal sealed partial class jw
+        internal sealed partial class SetNetworkColorsMode
         {
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {
@@ -64,7 +64,7 @@ namespace Da
         }
 
         /// SetIsFindActive: turning the find off clears the Gantt's highlighted row; the find state keeps the activity sought.
-        internal sealed partial class kd
+        internal sealed partial class SetFindActivation
         {
             public override UpdateResult Invoke(Annotations.DatasetModel<Gantt.GanttViewState> dataset)
             {

@@ -408,12 +408,12 @@ public static partial class Program
                 return ifDatasetExists<Msg>(new ShowReportExport(model), model);
             
             case 20:
-                return ifDatasetExists<Msg>(new iq(appCtx, model), model);
+                return ifDatasetExists<Msg>(new StartReportExport(appCtx, model), model);
                     
             case 21:
                 var onReportExportCompleteMsg = (Msg.OnReportExportComplete) msg;
                 var exportResult = onReportExportCompleteMsg.item;
-                return ifDatasetExists<Msg>(new ir(model, exportResult), model);
+                return ifDatasetExists<Msg>(new FinishReportExport(model, exportResult), model);
 
             // Multi-select
 
@@ -424,40 +424,40 @@ public static partial class Program
                     , FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty
                     );
             case 23:
-                return ifDatasetExists<Msg>(new it(model), model);
+                return ifDatasetExists<Msg>(new HideReportExport(model), model);
 
             // Timeline Document Export (Gantt)
 
             case 24:
                 var ganttSelectRowMsg = (Msg.GanttSelectRow) msg;
                 FSharpValueOption<int> selectedActivity = ganttSelectRowMsg.item;
-                return ifDatasetExists<Msg>(new iv(model, selectedActivity), model);
+                return ifDatasetExists<Msg>(new SelectGanttRow(model, selectedActivity), model);
                 
             case 25:
-                return ifDatasetExists<Msg>(new iw(model), model);
+                return ifDatasetExists<Msg>(new MoveGanttSelectionDown(model), model);
                 
             case 26:
-                return ifDatasetExists<Msg>(new ix(model), model);
+                return ifDatasetExists<Msg>(new MoveGanttSelectionUp(model), model);
                 
             case 27:
                 var ganttChangeSelectedActivitySubView = (Msg.GanttChangeSelectedActivitySubView) msg;
                 var subView = ganttChangeSelectedActivitySubView.item;
-                return ifDatasetExists<Msg>(new iy(model, subView), model);
+                return ifDatasetExists<Msg>(new SetSelectedActivityDetailsSubView(model, subView), model);
             
             case 28:
                 var setGanttLockMsg = (Msg.SetGanttLock) msg;
                 var isEnabled = setGanttLockMsg.item;
-                return thenUpdateGanttStructure(ifDatasetExists<Msg>(new iz(model, isEnabled), model));
+                return thenUpdateGanttStructure(ifDatasetExists<Msg>(new SetLockFilterSortGroup(model, isEnabled), model));
                 
             case 29:
                 var setGanttSortFieldMsg = (Msg.SetGanttSortField) msg;
                 var ganttSortField = setGanttSortFieldMsg.item;
-                return thenUpdateGanttStructure(ifDatasetExists<Msg>(new ja(appCtx, model, ganttSortField), model));
+                return thenUpdateGanttStructure(ifDatasetExists<Msg>(new SetSortField(appCtx, model, ganttSortField), model));
                 
             case 30:
                 var setGanttSortFieldIsAscendingMsg = (Msg.SetGanttSortFieldIsAscending) msg;
                 var fieldIsAscending = setGanttSortFieldIsAscendingMsg.item;
-                return thenUpdateGanttStructure(ifDatasetExists<Msg>(new jb(appCtx, model, fieldIsAscending), model));
+                return thenUpdateGanttStructure(ifDatasetExists<Msg>(new SetSortFieldIsAscending(appCtx, model, fieldIsAscending), model));
                 
             case 31:
                 var setGanttIsGroupedByWbs = (Msg.SetGanttIsGroupedByWbs) msg;
@@ -503,47 +503,47 @@ public static partial class Program
             case 41:
                 var onGanttExportCompleteMsg = (Msg.OnGanttExportComplete) msg;
                 Types.Cancellable<FSharpValueOption<Gantt.ExportError>> onGanttExportCompleteMsgResult = onGanttExportCompleteMsg.item;
-                return ifDatasetExists<Msg>(new js(model, onGanttExportCompleteMsgResult), model);
+                return ifDatasetExists<Msg>(new FinishGanttExport(model, onGanttExportCompleteMsgResult), model);
 
             case 42:
                 model.cancellationSessionManager.TryCancelCurrentSession();
                 return Tuple.Create(model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Empty);
 
             case 43:
-                return ifDatasetExists<Msg>(new jt(model), model);
+                return ifDatasetExists<Msg>(new HideGanttExport(model), model);
                 
             // Settings Modal
 
             case 44:
                 var labelsModeMsg = (Msg.SetLabelsMode) msg;
                 var setLabelsMode = labelsModeMsg.item;
-                return ifDatasetExists<Msg>(new ju(model, setLabelsMode), model);
+                return ifDatasetExists<Msg>(new SetNetworkLabelsMode(model, setLabelsMode), model);
                 
             case 46:
                 var setIsLegendPaneExpandedMsg = (Msg.SetIsLegendPaneExpanded) msg;
                 var isExpanded = setIsLegendPaneExpandedMsg.item;
-                return ifDatasetExists<Msg>(new jv(model, isExpanded), model);
+                return ifDatasetExists<Msg>(new SetLegendPaneExpanded(model, isExpanded), model);
                 
             case 45:
                 var setColorsModeMsg = (Msg.SetColorsMode) msg;
                 var colorsMode = setColorsModeMsg.item;
-                return ifDatasetExists<Msg>(new jw(model, colorsMode), model);
+                return ifDatasetExists<Msg>(new SetNetworkColorsMode(model, colorsMode), model);
                 
             case 47:
                 var setPartitionSchemeMsg = (Msg.SetPartitionScheme) msg;
                 var timelinePartitionScheme = setPartitionSchemeMsg.item;
-                return ifDatasetExists<Msg>(new jy(model, timelinePartitionScheme), model);
+                return ifDatasetExists<Msg>(new ApplyPartitionScheme(model, timelinePartitionScheme), model);
                 
             case 48:
                 var setShowDelayAnnotationsMsg = (Msg.SetShowDelayAnnotations) msg;
                 var showDelayAnnotations = setShowDelayAnnotationsMsg.item;
-                return ifDatasetExists<Msg>(new jz(appCtx, model, showDelayAnnotations), model);
+                return ifDatasetExists<Msg>(new SetDelayAnnotationsShown(appCtx, model, showDelayAnnotations), model);
                 
             case 49:
                 var setNodeExpansionMsg = (Msg.SetNodeExpansion) msg;
                 int node = setNodeExpansionMsg.item1;
                 bool b = setNodeExpansionMsg.item2;
-                return ifDatasetExists<Msg>(new ka(model, b, node), model);
+                return ifDatasetExists<Msg>(new UpdateWbsNodeExpansion(model, b, node), model);
 
             // Find Activity
 

@@ -1,6 +1,6 @@
 // Settings: the network display settings of the Program's update (Da/Program.Update.cs calls
 // `Settings.update(msg, model, Settings.Msg.DoNothing, false)` for them), as its
-// callers use it. The work is the update closures' (Da/Program.DatasetContextUpdate.cs ju, jw, jv, jy, ka, their Invoke in
+// callers use it. The work is the update closures' (Da/Program.DatasetContextUpdate.cs SetNetworkLabelsMode, SetNetworkColorsMode, SetLegendPaneExpanded, ApplyPartitionScheme, UpdateWbsNodeExpansion, their Invoke in
 // Da/Program.Update.Closures.cs): Settings.update hands each message to its closure
 // on the opened dataset. Its commands are the Program's (the Msg union has no Settings case).
 using System;
@@ -27,11 +27,11 @@ namespace Da
         {
             DatasetUpdate f = msg switch
             {
-                Program.Msg.SetLabelsMode m => new Program.ju(model, m.item),
-                Program.Msg.SetColorsMode m => new Program.jw(model, m.item),
-                Program.Msg.SetIsLegendPaneExpanded m => new Program.jv(model, m.item),
-                Program.Msg.SetPartitionScheme m => new Program.jy(model, m.item),
-                Program.Msg.SetNodeExpansion m => new Program.ka(model, m.item2, m.item1),
+                Program.Msg.SetLabelsMode m => new Program.SetNetworkLabelsMode(model, m.item),
+                Program.Msg.SetColorsMode m => new Program.SetNetworkColorsMode(model, m.item),
+                Program.Msg.SetIsLegendPaneExpanded m => new Program.SetLegendPaneExpanded(model, m.item),
+                Program.Msg.SetPartitionScheme m => new Program.ApplyPartitionScheme(model, m.item),
+                Program.Msg.SetNodeExpansion m => new Program.UpdateWbsNodeExpansion(model, m.item2, m.item1),
                 Program.Msg.EditNearCritical m => FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> d) => Program.update_editNearCritical(model, d, m.item)),
                 Program.Msg.SetAnnotationPages m => FuncConvert.FromFunc((Annotations.DatasetModel<Gantt.GanttViewState> d) => Program.updateAnnotationPages(model, m.item, d)),
                 _ => null

@@ -1,5 +1,5 @@
 // The timeline list box's fill, which the Program's update calls (Da/Program.AnnotationPages.cs
-// applyReanalysis, Da/Program.DatasetContextUpdate.cs jy (partition scheme), Da/Program.Update.ScreenClosures.cs UpdateRevisionKey(Direction)),
+// applyReanalysis, Da/Program.DatasetContextUpdate.cs ApplyPartitionScheme (partition scheme), Da/Program.Update.ScreenClosures.cs UpdateRevisionKey(Direction)),
 // puts the nodes in list order with their templates, collapsed as the timeline they replace had them.
 using System;
 using System.Collections.Generic;

@@ -19,25 +19,25 @@ namespace Da
     public static partial class Program
     {
         [Serializable]
-        internal sealed class ip : FSharpFunc<Exception, Msg>
+        internal sealed class ReportExportErrorMsg : FSharpFunc<Exception, Msg>
         {
-            internal ip()
+            internal ReportExportErrorMsg()
             {
             }
 
             public override Msg Invoke(Exception Item)
                 => Msg.NewErrorOccurred(Item);
 
-            internal static readonly ip Instance = new ip();
+            internal static readonly ReportExportErrorMsg Instance = new ReportExportErrorMsg();
         }
 
         [Serializable]
-        internal sealed class iq : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        internal sealed class StartReportExport : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
         {
             public Types.ApplicationContext appCtx;
             public Model model;
 
-            internal iq(Types.ApplicationContext appCtx, Model model)
+            internal StartReportExport(Types.ApplicationContext appCtx, Model model)
             {
                 this.appCtx = appCtx;
                 this.model = model;
@@ -94,17 +94,17 @@ namespace Da
 
                 return Tuple.Create<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(model,
                     Elmish.Cmd.OfAsync.either<Microsoft.FSharp.Core.Unit, Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>>, Msg>(
-                        new AwaitExportTask(ss), null, ExportCompleteMsg.Instance, ip.Instance));
+                        new AwaitExportTask(ss), null, ExportCompleteMsg.Instance, ReportExportErrorMsg.Instance));
             }
         }
 
         [Serializable]
-        internal sealed class ir : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        internal sealed class FinishReportExport : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
         {
             public Model model;
             public Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>> result;
 
-            internal ir(Model model, Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>> result)
+            internal FinishReportExport(Model model, Types.Cancellable<FSharpValueOption<Da.Report.Core.ExportError>> result)
             {
                 this.model = model;
                 this.result = result;
@@ -149,11 +149,11 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class it : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        internal sealed class HideReportExport : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
         {
             public Model model;
 
-            internal it(Model model)
+            internal HideReportExport(Model model)
             {
                 this.model = model;
             }
@@ -171,25 +171,25 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class iu : FSharpFunc<Trees.ActivityGeometry, int>
+        internal sealed class ActivityIdOfGeometry : FSharpFunc<Trees.ActivityGeometry, int>
         {
-            internal iu()
+            internal ActivityIdOfGeometry()
             {
             }
 
             public override int Invoke(Trees.ActivityGeometry geom)
                 => geom.box;
 
-            internal static readonly iu Instance = new iu();
+            internal static readonly ActivityIdOfGeometry Instance = new ActivityIdOfGeometry();
         }
 
         [Serializable]
-        internal sealed class iv : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        internal sealed class SelectGanttRow : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
         {
             public Model model;
             public FSharpValueOption<int> rowId;
 
-            internal iv(Model model, FSharpValueOption<int> rowId)
+            internal SelectGanttRow(Model model, FSharpValueOption<int> rowId)
             {
                 this.model = model;
                 this.rowId = rowId;
@@ -208,11 +208,11 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class iw : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        internal sealed class MoveGanttSelectionDown : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
         {
             public Model model;
 
-            internal iw(Model model)
+            internal MoveGanttSelectionDown(Model model)
             {
                 this.model = model;
             }
@@ -230,11 +230,11 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class ix : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        internal sealed class MoveGanttSelectionUp : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
         {
             public Model model;
 
-            internal ix(Model model)
+            internal MoveGanttSelectionUp(Model model)
             {
                 this.model = model;
             }
@@ -252,12 +252,12 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class iy : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        internal sealed class SetSelectedActivityDetailsSubView : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
         {
             public Model model;
             public Da.Shared.SelectedActivityDetailsSubView subView;
 
-            internal iy(Model model, Da.Shared.SelectedActivityDetailsSubView subView)
+            internal SetSelectedActivityDetailsSubView(Model model, Da.Shared.SelectedActivityDetailsSubView subView)
             {
                 this.model = model;
                 this.subView = subView;
@@ -276,12 +276,12 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class iz : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        internal sealed class SetLockFilterSortGroup : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
         {
             public Model model;
             public bool @lock;
 
-            internal iz(Model model, bool @lock)
+            internal SetLockFilterSortGroup(Model model, bool @lock)
             {
                 this.model = model;
                 this.@lock = @lock;
@@ -301,13 +301,13 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class ja : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        internal sealed class SetSortField : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
         {
             public Types.ApplicationContext appCtx;
             public Model model;
             public Da.Shared.ActivitySortField field;
 
-            internal ja(Types.ApplicationContext appCtx, Model model, Da.Shared.ActivitySortField field)
+            internal SetSortField(Types.ApplicationContext appCtx, Model model, Da.Shared.ActivitySortField field)
             {
                 this.appCtx = appCtx;
                 this.model = model;
@@ -328,13 +328,13 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class jb : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+        internal sealed class SetSortFieldIsAscending : FSharpFunc<Annotations.DatasetModel<Gantt.GanttViewState>, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
         {
             public Types.ApplicationContext appCtx;
             public Model model;
             public bool isAscending;
 
-            internal jb(Types.ApplicationContext appCtx, Model model, bool isAscending)
+            internal SetSortFieldIsAscending(Types.ApplicationContext appCtx, Model model, bool isAscending)
             {
                 this.appCtx = appCtx;
                 this.model = model;

@@ -77,7 +77,7 @@ public static partial class Program
 
             Simulation.ActivityProgressMode depictionProgressMode;
 
-            FSharpValueOption<Simulation.ActivityProgressMode> activityProgressMode = ValueOption.Bind<string, Simulation.ActivityProgressMode>(gt.Instance, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "activity progress mode (RD changes)"));
+            FSharpValueOption<Simulation.ActivityProgressMode> activityProgressMode = ValueOption.Bind<string, Simulation.ActivityProgressMode>(DeserializeActivityProgressMode.Instance, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "activity progress mode (RD changes)"));
 
             if (activityProgressMode.IsNone)
             {
@@ -88,7 +88,7 @@ public static partial class Program
 
             bool irregularProgressHandling;
 
-            FSharpValueOption<bool> storedIrregularProgressHandling = ValueOption.Bind<string, bool>(gu.Instance, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "treat irregular actuals as progress"));
+            FSharpValueOption<bool> storedIrregularProgressHandling = ValueOption.Bind<string, bool>(DeserializeIrregularActualsAsProgress.Instance, Database.tryReadDatasetSetting(appCtx.database, storedDataset.id, "treat irregular actuals as progress"));
 
             if (storedIrregularProgressHandling.IsNone)
             {
