@@ -13,7 +13,7 @@ public static partial class XerCatalogParser
             p.mustFinishBy, p.isExternalStub, p.origProjectId, p.numActivities, p.lastActivities, p.selectedActivityDates, p.externals, p.createDate };
 
     static object[] fieldsOf(CatalogProject2 p) =>
-        new object[] { p.he, p.hf, p.hg, p.hh, p.hi, p.hj, p.hk, p.hl, p.hm, p.hn, p.ho, p.hp, p.hq, p.hr, p.hs };
+        new object[] { p._xerId, p._containingFile, p._projectId, p._projectName, p._dataDate, p._rawDataDate, p._plannedStart, p._currentFinish, p._mustFinishBy, p._isExternalStub, p._baseDate, p._calendars, p._activities, p._activityIdNameIndices, p._externalRelationshipProjects };
 
     static int hashFields(IEqualityComparer comp, object[] fields)
     {

@@ -48,9 +48,9 @@ public static partial class Program
     }
 
     public static RevisionKey[] networkRevisedKeys => h.u.Program.networkRevisedKeys;
-    public static string[] networkRevisedKeyLabels => h.u.Program.cur;
+    public static string[] networkRevisedKeyLabels => h.u.Program.networkRevisedKeyLabels;
     internal static RevisionKey[] networkRevisedKeysLocal => h.u.Program.networkRevisedKeysLocal;
-    internal static string[] networkRevisedKeyLabelsLocal => h.u.Program.cut;
+    internal static string[] networkRevisedKeyLabelsLocal => h.u.Program.networkRevisedKeyLabelsLocal;
     public static RevisionKey[] calendarDefinitionRevisedKeys => h.u.Program.calendarDefinitionRevisedKeys;
     public static string[] calendarDefinitionRevisedKeyLabels => h.u.Program.calendarDefinitionRevisedKeyLabels;
     internal static RevisionKey[] calendarDefinitionRevisedKeysLocal => h.u.Program.calendarDefinitionRevisedKeysLocal;

@@ -402,7 +402,7 @@ public static partial class Main
                     network._strings.rawArrayUnsafe[after.activityName.rawArrayUnsafe[a.actId]])).ToArray();
                 makeFragmentsWriter(System.Drawing.Color.Gray, System.Drawing.Color.DimGray, new List<OfficeOpenXml.Style.ExcelRichText>(),
                     new List<OfficeOpenXml.Style.ExcelRichText>(), Core.NumPaths.NewCount(1), new[] { fragment }).Invoke(ws.Cells[5, col]);
-                eap(ws, textMeasurer, links, path.Name, col, col + 1);
+                addLongestPathLink(ws, textMeasurer, links, path.Name, col, col + 1);
                 if (shownBefore.IsSome && hidden.IsSome && p == shownBefore.Value)
                     ws.SetValue(4, col, $"{hidden.Value.Item3} paths between {hidden.Value.Item1} and {hidden.Value.Item4} not shown");
             }

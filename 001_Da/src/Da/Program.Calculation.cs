@@ -1,6 +1,6 @@
 // The dataset calculation the Program starts when the dataset dialog hands it a loaded dataset
 // (Msg.DatasetManagement(External(DatasetLoaded)), Da/Program.Update.cs): DelayCalculation.performCalculationAsync and the
-// pieces of its F# task. Its body is the closures of F_/Da.Cs/Program.cs: RunCalculationAsync (the async) -> cap/RunCalculationTask (the
+// pieces of its F# task. Its body is the closures of F_/Da.Cs/Program.cs: RunCalculationAsync (the async) -> calculationTask/RunCalculationTask (the
 // task) -> RunInCancellationSession (a cancellation session of the model's manager) -> SaveLoadTimesThenRunPipeline (records the load time and saves the dataset) -> RunInitialPipeline
 // (reads the dataset's analysis settings, writing the defaults for those not yet stored, and runs initialPipeline).
 using System;
@@ -23,7 +23,7 @@ namespace Da
     public static partial class Program
     {
         /// The calculation task (the F# `task { }` of performCalculationAsync).
-        internal static Task<CalculationResult> cap(Types.ApplicationContext appCtx, Model model, DatasetManagement.OpenProjectModel openProjectModel,
+        internal static Task<CalculationResult> calculationTask(Types.ApplicationContext appCtx, Model model, DatasetManagement.OpenProjectModel openProjectModel,
             DatasetManagement.StoredDataset storedDataset, DelayCalculation.LoadedDataset loadedDataset,
             Progress<DelayCalculation.CalculationProgress> progress, Unit unitVar) =>
             new RunCalculationTask(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress).Invoke();

@@ -433,7 +433,7 @@ public static partial class TimelineModule
 
     internal static List<TimelineNode> progressEventNodesBuf { get; } = new List<TimelineNode>();
 
-    internal static void fip(int instant, TimelineNode[] firstPeriodNodes, int low, int high)
+    internal static void collectProgressNodesIntersectingInstant(int instant, TimelineNode[] firstPeriodNodes, int low, int high)
     {
         while (true)
         {
@@ -511,7 +511,7 @@ public static partial class TimelineModule
             {
                 var _end = firstPeriodNodes.Length - 1;
                 var _start = 0;
-                fip(instant, firstPeriodNodes, _start, _end);
+                collectProgressNodesIntersectingInstant(instant, firstPeriodNodes, _start, _end);
             }
             return progressEventNodesBuf.ToArray();
         }
@@ -647,7 +647,7 @@ public static partial class TimelineModule
         }
     }
 
-    internal static IEnumerable<TimelineNode> fir(Timeline timeline, bool limitToCurrentPeriod, bool includeExpandedParents, int currentPeriod, SuperListBoxController listBox, bool includeSelf, TimelineNode node)
+    internal static IEnumerable<TimelineNode> traverseExpandedFrontierForwardFrom(Timeline timeline, bool limitToCurrentPeriod, bool includeExpandedParents, int currentPeriod, SuperListBoxController listBox, bool includeSelf, TimelineNode node)
     {
         var current = node;
         var period = currentPeriod;
@@ -694,9 +694,9 @@ public static partial class TimelineModule
         }
     }
 
-    public static IEnumerable<TimelineNode> traverseExpandedFrontierForward(Timeline timeline, bool limitToCurrentPeriod, bool includeExpandedParents, TimelineNode current) => fir(timeline, limitToCurrentPeriod, includeExpandedParents, getPeriodId(current), timeline.listBox, true, current);
+    public static IEnumerable<TimelineNode> traverseExpandedFrontierForward(Timeline timeline, bool limitToCurrentPeriod, bool includeExpandedParents, TimelineNode current) => traverseExpandedFrontierForwardFrom(timeline, limitToCurrentPeriod, includeExpandedParents, getPeriodId(current), timeline.listBox, true, current);
 
-    internal static IEnumerable<TimelineNode> fis(SuperListBoxController listBox, TimelineNode node)
+    internal static IEnumerable<TimelineNode> traverseExpandedDescendantsBackward(SuperListBoxController listBox, TimelineNode node)
     {
         var children = node.childNodes;
         for (var i = children.Count - 1; i >= 0; --i)
@@ -704,7 +704,7 @@ public static partial class TimelineModule
             var child = children[i];
             if (listBox.IsExpanded(child.id))
             {
-                foreach (var descendant in fis(listBox, child))
+                foreach (var descendant in traverseExpandedDescendantsBackward(listBox, child))
                     yield return descendant;
             }
             yield return child;
@@ -725,7 +725,7 @@ public static partial class TimelineModule
                 current = timeline.periodRoots.rawArrayUnsafe[period - 1];
                 if (listBox.IsExpanded(current.id))
                 {
-                    foreach (var descendant in fis(listBox, current))
+                    foreach (var descendant in traverseExpandedDescendantsBackward(listBox, current))
                         yield return descendant;
                 }
                 yield return current;
@@ -741,7 +741,7 @@ public static partial class TimelineModule
                     var sibling = siblings[i];
                     if (listBox.IsExpanded(sibling.id))
                     {
-                        foreach (var descendant in fis(listBox, sibling))
+                        foreach (var descendant in traverseExpandedDescendantsBackward(listBox, sibling))
                             yield return descendant;
                     }
                     yield return sibling;

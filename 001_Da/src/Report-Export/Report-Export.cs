@@ -270,7 +270,7 @@ public static partial class Main
     return new ValueTuple<double, double>((usableWidth - offset) / scaledFinish, offset);
   }
 
-  internal static void eap(ExcelWorksheet ws, TextMeasurer textMeasurer, List<ValueTuple<bool, ExcelShape>> sidebarLinks, string text, int firstCol, int lastCol)
+  internal static void addLongestPathLink(ExcelWorksheet ws, TextMeasurer textMeasurer, List<ValueTuple<bool, ExcelShape>> sidebarLinks, string text, int firstCol, int lastCol)
   {
     var excelShape = ws.Drawings.AddShape(PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, int>("lpLink%P()", new object[]
     {

@@ -259,7 +259,7 @@ namespace Da
 
 		internal static Task<Types.Cancellable<Tuple<PartitionedDataset, ScheduleInputsOutputsCache>>> tryReanalyze(Types.ApplicationContext appCtx, Model model, DatasetManagement.OpenProjectModel openProjectModel, DatasetManagement.StoredDataset storedDataset, LoadedDataset loadedDataset, Progress<CalculationProgress> progress, Unit unitVar0) {
 			return Task.Run<Types.Cancellable<Tuple<PartitionedDataset, ScheduleInputsOutputsCache>>>(() => 
-				cap(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress, null));
+				calculationTask(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress, null));
 		}
 
 		internal static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>> anchorToActivityEdit(Model model, BackwardPassTarget target, ElementHandle handle, FSharpValueOption<Annotations.DatasetModel<Gantt.GanttViewState>> matchValue, Unit unitVar) {

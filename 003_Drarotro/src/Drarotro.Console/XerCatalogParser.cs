@@ -475,59 +475,59 @@ public static partial class XerCatalogParser
     public sealed partial class CatalogProject2 : IEquatable<CatalogProject2>, IStructuralEquatable
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal int he;
+        internal int _xerId;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal string hf;
+        internal string _containingFile;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal string hg;
+        internal string _projectId;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal FSharpValueOption<string> hh;
+        internal FSharpValueOption<string> _projectName;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal XerParsingHelpers.ParsedDateTime hi;
+        internal XerParsingHelpers.ParsedDateTime _dataDate;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal XerParsingHelpers.ParsedDateTime hj;
+        internal XerParsingHelpers.ParsedDateTime _rawDataDate;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal XerParsingHelpers.ParsedDateTime hk;
+        internal XerParsingHelpers.ParsedDateTime _plannedStart;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal XerParsingHelpers.ParsedDateTime hl;
+        internal XerParsingHelpers.ParsedDateTime _currentFinish;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal XerParsingHelpers.ParsedDateTime hm;
+        internal XerParsingHelpers.ParsedDateTime _mustFinishBy;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal bool hn;
+        internal bool _isExternalStub;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal DateTime ho;
+        internal DateTime _baseDate;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal Dictionary<int, Calendar> hp;
+        internal Dictionary<int, Calendar> _calendars;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal CatalogActivity2[] hq;
+        internal CatalogActivity2[] _activities;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal int[] hr;
+        internal int[] _activityIdNameIndices;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal CatalogExternalProjectRelationships[] hs;
+        internal CatalogExternalProjectRelationships[] _externalRelationshipProjects;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
         public int XerId
         {
             [DebuggerNonUserCode] get
-            { return this.he; }
+            { return this._xerId; }
         }
         [CompilationMapping(SourceConstructFlags.Field, 1)]
         public string ContainingFile
         {
             [DebuggerNonUserCode] get
-            { return this.hf; }
+            { return this._containingFile; }
         }
         [CompilationMapping(SourceConstructFlags.Field, 2)]
         public string ProjectId
         {
             [DebuggerNonUserCode] get
-            { return this.hg; }
+            { return this._projectId; }
         }
         [CompilationMapping(SourceConstructFlags.Field, 3)]
         public FSharpValueOption<string> ProjectName
         {
             [DebuggerNonUserCode] get
-            { return this.hh; }
+            { return this._projectName; }
         }
     }
 }

@@ -511,13 +511,13 @@ namespace h.u
       internal static readonly Da.Shared.RevisionKey[] networkRevisedKeys = new Da.Shared.RevisionKey[]{Da.Shared.RevisionKey.FloatBefore, Da.Shared.RevisionKey.FloatAfter, Da.Shared.RevisionKey.NumAddedActivities, Da.Shared.RevisionKey.NumRemovedActivities, Da.Shared.RevisionKey.NumAddedRelationships, Da.Shared.RevisionKey.NumRemovedRelationships};
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly string[] cur;
+      internal static readonly string[] networkRevisedKeyLabels;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
       internal static readonly Da.Shared.RevisionKey[] networkRevisedKeysLocal = Da.Program.networkRevisedKeys;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-      internal static readonly string[] cut;
+      internal static readonly string[] networkRevisedKeyLabelsLocal;
 
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
       internal static readonly Da.Shared.RevisionKey[] calendarDefinitionRevisedKeys = new Da.Shared.RevisionKey[]{Da.Shared.RevisionKey.NumActivitiesOnCalendarAfter};
@@ -578,11 +578,11 @@ namespace h.u
         if (Da.Program.networkRevisedKeysLocal == null)
           throw new System.ArgumentNullException("array");
         int i;
-        cut = new string[Da.Program.networkRevisedKeysLocal.Length];
+        networkRevisedKeyLabelsLocal = new string[Da.Program.networkRevisedKeysLocal.Length];
 
         for (i = 0; i < Da.Program.networkRevisedKeyLabelsLocal.Length; i = 1 + i)
           Da.Program.networkRevisedKeyLabelsLocal[i] = Da.Shared.Helpers.getRevisionKeyLabel(Da.Program.networkRevisedKeysLocal[i]);
-        cur = Da.Program.networkRevisedKeyLabelsLocal;
+        networkRevisedKeyLabels = Da.Program.networkRevisedKeyLabelsLocal;
         if (Da.Program.calendarDefinitionRevisedKeysLocal == null)
           throw new System.ArgumentNullException("array");
         calendarDefinitionRevisedKeyLabelsLocal = new string[Da.Program.calendarDefinitionRevisedKeysLocal.Length];

@@ -248,7 +248,7 @@ public static partial class Program
             this.progress = progress;
         }
 
-        public override FSharpAsync<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>> Invoke(Unit x) => Program.awaitCalculationTask(Program.cap(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress, x));
+        public override FSharpAsync<Types.Cancellable<Tuple<DelayCalculation.PartitionedDataset, DelayCalculation.ScheduleInputsOutputsCache>>> Invoke(Unit x) => Program.awaitCalculationTask(Program.calculationTask(appCtx, model, openProjectModel, storedDataset, loadedDataset, progress, x));
     }
 
     [Serializable]

@@ -17,27 +17,27 @@ namespace Drarotro
     public sealed partial class CatalogProject2
     {
       [CompilationMapping(SourceConstructFlags.Field, 4)]
-      public XerParsingHelpers.ParsedDateTime DataDate { [DebuggerNonUserCode] get => hi; }
+      public XerParsingHelpers.ParsedDateTime DataDate { [DebuggerNonUserCode] get => _dataDate; }
       [CompilationMapping(SourceConstructFlags.Field, 5)]
-      public XerParsingHelpers.ParsedDateTime RawDataDate { [DebuggerNonUserCode] get => hj; }
+      public XerParsingHelpers.ParsedDateTime RawDataDate { [DebuggerNonUserCode] get => _rawDataDate; }
       [CompilationMapping(SourceConstructFlags.Field, 6)]
-      public XerParsingHelpers.ParsedDateTime PlannedStart { [DebuggerNonUserCode] get => hk; }
+      public XerParsingHelpers.ParsedDateTime PlannedStart { [DebuggerNonUserCode] get => _plannedStart; }
       [CompilationMapping(SourceConstructFlags.Field, 7)]
-      public XerParsingHelpers.ParsedDateTime CurrentFinish { [DebuggerNonUserCode] get => hl; }
+      public XerParsingHelpers.ParsedDateTime CurrentFinish { [DebuggerNonUserCode] get => _currentFinish; }
       [CompilationMapping(SourceConstructFlags.Field, 8)]
-      public XerParsingHelpers.ParsedDateTime MustFinishBy { [DebuggerNonUserCode] get => hm; }
+      public XerParsingHelpers.ParsedDateTime MustFinishBy { [DebuggerNonUserCode] get => _mustFinishBy; }
       [CompilationMapping(SourceConstructFlags.Field, 9)]
-      public Boolean IsExternalStub { [DebuggerNonUserCode] get => hn; }
+      public Boolean IsExternalStub { [DebuggerNonUserCode] get => _isExternalStub; }
       [CompilationMapping(SourceConstructFlags.Field, 10)]
-      public DateTime BaseDate { [DebuggerNonUserCode] get => ho; }
+      public DateTime BaseDate { [DebuggerNonUserCode] get => _baseDate; }
       [CompilationMapping(SourceConstructFlags.Field, 11)]
-      public Dictionary<Int32, Calendar> Calendars { [DebuggerNonUserCode] get => hp; }
+      public Dictionary<Int32, Calendar> Calendars { [DebuggerNonUserCode] get => _calendars; }
       [CompilationMapping(SourceConstructFlags.Field, 12)]
-      public CatalogActivity2[] Activities { [DebuggerNonUserCode] get => hq; }
+      public CatalogActivity2[] Activities { [DebuggerNonUserCode] get => _activities; }
       [CompilationMapping(SourceConstructFlags.Field, 13)]
-      public Int32[] ActivityIdNameIndices { [DebuggerNonUserCode] get => hr; }
+      public Int32[] ActivityIdNameIndices { [DebuggerNonUserCode] get => _activityIdNameIndices; }
       [CompilationMapping(SourceConstructFlags.Field, 14)]
-      public CatalogExternalProjectRelationships[] ExternalRelationshipProjects { [DebuggerNonUserCode] get => hs; }
+      public CatalogExternalProjectRelationships[] ExternalRelationshipProjects { [DebuggerNonUserCode] get => _externalRelationshipProjects; }
 
       [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(CatalogProject2))]
       public CatalogProject2(Int32 xerId,
@@ -55,8 +55,8 @@ namespace Drarotro
                              CatalogActivity2[] activities,
                              Int32[] activityIdNameIndices,
                              CatalogExternalProjectRelationships[] externalRelationshipProjects) =>
-        (this.he, this.hf, this.hg, this.hh, this.hi, this.hj, this.hk, this.hl, this.hm, this.hn,
-         this.ho, this.hp, this.hq, this.hr, this.hs) =
+        (this._xerId, this._containingFile, this._projectId, this._projectName, this._dataDate, this._rawDataDate, this._plannedStart, this._currentFinish, this._mustFinishBy, this._isExternalStub,
+         this._baseDate, this._calendars, this._activities, this._activityIdNameIndices, this._externalRelationshipProjects) =
         (xerId, containingFile, projectId, projectName, dataDate, rawDataDate, plannedStart,
          currentFinish, mustFinishBy, isExternalStub, baseDate, calendars, activities,
          activityIdNameIndices, externalRelationshipProjects);
