@@ -10,7 +10,7 @@ using UtilFs.Collections;
 namespace Da
 {
     // The customize stage of the pipeline: it turns each period's differences
-    // into the batches of schedule revisions the simulation plays back. The closures AddWbsNodeNameChangedEvent..SetInProgressActsAtPeriodStart (F_/Delay_Analysis) are
+    // into the batches of schedule revisions the simulation plays back. The closures AddWbsNodeNameChangedEvent..SetInProgressActsAtPeriodStart (Da/DelayCalculation.CustomizeClosures.cs) are
     // pieces of it.
     public static partial class DelayCalculation
     {

@@ -1,6 +1,6 @@
 // The dataset calculation the Program starts when the dataset dialog hands it a loaded dataset
 // (Msg.DatasetManagement(External(DatasetLoaded)), Da/Program.Update.cs): DelayCalculation.performCalculationAsync and the
-// pieces of its F# task. Its body is the closures of F_/Da.Cs/Program.cs: RunCalculationAsync (the async) -> calculationTask/RunCalculationTask (the
+// pieces of its F# task. Its body is the closures of Da/Program.CalculationClosures.cs: RunCalculationAsync (the async) -> calculationTask/RunCalculationTask (the
 // task) -> RunInCancellationSession (a cancellation session of the model's manager) -> SaveLoadTimesThenRunPipeline (records the load time and saves the dataset) -> RunInitialPipeline
 // (reads the dataset's analysis settings, writing the defaults for those not yet stored, and runs initialPipeline).
 using System;

@@ -1,5 +1,5 @@
 // What the Program module's update closures call (Da/Program.fs.cs, Da/Program.DatasetContextUpdate.cs,
-// C_/Da-Gantt-CSharp/Da.cs): the find's focus, the Gantt export (its writer and its overwrite count), the network's WBS
+// Da/Program.ReportAndGanttClosures.cs): the find's focus, the Gantt export (its writer and its overwrite count), the network's WBS
 // recolouring and the report export's run.
 using System;
 using System.Collections.Generic;
@@ -146,7 +146,7 @@ namespace Da
         /// Da.Report.Export/Main.Workbooks.cs).
         const int maxLongestPathFragments = 10;
 
-        /// The report export's run (C_/Da-Gantt-CSharp/Da.cs StartReportExport): the report exported as the export screen sets it
+        /// The report export's run (Da/Program.ReportAndGanttClosures.cs StartReportExport): the report exported as the export screen sets it
         /// (one consolidated workbook, or separated workbooks in a directory), canceled through a cancellation session.
         internal sealed partial class ReportExportContext
         {

@@ -1,5 +1,5 @@
 // The WBS tree expansion and the report export's run, as the update's closure files call them
-// (Da/Program.DatasetContextUpdate.cs UpdateWbsNodeExpansion, C_/Da-Gantt-CSharp/Da.cs StartReportExport/FinishReportExport/HideReportExport).
+// (Da/Program.DatasetContextUpdate.cs UpdateWbsNodeExpansion, Da/Program.ReportAndGanttClosures.cs StartReportExport/FinishReportExport/HideReportExport).
 using System;
 using Microsoft.FSharp.Core;
 using Da;
@@ -17,7 +17,7 @@ namespace Da.Report
 	using Da.Report;
 	public static partial class Core
 	{
-		// The report export's run, as C_/Da-Gantt-CSharp/Da.cs drives it (as Gantt.ExportVM's): started, stopped with
+		// The report export's run, as Da/Program.ReportAndGanttClosures.cs drives it (as Gantt.ExportVM's): started, stopped with
 		// its result, the result shown (ResultMessage) or cleared.
 		public partial class ExportVM
 		{
@@ -70,7 +70,7 @@ namespace Da.Report
 	{
 		public static partial class Main
 		{
-			// C_/Da-Gantt-CSharp/Da.cs (StartReportExport): how many of the files a separated export writes (the project overview and one
+			// Da/Program.ReportAndGanttClosures.cs (StartReportExport): how many of the files a separated export writes (the project overview and one
 			// workbook per period) stand in the directory already; ValueNone when the directory cannot be read.
 			public static FSharpValueOption<int> getNumberOfFilesToOverwriteInSeparatedMode(Core.ReportData report, FSharpValueOption<string> exportPrefix, string directory)
 			{

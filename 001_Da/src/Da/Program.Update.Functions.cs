@@ -1,4 +1,4 @@
-// Members the Program's update closures (Da/Program.Selection.cs, Da/Program.GanttSetters.cs, C_/.../Da.cs) call,
+// Members the Program's update closures (Da/Program.Selection.cs, Da/Program.GanttSetters.cs, Da/Program.ReportAndGanttClosures.cs) call,
 // as their call sites use them: the F# inner functions (selectTimelineNode, selectActivityInGantt: the timeline node and activity selections; awaitReportExportTask, awaitGanttExportTask:
 // Async.AwaitTask of the export tasks), the report's section and chart-mode updates and its table of contents, and the
 // Gantt controller's expand/collapse-all requests.

@@ -83,11 +83,11 @@ public static class ApplicationLogExtensions
 
 public static partial class Program
 {
-	// C_/Da-Gantt-CSharp/Da.cs (FinishReportExport): opens an exported workbook with the program the shell associates with it.
+	// Da/Program.ReportAndGanttClosures.cs (FinishReportExport): opens an exported workbook with the program the shell associates with it.
 	internal static void shellExecute(string path) =>
 		System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(path) { UseShellExecute = true });
 
-	// C_/Da-Gantt-CSharp/Da.cs (SelectGanttRow, GanttSelectRow while a timeline node is selected): the Gantt selects the row.
+	// Da/Program.ReportAndGanttClosures.cs (SelectGanttRow, GanttSelectRow while a timeline node is selected): the Gantt selects the row.
 	internal static Tuple<Model, MsgCmd> highlightActivity(Model model, FSharpValueOption<int> rowId,
 		Annotations.DatasetModel<Gantt.GanttViewState> dataset, FSharpValueOption<TimelineNodePtr> selectedNode, Unit unitVar)
 	{

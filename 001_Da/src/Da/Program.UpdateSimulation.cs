@@ -1,7 +1,7 @@
 // The handler of Msg.DatasetInitialized (updateSimulation, Da/Program.Update.cs) and the first views of an analysed dataset it
 // builds: the schedule element views (activities, calendars, constraints, WBS nodes, months), the first network and
 // timeline states and the activity find state, as the readers of those fields use them
-// (Program.cs, Annotations.cs, TimelineDetails.cs) and the helper closures CalendarGroupFirstProject..VisualRenderInputs (F_/Da.Cs/Program.cs).
+// (Program.cs, Annotations.cs, TimelineDetails.cs) and the helper closures CalendarGroupFirstProject..VisualRenderInputs (Da/Program.CalculationClosures.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
