@@ -191,7 +191,7 @@ public static partial class ScheduleMerge
     public static Dictionary<TaskLookupKey, TaskLookupKey> writeTaskRecords(CancellationToken token, Encoding encoding,
         Dictionary<int, string> shortNames, List<Tuple<TaskLookupFullKey, string>> taskRecords, int newProjectId,
         string fieldLine, FileStream outputFileStream, int startingIdValue,
-        Dictionary<CalendarLookupKey, Tuple<string, int>> remapCalIds, Dictionary<int, int> wbsLut)
+        Dictionary<CalendarLookupKey, Tuple<string, int>> remapCalIds, Dictionary<(string, int), int> wbsLut)
     {
         var taskLookup = new Dictionary<TaskLookupKey, TaskLookupKey>();
 
@@ -219,7 +219,7 @@ public static partial class ScheduleMerge
 
             var oldWbsId = valueTuple.wbsId;
 
-            var newWbsId = wbsLut.TryGetValue(oldWbsId, out var val) ? val * 1 : oldWbsId;
+            var newWbsId = wbsLut.TryGetValue((projDisc, oldWbsId), out var val) ? val * 1 : oldWbsId;
 
             var newTaskRecords = new[]
             {

@@ -655,24 +655,24 @@ public static partial class ScheduleMerge
             }
         }
 
-        // Each merged project gets a root WBS node; each sub-project's tree hangs under it.
-        var wbsLuts = new Dictionary<int, Dictionary<int, int>>();
+        // Each merged project gets a root WBS node; each sub-project's tree hangs under it, its ids looked up within its own file.
+        var wbsLuts = new Dictionary<int, Dictionary<(string, int), int>>();
         int nextWbs = 1;
         writeLine(fs, encoding, "%T\tPROJWBS");
         writeLine(fs, encoding, first.wbs.Item2);
         foreach (var m in schedules)
         {
-            var lut = wbsLuts[m.projectId] = new Dictionary<int, int>();
+            var lut = wbsLuts[m.projectId] = new Dictionary<(string, int), int>();
             var rootId = nextWbs++;
             var template = m.wbs.Item1[0].Item2;
             fs.Write(createNewWbsRecord(encoding, first.wbs.Item2, template, rootId, 0, m.projectId, m.projectShortNameString, m.projectShortNameString, "Y", "0"));
             fs.Write(newLineBytes);
-            foreach (var (key, _) in m.wbs.Item1) lut[key.origWbsId] = nextWbs++;
+            foreach (var (key, _) in m.wbs.Item1) lut[(key.path, key.origWbsId)] = nextWbs++;
             foreach (var (key, row) in m.wbs.Item1)
             {
                 var isNode = getFieldValueFromRow("proj_node_flag", first.wbs.Item2, row) == "Y";
-                var parent = isNode || !lut.TryGetValue(key.parentId, out var p) ? rootId : p;
-                fs.Write(createNewWbsRecord(encoding, first.wbs.Item2, row, lut[key.origWbsId], parent, m.projectId, key.shortName, key.wbsName, "N",
+                var parent = isNode || !lut.TryGetValue((key.path, key.parentId), out var p) ? rootId : p;
+                fs.Write(createNewWbsRecord(encoding, first.wbs.Item2, row, lut[(key.path, key.origWbsId)], parent, m.projectId, key.shortName, key.wbsName, "N",
                     getFieldValueFromRow("seq_num", first.wbs.Item2, row)));
                 fs.Write(newLineBytes);
             }

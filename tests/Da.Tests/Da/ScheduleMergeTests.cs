@@ -131,6 +131,22 @@ namespace Da.Tests.Da
         }
 
         [Fact]
+        public void SubProjectsSharingAWbsIdKeepTheirOwnNodeAndActivities()
+        {
+            var input = FourSnapshots();
+            var mep = Path.Combine(input, "mep-1.xer");
+            File.WriteAllText(mep, File.ReadAllText(mep).Replace("%R\t20\t2\t0", "%R\t10\t2\t0").Replace("\t2\t20\t1\t", "\t2\t10\t1\t"));
+
+            var output = Path.Combine(Merge(input, ScheduleMerge.ScheduleMergeOutputMode.SingleFile), "Merged Schedule.xer");
+
+            var wbsIds = Field(output, "PROJWBS", "wbs_id");
+            Assert.Equal(wbsIds.Length, wbsIds.Distinct().Count());
+            var names = Field(output, "PROJWBS", "wbs_name").Zip(wbsIds).ToDictionary(w => w.Second, w => w.First);
+            var taskWbs = Field(output, "TASK", "task_name").Zip(Field(output, "TASK", "wbs_id"));
+            Assert.All(taskWbs, t => Assert.Equal(Civil.Contains(t.First) ? "CIV works" : "MEP works", names[t.Second]));
+        }
+
+        [Fact]
         public void ManualMergeOfAFolderWithoutSubFoldersFailsSayingSo()
         {
             var input = FourSnapshots();
