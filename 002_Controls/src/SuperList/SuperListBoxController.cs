@@ -117,13 +117,14 @@ public class SuperListBoxController
     private void setAllHighlights(bool isHighlighted)
     {
         var hasChanged=false;
+        // NOTE: only highlightable rows take a highlight, as with the mouse; every row can lose one
         for(var idx=0;idx<items.Count;idx++)
-            if(items[idx].IsHighlighted!=isHighlighted)
+            if(items[idx].IsHighlighted!=isHighlighted&&(items[idx].IsHighlightable||!isHighlighted))
             {
                 items[idx]=items[idx] with{IsHighlighted=isHighlighted};
                 hasChanged=true;
             }
-        var ids=items.Select(item=>item.Id).ToList();
+        var ids=items.Where(item=>item.IsHighlightable||!isHighlighted).Select(item=>item.Id).ToList();
         if(listBox!=null) // NOTE: the list box signals the change
             forward(()=>
             {

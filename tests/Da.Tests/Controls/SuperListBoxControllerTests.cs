@@ -86,6 +86,7 @@ namespace Da.Tests.Controls
             controller.Select(11, SuperListBoxSelectionOffsetMode.NoViewportTracking);
             controller.Select(11, SuperListBoxSelectionOffsetMode.SeekCenter);
             Assert.Equal(11, controller.SelectedId);
+            controller.AddRange(new[] { new SuperListBoxItem(30, "row 30", -1, 1, true, false, false, false, false) });
             controller.HighlightAll();
             Assert.Equal(new[] { 10, 11, 12, 20, 21 }, controller.HighlightedIds);
             controller.HighlightAll();
