@@ -9,12 +9,12 @@ namespace Da
         public static partial class Persistence
         {
             /// <Summary>
-            /// Archives the stored dataset at the given index into the persistence root and
+            /// Archives the stored dataset at the given index of the given merge set into the persistence root and
             /// returns that index once archiving has finished.
             /// </Summary>
-            public static async Task<int> autoArchive(string persistenceRoot, int idx)
+            public static async Task<int> autoArchive(string persistenceRoot, int mergeSetIdx, int idx)
             {
-                var openProjectModel = mergeSetList[idx];
+                var openProjectModel = mergeSetList[mergeSetIdx];
                 var osd = openProjectModel.storedDatasets[idx];
                 var target = Path.Combine(persistenceRoot, $@"archive_{osd.datasetId.ToString()}");
                 await Task.Run(() => osd.maybeUpdate(target));
