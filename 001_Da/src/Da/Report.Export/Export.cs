@@ -69,7 +69,7 @@ namespace Da.Report.Export
         internal static bool IncludeGanttChartExcel(Core.PeriodValidationErrors errors)
         {
             return
-                errors.HasPeriodError;
+                !errors.HasPeriodError;
         }
 
         internal static bool IncludeLPChartExcel(Core.PeriodValidationErrors errors)
