@@ -183,10 +183,10 @@ namespace Da
         }
 
         [System.Serializable]
-        internal sealed class IsDataDateLineConstant : FSharpFunc<Tuple<Model, DatasetModel<GanttViewState>>, bool>
+        internal sealed class GetGanttHasSelectedRow : FSharpFunc<Tuple<Model, DatasetModel<GanttViewState>>, bool>
         {
             [DebuggerNonUserCode]
-            internal IsDataDateLineConstant() { }
+            internal GetGanttHasSelectedRow() { }
             
             public override bool Invoke(Tuple<Model, DatasetModel<GanttViewState>> tupledArg)
             {
@@ -195,14 +195,14 @@ namespace Da
                 return d.ganttView.selectedRow.IsSome;
             }
 
-            internal static readonly IsDataDateLineConstant Instance = new IsDataDateLineConstant();
+            internal static readonly GetGanttHasSelectedRow Instance = new GetGanttHasSelectedRow();
         }
 
         [System.Serializable]
-        internal sealed class IsStatusDateConstant : FSharpFunc<Tuple<Model, DatasetModel<GanttViewState>>, bool>
+        internal sealed class GetGanttHasSelectedActivity : FSharpFunc<Tuple<Model, DatasetModel<GanttViewState>>, bool>
         {
             [DebuggerNonUserCode]
-            internal IsStatusDateConstant() { }
+            internal GetGanttHasSelectedActivity() { }
             
             public override bool Invoke(Tuple<Model, DatasetModel<GanttViewState>> tupledArg)
             {
@@ -211,14 +211,14 @@ namespace Da
                 return d.ganttView.selectedRow.IsSome && d.ganttView.rows[d.ganttView.selectedRow.Value].IsActivityRow;
             }
 
-            internal static readonly IsStatusDateConstant Instance = new IsStatusDateConstant();
+            internal static readonly GetGanttHasSelectedActivity Instance = new GetGanttHasSelectedActivity();
         }
 
         [System.Serializable]
-        internal sealed class IsInitialCpmDateConstant : FSharpFunc<Tuple<Model, DatasetModel<GanttViewState>>, bool>
+        internal sealed class GetGanttHasSelectedWbsNode : FSharpFunc<Tuple<Model, DatasetModel<GanttViewState>>, bool>
         {
             [DebuggerNonUserCode]
-            internal IsInitialCpmDateConstant() { }
+            internal GetGanttHasSelectedWbsNode() { }
             
             public override bool Invoke(Tuple<Model, DatasetModel<GanttViewState>> tupledArg)
             {
@@ -227,7 +227,7 @@ namespace Da
                 return d.ganttView.selectedRow.IsSome && d.ganttView.rows[d.ganttView.selectedRow.Value].IsWbsRow;
             }
 
-            internal static readonly IsInitialCpmDateConstant Instance = new IsInitialCpmDateConstant();
+            internal static readonly GetGanttHasSelectedWbsNode Instance = new GetGanttHasSelectedWbsNode();
         }
 
         [System.Serializable]

@@ -434,10 +434,10 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class GetSwitchToBaselineCommand : FSharpFunc<Tuple<Model, Annotations.DatasetModel<GanttViewState>>, CommandManagerCommand>
+    internal sealed class GetGanttCollapseAllCommand : FSharpFunc<Tuple<Model, Annotations.DatasetModel<GanttViewState>>, CommandManagerCommand>
     {
         [DebuggerNonUserCode]
-        internal GetSwitchToBaselineCommand()
+        internal GetGanttCollapseAllCommand()
         {
         }
 
@@ -447,14 +447,14 @@ public static partial class Program
             return tupledArg.Item1.ganttController.CollapseAllCommand;
         }
 
-        internal static readonly GetSwitchToBaselineCommand Instance = new GetSwitchToBaselineCommand();
+        internal static readonly GetGanttCollapseAllCommand Instance = new GetGanttCollapseAllCommand();
     }
 
     [Serializable]
-    internal sealed class GetSwitchToCurrentScheduleCommand : FSharpFunc<Tuple<Model, Annotations.DatasetModel<GanttViewState>>, CommandManagerCommand>
+    internal sealed class GetGanttExpandAllCommand : FSharpFunc<Tuple<Model, Annotations.DatasetModel<GanttViewState>>, CommandManagerCommand>
     {
         [DebuggerNonUserCode]
-        internal GetSwitchToCurrentScheduleCommand()
+        internal GetGanttExpandAllCommand()
         {
         }
 
@@ -464,7 +464,7 @@ public static partial class Program
             return tupledArg.Item1.ganttController.ExpandAllCommand;
         }
 
-        internal static readonly GetSwitchToCurrentScheduleCommand Instance = new GetSwitchToCurrentScheduleCommand();
+        internal static readonly GetGanttExpandAllCommand Instance = new GetGanttExpandAllCommand();
     }
 
     [Serializable]

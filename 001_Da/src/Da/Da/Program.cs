@@ -190,10 +190,10 @@ namespace Da
                         null)
                         .Invoke("CloseGanttExportCommand"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, CommandManagerCommand, Msg>(
-                        GetSwitchToBaselineCommand.Instance)
+                        GetGanttCollapseAllCommand.Instance)
                         .Invoke("GanttCollapseAllCommand"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, CommandManagerCommand, Msg>(
-                        GetSwitchToCurrentScheduleCommand.Instance)
+                        GetGanttExpandAllCommand.Instance)
                         .Invoke("GanttExpandAllCommand"),
                     Binding.twoWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
                       GetIsDrivingPathFilterActive.Instance,
@@ -253,13 +253,13 @@ namespace Da
                         null)
                         .Invoke("ToggleShowExceptionLinesCommand"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        IsDataDateLineConstant.Instance)
+                        GetGanttHasSelectedRow.Instance)
                         .Invoke("GanttHasSelectedRow"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        IsStatusDateConstant.Instance)
+                        GetGanttHasSelectedActivity.Instance)
                         .Invoke("GanttHasSelectedActivity"),
                     Binding.oneWay<Tuple<Model, DatasetModel<GanttViewState>>, bool, Msg>(
-                        IsInitialCpmDateConstant.Instance)
+                        GetGanttHasSelectedWbsNode.Instance)
                         .Invoke("GanttHasSelectedWbsNode"),
                     Binding.cmd<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(
                         FuncConvert.FromFunc<Tuple<Model, DatasetModel<GanttViewState>>, Msg>(_ => Msg.GanttMoveSelectionDown),
